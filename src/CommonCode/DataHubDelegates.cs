@@ -1,0 +1,5 @@
+namespace NORNEREN.CommonCode
+{
+    //delegate and events
+    public delegate void OverdueItemsChecked(int count);           
+}

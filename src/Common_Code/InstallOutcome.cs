@@ -1,0 +1,17 @@
+namespace NORNEREN.Common_Code
+{
+    /// <summary>
+    /// What happened when an update install was requested.
+    /// </summary>
+    internal enum InstallOutcome
+    {
+        /// <summary>
+        /// Started is zero, so an unset InstallOutcome reads as Started.
+        /// </summary>
+        Started,
+        InstalledNotYetOn,
+        CouldNotFetch,
+        ScreenObjected,
+        CouldNotStart,
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+using Database_Objects;
+using NORNEREN.EF_Layer;
+
+namespace NORNEREN.Components
+{
+    /// <summary>
+    /// Row is zero, so an unset FlexDirection field is Row.
+    /// </summary>
+    public enum FlexDirection
+    {
+        Row,
+        Column
+    }
+}

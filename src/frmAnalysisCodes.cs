@@ -1,0 +1,87 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using Database_Objects;
+using NORNEREN.Common_Code;
+
+namespace NORNEREN
+{
+    public partial class frmAnalysisCodes : Form
+    {
+
+        /// <summary>
+        /// Set when a row is picked, so a caller reading it after the form closes gets an empty
+        /// string if the user closed without choosing.
+        /// </summary>
+        public string nominalID = "";
+        public string description = "";
+        /// <summary>
+        /// XPO criteria text applied before loading; an empty string loads every analysis code.
+        /// </summary>
+        public string xpoFilterString = "";
+        string typeFilter = "";
+
+        public frmAnalysisCodes(string TypeFilter = "")
+        {
+            InitializeComponent();
+            dgvNominalAccounts.AutoGenerateColumns = false;
+            typeFilter = TypeFilter;
+        }
+
+        private void frmNominalAccounts_Load(object sender, EventArgs e)
+        {
+            var ses = new Session();
+            ses.ConnectionString = XpoDefault.ConnectionString;
+            XPCollection<tblAnalysisCodes> xpCollection = new XPCollection<tblAnalysisCodes>(ses);
+
+            xpCollection.CriteriaString = xpoFilterString;
+            xpCollection.Load();
+            dgvNominalAccounts.DataSource = xpCollection;
+
+            Boolean initSort = false;
+            int i = 0;
+            // Sorts ascending by the first visible column only, and stops there; a grid with no
+            // visible columns stays unsorted.
+            while (!initSort && i < dgvNominalAccounts.Columns.Count)
+            {
+                if (dgvNominalAccounts.Columns[i].Visible)
+                {
+                    initSort = true;
+                    dgvNominalAccounts.Sort(dgvNominalAccounts.Columns[i], ListSortDirection.Ascending);
+                }
+                i++;
+            }
+        }
+
+        private void dgvNominalAccounts_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            try
+            {
+                // Throws if the click lands on a header row (index -1) or the code is null; the
+                // empty catch then leaves the form open with nothing chosen.
+                nominalID = dgvNominalAccounts.Rows[e.RowIndex].Cells["Analysis_Code"].Value.ToString();
+                if (dgvNominalAccounts.Rows[e.RowIndex].Cells["acDescription"].Value != null)
+                {
+                    description = dgvNominalAccounts.Rows[e.RowIndex].Cells["acDescription"].Value.ToString();
+                }
+                Close();
+            }
+            catch { }
+        }
+
+        private void dgvNominalAccounts_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                // RowIndex - 1 is passed because by KeyUp the Enter key has already moved the
+                // current cell down a row, so this points back at the row the user was on.
+                dgvNominalAccounts_CellDoubleClick(null, new DataGridViewCellEventArgs(dgvNominalAccounts.CurrentCell.ColumnIndex, dgvNominalAccounts.CurrentCell.RowIndex - 1));
+            }
+            else
+            {
+                Common_Code.DataGridViewFunctions.dgv_KeyUp_TextSearch(dgvNominalAccounts, e);
+            }
+        }
+    }
+}

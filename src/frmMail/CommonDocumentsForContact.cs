@@ -1,0 +1,194 @@
+using NORNEREN.CommonCode;
+using NORNEREN.frmMail;
+using DevExpress.Xpo;
+using Microsoft.Office.Interop.Word;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using _Application = Microsoft.Office.Interop.Word._Application;
+using _Document = Microsoft.Office.Interop.Word._Document;
+
+namespace NORNEREN.frmMail
+{
+    /// <summary>
+    /// This class handles document merges in word where the data is extracted from tblContacts 
+    /// </summary>
+    
+    class CommonDocumentsForContact : CommonDocumentsBase, ICommonDocuments
+    {
+        public CommonDocumentsForContact(Session session)
+        {
+            _session = session;
+        }
+
+        public CommonDocumentsForContact()
+        {
+            _session = Factory.CreateNewSession();
+        }
+
+        /// <summary>
+        /// Builds a letter from the template named in template.Filename, using the contact with key
+        /// contactID. Returns the full path of the saved letter, or null when the template file is
+        /// not in the documents folder.
+        /// </summary>
+        public string RenderDocument(Database_Objects.tblComDocumentTemplates template, int contactID)
+        {
+            Database_Objects.tblGlobalSettings setting = Common.getGlobalSetting("Com Documents Path");
+
+            _Application wordApplication = new Microsoft.Office.Interop.Word.Application();
+            _Document wordDocument = new Microsoft.Office.Interop.Word.Document();
+
+            // The folder comes from the "Com Documents Path" global setting and is trimmed each
+            // time it is used, so a trailing space in the setting does not break the path.
+            if (File.Exists(setting.StringValue.Trim() + "\\" + template.Filename))
+            {
+                const string fileAddition = "\\temp\\";
+                // The copy name starts with the current time with slashes, colons and spaces
+                // removed, so each run gets its own temp file. Two runs within the same second
+                // would clash and File.Copy would throw.
+                string newFileName = setting.StringValue.Trim() + fileAddition + DateTime.Now.ToString().Replace("/", "").Replace(":", "").Replace(" ", "") + template.Filename;
+                File.Copy(setting.StringValue.Trim() + "\\" + template.Filename, newFileName);
+
+                object unmatcedFiledMissing = Missing.Value;
+                object fileName = newFileName;
+                // Documents.Add treats the temp copy as a template, so the template in the shared
+                // folder is never opened or changed.
+                wordDocument = wordApplication.Documents.Add(ref fileName, ref unmatcedFiledMissing, ref unmatcedFiledMissing, ref unmatcedFiledMissing);
+
+                var contacts = _session.GetObjectByKey<Database_Objects.tblContacts>(contactID);
+
+                foreach (Microsoft.Office.Interop.Word.Field field in wordDocument.Fields)
+                {
+                    string fieldCode = field.Code.Text;
+                    // Word field codes carry a leading space, so only " MERGEFIELD Name ..."
+                    // matches here.
+                    if (fieldCode.StartsWith(" MERGEFIELD"))
+                    {
+                        // The field name ends where the first switch such as \* MERGEFORMAT
+                        // starts, or at the end of the code when there is none.
+                        int endMerge = fieldCode.IndexOf("\\");
+                        int fieldNameLength = fieldCode.Length;
+                        if (endMerge < 0) endMerge = fieldNameLength;
+                        // 11 is the length of " MERGEFIELD", so for " MERGEFIELD Surname \*
+                        // MERGEFORMAT " the substring is " Surname " and trimming leaves
+                        // "Surname".
+                        string fieldName = fieldCode.Substring(11, endMerge - 11);
+                        fieldName = fieldName.Trim();
+
+                        // Names not listed here are left in the letter as unmerged fields. A
+                        // contact record has no clock number or NI number, so those fields are
+                        // cleared to empty text.
+                        switch (fieldName)
+                        {
+                            case "ClockNo":
+                                // Selecting the field and typing over it replaces the whole field
+                                // with plain text, so the letter keeps no field codes.
+                                field.Select();
+                                wordApplication.Selection.TypeText("");
+                                break;
+                            case "Surname":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Surname);
+                                break;
+                            case "Country":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Country);
+                                break;
+                            case "Title":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Title);
+                                break;
+                            case "Date2":
+                                field.Select();
+                                wordApplication.Selection.TypeText(System.DateTime.Now.ToShortDateString());
+                                break;
+                            case "Date3":
+                                field.Select();
+                                wordApplication.Selection.TypeText(System.DateTime.Now.ToString("D"));
+                                break;
+                            case "Initials":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Initials);
+                                break;
+                            case "Address1":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Address_1);
+                                break;
+                            case "Address2":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Address_2);
+                                break;
+                            case "Address3":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Address_3);
+                                break;
+                            case "TownCity":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Town);
+                                break;
+                            case "PostCode":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Postcode);
+                                break;
+                            case "Forenames":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.Fornames);
+                                break;
+                            case "Date":
+                                field.Select();
+                                // Gives day, month and year, for example "3rd March 2024", with
+                                // the suffix from Ordinal.
+                                wordApplication.Selection.TypeText(string.Format("{1} {0} {2}", DateTime.Now.ToString("MMMM"),
+                                                                                  Ordinal(DateTime.Now.Day),
+                                                                                  DateTime.Now.ToString("yyyy")));
+                                break;
+                            case "NINo":
+                                field.Select();
+                                wordApplication.Selection.TypeText("");
+                                break;
+                            case "DOB":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.DOB.ToShortDateString());
+                                break;
+                            case "Salutation":
+                                field.Select();
+                                // Uses the first space-separated word of the forenames, for
+                                // example "John Paul" gives "John".
+                                wordApplication.Selection.TypeText(contacts.Fornames.Split(' ')[0]); // first word is a first name
+                                break;
+                            case "County":
+                                field.Select();
+                                wordApplication.Selection.TypeText(contacts.County);
+                                break;
+                            case "Reference":
+                                field.Select();
+                                // The reference is the logged-in user, the contact key, the
+                                // template type and identifier, and a fixed "-001" suffix.
+                                string refString = frmShell.Login_ID + "-" + contacts.Contact_ID + "-" + template.Template_Type + "-" + template.Identifier + "-001";
+                                wordApplication.Selection.TypeText(refString);
+                                break;
+                        }
+                    }
+                }
+
+                // The saved name starts with the short date with slashes turned into dashes, so it
+                // can be used in a file name. Letters for the same contact, template and day share
+                // a name.
+                string newFilename = DateTime.Now.ToShortDateString().Replace("/", "-") + '_' + contacts.Surname + "_" + template.Filename;
+                _Document destDoc = wordDocument;
+
+                destDoc.SaveAs(setting.StringValue.Trim() + "\\Rendered\\" + newFilename, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                destDoc.Close(Type.Missing, Type.Missing, Type.Missing);
+
+                // The stored reference uses the contact's surname, while the reference typed into
+                // the letter uses the contact key, so the two can differ.
+                createComDocumentRecord(contactID, CCPTypes.Company.ToString(), newFilename, frmShell.Login_ID + "-" + contacts.Surname + "-" + template.Template_Type + "-" + template.Identifier + "-001", template);
+                return setting.StringValue.Trim() + "\\Rendered\\" + newFilename;
+            }
+            else
+                return null;
+        }
+    }
+}

@@ -1,0 +1,839 @@
+using NORNEREN.DALSATOR;
+using NORNEREN.CommonCode;
+using NORNEREN.frmQuoting;
+using NORNEREN.frmStock;
+using Database_Objects;
+using DevExpress.Data;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.Xpo;
+using DevExpress.XtraGrid;
+using DevExpress.XtraEditors.Repository;
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+using System.Linq;
+using DevExpress.XtraGrid.Views.Layout;
+using DevExpress.XtraEditors.Controls;
+using System.Runtime;
+
+namespace NORNEREN.frmPlanning
+{
+    public partial class frmProductionOrderRouting2 : Form
+    {
+        /// <summary>
+        /// For each selected bought-in (non-routing) line, asks which purchase enquiry to use and
+        /// adds the line to it. The user can also start a new enquiry for the line's supplier.
+        /// </summary>
+        private void btnCombiRaisePE_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("Raise Purchase Enquiries for selected items?", "?", MessageBoxButtons.YesNo) == DialogResult.Yes)
+            {
+                // Stop before the loop if nothing is ticked, so the user gets a clear message.
+                if (dtCombi.Select("Selected = True").Length == 0)
+                {
+                    MessageBox.Show("No Lines Selected!");
+                    return;
+                }
+                bool flag = false;
+                foreach (DataRow item in dtCombi.Rows)
+                {
+                    // The skip flag is reset for each row, so one skipped line does not affect the
+                    // next.
+                    flag = false;
+                    // Routing rows are operations, not bought-in items, so they never raise an
+                    // enquiry.
+                    if (item["Selected"] != DBNull.Value && Convert.ToBoolean(item["Selected"]) && !Convert.ToBoolean(item["Routing"]))
+                    {
+                        if (item["Supplier_ID"] == null || item["Supplier_ID"].ToString() == "")
+                        {
+                            MessageBox.Show("No supplier is selected for stage " + item["Stage"].ToString() + "." + Environment.NewLine + "Purchase Enquiry will not be raised for this line!");
+                            flag = true;
+                        }
+                        int num = 0;
+                        try
+                        {
+                            // A stage that has alternative BOM lines is skipped. If the count
+                            // query fails, num stays 0 and the line is processed.
+                            num = (int)DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT Count(*) FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = " + headerDetail.PRO_ID + " AND Routing_Stage = @stage AND Alternative = 1", new string[] { "@stage" }, new object[] { item["Stage"] });
+                        }
+                        catch
+                        {
+                        }
+                        if (num > 0)
+                        {
+                            flag = true;
+                        }
+                        if (!flag)
+                        {
+                            Session nestedUnitOfWork = new Session();
+                            nestedUnitOfWork.ConnectionString = XpoDefault.ConnectionString;
+                            // A Supplier_ID that is empty or not a number gives 0. A new enquiry
+                            // then gets no supplier line.
+                            int valueOrDefault = 0;
+                            int.TryParse(item["Supplier_ID"].ToString(), out valueOrDefault);
+                            frmSelectPurchaseEnquiry frmSelectPurchaseEnquiry = new frmSelectPurchaseEnquiry(valueOrDefault, item["Supplier"].ToString());
+                            frmSelectPurchaseEnquiry.ShowDialog();
+                            // A selection of 0 means the dialog was cancelled, and -1 means create
+                            // a new enquiry. Any other value is an existing PE_ID.
+                            if (frmSelectPurchaseEnquiry.selection != 0)
+                            {
+                                int num2 = 0;
+                                if (frmSelectPurchaseEnquiry.selection == -1)
+                                {
+                                    // A new header is saved first so that its PE_ID exists before
+                                    // the supplier and detail rows point to it.
+                                    tblPurchaseEnquiryHeaders tblPurchaseEnquiryHeaders = new tblPurchaseEnquiryHeaders();
+                                    tblPurchaseEnquiryHeaders.PE_Date = DateTime.Now.Date;
+                                    tblPurchaseEnquiryHeaders.Our_Contact_No = Convert.ToInt32(frmShell.User_ID);
+                                    tblPurchaseEnquiryHeaders.Transport_Method_In = "Supplier";
+                                    tblPurchaseEnquiryHeaders.Transport_Method_Out = "N/A";
+                                    tblGlobalSettings tblGlobalSettings = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Header_Notes");
+                                    if (tblGlobalSettings != null)
+                                    {
+                                        tblPurchaseEnquiryHeaders.Header_Notes = tblGlobalSettings.StringValue;
+                                    }
+                                    tblGlobalSettings tblGlobalSettings2 = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Footer_Notes");
+                                    if (tblGlobalSettings2 != null)
+                                    {
+                                        tblPurchaseEnquiryHeaders.Footer_Notes = tblGlobalSettings2.StringValue;
+                                    }
+                                    tblPurchaseEnquiryHeaders.Save();
+                                    num2 = tblPurchaseEnquiryHeaders.PE_ID;
+                                    // The supplier link is added only when a supplier ID was
+                                    // parsed. The main contact comes from the company when the
+                                    // company is found.
+                                    if (valueOrDefault != 0)
+                                    {
+                                        tblPurchaseEnquirySuppliers tblPurchaseEnquirySuppliers = new tblPurchaseEnquirySuppliers();
+                                        tblPurchaseEnquirySuppliers.PE_ID = num2;
+                                        tblPurchaseEnquirySuppliers.Company = valueOrDefault;
+                                        tblCompanies tblCompanies = nestedUnitOfWork.GetObjectByKey<tblCompanies>(valueOrDefault);
+                                        if (tblCompanies != null)
+                                        {
+                                            tblPurchaseEnquirySuppliers.Contact_No = tblCompanies.Main_Contact;
+                                        }
+                                        tblPurchaseEnquirySuppliers.Save();
+                                    }
+                                }
+                                else
+                                {
+                                    num2 = frmSelectPurchaseEnquiry.selection;
+                                }
+                                if (num2 != 0)
+                                {
+                                    // The next item number is one more than the highest on the
+                                    // enquiry, or 1 for an enquiry with no lines.
+                                    int num3 = 1;
+                                    using (XPCollection<tblPurchaseEnquiryDetails> xPCollection = new XPCollection<tblPurchaseEnquiryDetails>(nestedUnitOfWork))
+                                    {
+                                        xPCollection.CriteriaString = "PE_ID = " + num2;
+                                        xPCollection.Sorting.Add(new SortProperty("Item_No", DevExpress.Xpo.DB.SortingDirection.Descending));
+                                        xPCollection.Load();
+                                        if (xPCollection.Count > 0)
+                                        {
+                                            num3 = xPCollection[0].Item_No + 1;
+                                        }
+                                    }
+                                    tblPurchaseEnquiryDetails tblPurchaseEnquiryDetails = new tblPurchaseEnquiryDetails();
+                                    tblPurchaseEnquiryDetails.PE_ID = num2;
+                                    tblPurchaseEnquiryDetails.Item_No = num3;
+                                    if (item["Description"] != null)
+                                    {
+                                        tblPurchaseEnquiryDetails.Description = item["Description"].ToString();
+
+                                    }
+                                    tblWorkCentres objectByKey = nestedUnitOfWork.GetObjectByKey<tblWorkCentres>(item["Work_Centre"].ToString());
+                                    // Work centres flagged to include the product code add the
+                                    // order's description and part number to the line text. The
+                                    // issue level is added when one is given.
+                                    if (objectByKey != null && objectByKey.Include_Product_Code_On_Orders)
+                                    {
+                                        if (txtIssueLevel.Text != "")
+                                        {
+                                            tblPurchaseEnquiryDetails.Description = item["Description"].ToString() + " (" + txtDescription.Text + " - " + txtPartNo.Text + " Iss." + txtIssueLevel.Text + ")";
+                                        }
+                                        else
+                                        {
+                                            tblPurchaseEnquiryDetails.Description = item["Description"]?.ToString() + " (" + txtDescription.Text + " - " + txtPartNo.Text + ")";
+                                        }
+                                    }
+                                    if (item["Req_Product_Code"] != null)
+                                    {
+                                        tblPurchaseEnquiryDetails.Product_Code = item["Req_Product_Code"].ToString();
+                                    }
+                                    if (item["Issue_Level"] != null)
+                                    {
+                                        tblPurchaseEnquiryDetails.Issue_Level = item["Issue_Level"].ToString();
+                                    }
+                                    if (item["Notes"] != null)
+                                    {
+                                        tblPurchaseEnquiryDetails.Internal_Notes = item["Notes"].ToString();
+                                    }
+                                    if (item["External_Notes"] != null)
+                                    {
+                                        tblPurchaseEnquiryDetails.External_Notes = item["External_Notes"]?.ToString();
+                                    }
+                                    bool result = false;
+                                    bool result2 = false;
+                                    bool result3 = false;
+                                    // If a tick field is DBNull or holds text that is not a
+                                    // boolean, it parses as false.
+                                    bool.TryParse(item["CofC"].ToString(), out result);
+                                    bool.TryParse(item["CofA"].ToString(), out result2);
+                                    bool.TryParse(item["Testing"].ToString(), out result3);
+                                    tblPurchaseEnquiryDetails.C_of_C_Required = result;
+                                    tblPurchaseEnquiryDetails.C_of_A_Required = result2;
+                                    tblPurchaseEnquiryDetails.Testing_Required = result3;
+                                    tblPurchaseEnquiryDetails.Save();
+                                    tblPurchaseEnquiryBatchEnquiries tblPurchaseEnquiryBatchEnquiries = new tblPurchaseEnquiryBatchEnquiries();
+                                    tblPurchaseEnquiryBatchEnquiries.PE_Detail_ID = tblPurchaseEnquiryDetails.Detail_ID;
+                                    double result4 = 0.0;
+                                    double.TryParse(item["Req_Product_Qty"].ToString(), out result4);
+                                    double result5 = 0.0;
+                                    double.TryParse(txtManQty.Text, out result5);
+                                    // Batch quantity is the per-unit quantity times the order
+                                    // quantity. For example, 2.5 per unit × 40 ordered gives 100.
+                                    tblPurchaseEnquiryBatchEnquiries.Batch_Qty = result4 * result5;
+                                    // Items measured by length use the line's own order quantity
+                                    // instead of the multiplied amount.
+                                    if (item[UOM_Length.FieldName] != DBNull.Value && Convert.ToDouble(item[UOM_Length.FieldName]) > 0.0)
+                                    {
+                                        double.TryParse(item["combiMFROrderQty"].ToString(), out result4);
+                                        tblPurchaseEnquiryBatchEnquiries.Batch_Qty = result4;
+                                    }
+                                    tblPurchaseEnquiryBatchEnquiries.Save();
+                                }
+                            }
+                            nestedUnitOfWork.Dispose();
+                        }
+                        // A line is unticked after it is handled, including lines that were
+                        // skipped or cancelled, so running the command again does not repeat them.
+                        item["Selected"] = false;
+                    }
+                }
+                MessageBox.Show("Done.");
+            }
+        }
+
+        /// <summary>
+        /// Replaces the product's routing and BOM with those of this production order. The product
+        /// key is part number, "+", then issue level.
+        /// </summary>
+        private void btnUpdateProductRouting_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("Update Product Routing with this Routing?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
+            {
+                string productKey = txtPartNo.Text + "+" + txtIssueLevel.Text;
+                string[] productKeyParamNames = new string[] { "@productKey" };
+                object[] productKeyParamValues = new object[] { productKey };
+                object obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @productKey", productKeyParamNames, productKeyParamValues);
+                // If no product exists with this key, the user is offered a dialog to create it
+                // before copying.
+                if (obj == null || (int)obj == 0)
+                {
+                    new frmNewProductFromLineItem
+                    {
+                        productCode = txtPartNo.Text,
+                        issueLevel = txtIssueLevel.Text,
+                        Description = txtDescription.Text
+                    }.ShowDialog();
+                }
+                // The existing routing and BOM are deleted before the copy so the product does not
+                // end up with duplicate stages.
+                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblProductRoutings WHERE Product_ID = @productKey", productKeyParamNames, productKeyParamValues);
+                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblProductsBOMs WHERE Product_ID = @productKey", productKeyParamNames, productKeyParamValues);
+                // Copied_From records the source order as "PRO - " followed by the order ID.
+                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProducts SET Internal_Manufacture = 1, Copied_From = @copiedFrom WHERE Product_Key = @productKey", new string[] { "@copiedFrom", "@productKey" }, new object[] { "PRO - " + headerID, productKey });
+                if (MessageBox.Show("Set as Master Routing?", "Confirm", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                {
+                    DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProducts SET Master_Routing = 1 WHERE Product_Key = @productKey", productKeyParamNames, productKeyParamValues);
+                }
+                Session nestedUnitOfWork = new Session();
+                nestedUnitOfWork.ConnectionString = XpoDefault.ConnectionString;
+                using (XPCollection<tblProductionOrderRoutingBOMs> xPCollection = new XPCollection<tblProductionOrderRoutingBOMs>(nestedUnitOfWork))
+                {
+                    xPCollection.CriteriaString = "PRO_ID = " + headerID;
+                    xPCollection.Load();
+                    foreach (tblProductionOrderRoutingBOMs item in xPCollection)
+                    {
+                        tblProductsBOMs tblProductsBOMs = new tblProductsBOMs();
+                        tblProductsBOMs.Product_ID = txtPartNo.Text + "+" + txtIssueLevel.Text;
+                        tblProductsBOMs.Component = item.Component;
+                        tblProductsBOMs.Req_Product_Code = item.Req_Product_Code;
+                        tblProductsBOMs.Req_Product_Description = item.Req_Product_Description;
+                        tblProductsBOMs.Req_Product_Qty = item.Req_Product_Qty;
+                        tblProductsBOMs.UOM = item.UOM;
+                        tblProductsBOMs.Type = item.Type;
+                        tblProductsBOMs.Notes = item.Notes;
+                        tblProductsBOMs.External_Notes = item.External_Notes;
+                        tblProductsBOMs.Routing_Stage = item.Routing_Stage;
+                        tblProductsBOMs.Set_Batch_Cost = item.Set_Batch_Cost;
+                        tblProductsBOMs.Cost_Price = item.Cost_Price;
+                        tblProductsBOMs.Carriage_Price = item.Carriage_Price;
+                        tblProductsBOMs.RM_Cost = item.RM_Cost;
+                        tblProductsBOMs.MFR_Order_Qty = item.MFR_Order_Qty;
+                        tblProductsBOMs.Percent_Mark_Up = item.Percent_Mark_Up;
+                        tblProductsBOMs.Work_Center_ID = item.Work_Center_ID;
+                        tblProductsBOMs.C_of_C = item.C_of_C;
+                        tblProductsBOMs.C_of_A = item.C_of_A;
+                        tblProductsBOMs.C_of_CMP = item.C_of_C_MP;
+                        tblProductsBOMs.Testing = item.Testing;
+                        tblProductsBOMs.Supplier_ID = item.Supplier_ID;
+                        tblProductsBOMs.PE_ID = item.PE_ID;
+                        tblProductsBOMs.PE_IN = item.PE_IN;
+                        tblProductsBOMs.Issue_Level = item.Issue_Level;
+                        tblProductsBOMs.Alternative = item.Alternative;
+                        tblProductsBOMs.Eco_Qty_Low = item.Eco_Qty_Low;
+                        tblProductsBOMs.Eco_Qty_High = item.Eco_Qty_High;
+                        tblProductsBOMs.Nominal_ID = item.Nominal_ID;
+                        tblProductsBOMs.Supplier_Part_No = item.Supplier_Part_No;
+                        tblProductsBOMs.Component_Length = item.Component_Length;
+                        tblProductsBOMs.UOM_Length = item.UOM_Length;
+                        tblProductsBOMs.Save();
+                    }
+                }
+                using (XPCollection<tblProductionOrderRoutingRoutings> xPCollection2 = new XPCollection<tblProductionOrderRoutingRoutings>(nestedUnitOfWork))
+                {
+                    xPCollection2.CriteriaString = "PRO_ID = " + headerID;
+                    xPCollection2.Load();
+                    foreach (tblProductionOrderRoutingRoutings item2 in xPCollection2)
+                    {
+                        tblProductRoutings tblProductRoutings = new tblProductRoutings();
+                        tblProductRoutings.Product_ID = txtPartNo.Text + "+" + txtIssueLevel.Text;
+                        // This is overwritten below by the source stage's own Use_Routing value.
+                        tblProductRoutings.Use_Routing = true;
+                        tblProductRoutings.Stage = item2.Stage;
+                        tblProductRoutings.Description = item2.Description;
+                        tblProductRoutings.Notes = item2.Notes;
+                        tblProductRoutings.Bundle_Time = item2.Bundle_Time;
+                        tblProductRoutings.Prog_Minutes = item2.Prog_Minutes;
+                        tblProductRoutings.Set_Minutes = item2.Set_Minutes;
+                        tblProductRoutings.Run_Minutes = item2.Run_Minutes;
+                        tblProductRoutings.Work_Center_ID = item2.Work_Center_ID;
+                        tblProductRoutings.Hourly_Rate = item2.Hourly_Rate;
+                        tblProductRoutings.Piece_Work = item2.Piece_Work;
+                        tblProductRoutings.Use_Routing = item2.Use_Routing;
+                        tblProductRoutings.Tool_No = item2.Tool_No;
+                        tblProductRoutings.Prog_No = item2.Prog_No;
+                        tblProductRoutings.Alternative = item2.Alternative;
+                        tblProductRoutings.Eco_Qty_Low = item2.Eco_Qty_Low;
+                        tblProductRoutings.Eco_Qty_High = item2.Eco_Qty_High;
+                        tblProductRoutings.Run_As_Second_MC = item2.Run_As_Second_MC;
+                        tblProductRoutings.Requires_Inspection = item2.Requires_Inspection;
+                        tblProductRoutings.Save();
+                    }
+                }
+               
+                // Routing change records are copied to the product after the new stages exist. The
+                // product's routing update date is then stamped.
+                frmProductionOrderRoutingChanges.copyRoutingChanges("Production Orders", headerID, "", "Products", 0, txtPartNo.Text + "+" + txtIssueLevel.Text);
+                CommonStockCode.UpdateProductRoutingDateUpdated(txtPartNo.Text + "+" + txtIssueLevel.Text);
+                MessageBox.Show("Product Routing Updated!");
+            }
+
+
+        }
+
+
+        /// <summary>
+        /// Plans a start date for every stage in dtCombi and writes each one to the grid row and to
+        /// its routing or BOM record. It plans backwards from the due date when one is found. It
+        /// plans forwards from the order's own Start_Date only for a stock build with no due date
+        /// set.
+        /// </summary>
+        private void getStartDates()
+        {
+            // Year 1, January 1 means no date was found. If it is still that after the lookups
+            // below, nothing is planned.
+            DateTime dateTime = new DateTime(1, 1, 1);
+            bool flag = false;
+            // A linked sales order line takes its due date from the earliest required delivery.
+            // The override flag makes SB_Due_Date win instead.
+            if (headerDetail.SO_Detail_ID != 0 && !headerDetail.Override_DueDate_Lookup)
+            {
+                string sqlstring = "";
+                // The two SQL dialects need different row-limit syntax, so the query text is
+                // chosen by SQL_Mode.
+                if (frmShell.SQL_Mode == "MSSQL")
+                    sqlstring = "SELECT TOP 1 Production_Delivery_Date FROM tblSalesOrderRequiredDeliveries WHERE SOD_ID = " + headerDetail.SO_Detail_ID + " ORDER BY Date_Required ASC";
+                else
+                    sqlstring = "SELECT Production_Delivery_Date FROM tblSalesOrderRequiredDeliveries WHERE SOD_ID = " + headerDetail.SO_Detail_ID + " ORDER BY Date_Required ASC LIMIT 1";
+
+
+                object obj = null;
+                // If the lookup fails or returns no row, the date stays at the sentinel and
+                // planning is skipped.
+                try
+                {
+                    obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar(sqlstring);
+                }
+                catch (Exception)
+                {
+                }
+                if (obj != null)
+                {
+                    dateTime = Convert.ToDateTime(obj).Date;
+                }
+            }
+            else if (headerDetail.Override_DueDate_Lookup)
+            {
+                dateTime = headerDetail.SB_Due_Date;
+            }
+            else if (headerDetail.Stock_Build)
+            {
+                // A stock build with no due date plans forwards from its start date, so flag marks
+                // forward mode.
+                if (headerDetail.SB_Due_Date.Date.ToShortDateString() != "01/01/0001")
+                {
+                    dateTime = headerDetail.SB_Due_Date.Date;
+                }
+                else
+                {
+                    dateTime = headerDetail.Start_Date.Date;
+                    flag = true;
+                }
+            }
+
+            // Only plan when a due date or start date was actually found.
+            if (dateTime.ToShortDateString() != "01/01/0001")
+            {
+                DataTable dataTable = new DataTable();
+                // Work centres are loaded once so each stage can take its standard start time of
+                // day.
+                Common.fillDataTable(dataTable, "SELECT * FROM tblWorkCentres");
+                // Rows are ordered by stage. The backward pass walks this array from the last
+                // stage to the first, and the forward pass walks it from first to last.
+                DataRow[] array = dtCombi.Select("", "Stage ASC");
+                // Backward mode: each stage must finish by the time the next stage starts, so
+                // working back from the due date gives the earliest stage's start last.
+                if (!flag)
+                {
+                    for (int num = dtCombi.Rows.Count - 1; num >= 0; num--)
+                    {
+                        DataRow dataRow = array[num];
+                        DataRow[] array2 = dataTable.Select("WC_Code='" + dataRow["Work_Centre"].ToString() + "'");
+                        double result = 0.0;
+                        double result2 = 0.0;
+                        // In backward mode, a stage that is not flagged for the calculation gets
+                        // zero days. It then shares its date with the following stage.
+                        if (dataRow["Include_In_Start_Date_Calculation"] != null && Convert.ToBoolean(dataRow["Include_In_Start_Date_Calculation"]))
+                        {
+                            if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                            {
+                                // Routing stages are given in hours and converted to days at 8.5
+                                // hours per day. For example, 20 hours gives 20 / 8.5 ≈ 2.35,
+                                // which rounds up to 3 days. BOM stages give Days directly.
+                                if (double.TryParse(dataRow["Total_Hours"].ToString(), out result))
+                                {
+                                    result2 = result / 8.5;
+                                }
+                            }
+                            else
+                            {
+                                double.TryParse(dataRow["Days"].ToString(), out result2);
+                            }
+                        }
+                        DateTime checkDate = dateTime;
+                        // Step back by the whole number of days first. For example, a due date of
+                        // Wednesday with 2 days gives Monday.
+                        dateTime = dateTime.AddDays(Math.Ceiling(result2) * -1.0).Date;
+                        // Every day between the old date and the new date is checked, and each
+                        // weekend or shutdown day found pushes the start back one more day. The
+                        // lower bound moves as this happens, so the extra days are also checked.
+                        // For example, a due date of Tuesday with 2 days gives Sunday. Tuesday and
+                        // Monday pass, then Sunday and Saturday each push the date back, giving
+                        // Friday.
+                        for (; checkDate >= dateTime; checkDate = checkDate.AddDays(-1.0))
+                        {
+                            object obj2 = null;
+                            try
+                            {
+                                // The date is matched as a short-date string in the current
+                                // culture.
+                                obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + checkDate.ToShortDateString() + "'");
+                            }
+                            catch
+                            {
+                            }
+
+                            if (obj2 != null && (int)obj2 > 0)
+                            {
+                                dateTime = dateTime.AddDays(-1.0);
+                            }
+                            else if (checkDate.DayOfWeek.ToString() == "Sunday" || checkDate.DayOfWeek.ToString() == "Saturday")
+                            {
+                                dateTime = dateTime.AddDays(-1.0);
+                            }
+                        }
+
+                        // If the work centre is not found, the start time stays as the date's own
+                        // time of midnight. A failed TryParse also gives midnight.
+                        DateTime result3 = dateTime;
+                        if (array2.Length != 0 && array2[0]["Standard_Start_Time"] != DBNull.Value)
+                        {
+                            DateTime.TryParse(array2[0]["Standard_Start_Time"].ToString(), out result3);
+                        }
+
+                        // The stage date keeps the planned day and takes only the hour and minute
+                        // from the work centre's standard start time.
+                        DateTime datetimeToUse = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, result3.Hour, result3.Minute, 0);
+                        dataRow["Start_Date"] = datetimeToUse;
+                        dataRow["System_Calc_Start_Date"] = datetimeToUse;
+
+                        try
+                        {
+                            // Rows of type Routing live in tblProductionOrderRoutingRoutings and
+                            // all other rows in tblProductionOrderRoutingBoms. ID is the key of
+                            // whichever table applies.
+                            if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                            {
+                                // Both the last calculated date and the system calculated date are
+                                // set here. Any failure is ignored, so the grid can show a date
+                                // that was not stored.
+                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = '" + datetimeToUse.ToString() + "', System_Calc_Start_Date = '" + datetimeToUse.ToString() + "' WHERE Routing_ID = " + dataRow["ID"].ToString());
+                            }
+                            else
+                            {
+                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = '" + datetimeToUse.ToString() + "', System_Calc_Start_Date = '" + datetimeToUse.ToString() + "' WHERE BOM_ID = " + dataRow["ID"].ToString());
+                            }
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+                    // After the backward pass, dateTime is the first stage's start, which becomes
+                    // the order's start date.
+                    headerDetail.Start_Date = dateTime.Date;
+                    try
+                    {
+                        headerDetail.Save();
+                        txtStartDate.Value = dateTime;
+                    }
+                    catch
+                    {
+                    }
+                    return;
+                }
+
+                // Forward mode for a stock build: each stage starts on the next working day, then
+                // the date moves on by the stage length.
+                for (int i = 0; i < dtCombi.Rows.Count; i++)
+                {
+                    DataRow dataRow2 = array[i];
+                    DataRow[] array3 = dataTable.Select("WC_Code='" + dataRow2["Work_Centre"].ToString() + "'");
+                    double result4 = 0.0;
+                    double result5 = 0.0;
+                    // This result is discarded, so in forward mode every stage is counted whatever
+                    // the flag says.
+                    if (dataRow2["Include_In_Start_Date_Calculation"] != null)
+                    {
+                        Convert.ToBoolean(dataRow2["Include_In_Start_Date_Calculation"]);
+                    }
+                    if (dataRow2["combiCurrentType"] != DBNull.Value && dataRow2["combiCurrentType"].ToString() == "Routing")
+                    {
+                        if (double.TryParse(dataRow2["Total_Hours"].ToString(), out result4))
+                        {
+                            result5 = result4 / 8.5;
+                        }
+                    }
+                    else
+                    {
+                        double.TryParse(dataRow2["Days"].ToString(), out result5);
+                    }
+                    bool flag2 = false;
+                    // Move forward until the date is neither a shutdown day nor a weekend. The
+                    // stage start always lands on a working day.
+                    while (!flag2)
+                    {
+                        object obj3 = null;
+                        try
+                        {
+                            obj3 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + dateTime.ToShortDateString() + "'");
+                        }
+                        catch
+                        {
+                        }
+                        if (obj3 != null && (int)obj3 > 0)
+                        {
+                            dateTime = dateTime.AddDays(1.0);
+                        }
+                        else if (dateTime.DayOfWeek.ToString() == "Sunday" || dateTime.DayOfWeek.ToString() == "Saturday")
+                        {
+                            dateTime = dateTime.AddDays(1.0);
+                        }
+                        else
+                        {
+                            flag2 = true;
+                        }
+                    }
+                    DateTime result6 = dateTime;
+                    if (array3.Length != 0 && array3[0]["Standard_Start_Time"] != DBNull.Value)
+                    {
+                        DateTime.TryParse(array3[0]["Standard_Start_Time"].ToString(), out result6);
+                    }
+
+                    DateTime dateTime2 = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, result6.Hour, result6.Minute, 0);
+                    dataRow2["Start_Date"] = dateTime2;
+                    dataRow2["System_Calc_Start_Date"] = dateTime2;
+
+                    try
+                    {
+                        if (dataRow2["combiCurrentType"] != DBNull.Value && dataRow2["combiCurrentType"].ToString() == "Routing")
+                        {
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = '" + dateTime2.ToString() + "', System_Calc_Start_Date  = '" + dateTime2.ToString() + "' WHERE Routing_ID = " + dataRow2["ID"].ToString());
+                        }
+                        else
+                        {
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = '" + dateTime2.ToString() + "', System_Calc_Start_Date  = '" + dateTime2.ToString() + "' WHERE BOM_ID = " + dataRow2["ID"].ToString());
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    // Days that the stage itself spans are not checked for weekends. Only the next
+                    // stage's start is moved off a non-working day.
+                    dateTime = dateTime.AddDays(Math.Ceiling(result5)).Date;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Plans all stages forwards from the given date, in stage order. It stores both calculated
+        /// dates for each stage and then refreshes the grid.
+        /// </summary>
+        private void calculateStageStartDatesForward(DateTime startDate)
+        {
+            DataTable dataTable = new DataTable();
+            Common.fillDataTable(dataTable, "SELECT * FROM tblWorkCentres");
+            DataRow[] array = dtCombi.Select("", "Stage ASC");
+            foreach (DataRow dataRow in array)
+            {
+                DataRow[] array2 = dataTable.Select("WC_Code='" + dataRow["Work_Centre"].ToString() + "'");
+                double result = 0.0;
+                double result2 = 0.0;
+                // This result is discarded, so every stage adds its length whatever the flag says.
+                if (dataRow["Include_In_Start_Date_Calculation"] != null)
+                {
+                    Convert.ToBoolean(dataRow["Include_In_Start_Date_Calculation"]);
+                }
+                if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                {
+                    if (double.TryParse(dataRow["Total_Hours"].ToString(), out result))
+                    {
+                        result2 = result / 8.5;
+                    }
+                }
+                else
+                {
+                    double.TryParse(dataRow["Days"].ToString(), out result2);
+                }
+                bool flag = false;
+                // Skip forward past shutdown days and weekends so the stage starts on a working
+                // day.
+                while (!flag)
+                {
+                    object obj = null;
+                    try
+                    {
+                        obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + startDate.ToShortDateString() + "'");
+                    }
+                    catch
+                    {
+                    }
+                    if (obj != null && (int)obj > 0)
+                    {
+                        startDate = startDate.AddDays(1.0);
+                    }
+                    else if (startDate.DayOfWeek == DayOfWeek.Saturday || startDate.DayOfWeek == DayOfWeek.Sunday)
+                    {
+                        startDate = startDate.AddDays(1.0);
+                    }
+                    else
+                    {
+                        flag = true;
+                    }
+                }
+                DateTime result3 = startDate;
+                if (array2.Length != 0 && array2[0]["Standard_Start_Time"] != DBNull.Value)
+                {
+                    DateTime.TryParse(array2[0]["Standard_Start_Time"].ToString(), out result3);
+                }
+                // Midnight is used when the work centre has no standard start time or cannot be
+                // found.
+                DateTime datetimeToUse = new DateTime(startDate.Year, startDate.Month, startDate.Day, result3.Hour, result3.Minute, 0);
+                dataRow["Start_Date"] = datetimeToUse;
+                dataRow["System_Calc_Start_Date"] = datetimeToUse;
+                
+                try
+                {
+                    if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                    {
+                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = '" + datetimeToUse.ToString() + "', System_Calc_Start_Date = '" + datetimeToUse.ToString() + "' WHERE Routing_ID = " + dataRow["ID"].ToString());
+                    }
+                    else
+                    {
+                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = '" + datetimeToUse.ToString() + "', System_Calc_Start_Date = '" + datetimeToUse.ToString() + "' WHERE BOM_ID = " + dataRow["ID"].ToString());
+                    }
+                }
+                catch
+                {
+                }
+                // For example, with 17 hours: 17 / 8.5 = 2 days. Monday then leads to Wednesday
+                // for the next stage, before that date is checked for non-working days.
+                startDate = startDate.AddDays(Math.Ceiling(result2)).Date;
+            }
+            gridControl1.RefreshDataSource();
+        }
+
+        /// <summary>
+        /// Replans the stages after the one whose ID matches stageRoutingID. It starts from that
+        /// stage's current Start_Date and leaves all earlier stages unchanged. If no row matches,
+        /// nothing changes.
+        /// </summary>
+        public void getStartDatesFromStageNumberOnwards(int stageRoutingID)
+        {
+            DateTime dateTime = new DateTime(1, 1, 1);
+            DataTable dataTable = new DataTable();
+            Common.fillDataTable(dataTable, "SELECT * FROM tblWorkCentres");
+            DataRow[] array = dtCombi.Select("", "Stage ASC");
+            for (int i = 0; i < dtCombi.Rows.Count; i++)
+            {
+                DataRow dataRow = array[i];
+                // The matching stage keeps its own date. It is only used as the base for the
+                // stages that follow.
+                if (Convert.ToInt32(dataRow["ID"]) == stageRoutingID)
+                {
+                    // The chosen stage's date is first moved to a working day, then advanced by
+                    // its length, in the same way as the forward plan.
+                    dateTime = Convert.ToDateTime(dataRow["Start_Date"]);
+                    dataTable.Select("WC_Code='" + dataRow["Work_Centre"].ToString() + "'");
+                    double result = 0.0;
+                    double result2 = 0.0;
+                    if (dataRow["Include_In_Start_Date_Calculation"] != null)
+                    {
+                        Convert.ToBoolean(dataRow["Include_In_Start_Date_Calculation"]);
+                    }
+                    if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                    {
+                        if (double.TryParse(dataRow["Total_Hours"].ToString(), out result))
+                        {
+                            result2 = result / 8.5;
+                        }
+                    }
+                    else
+                    {
+                        double.TryParse(dataRow["Days"].ToString(), out result2);
+                    }
+                    bool flag = false;
+                    while (!flag)
+                    {
+                        object obj = null;
+                        try
+                        {
+                            obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + dateTime.ToShortDateString() + "'");
+                        }
+                        catch
+                        {
+                        }
+                        if (obj != null && (int)obj > 0)
+                        {
+                            dateTime = dateTime.AddDays(1.0);
+                        }
+                        else if (dateTime.DayOfWeek.ToString() == "Sunday" || dateTime.DayOfWeek.ToString() == "Saturday")
+                        {
+                            dateTime = dateTime.AddDays(1.0);
+                        }
+                        else
+                        {
+                            flag = true;
+                        }
+                    }
+                    dateTime = dateTime.AddDays(Math.Ceiling(result2)).Date;
+                    // The matching stage itself is not rewritten.
+                    continue;
+                }
+                // Rows before the matching stage still hold the sentinel date here, so they are
+                // skipped.
+                if (dateTime > new DateTime(1, 1, 1))
+                {
+                    DataRow[] array2 = dataTable.Select("WC_Code='" + dataRow["Work_Centre"].ToString() + "'");
+                    double result3 = 0.0;
+                    double result4 = 0.0;
+                    if (dataRow["Include_In_Start_Date_Calculation"] != null)
+                    {
+                        Convert.ToBoolean(dataRow["Include_In_Start_Date_Calculation"]);
+                    }
+                    if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                    {
+                        if (double.TryParse(dataRow["Total_Hours"].ToString(), out result3))
+                        {
+                            result4 = result3 / 8.5;
+                        }
+                    }
+                    else
+                    {
+                        double.TryParse(dataRow["Days"].ToString(), out result4);
+                    }
+                    bool flag2 = false;
+                    while (!flag2)
+                    {
+                        object obj2 = null;
+                        try
+                        {
+                            obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + dateTime.ToShortDateString() + "'");
+                        }
+                        catch
+                        {
+                        }
+                        if (obj2 != null && (int)obj2 > 0)
+                        {
+                            dateTime = dateTime.AddDays(1.0);
+                        }
+                        else if (dateTime.DayOfWeek.ToString() == "Sunday" || dateTime.DayOfWeek.ToString() == "Saturday")
+                        {
+                            dateTime = dateTime.AddDays(1.0);
+                        }
+                        else
+                        {
+                            flag2 = true;
+                        }
+                    }
+                    DateTime result5 = dateTime;
+                    if (array2.Length != 0 && array2[0]["Standard_Start_Time"] != DBNull.Value)
+                    {
+                        DateTime.TryParse(array2[0]["Standard_Start_Time"].ToString(), out result5);
+                    }
+                    DateTime value = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, result5.Hour, result5.Minute, 0);
+                    dataRow["Start_Date"] = value;
+                    
+                    try
+                    {
+                        if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                        {
+                            // Only Last_Calc_Start_Date is written here. System_Calc_Start_Date
+                            // keeps the value from the full plan.
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = '" + value.ToString() + "' WHERE Routing_ID = " + dataRow["ID"].ToString());
+                        }
+                        else
+                        {
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = '" + value.ToString() + "' WHERE BOM_ID = " + dataRow["ID"].ToString());
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    dateTime = dateTime.AddDays(Math.Ceiling(result4)).Date;
+                }
+            }
+           
+        }
+
+        private bool checkStockAllocated(DataRow row)
+        {
+            return false;
+        }
+    }
+}
