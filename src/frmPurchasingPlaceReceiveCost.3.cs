@@ -23,6 +23,7 @@ namespace NORNEREN
 {
     public partial class frmPurchasingPlaceReceiveCost : Form
     {
+#if FIELDS_DECLARED_IN_MAIN_FILE // these fields are declared in frmPurchasingPlaceReceiveCost.cs
         #region privateVariables
 
         #region Database_ObjectDeclarations
@@ -91,6 +92,7 @@ namespace NORNEREN
 
         #endregion privateVariables
         private Session purchaseSession;
+#endif
 
         public void printPurchaseOrder()
         {
