@@ -249,7 +249,9 @@ namespace NORNEREN.Common_Code
         public enum Contract
         {
             FixedHours = 0,
-            ZeroHours = 1
+            ZeroHours = 1,
+            Hourly = FixedHours,
+            DailyOrWeekly = ZeroHours
         }
     }
 }

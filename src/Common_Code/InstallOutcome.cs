@@ -13,5 +13,10 @@ namespace NORNEREN.Common_Code
         CouldNotFetch,
         ScreenObjected,
         CouldNotStart,
+
+        /// <summary>
+        /// The same outcome as Started, by the name the installer compares a repair with.
+        /// </summary>
+        Initiated = Started,
     }
 }

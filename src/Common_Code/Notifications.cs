@@ -88,7 +88,7 @@ namespace NORNEREN.Common_Code
         /// never allowed to break the thing that just happened, so every failure
         /// here is counted as "did not raise one" rather than as an exception.
         /// </summary>
-        public static int Raise(string category, string audience, string summary, string detail, string reference, int raisedBy)
+        public static int Raise(string category, string audience, string summary, string detail, string reference, int raisedBy = 0)
         {
             try
             {

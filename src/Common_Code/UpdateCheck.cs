@@ -1,6 +1,5 @@
 using System.Net.Http;
 using System.Security;
-using System.Text.Json;
 using Database_Objects;
 using Newtonsoft.Json.Linq;
 using static NORNEREN.Common_Code.UpdateCheck;

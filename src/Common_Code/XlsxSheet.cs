@@ -22,7 +22,8 @@ namespace NORNEREN.Common_Code
             Money,
             Number,
             Whole,
-            Percent
+            Percent,
+            DateTime = DateAndTime
         }
 
         public sealed class Column

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Database_Objects;
-using NORNEREN.EF_Layer;
 
 namespace NORNEREN.Components
 {

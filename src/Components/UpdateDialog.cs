@@ -153,7 +153,7 @@ namespace NORNEREN.Components
             }
         }
 
-        public static void Tell(string heading, string meta, string body, string primary)
+        public static void Tell(string heading, string meta, string body, string primary = "Close")
         {
             try
             {

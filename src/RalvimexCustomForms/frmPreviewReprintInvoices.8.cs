@@ -7,7 +7,7 @@ using System.Media;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using NORNEREN.DALSATOR;
-using NORNEREN.Database_Objects;
+using Database_Objects;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;

@@ -13,7 +13,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using WinForms;
-using NORNEREN.Database_Objects;
+using Database_Objects;
 using LiveCharts;
 using LiveCharts.Wpf;
 using LiveCharts.Helpers;

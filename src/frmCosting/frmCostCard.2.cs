@@ -2,7 +2,7 @@
 
 using NORNEREN.CommonCode;
 using NORNEREN.Common_Code;
-using NORNEREN.Database_Objects;
+using Database_Objects;
 using NORNEREN.FormsCommonCode;
 using NORNEREN.RalvimexCustomCode;
 using NORNEREN.RalvimexCustomForms;

@@ -74,7 +74,7 @@ namespace NORNEREN.frmDirectory
         /// </summary>
         public static string fillDataTable(DataTable dt, string SQL) {
             string message = "";
-            string conString = "Server=192.168.7.230\\SQLEXPRESS;Database=RegisterInterestDB;User Id=" + System.Configuration.ConfigurationManager.AppSettings["GlobalDb.Username"] + ";Password=" + System.Configuration.ConfigurationManager.AppSettings["GlobalDb.Password"] + ";";
+            string conString = "Server=" + Properties.Settings.Default.SQL_Server_Address + ";Database=RegisterInterestDB;User Id=" + System.Configuration.ConfigurationManager.AppSettings["GlobalDb.Username"] + ";Password=" + System.Configuration.ConfigurationManager.AppSettings["GlobalDb.Password"] + ";";
             System.Data.SqlClient.SqlConnection cn = new System.Data.SqlClient.SqlConnection(conString);
 
             DataTable dtE = new DataTable();
@@ -119,7 +119,7 @@ namespace NORNEREN.frmDirectory
         private static string executeNonQuery(string SQL, params System.Data.SqlClient.SqlParameter[] parameters)
         {
             string message = "";
-            string conString = "Server=192.168.7.230\\SQLEXPRESS;Database=RegisterInterestDB;User Id=" + System.Configuration.ConfigurationManager.AppSettings["GlobalDb.Username"] + ";Password=" + System.Configuration.ConfigurationManager.AppSettings["GlobalDb.Password"] + ";";
+            string conString = "Server=" + Properties.Settings.Default.SQL_Server_Address + ";Database=RegisterInterestDB;User Id=" + System.Configuration.ConfigurationManager.AppSettings["GlobalDb.Username"] + ";Password=" + System.Configuration.ConfigurationManager.AppSettings["GlobalDb.Password"] + ";";
 
             System.Data.SqlClient.SqlConnection cn = new System.Data.SqlClient.SqlConnection(conString);
 

@@ -7,7 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
-using NORNEREN.Database_Objects;
+using Database_Objects;
 
 namespace NORNEREN.frmDirectory {
     public partial class frmImportContactsFromCSV : Form {

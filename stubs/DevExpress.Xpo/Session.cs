@@ -31,6 +31,7 @@ namespace DevExpress.Xpo
         private static bool materializing;
 
         private string connectionString;
+        private readonly object sync = new object();
         private readonly Dictionary<Type, Dictionary<string, XPBaseObject>> identityMap = new Dictionary<Type, Dictionary<string, XPBaseObject>>();
         private SqlConnection openConnection;
         private SqlTransaction openTransaction;
@@ -94,6 +95,7 @@ namespace DevExpress.Xpo
             using (SqlCommand cmd = new SqlCommand(sql, cn))
             {
                 cn.Open();
+                IsConnected = true;
                 AddAll(cmd, parameters);
                 return action(cmd);
             }
@@ -165,12 +167,7 @@ namespace DevExpress.Xpo
 
         public SelectedData ExecuteQuery(string sql)
         {
-            return ExecuteQuery(sql, null);
-        }
-
-        public SelectedData ExecuteQuery(string sql, QueryParameterCollection parameters)
-        {
-            return Run(sql, Positional(parameters), cmd =>
+            return Run(sql, null, cmd =>
             {
                 List<SelectStatementResult> results = new List<SelectStatementResult>();
                 using (SqlDataReader reader = cmd.ExecuteReader())
@@ -232,6 +229,14 @@ namespace DevExpress.Xpo
         // rows already loaded give the cached object, refreshed unless it has unsaved changes (or
         // always when refresh is set); references are then loaded by key, one query per class.
         internal List<XPBaseObject> LoadObjects(XPClassInfo ci, string sql, IEnumerable<SqlParameter> parameters, bool refresh)
+        {
+            lock (sync)
+            {
+                return LoadObjectsLocked(ci, sql, parameters, refresh);
+            }
+        }
+
+        private List<XPBaseObject> LoadObjectsLocked(XPClassInfo ci, string sql, IEnumerable<SqlParameter> parameters, bool refresh)
         {
             List<object[]> rows = Run(sql, parameters, cmd =>
             {
@@ -330,7 +335,7 @@ namespace DevExpress.Xpo
                         m.SetValue(row.Key, value);
                     }
                 }
-                row.Key.LoadedValues = row.Value;
+                row.Key.LoadedValues = ColumnValues(row.Key);
             }
         }
 
@@ -390,9 +395,12 @@ namespace DevExpress.Xpo
             XPClassInfo ci = XPClassInfo.Get(classType);
             object[] parts = ci.KeyParts(id);
             XPBaseObject cached;
-            if (!pessimisticLock && MapOf(classType).TryGetValue(XPClassInfo.KeyText(parts), out cached))
+            lock (sync)
             {
-                return cached;
+                if (!pessimisticLock && MapOf(classType).TryGetValue(XPClassInfo.KeyText(parts), out cached))
+                {
+                    return cached;
+                }
             }
             SqlSelect select = new SqlSelect(ci);
             CriteriaOperator[] equals = ci.KeyMembers.Select((k, i) => (CriteriaOperator)new BinaryOperator(k.Name, parts[i])).ToArray();
@@ -404,7 +412,10 @@ namespace DevExpress.Xpo
         {
             XPClassInfo ci = XPClassInfo.Get(typeof(T));
             XPBaseObject cached;
-            MapOf(typeof(T)).TryGetValue(XPClassInfo.KeyText(ci.KeyParts(id)), out cached);
+            lock (sync)
+            {
+                MapOf(typeof(T)).TryGetValue(XPClassInfo.KeyText(ci.KeyParts(id)), out cached);
+            }
             return (T)(object)cached;
         }
 
@@ -445,6 +456,14 @@ namespace DevExpress.Xpo
                 }
                 return list;
             });
+            lock (sync)
+            {
+                return Materialize<T>(ci, rows);
+            }
+        }
+
+        private List<T> Materialize<T>(XPClassInfo ci, List<Dictionary<string, object>> rows)
+        {
             List<T> result = new List<T>();
             bool keyed = ci.KeyMembers.Count > 0 && rows.Count > 0 && ci.KeyMembers.All(k => rows[0].ContainsKey(k.MappingField));
             Dictionary<string, XPBaseObject> map = MapOf(typeof(T));
@@ -525,6 +544,14 @@ namespace DevExpress.Xpo
         }
 
         internal void SaveNow(XPBaseObject obj)
+        {
+            lock (sync)
+            {
+                SaveLocked(obj);
+            }
+        }
+
+        private void SaveLocked(XPBaseObject obj)
         {
             if (obj.IsDeletedFromDb)
             {
@@ -658,6 +685,14 @@ namespace DevExpress.Xpo
 
         internal void DeleteNow(XPBaseObject obj)
         {
+            lock (sync)
+            {
+                DeleteLocked(obj);
+            }
+        }
+
+        private void DeleteLocked(XPBaseObject obj)
+        {
             XPClassInfo ci = obj.ClassInfo;
             if (!obj.IsNew && !obj.IsDeletedFromDb)
             {
@@ -697,12 +732,17 @@ namespace DevExpress.Xpo
             }
         }
 
+        // True once the session has reached its database, until Disconnect or Dispose.
+        public bool IsConnected { get; private set; }
+
         public void Disconnect()
         {
+            IsConnected = false;
         }
 
         public virtual void Dispose()
         {
+            IsConnected = false;
             identityMap.Clear();
         }
     }

@@ -344,7 +344,7 @@ namespace DevExpress.Xpo
         {
             Type type = listAccessors != null && listAccessors.Length > 0 ? listAccessors[listAccessors.Length - 1].PropertyType : ObjectType;
             PropertyDescriptor[] props = TypeDescriptor.GetProperties(type).Cast<PropertyDescriptor>()
-                .Where(p => p.ComponentType != typeof(XPBaseObject) && p.IsBrowsable).ToArray();
+                .Where(p => p.IsBrowsable && typeof(XPBaseObject).GetProperty(p.Name) == null).ToArray();
             return new PropertyDescriptorCollection(props);
         }
 
@@ -358,11 +358,6 @@ namespace DevExpress.Xpo
     {
         public XPCollection(Type objectType)
             : base(null, objectType, null)
-        {
-        }
-
-        public XPCollection(Session session, Type objectType)
-            : base(session, objectType, null)
         {
         }
 

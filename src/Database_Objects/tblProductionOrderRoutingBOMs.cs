@@ -1,0 +1,117 @@
+// Persistent class of table tblProductionOrderRoutingBOMs (company database; schema in src/Database/CompanyDatabase.sql).
+using System;
+using DevExpress.Xpo;
+
+namespace Database_Objects
+{
+    public class tblProductionOrderRoutingBOMs : XPLiteObject
+    {
+        public tblProductionOrderRoutingBOMs() : base()
+        {
+        }
+
+        public tblProductionOrderRoutingBOMs(Session session) : base(session)
+        {
+        }
+
+        [Key(true)]
+        public int BOM_ID { get; set; }
+
+        public bool Alternative { get; set; }
+
+        public double Amount_Allocated { get; set; }
+
+        public double Amount_In_Production { get; set; }
+
+        public double Amount_In_Stock { get; set; }
+
+        public double Amount_On_Order { get; set; }
+
+        public bool C_of_A { get; set; }
+
+        public bool C_of_C { get; set; }
+
+        public bool C_of_C_MP { get; set; }
+
+        public double Carriage_Price { get; set; }
+
+        public bool Complete { get; set; }
+
+        public bool Component { get; set; }
+
+        public double Component_Length { get; set; }
+
+        public double Cost_Price { get; set; }
+
+        public double Days { get; set; }
+
+        public double Eco_Qty_High { get; set; }
+
+        public double Eco_Qty_Low { get; set; }
+
+        [Size(SizeAttribute.Unlimited)]
+        public string External_Notes { get; set; }
+
+        public bool FOC { get; set; }
+
+        public bool Include_In_Start_Date_Calculation { get; set; }
+
+        public string Issue_Level { get; set; }
+
+        public DateTime Last_Calc_Start_Date { get; set; }
+
+        public double MFR_Order_Qty { get; set; }
+
+        public double Minimum_Order_Value { get; set; }
+
+        public string Nominal_ID { get; set; }
+
+        [Size(SizeAttribute.Unlimited)]
+        public string Notes { get; set; }
+
+        public double Other_Costs { get; set; }
+
+        public int PE_ID { get; set; }
+
+        public string PE_IN { get; set; }
+
+        public double Percent_Mark_Up { get; set; }
+
+        public int PRO_ID { get; set; }
+
+        public string Req_Product_Code { get; set; }
+
+        [Size(SizeAttribute.Unlimited)]
+        public string Req_Product_Description { get; set; }
+
+        public double Req_Product_Qty { get; set; }
+
+        public bool RM { get; set; }
+
+        public double RM_Cost { get; set; }
+
+        public int Routing_Stage { get; set; }
+
+        public bool Run_As_Second_MC { get; set; }
+
+        public bool RW { get; set; }
+
+        public double Set_Batch_Cost { get; set; }
+
+        public int Supplier_ID { get; set; }
+
+        public string Supplier_Part_No { get; set; }
+
+        public DateTime System_Calc_Start_Date { get; set; }
+
+        public bool Testing { get; set; }
+
+        public string Type { get; set; }
+
+        public string UOM { get; set; }
+
+        public double UOM_Length { get; set; }
+
+        public string Work_Center_ID { get; set; }
+    }
+}

@@ -1,0 +1,79 @@
+// Persistent class of table tblQuoteHeaders (company database; schema in src/Database/CompanyDatabase.sql).
+using System;
+using DevExpress.Xpo;
+
+namespace Database_Objects
+{
+    public class tblQuoteHeaders : XPLiteObject
+    {
+        public tblQuoteHeaders() : base()
+        {
+        }
+
+        public tblQuoteHeaders(Session session) : base(session)
+        {
+        }
+
+        [Key(true)]
+        public int Quote_ID { get; set; }
+
+        public double Conversion_Rate { get; set; }
+
+        public int Converted_PF_ID { get; set; }
+
+        public int Converted_SO_ID { get; set; }
+
+        public int Created_By { get; set; }
+
+        public DateTime Created_On { get; set; }
+
+        public string Currency { get; set; }
+
+        public int DeliverTo_ID { get; set; }
+
+        public string DeliverTo_Type { get; set; }
+
+        public int DeliverToContact_ID { get; set; }
+
+        public DateTime DeliveryTime { get; set; }
+
+        [Size(SizeAttribute.Unlimited)]
+        public string External_Notes { get; set; }
+
+        public double Hide_Total { get; set; }
+
+        public tblPersonnel Internal_Contact { get; set; }
+
+        [Size(SizeAttribute.Unlimited)]
+        public string Internal_Notes { get; set; }
+
+        public int Modified_By { get; set; }
+
+        public DateTime Modified_On { get; set; }
+
+        public string PO_No { get; set; }
+
+        public bool Quote_Authorised { get; set; }
+
+        public tblContacts Quote_Client { get; set; }
+
+        public tblCompanies Quote_Company { get; set; }
+
+        public DateTime Quote_Date { get; set; }
+
+        public string Quote_Rep_Code { get; set; }
+
+        public int QuoteTo_ID { get; set; }
+
+        public string QuoteTo_Type { get; set; }
+
+        public int QuoteToContact_ID { get; set; }
+
+        public string Reference { get; set; }
+
+        public DateTime Return_By_Date { get; set; }
+
+        [Size(SizeAttribute.Unlimited)]
+        public string Typed_Address { get; set; }
+    }
+}
