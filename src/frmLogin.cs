@@ -59,7 +59,7 @@ namespace NORNEREN
             try
             {
                 using (SqlConnection cn = new SqlConnection(globalConnectionString()))
-                using (SqlDataAdapter da = new SqlDataAdapter("SELECT Company_Name, Company_DB_Name, Company_DB_Username, Company_DB_Password, SQL_Server_Address, SQL_Mode FROM tblCompanyDatabases ORDER BY Company_Database_ID", cn))
+                using (SqlDataAdapter da = new SqlDataAdapter("SELECT Company_Name, Company_DB_Name, Company_DB_Username, Company_DB_Password, SQL_Server_Address, SQL_Mode FROM tblCompanyDatabases ORDER BY ID", cn))
                 {
                     da.Fill(companies);
                 }

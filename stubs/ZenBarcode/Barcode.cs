@@ -33,7 +33,7 @@ namespace Zen.Barcode
             {
                 List<BitArray> modules = data.ModuleMatrix;
                 int count = modules.Count;
-                int scale = Math.Max(1, maxBarHeight / count);
+                int scale = Math.Max(1, (int)Math.Round((double)maxBarHeight / count));
                 Bitmap image = new Bitmap(count * scale, count * scale);
                 using (Graphics graphics = Graphics.FromImage(image))
                 {

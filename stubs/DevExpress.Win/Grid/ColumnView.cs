@@ -178,6 +178,8 @@ namespace DevExpress.XtraGrid.Views.Base
             pendingItem = null;
             selected.Clear();
             dirty = true;
+            // Columns come from the source when none are defined (not while a designer is still adding them).
+            if (Columns.Count == 0 && MasterView == null && GridControl != null && !GridControl.Initializing && GridControl.DataSource != null) EnsureList();
             OnRowsChanged();
         }
 

@@ -199,12 +199,17 @@ namespace DevExpress.XtraGrid
             }
         }
 
+        internal bool Initializing { get; private set; }
+
         public void BeginInit()
         {
+            Initializing = true;
         }
 
         public void EndInit()
         {
+            Initializing = false;
+            if (dataSource != null) mainView?.OnDataSourceChanged();
             Arrange();
         }
 

@@ -540,7 +540,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                     display.BuildColumns(VisibleColumnList());
                 }
                 display.ApplyOptions();
-                display.RowCount = RowCount;
+                // Mono's DataGridView cannot take rows without columns.
+                if (display.Columns.Count == 0) display.Rows.Clear();
+                else if (display.RowCount != RowCount) display.RowCount = RowCount;
                 int row = DisplayRowOf(FocusedRowHandle);
                 int columnIndex = display.Columns.Cast<DataGridViewColumn>().ToList().FindIndex(c => c.Tag == FocusedColumn);
                 if (row >= 0 && display.Columns.Count > 0)
