@@ -85,7 +85,8 @@ namespace NORNEREN.Common_Code
             finally
             {
                 excel.Quit();
-                Marshal.ReleaseComObject(excel);
+                if (Marshal.IsComObject(excel))
+                    Marshal.ReleaseComObject(excel);
             }
         }
 
