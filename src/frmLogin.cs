@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace NORNEREN
@@ -127,49 +128,53 @@ namespace NORNEREN
             return null;
         }
 
+        /// <summary>
+        /// Logs in to the company as the user: the user check, then the licence check. Returns ""
+        /// when both pass, with loggedInUser set, or the reason the login is refused.
+        /// </summary>
+        public async Task<string> logInAs(DataRow company, string logonId, string password)
+        {
+            loggedInUser = null;
+            if (company == null || logonId.Trim() == "" || password == "")
+                return "Choose a company and enter your user name and password.";
+
+            chooseCompany(company);
+            tblPersonnel user;
+            try
+            {
+                user = checkUser(logonId.Trim(), password);
+            }
+            catch (Exception ex)
+            {
+                return "The company database could not be reached.\r\n\r\n" + ex.Message;
+            }
+            if (user == null)
+                return "The user name or password is not right.";
+
+            Settings.Default.Last_Company_Name = Convert.ToString(company["Company_Name"]);
+            Settings.Default.Save();
+
+            // The licence check: without it confirmed the program opens nothing.
+            if (!await AuthenticateComputer.Authenticate(user.Logon_ID, frmShell.companyDBName))
+                return "This computer's licence could not be confirmed, so NORNEREN cannot open.";
+
+            loggedInUser = user;
+            return "";
+        }
+
         private async void btnLogin_Click(object sender, EventArgs e)
         {
-            if (cmbCompanies.SelectedIndex < 0 || txtUsername.Text.Trim() == "" || txtPassword.Text == "")
-            {
-                MessageBox.Show("Choose a company and enter your user name and password.", "Log in", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
-            }
-
             btnLogin.Enabled = false;
             try
             {
-                DataRow company = shownCompanies[cmbCompanies.SelectedIndex];
-                chooseCompany(company);
-
-                tblPersonnel user;
-                try
+                Settings.Default.Last_Company_Used = cmbCompanies.SelectedIndex;
+                string refusal = await logInAs(cmbCompanies.SelectedIndex < 0 ? null : shownCompanies[cmbCompanies.SelectedIndex], txtUsername.Text, txtPassword.Text);
+                if (refusal != "")
                 {
-                    user = checkUser(txtUsername.Text.Trim(), txtPassword.Text);
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show("The company database could not be reached.\r\n\r\n" + ex.Message, "Log in", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return;
-                }
-                if (user == null)
-                {
-                    MessageBox.Show("The user name or password is not right.", "Log in", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(refusal, "Log in", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtPassword.Text = "";
                     return;
                 }
-
-                Settings.Default.Last_Company_Used = cmbCompanies.SelectedIndex;
-                Settings.Default.Last_Company_Name = Convert.ToString(company["Company_Name"]);
-                Settings.Default.Save();
-
-                // The licence check: without it confirmed the program opens nothing.
-                if (!await AuthenticateComputer.Authenticate(user.Logon_ID, frmShell.companyDBName))
-                {
-                    MessageBox.Show("This computer's licence could not be confirmed, so NORNEREN cannot open.", "Log in", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                    return;
-                }
-
-                loggedInUser = user;
                 DialogResult = DialogResult.OK;
                 Close();
             }

@@ -15,6 +15,7 @@ namespace NORNEREN
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.directoryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -32,6 +33,26 @@ namespace NORNEREN
             this.bespokeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.optionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.notificationsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.logInToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.fileSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.darkModeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.earlyAccessToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tabbedScreenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.turnOffTabbedScreensToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.earlyAccessThemeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.listChangeFlashToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.keepAdministratorForADayToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.updateHarnessToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.userGuideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.walkthroughsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.checkForUpdatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.lblTestBanner = new System.Windows.Forms.Label();
+            this.pnlNavigation = new System.Windows.Forms.FlowLayoutPanel();
+            this.timerUpdates = new System.Windows.Forms.Timer(this.components);
             this.menuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -53,7 +74,8 @@ namespace NORNEREN
             this.reportsToolStripMenuItem,
             this.bespokeToolStripMenuItem,
             this.optionsToolStripMenuItem,
-            this.helpToolStripMenuItem});
+            this.helpToolStripMenuItem,
+            this.notificationsToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(1024, 24);
@@ -61,6 +83,10 @@ namespace NORNEREN
             // 
             // fileToolStripMenuItem
             // 
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.logInToolStripMenuItem,
+            this.fileSeparator1,
+            this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Text = "&File";
             // 
@@ -131,25 +157,169 @@ namespace NORNEREN
             // 
             // optionsToolStripMenuItem
             // 
+            this.optionsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.darkModeToolStripMenuItem,
+            this.earlyAccessToolStripMenuItem,
+            this.keepAdministratorForADayToolStripMenuItem,
+            this.updateHarnessToolStripMenuItem});
             this.optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
             this.optionsToolStripMenuItem.Text = "&Options";
+            this.optionsToolStripMenuItem.DropDownOpening += new System.EventHandler(this.optionsToolStripMenuItem_DropDownOpening);
             // 
             // helpToolStripMenuItem
             // 
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.userGuideToolStripMenuItem,
+            this.walkthroughsToolStripMenuItem,
+            this.checkForUpdatesToolStripMenuItem,
+            this.helpSeparator1,
+            this.aboutToolStripMenuItem});
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Text = "&Help";
+            // 
+            // notificationsToolStripMenuItem
+            // 
+            this.notificationsToolStripMenuItem.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+            this.notificationsToolStripMenuItem.Name = "notificationsToolStripMenuItem";
+            this.notificationsToolStripMenuItem.Text = "Notifications";
+            // 
+            // logInToolStripMenuItem
+            // 
+            this.logInToolStripMenuItem.Name = "logInToolStripMenuItem";
+            this.logInToolStripMenuItem.Text = "&Log in / Change company...";
+            this.logInToolStripMenuItem.Click += new System.EventHandler(this.logInToolStripMenuItem_Click);
+            // 
+            // fileSeparator1
+            // 
+            this.fileSeparator1.Name = "fileSeparator1";
+            // 
+            // exitToolStripMenuItem
+            // 
+            this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
+            this.exitToolStripMenuItem.Text = "E&xit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // darkModeToolStripMenuItem
+            // 
+            this.darkModeToolStripMenuItem.Name = "darkModeToolStripMenuItem";
+            this.darkModeToolStripMenuItem.Text = "&Dark mode";
+            this.darkModeToolStripMenuItem.CheckOnClick = true;
+            this.darkModeToolStripMenuItem.Click += new System.EventHandler(this.darkModeToolStripMenuItem_Click);
+            // 
+            // earlyAccessToolStripMenuItem
+            // 
+            this.earlyAccessToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tabbedScreenToolStripMenuItem,
+            this.turnOffTabbedScreensToolStripMenuItem,
+            this.earlyAccessThemeToolStripMenuItem,
+            this.listChangeFlashToolStripMenuItem});
+            this.earlyAccessToolStripMenuItem.Name = "earlyAccessToolStripMenuItem";
+            this.earlyAccessToolStripMenuItem.Text = "&Early access";
+            // 
+            // tabbedScreenToolStripMenuItem
+            // 
+            this.tabbedScreenToolStripMenuItem.Name = "tabbedScreenToolStripMenuItem";
+            this.tabbedScreenToolStripMenuItem.Text = "&Tabbed screen for this screen";
+            this.tabbedScreenToolStripMenuItem.Click += new System.EventHandler(this.tabbedScreenToolStripMenuItem_Click);
+            // 
+            // turnOffTabbedScreensToolStripMenuItem
+            // 
+            this.turnOffTabbedScreensToolStripMenuItem.Name = "turnOffTabbedScreensToolStripMenuItem";
+            this.turnOffTabbedScreensToolStripMenuItem.Text = "Turn &off tabbed screens everywhere";
+            this.turnOffTabbedScreensToolStripMenuItem.Click += new System.EventHandler(this.turnOffTabbedScreensToolStripMenuItem_Click);
+            // 
+            // earlyAccessThemeToolStripMenuItem
+            // 
+            this.earlyAccessThemeToolStripMenuItem.Name = "earlyAccessThemeToolStripMenuItem";
+            this.earlyAccessThemeToolStripMenuItem.Text = "T&heme";
+            // 
+            // listChangeFlashToolStripMenuItem
+            // 
+            this.listChangeFlashToolStripMenuItem.Name = "listChangeFlashToolStripMenuItem";
+            this.listChangeFlashToolStripMenuItem.Text = "&Flash changed rows";
+            this.listChangeFlashToolStripMenuItem.CheckOnClick = true;
+            this.listChangeFlashToolStripMenuItem.Click += new System.EventHandler(this.listChangeFlashToolStripMenuItem_Click);
+            // 
+            // keepAdministratorForADayToolStripMenuItem
+            // 
+            this.keepAdministratorForADayToolStripMenuItem.Name = "keepAdministratorForADayToolStripMenuItem";
+            this.keepAdministratorForADayToolStripMenuItem.Text = "&Keep administrator for a day";
+            this.keepAdministratorForADayToolStripMenuItem.Visible = false;
+            this.keepAdministratorForADayToolStripMenuItem.Click += new System.EventHandler(this.keepAdministratorForADayToolStripMenuItem_Click);
+            // 
+            // updateHarnessToolStripMenuItem
+            // 
+            this.updateHarnessToolStripMenuItem.Name = "updateHarnessToolStripMenuItem";
+            this.updateHarnessToolStripMenuItem.Text = "Update mechanism - &harness";
+            this.updateHarnessToolStripMenuItem.Click += new System.EventHandler(this.updateHarnessToolStripMenuItem_Click);
+            // 
+            // userGuideToolStripMenuItem
+            // 
+            this.userGuideToolStripMenuItem.Name = "userGuideToolStripMenuItem";
+            this.userGuideToolStripMenuItem.Text = "&User Guide";
+            this.userGuideToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F1;
+            this.userGuideToolStripMenuItem.Click += new System.EventHandler(this.userGuideToolStripMenuItem_Click);
+            // 
+            // walkthroughsToolStripMenuItem
+            // 
+            this.walkthroughsToolStripMenuItem.Name = "walkthroughsToolStripMenuItem";
+            this.walkthroughsToolStripMenuItem.Text = "&Walkthroughs && Tutorials";
+            this.walkthroughsToolStripMenuItem.Click += new System.EventHandler(this.walkthroughsToolStripMenuItem_Click);
+            // 
+            // checkForUpdatesToolStripMenuItem
+            // 
+            this.checkForUpdatesToolStripMenuItem.Name = "checkForUpdatesToolStripMenuItem";
+            this.checkForUpdatesToolStripMenuItem.Text = "&Check for updates";
+            this.checkForUpdatesToolStripMenuItem.Click += new System.EventHandler(this.checkForUpdatesToolStripMenuItem_Click);
+            // 
+            // helpSeparator1
+            // 
+            this.helpSeparator1.Name = "helpSeparator1";
+            // 
+            // aboutToolStripMenuItem
+            // 
+            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            this.aboutToolStripMenuItem.Text = "&About";
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
+            // 
+            // lblTestBanner
+            // 
+            this.lblTestBanner.Dock = System.Windows.Forms.DockStyle.Top;
+            this.lblTestBanner.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold);
+            this.lblTestBanner.Name = "lblTestBanner";
+            this.lblTestBanner.Size = new System.Drawing.Size(1024, 24);
+            this.lblTestBanner.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblTestBanner.Visible = false;
+            // 
+            // pnlNavigation
+            // 
+            this.pnlNavigation.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlNavigation.Name = "pnlNavigation";
+            this.pnlNavigation.Size = new System.Drawing.Size(1024, 44);
+            this.pnlNavigation.WrapContents = false;
+            // 
+            // timerUpdates
+            // 
+            this.timerUpdates.Interval = 1000;
+            this.timerUpdates.Tick += new System.EventHandler(this.timerUpdates_Tick);
             // 
             // frmShell
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1024, 700);
+            this.Controls.Add(this.pnlNavigation);
+            this.Controls.Add(this.lblTestBanner);
             this.Controls.Add(this.menuStrip1);
             this.IsMdiContainer = true;
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "frmShell";
             this.Text = "NORNEREN";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmShell_FormClosing);
+            this.Load += new System.EventHandler(this.frmShell_Load);
+            this.MdiChildActivate += new System.EventHandler(this.frmShell_MdiChildActivate);
+            this.Shown += new System.EventHandler(this.frmShell_Shown);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.ResumeLayout(false);
@@ -173,5 +343,25 @@ namespace NORNEREN
         private System.Windows.Forms.ToolStripMenuItem bespokeToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem optionsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem notificationsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem logInToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator fileSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem darkModeToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem earlyAccessToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem tabbedScreenToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem turnOffTabbedScreensToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem earlyAccessThemeToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem listChangeFlashToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem keepAdministratorForADayToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem updateHarnessToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem userGuideToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem walkthroughsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem checkForUpdatesToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator helpSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+        private System.Windows.Forms.Label lblTestBanner;
+        private System.Windows.Forms.FlowLayoutPanel pnlNavigation;
+        private System.Windows.Forms.Timer timerUpdates;
     }
 }

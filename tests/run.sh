@@ -7,7 +7,7 @@ dotnet build NORNEREN.sln -nologo -v q -clp:ErrorsOnly || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 results=$(mktemp -d)
-run=(mono "$runner" tests/NORNEREN.Tests/bin/Debug/net48/NORNEREN.Tests.dll -noshadow -parallel none -xml "$results/results.xml" "$@")
+run=(mono --debug "$runner" tests/NORNEREN.Tests/bin/Debug/net48/NORNEREN.Tests.dll -noshadow -parallel none -xml "$results/results.xml" "$@")
 [ -z "$DISPLAY" ] && run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
 MONO_IOMAP=all "${run[@]}"
 python3 - "$results/results.xml" <<'PY'

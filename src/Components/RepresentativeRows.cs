@@ -1,5 +1,7 @@
 using System;
 using System.Windows.Forms;
+using Database_Objects;
+using DevExpress.Xpo;
 using NORNEREN.CommonCode;
 
 namespace NORNEREN.Components
@@ -11,10 +13,18 @@ namespace NORNEREN.Components
     /// </summary>
     public static class RepresentativeRows
     {
-        /// <summary>The chosen representative's code (kept in Tag), null when none is chosen.</summary>
-        public static string Chosen(TextBox representative)
+        /// <summary>
+        /// The chosen representative (their Rep_Code, the Personnel_ID, is kept in Tag), null when none is chosen
+        /// or the code names nobody.
+        /// </summary>
+        public static tblRepCodes Chosen(TextBox representative)
         {
-            return representative == null || representative.Tag == null || Convert.ToString(representative.Tag) == "" ? null : Convert.ToString(representative.Tag);
+            int code;
+            if (representative == null || representative.Tag == null || !int.TryParse(Convert.ToString(representative.Tag), out code) || code == 0)
+            {
+                return null;
+            }
+            return Session.DefaultSession.GetObjectByKey<tblRepCodes>(code);
         }
 
         public static void HideWhereUnused(GroupBox group, Label repLabel, TextBox repText, Button repLookup, Button repClear,

@@ -555,10 +555,17 @@ CREATE TABLE [dbo].[tblCurrencyTypes] (
 )
 GO
 
+CREATE TABLE [dbo].[tblCustomFields_Company] (
+    [Field_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Field_Name] nvarchar(255) NULL
+)
+GO
+
 CREATE TABLE [dbo].[tblCustomFields_Company_Values] (
     [OID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Field_ID] int NULL,
-    [StringValue] nvarchar(255) NULL
+    [StringValue] nvarchar(255) NULL,
+    [Company_ID] int NULL
 )
 GO
 
@@ -1097,7 +1104,7 @@ CREATE TABLE [dbo].[tblPersonnelPayHistory] (
     [Job_Description] nvarchar(255) NULL,
     [OT_2_Multipier] float NULL,
     [Payroll_Frequency] nvarchar(255) NULL,
-    [Per] int NULL,
+    [Per] nvarchar(255) NULL,
     [Reason_For_Change] nvarchar(255) NULL,
     [Until] datetime NULL,
     [Until_Date] datetime NULL
@@ -1158,7 +1165,7 @@ CREATE TABLE [dbo].[tblProFormaHeaders] (
     [PF_Client] int NULL,
     [PF_Company] int NULL,
     [PF_Date] datetime NULL,
-    [PF_Rep_Code] nvarchar(255) NULL,
+    [PF_Rep_Code] int NULL,
     [PFTo_ID] int NULL,
     [PFTo_Type] nvarchar(255) NULL,
     [PFToContact_ID] int NULL,
@@ -1840,7 +1847,7 @@ CREATE TABLE [dbo].[tblQuoteHeaders] (
     [Quote_Client] int NULL,
     [Quote_Company] int NULL,
     [Quote_Date] datetime NULL,
-    [Quote_Rep_Code] nvarchar(255) NULL,
+    [Quote_Rep_Code] int NULL,
     [QuoteTo_ID] int NULL,
     [QuoteTo_Type] nvarchar(255) NULL,
     [QuoteToContact_ID] int NULL,
@@ -2050,7 +2057,7 @@ CREATE TABLE [dbo].[tblSalesInvoiceHeaders] (
     [SI_Company] int NULL,
     [SI_Date] datetime NULL,
     [SI_ID_String] nvarchar(255) NULL,
-    [SI_Rep_Code] nvarchar(255) NULL,
+    [SI_Rep_Code] int NULL,
     [SO_ID] int NULL,
     [Transmission_Method] nvarchar(255) NULL,
     [Transport_Method] nvarchar(255) NULL,
@@ -2192,7 +2199,7 @@ CREATE TABLE [dbo].[tblSalesOrderHeaders] (
     [SO_Company] int NULL,
     [SO_Date] datetime NULL,
     [SO_Due_Date] datetime NULL,
-    [SO_Rep_Code] nvarchar(255) NULL,
+    [SO_Rep_Code] int NULL,
     [Typed_Address] nvarchar(max) NULL,
     [Typed_Address_Invoice] nvarchar(255) NULL
 )
@@ -2290,11 +2297,14 @@ CREATE TABLE [dbo].[tblStockTransactions] (
     [Transaction_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Date] datetime NULL,
     [Product_Key] nvarchar(255) NULL,
-    [Qty] nvarchar(255) NULL,
-    [Qty_Used] nvarchar(255) NULL,
+    [Qty] float NULL,
+    [Qty_Used] float NULL,
     [Sending_Object_ID] int NULL,
     [Sending_Object_Type] nvarchar(255) NULL,
-    [Transaction_Type] nvarchar(255) NULL
+    [Transaction_Type] nvarchar(255) NULL,
+    [Sending_Object_Parent_ID] int NULL,
+    [State] nvarchar(50) NULL,
+    [Notes] nvarchar(max) NULL
 )
 GO
 
@@ -2466,14 +2476,29 @@ CREATE TABLE [dbo].[tblClockings] (
     [Personnel_ID] int NULL,
     [Rounded_In_Time] datetime NULL,
     [Rounded_Out_Time] datetime NULL,
-    [Visitor] bit NULL
+    [Visitor] bit NULL,
+    [Clocked_Out_Time] datetime NULL,
+    [Clocking_ID] int NULL,
+    [Clocking_Complete] bit NULL,
+    [Location] nvarchar(255) NULL
 )
 GO
 
 CREATE TABLE [dbo].[tblCommunications] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Sending_Object_ID] int NULL,
-    [Sending_Object_Type] nvarchar(255) NULL
+    [Sending_Object_Type] nvarchar(255) NULL,
+    [Related_Company] int NULL,
+    [Related_Contact] int NULL,
+    [Related_Email] nvarchar(255) NULL,
+    [Communication_Type] nvarchar(255) NULL,
+    [Communication_Subject] nvarchar(max) NULL,
+    [Communication_Content] nvarchar(max) NULL,
+    [Document_Type] nvarchar(255) NULL,
+    [Date_Added] datetime NULL,
+    [Communication_By] nvarchar(255) NULL,
+    [Communication_By_ID] int NULL,
+    [Communication_Had_Attachment] bit NULL
 )
 GO
 
@@ -2586,21 +2611,30 @@ CREATE TABLE [dbo].[tblErrorLogs] (
 )
 GO
 
+CREATE TABLE [dbo].[tblEvents_Assets] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Asset_ID] int NULL
+)
+GO
+
 CREATE TABLE [dbo].[tblEvents_PurchaseOrders] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [PO_ID] int NULL
+    [PO_ID] int NULL,
+    [Event] int NULL
 )
 GO
 
 CREATE TABLE [dbo].[tblEvents_Quotes] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [Quote_ID] int NULL
+    [Quote_ID] int NULL,
+    [Event] int NULL
 )
 GO
 
 CREATE TABLE [dbo].[tblEvents_SalesInvoices] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [SI_ID] int NULL
+    [SI_ID] int NULL,
+    [Event] int NULL
 )
 GO
 
@@ -2695,6 +2729,23 @@ CREATE TABLE [dbo].[tblPersonnelAdditionsAndDeductions] (
 )
 GO
 
+CREATE TABLE [dbo].[tblPersonnelAnonymizationLog] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Personnel_ID] int NULL,
+    [Anonymized_By] nvarchar(255) NULL,
+    [Anonymized_On] datetime NULL
+)
+GO
+
+CREATE TABLE [dbo].[tblPersonnelDataDisclosureLog] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Personnel_ID] int NULL,
+    [Produced_By] nvarchar(255) NULL,
+    [Produced_On] datetime NULL,
+    [Folder] nvarchar(max) NULL
+)
+GO
+
 CREATE TABLE [dbo].[tblPersonnelPermissions] (
     [Link_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Permission_Value] nvarchar(255) NULL,
@@ -2786,6 +2837,21 @@ CREATE TABLE [dbo].[tblRolePermissions] (
 )
 GO
 
+CREATE TABLE [dbo].[tblRoutingChanges] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Object_Type] nvarchar(255) NULL,
+    [Object_ID] int NULL,
+    [Object_Key] nvarchar(255) NULL,
+    [Stage] int NULL,
+    [Field_Changed] nvarchar(255) NULL,
+    [Old_Value] nvarchar(max) NULL,
+    [New_Value] nvarchar(max) NULL,
+    [Changed_By] nvarchar(255) NULL,
+    [Changed_On] datetime NULL,
+    [Notes] nvarchar(max) NULL
+)
+GO
+
 CREATE TABLE [dbo].[tblSpeedDialFavourites] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Sort_Order] int NULL,
@@ -2798,6 +2864,22 @@ GO
 CREATE TABLE [dbo].[tblStockTransactions_tblRequiredDeliveries] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Transaction_ID] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[tblTimesheetFortnightPrintData] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Print_ID] nvarchar(255) NULL,
+    [Clock_No] int NULL,
+    [Personnel_Name] nvarchar(255) NULL,
+    [Week_Ending] datetime NULL,
+    [Hours_Worked] float NULL,
+    [Overtime_Hours] float NULL,
+    [Holiday_Hours] float NULL,
+    [Sick_Paid_Hours] float NULL,
+    [Sick_Unpaid_Hours] float NULL,
+    [Absence_Paid_Hours] float NULL,
+    [Absence_Unpaid_Hours] float NULL
 )
 GO
 

@@ -57,7 +57,7 @@ namespace Database_Objects
 
         public DateTime PF_Date { get; set; }
 
-        public string PF_Rep_Code { get; set; }
+        public tblRepCodes PF_Rep_Code { get; set; }
 
         public int PFTo_ID { get; set; }
 

@@ -61,7 +61,7 @@ namespace Database_Objects
 
         public DateTime Quote_Date { get; set; }
 
-        public string Quote_Rep_Code { get; set; }
+        public tblRepCodes Quote_Rep_Code { get; set; }
 
         public int QuoteTo_ID { get; set; }
 

@@ -108,7 +108,7 @@ namespace Database_Objects
 
         public string SI_ID_String { get; set; }
 
-        public string SI_Rep_Code { get; set; }
+        public tblRepCodes SI_Rep_Code { get; set; }
 
         public int SO_ID { get; set; }
 

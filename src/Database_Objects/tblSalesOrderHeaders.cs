@@ -79,7 +79,7 @@ namespace Database_Objects
 
         public DateTime SO_Due_Date { get; set; }
 
-        public string SO_Rep_Code { get; set; }
+        public tblRepCodes SO_Rep_Code { get; set; }
 
         [Size(SizeAttribute.Unlimited)]
         public string Typed_Address { get; set; }

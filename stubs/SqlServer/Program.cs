@@ -14,6 +14,7 @@ namespace SqlServerStandIn
         {
             int port = 1433;
             string data = Path.Combine(Directory.GetCurrentDirectory(), "data");
+            var scripts = new System.Collections.Generic.List<string[]>();
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--port" && i + 1 < args.Length)
@@ -24,9 +25,14 @@ namespace SqlServerStandIn
                 {
                     data = args[++i];
                 }
+                else if (args[i] == "--script" && i + 2 < args.Length)
+                {
+                    // Runs a script's batches (split on GO lines) in a database and exits, as sqlcmd -i does.
+                    scripts.Add(new[] { args[++i], args[++i] });
+                }
                 else
                 {
-                    Console.Error.WriteLine("usage: SqlServer [--port N] [--data DIR]");
+                    Console.Error.WriteLine("usage: SqlServer [--port N] [--data DIR] [--script DATABASE FILE ...]");
                     return 2;
                 }
             }
@@ -34,6 +40,23 @@ namespace SqlServerStandIn
             System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             SQLitePCL.Batteries_V2.Init();
             var server = new Server(Path.GetFullPath(data));
+            if (scripts.Count > 0)
+            {
+                foreach (string[] script in scripts)
+                {
+                    using (var session = new Session(server, script[0]))
+                    {
+                        foreach (string batch in System.Text.RegularExpressions.Regex.Split(File.ReadAllText(script[1]), @"^\s*GO\s*$", System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                        {
+                            if (batch.Trim().Length > 0)
+                            {
+                                session.Execute(batch, null);
+                            }
+                        }
+                    }
+                }
+                return 0;
+            }
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("SqlServer stand-in listening on 127.0.0.1," + port + ", data in " + server.DataDir);

@@ -1,0 +1,121 @@
+using System;
+using System.Data;
+using Database_Objects;
+using DevExpress.Xpo;
+using NORNEREN.DateKeeper;
+using NORNEREN.frmAccounting;
+using NORNEREN.frmImport;
+using NORNEREN.frmStock;
+using Xunit;
+
+namespace NORNEREN.Tests
+{
+    public class FormsLeftoverTests
+    {
+        [Fact]
+        public void JournalTotalsSkipDeletedLinesAndBalanceToThePenny()
+        {
+            DataTable lines = new DataTable();
+            lines.Columns.Add("Debit", typeof(double));
+            lines.Columns.Add("Credit", typeof(double));
+            lines.Rows.Add(100.10, DBNull.Value);
+            lines.Rows.Add(DBNull.Value, 100.1);
+            lines.Rows.Add(50.0, 0.0);
+            lines.AcceptChanges();
+            lines.Rows[2].Delete();
+            double debit, credit;
+            frmJournalTemplatesFormMode.Totals(lines, out debit, out credit);
+            Assert.Equal(100.1, debit, 6);
+            Assert.Equal(100.1, credit, 6);
+            Assert.True(frmJournalTemplatesFormMode.Balances(debit, credit));
+            Assert.False(frmJournalTemplatesFormMode.Balances(100.1, 100.09));
+        }
+
+        [Theory]
+        [InlineData(15, 0, 40, 15)]
+        [InlineData(12.5, 0, 40, 13)]
+        [InlineData(15, 10, 40, 5)]
+        [InlineData(15, 0, 7.9, 7)]
+        [InlineData(15, 15, 40, 0)]
+        [InlineData(15, 0, 0.5, 0)]
+        public void CommonStockAllocationTakesWholeUnitsUpToTheNeed(double required, double allocated, double free, int expected)
+        {
+            Assert.Equal(expected, frmSelectCommonStock.AllocatableQty(required, allocated, free));
+        }
+
+        [Fact]
+        public void LinkedEventsUseTheOpeningScreensLinkTable()
+        {
+            Assert.Equal("tblEvents_SalesOrders", frmObjectLinkedEvents.LinkFor("frmSalesOrders").Table);
+            Assert.Equal("Quote_ID", frmObjectLinkedEvents.LinkFor("frmQuotes").IdColumn);
+            Assert.Equal("tblEvents_SalesInvoices", frmObjectLinkedEvents.LinkFor("frmPreviewReprintInvoices").Table);
+            Assert.Equal("PO_ID", frmObjectLinkedEvents.LinkFor("frmPurchasingPlaceReceiveCost").IdColumn);
+            Assert.Null(frmObjectLinkedEvents.LinkFor("frmProducts"));
+        }
+
+        [Fact]
+        public void ImportTakesTheTablesColumnsButNeverTheRecordsKeys()
+        {
+            frmImportTool.ImportTarget target = frmImportTool.TargetFor("frmQuotes", "42", false);
+            Assert.Equal("tblQuoteDetails", target.Table);
+            Assert.Equal(42, target.Owner["Quote_ID"]);
+            Assert.Null(frmImportTool.TargetFor("frmQuotes", "", false));
+            Assert.Equal(true, frmImportTool.TargetFor("frmEstimate", "7", true).Owner["Sub_Level"]);
+
+            DataTable shape = new DataTable();
+            shape.Columns.Add("Detail_ID", typeof(int));
+            shape.Columns.Add("Quote_ID", typeof(int));
+            shape.Columns.Add("Product_Code", typeof(string));
+            shape.Columns.Add("Qty", typeof(double));
+            Assert.Equal(new[] { "Product_Code", "Qty" },
+                frmImportTool.MatchedColumns(new[] { "Detail_ID", "quote_id", " product_code ", "Qty", "Colour", "QTY" }, shape, target).ToArray());
+        }
+
+        [Fact]
+        public void ImportedValuesTakeTheColumnsType()
+        {
+            Assert.Equal(DBNull.Value, frmImportTool.ConvertValue("  ", typeof(double)));
+            Assert.Equal(2.5, frmImportTool.ConvertValue("2.5", typeof(double)));
+            Assert.Equal(3, frmImportTool.ConvertValue("3", typeof(int)));
+            Assert.Equal(true, frmImportTool.ConvertValue("Yes", typeof(bool)));
+            Assert.Equal("ABC", frmImportTool.ConvertValue(" ABC ", typeof(string)));
+            Assert.Throws<FormatException>(() => frmImportTool.ConvertValue("many", typeof(double)));
+            Assert.Throws<FormatException>(() => frmImportTool.ConvertValue("maybe", typeof(bool)));
+        }
+    }
+
+    [Collection("Database")]
+    public class RepCodeTests
+    {
+        private readonly SqlServerFixture server;
+
+        public RepCodeTests(SqlServerFixture server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void SalesOrderKeepsItsRepresentativeAsAPerson()
+        {
+            string db = server.ConnectionString("Reps_" + Guid.NewGuid().ToString("N").Substring(0, 10));
+            SchemaLoader.Run(db, SchemaLoader.CompanyScript);
+            int rep;
+            int order;
+            using (Session session = new Session { ConnectionString = db })
+            {
+                tblPersonnel person = new tblPersonnel(session) { Forenames = "Ann", Surname = "Smith" };
+                person.Save();
+                rep = person.Personnel_ID;
+                tblSalesOrderHeaders header = new tblSalesOrderHeaders(session) { SO_Rep_Code = session.GetObjectByKey<tblRepCodes>(rep) };
+                header.Save();
+                order = header.SO_ID;
+            }
+            using (Session session = new Session { ConnectionString = db })
+            {
+                tblSalesOrderHeaders loaded = session.GetObjectByKey<tblSalesOrderHeaders>(order);
+                Assert.Equal(rep, loaded.SO_Rep_Code.Rep_Code);
+                Assert.Equal("Ann Smith", loaded.SO_Rep_Code.Rep_Name);
+            }
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
+using Database_Objects;
+using DevExpress.Xpo;
+using NORNEREN.Common_Code;
+using NORNEREN.Properties;
+using Xunit;
+
+namespace NORNEREN.Tests
+{
+    /// <summary>
+    /// The login (company list, company choice, user check, licence check) and what the shell does
+    /// once somebody is behind the licence check.
+    /// </summary>
+    [Collection("Database")]
+    public class LoginTests
+    {
+        private static bool globalCreated;
+        private readonly SqlServerFixture server;
+        private readonly string companyDatabase;
+
+        public LoginTests(SqlServerFixture server)
+        {
+            this.server = server;
+            frmShell.SQL_Server_Address = "127.0.0.1," + server.Port;
+            string global = server.ConnectionString(ConfigurationManager.AppSettings["GlobalDb.Database"]);
+            if (!globalCreated)
+            {
+                SchemaLoader.Run(global, SchemaLoader.GlobalScript);
+                globalCreated = true;
+            }
+            Execute(global, "DELETE FROM tblCompanyDatabases");
+            companyDatabase = "Login_" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            SchemaLoader.Run(server.ConnectionString(companyDatabase), SchemaLoader.CompanyScript);
+            foreach (string name in new[] { "Alpha Metals", "HFP Archive", "Eldenix", "Testsystem Beta" })
+                Execute(global, "INSERT INTO tblCompanyDatabases (Company_Name, Company_DB_Name, Company_DB_Username, Company_DB_Password, SQL_Server_Address, SQL_Mode) VALUES (@Name, @Db, 'sa', 'x', '', '')",
+                    new SqlParameter("@Name", name), new SqlParameter("@Db", companyDatabase));
+            Execute(server.ConnectionString(companyDatabase), "INSERT INTO tblPersonnel (Logon_ID, Logon_Password, Logon_Name, Administrator) VALUES ('jsmith', 'Secret1', 'John Smith', 1)");
+        }
+
+        private static void Execute(string connectionString, string sql, params SqlParameter[] parameters)
+        {
+            using (SqlConnection connection = new SqlConnection(connectionString))
+            using (SqlCommand command = new SqlCommand(sql, connection))
+            {
+                command.Parameters.AddRange(parameters);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private static DataRow Company(string name)
+        {
+            return frmShell.companyLists.Rows.Cast<DataRow>().Single(r => (string)r["Company_Name"] == name);
+        }
+
+        [Fact]
+        public void PickerListsTheVisibleCompaniesInOrderWithDisplayNamesAndTheLastOneChosen()
+        {
+            Settings.Default.Last_Company_Name = "Eldenix";
+            using (frmLogin login = new frmLogin())
+            {
+                login.Show();
+                ComboBox companies = (ComboBox)login.Controls["cmbCompanies"];
+                Assert.Equal(new[] { "Alpha Metals", "Brightfield Coachworks", "Testsystem Beta" }, companies.Items.Cast<string>().ToArray());
+                Assert.Equal("Brightfield Coachworks", companies.SelectedItem);
+                Assert.Equal(4, frmShell.companyLists.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void ChoosingACompanySetsTheShellAndTheConnection()
+        {
+            frmLogin.loadCompanyList();
+            frmLogin.chooseCompany(Company("Eldenix"));
+            Assert.Equal("Eldenix", frmShell.companyName);
+            Assert.Equal("Brightfield Coachworks", frmShell.companyDisplayName);
+            Assert.Equal(companyDatabase, frmShell.companyDBName);
+            Assert.Equal("MSSQL", frmShell.SQL_Mode);
+            Assert.EndsWith(";", XpoDefault.ConnectionString);
+            Assert.Equal(companyDatabase, Session.DefaultSession.ExecuteScalar("SELECT DB_NAME()"));
+        }
+
+        [Theory]
+        [InlineData("jsmith", "secret1", "The user name or password is not right.")]
+        [InlineData("nobody", "Secret1", "The user name or password is not right.")]
+        [InlineData("jsmith", "", "Choose a company and enter your user name and password.")]
+        [InlineData("jsmith", "Secret1", "This computer's licence could not be confirmed, so NORNEREN cannot open.")]
+        public void LoginRefusesWrongUsersAndAnUnconfirmedLicence(string logonId, string password, string refusal)
+        {
+            frmLogin.loadCompanyList();
+            using (frmLogin login = new frmLogin())
+            {
+                // Run away from the form's thread, whose message loop nobody pumps here.
+                Assert.Equal(refusal, System.Threading.Tasks.Task.Run(() => login.logInAs(Company("Alpha Metals"), logonId, password)).Result);
+                Assert.Null(login.loggedInUser);
+            }
+        }
+
+        [Fact]
+        public void BehindTheLicenceCheckTheShellOpensItsMenusForTheUser()
+        {
+            frmLogin.loadCompanyList();
+            frmLogin.chooseCompany(Company("Testsystem Beta"));
+            tblPersonnel user = frmLogin.checkUser("jsmith", "Secret1");
+            Notifications.Raise(Notifications.CategorySchemaDrift, "Administrators", "Older notice", "", "");
+            using (frmShell shell = new frmShell())
+            {
+                shell.Show();
+                MenuStrip menu = shell.MainMenuStrip;
+                ToolStripMenuItem directory = (ToolStripMenuItem)menu.Items["directoryToolStripMenuItem"];
+                Assert.False(directory.Enabled);
+
+                shell.openAfterLogin(user);
+
+                Assert.Equal(user.Personnel_ID.ToString(), frmShell.User_ID);
+                Assert.Equal("jsmith", frmShell.Login_ID);
+                Assert.Equal("John Smith", frmShell.Username);
+                Assert.True(directory.Enabled);
+                Assert.True(shell.Controls["lblTestBanner"].Visible);
+                Assert.Equal("Notifications (1)", menu.Items["notificationsToolStripMenuItem"].Text);
+                Assert.Contains(ScreenCatalogue.Roots, n => n.Name == "Help" && n.Children.Any(c => c.Name == "User Guide"));
+            }
+        }
+    }
+}
