@@ -54,8 +54,17 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors.Repository
 {
     /// <summary>Editor settings a grid column edits its cells with.</summary>
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
+        // Designers bracket the settings with these; a repository item applies each setting as it is made.
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public string Name { get; set; }
         public bool AutoHeight { get; set; } = true;
         public bool ReadOnly { get; set; }
