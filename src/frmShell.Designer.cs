@@ -50,6 +50,19 @@ namespace NORNEREN
             this.checkForUpdatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.speedDialToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.importContactsFromCSVToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.copyContactsToOtherCompanyDBToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.purchaseEnquiriesListToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.pendingSalesOrdersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.averagePayCalculationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.payrollWeekSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.priceAdjustmentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.returnedItemsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.costCentresToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vatCodesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.analysisCodesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.copyContactsFromWeddingDBToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.lblTestBanner = new System.Windows.Forms.Label();
             this.pnlNavigation = new System.Windows.Forms.FlowLayoutPanel();
             this.timerUpdates = new System.Windows.Forms.Timer(this.components);
@@ -92,6 +105,10 @@ namespace NORNEREN
             // 
             // directoryToolStripMenuItem
             // 
+            this.directoryToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.speedDialToolStripMenuItem,
+            this.importContactsFromCSVToolStripMenuItem,
+            this.copyContactsToOtherCompanyDBToolStripMenuItem});
             this.directoryToolStripMenuItem.Name = "directoryToolStripMenuItem";
             this.directoryToolStripMenuItem.Text = "&Directory";
             // 
@@ -102,11 +119,15 @@ namespace NORNEREN
             // 
             // quotingToolStripMenuItem
             // 
+            this.quotingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.purchaseEnquiriesListToolStripMenuItem});
             this.quotingToolStripMenuItem.Name = "quotingToolStripMenuItem";
             this.quotingToolStripMenuItem.Text = "&Quoting";
             // 
             // sellingToolStripMenuItem
             // 
+            this.sellingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.pendingSalesOrdersToolStripMenuItem});
             this.sellingToolStripMenuItem.Name = "sellingToolStripMenuItem";
             this.sellingToolStripMenuItem.Text = "&Selling";
             // 
@@ -127,11 +148,17 @@ namespace NORNEREN
             // 
             // costingToolStripMenuItem
             // 
+            this.costingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.averagePayCalculationToolStripMenuItem,
+            this.payrollWeekSettingsToolStripMenuItem});
             this.costingToolStripMenuItem.Name = "costingToolStripMenuItem";
             this.costingToolStripMenuItem.Text = "&Costing";
             // 
             // invoicingToolStripMenuItem
             // 
+            this.invoicingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.priceAdjustmentToolStripMenuItem,
+            this.returnedItemsToolStripMenuItem});
             this.invoicingToolStripMenuItem.Name = "invoicingToolStripMenuItem";
             this.invoicingToolStripMenuItem.Text = "&Invoicing";
             // 
@@ -142,6 +169,10 @@ namespace NORNEREN
             // 
             // accountingToolStripMenuItem
             // 
+            this.accountingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.costCentresToolStripMenuItem,
+            this.vatCodesToolStripMenuItem,
+            this.analysisCodesToolStripMenuItem});
             this.accountingToolStripMenuItem.Name = "accountingToolStripMenuItem";
             this.accountingToolStripMenuItem.Text = "&Accounting";
             // 
@@ -152,6 +183,8 @@ namespace NORNEREN
             // 
             // bespokeToolStripMenuItem
             // 
+            this.bespokeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.copyContactsFromWeddingDBToolStripMenuItem});
             this.bespokeToolStripMenuItem.Name = "bespokeToolStripMenuItem";
             this.bespokeToolStripMenuItem.Text = "&Bespoke";
             // 
@@ -282,6 +315,84 @@ namespace NORNEREN
             this.aboutToolStripMenuItem.Text = "&About";
             this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
+            // speedDialToolStripMenuItem
+            // 
+            this.speedDialToolStripMenuItem.Name = "speedDialToolStripMenuItem";
+            this.speedDialToolStripMenuItem.Text = "Speed Dial";
+            this.speedDialToolStripMenuItem.Click += new System.EventHandler(this.speedDialToolStripMenuItem_Click);
+            // 
+            // importContactsFromCSVToolStripMenuItem
+            // 
+            this.importContactsFromCSVToolStripMenuItem.Name = "importContactsFromCSVToolStripMenuItem";
+            this.importContactsFromCSVToolStripMenuItem.Text = "Import Contacts From CSV";
+            this.importContactsFromCSVToolStripMenuItem.Click += new System.EventHandler(this.importContactsFromCSVToolStripMenuItem_Click);
+            // 
+            // copyContactsToOtherCompanyDBToolStripMenuItem
+            // 
+            this.copyContactsToOtherCompanyDBToolStripMenuItem.Name = "copyContactsToOtherCompanyDBToolStripMenuItem";
+            this.copyContactsToOtherCompanyDBToolStripMenuItem.Text = "Copy Contacts To Other Company DB";
+            this.copyContactsToOtherCompanyDBToolStripMenuItem.Click += new System.EventHandler(this.copyContactsToOtherCompanyDBToolStripMenuItem_Click);
+            // 
+            // purchaseEnquiriesListToolStripMenuItem
+            // 
+            this.purchaseEnquiriesListToolStripMenuItem.Name = "purchaseEnquiriesListToolStripMenuItem";
+            this.purchaseEnquiriesListToolStripMenuItem.Text = "Purchase Enquiries List";
+            this.purchaseEnquiriesListToolStripMenuItem.Click += new System.EventHandler(this.purchaseEnquiriesListToolStripMenuItem_Click);
+            // 
+            // pendingSalesOrdersToolStripMenuItem
+            // 
+            this.pendingSalesOrdersToolStripMenuItem.Name = "pendingSalesOrdersToolStripMenuItem";
+            this.pendingSalesOrdersToolStripMenuItem.Text = "Pending Sales Orders";
+            this.pendingSalesOrdersToolStripMenuItem.Click += new System.EventHandler(this.pendingSalesOrdersToolStripMenuItem_Click);
+            // 
+            // averagePayCalculationToolStripMenuItem
+            // 
+            this.averagePayCalculationToolStripMenuItem.Name = "averagePayCalculationToolStripMenuItem";
+            this.averagePayCalculationToolStripMenuItem.Text = "Average Pay Calculation";
+            this.averagePayCalculationToolStripMenuItem.Click += new System.EventHandler(this.averagePayCalculationToolStripMenuItem_Click);
+            // 
+            // payrollWeekSettingsToolStripMenuItem
+            // 
+            this.payrollWeekSettingsToolStripMenuItem.Name = "payrollWeekSettingsToolStripMenuItem";
+            this.payrollWeekSettingsToolStripMenuItem.Text = "Payroll Week Settings";
+            this.payrollWeekSettingsToolStripMenuItem.Click += new System.EventHandler(this.payrollWeekSettingsToolStripMenuItem_Click);
+            // 
+            // priceAdjustmentToolStripMenuItem
+            // 
+            this.priceAdjustmentToolStripMenuItem.Name = "priceAdjustmentToolStripMenuItem";
+            this.priceAdjustmentToolStripMenuItem.Text = "Price Adjustment";
+            this.priceAdjustmentToolStripMenuItem.Click += new System.EventHandler(this.priceAdjustmentToolStripMenuItem_Click);
+            // 
+            // returnedItemsToolStripMenuItem
+            // 
+            this.returnedItemsToolStripMenuItem.Name = "returnedItemsToolStripMenuItem";
+            this.returnedItemsToolStripMenuItem.Text = "Returned Items";
+            this.returnedItemsToolStripMenuItem.Click += new System.EventHandler(this.returnedItemsToolStripMenuItem_Click);
+            // 
+            // costCentresToolStripMenuItem
+            // 
+            this.costCentresToolStripMenuItem.Name = "costCentresToolStripMenuItem";
+            this.costCentresToolStripMenuItem.Text = "Cost Centres";
+            this.costCentresToolStripMenuItem.Click += new System.EventHandler(this.costCentresToolStripMenuItem_Click);
+            // 
+            // vatCodesToolStripMenuItem
+            // 
+            this.vatCodesToolStripMenuItem.Name = "vatCodesToolStripMenuItem";
+            this.vatCodesToolStripMenuItem.Text = "VAT Codes";
+            this.vatCodesToolStripMenuItem.Click += new System.EventHandler(this.vatCodesToolStripMenuItem_Click);
+            // 
+            // analysisCodesToolStripMenuItem
+            // 
+            this.analysisCodesToolStripMenuItem.Name = "analysisCodesToolStripMenuItem";
+            this.analysisCodesToolStripMenuItem.Text = "Analysis Codes";
+            this.analysisCodesToolStripMenuItem.Click += new System.EventHandler(this.analysisCodesToolStripMenuItem_Click);
+            // 
+            // copyContactsFromWeddingDBToolStripMenuItem
+            // 
+            this.copyContactsFromWeddingDBToolStripMenuItem.Name = "copyContactsFromWeddingDBToolStripMenuItem";
+            this.copyContactsFromWeddingDBToolStripMenuItem.Text = "Copy Contacts From Wedding DB";
+            this.copyContactsFromWeddingDBToolStripMenuItem.Click += new System.EventHandler(this.copyContactsFromWeddingDBToolStripMenuItem_Click);
+            // 
             // lblTestBanner
             // 
             this.lblTestBanner.Dock = System.Windows.Forms.DockStyle.Top;
@@ -360,6 +471,19 @@ namespace NORNEREN
         private System.Windows.Forms.ToolStripMenuItem checkForUpdatesToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator helpSeparator1;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem speedDialToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem importContactsFromCSVToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem copyContactsToOtherCompanyDBToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem purchaseEnquiriesListToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem pendingSalesOrdersToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem averagePayCalculationToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem payrollWeekSettingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem priceAdjustmentToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem returnedItemsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem costCentresToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem vatCodesToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem analysisCodesToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem copyContactsFromWeddingDBToolStripMenuItem;
         private System.Windows.Forms.Label lblTestBanner;
         private System.Windows.Forms.FlowLayoutPanel pnlNavigation;
         private System.Windows.Forms.Timer timerUpdates;

@@ -254,6 +254,80 @@ namespace NORNEREN
             notificationsToolStripMenuItem.DropDownItems.Add(markAll);
         }
 
+        /// <summary>
+        /// Opens a screen of the menus as a window of the shell.
+        /// </summary>
+        private void openScreen(Form screen)
+        {
+            screen.MdiParent = this;
+            screen.Show();
+        }
+
+        private void speedDialToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmDirectory.frmSpeedDial());
+        }
+
+        private void importContactsFromCSVToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmDirectory.frmImportContactsFromCSV());
+        }
+
+        private void copyContactsToOtherCompanyDBToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmDirectory.frmCopyContactsToOtherCompanyDB());
+        }
+
+        private void purchaseEnquiriesListToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmPurchasing.frmPurchasingPurchaseEnquiriesList());
+        }
+
+        private void pendingSalesOrdersToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new RalvimexCustomForms.frmPendingSalesOrders());
+        }
+
+        private void averagePayCalculationToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmReporting.frmAveragePayReport());
+        }
+
+        private void payrollWeekSettingsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmCosting.frmPayrollWeekSettings());
+        }
+
+        private void priceAdjustmentToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new RalvimexCustomForms.frmAdjustedItems(true));
+        }
+
+        private void returnedItemsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new RalvimexCustomForms.frmReturnedItems(true));
+        }
+
+        private void costCentresToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmCostCentres());
+        }
+
+        private void vatCodesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmVATCodes());
+        }
+
+        private void analysisCodesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmAnalysisCodes());
+        }
+
+        private void copyContactsFromWeddingDBToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmDirectory.frmCopyContactsFromWeddingDB());
+        }
+
         private void logInToolStripMenuItem_Click(object sender, EventArgs e)
         {
             logIn();

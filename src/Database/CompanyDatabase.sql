@@ -1095,7 +1095,7 @@ GO
 CREATE TABLE [dbo].[tblPersonnelPayHistory] (
     [OID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Contracted_Hrs] float NULL,
-    [OT_1_Multipier] int NULL,
+    [OT_1_Multipier] float NULL,
     [Personnel_ID] int NULL,
     [From_Date] datetime NULL,
     [Amount] float NULL,
@@ -1490,7 +1490,13 @@ CREATE TABLE [dbo].[tblProductsStandardCosts] (
 GO
 
 CREATE TABLE [dbo].[tblPurchaseEnquiryBatchEnquirieSupplierPrices] (
-    [OID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Detail_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [PE_ID] int NULL,
+    [DTQ] bit NULL,
+    [Finished] bit NULL,
+    [Lead_Time_Days] int NULL,
+    [Price_Pushed_Back] bit NULL,
+    [Set_Batch_Cost] float NULL,
     [Carriage] float NULL,
     [Other_Costs] float NULL,
     [Quoted_Price] float NULL,

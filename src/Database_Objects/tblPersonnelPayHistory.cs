@@ -19,7 +19,7 @@ namespace Database_Objects
 
         public double Contracted_Hrs { get; set; }
 
-        public int OT_1_Multipier { get; set; }
+        public double OT_1_Multipier { get; set; }
 
         public int Personnel_ID { get; set; }
 

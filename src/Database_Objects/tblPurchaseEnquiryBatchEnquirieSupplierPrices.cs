@@ -15,7 +15,7 @@ namespace Database_Objects
         }
 
         [Key(true)]
-        public int OID { get; set; }
+        public int Detail_ID { get; set; }
 
         public double Carriage { get; set; }
 

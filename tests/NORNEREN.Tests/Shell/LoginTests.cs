@@ -126,5 +126,61 @@ namespace NORNEREN.Tests
                 Assert.Contains(ScreenCatalogue.Roots, n => n.Name == "Help" && n.Children.Any(c => c.Name == "User Guide"));
             }
         }
+
+        private frmShell openShellBehindTheCheck()
+        {
+            frmLogin.loadCompanyList();
+            frmLogin.chooseCompany(Company("Alpha Metals"));
+            frmShell shell = new frmShell();
+            shell.Show();
+            shell.openAfterLogin(frmLogin.checkUser("jsmith", "Secret1"));
+            return shell;
+        }
+
+        private static ToolStripMenuItem Item(frmShell shell, string menu, string item)
+        {
+            return (ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items[menu]).DropDownItems[item];
+        }
+
+        [Theory]
+        [InlineData("directoryToolStripMenuItem", "speedDialToolStripMenuItem", "frmSpeedDial")]
+        [InlineData("directoryToolStripMenuItem", "importContactsFromCSVToolStripMenuItem", "frmImportContactsFromCSV")]
+        [InlineData("directoryToolStripMenuItem", "copyContactsToOtherCompanyDBToolStripMenuItem", "frmCopyContactsToOtherCompanyDB")]
+        [InlineData("quotingToolStripMenuItem", "purchaseEnquiriesListToolStripMenuItem", "frmPurchasingPurchaseEnquiriesList")]
+        [InlineData("sellingToolStripMenuItem", "pendingSalesOrdersToolStripMenuItem", "frmPendingSalesOrders")]
+        [InlineData("costingToolStripMenuItem", "averagePayCalculationToolStripMenuItem", "frmAveragePayReport")]
+        [InlineData("costingToolStripMenuItem", "payrollWeekSettingsToolStripMenuItem", "frmPayrollWeekSettings")]
+        [InlineData("invoicingToolStripMenuItem", "priceAdjustmentToolStripMenuItem", "frmAdjustedItems")]
+        [InlineData("invoicingToolStripMenuItem", "returnedItemsToolStripMenuItem", "frmReturnedItems")]
+        [InlineData("accountingToolStripMenuItem", "costCentresToolStripMenuItem", "frmCostCentres")]
+        [InlineData("accountingToolStripMenuItem", "vatCodesToolStripMenuItem", "frmVATCodes")]
+        [InlineData("accountingToolStripMenuItem", "analysisCodesToolStripMenuItem", "frmAnalysisCodes")]
+        [InlineData("bespokeToolStripMenuItem", "copyContactsFromWeddingDBToolStripMenuItem", "frmCopyContactsFromWeddingDB")]
+        public void EachMenuItemOpensItsScreenInTheShell(string menu, string item, string screen)
+        {
+            using (frmShell shell = openShellBehindTheCheck())
+            {
+                ToolStripMenuItem menuItem = Item(shell, menu, item);
+                menuItem.PerformClick();
+                Application.DoEvents();
+                Assert.Equal(screen, shell.ActiveMdiChild.GetType().Name);
+                Assert.Equal(new[] { ((ToolStripMenuItem)shell.MainMenuStrip.Items[menu]).Text.Replace("&", ""), menuItem.Text }, ScreenCatalogue.PathOfWindow(shell.ActiveMdiChild));
+            }
+        }
+
+        [Fact]
+        public void MenuItemsAreRegisteredAsPermissionsAndFollowTheUsersValue()
+        {
+            using (frmShell shell = openShellBehindTheCheck())
+                Assert.True(Item(shell, "accountingToolStripMenuItem", "vatCodesToolStripMenuItem").Enabled);
+            Session.DefaultSession.ExecuteNonQuery("INSERT INTO tblPersonnelPermissions (Personnel_ID, Permission_ID, Permission_Value) SELECT " + frmShell.User_ID
+                + ", Permission_ID, 'D' FROM tblPermissions WHERE Object_Map = 'subMenuItemMap' AND Object_Name = 'vatCodesToolStripMenuItem'");
+            using (frmShell shell = openShellBehindTheCheck())
+            {
+                Assert.False(Item(shell, "accountingToolStripMenuItem", "vatCodesToolStripMenuItem").Enabled);
+                Assert.True(Item(shell, "accountingToolStripMenuItem", "costCentresToolStripMenuItem").Enabled);
+            }
+            Assert.Equal(13, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
+        }
     }
 }
