@@ -2873,6 +2873,12 @@ CREATE TABLE [dbo].[tblStockTransactions_tblRequiredDeliveries] (
 )
 GO
 
+CREATE TABLE [dbo].[tblTAEmergencyPrint] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Personnel_Name] nvarchar(255) NULL
+)
+GO
+
 CREATE TABLE [dbo].[tblTimesheetFortnightPrintData] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Print_ID] nvarchar(255) NULL,

@@ -63,6 +63,11 @@ namespace SqlServerStandIn
                 int n = Math.Max(0, Convert.ToInt32(a[1]));
                 return n >= x.Length ? x : x.Substring(x.Length - n);
             });
+            // CHAR and ASCII use the server's default code page (1252); NCHAR and UNICODE use UTF-16 code units.
+            Fn(c, s, "tsql_char", a => Null(a[0]) || Convert.ToInt64(a[0]) < 0 || Convert.ToInt64(a[0]) > 255 ? null : Encoding.GetEncoding(1252).GetString(new[] { (byte)Convert.ToInt64(a[0]) }));
+            Fn(c, s, "tsql_nchar", a => Null(a[0]) || Convert.ToInt64(a[0]) < 0 || Convert.ToInt64(a[0]) > 65535 ? null : ((char)Convert.ToInt64(a[0])).ToString());
+            Fn(c, s, "tsql_ascii", a => Null(a[0]) || Text(a[0]).Length == 0 ? null : (object)(long)Encoding.GetEncoding(1252).GetBytes(Text(a[0]).Substring(0, 1))[0]);
+            Fn(c, s, "tsql_unicode", a => Null(a[0]) || Text(a[0]).Length == 0 ? null : (object)(long)Text(a[0])[0]);
             Fn(c, s, "tsql_upper", a => Null(a[0]) ? null : Text(a[0]).ToUpperInvariant());
             Fn(c, s, "tsql_lower", a => Null(a[0]) ? null : Text(a[0]).ToLowerInvariant());
             Fn(c, s, "tsql_replicate", a => Null(a[0]) || Null(a[1]) ? null : new StringBuilder().Insert(0, Text(a[0]), Math.Max(0, Convert.ToInt32(a[1]))).ToString());

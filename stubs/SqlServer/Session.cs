@@ -80,10 +80,25 @@ namespace SqlServerStandIn
         private static readonly string[][] SystemViews =
         {
             new[] { "sys.tables", "SELECT object_id, name, 1 AS schema_id, 'U' AS type, 'USER_TABLE' AS type_desc, create_date, create_date AS modify_date FROM _mssql_tables WHERE type = 'U'", "object_id int,name nvarchar(128),schema_id int,type char(2),type_desc nvarchar(60),create_date datetime,modify_date datetime" },
-            new[] { "sys.objects", "SELECT object_id, name, 1 AS schema_id, type, 'USER_TABLE' AS type_desc, create_date, create_date AS modify_date FROM _mssql_tables", "object_id int,name nvarchar(128),schema_id int,type char(2),type_desc nvarchar(60),create_date datetime,modify_date datetime" },
+            new[] { "sys.objects", "SELECT object_id, name, 1 AS schema_id, type, CASE type WHEN 'U' THEN 'USER_TABLE' WHEN 'V' THEN 'VIEW' ELSE 'USER_TABLE' END AS type_desc, create_date, create_date AS modify_date FROM _mssql_tables", "object_id int,name nvarchar(128),schema_id int,type char(2),type_desc nvarchar(60),create_date datetime,modify_date datetime" },
             new[] { "sys.columns", "SELECT t.object_id, c.name, c.column_id, c.system_type_id, c.system_type_id AS user_type_id, c.max_length, c.precision, c.scale, c.is_nullable, c.is_identity FROM _mssql_columns c JOIN _mssql_tables t ON t.name = c.table_name", "object_id int,name nvarchar(128),column_id int,system_type_id tinyint,user_type_id int,max_length smallint,precision tinyint,scale tinyint,is_nullable bit,is_identity bit" },
             new[] { "sys.schemas", "SELECT 1 AS schema_id, 'dbo' AS name", "schema_id int,name nvarchar(128)" },
-            new[] { "sys.database_files", "SELECT 1 AS file_id, 0 AS type, tsql_dbname() AS name, tsql_dbpath() AS physical_name, tsql_dbpages() AS size", "file_id int,type tinyint,name nvarchar(128),physical_name nvarchar(260),size int" },
+            new[] { "sys.database_files", "SELECT 1 AS file_id, 0 AS type, 'ROWS' AS type_desc, tsql_dbname() AS name, tsql_dbpath() AS physical_name, 0 AS state, 'ONLINE' AS state_desc, tsql_dbpages() AS size", "file_id int,type tinyint,type_desc nvarchar(60),name nvarchar(128),physical_name nvarchar(260),state tinyint,state_desc nvarchar(60),size int" },
+            // Indexes from SQLite's own index lists: an IDENTITY key (SQLite's rowid) or a declared key is the clustered
+            // primary key (index_id 1), a table without either is a heap (index_id 0), other indexes follow by name.
+            new[] { "sys.indexes", "SELECT t.object_id, CASE WHEN il.origin = 'pk' THEN 'PK_' || t.name WHEN il.origin = 'u' THEN 'UQ_' || t.name || '_' || il.seq ELSE substr(il.name, length(t.name) + 2) END AS name, "
+                + "CASE WHEN il.origin = 'pk' THEN 1 ELSE 2 + (SELECT count(*) FROM pragma_index_list(t.name) x WHERE x.origin <> 'pk' AND x.name < il.name) END AS index_id, CASE WHEN il.origin = 'pk' THEN 1 ELSE 2 END AS type, "
+                + "CASE WHEN il.origin = 'pk' THEN 'CLUSTERED' ELSE 'NONCLUSTERED' END AS type_desc, il.\"unique\" AS is_unique, il.origin = 'pk' AS is_primary_key, il.origin = 'u' AS is_unique_constraint "
+                + "FROM _mssql_tables t JOIN pragma_index_list(t.name) il WHERE t.type = 'U' "
+                + "UNION ALL SELECT t.object_id, CASE WHEN k.name IS NULL THEN NULL ELSE 'PK_' || t.name END, CASE WHEN k.name IS NULL THEN 0 ELSE 1 END, CASE WHEN k.name IS NULL THEN 0 ELSE 1 END, CASE WHEN k.name IS NULL THEN 'HEAP' ELSE 'CLUSTERED' END, k.name IS NOT NULL, k.name IS NOT NULL, 0 "
+                + "FROM _mssql_tables t LEFT JOIN _mssql_columns k ON k.table_name = t.name AND k.is_identity = 1 WHERE t.type = 'U' AND NOT EXISTS (SELECT 1 FROM pragma_index_list(t.name) p WHERE p.origin = 'pk')",
+                "object_id int,name nvarchar(128),index_id int,type tinyint,type_desc nvarchar(60),is_unique bit,is_primary_key bit,is_unique_constraint bit" },
+            new[] { "sys.index_columns", "SELECT i.object_id, i.index_id, ii.seqno + 1 AS index_column_id, c.column_id, ii.seqno + 1 AS key_ordinal, ix.\"desc\" AS is_descending_key, 0 AS is_included_column "
+                + "FROM \"sys.indexes\" i JOIN _mssql_tables t ON t.object_id = i.object_id JOIN pragma_index_list(t.name) il ON i.name = CASE WHEN il.origin = 'pk' THEN 'PK_' || t.name WHEN il.origin = 'u' THEN 'UQ_' || t.name || '_' || il.seq ELSE substr(il.name, length(t.name) + 2) END "
+                + "JOIN pragma_index_info(il.name) ii JOIN pragma_index_xinfo(il.name) ix ON ix.seqno = ii.seqno JOIN _mssql_columns c ON c.table_name = t.name AND c.name = ii.name "
+                + "UNION ALL SELECT i.object_id, 1, 1, c.column_id, 1, 0, 0 FROM \"sys.indexes\" i JOIN _mssql_tables t ON t.object_id = i.object_id JOIN _mssql_columns c ON c.table_name = t.name AND c.is_identity = 1 "
+                + "WHERE i.index_id = 1 AND NOT EXISTS (SELECT 1 FROM pragma_index_list(t.name) p WHERE p.origin = 'pk')",
+                "object_id int,index_id int,index_column_id int,column_id int,key_ordinal tinyint,is_descending_key bit,is_included_column bit" },
             new[] { "INFORMATION_SCHEMA.TABLES", "SELECT tsql_dbname() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME, 'BASE TABLE' AS TABLE_TYPE FROM _mssql_tables WHERE type = 'U'", "TABLE_CATALOG nvarchar(128),TABLE_SCHEMA nvarchar(128),TABLE_NAME nvarchar(128),TABLE_TYPE varchar(10)" },
             new[] { "INFORMATION_SCHEMA.COLUMNS", "SELECT tsql_dbname() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, table_name AS TABLE_NAME, name AS COLUMN_NAME, column_id AS ORDINAL_POSITION, default_sql AS COLUMN_DEFAULT, CASE WHEN is_nullable = 1 THEN 'YES' ELSE 'NO' END AS IS_NULLABLE, type AS DATA_TYPE, CASE WHEN length <> 0 THEN length END AS CHARACTER_MAXIMUM_LENGTH, precision AS NUMERIC_PRECISION, scale AS NUMERIC_SCALE FROM _mssql_columns", "TABLE_CATALOG nvarchar(128),TABLE_SCHEMA nvarchar(128),TABLE_NAME nvarchar(128),COLUMN_NAME nvarchar(128),ORDINAL_POSITION int,COLUMN_DEFAULT nvarchar(4000),IS_NULLABLE varchar(3),DATA_TYPE nvarchar(128),CHARACTER_MAXIMUM_LENGTH int,NUMERIC_PRECISION tinyint,NUMERIC_SCALE int" },
         };
@@ -134,9 +149,25 @@ namespace SqlServerStandIn
             Exec("PRAGMA journal_mode=WAL");
             Exec("CREATE TABLE IF NOT EXISTS _mssql_tables (object_id INTEGER PRIMARY KEY AUTOINCREMENT, name TEXT COLLATE NOCASE UNIQUE, type TEXT, create_date TEXT)");
             Exec("CREATE TABLE IF NOT EXISTS _mssql_columns (table_name TEXT COLLATE NOCASE, column_id INT, name TEXT COLLATE NOCASE, type TEXT, type_text TEXT, length INT, precision INT, scale INT, max_length INT, system_type_id INT, is_nullable INT, is_identity INT, default_sql TEXT, PRIMARY KEY (table_name, name))");
+            // A data file made by an earlier build keeps its views; those whose text has changed are made anew.
+            var views = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (object[] r in Rows("SELECT name, sql FROM sqlite_master WHERE type = 'view'", null))
+            {
+                views[(string)r[0]] = (string)r[1];
+            }
             foreach (string[] v in SystemViews)
             {
-                Exec("CREATE VIEW IF NOT EXISTS " + Translator.Q(v[0]) + " AS " + v[1]);
+                string create = "CREATE VIEW " + Translator.Q(v[0]) + " AS " + v[1];
+                string have;
+                if (views.TryGetValue(v[0], out have) && have == create)
+                {
+                    continue;
+                }
+                if (have != null)
+                {
+                    Exec("DROP VIEW " + Translator.Q(v[0]));
+                }
+                Exec(create);
             }
         }
 

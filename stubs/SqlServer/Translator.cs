@@ -998,6 +998,14 @@ namespace SqlServerStandIn
                 case "CONCAT":
                     t = new SqlType("nvarchar", -1, 0, 0);
                     return "(" + string.Join(" || ", ps.Select(p => { SqlType x; return "ifnull(" + Str(p, sc, out x) + ", '')"; })) + ")";
+                case "CHAR":
+                case "NCHAR":
+                    t = new SqlType(name == "CHAR" ? "char" : "nchar", 1, 0, 0);
+                    return "tsql_" + name.ToLowerInvariant() + "(" + args[0] + ")";
+                case "ASCII":
+                case "UNICODE":
+                    t = SqlType.Of("int");
+                    return "tsql_" + name.ToLowerInvariant() + "(" + AsText(args[0], types[0]) + ")";
                 case "REPLICATE":
                     t = new SqlType("nvarchar", -1, 0, 0);
                     return "tsql_replicate(" + args[0] + ", " + args[1] + ")";

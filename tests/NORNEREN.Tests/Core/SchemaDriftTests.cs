@@ -18,7 +18,7 @@ namespace NORNEREN.Tests
             this.server = server;
         }
 
-        [Fact(Skip = "The SQL Server stand-in does not yet run the capture script (CHAR(), sys.* catalogue views).")]
+        [Fact]
         public void NewCompanyDatabaseMatchesThePublishedModelUntilAColumnGoes()
         {
             NewCompany(server);
@@ -66,7 +66,7 @@ namespace NORNEREN.Tests
             Assert.False(SchemaModel.IsPublished("TABLE\n"));
         }
 
-        [Fact(Skip = "The SQL Server stand-in does not yet know sys.indexes, which update 018 reads.")]
+        [Fact]
         public void DryRunAppliesEveryUpdateAndLeavesNothingBehind()
         {
             NewCompany(server);

@@ -182,5 +182,24 @@ namespace NORNEREN.Tests
             }
             Assert.Equal(13, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
         }
+
+        [Fact]
+        public void OptionsDarkModeSwitchesTheShellThemeAndKeepsIt()
+        {
+            bool before = Settings.Default.ShellDarkMode;
+            using (frmShell shell = openShellBehindTheCheck())
+            {
+                ToolStripMenuItem darkMode = Item(shell, "optionsToolStripMenuItem", "darkModeToolStripMenuItem");
+                int themeChanges = 0;
+                EventHandler counted = (sender, e) => themeChanges++;
+                NORNEREN.Components.ModernTheme.ShellThemeChanged += counted;
+                darkMode.PerformClick();
+                NORNEREN.Components.ModernTheme.ShellThemeChanged -= counted;
+                Assert.Equal(!before, Settings.Default.ShellDarkMode);
+                Assert.Equal(1, themeChanges);
+                darkMode.PerformClick();
+                Assert.Equal(before, Settings.Default.ShellDarkMode);
+            }
+        }
     }
 }
