@@ -237,18 +237,20 @@ namespace NORNEREN
 
         public string exportReport()
         {
+            // Mono keeps no per-user environment, so there the process's temporary folder is used.
+            string temp = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\');
             try
             {
-                if (!System.IO.Directory.Exists(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\"))
+                if (!System.IO.Directory.Exists(temp + "\\datahub_temp\\"))
                 {
-                    System.IO.Directory.CreateDirectory(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\");
+                    System.IO.Directory.CreateDirectory(temp + "\\datahub_temp\\");
                 }
-                report1.ExportToDisk(ExportFormatType.PortableDocFormat, Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + saveAsName.Replace("/", "_"));
-                return Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + saveAsName.Replace("/", "_");
+                report1.ExportToDisk(ExportFormatType.PortableDocFormat, temp + "\\datahub_temp\\" + saveAsName.Replace("/", "_"));
+                return temp + "\\datahub_temp\\" + saveAsName.Replace("/", "_");
             }
             catch (Exception em)
             {
-                MessageBox.Show(em.Message + Environment.NewLine + saveAsName + Environment.NewLine + Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + saveAsName.Replace("/", "_"));
+                MessageBox.Show(em.Message + Environment.NewLine + saveAsName + Environment.NewLine + temp + "\\datahub_temp\\" + saveAsName.Replace("/", "_"));
                 return "";
             }
         }

@@ -145,6 +145,11 @@ namespace NORNEREN.Components
         /// </summary>
         public static void TurnOffEverywhere()
         {
+            // The switches are cleared first, even when no host is open, so the shell does not
+            // adopt a released screen again when it activates it.
+            Settings.Default.TabbedScreens = "";
+            Settings.Default.Save();
+
             if (instance != null && !instance.IsDisposed)
             {
                 // Release removes from the screens dictionary, so the loop runs over a copy of the
@@ -152,10 +157,6 @@ namespace NORNEREN.Components
                 foreach (Form screen in new List<Form>(instance.screens.Values))
                     Release(screen);
             }
-
-            // The switches are cleared even when no host is open.
-            Settings.Default.TabbedScreens = "";
-            Settings.Default.Save();
         }
 
         /// <summary>Whether the control, or anything inside it, is a grid.</summary>

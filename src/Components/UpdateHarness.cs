@@ -340,9 +340,9 @@ namespace NORNEREN.Components
             Say("the file carries " + all.Count + " sections; the panel is showing " + shown.Count + ".");
             foreach (ReleaseNotes.Section section in all)
             {
-                // Contains relies on Section's equality, so sections from the two lists match only
-                // if that equality treats them as the same.
-                bool isShown = shown.Contains(section);
+                // The two lists hold different objects, so a section is matched by its heading,
+                // version and date.
+                bool isShown = shown.Exists(delegate(ReleaseNotes.Section s) { return s.Heading == section.Heading && s.Version == section.Version && s.Released == section.Released; });
                 Say((isShown ? "  shown   " : "  aged out")
                     + "  " + (section.Released.HasValue ? section.Released.Value.ToString("yyyy-MM-dd") : "undated   ")
                     + "  " + (string.IsNullOrEmpty(section.Version) ? "" : section.Version + "  ")

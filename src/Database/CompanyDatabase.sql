@@ -753,7 +753,7 @@ CREATE TABLE [dbo].[tblGlobalSettings] (
 GO
 
 CREATE TABLE [dbo].[tblImportHeaders] (
-    [OID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Import_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Import_Object_Type] nvarchar(255) NULL
 )
 GO
@@ -2646,6 +2646,7 @@ GO
 
 CREATE TABLE [dbo].[tblJournalCreationLogArchive] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Personnel_ID] int NULL,
     [PRO_ID] int NULL,
     [Work_Centre] nvarchar(255) NULL
 )

@@ -15,7 +15,7 @@ namespace Database_Objects
         }
 
         [Key(true)]
-        public int OID { get; set; }
+        public int Import_ID { get; set; }
 
         public string Import_Object_Type { get; set; }
     }

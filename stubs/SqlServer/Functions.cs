@@ -68,6 +68,11 @@ namespace SqlServerStandIn
             Fn(c, s, "tsql_nchar", a => Null(a[0]) || Convert.ToInt64(a[0]) < 0 || Convert.ToInt64(a[0]) > 65535 ? null : ((char)Convert.ToInt64(a[0])).ToString());
             Fn(c, s, "tsql_ascii", a => Null(a[0]) || Text(a[0]).Length == 0 ? null : (object)(long)Encoding.GetEncoding(1252).GetBytes(Text(a[0]).Substring(0, 1))[0]);
             Fn(c, s, "tsql_unicode", a => Null(a[0]) || Text(a[0]).Length == 0 ? null : (object)(long)Text(a[0])[0]);
+            // CHECKSUM / BINARY_CHECKSUM hash a row of values into an int (CHECKSUM ignores case and trailing spaces, as
+            // the collation compares); CHECKSUM_AGG combines a column of them independently of row order.
+            Fn(c, s, "tsql_binary_checksum", a => (long)Checksum(a, false));
+            Fn(c, s, "tsql_checksum", a => (long)Checksum(a, true));
+            c.CreateAggregate("tsql_checksum_agg", (long?)null, (long? acc, object v) => v == null || v is DBNull ? acc : (acc ?? 0) ^ (long)(int)Convert.ToInt64(v), acc => acc.HasValue ? (object)acc.Value : DBNull.Value, true);
             Fn(c, s, "tsql_upper", a => Null(a[0]) ? null : Text(a[0]).ToUpperInvariant());
             Fn(c, s, "tsql_lower", a => Null(a[0]) ? null : Text(a[0]).ToLowerInvariant());
             Fn(c, s, "tsql_replicate", a => Null(a[0]) || Null(a[1]) ? null : new StringBuilder().Insert(0, Text(a[0]), Math.Max(0, Convert.ToInt32(a[1]))).ToString());
@@ -195,9 +200,24 @@ namespace SqlServerStandIn
                 return parts[parts.Length - 1].Trim().Trim('[', ']', '"');
             });
             Fn(c, s, "tsql_db_id", a => Null(a[0]) ? null : File.Exists(Path.Combine(Path.GetDirectoryName(s.DatabasePath), Text(a[0]).ToLowerInvariant() + ".sqlite")) ? (object)(long)(Math.Abs(Text(a[0]).ToLowerInvariant().GetHashCode()) % 30000 + 5) : null);
+            Fn(c, s, "tsql_serverproperty", a =>
+            {
+                switch (Null(a[0]) ? "" : Text(a[0]).ToUpperInvariant())
+                {
+                    case "SERVERNAME":
+                    case "MACHINENAME":
+                        return Environment.MachineName;
+                    case "INSTANCEDEFAULTDATAPATH":
+                    case "INSTANCEDEFAULTLOGPATH":
+                        return Path.GetDirectoryName(s.DatabasePath) + Path.DirectorySeparatorChar;
+                    case "ISINTEGRATEDSECURITYONLY":
+                        return "0";
+                }
+                // InstanceDefaultBackupPath and the rest: no such setting here (BACKUP is refused).
+                return null;
+            });
             Fn(c, s, "tsql_dbname", a => s.Database);
             Fn(c, s, "tsql_dbpath", a => s.DatabasePath);
-            Fn(c, s, "tsql_dbpages", a => new FileInfo(s.DatabasePath).Length / 8192);
         }
 
         private static void Fn(SqliteConnection c, Session s, string name, Func<object[], object> f)
@@ -220,6 +240,33 @@ namespace SqlServerStandIn
                     throw;
                 }
             }, false);
+        }
+
+        private static int Checksum(object[] values, bool collate)
+        {
+            unchecked
+            {
+                int h = 0;
+                foreach (object v in values)
+                {
+                    int x = 0;
+                    if (!Null(v))
+                    {
+                        string text = v is byte[] ? Convert.ToBase64String((byte[])v) : Text(v);
+                        if (collate)
+                        {
+                            text = text.TrimEnd(' ').ToUpperInvariant();
+                        }
+                        x = (int)2166136261;
+                        foreach (char ch in text)
+                        {
+                            x = (x ^ ch) * 16777619;
+                        }
+                    }
+                    h = ((h << 4) | (int)((uint)h >> 28)) ^ x;
+                }
+                return h;
+            }
         }
 
         private static bool Null(object v)
@@ -377,6 +424,11 @@ namespace SqlServerStandIn
             }
             SqlType to = SqlType.Parse(toText);
             SqlType from = SqlType.Parse(fromText);
+            if (v is string && ((string)v).Trim().Length == 0 && (to.IsInteger || to.Name == "float" || to.Name == "real" || to.IsDate))
+            {
+                // SQL Server reads an empty or blank string as 0 for int and float, and as 1900-01-01 for a date.
+                return to.IsDate ? new DateTime(1900, 1, 1).ToString(Values.DateFormat, Inv) : to.IsInteger ? (object)0L : 0.0;
+            }
             try
             {
                 if (to.IsInteger)

@@ -80,10 +80,10 @@ namespace SqlServerStandIn
         private static readonly string[][] SystemViews =
         {
             new[] { "sys.tables", "SELECT object_id, name, 1 AS schema_id, 'U' AS type, 'USER_TABLE' AS type_desc, create_date, create_date AS modify_date FROM _mssql_tables WHERE type = 'U'", "object_id int,name nvarchar(128),schema_id int,type char(2),type_desc nvarchar(60),create_date datetime,modify_date datetime" },
-            new[] { "sys.objects", "SELECT object_id, name, 1 AS schema_id, type, CASE type WHEN 'U' THEN 'USER_TABLE' WHEN 'V' THEN 'VIEW' ELSE 'USER_TABLE' END AS type_desc, create_date, create_date AS modify_date FROM _mssql_tables", "object_id int,name nvarchar(128),schema_id int,type char(2),type_desc nvarchar(60),create_date datetime,modify_date datetime" },
+            new[] { "sys.objects", "SELECT object_id, name, 1 AS schema_id, type, 'USER_TABLE' AS type_desc, create_date, create_date AS modify_date FROM _mssql_tables", "object_id int,name nvarchar(128),schema_id int,type char(2),type_desc nvarchar(60),create_date datetime,modify_date datetime" },
             new[] { "sys.columns", "SELECT t.object_id, c.name, c.column_id, c.system_type_id, c.system_type_id AS user_type_id, c.max_length, c.precision, c.scale, c.is_nullable, c.is_identity FROM _mssql_columns c JOIN _mssql_tables t ON t.name = c.table_name", "object_id int,name nvarchar(128),column_id int,system_type_id tinyint,user_type_id int,max_length smallint,precision tinyint,scale tinyint,is_nullable bit,is_identity bit" },
             new[] { "sys.schemas", "SELECT 1 AS schema_id, 'dbo' AS name", "schema_id int,name nvarchar(128)" },
-            new[] { "sys.database_files", "SELECT 1 AS file_id, 0 AS type, 'ROWS' AS type_desc, tsql_dbname() AS name, tsql_dbpath() AS physical_name, 0 AS state, 'ONLINE' AS state_desc, tsql_dbpages() AS size", "file_id int,type tinyint,type_desc nvarchar(60),name nvarchar(128),physical_name nvarchar(260),state tinyint,state_desc nvarchar(60),size int" },
+            new[] { "sys.database_files", "SELECT 1 AS file_id, 0 AS type, 'ROWS' AS type_desc, tsql_dbname() AS name, tsql_dbpath() AS physical_name, 0 AS state, 'ONLINE' AS state_desc, (SELECT (p.page_count * s.page_size + 8191) / 8192 FROM pragma_page_count() p, pragma_page_size() s) AS size", "file_id int,type tinyint,type_desc nvarchar(60),name nvarchar(128),physical_name nvarchar(260),state tinyint,state_desc nvarchar(60),size int" },
             // Indexes from SQLite's own index lists: an IDENTITY key (SQLite's rowid) or a declared key is the clustered
             // primary key (index_id 1), a table without either is a heap (index_id 0), other indexes follow by name.
             new[] { "sys.indexes", "SELECT t.object_id, CASE WHEN il.origin = 'pk' THEN 'PK_' || t.name WHEN il.origin = 'u' THEN 'UQ_' || t.name || '_' || il.seq ELSE substr(il.name, length(t.name) + 2) END AS name, "
@@ -165,9 +165,9 @@ namespace SqlServerStandIn
                 }
                 if (have != null)
                 {
-                    Exec("DROP VIEW " + Translator.Q(v[0]));
+                    Exec("DROP VIEW IF EXISTS " + Translator.Q(v[0]));
                 }
-                Exec(create);
+                Exec(create.Replace("CREATE VIEW ", "CREATE VIEW IF NOT EXISTS "));
             }
         }
 

@@ -55,7 +55,7 @@ namespace SqlServerStandIn
     {
         private static readonly HashSet<string> Aggregates = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "COUNT", "COUNT_BIG", "SUM", "AVG", "MIN", "MAX", "STRING_AGG"
+            "COUNT", "COUNT_BIG", "SUM", "AVG", "MIN", "MAX", "STRING_AGG", "CHECKSUM_AGG"
         };
 
         private readonly Session _session;
@@ -962,6 +962,17 @@ namespace SqlServerStandIn
                 case "MAX":
                     t = types[0];
                     return name.ToLowerInvariant() + "(" + (t != null && t.IsString ? "(" + args[0] + ") COLLATE MSSQL" : args[0]) + ")";
+                case "CHECKSUM_AGG":
+                    t = SqlType.Of("int");
+                    return "tsql_checksum_agg(" + distinct + args[0] + ")";
+                case "CHECKSUM":
+                case "BINARY_CHECKSUM":
+                    t = SqlType.Of("int");
+                    if (args.Count == 1 && args[0] == "*")
+                    {
+                        args = sc.Sources.SelectMany(src => src.Columns.Select(c => c.Sql ?? Q(src.Alias) + "." + Q(c.Name))).ToList();
+                    }
+                    return "tsql_" + name.ToLowerInvariant() + "(" + string.Join(", ", args) + ")";
                 case "STRING_AGG":
                     t = new SqlType("nvarchar", -1, 0, 0);
                     return "group_concat(" + args[0] + ", " + args[1] + ")";
@@ -1102,12 +1113,18 @@ namespace SqlServerStandIn
                     t = new SqlType("nvarchar", 128, 0, 0);
                     return Lit(name == "SCHEMA_NAME" ? "dbo" : "sa");
                 case "HAS_PERMS_BY_NAME":
+                    // The login owns everything, but BACKUP is refused (the databases are SQLite files); an unknown
+                    // database or object answers NULL, as SQL Server does for a securable it cannot resolve.
                     t = SqlType.Of("int");
-                    return "0";
+                    return "(CASE WHEN upper(" + args[1] + ") = 'DATABASE' AND tsql_db_id(" + args[0] + ") IS NULL THEN NULL "
+                        + "WHEN upper(" + args[1] + ") = 'OBJECT' AND NOT EXISTS (SELECT 1 FROM _mssql_tables WHERE name = tsql_objname(" + args[0] + ")) THEN NULL "
+                        + "WHEN upper(" + args[2] + ") LIKE 'BACKUP%' THEN 0 ELSE 1 END)";
                 case "SERVERPROPERTY":
-                case "FILEPROPERTY":
                     t = new SqlType("nvarchar", 128, 0, 0);
-                    return "NULL";
+                    return "tsql_serverproperty(" + args[0] + ")";
+                case "FILEPROPERTY":
+                    t = SqlType.Of("int");
+                    return "(CASE WHEN " + args[0] + " = tsql_dbname() AND upper(" + args[1] + ") IN ('SPACEUSED') THEN (SELECT ((p.page_count - f.freelist_count) * s.page_size + 8191) / 8192 FROM pragma_page_count() p, pragma_freelist_count() f, pragma_page_size() s) END)";
             }
             throw new TSqlException(195, "'" + f.FunctionName.Value + "' is not a recognized built-in function name.");
         }

@@ -74,7 +74,7 @@ namespace NORNEREN.Tests
             List<SchemaUpdateResult> results = SchemaUpdateRunner.Run(true);
             Assert.Equal(SchemaUpdateRunner.All.Select(u => u.Id), results.Select(r => r.Id));
             Assert.All(results, r => Assert.True(r.Succeeded, r.Id + ": " + r.Error));
-            Assert.Null(Sql("SELECT OBJECT_ID('dbo.tblSpeedDialFavourites', 'U')"));
+            Assert.Equal(System.DBNull.Value, Sql("SELECT OBJECT_ID('dbo.tblSpeedDialFavourites', 'U')"));
             Assert.Equal(SchemaDifferenceKind.NotInUse, SchemaBaseline.Compare().Differences.First(d => d.Object == "TABLE tblSpeedDialFavourites").Kind);
             SchemaUpdateRunner.Run(false);
             Assert.NotNull(Sql("SELECT OBJECT_ID('dbo.tblSpeedDialFavourites', 'U')"));
