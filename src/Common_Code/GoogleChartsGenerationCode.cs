@@ -435,9 +435,8 @@ namespace NORNEREN.Common_Code
 
         public static string getDateAsGoogleString(DateTime date)
         {
-            // Builds a script Date expression set to midnight, with the parts passed as they
-            // stand.
-            return "new Date(" + date.Year.ToString() + "," + date.Month.ToString() + "," + date.Day.ToString() + ",0,0,0)";
+            // Builds a script Date expression set to midnight; script months count from 0.
+            return "new Date(" + date.Year.ToString() + "," + (date.Month - 1).ToString() + "," + date.Day.ToString() + ",0,0,0)";
         }
 
         /// <summary>

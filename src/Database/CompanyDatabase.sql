@@ -2472,7 +2472,10 @@ CREATE TABLE [dbo].[tblAuthorisedLockedClockingSFDCPeriods] (
     [Locked] bit NULL,
     [Locked_By] nvarchar(255) NULL,
     [Personnel_ID] int NULL,
-    [Start_Date] datetime NULL
+    [Start_Date] datetime NULL,
+    [Declined_By] nvarchar(255) NULL,
+    [Date_Declined] datetime NULL,
+    [Decline_Reason] nvarchar(max) NULL
 )
 GO
 
@@ -2613,7 +2616,9 @@ GO
 
 CREATE TABLE [dbo].[tblErrorLogs] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [Error] nvarchar(max) NULL
+    [Error] nvarchar(max) NULL,
+    [PRO_ID] int NULL,
+    [Logged_On] datetime NULL
 )
 GO
 
