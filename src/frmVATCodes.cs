@@ -19,6 +19,7 @@ namespace NORNEREN
 
         private void frmVATCodes_Load(object sender, EventArgs e)
         {
+            populateWorkCentresGrid();
         }
         #region "Database Helpers"
         private void populateWorkCentresGrid()

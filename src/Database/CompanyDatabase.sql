@@ -38,6 +38,7 @@ GO
 
 CREATE TABLE [dbo].[tblAnalysisCodes] (
     [Analysis_Code] nvarchar(255) NOT NULL PRIMARY KEY,
+    [Category] nvarchar(255) NULL,
     [Description] nvarchar(max) NULL
 )
 GO
@@ -551,7 +552,8 @@ GO
 CREATE TABLE [dbo].[tblCurrencyTypes] (
     [OID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Commonly_Used] bit NULL,
-    [ISO_Abrv] nvarchar(255) NULL
+    [ISO_Abrv] nvarchar(255) NULL,
+    [Default] bit NULL
 )
 GO
 
@@ -1960,7 +1962,8 @@ CREATE TABLE [dbo].[tblSFDCEntries] (
     [Remake] nvarchar(255) NULL,
     [Rework] nvarchar(255) NULL,
     [Run] nvarchar(255) NULL,
-    [Second_MC] nvarchar(255) NULL
+    [Second_MC] nvarchar(255) NULL,
+    [Set] bit NULL
 )
 GO
 
@@ -2376,7 +2379,8 @@ GO
 
 CREATE TABLE [dbo].[tblTransportMethods] (
     [OID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [Method] nvarchar(255) NULL
+    [Method] nvarchar(255) NULL,
+    [Default] bit NULL
 )
 GO
 
@@ -2543,7 +2547,7 @@ GO
 
 CREATE TABLE [dbo].[tblDateKeeperAlarms] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [Alarm_Status] int NULL,
+    [Alarm_Status] nvarchar(255) NULL,
     [Event_ID] int NULL
 )
 GO
@@ -2653,7 +2657,8 @@ CREATE TABLE [dbo].[tblJournalCreationLogArchive] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Personnel_ID] int NULL,
     [PRO_ID] int NULL,
-    [Work_Centre] nvarchar(255) NULL
+    [Work_Centre] nvarchar(255) NULL,
+    [Value] float NULL
 )
 GO
 
@@ -2914,5 +2919,11 @@ CREATE TABLE [dbo].[tblUserSettings] (
     [DoubleValue] float NULL,
     [IntValue] int NULL,
     [StringValue] nvarchar(max) NULL
+)
+GO
+
+CREATE TABLE [dbo].[tblBankHolidayAndShutdownDays] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Date] datetime NULL
 )
 GO

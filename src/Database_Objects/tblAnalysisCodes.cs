@@ -17,6 +17,8 @@ namespace Database_Objects
         [Key]
         public string Analysis_Code { get; set; }
 
+        public string Category { get; set; }
+
         [Size(SizeAttribute.Unlimited)]
         public string Description { get; set; }
     }

@@ -93,12 +93,12 @@ namespace NORNEREN.frmDirectory
             var done = new System.Windows.Forms.Button { Dock = System.Windows.Forms.DockStyle.Right, Width = 90, Text = "Close" };
             done.Click += delegate { Close(); };
 
-            // Right-docked panels stack from the edge inward in reverse order of adding, so Close
+            // Right-docked buttons stack from the edge inward in reverse order of adding, so Close
             // ends rightmost, then Remove, then Down, then Up, with Call docked left.
-            buttons.Controls.Add(done);
-            buttons.Controls.Add(remove);
-            buttons.Controls.Add(down);
             buttons.Controls.Add(up);
+            buttons.Controls.Add(down);
+            buttons.Controls.Add(remove);
+            buttons.Controls.Add(done);
             buttons.Controls.Add(call);
             Controls.Add(buttons);
             Controls.Add(empty);

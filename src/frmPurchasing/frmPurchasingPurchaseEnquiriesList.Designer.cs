@@ -150,7 +150,7 @@ namespace NORNEREN.frmPurchasing
             // Date
             // 
             this.Date.Caption = "Date";
-            this.Date.FieldName = "Purchase_Order_Date";
+            this.Date.FieldName = "PE_Date";
             this.Date.Name = "Date";
             this.Date.OptionsColumn.AllowEdit = false;
             this.Date.OptionsColumn.ReadOnly = true;

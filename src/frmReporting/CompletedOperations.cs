@@ -45,10 +45,11 @@ namespace NORNEREN.frmReporting
             string WCSQL = frmSystem.GetWorkCentersInSQLString.Get("Work_Center_ID", workCenterFilter, option);
 
             // Actual hours come from summing whole-minute DATEDIFFs over all shop-floor entries,
-            // then dividing by 60 in SQL.
+            // then dividing by 60 in SQL; by 60.0, as the minutes are whole numbers and dividing
+            // them by 60 dropped the part hour (90 minutes gave 1 hour, not 1.5).
             string actualRunTimeSQLString = "(SELECT SUM(DATEDIFF(mi,Start_Time,End_Time)) FROM tblSFDCEntries WHERE PRO_Routing_ID = tblProductionOrderRoutingRoutings.Routing_ID)";
             string strSQL = "SELECT tblProductionOrderRoutingRoutings.*, (" + actualRunTimeSQLString +
-                " /60) as Actual_Run_Hours, (SELECT Category FROM tblWorkCentres WHERE WC_Code=tblProductionOrderRoutingRoutings.Work_Center_ID) AS WC_Category" +
+                " /60.0) as Actual_Run_Hours, (SELECT Category FROM tblWorkCentres WHERE WC_Code=tblProductionOrderRoutingRoutings.Work_Center_ID) AS WC_Category" +
                " FROM tblProductionOrderRoutingRoutings" +
                " INNER JOIN tblProductionOrderHeaders ON tblProductionOrderHeaders.PRO_ID = tblProductionOrderRoutingRoutings.PRO_ID" +
                " WHERE ISNULL(Stage_Complete,0) = 1" +

@@ -18,6 +18,8 @@ namespace DevExpress.Xpo
         private int topReturnedObjects;
         private bool loaded;
         private XPBaseObject pendingNew;
+        private PropertyDescriptor sortProperty;
+        private ListSortDirection sortDirection;
 
         protected XPBaseCollection(Session session, Type objectType, CriteriaOperator criteria)
         {
@@ -94,6 +96,7 @@ namespace DevExpress.Xpo
             items.Clear();
             items.AddRange(found);
             pendingNew = null;
+            sortProperty = null;
             loaded = true;
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
@@ -270,24 +273,25 @@ namespace DevExpress.Xpo
             get { return false; }
         }
 
+        // A grid sorts the loaded objects in memory by one property (DataGridView.Sort, header clicks).
         bool IBindingList.SupportsSorting
         {
-            get { return false; }
+            get { return true; }
         }
 
         bool IBindingList.IsSorted
         {
-            get { return false; }
+            get { return sortProperty != null; }
         }
 
         PropertyDescriptor IBindingList.SortProperty
         {
-            get { return null; }
+            get { return sortProperty; }
         }
 
         ListSortDirection IBindingList.SortDirection
         {
-            get { return ListSortDirection.Ascending; }
+            get { return sortDirection; }
         }
 
         // A row added in a grid becomes a new object of the collection's session.
@@ -305,7 +309,14 @@ namespace DevExpress.Xpo
 
         void IBindingList.ApplySort(PropertyDescriptor property, ListSortDirection direction)
         {
-            throw new NotSupportedException();
+            List<XPBaseObject> sorted = direction == ListSortDirection.Ascending
+                ? Items.OrderBy(o => property.GetValue(o), Comparer<object>.Default).ToList()
+                : Items.OrderByDescending(o => property.GetValue(o), Comparer<object>.Default).ToList();
+            items.Clear();
+            items.AddRange(sorted);
+            sortProperty = property;
+            sortDirection = direction;
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         int IBindingList.Find(PropertyDescriptor property, object key)
@@ -319,7 +330,7 @@ namespace DevExpress.Xpo
 
         void IBindingList.RemoveSort()
         {
-            throw new NotSupportedException();
+            sortProperty = null;
         }
 
         void ICancelAddNew.CancelNew(int itemIndex)

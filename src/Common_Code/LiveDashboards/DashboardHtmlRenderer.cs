@@ -1792,7 +1792,9 @@ namespace NORNEREN.Common_Code.LiveDashboards
       tl.setAttribute('fill', THEME.muted);
       tl.setAttribute('font-size', '11');
       tl.style.fontVariantNumeric = 'tabular-nums';
-      tl.textContent = nf.format(Math.round(tv));
+      // The tick's own value: steps can be fractions (0.5 up to a top of 2, 2.5 up to 10), and
+      // rounding labelled the 0.5 gridline 1. nf keeps at most three decimals, so no float noise.
+      tl.textContent = nf.format(tv);
       svg.appendChild(tl);
     }
 

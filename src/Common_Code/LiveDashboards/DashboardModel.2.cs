@@ -14,7 +14,8 @@ namespace NORNEREN.Common_Code.LiveDashboards
     }
 
     /// <summary>
-    /// Members run from Neutral (0) to Critical (4); reordering changes each member's number.
+    /// Members run from Neutral (0) to Critical (4), then Bad (5) and Info (6); reordering changes
+    /// each member's number.
     /// </summary>
     public enum DashboardStatus
     {
@@ -23,6 +24,11 @@ namespace NORNEREN.Common_Code.LiveDashboards
         Warning,
         Serious,
         Critical,
+        // Added after Critical so the members above keep their numbers; the work-centre load
+        // dashboard marks late work Bad and work over its planned hours Info. The renderer has no
+        // colour for either, so they draw in the muted colour with the round glyph.
+        Bad,
+        Info,
     }
 
     /// <summary>The type of field an action asks the user to fill in.</summary>

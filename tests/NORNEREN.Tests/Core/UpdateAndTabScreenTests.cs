@@ -55,6 +55,7 @@ namespace NORNEREN.Tests
         private static void WithTabs(Action<frmShell> test)
         {
             string before = Settings.Default.TabbedScreens;
+            Settings.Default.TabbedScreens = "";
             using (frmShell shell = new frmShell())
             {
                 shell.Show();
