@@ -1,4 +1,5 @@
 using NORNEREN.CommonCode;
+using Database_Objects;
 using DevExpress.Xpo;
 using System;
 using System.ComponentModel;

@@ -1,4 +1,5 @@
 using NORNEREN.CommonCode;
+using Database_Objects;
 using NORNEREN.DateKeeper;
 using NORNEREN.frmDirectory;
 using NORNEREN.frmDocTypes;
