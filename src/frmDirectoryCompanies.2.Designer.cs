@@ -531,7 +531,7 @@ namespace NORNEREN
             // btnPrintContactLabel
             // 
             this.btnPrintContactLabel.ForeColor = global::System.Drawing.Color.Black;
-            this.btnPrintContactLabel.Image = ((global::System.Drawing.Image)(resources.GetObject("btnPrintContactLabel.Image")));
+            this.btnPrintContactLabel.Image = global::NORNEREN.Properties.Resources.Printer; // the form's own .resx is not in the repository
             this.btnPrintContactLabel.Location = new global::System.Drawing.Point(900, 159);
             this.btnPrintContactLabel.Name = "btnPrintContactLabel";
             this.btnPrintContactLabel.Size = new global::System.Drawing.Size(68, 23);

@@ -59,7 +59,7 @@ namespace NORNEREN
                 LoadSupplierQuality(company.Company_ID);
                 cbQAChecked.Checked = company.QA_Requirements_Checked;
                 txtCheckedBy.Text = Common.getFormattedPersonnelName(company.QA_Requirements_Checked_By, false);
-                txtDateChecked.Text = company.QA_Requirements_Checked_On;
+                txtDateChecked.Text = company.QA_Requirements_Checked_On ?? ""; // Mono's MaskedTextBox refuses null
 
                 txtInvoiceAddressName.Text = company.Full_Name;
                 txtInvoiceAddressDepartment.Text = company.Department;
@@ -270,7 +270,7 @@ namespace NORNEREN
                 txtSupplierBankRef.Text = company.Payment_Account_Reference;
                 txtSupplierBankAccountName.Text = company.Payment_Bank_Account_Name;
                 txtSupplierBankAccountNo.Text = company.Payment_Bank_Account_No;
-                txtSupplierBankSortCode.Text = company.Payment_Bank_Sort_Code;
+                txtSupplierBankSortCode.Text = company.Payment_Bank_Sort_Code ?? ""; // Mono's MaskedTextBox refuses null
                 txtVATRegNo.Text = company.EU_VAT_No;
                 cbOnTrial.Checked = company.Supplier_On_Trial;
                 cbSupplierISOPreferred.Checked = company.Preferred_Supplier;

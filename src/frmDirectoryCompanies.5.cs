@@ -511,7 +511,7 @@ public partial class frmDirectoryCompanies : Form
 		gbDelivery.TabStop = false;
 		gbDelivery.Text = "Delivery / Purchase";
 		btnPrintDeliveryLabel.ForeColor = Color.Black;
-		btnPrintDeliveryLabel.Image = (Image)resources.GetObject("btnPrintDeliveryLabel.Image");
+		btnPrintDeliveryLabel.Image = Resources.Printer; // the form's own .resx is not in the repository
 		btnPrintDeliveryLabel.Location = new Point(130, 180);
 		btnPrintDeliveryLabel.Name = "btnPrintDeliveryLabel";
 		btnPrintDeliveryLabel.Size = new Size(68, 23);
@@ -630,7 +630,7 @@ public partial class frmDirectoryCompanies : Form
 		gbInvoiceAddress.TabStop = false;
 		gbInvoiceAddress.Text = "Invoice / Payment";
 		btnPrintInvoiceLabel.ForeColor = Color.Black;
-		btnPrintInvoiceLabel.Image = (Image)resources.GetObject("btnPrintInvoiceLabel.Image");
+		btnPrintInvoiceLabel.Image = Resources.Printer; // the form's own .resx is not in the repository
 		btnPrintInvoiceLabel.Location = new Point(130, 180);
 		btnPrintInvoiceLabel.Name = "btnPrintInvoiceLabel";
 		btnPrintInvoiceLabel.Size = new Size(68, 23);

@@ -17,11 +17,9 @@ using DevExpress.Data.Filtering;
 using Zen.Barcode;
 using System.Data.SqlClient;
 using System.Deployment.Application;
-using RHMAPDME;
 using System.Data.SqlTypes;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
-using NORNEREN.PurchaseOrderModule;
 
 namespace NORNEREN
 {

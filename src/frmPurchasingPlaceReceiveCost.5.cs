@@ -10,9 +10,7 @@ using Database_Objects;
 using NORNEREN.CommonCode;
 using NORNEREN.frmImport;
 using NORNEREN.DateKeeper;
-using NORNEREN.SystemHelpers;
 using NORNEREN.frmPurchasing.PurchasingHelpers;
-using Microsoft.Extensions.Logging;
 using NORNEREN.Common_Code;
 
 namespace NORNEREN

@@ -6,7 +6,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraSpellChecker;
 using NORNEREN.Common_Code;
 using NORNEREN.frmPlanning;
-using NORNEREN.frmMaterials;
 
 namespace NORNEREN {
     public partial class frmPurchasingPlaceReceiveCost : Form {

@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using DocumentFormat.OpenXml.Drawing;
-using O = Microsoft.Office.Interop.Outlook;
 
 namespace NORNEREN
 {

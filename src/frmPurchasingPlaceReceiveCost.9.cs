@@ -7,7 +7,6 @@ using DevExpress.XtraTab;
 using DevExpress.Data;
 using Keys = System.Windows.Forms.Keys;
 using System.Data.SqlClient;
-using static Global_Code.WindSqlGlobal;
 
 namespace NORNEREN
 {

@@ -5,13 +5,11 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraSpellChecker;
 using DocumentFormat.OpenXml.Spreadsheet;
-using Microsoft.Office.Interop.Outlook;
 using Newtonsoft.Json;
 using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using static NORNEREN.classes.EmailHelperClass;
 using static NORNEREN.CommonCode.Common;
 using static NORNEREN.Common_Code.SupplierQuality;
 

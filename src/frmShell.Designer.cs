@@ -63,6 +63,13 @@ namespace NORNEREN
             this.vatCodesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.analysisCodesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.copyContactsFromWeddingDBToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.comDocumentsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.workCentresToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nonProductiveAnalysisToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.createDeliveryNoteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.multiWeekPayrollToolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.raiseAnIssueToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.requestSomethingNewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.lblTestBanner = new System.Windows.Forms.Label();
             this.pnlNavigation = new System.Windows.Forms.FlowLayoutPanel();
             this.timerUpdates = new System.Windows.Forms.Timer(this.components);
@@ -114,6 +121,8 @@ namespace NORNEREN
             // 
             // mailToolStripMenuItem
             // 
+            this.mailToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.comDocumentsToolStripMenuItem});
             this.mailToolStripMenuItem.Name = "mailToolStripMenuItem";
             this.mailToolStripMenuItem.Text = "&Mail";
             // 
@@ -151,6 +160,9 @@ namespace NORNEREN
             this.costingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.averagePayCalculationToolStripMenuItem,
             this.payrollWeekSettingsToolStripMenuItem});
+            this.costingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.workCentresToolStripMenuItem,
+            this.nonProductiveAnalysisToolStripMenuItem});
             this.costingToolStripMenuItem.Name = "costingToolStripMenuItem";
             this.costingToolStripMenuItem.Text = "&Costing";
             // 
@@ -159,6 +171,8 @@ namespace NORNEREN
             this.invoicingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.priceAdjustmentToolStripMenuItem,
             this.returnedItemsToolStripMenuItem});
+            this.invoicingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.createDeliveryNoteToolStripMenuItem});
             this.invoicingToolStripMenuItem.Name = "invoicingToolStripMenuItem";
             this.invoicingToolStripMenuItem.Text = "&Invoicing";
             // 
@@ -185,6 +199,8 @@ namespace NORNEREN
             // 
             this.bespokeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.copyContactsFromWeddingDBToolStripMenuItem});
+            this.bespokeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.multiWeekPayrollToolsToolStripMenuItem});
             this.bespokeToolStripMenuItem.Name = "bespokeToolStripMenuItem";
             this.bespokeToolStripMenuItem.Text = "&Bespoke";
             // 
@@ -207,6 +223,9 @@ namespace NORNEREN
             this.checkForUpdatesToolStripMenuItem,
             this.helpSeparator1,
             this.aboutToolStripMenuItem});
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.raiseAnIssueToolStripMenuItem,
+            this.requestSomethingNewToolStripMenuItem});
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Text = "&Help";
             // 
@@ -393,6 +412,48 @@ namespace NORNEREN
             this.copyContactsFromWeddingDBToolStripMenuItem.Text = "Copy Contacts From Wedding DB";
             this.copyContactsFromWeddingDBToolStripMenuItem.Click += new System.EventHandler(this.copyContactsFromWeddingDBToolStripMenuItem_Click);
             // 
+            // comDocumentsToolStripMenuItem
+            // 
+            this.comDocumentsToolStripMenuItem.Name = "comDocumentsToolStripMenuItem";
+            this.comDocumentsToolStripMenuItem.Text = "Common Documents";
+            this.comDocumentsToolStripMenuItem.Click += new System.EventHandler(this.comDocumentsToolStripMenuItem_Click);
+            // 
+            // workCentresToolStripMenuItem
+            // 
+            this.workCentresToolStripMenuItem.Name = "workCentresToolStripMenuItem";
+            this.workCentresToolStripMenuItem.Text = "Work Centres";
+            this.workCentresToolStripMenuItem.Click += new System.EventHandler(this.workCentresToolStripMenuItem_Click);
+            // 
+            // nonProductiveAnalysisToolStripMenuItem
+            // 
+            this.nonProductiveAnalysisToolStripMenuItem.Name = "nonProductiveAnalysisToolStripMenuItem";
+            this.nonProductiveAnalysisToolStripMenuItem.Text = "Non-Productive Analysis";
+            this.nonProductiveAnalysisToolStripMenuItem.Click += new System.EventHandler(this.nonProductiveAnalysisToolStripMenuItem_Click);
+            // 
+            // createDeliveryNoteToolStripMenuItem
+            // 
+            this.createDeliveryNoteToolStripMenuItem.Name = "createDeliveryNoteToolStripMenuItem";
+            this.createDeliveryNoteToolStripMenuItem.Text = "Create Delivery/Collection Notice";
+            this.createDeliveryNoteToolStripMenuItem.Click += new System.EventHandler(this.createDeliveryNoteToolStripMenuItem_Click);
+            // 
+            // multiWeekPayrollToolsToolStripMenuItem
+            // 
+            this.multiWeekPayrollToolsToolStripMenuItem.Name = "multiWeekPayrollToolsToolStripMenuItem";
+            this.multiWeekPayrollToolsToolStripMenuItem.Text = "Multi-Week Payroll Tools";
+            this.multiWeekPayrollToolsToolStripMenuItem.Click += new System.EventHandler(this.multiWeekPayrollToolsToolStripMenuItem_Click);
+            // 
+            // raiseAnIssueToolStripMenuItem
+            // 
+            this.raiseAnIssueToolStripMenuItem.Name = "raiseAnIssueToolStripMenuItem";
+            this.raiseAnIssueToolStripMenuItem.Text = "&Raise an issue";
+            this.raiseAnIssueToolStripMenuItem.Click += new System.EventHandler(this.raiseAnIssueToolStripMenuItem_Click);
+            // 
+            // requestSomethingNewToolStripMenuItem
+            // 
+            this.requestSomethingNewToolStripMenuItem.Name = "requestSomethingNewToolStripMenuItem";
+            this.requestSomethingNewToolStripMenuItem.Text = "Request &something new";
+            this.requestSomethingNewToolStripMenuItem.Click += new System.EventHandler(this.requestSomethingNewToolStripMenuItem_Click);
+            // 
             // lblTestBanner
             // 
             this.lblTestBanner.Dock = System.Windows.Forms.DockStyle.Top;
@@ -484,6 +545,13 @@ namespace NORNEREN
         private System.Windows.Forms.ToolStripMenuItem vatCodesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem analysisCodesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem copyContactsFromWeddingDBToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem comDocumentsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem workCentresToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem nonProductiveAnalysisToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem createDeliveryNoteToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem multiWeekPayrollToolsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem raiseAnIssueToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem requestSomethingNewToolStripMenuItem;
         private System.Windows.Forms.Label lblTestBanner;
         private System.Windows.Forms.FlowLayoutPanel pnlNavigation;
         private System.Windows.Forms.Timer timerUpdates;

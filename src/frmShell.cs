@@ -328,6 +328,49 @@ namespace NORNEREN
             openScreen(new frmDirectory.frmCopyContactsFromWeddingDB());
         }
 
+        private void comDocumentsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmComDocuments(0, CCPTypes.None));
+        }
+
+        private void workCentresToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new RalvimexCustomForms.frmWorkCentres());
+        }
+
+        private void nonProductiveAnalysisToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmCosting.frmNonProductiveAnalysis());
+        }
+
+        private void createDeliveryNoteToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmInvoicing.frmCreateDeliveryNote());
+        }
+
+        private void multiWeekPayrollToolsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new Bespoke_Forms.frmCombineCSVFiles());
+        }
+
+        private void raiseAnIssueToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new frmUtilities.frmRaiseIssue(screenInFront()).ShowDialog(this);
+        }
+
+        private void requestSomethingNewToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new frmUtilities.frmRaiseIssue(screenInFront(), true).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// The title of the screen in front, which an issue is raised about.
+        /// </summary>
+        private string screenInFront()
+        {
+            return ActiveMdiChild == null ? Text : ActiveMdiChild.Text;
+        }
+
         private void logInToolStripMenuItem_Click(object sender, EventArgs e)
         {
             logIn();

@@ -2357,6 +2357,8 @@ CREATE TABLE [dbo].[tblSupplierQualityRequirements] (
     [External_Ref_Required] bit NULL,
     [FAIR_Reqd] bit NULL,
     [For_Company_ID] int NULL,
+    [Modified_By] int NULL,
+    [Modified_On] datetime NULL,
     [MTC_Required] bit NULL,
     [Other_Requirements] nvarchar(max) NULL,
     [Special_Requirements] nvarchar(max) NULL,

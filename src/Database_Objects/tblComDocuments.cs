@@ -41,5 +41,7 @@ namespace Database_Objects
         public string Description { get; set; }
 
         public string Reference { get; set; }
+
+        public int Personnel_ID { get; set; }
     }
 }

@@ -17,6 +17,8 @@ namespace Database_Objects
         [Key(true)]
         public int OID { get; set; }
 
+        public int Company_ID { get; set; }
+
         public int Field_ID { get; set; }
 
         public string StringValue { get; set; }

@@ -37,6 +37,10 @@ namespace Database_Objects
 
         public int For_Company_ID { get; set; }
 
+        public int? Modified_By { get; set; }
+
+        public DateTime? Modified_On { get; set; }
+
         public bool MTC_Required { get; set; }
 
         [Size(SizeAttribute.Unlimited)]

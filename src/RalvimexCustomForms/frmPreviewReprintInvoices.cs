@@ -10,7 +10,6 @@ using Database_Objects;
 using NORNEREN.CommonCode;
 using NORNEREN.Components;
 using DataTable = System.Data.DataTable;
-using Microsoft.Extensions.DependencyInjection;
 using System.ComponentModel.Design;
 using BarcodeNET = Zen.Barcode;
 

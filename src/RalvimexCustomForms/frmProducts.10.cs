@@ -12,7 +12,6 @@ using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Layout;
 using NORNEREN.Common_Code;
 using DevExpress.XtraGrid.Views.Grid;
-using NORNEREN.frmDevelopment;
 
 namespace NORNEREN.RalvimexCustomForms
 {

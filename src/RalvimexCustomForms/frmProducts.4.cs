@@ -7,7 +7,6 @@ using DevExpress.Xpo;
 using NORNEREN.CommonCode;
 using Database_Objects;
 using NORNEREN.Common_Code;
-using NORNEREN.Common_Objects;
 using DevExpress.XtraGrid.Columns;
 
 namespace NORNEREN.RalvimexCustomForms

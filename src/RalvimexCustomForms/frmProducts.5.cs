@@ -11,7 +11,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using NORNEREN.CommonCode;
 using System.Drawing.Imaging;
-using Microsoft.Office.Interop.Outlook;
 
 namespace NORNEREN.RalvimexCustomForms
 {

@@ -10,9 +10,6 @@ using NORNEREN.CommonCode;
 using Database_Objects;
 using NORNEREN.frmStock;
 using DevExpress.XtraRichEdit.API.Native;
-using LiveCharts;
-using LiveCharts.Wpf;
-using LiveCharts.Defaults;
 using DevExpress.XtraGrid.Columns;
 
 namespace NORNEREN.RalvimexCustomForms

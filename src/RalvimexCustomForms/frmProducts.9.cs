@@ -1,7 +1,6 @@
 using NORNEREN.CommonCode;
 using NORNEREN.frmPlanning;
 using NORNEREN.frmStock;
-using NORNEREN.GlobalVariables;
 using NORNEREN.RalvimexCustomForms;
 using DevExpress.Xpo;
 using DevExpress.XtraBars;
@@ -12,9 +11,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraRichEdit.Model.History;
 using DevExpress.XtraRichEdit.Model;
 using DevExpress.XtraScheduler.Localization.Strings;
-using LiveCharts.Wpf;
-using LiveCharts;
-using OpenXmlPowerTools;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -32,7 +28,6 @@ using Database_Objects;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Microsoft.Web.WebView2.Core;
 using System.Collections;
-using static System.ComponentModel.Design.ObjectSelectorEditor;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 
 namespace NORNEREN.RalvimexCustomForms

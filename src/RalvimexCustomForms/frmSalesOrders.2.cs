@@ -1,6 +1,5 @@
 using NORNEREN.CommonCode;
 using Database_Objects;
-using NORNEREN.DevXUserControls;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;

@@ -13,9 +13,6 @@ using NORNEREN.frmStock;
 using NORNEREN.CommonCode;
 using NORNEREN.Common_Code;
 using System.Net.Mail;
-using Outlook = Microsoft.Office.Interop.Outlook;
-using PrinterCandidate = NORNEREN.frmPrintConfiguration.PrinterCandidate;
-using PrinterDetails = NORNEREN.frmPrintConfiguration.PrinterDetails;
 
 
 namespace NORNEREN.RalvimexCustomForms

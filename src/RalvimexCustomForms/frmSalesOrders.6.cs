@@ -8,10 +8,8 @@ using Microsoft.Win32;
 using DevExpress.XtraBars;
 
 using ICSharpCode.SharpZipLib.Zip;
-using Microsoft.Office.Interop.Outlook;
 
 using DevExpress.Data.Filtering;
-using DevExpress.Xpo.DB.Helpers;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using DevExpress.XtraSplashScreen;
@@ -756,7 +754,7 @@ namespace NORNEREN.RalvimexCustomForms
             // caption.
             if (carriageCaption == null) carriageCaption = cbCarriageCharged.Text;
 
-            NORNEREN.Common_Code.CarriageAlreadyCharged.Charge earlier = NORNEREN.Common_Code.CarriageAlreadyCharged.On(salesOrderId);
+            NORNEREN.Common_Code.CarriageAlreadyCharged.Charge earlier = NORNEREN.Common_Code.CarriageAlreadyCharged.On(salesOrderId, 0);
             // No earlier charge means the order is unlocked again.
             if (earlier == null)
             {

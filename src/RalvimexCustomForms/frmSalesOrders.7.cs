@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using Data_Access_Objects;
 using Database_Objects;
 using System.Linq;
 using NORNEREN.CommonCode;
@@ -14,7 +13,6 @@ using DevExpress.XtraGrid.Views.Base;
 using Zen.Barcode;
 using DevExpress.XtraRichEdit.Export.OpenXml;
 using DevExpress.XtraEditors;
-using WindowsFormsHost = System.Windows.Forms.Integration.WindowsFormsHost;
 using DevExpress.Xpo;
 using DevExpress.Skins;
 
@@ -364,7 +362,7 @@ namespace NORNEREN.RalvimexCustomForms
         private void btnCopyLineItems_Click(object sender, EventArgs e)
         {
             // Search for a Sales Order to import lines from.
-            frmSelling.frmSearchRalvimexSalesOrders frm = new frmSearchRalvimexSalesOrders(true);
+            frmSearchRalvimexSalesOrders frm = new frmSearchRalvimexSalesOrders(true);
             frm.ShowDialog();
 
             // A null or empty ID means the search form was closed without choosing an order.

@@ -10,12 +10,8 @@ using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
-using ModulusCRMNameSpace;
 using NORNEREN.CommonCode;
 using DevExpress.XtraGrid.Columns;
-using NORNEREN.RalvimexCustomForms.CommonCode;
-using Microsoft.Extensions.Logging;
-using NORNEREN.RalvimexCustomForms.CustomControls;
 
 namespace NORNEREN.RalvimexCustomForms
 

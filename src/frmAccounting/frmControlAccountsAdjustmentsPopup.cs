@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using NORNEREN.CommonCode;
 using Database_Objects;
-using NORNEREN.frmPurchaseSales;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Database_Objects;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
-using DevExpress.Xpo.DB.Helpers;
 
 
 namespace NORNEREN.frmAccounting

@@ -5,8 +5,6 @@ using DevExpress.XtraGrid;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Data;
-using NORNEREN.Forms;
-using NORNEREN.frmConfiguration;
 using NORNEREN.frmPlanning;
 using NORNEREN.frmPurchasing;
 using NORNEREN.frmStock;

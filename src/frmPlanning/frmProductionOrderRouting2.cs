@@ -1,10 +1,8 @@
 using NORNEREN.DALSATOR;
 using NORNEREN.CommonCode;
-using NORNEREN.frmPurchasingOrSales;
 using NORNEREN.Properties;
 using DevExpress.Xpo;
 using Newtonsoft.Json;
-using OpenXmlPowerTools;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -8,7 +8,6 @@ using DevExpress.Xpo;
 using Database_Objects;
 using NORNEREN.Common_Code;
 using NORNEREN.Components;
-using OpenXmlPowerTools;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;

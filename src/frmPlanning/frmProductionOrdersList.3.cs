@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Microsoft.Office.Interop.Outlook;
 
 using Exception = System.Exception;
 
@@ -16,7 +15,6 @@ using System.Data;
 using System.Data.OleDb;
 
 
-using MB_DataObjects;
 
 using NORNEREN.CommonCode;
 using System.Drawing;

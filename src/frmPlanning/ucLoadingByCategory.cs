@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using Database_Objects;
 using NORNEREN.CommonCode;
-using LiveCharts;
 using DevExpress.Xpo;
 using System.Drawing;
 using NORNEREN.Common_Code;

@@ -15,12 +15,10 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using NORNEREN.Common_Code.InputFieldValidation;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Linq;
 using System.Diagnostics;
 using System.Collections.Generic;
-using NORNEREN.SalesOrderProcessing.ManufacturedSalesOrders;
 
 namespace NORNEREN.frmQuoting
 {

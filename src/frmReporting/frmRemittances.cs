@@ -13,7 +13,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using static NORNEREN.MSExcelHandler;
 
 namespace NORNEREN.frmReporting
 {

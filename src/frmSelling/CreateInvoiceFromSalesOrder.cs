@@ -76,5 +76,11 @@ namespace NORNEREN.frmSelling{
                 Session.DefaultSession.Save(returnHeader);
                 return returnHeader;
         }
+
+        /// <summary>Lines are added by the despatch screens, not through this interface.</summary>
+        public int addLine(int headerID)
+        {
+            throw new NotSupportedException("CreateInvoiceFromSalesOrder creates headers only.");
+        }
     }
 }

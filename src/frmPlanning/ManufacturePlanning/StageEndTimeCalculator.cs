@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using static NORNEREN.frmPlanning.ManufacturePlanning.frmManufacturePlanning;
 
 namespace NORNEREN.frmPlanning.ManufacturePlanning
 {

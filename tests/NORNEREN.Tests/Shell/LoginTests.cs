@@ -40,6 +40,9 @@ namespace NORNEREN.Tests
                 Execute(global, "INSERT INTO tblCompanyDatabases (Company_Name, Company_DB_Name, Company_DB_Username, Company_DB_Password, SQL_Server_Address, SQL_Mode) VALUES (@Name, @Db, 'sa', 'x', '', '')",
                     new SqlParameter("@Name", name), new SqlParameter("@Db", companyDatabase));
             Execute(server.ConnectionString(companyDatabase), "INSERT INTO tblPersonnel (Logon_ID, Logon_Password, Logon_Name, Administrator) VALUES ('jsmith', 'Secret1', 'John Smith', 1)");
+            // Common Documents asks for the user's own value, not the global one.
+            Execute(server.ConnectionString(companyDatabase), "INSERT INTO tblPermissions (Object_Name, Object_Map, Global_Value) VALUES ('comDocumentsToolStripMenuItem', 'subMenuItemMap', 'E')");
+            Execute(server.ConnectionString(companyDatabase), "INSERT INTO tblPersonnelPermissions (Personnel_ID, Permission_ID, Permission_Value) SELECT 1, Permission_ID, 'E' FROM tblPermissions");
         }
 
         private static void Execute(string connectionString, string sql, params SqlParameter[] parameters)
@@ -156,6 +159,11 @@ namespace NORNEREN.Tests
         [InlineData("accountingToolStripMenuItem", "vatCodesToolStripMenuItem", "frmVATCodes")]
         [InlineData("accountingToolStripMenuItem", "analysisCodesToolStripMenuItem", "frmAnalysisCodes")]
         [InlineData("bespokeToolStripMenuItem", "copyContactsFromWeddingDBToolStripMenuItem", "frmCopyContactsFromWeddingDB")]
+        [InlineData("bespokeToolStripMenuItem", "multiWeekPayrollToolsToolStripMenuItem", "frmCombineCSVFiles")]
+        [InlineData("mailToolStripMenuItem", "comDocumentsToolStripMenuItem", "frmComDocuments")]
+        [InlineData("costingToolStripMenuItem", "workCentresToolStripMenuItem", "frmWorkCentres")]
+        [InlineData("costingToolStripMenuItem", "nonProductiveAnalysisToolStripMenuItem", "frmNonProductiveAnalysis")]
+        [InlineData("invoicingToolStripMenuItem", "createDeliveryNoteToolStripMenuItem", "frmCreateDeliveryNote")]
         public void EachMenuItemOpensItsScreenInTheShell(string menu, string item, string screen)
         {
             using (frmShell shell = openShellBehindTheCheck())
@@ -180,7 +188,25 @@ namespace NORNEREN.Tests
                 Assert.False(Item(shell, "accountingToolStripMenuItem", "vatCodesToolStripMenuItem").Enabled);
                 Assert.True(Item(shell, "accountingToolStripMenuItem", "costCentresToolStripMenuItem").Enabled);
             }
-            Assert.Equal(13, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
+            Assert.Equal(18, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
+        }
+
+        [Theory]
+        [InlineData("raiseAnIssueToolStripMenuItem", "Raise an issue")]
+        [InlineData("requestSomethingNewToolStripMenuItem", "Request something new")]
+        public void HelpRaisesAnIssueAboutTheScreenInFront(string item, string title)
+        {
+            using (frmShell shell = openShellBehindTheCheck())
+            {
+                Item(shell, "costingToolStripMenuItem", "workCentresToolStripMenuItem").PerformClick();
+                Application.DoEvents();
+                DialogWatch watch = new DialogWatch();
+                using (watch)
+                    Item(shell, "helpToolStripMenuItem", item).PerformClick();
+                DialogWatch.Seen dialog = watch.Closed.Single();
+                Assert.Equal(title, dialog.Window.Text);
+                Assert.Contains("Costing - Work Centres", dialog.Words);
+            }
         }
 
         [Fact]

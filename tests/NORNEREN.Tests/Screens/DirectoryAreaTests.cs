@@ -1,0 +1,329 @@
+// The directory record screens on a company database: DIR-1..8, DIR-10, DIR-14 (frmDirectoryCompanies) and
+// DIR-15..19 (frmDirectoryContacts), driven through the screens' own handlers.
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using Xunit;
+using static NORNEREN.Tests.SystemTestSupport;
+
+namespace NORNEREN.Tests
+{
+    [Collection("Database")]
+    public class DirectoryAreaTests : IDisposable
+    {
+        private readonly string saved = XpoDefault.ConnectionString;
+        private Form screen;
+        private readonly DialogWatch dialogs;
+        private string answer;
+
+        public DirectoryAreaTests(SqlServerFixture server)
+        {
+            NewCompany(server, 1);
+            dialogs = new DialogWatch(f => answer);
+        }
+
+        public void Dispose()
+        {
+            dialogs.Dispose();
+            if (screen != null && !screen.IsDisposed)
+            {
+                screen.Dispose();
+            }
+            XpoDefault.ConnectionString = saved;
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static int Company(string name, bool customer = true)
+        {
+            return Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Is_Customer, Is_Supplier, Account_Active) VALUES (@p0, @p1, 0, 1); SELECT CAST(SCOPE_IDENTITY() AS int)", name, customer));
+        }
+
+        private static int Contact(string forenames, string surname, int companyId = 0, bool archived = false)
+        {
+            int id = Convert.ToInt32(Sql("INSERT INTO tblContacts (Fornames, Surname, Archived, Created_By, Modified_By) VALUES (@p0, @p1, @p2, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)", forenames, surname, archived));
+            if (companyId > 0)
+            {
+                Sql("INSERT INTO tblContacts_Companies (Company_ID, Contact_ID, Contact_Company) VALUES (@p0, @p1, @p2)", companyId, id, companyId + "," + id);
+            }
+            return id;
+        }
+
+        private frmDirectoryCompanies OpenCompany(int id)
+        {
+            frmDirectoryCompanies form = new frmDirectoryCompanies("nosearch");
+            screen = form;
+            form.Show();
+            Pump(200);
+            form.loadCompanyRecord(id.ToString());
+            Pump(100);
+            Assert.True(dialogs.Closed.Count == 0, string.Join(" / ", dialogs.Closed.Select(d => d.Words)));
+            return form;
+        }
+
+        // ------------------------------------------------------------------ frmDirectoryCompanies
+
+        [Fact]
+        public void MenuCompaniesScreenOpensTheSearchAndShowsThePickedCompany()
+        {
+            Company("Alpha Metals");
+            frmDirectoryCompanies form = new frmDirectoryCompanies("Customers");
+            screen = form;
+            form.Show();
+            Pump(800);
+            Assert.Equal("Directory - Customers", form.Text);
+            Assert.Contains(dialogs.Closed, s => s.Window is frmSearchCompanies);
+        }
+
+        [Fact]
+        public void LoadingACompanyFillsTheFormAndClosingSavesAnEdit()
+        {
+            int id = Company("Alpha Metals");
+            Sql("UPDATE tblCompanies SET Full_Name = 'Alpha Metals Accounts' WHERE Company_ID = @p0", id);
+            frmDirectoryCompanies form = OpenCompany(id);
+            TextBox name = Field<TextBox>(form, "txtCompanyName");
+            Assert.Equal("Alpha Metals", name.Text);
+
+            name.Text = "Alpha Metals Ltd";
+            Assert.True(Field<bool>(form, "changesMade"));
+            form.Close();
+            Assert.True(dialogs.Closed.Count == 0, string.Join(" / ", dialogs.Closed.Select(d => d.Words)));
+
+            Assert.Equal("Alpha Metals Ltd", Sql("SELECT Company_Name FROM tblCompanies WHERE Company_ID = @p0", id));
+        }
+
+        [Fact]
+        public void ACompanyWithoutAnInvoiceNameIsNotSaved()
+        {
+            int id = Company("Alpha Metals");
+            frmDirectoryCompanies form = OpenCompany(id);
+            Field<TextBox>(form, "txtCompanyName").Text = "Renamed";
+            form.Close();
+            Assert.Equal("Alpha Metals", Sql("SELECT Company_Name FROM tblCompanies WHERE Company_ID = @p0", id));
+        }
+
+        [Fact]
+        public void TickingContactRolesWritesTheCompanyAndTheLinkTables()
+        {
+            int id = Company("Alpha Metals");
+            int jo = Contact("Jo", "Smith", id);
+            frmDirectoryCompanies form = OpenCompany(id);
+            Assert.Equal(jo.ToString(), Field<string>(form, "selectedContactID"));
+
+            Field<CheckBox>(form, "cbMainContact").Checked = true;
+            CallOn(form, "cbMainContact_Clicked", form, EventArgs.Empty);
+            Field<CheckBox>(form, "cbBuyer").Checked = true;
+            CallOn(form, "cbBuyer_Click", form, EventArgs.Empty);
+
+            Assert.Equal(jo, Convert.ToInt32(Sql("SELECT Main_Contact FROM tblCompanies WHERE Company_ID = @p0", id)));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblCompanies_Buyers WHERE Company_ID = @p0 AND Contact_ID = @p1", id, jo)));
+
+            // Unticking removes the link row again and clears the company's role.
+            Field<CheckBox>(form, "cbBuyer").Checked = false;
+            CallOn(form, "cbBuyer_Click", form, EventArgs.Empty);
+            Field<CheckBox>(form, "cbMainContact").Checked = false;
+            CallOn(form, "cbMainContact_Clicked", form, EventArgs.Empty);
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblCompanies_Buyers WHERE Company_ID = @p0", id)));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT Main_Contact FROM tblCompanies WHERE Company_ID = @p0", id)));
+        }
+
+        [Fact]
+        public void RemovingAContactUnlinksItFromTheCompanyOnly()
+        {
+            int id = Company("Alpha Metals");
+            int jo = Contact("Jo", "Smith", id);
+            frmDirectoryCompanies form = OpenCompany(id);
+            answer = "Yes";
+            CallOn(form, "btnRemoveContact_Click", form, EventArgs.Empty);
+            Pump(300);
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts_Companies WHERE Company_ID = @p0", id)));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts WHERE Contact_ID = @p0", jo)));
+            Assert.Equal(0, Field<DataTable>(form, "dtContacts").Rows.Count);
+        }
+
+        [Fact]
+        public void HistoryTabsLoadOncePerCompanyWhenOpened()
+        {
+            int id = Company("Alpha Metals");
+            Sql("INSERT INTO tblQuoteHeaders (Quote_Date, QuoteTo_Type, QuoteTo_ID, Reference) VALUES (@p0, 'Company', @p1, 'Q-ref')", DateTime.Today, id);
+            int quote = Convert.ToInt32(Sql("SELECT MAX(Quote_ID) FROM tblQuoteHeaders"));
+            Sql("INSERT INTO tblQuoteDetails (Quote_ID, Product_Code) VALUES (@p0, 'P-1')", quote);
+            frmDirectoryCompanies form = OpenCompany(id);
+            DataGridView quotes = Field<DataGridView>(form, "dgvQuotes");
+            Assert.Null(quotes.DataSource);
+
+            TabControl tabs = Field<TabControl>(form, "tcCompanies");
+            tabs.SelectedTab = Field<TabPage>(form, "tpQuotes");
+            Pump(100);
+
+            Assert.Equal(1, ((DataTable)quotes.DataSource).Rows.Count);
+            Assert.Equal(id.ToString(), quotes.Tag);
+        }
+
+        [Fact]
+        public void CopyingTheInvoiceAddressFillsTheDeliveryAddress()
+        {
+            int id = Company("Alpha Metals");
+            Sql("UPDATE tblCompanies SET Address_1 = '1 High St', Town = 'Leeds', Postcode = 'LS1 1AA' WHERE Company_ID = @p0", id);
+            frmDirectoryCompanies form = OpenCompany(id);
+            CallOn(form, "btnUseInvoiceAddressForDeliveryAddress_Click", form, EventArgs.Empty);
+            Assert.Equal("1 High St", Field<TextBox>(form, "txtDeliveryAddressLine1").Text);
+            Assert.Equal("Leeds", Field<TextBox>(form, "txtDeliveryAddressTownCity").Text);
+            Assert.Equal("LS1 1AA", Field<TextBox>(form, "txtDeliveryAddressPostcode").Text);
+        }
+
+        [Fact]
+        public void GoingOnStopOpensAHistoryPeriodAndComingOffClosesIt()
+        {
+            int id = Company("Alpha Metals");
+            frmDirectoryCompanies form = OpenCompany(id);
+            CheckBox onStop = Field<CheckBox>(form, "cbOnStop");
+            onStop.Checked = true;
+            CallOn(form, "cbOnStop_Click", form, EventArgs.Empty);
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblCompanyOnStopHistory WHERE Company_ID = @p0 AND Date_Off_Stop IS NULL", id)));
+
+            onStop.Checked = false;
+            CallOn(form, "cbOnStop_Click", form, EventArgs.Empty);
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblCompanyOnStopHistory WHERE Company_ID = @p0 AND Date_Off_Stop IS NULL", id)));
+        }
+
+        [Fact]
+        public void AFlowDownQualitySectionAppliesOnlyOnceItsCustomerIsKnown()
+        {
+            Type box = typeof(frmDirectoryCompanies).GetNestedType("QualityBox", BindingFlags.NonPublic);
+            object allWork = Activator.CreateInstance(box);
+            object flowDown = Activator.CreateInstance(box);
+            box.GetField("IsFlowDown").SetValue(flowDown, true);
+            PropertyInfo applies = box.GetProperty("Applies");
+            Assert.True((bool)applies.GetValue(allWork));
+            Assert.False((bool)applies.GetValue(flowDown));
+            box.GetField("ForCompanyId").SetValue(flowDown, 7);
+            Assert.True((bool)applies.GetValue(flowDown));
+        }
+
+        [Fact]
+        public void GridCsvQuotesFieldsWithCommasAndQuotes()
+        {
+            using (DataGridView grid = new DataGridView())
+            {
+                grid.Columns.Add("A", "Name");
+                grid.Columns.Add("B", "Note");
+                grid.Rows.Add("Alpha, Ltd", "say \"hi\"");
+                Assert.Equal("Name,Note\r\n\"Alpha, Ltd\",\"say \"\"hi\"\"\"\r\n".Replace("\r\n", Environment.NewLine),
+                    frmDirectoryCompanies.GridToCSV(grid));
+            }
+        }
+
+        // ------------------------------------------------------------------ frmDirectoryContacts
+
+        private frmDirectoryContacts OpenContacts(bool lookup = false, int companyFilter = 0)
+        {
+            frmDirectoryContacts form = new frmDirectoryContacts(null, lookup, companyFilter) { loadedFromShell = !lookup };
+            screen = form;
+            form.Show();
+            Pump(200);
+            return form;
+        }
+
+        [Fact]
+        public void ContactsRefreshListsUnarchivedContactsUnlessArchivedAreAsked()
+        {
+            Contact("Jo", "Smith");
+            Contact("Old", "Jones", archived: true);
+            frmDirectoryContacts form = OpenContacts();
+            Assert.Equal("Directory - Contacts", form.Text);
+            DevExpress.XtraGrid.Views.Grid.GridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView1");
+
+            CallOn(form, "btnRefresh_Click", form, EventArgs.Empty);
+            Assert.Equal(1, grid.RowCount);
+            Field<CheckBox>(form, "cbShowArchived").Checked = true;
+            Assert.Equal(2, grid.RowCount);
+        }
+
+        [Fact]
+        public void PickingAContactShowsItAndAnEditIsSavedWhenTheScreenCloses()
+        {
+            Contact("Al", "Adams");
+            int id = Contact("Jo", "Smith");
+            frmDirectoryContacts form = OpenContacts();
+            CallOn(form, "btnRefresh_Click", form, EventArgs.Empty);
+            DevExpress.XtraGrid.Views.Grid.GridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView1");
+            grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).First(r => Convert.ToInt32(grid.GetRowCellValue(r, "Contact_ID")) == id);
+            Pump(100);
+            Assert.Equal("Smith", Field<TextBox>(form, "txtContactSurname").Text);
+
+            Field<TextBox>(form, "txtContactPosition").Text = "Buyer";
+            form.Close();
+            Assert.Equal("Buyer", Sql("SELECT Position FROM tblContacts WHERE Contact_ID = @p0", id));
+        }
+
+        [Fact]
+        public void LookupSelectHandsBackTheChosenContact()
+        {
+            Contact("Al", "Adams");
+            int id = Contact("Jo", "Smith");
+            frmDirectoryContacts form = OpenContacts(lookup: true);
+            Assert.True(Field<Button>(form, "btnSelectContactForUse").Visible);
+            CallOn(form, "btnRefresh_Click", form, EventArgs.Empty);
+            DevExpress.XtraGrid.Views.Grid.GridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView1");
+            grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).First(r => Convert.ToInt32(grid.GetRowCellValue(r, "Contact_ID")) == id);
+            Pump(100);
+            CallOn(form, "btnSelectContactForUse_Click", form, EventArgs.Empty);
+            Assert.True(form.useSelected);
+            Assert.Equal(id, form.contact.Contact_ID);
+        }
+
+        [Fact]
+        public void ANewContactUnderACompanyFilterIsLinkedToThatCompany()
+        {
+            int company = Company("Alpha Metals");
+            frmDirectoryContacts form = OpenContacts(companyFilter: company);
+            CallOn(form, "btnNewContact_Click", form, EventArgs.Empty);
+            Assert.Equal("NEW", Field<TextBox>(form, "txtContactIDNo").Text);
+            Field<TextBox>(form, "txtContactFornames").Text = "Sam";
+            Field<TextBox>(form, "txtContactSurname").Text = "Brown";
+            Field<TextBox>(form, "txtContactInitials").Text = "S";
+            form.Close();
+
+            Assert.Equal("S.", Sql("SELECT Initials FROM tblContacts WHERE Surname = 'Brown'"));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts_Companies l JOIN tblContacts c ON c.Contact_ID = l.Contact_ID WHERE c.Surname = 'Brown' AND l.Company_ID = @p0", company)));
+        }
+
+        [Fact]
+        public void RemovingARelatedCompanyDropsOnlyThatLink()
+        {
+            int alpha = Company("Alpha Metals");
+            int beta = Company("Beta Plastics");
+            int id = Contact("Jo", "Smith", alpha);
+            Sql("INSERT INTO tblContacts_Companies (Company_ID, Contact_ID) VALUES (@p0, @p1)", beta, id);
+            frmDirectoryContacts form = OpenContacts();
+            form.loadContactRecord(id.ToString());
+            ListView related = Field<ListView>(form, "lbContactCompanyRelations");
+            Assert.Equal(2, related.Items.Count);
+
+            related.Items.Cast<ListViewItem>().First(i => i.Text.EndsWith("Beta Plastics")).Selected = true;
+            CallOn(form, "btnRemoveContactCompanyRelation_Click", form, EventArgs.Empty);
+
+            Assert.Equal(new[] { alpha + " - Alpha Metals" }, related.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts_Companies WHERE Contact_ID = @p0", id)));
+        }
+    }
+}
