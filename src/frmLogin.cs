@@ -106,11 +106,7 @@ namespace NORNEREN
             frmShell.companyDBName = Convert.ToString(company["Company_DB_Name"]);
             frmShell.companyDisplayName = CompanyDisplayName.For(frmShell.companyName);
 
-            XpoDefault.ConnectionString = "server=" + frmShell.SQL_Server_Address
-                + "; user id=" + Convert.ToString(company["Company_DB_Username"])
-                + "; password=" + Convert.ToString(company["Company_DB_Password"])
-                + "; initial catalog=" + frmShell.companyDBName
-                + "; Trusted_Connection=no;";
+            XpoDefault.ConnectionString = CompanyDatabases.ConnectionStringFor(CompanyDatabases.Find(CompanyDatabases.Snapshot(), frmShell.companyName));
             Common.ForgetRolePermissionsTableState();
         }
 
