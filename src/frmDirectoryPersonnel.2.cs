@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using NORNEREN.CommonCode;
-using NORNEREN.Security;
 using NORNEREN.Common_Code;
 using NORNEREN.Components;
 using DevExpress.Xpo;

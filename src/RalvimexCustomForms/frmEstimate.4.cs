@@ -3,13 +3,10 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Xpo;
-using Database_BL;
 using Database_Objects;
 using DevExpress.Data;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
-using LiveCharts.WinForms;
-using LiveCharts;
 using NORNEREN.CommonCode;
 
 namespace NORNEREN.RalvimexCustomForms

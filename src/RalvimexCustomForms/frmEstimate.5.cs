@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using NORNEREN.frmSearch;
 using DevExpress.Xpo;
 using Database_Objects;
 

@@ -1,7 +1,6 @@
 using NORNEREN.Common_Code;
 using NORNEREN.CommonCode;
 using NORNEREN.frmPlanning;
-using NORNEREN.frmPurchase;
 using NORNEREN.frmStock;
 using NORNEREN.Properties;
 using Database_Objects;

@@ -1,17 +1,8 @@
 using Database_Objects;
 using NORNEREN.Common_Code;
 using NORNEREN.CommonCode;
-using NORNEREN.CommonCode.FileComonCode;
-using NORNEREN.CommonCode.Model;
-using NORNEREN.csRalvimexProcessPlans;
-using NORNEREN.csRalvimexProcessPlans_SQLDB;
-using NORNEREN.DataHubSQLDB.Model;
-using NORNEREN.frmConfig;
 using NORNEREN.frmQuoting;
-using NORNEREN.frmShared;
 using NORNEREN.frmStock;
-using NORNEREN.Quotation_Processing;
-using NORNEREN.Quotation_Processing.frmDataSheets;
 using DevExpress.Utils;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;

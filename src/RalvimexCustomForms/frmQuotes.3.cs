@@ -1,22 +1,15 @@
 using NORNEREN.CommonCode;
 using NORNEREN.Properties;
-using NORNEREN.Reports;
 using DevExpress.Xpo;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
-using OpenXmlPowerTools;
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Diagnostics.Eventing.Reader;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Forms.Integration;
-using WinForms;
 using Database_Objects;
-using LiveCharts;
-using LiveCharts.Wpf;
-using LiveCharts.Helpers;
 using DevExpress.XtraGrid.Columns;
 
 namespace NORNEREN.RalvimexCustomForms

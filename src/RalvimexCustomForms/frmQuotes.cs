@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using Database_Objects;
 using NORNEREN.CommonCode;
-using NORNEREN.Forms;
 using NORNEREN.Components;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;

@@ -5,9 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Zen.Barcode;
-using LiveCharts;
-using LiveCharts.Defaults;
-using LiveCharts.Wpf;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
@@ -16,7 +13,6 @@ using Database_Objects;
 using DevExpress.XtraGrid;
 using DevExpress.XtraRichEdit.Model;
 using DevExpress.Xpo.DB;
-using Microsoft.Extensions.Logging;
 using NORNEREN.frmStock;
 using NORNEREN.frmPlanning;
 

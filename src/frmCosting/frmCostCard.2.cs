@@ -3,8 +3,6 @@
 using NORNEREN.CommonCode;
 using NORNEREN.Common_Code;
 using Database_Objects;
-using NORNEREN.FormsCommonCode;
-using NORNEREN.RalvimexCustomCode;
 using NORNEREN.RalvimexCustomForms;
 using DevExpress.Xpo;
 using System;

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using NORNEREN.CommonCode;
 using DevExpress.Xpo;
 using Database_Objects;
-using LiveCharts;
-using LiveCharts.Wpf;
 using DevExpress.LookAndFeel;
 using DevExpress.Xpo.DB;
 

@@ -1,5 +1,4 @@
 using NORNEREN.Common_Code;
-using NORNEREN.frmSearch;
 using NORNEREN.RalvimexCustomForms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;

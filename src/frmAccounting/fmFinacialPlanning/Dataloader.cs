@@ -8,8 +8,6 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static NORNEREN.frmAccounting.FrmFixedAssetsImport;
-using static NORNEREN.frmAccounting.fmFinacialPlanning.fmFinancialPlanningReportView;
 using Database_Objects;
 using DevExpress.Xpo;
 
