@@ -52,6 +52,15 @@ namespace NORNEREN
         public frmShell()
         {
             InitializeComponent();
+            // The menu items of the screens that come into the build with the area files (frmShell.<Area>.cs).
+            addQuotingMenuItems();
+            addSellingMenuItems();
+            addStockMenuItems();
+            addPurchasingMenuItems();
+            addPlanningMenuItems();
+            addCostingReportsMenuItems();
+            addInvoicingAccountingMenuItems();
+            addDirectoryOtherMenuItems();
             moduleMenus = new[] { directoryToolStripMenuItem, mailToolStripMenuItem, quotingToolStripMenuItem, sellingToolStripMenuItem,
                 purchasingToolStripMenuItem, planningToolStripMenuItem, stockToolStripMenuItem, costingToolStripMenuItem, invoicingToolStripMenuItem,
                 qualityToolStripMenuItem, accountingToolStripMenuItem, reportsToolStripMenuItem, bespokeToolStripMenuItem };
@@ -64,6 +73,15 @@ namespace NORNEREN
             }
             setMenusOpen(false);
         }
+
+        partial void addQuotingMenuItems();
+        partial void addSellingMenuItems();
+        partial void addStockMenuItems();
+        partial void addPurchasingMenuItems();
+        partial void addPlanningMenuItems();
+        partial void addCostingReportsMenuItems();
+        partial void addInvoicingAccountingMenuItems();
+        partial void addDirectoryOtherMenuItems();
 
         private void frmShell_Load(object sender, EventArgs e)
         {
