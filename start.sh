@@ -1,7 +1,7 @@
 #!/bin/bash
 # Starts NORNEREN here: builds it, starts the SQL Server stand-in on 127.0.0.1,1433 when nothing
 # listens there, creates the company list (NORNEREN_Global) and one company database
-# (NORNEREN_Demo, login admin / admin) when they do not exist yet, then starts the program.
+# (NORNEREN_Demo from CompanyDatabase.sql and CompanyDemoData.sql, login admin / admin) when they do not exist yet, then starts the program.
 set -e
 cd "$(dirname "$0")"
 dotnet build NORNEREN.sln -nologo -v q -clp:ErrorsOnly
@@ -14,9 +14,7 @@ if [ ! -f "$data/norneren_global.sqlite" ]; then
     dotnet "$server" --data "$data" --script NORNEREN_Global src/Database/GlobalDatabase.sql --script NORNEREN_Global "$seed"
 fi
 if [ ! -f "$data/norneren_demo.sqlite" ]; then
-    seed=$(mktemp)
-    echo "INSERT INTO tblPersonnel (Logon_ID, Logon_Password, Logon_Name, Forenames, Surname, Administrator) VALUES ('admin', 'admin', 'Administrator', 'System', 'Administrator', 1)" > "$seed"
-    dotnet "$server" --data "$data" --script NORNEREN_Demo src/Database/CompanyDatabase.sql --script NORNEREN_Demo "$seed"
+    dotnet "$server" --data "$data" --script NORNEREN_Demo src/Database/CompanyDatabase.sql --script NORNEREN_Demo src/Database/CompanyDemoData.sql
 fi
 if ! (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
     nohup dotnet "$server" --port 1433 --data "$data" > "$data/sqlserver.log" 2>&1 &

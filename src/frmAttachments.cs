@@ -451,16 +451,16 @@ namespace NORNEREN
 				}
 				// Opened copies go to a datahub_temp folder under the user's TEMP, created on
 				// first use.
-				if (!Directory.Exists(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\"))
+				if (!Directory.Exists((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\"))
 				{
-					Directory.CreateDirectory(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\");
+					Directory.CreateDirectory((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\");
 				}
 				if (!externalAttachmentStorage)
 				{
 					// A timestamp prefix keeps each opened copy distinct, so a copy still open in
 					// another program is not overwritten. Slashes and colons are replaced because
 					// they are not allowed in file names.
-					string text = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + DateTime.Now.ToString().Replace("/", "-").Replace(":", "-") + " " + tblAttachments2.Attachment_Filename;
+					string text = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + DateTime.Now.ToString().Replace("/", "-").Replace(":", "-") + " " + tblAttachments2.Attachment_Filename;
 					FileStream fileStream = File.Open(text, FileMode.Create);
 					fileStream.Write(tblAttachments2.Attachment_File, 0, tblAttachments2.Attachment_File.Length);
 					fileStream.Close();
@@ -468,7 +468,7 @@ namespace NORNEREN
 				}
 				else if (Directory.Exists(externalAttachmentLocation))
 				{
-					string text2 = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + DateTime.Now.ToString().Replace("/", "-").Replace(":", "-") + " " + tblAttachments2.Attachment_Filename;
+					string text2 = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + DateTime.Now.ToString().Replace("/", "-").Replace(":", "-") + " " + tblAttachments2.Attachment_Filename;
 					// The stored file is copied to temp before opening, so edits made in the
 					// viewer do not change the store.
 					File.Copy((externalAttachmentLocation + "\\(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename).Replace("\\\\", "\\"), text2, overwrite: true);

@@ -238,6 +238,15 @@ namespace NORNEREN
             }
         }
 
+        // The designer sets the columns read-only while their grid already is, which .NET ignores and Mono keeps;
+        // so the columns follow the grid when edit mode turns on.
+        private static void columnsFollowGridReadOnly(params DataGridView[] grids)
+        {
+            foreach (DataGridView grid in grids)
+                foreach (DataGridViewColumn column in grid.Columns)
+                    column.ReadOnly = grid.ReadOnly;
+        }
+
         private void dgvCategories_KeyDown(object sender, KeyEventArgs e)
         {
             // Edit mode turns on for all three grids at once and is never turned off again; the
@@ -249,6 +258,7 @@ namespace NORNEREN
                 dgvCategories.ReadOnly = false;
                 dgvDocuments.ReadOnly = false;
                 dgvTypes.ReadOnly = false;
+                columnsFollowGridReadOnly(dgvCategories, dgvDocuments, dgvTypes);
                 // RowHeaderSelect with wider row headers gives a margin to click for selecting
                 // whole rows while cells can still be edited.
                 dgvTypes.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
@@ -273,6 +283,7 @@ namespace NORNEREN
                 dgvCategories.ReadOnly = false;
                 dgvDocuments.ReadOnly = false;
                 dgvTypes.ReadOnly = false;
+                columnsFollowGridReadOnly(dgvCategories, dgvDocuments, dgvTypes);
                 dgvTypes.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
                 dgvTypes.RowHeadersWidth = 14;
                 MessageBox.Show( "You have enabled editing on this form, this will stay active until the form is closed.");
@@ -384,6 +395,7 @@ namespace NORNEREN
                 dgvCategories.ReadOnly = false;
                 dgvDocuments.ReadOnly = false;
                 dgvTypes.ReadOnly = false;
+                columnsFollowGridReadOnly(dgvCategories, dgvDocuments, dgvTypes);
                 dgvTypes.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
                 dgvTypes.RowHeadersWidth = 14;
                 MessageBox.Show( "You have enabled editing on this form, this will stay active until the form is closed.");

@@ -237,7 +237,7 @@ namespace NORNEREN
             try
             {
                 // Nothing is saved unless both the company name and the invoice name are filled
-                // in; in that case no message is shown and changesMade stays as it was.
+                // in; in that case the user is told and changesMade stays as it was.
                 if (companyDO.Full_Name != "" && companyDO.Company_Name != "")
                 {
                     companySession.Save(companyDO);
@@ -246,6 +246,7 @@ namespace NORNEREN
                     changesMade = false;
                     company = companyDO;
                     txtCompanyID.Text = companyDO.Company_ID.ToString();
+                    txtLastModifiedOn.Text = companyDO.Last_Modified_On.ToShortDateString();
 
                     //The contact methods are saved to their own table here, once the company exists to hang them off
                     //and every time after that. Saving them any earlier would give them no company to belong to.
@@ -254,6 +255,7 @@ namespace NORNEREN
                     // once the company has an ID.
                     SaveSupplierQuality(companyDO.Company_ID);
                 }
+                else MessageBox.Show("Record Not Updated!!! " + Environment.NewLine + "The company name and the invoice name must both be filled in.", "Error");
             }
             catch (Exception ex)
             {
@@ -313,6 +315,16 @@ namespace NORNEREN
                 "SELECT Method_ID, Comm_Type, Contact_Department, Comm_Value, Extension, Sort_Order " +
                 "FROM tblCompanyCommunicationMethods WHERE Company_ID = " + companyId +
                 " ORDER BY Sort_Order, Method_ID");
+
+            // A company with no entries yet starts from the single values it already holds, so the
+            // write-through on save keeps them instead of blanking them.
+            if (dtContactMethods.Rows.Count == 0 && company != null)
+            {
+                string[] types = { CommunicationMethods.Telephone, CommunicationMethods.Telephone, CommunicationMethods.Email, CommunicationMethods.Email, CommunicationMethods.Fax, CommunicationMethods.Fax, CommunicationMethods.Website };
+                string[] values = { company.Main_Telephone_No, company.Alt_Telephone_No, company.Main_Email_Address, company.Alt_Email_Address, company.Main_Fax_No, company.Alt_Fax_No, company.Website };
+                for (int i = 0; i < types.Length; i++)
+                    if (!string.IsNullOrWhiteSpace(values[i])) dtContactMethods.Rows.Add(0, types[i], "", values[i], "", dtContactMethods.Rows.Count + 1);
+            }
 
             // The flag is set only after the fill, so write-through and saving never work from a
             // half filled table.

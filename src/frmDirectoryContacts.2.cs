@@ -68,7 +68,8 @@ namespace NORNEREN
             txtContactIDNo.Text = "NEW";
             txtCustomDate.Text = "";
             tabControl1.SelectedTab = tabPage1;
-            changesMade = true;
+            // Nothing is saved until something is typed into the new contact.
+            changesMade = false;
             txtContactFornames.Focus();
         }
 

@@ -1062,12 +1062,12 @@ namespace NORNEREN
             this.dgvSalesOrders.ReadOnly = true;
             this.dgvSalesOrders.AutoGenerateColumns = false;
             this.dgvSalesOrders.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvSalesOrders_CellDoubleClick);
-            this.panel3.Controls.Add(this.gbSearchFilter);
             this.panel3.Controls.Add(this.gbContacts);
+            this.panel3.Controls.Add(this.gbSearchFilter);
             this.gbContacts.Controls.Add(this.gridControl1);
-            this.gbSearchFilter.Controls.Add(this.btnRefresh);
-            this.gbSearchFilter.Controls.Add(this.groupBox2);
             this.gbSearchFilter.Controls.Add(this.easySQLSearchStringBuilder1);
+            this.gbSearchFilter.Controls.Add(this.groupBox2);
+            this.gbSearchFilter.Controls.Add(this.btnRefresh);
             this.groupBox2.Controls.Add(this.cbShowArchived);
             this.groupBox1.Controls.Add(this.btnSelectContactForUse);
             this.groupBox1.Controls.Add(this.btnNewContact);

@@ -46,10 +46,17 @@ namespace NORNEREN
             
             // A wBar value of 1 is the vertical bar (SB_VERT). These list views have Scrollable
             // set to false in the designer, so the bar is forced on here.
-            ShowScrollBar(lvCompanies.Handle, 1, true);
-            ShowScrollBar(lvAttendees.Handle, 1, true);
-            ShowScrollBar(lvRecipients.Handle, 1, true);
-            ShowScrollBar(lvAttachments.Handle, 1, true);
+            try
+            {
+                ShowScrollBar(lvCompanies.Handle, 1, true);
+                ShowScrollBar(lvAttendees.Handle, 1, true);
+                ShowScrollBar(lvRecipients.Handle, 1, true);
+                ShowScrollBar(lvAttachments.Handle, 1, true);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // Where user32 is not there (Mono) the lists keep their own scrollbars.
+            }
 
             // The setting row is created with defaults on first use. With the defaults,
             // attachments are kept in the database.

@@ -1091,7 +1091,6 @@ namespace NORNEREN
             this.txtNotes.Size = new System.Drawing.Size(301, 205);
             this.txtNotes.TabIndex = 53;
             this.txtNotes.WordWrap = true;
-            this.txtNotes.Child = new System.Windows.Controls.TextBox();
             // 
             // txtDetails
             // 
@@ -1101,7 +1100,6 @@ namespace NORNEREN
             this.txtDetails.Size = new System.Drawing.Size(525, 205);
             this.txtDetails.TabIndex = 52;
             this.txtDetails.WordWrap = true;
-            this.txtDetails.Child = new System.Windows.Controls.TextBox();
             // 
             // panel18
             // 

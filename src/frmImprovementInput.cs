@@ -7,6 +7,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 
 using DevExpress.Xpo;
+using NORNEREN.CommonCode;
 
 
 namespace NORNEREN
@@ -46,9 +47,16 @@ namespace NORNEREN
 
             // The vertical scrollbar is forced to show on each list, even though Scrollable is off
             // in the designer.
-            ShowScrollBar(lvAttendees.Handle, (int)SB_VERT, true);
-            ShowScrollBar(lvRecipients.Handle, (int)SB_VERT, true);
-            ShowScrollBar(lvAttachments.Handle, (int)SB_VERT, true);
+            try
+            {
+                ShowScrollBar(lvAttendees.Handle, (int)SB_VERT, true);
+                ShowScrollBar(lvRecipients.Handle, (int)SB_VERT, true);
+                ShowScrollBar(lvAttachments.Handle, (int)SB_VERT, true);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // Where user32 is not there (Mono) the lists keep their own scrollbars.
+            }
 
             // The attachment storage mode is read once, when the form opens. If the setting row
             // does not exist, it is created with database storage and an empty folder.

@@ -134,7 +134,25 @@ namespace NORNEREN
             if (company == null || logonId.Trim() == "" || password == "")
                 return "Choose a company and enter your user name and password.";
 
+            // A refused try leaves the program on the company it was on before.
+            string[] before = { frmShell.SQL_Server_Address, frmShell.SQL_Mode, frmShell.companyName, frmShell.companyDBName, frmShell.companyDisplayName, XpoDefault.ConnectionString };
             chooseCompany(company);
+            string refusal = await checkUserAndLicence(company, logonId, password);
+            if (refusal != "")
+            {
+                frmShell.SQL_Server_Address = before[0];
+                frmShell.SQL_Mode = before[1];
+                frmShell.companyName = before[2];
+                frmShell.companyDBName = before[3];
+                frmShell.companyDisplayName = before[4];
+                XpoDefault.ConnectionString = before[5];
+                Common.ForgetRolePermissionsTableState();
+            }
+            return refusal;
+        }
+
+        private async Task<string> checkUserAndLicence(DataRow company, string logonId, string password)
+        {
             tblPersonnel user;
             try
             {

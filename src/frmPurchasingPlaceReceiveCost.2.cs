@@ -439,7 +439,7 @@ namespace NORNEREN
                         }
                         catch { }
                         row["Non_Goods_Received"] = purchaseOrderDetail.Non_Goods_Received;
-                        row["Invoice_Unit_Price"] = purchaseOrderDetail.Invoice_Unit_Price;
+                        row["Invoice_Unit_Value"] = purchaseOrderDetail.Invoice_Unit_Price;
                         row["Internal_Notes"] = purchaseOrderDetail.Internal_Notes;
 
                         // Only deliveries tied to a works order number above 0 count. The first

@@ -591,8 +591,8 @@ namespace NORNEREN
             tidInput.txtText.Focus();
             tidInput.ShowDialog();
 
-            // The entered text must be a whole number PO ID. An unknown ID silently does nothing,
-            // and the "does not exist" message appears only when the input is left blank.
+            // The entered text must be a whole number PO ID; an unknown ID is reported, a blank
+            // input does nothing.
             if (tidInput.txtText.Text != "")
             {
                 var PO = purchaseSession.GetObjectByKey<tblPurchaseOrderHeaders>(Convert.ToInt32(tidInput.txtText.Text));
@@ -601,10 +601,10 @@ namespace NORNEREN
                 {
                     loadRecord(PO.PO_ID.ToString());
                 }
-            }
-            else
-            {
-                MessageBox.Show("PO does not exist!");
+                else
+                {
+                    MessageBox.Show("PO does not exist!");
+                }
             }
         }
         #endregion

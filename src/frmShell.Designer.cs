@@ -50,6 +50,10 @@ namespace NORNEREN
             this.checkForUpdatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.customersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.suppliersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.allCompaniesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.contactsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.speedDialToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.importContactsFromCSVToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.copyContactsToOtherCompanyDBToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -96,6 +100,7 @@ namespace NORNEREN
             this.optionsToolStripMenuItem,
             this.helpToolStripMenuItem,
             this.notificationsToolStripMenuItem});
+            this.menuStrip1.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Flow;
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(1024, 24);
@@ -113,6 +118,10 @@ namespace NORNEREN
             // directoryToolStripMenuItem
             // 
             this.directoryToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.customersToolStripMenuItem,
+            this.suppliersToolStripMenuItem,
+            this.allCompaniesToolStripMenuItem,
+            this.contactsToolStripMenuItem,
             this.speedDialToolStripMenuItem,
             this.importContactsFromCSVToolStripMenuItem,
             this.copyContactsToOtherCompanyDBToolStripMenuItem});
@@ -334,6 +343,30 @@ namespace NORNEREN
             this.aboutToolStripMenuItem.Text = "&About";
             this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
+            // customersToolStripMenuItem
+            // 
+            this.customersToolStripMenuItem.Name = "customersToolStripMenuItem";
+            this.customersToolStripMenuItem.Text = "Customers";
+            this.customersToolStripMenuItem.Click += new System.EventHandler(this.customersToolStripMenuItem_Click);
+            // 
+            // suppliersToolStripMenuItem
+            // 
+            this.suppliersToolStripMenuItem.Name = "suppliersToolStripMenuItem";
+            this.suppliersToolStripMenuItem.Text = "Suppliers";
+            this.suppliersToolStripMenuItem.Click += new System.EventHandler(this.suppliersToolStripMenuItem_Click);
+            // 
+            // allCompaniesToolStripMenuItem
+            // 
+            this.allCompaniesToolStripMenuItem.Name = "allCompaniesToolStripMenuItem";
+            this.allCompaniesToolStripMenuItem.Text = "All Companies";
+            this.allCompaniesToolStripMenuItem.Click += new System.EventHandler(this.allCompaniesToolStripMenuItem_Click);
+            // 
+            // contactsToolStripMenuItem
+            // 
+            this.contactsToolStripMenuItem.Name = "contactsToolStripMenuItem";
+            this.contactsToolStripMenuItem.Text = "Contacts";
+            this.contactsToolStripMenuItem.Click += new System.EventHandler(this.contactsToolStripMenuItem_Click);
+            // 
             // speedDialToolStripMenuItem
             // 
             this.speedDialToolStripMenuItem.Name = "speedDialToolStripMenuItem";
@@ -532,6 +565,10 @@ namespace NORNEREN
         private System.Windows.Forms.ToolStripMenuItem checkForUpdatesToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator helpSeparator1;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem customersToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem suppliersToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem allCompaniesToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem contactsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem speedDialToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem importContactsFromCSVToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem copyContactsToOtherCompanyDBToolStripMenuItem;

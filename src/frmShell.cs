@@ -281,6 +281,26 @@ namespace NORNEREN
             screen.Show();
         }
 
+        private void customersToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmDirectoryCompanies("Customers"));
+        }
+
+        private void suppliersToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmDirectoryCompanies("Suppliers"));
+        }
+
+        private void allCompaniesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmDirectoryCompanies("All"));
+        }
+
+        private void contactsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            openScreen(new frmDirectoryContacts(null, false) { loadedFromShell = true });
+        }
+
         private void speedDialToolStripMenuItem_Click(object sender, EventArgs e)
         {
             openScreen(new frmDirectory.frmSpeedDial());

@@ -658,7 +658,7 @@ namespace NORNEREN.Common_Code
                 {
                     // Relative names go under the user's TEMP\datahub_temp folder. Rooted paths
                     // are used as given.
-                    path = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + filename;
+                    path = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + filename;
                 }
 
                 string dir = Path.GetDirectoryName(path);
@@ -763,17 +763,17 @@ namespace NORNEREN.Common_Code
         {
             try
             {
-                if (!Directory.Exists(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\"))
+                if (!Directory.Exists((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\"))
                 {
-                    Directory.CreateDirectory(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\");
+                    Directory.CreateDirectory((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\");
                 }
 
                 // The file name is added as given. A rooted name is not handled the way
                 // exportGridToCSV handles it.
-                dgv.ExportToCsv(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + filename);
+                dgv.ExportToCsv((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + filename);
 
                 //Open CSV file
-                Process.Start(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + filename);
+                Process.Start((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + filename);
             }
             catch
             {
@@ -785,15 +785,15 @@ namespace NORNEREN.Common_Code
         {
             try
             {
-                if (!Directory.Exists(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\"))
+                if (!Directory.Exists((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\"))
                 {
-                    Directory.CreateDirectory(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\");
+                    Directory.CreateDirectory((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\");
                 }
 
-                dgv.ExportToHtml(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + filename);
+                dgv.ExportToHtml((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + filename);
 
                 //Open HTML file
-                Process.Start(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + filename);
+                Process.Start((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + filename);
             }
             catch
             {

@@ -432,10 +432,9 @@ namespace NORNEREN.Common_Code
             // moment does not try to write over a file Excel still has open,
             // which Windows refuses.
             string savedTo = "datahub_temp\\";
-            // This reads the per-user TEMP variable. Where that variable is unset, the path begins
-            // with the bare folder name.
-            string tempPath = Environment.GetEnvironmentVariable("TEMP",
-                EnvironmentVariableTarget.User) + "\\" + savedTo;
+            // This reads the per-user TEMP variable, or the temporary folder where it is unset.
+            string tempPath = (Environment.GetEnvironmentVariable("TEMP",
+                EnvironmentVariableTarget.User) ?? Path.GetTempPath().TrimEnd('/', '\\')) + "\\" + savedTo;
             string filePath = Path.Combine(
                 tempPath, StampedFileName(fileName, DateTime.Now));
 

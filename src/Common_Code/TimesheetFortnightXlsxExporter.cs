@@ -26,7 +26,7 @@ namespace NORNEREN.Common_Code
         public static string Export(TimesheetFortnight.Result fortnight)
         {
             if (fortnight == null) return null;
-            string tempDir = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\";
+            string tempDir = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\";
             if (!Directory.Exists(tempDir)) Directory.CreateDirectory(tempDir);
 
             // The dates are written with dashes because slashes cannot appear in a file name. A

@@ -14,7 +14,7 @@ namespace NORNEREN.Common_Code
     {
         public static void Export(List<int> personnelIds, DateTime startDate, DateTime endDate)
         {
-            string temp = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + @"\datahub_temp\";
+            string temp = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + @"\datahub_temp\";
             if (!Directory.Exists(temp)) Directory.CreateDirectory(temp);
 
             // endDate is treated as exclusive, because both queries use "< endDate". The file name

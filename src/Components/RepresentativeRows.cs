@@ -27,7 +27,7 @@ namespace NORNEREN.Components
             return Session.DefaultSession.GetObjectByKey<tblRepCodes>(code);
         }
 
-        public static void HideWhereUnused(GroupBox group, Label repLabel, TextBox repText, Button repLookup, Button repClear,
+        public static void HideWhereUnused(this GroupBox group, Label repLabel, TextBox repText, Button repLookup, Button repClear,
             Label otLabel, TextBox otText, Button otLookup, Button otClear)
         {
             bool reps = Uses("SELECT COUNT(*) FROM tblPersonnel WHERE ISNULL(Sales_Rep, 0) = 1");

@@ -1050,7 +1050,7 @@ CREATE TABLE [dbo].[tblPersonnel] (
     [Cross_Company_Delegation] bit NULL,
     [Driving_Licence_Years_Held] nvarchar(255) NULL,
     [Login_Name] nvarchar(255) NULL,
-    [Payroll_Freq] int NULL,
+    [Payroll_Freq] nvarchar(255) NULL,
     [Role] nvarchar(255) NULL,
     [Signature] nvarchar(255) NULL,
     [Started] bit NULL
@@ -1068,9 +1068,17 @@ CREATE TABLE [dbo].[tblPersonnelDrivingLicenceHistory] (
 )
 GO
 
+CREATE TABLE [dbo].[tblPersonnelGroups] (
+    [Group_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Group_Name] nvarchar(255) NULL,
+    [Group_Description] nvarchar(255) NULL
+)
+GO
+
 CREATE TABLE [dbo].[tblPersonnelGroups_Personnel] (
     [OID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [Personnel] int NULL
+    [Personnel] int NULL,
+    [Group_ID] int NULL
 )
 GO
 
@@ -2550,7 +2558,8 @@ GO
 CREATE TABLE [dbo].[tblDateKeeperAlarms] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Alarm_Status] nvarchar(255) NULL,
-    [Event_ID] int NULL
+    [Event_ID] int NULL,
+    [Alarm_Date_Time] datetime NULL
 )
 GO
 
@@ -2563,20 +2572,38 @@ CREATE TABLE [dbo].[tblDateKeeperEvents] (
     [Event_Type] nvarchar(255) NULL,
     [Hol_Abs_Sick_Record] nvarchar(255) NULL,
     [Start_Time] datetime NULL,
-    [Training] bit NULL
+    [Training] bit NULL,
+    [Cancelled] bit NULL,
+    [Completed] bit NULL,
+    [Created_By] nvarchar(255) NULL,
+    [Created_By_ID] int NULL,
+    [Created_On] datetime NULL,
+    [Event_Details] nvarchar(max) NULL,
+    [Event_Notes] nvarchar(max) NULL,
+    [Event_Subject] nvarchar(255) NULL,
+    [Link_Application] nvarchar(255) NULL,
+    [Private] bit NULL,
+    [Related_Asset_ID] int NULL,
+    [RTF_Description] nvarchar(max) NULL,
+    [Target_Date] datetime NULL,
+    [Work_Center] nvarchar(255) NULL,
+    [Bank_Holiday] bit NULL
 )
 GO
 
 CREATE TABLE [dbo].[tblDateKeeperEvents_Attachments] (
-    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [OID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Attachment] int NULL,
     [Event] int NULL
 )
 GO
 
 CREATE TABLE [dbo].[tblDateKeeperEvents_Recipients] (
-    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [Event] int NULL
+    [OID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Event] int NULL,
+    [Recipient] int NULL,
+    [Confirmed] bit NULL,
+    [Email_Sent] bit NULL
 )
 GO
 
@@ -2652,6 +2679,16 @@ CREATE TABLE [dbo].[tblEvents_SalesInvoices] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [SI_ID] int NULL,
     [Event] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[tblJournalCreationLog] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Reference] nvarchar(255) NULL,
+    [Personnel_ID] int NULL,
+    [PRO_ID] int NULL,
+    [Work_Centre] nvarchar(255) NULL,
+    [Value] float NULL
 )
 GO
 
@@ -2837,7 +2874,19 @@ GO
 
 CREATE TABLE [dbo].[tblPurchaseOrderPrePayments] (
     [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [POD_ID] int NULL
+    [POD_ID] int NULL,
+    [Start_Date] datetime NULL,
+    [No_Of_Months] int NULL,
+    [Analysis_Code] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [dbo].[tblPurchaseOrderExtraLines] (
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Description] nvarchar(max) NULL,
+    [Nominal_ID] nvarchar(255) NULL,
+    [UOM] nvarchar(255) NULL,
+    [NGR] bit NULL
 )
 GO
 
@@ -2909,7 +2958,10 @@ CREATE TABLE [dbo].[tblTimesheetFortnightPrintData] (
 GO
 
 CREATE TABLE [dbo].[tblTools_PRORoutings] (
-    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+    [ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Routing_ID] int NULL,
+    [Tool_No] nvarchar(255) NULL,
+    [Prog_No] nvarchar(255) NULL
 )
 GO
 

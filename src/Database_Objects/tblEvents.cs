@@ -4,6 +4,8 @@ using DevExpress.Xpo;
 
 namespace Database_Objects
 {
+    // The DateKeeper keeps its events in tblDateKeeperEvents (read by name in the DateKeeper lists and the holiday and timesheet code).
+    [Persistent("tblDateKeeperEvents")]
     public class tblEvents : XPLiteObject
     {
         public tblEvents() : base()

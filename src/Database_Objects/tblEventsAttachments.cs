@@ -4,6 +4,8 @@ using DevExpress.Xpo;
 
 namespace Database_Objects
 {
+    // The DateKeeper keeps its events in tblDateKeeperEvents_Attachments (read by name in the DateKeeper lists and the holiday and timesheet code).
+    [Persistent("tblDateKeeperEvents_Attachments")]
     public class tblEventsAttachments : XPLiteObject
     {
         public tblEventsAttachments() : base()

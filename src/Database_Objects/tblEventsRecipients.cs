@@ -4,6 +4,8 @@ using DevExpress.Xpo;
 
 namespace Database_Objects
 {
+    // The DateKeeper keeps its events in tblDateKeeperEvents_Recipients (read by name in the DateKeeper lists and the holiday and timesheet code).
+    [Persistent("tblDateKeeperEvents_Recipients")]
     public class tblEventsRecipients : XPLiteObject
     {
         public tblEventsRecipients() : base()

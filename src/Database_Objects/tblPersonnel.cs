@@ -189,6 +189,8 @@ namespace Database_Objects
 
         public string Personnel_Role { get; set; }
 
+        public string Payroll_Freq { get; set; }
+
         public int Personnel_Security_Level { get; set; }
 
         public byte[] Photograph { get; set; }

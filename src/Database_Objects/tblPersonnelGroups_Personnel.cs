@@ -18,5 +18,7 @@ namespace Database_Objects
         public int OID { get; set; }
 
         public tblPersonnel Personnel { get; set; }
+
+        public int Group_ID { get; set; }
     }
 }

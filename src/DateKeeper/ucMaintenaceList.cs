@@ -30,6 +30,8 @@ namespace NORNEREN.DateKeeper
             // Zero means no asset restriction; any other value adds an equality test on
             // Related_Asset_ID to both query variants below.
             string assetFilter = (this.FixedAssetID == 0) ? "" : (" AND tblDateKeeperEvents.Related_Asset_ID = " + this.FixedAssetID.ToString());
+            // Completed events are listed only while "Show Completed" is ticked.
+            if (!this.cbShowCompleted.Checked) assetFilter += " AND ISNULL(tblDateKeeperEvents.Completed, 0) = 0";
             if (this.cbShowMine.Checked)
             {
                 int userId;
@@ -239,6 +241,7 @@ namespace NORNEREN.DateKeeper
             cbShowCompleted.TabIndex = 5;
             cbShowCompleted.Text = "Show Completed";
             cbShowCompleted.UseVisualStyleBackColor = true;
+            cbShowCompleted.CheckedChanged += new System.EventHandler(btnRefresh_Click);
             // 
             // btnRefresh
             // 

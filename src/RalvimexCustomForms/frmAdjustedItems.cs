@@ -216,8 +216,8 @@ namespace NORNEREN.RalvimexCustomForms
                 // These checks must match the inner loop's filters, otherwise a header could be
                 // saved with no lines.
                 if (row.IsNewRow) continue;
-                if (row.Cells["Despatched"] == null || row.Cells["Despatched"].Value.ToString() == "True") continue;
-                if (row.Cells["DetailID"] == null || row.Cells["DetailID"].Value.ToString() == "") continue;
+                if (row.Cells["Despatched"].Value == null || row.Cells["Despatched"].Value.ToString() == "True") continue;
+                if (row.Cells["DetailID"].Value == null || row.Cells["DetailID"].Value.ToString() == "") continue;
                 if (row.Cells["OrderNo"].Value.ToString() == "" || row.Cells["ItemNo"].Value.ToString() == "") continue;
                 if (row.Cells["DespatchQty"].Value == null || row.Cells["DespatchQty"].Value.ToString() == "0" || row.Cells["DespatchQty"].Value.ToString() == "") continue;
 
@@ -303,7 +303,7 @@ namespace NORNEREN.RalvimexCustomForms
                 foreach (DataGridViewRow lineRow in this.dgvDespatchItems.Rows)
                 {
                     if (lineRow.IsNewRow) continue;
-                    if (lineRow.Cells["Despatched"] == null || lineRow.Cells["DetailID"] == null) continue;
+                    if (lineRow.Cells["Despatched"].Value == null || lineRow.Cells["DetailID"].Value == null) continue;
                     if (lineRow.Cells["Despatched"].Value.ToString() == "True") continue;
                     if (lineRow.Cells["PO_No"].Value.ToString() != currentPONo || lineRow.Cells["InvoiceTo_Type"].Value.ToString() != currentInvoiceToType || lineRow.Cells["InvoiceTo_ID"].Value.ToString() != currentInvoiceToID) continue;
                     if (lineRow.Cells["DetailID"].Value.ToString() == "") continue;

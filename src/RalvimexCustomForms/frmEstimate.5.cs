@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using Database_Objects;
+using NORNEREN.frmSearch;
 
 
 namespace NORNEREN.RalvimexCustomForms

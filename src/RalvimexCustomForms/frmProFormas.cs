@@ -334,10 +334,10 @@ namespace NORNEREN.RalvimexCustomForms
             dtTrans.Columns.Add("transType", typeof(string));
             dtTrans.Columns.Add("transNotes", typeof(string));
 
-            dtContacts.Columns.Add("contactID");
+            dtContacts.Columns.Add("contactID", typeof(int));
             dtContacts.Columns.Add("contactName");
 
-            dtDeliveryContacts.Columns.Add("contactID");
+            dtDeliveryContacts.Columns.Add("contactID", typeof(int));
             dtDeliveryContacts.Columns.Add("contactName");
 
             XPCollection<tblCurrencyTypes> currencies = new XPCollection<tblCurrencyTypes>();

@@ -116,12 +116,12 @@ namespace NORNEREN.RalvimexCustomForms
         /// <summary>
         /// Rewrites Date and Qty of one stock transaction directly in the database, then mirrors
         /// the new values into the grid row so it matches without a reload. Only rows whose
-        /// Sending_Object_Type reads "Production Order" are accepted; any other type gets a message
+        /// Sending_Object_Type reads "ProductionOrder" are accepted; any other type gets a message
         /// and nothing changes.
         /// </summary>
         private void changeProductionOrderQtyCompleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (dgvStockTransactions.CurrentRow.Cells[Sending_Object_Type.Name].Value.ToString() != "Production Order")
+            if (dgvStockTransactions.CurrentRow.Cells[Sending_Object_Type.Name].Value.ToString() != "ProductionOrder")
             {
                 MessageBox.Show("Selected line is the incorrect type. This function can only be used on Production Order lines.");
                 return;

@@ -540,7 +540,7 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 // Only rows ticked in the Selected column are re-costed; the key is built as
                 // product code plus "+" plus issue level.
-                if (row["Selected"] != null && row["Selected"].ToString() == "True")
+                if (row["combiSelected"] != null && row["combiSelected"].ToString() == "True")
                 {
                     row["Cost_Price"] = getCalculatedSubProductBOMUnitPrice(row["Req_Product_Code"].ToString() + "+" + row["Issue_Level"].ToString(), Convert.ToDouble(row["Req_Product_Qty"].ToString()));
                 }

@@ -172,7 +172,7 @@ namespace NORNEREN.RalvimexCustomForms
                                 row["PE_ID"] = (object)peId;
                                 this.saveLineItem(row);
                             }
-                            ((Component)session).Dispose();
+                            session.Dispose();
                         }
                     }
                 }

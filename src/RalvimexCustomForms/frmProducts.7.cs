@@ -169,7 +169,7 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 foreach (DataRow drw in dtCombi.Rows)
                 {
-                    if (drw["Selected"] != DBNull.Value && Convert.ToBoolean(drw["Selected"]))
+                    if (drw["combiSelected"] != DBNull.Value && Convert.ToBoolean(drw["combiSelected"]))
                     {
                         if (!Convert.ToBoolean(drw["Routing"]))
                         {

@@ -157,7 +157,7 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 // A failed query leaves the count at zero, so the row is marked as having no
                 // alternative.
-                result = (int)Session.DefaultSession.ExecuteScalar("SELECT Count(*) FROM tblProductsRoutings WHERE Product_ID = '" + currentProduct.Product_Key.Replace("'", "''") + "'  AND Routing_Stage = " + row["Stage"].ToString() + " AND Alternative = 1");
+                result = (int)Session.DefaultSession.ExecuteScalar("SELECT Count(*) FROM tblProductRoutings WHERE Product_ID = '" + currentProduct.Product_Key.Replace("'", "''") + "'  AND Stage = " + row["Stage"].ToString() + " AND Alternative = 1");
             }
             catch { }
 

@@ -38,7 +38,7 @@ namespace NORNEREN.RalvimexCustomForms
         {
             if (txtQuoteToEmail.Text != "")
             {
-                frmDocTypes.frmSendEmail fsm = new frmDocTypes.frmSendEmail();
+                frmSendEmail fsm = new frmSendEmail();
                 fsm.messageTo = txtQuoteToEmail.Text;
                 fsm.messageSubject = "";
                 fsm.messageBody = "";
@@ -77,7 +77,7 @@ namespace NORNEREN.RalvimexCustomForms
         {
             if (txtDeliveryToEmail.Text != "")
             {
-                frmDocTypes.frmSendEmail fsm = new frmDocTypes.frmSendEmail();
+                frmSendEmail fsm = new frmSendEmail();
                 fsm.messageTo = txtDeliveryToEmail.Text;
                 fsm.messageSubject = "";
                 fsm.messageBody = "";

@@ -476,13 +476,12 @@ namespace NORNEREN.RalvimexCustomForms
                 object exists = session.ExecuteScalar("SELECT Count(*) FROM tblSalesOrderHeaders WHERE SO_ID <> @soID AND PO_No = @poNo AND DeliverTo_Type = @deliverToType AND DeliverTo_ID = @deliverToID",
                     new string[] { "soID", "poNo", "deliverToType", "deliverToID" },
                     new object[] { IDstart, poNo, deliverToType, deliverToID });
-                // fuzzyMatch stays 0 because the result of the pattern query below is not
-                // assigned, so only the exact match can raise the warning.
+                // fuzzyMatch counts orders whose PO No ends in the same longest run of digits.
                 object fuzzyMatch = 0;
 
                 if (Common.parseReferenceToNumbersString(txtPONo.Text) != "")
                 {
-                     session.ExecuteScalar("SELECT Count(*) FROM tblSalesOrderHeaders WHERE SO_ID <> @soID AND PO_No LIKE @poNoPattern AND DeliverTo_Type = @deliverToType AND DeliverTo_ID = @deliverToID",
+                     fuzzyMatch = session.ExecuteScalar("SELECT Count(*) FROM tblSalesOrderHeaders WHERE SO_ID <> @soID AND PO_No LIKE @poNoPattern AND DeliverTo_Type = @deliverToType AND DeliverTo_ID = @deliverToID",
                          new string[] { "soID", "poNoPattern", "deliverToType", "deliverToID" },
                          new object[] { IDstart, "%" + Common.parseReferenceToNumbersString(txtPONo.Text), deliverToType, deliverToID });
                 }

@@ -524,10 +524,10 @@ namespace NORNEREN.RalvimexCustomForms
             dtTrans.Columns.Add("transType", typeof(string));
             dtTrans.Columns.Add("transNotes", typeof(string));
 
-            // The contact tables have no column types, so both ID and name are held as strings.
-            dtContacts.Columns.Add("contactID");
+            // The contact IDs are ints, so the combos find the saved contact ID when it is set as SelectedValue.
+            dtContacts.Columns.Add("contactID", typeof(int));
             dtContacts.Columns.Add("contactName");
-            dtDeliveryContacts.Columns.Add("contactID");
+            dtDeliveryContacts.Columns.Add("contactID", typeof(int));
             dtDeliveryContacts.Columns.Add("contactName");
 
             #endregion

@@ -39,6 +39,8 @@ namespace NORNEREN.frmAccounting
         private DataGridViewTextBoxColumn Entered_On;
         private DataGridViewTextBoxColumn PON;
         private DataGridViewTextBoxColumn ID;
+        private DataGridViewTextBoxColumn CCP;
+        private DataGridViewTextBoxColumn CCP_ID;
         private DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
         private DataGridViewTextBoxColumn dataGridViewTextBoxColumn2;
         private DataGridViewTextBoxColumn dataGridViewTextBoxColumn3;
@@ -176,6 +178,8 @@ namespace NORNEREN.frmAccounting
                     row["Value"] = (object)(nominalTransactions.Value * -1.0);
                     row["Checked"] = (object)nominalTransactions.Checked;
                     row["PON"] = (object)nominalTransactions.Purchase_Order_ID;
+                    row["CCP"] = (object)nominalTransactions.Company_Contact_Personnel;
+                    row["CCP_ID"] = (object)nominalTransactions.Company_Contact_Personnel_ID;
                     if (nominalTransactions.Reference != null)
                     {
                         double result = 0.0;
@@ -502,6 +506,8 @@ namespace NORNEREN.frmAccounting
             this.Entered_On = new DataGridViewTextBoxColumn();
             this.PON = new DataGridViewTextBoxColumn();
             this.ID = new DataGridViewTextBoxColumn();
+            this.CCP = new DataGridViewTextBoxColumn();
+            this.CCP_ID = new DataGridViewTextBoxColumn();
             ((ISupportInitialize)this.dataGridView1).BeginInit();
             ((ISupportInitialize)this.dataGridView2).BeginInit();
             this.panel1.SuspendLayout();
@@ -509,7 +515,7 @@ namespace NORNEREN.frmAccounting
             this.dataGridView1.AllowUserToAddRows = false;
             this.dataGridView1.AllowUserToDeleteRows = false;
             this.dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dataGridView1.Columns.AddRange((DataGridViewColumn)this.Customer, (DataGridViewColumn)this.Invoice, (DataGridViewColumn)this.Date, (DataGridViewColumn)this.Entered_By, (DataGridViewColumn)this.Net, (DataGridViewColumn)this.VAT, (DataGridViewColumn)this.Value, (DataGridViewColumn)this.Checked, (DataGridViewColumn)this.Entered_On, (DataGridViewColumn)this.PON, (DataGridViewColumn)this.ID);
+            this.dataGridView1.Columns.AddRange((DataGridViewColumn)this.Customer, (DataGridViewColumn)this.Invoice, (DataGridViewColumn)this.Date, (DataGridViewColumn)this.Entered_By, (DataGridViewColumn)this.Net, (DataGridViewColumn)this.VAT, (DataGridViewColumn)this.Value, (DataGridViewColumn)this.Checked, (DataGridViewColumn)this.Entered_On, (DataGridViewColumn)this.PON, (DataGridViewColumn)this.ID, (DataGridViewColumn)this.CCP, (DataGridViewColumn)this.CCP_ID);
             this.dataGridView1.Dock = DockStyle.Fill;
             this.dataGridView1.Location = new Point(0, 0);
             this.dataGridView1.Name = "dataGridView1";
@@ -666,6 +672,14 @@ namespace NORNEREN.frmAccounting
             this.ID.HeaderText = "ID";
             this.ID.Name = "ID";
             this.ID.Visible = false;
+            this.CCP.DataPropertyName = "CCP";
+            this.CCP.HeaderText = "CCP";
+            this.CCP.Name = "CCP";
+            this.CCP.Visible = false;
+            this.CCP_ID.DataPropertyName = "CCP_ID";
+            this.CCP_ID.HeaderText = "CCP_ID";
+            this.CCP_ID.Name = "CCP_ID";
+            this.CCP_ID.Visible = false;
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(962, 549);

@@ -652,9 +652,10 @@ namespace NORNEREN.frmCosting
                 var totalRun = 0.0;
                 foreach (DataRow dr in ((DataTable)dgvWorkCenterCosts.DataSource).Rows)
                 {
-                    totalPrg = totalPrg + Convert.ToDouble(dr["Prog_Hours"]);
-                    totalSet = totalSet + Convert.ToDouble(dr["Set_Hours"]);
-                    totalRun = totalRun + Convert.ToDouble(dr["Run_Hours"]);
+                    // A row leaves the kinds of hours it has no booking of empty.
+                    totalPrg = totalPrg + (dr["Prog_Hours"] as double? ?? 0);
+                    totalSet = totalSet + (dr["Set_Hours"] as double? ?? 0);
+                    totalRun = totalRun + (dr["Run_Hours"] as double? ?? 0);
                 }
 
                 drWC["Prog_Hours"] = totalPrg;

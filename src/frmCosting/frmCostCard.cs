@@ -14,6 +14,29 @@ namespace NORNEREN.frmCosting
 {
     public partial class frmCostCard : Form
     {
+        private int proID;
+        private Session session;
+        private tblProductionOrderHeaders productionOrder;
+        private int customerID;
+        private DataTable dtRoutings;
+        // Set by a caller that costs this order without showing it, so the card does not load the
+        // history of every other order of the product as well.
+        public bool skipRecoveryHistory;
+        private Dictionary<TabPage, Color> TabColors = new Dictionary<TabPage, Color>();
+        private double XS_Base, SCP_Base, SCM_Base, BOM_Base;
+
+        /// <summary>
+        /// Opens the cost card of one production order. Nothing is loaded here: the form's Load
+        /// does it when shown, and callers that only want the figures call frmCostCard_Load or
+        /// reducedLoad2 themselves.
+        /// </summary>
+        public frmCostCard(int PRO_ID)
+        {
+            InitializeComponent();
+            proID = PRO_ID;
+            session = new Session();
+        }
+
         public void reducedLoad2(bool useBaseTotal = false, double definableSalesPrice = 0)
         {
             productionOrder = session.GetObjectByKey<tblProductionOrderHeaders>(proID);

@@ -1606,6 +1606,7 @@ namespace NORNEREN.frmInvoicing
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(1844, 881);
             this.Controls.Add(this.btnDeliverPN);
             this.Controls.Add(this.btnDeliverRemove);

@@ -25,12 +25,12 @@ namespace NORNEREN.frmMail
                 if (comDocument.Private)
                 {
                     //standard documents settings dir
-                    if (!Directory.Exists(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\Rendered\\"))
+                    if (!Directory.Exists((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\Rendered\\"))
                     {
-                        Directory.CreateDirectory(Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\Rendered\\");
+                        Directory.CreateDirectory((Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\Rendered\\");
                     }
                     //write the file
-                    filePath = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\Rendered\\" + comDocument.Filename;
+                    filePath = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\Rendered\\" + comDocument.Filename;
                     // Writes to a fixed name under datahub_temp\Rendered, so a second open of the
                     // same private document targets the same local path.
                     Common_Code.FileByteArrayConvertor.ConvertByteArrayToFile(comDocument.Private_File, filePath);

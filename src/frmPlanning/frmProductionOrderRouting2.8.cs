@@ -400,7 +400,7 @@ namespace NORNEREN.frmPlanning
                 // "/revision" after the number. The number after the dash is the record that gets
                 // opened.
                 string[] array = txtCopiedFrom.Text.Split('-');
-                frmEstimate frmEstimate = new frmEstimate(Convert.ToInt32(array[1]), useExitingEstimate: false, Convert.ToInt32(array[1]));
+                frmEstimate frmEstimate = new frmEstimate(Convert.ToInt32(array[1]), sub_level: false, Convert.ToInt32(array[1]));
                 frmEstimate.ShowDialog();
                 frmEstimate.Dispose();
             }

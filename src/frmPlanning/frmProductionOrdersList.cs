@@ -28,6 +28,167 @@ namespace NORNEREN.frmPlanning
 {
     public partial class frmProductionOrdersList : Form
     {
+        // Searches show at most this many rows unless the user asks for all of them.
+        private const int SearchResultLimit = 200;
+
+        private DataTable dtRecords = new DataTable();
+        private ReusableSearchBar<DataRow> searchBar;
+        private Dictionary<string, SearchableField> searchableFields = new Dictionary<string, SearchableField>(StringComparer.OrdinalIgnoreCase);
+        private int countToken;
+        private int? totalRowCount;
+        private bool isLoadingRecords, searchWasCapped, showingAllMatches, halfLayout;
+        public bool readOnlyMode;
+
+        // The search last run from the bar, reused by "show all", the correction and the auto refresh.
+        private string lastSearchTerm, lastSearchField;
+        private CancellationTokenSource correctionProbe;
+
+        // The grid columns that can be searched, by FieldName, and the SQL each searches.
+        private static readonly IDictionary<string, SearchableField> SearchableColumns = new Dictionary<string, SearchableField>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "PRO_ID", Numeric(AsText("tblProductionOrderHeaders.PRO_ID")) },
+            { "sub_PRO_ID", Numeric(AsText("tblProductionOrderHeaders.sub_PRO_ID")) },
+            { "SO_ID", Numeric(AsText("tblProductionOrderHeaders.SO_ID")) },
+            { "Quote_ID", Numeric(AsText("tblQuoteDetails.Quote_ID")) },
+            { "Product_Code", FreeText("tblProductionOrderHeaders.Product_Code") },
+            { "Issue_Level", Scoped("tblProductionOrderHeaders.Issue_Level") },
+            { "Full_Description", FreeText("tblProducts.Full_Description", "tblProductionOrderHeaders.Non_Productive_Description") },
+            { "Company_Name", FreeText("tblCompanies.Company_Name") },
+            { "PO_No", FreeText("tblSalesOrderHeaders.PO_No") },
+            { "Start_Date", Date("tblProductionOrderHeaders.Start_Date") },
+            { "Completed_On", Date("tblProductionOrderHeaders.Completed_On") },
+            { "Complete", Scoped(AsYesNo("tblProductionOrderHeaders.Complete")) },
+            { "On_Hold", Scoped(AsYesNo("tblProductionOrderHeaders.On_Hold")) },
+            { "Cancelled", Scoped(AsYesNo("tblProductionOrderHeaders.Cancelled")) },
+            { "Issued", Scoped(AsYesNo("tblProductionOrderHeaders.Issued")) },
+            { "Stock_Build", Scoped(AsYesNo("tblProductionOrderHeaders.Stock_Build")) },
+            { "TLA", Scoped(AsYesNo("tblProductionOrderHeaders.TLA")) }
+        };
+
+        // Other names a field can be searched by, by FieldName.
+        private static readonly Dictionary<string, string[]> SearchFieldAliases = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "PRO_ID", new[] { "pro", "order" } },
+            { "sub_PRO_ID", new[] { "parent" } },
+            { "SO_ID", new[] { "so" } },
+            { "Quote_ID", new[] { "quote" } },
+            { "Product_Code", new[] { "part", "product" } },
+            { "Full_Description", new[] { "desc" } },
+            { "Company_Name", new[] { "customer" } },
+            { "PO_No", new[] { "po" } },
+            { "Start_Date", new[] { "start" } },
+            { "Completed_On", new[] { "completed" } }
+        };
+
+        /// <param name="halfLayout">true (from "reset grid styles") restores only the default part of the saved grid layout.</param>
+        public frmProductionOrdersList(bool halfLayout)
+        {
+            InitializeComponent();
+            this.halfLayout = halfLayout;
+            comboBox1.SelectedIndex = 0;
+
+            // Columns the loop in loadListRecords fills that the query itself does not return.
+            dtRecords.Columns.Add("Recovery_Unit_Price", typeof(double));
+            dtRecords.Columns.Add("Estimate_Durration", typeof(double));
+            dtRecords.Columns.Add("Attachments", typeof(string));
+
+            searchBar = new ReusableSearchBar<DataRow>();
+            searchBar.Control.Dock = DockStyle.Fill;
+            pnlSearch.Controls.Add(searchBar.Control);
+            searchBar.Control.BringToFront();
+            searchBar.Search += typed =>
+            {
+                string field, term;
+                SplitPowerSearch(typed, out field, out term);
+                runSearch(term, field, false);
+            };
+            BuildSearchableFields();
+
+            ListAutoRefresh.Watcher watcher = ListAutoRefresh.Watch(this,
+                () => GetCurrentFingerprint(lastSearchTerm, lastSearchField),
+                () => loadListRecords(false, lastSearchTerm, showingAllMatches, lastSearchField, readOnlyMode));
+            watcher.Pause = () => isLoadingRecords;
+        }
+
+        // Loads the list for a search and, when nothing matches, looks for a correction to offer.
+        private void runSearch(string term, string field, bool bypassCap)
+        {
+            lastSearchTerm = term;
+            lastSearchField = field;
+            lnkDidYouMean.Visible = false;
+            loadListRecords(false, term, bypassCap, field, readOnlyMode);
+
+            if (correctionProbe != null)
+            {
+                correctionProbe.Cancel();
+            }
+            if (string.IsNullOrWhiteSpace(term) || dtRecords.Rows.Count > 0 || SynchronizationContext.Current == null)
+            {
+                return;
+            }
+            correctionProbe = new CancellationTokenSource();
+            CancellationToken token = correctionProbe.Token;
+            ProbeForCorrections(term, token).ContinueWith(found =>
+            {
+                if (token.IsCancellationRequested || found.IsFaulted || found.Result.Count == 0 || IsDisposed)
+                {
+                    return;
+                }
+                lnkDidYouMean.Text = "Did you mean: " + found.Result[0] + "?";
+                lnkDidYouMean.Tag = (field == null ? "" : field + ":") + found.Result[0];
+                lnkDidYouMean.Visible = true;
+            }, TaskScheduler.FromCurrentSynchronizationContext());
+        }
+
+        private void lnkDidYouMean_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            searchBar.Text = Convert.ToString(lnkDidYouMean.Tag);
+            string field, term;
+            SplitPowerSearch(searchBar.Text, out field, out term);
+            runSearch(term, field, false);
+        }
+
+        // A capped search offers to show every match.
+        private void lnkSearchInfo_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            if (searchWasCapped)
+            {
+                runSearch(lastSearchTerm, lastSearchField, true);
+            }
+        }
+
+        // The line beside the search bar: how many rows are shown and, for a capped search, of how many.
+        private void UpdateSearchInfo()
+        {
+            int shown = dtRecords.Rows.Count;
+            if (searchWasCapped)
+            {
+                lnkSearchInfo.Text = "Showing the newest " + shown + (totalRowCount.HasValue ? " of " + totalRowCount.Value : "") + " - show all";
+                lnkSearchInfo.LinkArea = new LinkArea(lnkSearchInfo.Text.Length - 8, 8);
+            }
+            else
+            {
+                lnkSearchInfo.Text = shown + " production order" + (shown == 1 ? "" : "s") + (showingAllMatches ? " (all matches)" : "");
+                lnkSearchInfo.LinkArea = new LinkArea(0, 0);
+            }
+        }
+
+        private int RunParameterized(string sql, params SqlParameter[] parameters)
+        {
+            return Common.executeNonQuery(sql, parameters);
+        }
+
+        // A cell as the user reads it; dates as dd/mm/yyyy, a missing column as "".
+        private static string CellText(DataRow row, string column)
+        {
+            if (row == null || !row.Table.Columns.Contains(column) || row[column] == DBNull.Value)
+            {
+                return "";
+            }
+            object value = row[column];
+            return value is DateTime ? ((DateTime)value).ToString("dd/MM/yyyy") : Convert.ToString(value);
+        }
+
         // Kicks off the exact total on a background thread. Only ever called for capped searches.
         // Each count carries the token it was started for, so a superseded count is discarded
         // rather than overwriting the current search's count.
@@ -792,10 +953,11 @@ namespace NORNEREN.frmPlanning
             frmProductionOrderRouting2 routing = new frmProductionOrderRouting2(Convert.ToInt32(row["PRO_ID"].ToString()));
             routing.forceDateUpdate = true;
             // Loading the routing form with a forced date update recalculates its start date. Only
-            // the text it ends up showing is copied back into the row.
+            // the date its picker ends up holding is copied back into the row (the picker's Text is
+            // empty on Mono while the hidden form has no handle).
             routing.frmEstimate_Load(null, null);
 
-            row["Start_Date"] = routing.txtStartDate.Text;
+            row["Start_Date"] = routing.txtStartDate.Value;
             routing.Close();
             routing.Dispose();
         }

@@ -708,6 +708,8 @@ namespace NORNEREN.frmPlanning
             // their Category.
             lbWorkCentres.DisplayMember = "Category";
             lbWorkCentres.ValueMember = "Category";
+            // The grid layout is saved when the form hosting this control closes.
+            if (ParentForm != null) ParentForm.FormClosing += ParentClosing;
         }
 
         /// <summary>

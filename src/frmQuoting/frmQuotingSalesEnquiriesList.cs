@@ -1,5 +1,6 @@
 using NORNEREN.Common_Code;
 using NORNEREN.RalvimexCustomForms;
+using NORNEREN.frmSearch;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;

@@ -117,7 +117,7 @@ namespace NORNEREN.frmReporting
 
         private void updateCode(object sender, EventArgs e)
         {
-
+            this.loadRecords();
         }
 
         private void btnRefresh_Click(object sender, EventArgs e)

@@ -135,19 +135,26 @@ namespace DevExpress.Xpo
             }
         }
 
+        // A NULL value comes back as null, as XPO reads every database value.
+        private static object Scalar(SqlCommand cmd)
+        {
+            object value = cmd.ExecuteScalar();
+            return value is DBNull ? null : value;
+        }
+
         public object ExecuteScalar(string sql)
         {
-            return Run(sql, null, cmd => cmd.ExecuteScalar());
+            return Run(sql, null, cmd => Scalar(cmd));
         }
 
         public object ExecuteScalar(string sql, string[] parameterNames, object[] parameterValues)
         {
-            return Run(sql, Named(parameterNames, parameterValues), cmd => cmd.ExecuteScalar());
+            return Run(sql, Named(parameterNames, parameterValues), cmd => Scalar(cmd));
         }
 
         public object ExecuteScalar(string sql, QueryParameterCollection parameters)
         {
-            return Run(sql, Positional(parameters), cmd => cmd.ExecuteScalar());
+            return Run(sql, Positional(parameters), cmd => Scalar(cmd));
         }
 
         public int ExecuteNonQuery(string sql)

@@ -134,7 +134,39 @@ namespace SqlServerStandIn
                 }
                 return true;
             }
+            if (st is DbccStatement && ((DbccStatement)st).Command == DbccCommand.CheckIdent)
+            {
+                CheckIdent((DbccStatement)st, s);
+                return true;
+            }
             return false;
+        }
+
+        /// <summary>
+        /// DBCC CHECKIDENT (table [, RESEED [, value]]): without RESEED the current identity value is raised to the
+        /// column's largest value when it is lower; RESEED sets it to the value given, or to that largest value.
+        /// </summary>
+        private static void CheckIdent(DbccStatement d, Session s)
+        {
+            Func<TSqlFragment, string> text = f => string.Concat(Enumerable.Range(f.FirstTokenIndex, f.LastTokenIndex - f.FirstTokenIndex + 1)
+                .Select(i => f.ScriptTokenStream[i].Text)).Trim().Trim('\'', '"', '[', ']');
+            Table t = s.FindTable(text(d.Literals[0].Value));
+            if (t == null || t.Identity == null)
+            {
+                throw new TSqlException(7997, "'" + text(d.Literals[0].Value) + "' does not contain an identity column.");
+            }
+            string max = "(SELECT IFNULL(MAX(" + Translator.Q(t.Identity.Name) + "), 0) FROM " + Translator.Q(t.Name) + ")";
+            string name = Translator.Lit(t.Name);
+            bool reseed = d.Literals.Count > 1 && text(d.Literals[1].Value).Equals("RESEED", StringComparison.OrdinalIgnoreCase)
+                || d.Literals.Count > 1 && d.Literals[1].Name != null && d.Literals[1].Name.Equals("RESEED", StringComparison.OrdinalIgnoreCase);
+            if (!reseed)
+            {
+                s.Schema("UPDATE sqlite_sequence SET seq = " + max + " WHERE name = " + name + " AND seq < " + max);
+                return;
+            }
+            string value = d.Literals.Count > 2 ? long.Parse(text(d.Literals[2].Value)).ToString() : max;
+            s.Schema("DELETE FROM sqlite_sequence WHERE name = " + name);
+            s.Schema("INSERT INTO sqlite_sequence (name, seq) VALUES (" + name + ", " + value + ")");
         }
 
         private static List<object> Indexes(Session s, Table t, Column col)

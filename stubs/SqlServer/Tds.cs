@@ -234,6 +234,11 @@ namespace SqlServerStandIn
             }
             try
             {
+                // As SQL Server, a login names a database that exists; CREATE DATABASE makes one.
+                if (!string.Equals(database, "master", StringComparison.OrdinalIgnoreCase) && !File.Exists(_server.PathOf(database)))
+                {
+                    throw new TSqlException(4060, "Cannot open database \"" + database + "\" requested by the login. The login failed.", 11);
+                }
                 _session = new Session(_server, database);
             }
             catch (TSqlException e)

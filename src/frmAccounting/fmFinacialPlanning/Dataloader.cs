@@ -650,7 +650,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                                 ).FirstOrDefault();
                             // A referenced line with no formula, or a line that does not exist,
                             // contributes 0.
-                            if (retLine != null && retLine.Formula != null)
+                            if (retLine.Formula != null)
                             {
                                 // When the referenced line has no value for this period, the
                                 // default value is inserted.

@@ -37,6 +37,31 @@ internal partial class PurchaseCostsDataLoading
             LoadProductCosts((string)id, qty);
     }
 
+    /// <summary>
+    /// A product has no purchase orders yet, so each main BOM stage of the product is estimated as
+    /// LoadProductionOrderCosts estimates a stage not yet raised, and put in the first period.
+    /// </summary>
+    public void LoadProductCosts(string productKey, double qty)
+    {
+        using (XPCollection<tblProductsBOMs> bomStages = new XPCollection<tblProductsBOMs>(session))
+        {
+            bomStages.CriteriaString = "ISNULL(Alternative,0) = 0 AND Product_ID = '" + productKey.Replace("'", "''") + "'";
+            bomStages.Load();
+            foreach (var item in bomStages)
+            {
+                DataRow dr = dtPurchases.NewRow();
+                dr["Work_Center"] = item.Work_Center_ID;
+                dr["Stage"] = item.Routing_Stage;
+                dr["Customer_Name"] = "";
+                dr["Supplier_Name"] = "- Not Yet Raised -";
+                dr["Value"] = ((item.Cost_Price * item.Req_Product_Qty * qty) + item.Set_Batch_Cost);
+                dtPurchases.Rows.Add(dr);
+
+                dr[periodValues[0].Period.ToString()] = dr["Value"];
+            }
+        }
+    }
+
     public void LoadProductionOrderCosts(int proID, double qty)
     {
         using (XPCollection<tblProductionOrderRoutingBOMs> routingStages = new XPCollection<tblProductionOrderRoutingBOMs>(session))

@@ -100,6 +100,12 @@ namespace DevExpress.XtraGrid
         /// <summary>A detail level: the view shows the master's focused row's children through the relation.</summary>
         public GridLevelNode Add(string relationName, BaseView template)
         {
+            // One level a relation: a level added again for the same relation takes the old one's place.
+            foreach (GridLevelNode old in List.Cast<GridLevelNode>().Where(n => n.RelationName == relationName).ToList())
+            {
+                List.Remove(old);
+                grid?.RemoveDetail(old);
+            }
             GridLevelNode node = new GridLevelNode { RelationName = relationName, LevelTemplate = template };
             List.Add(node);
             grid?.AddDetail(node);
@@ -260,6 +266,11 @@ namespace DevExpress.XtraGrid
         internal void RaisePaint(PaintEventArgs e)
         {
             OnPaint(e);
+        }
+
+        internal void RemoveDetail(GridLevelNode node)
+        {
+            details.Remove(node.LevelTemplate as GridView);
         }
 
         internal void AddDetail(GridLevelNode node)

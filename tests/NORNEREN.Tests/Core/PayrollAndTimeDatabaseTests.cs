@@ -208,7 +208,6 @@ namespace NORNEREN.Tests
             finally
             {
                 File.Delete(path);
-                Directory.Delete(Path.GetDirectoryName(path));
             }
         }
 
@@ -222,7 +221,7 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblClockings (Personnel_ID, Rounded_In_Time, Rounded_Out_Time, Visitor) VALUES (@p0, @p1, @p2, 1)",
                 people[0], monday.AddHours(8), monday.AddHours(9));
             // The end date is exclusive, so the name shows the last day included.
-            string path = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + @"\datahub_temp\TimesheetAnalysis_07-01-2024_to_13-01-2024.xlsx";
+            string path = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? Path.GetTempPath().TrimEnd('/')) + @"\datahub_temp\TimesheetAnalysis_07-01-2024_to_13-01-2024.xlsx";
             // Its SQL writes dates in the machine's short date form, which the (British) server reads as day/month.
             CultureInfo culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("en-GB");
@@ -256,7 +255,6 @@ namespace NORNEREN.Tests
             {
                 CultureInfo.CurrentCulture = culture;
                 File.Delete(path);
-                Directory.Delete(Path.GetDirectoryName(path));
             }
         }
 

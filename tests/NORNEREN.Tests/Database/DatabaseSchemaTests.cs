@@ -54,6 +54,24 @@ namespace NORNEREN.Tests
         }
 
         [Fact]
+        public void TheDemoAdministratorOfTheStartMayOpenCommonDocuments()
+        {
+            string saved = XpoDefault.ConnectionString;
+            try
+            {
+                XpoDefault.ConnectionString = NewDatabase(SchemaLoader.CompanyScript);
+                SchemaLoader.Run(XpoDefault.ConnectionString, "CompanyDemoData.sql");
+                frmShell.User_ID = Scalar(XpoDefault.ConnectionString, "SELECT Personnel_ID FROM tblPersonnel WHERE Logon_ID = 'admin'").ToString();
+                SystemTestSupport.Call("NORNEREN.CommonCode.Common", "ForgetRolePermissionsTableState");
+                Assert.True(NORNEREN.frmMail.CommonDocumentOperations.GetComDocumentPermissionStatus());
+            }
+            finally
+            {
+                XpoDefault.ConnectionString = saved;
+            }
+        }
+
+        [Fact]
         public void ScriptSplitsOnGoLinesOnly()
         {
             List<string> batches = SchemaLoader.Batches("-- note\nCREATE TABLE a (GOAL int)\ngo\n\nCREATE TABLE b (x int)\n  GO  \n-- end\n");

@@ -256,6 +256,14 @@ namespace NORNEREN.Tests
             Assert.Equal(1, grid.RowCount);
             Field<CheckBox>(form, "cbShowArchived").Checked = true;
             Assert.Equal(2, grid.RowCount);
+            // The search sits above the results, not over them.
+            Control search = Field<GroupBox>(form, "gbSearchFilter"), results = Field<GroupBox>(form, "gbContacts");
+            Assert.True(search.Bottom <= results.Top, search.Bounds + " " + results.Bounds);
+
+            // A new contact left empty is not saved when the screen closes.
+            CallOn(form, "btnNewContact_Click", form, EventArgs.Empty);
+            form.Close();
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts")));
         }
 
         [Fact]

@@ -252,7 +252,23 @@ namespace NORNEREN.Tests
                 string grid = words.Split('\n').Single(l => l.Contains("HolidayPayGrid_Extract_")).Split('|')[0].Trim().Replace('\\', '/');
                 files.Add(grid);
                 Assert.True(File.Exists(grid), grid);
+                // Under the temporary folder, not at the root of the disk, where the per-user TEMP is unset.
+                Assert.StartsWith(Path.GetTempPath().TrimEnd('/') + "/datahub_temp/", grid);
             }
+        }
+
+        // INVOICING-33: on a 1280-pixel screen Print and Export can be reached, and the arrow buttons show what they do.
+        [Fact]
+        public void DeliveryNoticeButtonsCanBeReachedAndShowTheirArrows()
+        {
+            var screen = Open<frmInvoicing.frmCreateDeliveryNote>("invoicingToolStripMenuItem", "createDeliveryNoteToolStripMenuItem");
+            screen.WindowState = FormWindowState.Normal;
+            screen.Size = new System.Drawing.Size(1200, 800);
+            Button print = Field<Button>(screen, "btnPrint");
+            screen.ScrollControlIntoView(print);
+            Assert.True(screen.ClientRectangle.Contains(print.Bounds), print.Bounds.ToString());
+            var arrow = (System.Drawing.Bitmap)Field<Button>(screen, "btnDeliver").Image;
+            Assert.Contains(Enumerable.Range(0, arrow.Width * arrow.Height), i => arrow.GetPixel(i % arrow.Width, i / arrow.Width).A > 0);
         }
 
         // INVOICING-5
@@ -270,6 +286,11 @@ namespace NORNEREN.Tests
             Type(grid, 0, "DespatchQty", "4");
             Assert.Equal(6.0, grid.Rows[0].Cells["QtyLeft"].Value);
             Assert.Equal("10.00", Field<TextBox>(screen, "txtNetTotal").Text);
+            using (new DialogWatch())
+            {
+                // A row of an order that does not exist is left in the grid: it is passed over.
+                Type(grid, grid.Rows.Add(), "OrderNo", "99");
+            }
             Field<Button>(screen, "btnDespatchItems").PerformClick();
 
             DataRow invoice = Rows("SELECT * FROM tblSalesInvoiceHeaders").Rows.Cast<DataRow>().Single();
@@ -474,6 +495,8 @@ namespace NORNEREN.Tests
             Field<Button>(screen, "btnRefresh").PerformClick();
             Assert.Equal(1, view.DataRowCount);
             Assert.Equal("TUBE", view.GetRowCellValue(0, "Product_Code"));
+            // Each refresh shows the one supplier prices level, not one more.
+            Assert.Equal(1, Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1").LevelTree.Nodes.Count);
         }
     }
 }

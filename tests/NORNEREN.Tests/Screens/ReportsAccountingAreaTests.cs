@@ -119,6 +119,11 @@ namespace NORNEREN.Tests
             CallOn(screen, "btnNewTemplateDirectory_Click", null, EventArgs.Empty);
             Assert.Equal(3, Shown(types, "Identifier").Length);
             Assert.Equal(3, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblComDocumentTemplates WHERE Category_ID = @p0", letters)));
+            // MAIL-12: F2 turns on editing, and the templates' cells can then be typed in.
+            using (new DialogWatch())
+                CallOn(screen, "dgvTypes_KeyDown", types, new KeyEventArgs(Keys.F2));
+            Assert.False(types.Rows[0].Cells["Identifier"].ReadOnly);
+            Assert.False(categories.Rows[0].Cells["Category"].ReadOnly);
         }
 
         // MAIL-7's record: a rendered personnel document is stored for the user, now, with the person as Personnel_ID.

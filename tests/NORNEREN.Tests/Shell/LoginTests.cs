@@ -96,12 +96,17 @@ namespace NORNEREN.Tests
         public void LoginRefusesWrongUsersAndAnUnconfirmedLicence(string logonId, string password, string refusal)
         {
             frmLogin.loadCompanyList();
+            frmLogin.chooseCompany(Company("Eldenix"));
+            string connection = XpoDefault.ConnectionString;
             using (frmLogin login = new frmLogin())
             {
                 // Run away from the form's thread, whose message loop nobody pumps here.
                 Assert.Equal(refusal, System.Threading.Tasks.Task.Run(() => login.logInAs(Company("Alpha Metals"), logonId, password)).Result);
                 Assert.Null(login.loggedInUser);
             }
+            // A refused try leaves the program on the company it was on.
+            Assert.Equal("Eldenix", frmShell.companyName);
+            Assert.Equal(connection, XpoDefault.ConnectionString);
         }
 
         [Fact]
@@ -126,6 +131,10 @@ namespace NORNEREN.Tests
                 Assert.True(directory.Enabled);
                 Assert.True(shell.Controls["lblTestBanner"].Visible);
                 Assert.Equal("Notifications (1)", menu.Items["notificationsToolStripMenuItem"].Text);
+                // On a 1280-pixel screen every top-level item, the notification centre included, can be reached.
+                shell.Width = 1280;
+                Application.DoEvents();
+                Assert.All(menu.Items.Cast<ToolStripItem>().Where(i => i.Available), i => Assert.True(i.Bounds.Right <= menu.ClientSize.Width && i.Bounds.Bottom <= menu.Height, i.Name));
                 Assert.Contains(ScreenCatalogue.Roots, n => n.Name == "Help" && n.Children.Any(c => c.Name == "User Guide"));
             }
         }
@@ -146,6 +155,9 @@ namespace NORNEREN.Tests
         }
 
         [Theory]
+        [InlineData("directoryToolStripMenuItem", "customersToolStripMenuItem", "frmDirectoryCompanies")]
+        [InlineData("directoryToolStripMenuItem", "allCompaniesToolStripMenuItem", "frmDirectoryCompanies")]
+        [InlineData("directoryToolStripMenuItem", "contactsToolStripMenuItem", "frmDirectoryContacts")]
         [InlineData("directoryToolStripMenuItem", "speedDialToolStripMenuItem", "frmSpeedDial")]
         [InlineData("directoryToolStripMenuItem", "importContactsFromCSVToolStripMenuItem", "frmImportContactsFromCSV")]
         [InlineData("directoryToolStripMenuItem", "copyContactsToOtherCompanyDBToolStripMenuItem", "frmCopyContactsToOtherCompanyDB")]
@@ -169,8 +181,12 @@ namespace NORNEREN.Tests
             using (frmShell shell = openShellBehindTheCheck())
             {
                 ToolStripMenuItem menuItem = Item(shell, menu, item);
-                menuItem.PerformClick();
-                Application.DoEvents();
+                using (new DialogWatch())
+                {
+                    // The company screens open their search first.
+                    menuItem.PerformClick();
+                    Application.DoEvents();
+                }
                 Assert.Equal(screen, shell.ActiveMdiChild.GetType().Name);
                 Assert.Equal(new[] { ((ToolStripMenuItem)shell.MainMenuStrip.Items[menu]).Text.Replace("&", ""), menuItem.Text }, ScreenCatalogue.PathOfWindow(shell.ActiveMdiChild));
             }
@@ -188,7 +204,7 @@ namespace NORNEREN.Tests
                 Assert.False(Item(shell, "accountingToolStripMenuItem", "vatCodesToolStripMenuItem").Enabled);
                 Assert.True(Item(shell, "accountingToolStripMenuItem", "costCentresToolStripMenuItem").Enabled);
             }
-            Assert.Equal(18, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
+            Assert.Equal(22, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
         }
 
         [Theory]
@@ -200,11 +216,18 @@ namespace NORNEREN.Tests
             {
                 Item(shell, "costingToolStripMenuItem", "workCentresToolStripMenuItem").PerformClick();
                 Application.DoEvents();
-                DialogWatch watch = new DialogWatch();
+                bool titleShown = false;
+                DialogWatch watch = new DialogWatch(f =>
+                {
+                    // The rounded inputs stay where they can be typed in.
+                    titleShown = ((TextBox)f.GetType().GetField("txtTitle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f)).Visible;
+                    return null;
+                });
                 using (watch)
                     Item(shell, "helpToolStripMenuItem", item).PerformClick();
                 DialogWatch.Seen dialog = watch.Closed.Single();
                 Assert.Equal(title, dialog.Window.Text);
+                Assert.True(titleShown);
                 Assert.Contains("Costing - Work Centres", dialog.Words);
             }
         }

@@ -141,6 +141,13 @@ namespace NORNEREN.Tests
         }
 
         [Fact]
+        public void ALoginToADatabaseThatDoesNotExistIsRefused()
+        {
+            string cs = server.ConnectionString("master").Replace("initial catalog=master", "initial catalog=NoSuch_" + Guid.NewGuid().ToString("N").Substring(0, 10));
+            Assert.Equal(4060, Assert.Throws<SqlException>(() => Scalar(cs, "SELECT 1")).Number);
+        }
+
+        [Fact]
         public void IntegratedSecurityIsRefusedWithAClearError()
         {
             string cs = server.ConnectionString("master").Replace("user id=sa; password=x;", "Integrated Security=SSPI;").Replace("Trusted_Connection=no;", "");

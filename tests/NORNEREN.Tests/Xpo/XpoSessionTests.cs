@@ -142,7 +142,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, added);
             session.ExecuteNonQuery("INSERT INTO xpoCodes (Code, Description) VALUES (@p0, @p1)", new QueryParameterCollection(new OperandValue("B2"), new OperandValue(null)));
             Assert.Equal("It's", session.ExecuteScalar("SELECT Description FROM xpoCodes WHERE Code = @c", new[] { "@c" }, new object[] { "A1" }));
-            Assert.Equal(DBNull.Value, session.ExecuteScalar("SELECT Description FROM xpoCodes WHERE Code = @p0", new QueryParameterCollection(new OperandValue("B2"))));
+            Assert.Null(session.ExecuteScalar("SELECT Description FROM xpoCodes WHERE Code = @p0", new QueryParameterCollection(new OperandValue("B2"))));
             Assert.Null(session.ExecuteScalar("SELECT Description FROM xpoCodes WHERE Code = 'none'"));
 
             SelectedData data = session.ExecuteQuery("SELECT Code, Description FROM xpoCodes ORDER BY Code");

@@ -1,0 +1,337 @@
+// The cost card and the reports of the Costing and Reports areas, on a company database:
+// COSTING-1..4, 8, 9 (frmCostCard), REPORTS-1..7 (recovery), REPORTS-10, 12 (orderbook), REPORTS-16 (payroll),
+// and the Accounting menu's WIP audit and remittances screens.
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using DevExpress.XtraGrid.Views.Grid;
+using Xunit;
+using static NORNEREN.Tests.SystemTestSupport;
+
+namespace NORNEREN.Tests
+{
+    [Collection("Database")]
+    public class CostingReportsGroupTests : IDisposable
+    {
+        private readonly string saved = XpoDefault.ConnectionString;
+        private frmShell shell;
+
+        public CostingReportsGroupTests(SqlServerFixture server)
+        {
+            NewCompany(server, 1);
+            // As the login leaves it for a SQL Server company.
+            Properties.Settings.Default.SQL_Mode = "MSSQL";
+        }
+
+        public void Dispose()
+        {
+            if (shell != null)
+            {
+                shell.Dispose();
+            }
+            XpoDefault.ConnectionString = saved;
+        }
+
+        // Opens the screen the way the shell's menu (and sub-menus) do.
+        private T Open<T>(params string[] path) where T : Form
+        {
+            shell = new frmShell();
+            shell.Show();
+            ToolStripItemCollection items = shell.MainMenuStrip.Items;
+            ToolStripMenuItem item = null;
+            foreach (string name in path)
+            {
+                item = (ToolStripMenuItem)items[name];
+                items = item.DropDownItems;
+            }
+            item.PerformClick();
+            Pump(300);
+            return shell.MdiChildren.OfType<T>().Single();
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static int Id(string sql, params object[] values)
+        {
+            return Convert.ToInt32(Sql(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", values));
+        }
+
+        private static void Grant(int person, string name, string map)
+        {
+            int id = Id("INSERT INTO tblPermissions (Object_Map, Object_Name, Global_Value) VALUES (@p0, @p1, 'D')", map, name);
+            Sql("INSERT INTO tblPersonnelPermissions (Permission_ID, Personnel_ID, Permission_Value) VALUES (@p0, @p1, 'E')", id, person);
+        }
+
+        private static string N2(double value)
+        {
+            return value.ToString("N2");
+        }
+
+        // Alpha Metals orders 10 x P1 at 50.00 (SO line invoiced at 500.00 on 10/05/2024); PRO of 10, complete.
+        // Stage 1 CNC: 60 prog + 30 set minutes, 6 run minutes a unit at 40/hr (2.5 hrs = 100.00 estimated);
+        // one 2-hour run booking by John Smith (pay 12/hr, cost 20/hr, centre rate 45/hr). Stage 2 BOM: 10 + 2 x 3.00 x 10 at
+        // 10% mark-up = 77.00 estimated; bought 20 at 4.00 = 80.00, 88.00 marked up.
+        private int Job(string product = "P1")
+        {
+            int alpha = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alpha Metals', 1, 1)");
+            int smith = Id("INSERT INTO tblPersonnel (Forenames, Surname, Clock_No) VALUES ('John', 'Smith', 7)");
+            int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID, DeliverTo_ID, PO_No, SO_Date) VALUES ('Company', @p0, @p0, 'PO-9', @p1)", alpha, new DateTime(2024, 4, 1));
+            int sod = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Product_Code, Issue_Level, Description, Unit_Price, Base_Price, VAT_Code) "
+                + "VALUES (@p0, 1, 10, @p1, 'A', 'Widget', 50, 50, 1)", so, product);
+            int pro = Id("INSERT INTO tblProductionOrderHeaders (SO_ID, SO_Detail_ID, Man_Qty, Recovery_Price, sub_PRO_ID, Stock_Build, Complete, Product_Code, Issue_Level, PRO_Date, PROTo_Type, PROTo_ID, Completed_On, sub_PRO_Detail_ID, Company_Name) "
+                + "VALUES (@p0, @p1, 10, 50, 0, 0, 1, @p2, 'A', @p3, 'Company', @p4, @p3, 0, 'Alpha Metals')", so, sod, product, new DateTime(2024, 4, 2), alpha);
+            int routing = Id("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) "
+                + "VALUES (@p0, 1, 'CNC', 60, 30, 6, 40, 0)", pro);
+            Sql("INSERT INTO tblSFDCEntries (PRO_ID, PRO_Routing_ID, Stage, Work_Centre, Booking_Date, Start_Time, End_Time, Entered_By, Prog, [Set], Run, "
+                + "Hourly_Pay_Rate, Hourly_Cost_Rate, Work_Centre_Hourly_Rate, Machine_No, Notes) VALUES (@p0, @p1, 1, 'CNC', @p2, @p3, @p4, @p5, '0', 0, '1', 12, 20, 45, '1', 'Tool worn')",
+                pro, routing, new DateTime(2024, 4, 3), new DateTime(2024, 4, 3, 9, 0, 0), new DateTime(2024, 4, 3, 11, 0, 0), smith);
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Set_Batch_Cost, Req_Product_Qty, Cost_Price, Carriage_Price, Percent_Mark_Up, Alternative) "
+                + "VALUES (@p0, 2, 'BOM', 10, 2, 3, 0, 10, 0)", pro);
+            int po = Id("INSERT INTO tblPurchaseOrderHeaders (Company_No) VALUES (@p0)", alpha);
+            int pod = Id("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Unit_Price, Invoice_Qty, Nominal_ID, Non_Stock_Part_Description) VALUES (@p0, 1, 4, 20, 'E100', 'Bar stock')", po);
+            Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries (POD_ID, PRO_ID, Works_Order_No, Routing_Stage, Qty, Qty_Received) VALUES (@p0, @p1, @p1, 2, 20, 20)", pod, pro);
+            int si = Id("INSERT INTO tblSalesInvoiceHeaders (SI_Date, SO_ID, Credit_Note) VALUES (@p0, @p1, 0)", new DateTime(2024, 5, 10), so);
+            Sql("INSERT INTO tblSalesInvoiceDetails (SI_ID, SOD_ID, Line_No, Qty, Unit_Price, Net_Price, Nominal_Code, VAT_Code, Notes) VALUES (@p0, @p1, 1, 10, 50, 500, 'S100', 1, 'Sent')", si, sod);
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, SI_Line_No, Date_Required) VALUES (@p0, 10, 10, @p1, 1, @p2)", sod, si, new DateTime(2024, 5, 1));
+            return pro;
+        }
+
+        private frmCosting.frmCostCard Card(int pro)
+        {
+            shell = new frmShell();
+            shell.Show();
+            var card = new frmCosting.frmCostCard(pro) { MdiParent = shell };
+            card.Show();
+            Pump(300);
+            return card;
+        }
+
+        private static string Text(Form screen, string control)
+        {
+            return Field<Control>(screen, control).Text;
+        }
+
+        // COSTING-1
+
+        [Fact]
+        public void CostCardComparesEstimatedWithActualAndWorksOutRecovery()
+        {
+            int pro = Job();
+            var card = Card(pro);
+            Assert.Equal("Cost Card for Production Order " + pro, card.Text);
+            Assert.Equal("Alpha Metals", Text(card, "lblCustomer"));
+            Assert.Equal(N2(100), Text(card, "E1"));
+            Assert.Equal(N2(90), Text(card, "A1"));
+            Assert.Equal(N2(77), Text(card, "E3"));
+            Assert.Equal(N2(88), Text(card, "A3"));
+            Assert.Equal(N2(-11), Text(card, "V3"));
+            Assert.Equal(N2(177), Text(card, "E6"));
+            Assert.Equal(N2(178), Text(card, "A6"));
+            Assert.Equal(N2(2.5), Text(card, "txtEstTotalHours"));
+            Assert.Equal(N2(2), Text(card, "txtActTotalHours"));
+            Assert.Equal(N2(500), Text(card, "txtSI_Value_Total"));
+            Assert.Equal(N2(((500 - 88) / 24.0 - 1) * 100), Text(card, "lblRecovery"));
+            Assert.Equal(1, Field<DataGridView>(card, "dgvWorkCenterCosts").Rows.Count);
+            Assert.Equal("Tool worn", Field<DataGridView>(card, "dgvSFDCNotes").Rows[0].Cells["SFDC_Note"].Value);
+        }
+
+        // COSTING-1: the labour tab needs H.1; an unknown order is refused and the card closes.
+        [Fact]
+        public void CostCardHidesLabourWithoutPermissionAndRefusesAMissingOrder()
+        {
+            int pro = Job();
+            var card = Card(pro);
+            Assert.DoesNotContain(Field<TabPage>(card, "tpLabourCosts"), Field<TabControl>(card, "tcMain").TabPages.Cast<TabPage>());
+            card.Close();
+
+            Grant(1, "dgvLabourCosts", "frmCostCard");
+            card = Card(pro);
+            Assert.Contains(Field<TabPage>(card, "tpLabourCosts"), Field<TabControl>(card, "tcMain").TabPages.Cast<TabPage>());
+            Assert.Equal(N2(24), Text(card, "txtTotalValue"));
+
+            using (var watch = new DialogWatch())
+            {
+                // Shown on its own: Mono's MDI window manager fails on a child closed in its own Load.
+                var missing = new frmCosting.frmCostCard(pro + 100);
+                missing.Show();
+                Pump(300);
+                Assert.Contains("Production Order was not found!", string.Join(" ", watch.Closed.Select(d => d.Words)));
+                Assert.True(missing.IsDisposed);
+            }
+        }
+
+        // COSTING-2, COSTING-3: the figures of an order costed unseen, as the recovery report and the history take them.
+        [Fact]
+        public void HiddenCostCardGivesTheRecoveryAndHistoryListsEarlierOrders()
+        {
+            int first = Job();
+            int second = Job();
+            var hidden = new frmCosting.frmCostCard(first) { skipRecoveryHistory = true };
+            hidden.reducedLoad2(false, 0);
+            Assert.Equal(N2(177), hidden.E6.Text);
+            Assert.Equal(N2(((500 - 88) / 24.0 - 1) * 100), hidden.lblRecovery.Text);
+
+            var card = Card(second);
+            Field<Button>(card, "btnLoadRecovery").PerformClick();
+            DataGridView history = Field<DataGridView>(card, "dgvRecoveryHistory");
+            Assert.Equal(2, history.Rows.Count);
+            Assert.Equal(N2(((500 - 88) / 24.0 - 1) * 100), N2(Convert.ToDouble(history.Rows[0].Cells["History_Recovery"].Value)));
+        }
+
+        // COSTING-8, COSTING-9: printing stores one snapshot under one Print_ID; HTML writes a page with the figures.
+        [Fact]
+        public void CostCardPrintsItsSnapshotAndWritesHtml()
+        {
+            int pro = Job();
+            var card = Card(pro);
+            using (new DialogWatch())
+            {
+                Field<Button>(card, "btnPrint").PerformClick();
+            }
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblCostCardHeaderPrintData WHERE PRO_ID = @p0 AND BOM_Act = 88", pro)));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblCostCardLabourPrintData l INNER JOIN tblCostCardHeaderPrintData h ON h.Print_ID = l.Print_ID WHERE h.PRO_ID = @p0 AND l.Value = 90", pro)));
+
+            string page = Path.Combine(Application.LocalUserAppDataPath, "CCOutput1.html");
+            File.Delete(page);
+            try
+            {
+                Field<Button>(card, "btnHTML").PerformClick();
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // No browser on the test machine to open the page with.
+            }
+            string html = File.ReadAllText(page);
+            Assert.Contains("PRO ID : " + pro, html);
+            Assert.Contains(">" + N2(178) + "<", html);
+        }
+
+        // REPORTS-1..3, 6: the recovery report of the lines invoiced in a period, from the menu.
+        [Fact]
+        public void RecoveryReportTotalsTheOrdersInvoicedInTheRange()
+        {
+            Job();
+            Grant(1, "frmRecoveryReport", "frmRecoveryReport");
+            var report = Open<frmReporting.frmRecoveryReport>("reportsToolStripMenuItem", "reportsPerformanceToolStripMenuItem", "recoveryToolStripMenuItem");
+            Field<RadioButton>(report, "rbDateRange").Checked = true;
+            // Dates the SQL text reads the same way whether day or month comes first.
+            Field<DateTimePicker>(report, "dtpFrom").Value = new DateTime(2024, 5, 5);
+            Field<DateTimePicker>(report, "dtpTo").Value = new DateTime(2024, 5, 10);
+            using (new DialogWatch())
+            {
+                Field<Button>(report, "button1").PerformClick();
+            }
+            GridView view = Field<GridView>(report, "gridView1");
+            Assert.Equal(1, view.DataRowCount);
+            Assert.Equal(N2(500), Text(report, "txtRecSales"));
+            Assert.Equal(N2(2), Text(report, "txtActLabourTotal"));
+            Assert.Equal(N2(40), Text(report, "txtTotalLabour"));
+            Assert.True(Field<Button>(report, "btnRecoveryPerCustomer").Enabled);
+
+            // REPORTS-6: the mark-up button swaps the marked-up costs for the base ones.
+            Field<Button>(report, "button2").PerformClick();
+            Assert.False(Field<DevExpress.XtraGrid.Columns.GridColumn>(report, "BOM").Visible);
+            Assert.True(Field<DevExpress.XtraGrid.Columns.GridColumn>(report, "BOM_Base").Visible);
+        }
+
+        // REPORTS-1: without L.4.2 the report says so and closes (shown on its own, as above).
+        [Fact]
+        public void RecoveryReportIsRefusedWithoutPermission()
+        {
+            var report = new frmReporting.frmRecoveryReport();
+            using (var watch = new DialogWatch())
+            {
+                report.Show();
+                Pump(300);
+                Assert.Contains("you do not have the correct permissions", string.Join(" ", watch.Closed.Select(d => d.Words)));
+            }
+            Assert.True(report.IsDisposed);
+        }
+
+        // REPORTS-10: the order book needs six future periods, then buckets outstanding value by period.
+        [Fact]
+        public void OrderbookNeedsSixPeriodsThenBucketsTheOutstandingValue()
+        {
+            int alpha = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alpha Metals', 1, 1)");
+            int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID, PO_No) VALUES ('Company', @p0, 'PO-9')", alpha);
+            int sod = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Status, Product_Code, Issue_Level, Unit_Price, Cancelled) VALUES (@p0, 1, 10, 'Pending', 'P1', 'A', 12.5, 0)", so);
+            DateTime start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, Date_Required) VALUES (@p0, 10, 4, @p1)", sod, start.AddMonths(1).AddDays(3));
+
+            var book = Open<frmReporting.frmOrderbook2>("reportsToolStripMenuItem", "orderbookToolStripMenuItem");
+            Field<DateTimePicker>(book, "dtpStartDate").Value = start.AddMonths(-1);
+            Field<DateTimePicker>(book, "dtpEndDate").Value = start.AddMonths(12);
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(book, "btnLoad").PerformClick();
+                Assert.Contains("at least 6 future periods", string.Join(" ", watch.Closed.Select(d => d.Words)));
+            }
+
+            for (int p = 0; p < 12; p++)
+            {
+                Sql("INSERT INTO tblAccountingPeriods (Accounting_Year, Period, Period_Start, Period_End) VALUES (@p0, @p1, @p2, @p3)",
+                    start.Year, p + 1, start.AddMonths(p), start.AddMonths(p + 1).AddDays(-1));
+            }
+            Field<Button>(book, "btnLoad").PerformClick();
+            Assert.Equal(N2(75), Text(book, "txtoNetTotal"));
+            Assert.Equal(N2(75), Text(book, "txtP2"));
+            Assert.Equal(N2(0), Text(book, "txtP1"));
+        }
+
+        // REPORTS-16: payroll details are for executives and administrators only, and list current staff by clock number.
+        [Fact]
+        public void PayrollDetailsAreGatedAndListCurrentStaff()
+        {
+            using (var watch = new DialogWatch())
+            {
+                shell = new frmShell();
+                shell.Show();
+                ((ToolStripMenuItem)shell.MainMenuStrip.Items["reportsToolStripMenuItem"]).DropDownItems["payrollToolStripMenuItem"].PerformClick();
+                Pump(200);
+                Assert.Contains("payroll details", string.Join(" ", watch.Closed.Select(d => d.Words)));
+                Assert.Empty(shell.MdiChildren);
+                shell.Dispose();
+            }
+
+            frmShell.User_ID = Person("Boss", "Executive").ToString();
+            Sql("INSERT INTO tblPersonnel (Forenames, Surname, Clock_No, Tax_Code, Starting_Date_P, Leaver) VALUES ('A', 'Late', 9, '1257L', @p0, 0)", new DateTime(2020, 1, 1));
+            Sql("INSERT INTO tblPersonnel (Forenames, Surname, Clock_No, Tax_Code, Starting_Date_P, Leaver) VALUES ('B', 'Early', 3, 'BR', @p0, 0)", new DateTime(2021, 1, 1));
+            Sql("INSERT INTO tblPersonnel (Forenames, Surname, Clock_No, Tax_Code, Starting_Date_P, Leaver) VALUES ('C', 'Gone', 5, 'BR', @p0, 1)", new DateTime(2019, 1, 1));
+            var payroll = Open<frmReporting.frmPayrollDetails>("reportsToolStripMenuItem", "payrollToolStripMenuItem");
+            GridView view = Field<GridView>(payroll, "gridView1");
+            Assert.Equal(new[] { "1257L", "BR" }, Enumerable.Range(0, view.DataRowCount).Select(i => view.GetDataRow(i)["Tax_Code"].ToString()).OrderBy(t => t));
+        }
+
+        // The Accounting menu's screens of this family open from the shell.
+        [Fact]
+        public void AccountingMenuOpensRemittancesAndWipAudit()
+        {
+            using (new DialogWatch())
+            {
+                Assert.NotNull(Open<frmReporting.frmRemittances>("accountingToolStripMenuItem", "remittancesToolStripMenuItem"));
+                shell.Dispose();
+                Grant(1, "frmWIPAudit", "frmWIPAudit");
+                Assert.NotNull(Open<frmReporting.frmWIPAudit>("accountingToolStripMenuItem", "accountingUtilitiesToolStripMenuItem", "wipAuditToolStripMenuItem"));
+            }
+        }
+    }
+}

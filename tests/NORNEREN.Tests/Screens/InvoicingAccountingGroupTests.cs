@@ -1,0 +1,491 @@
+// Invoicing and accounting screens, opened from the shell's menus (or, for the orphans, as their implied host would)
+// on a company database: INVOICING-7/9/15/16/17 the invoice record (open, delete, authorise, post, print),
+// INVOICING-27/28/30 the view/amend list, INVOICING-38 the invoice search; ACCOUNTING-21/23/24/25 the control-account
+// popups, ACCOUNTING-32/33/35 journal details, ACCOUNTING-36/39/40/41 the trial balance, and the financial-planning
+// loaders (product purchase costs, formula lines).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using Xunit;
+using static NORNEREN.Tests.SystemTestSupport;
+
+namespace NORNEREN.Tests
+{
+    [Collection("Database")]
+    public class InvoicingAccountingGroupTests : IDisposable
+    {
+        private readonly string saved = XpoDefault.ConnectionString;
+        private readonly CultureInfo culture = CultureInfo.CurrentCulture;
+        private string folder;
+        private readonly List<Form> forms = new List<Form>();
+        private frmShell shell;
+        private readonly int alpha;
+
+        // Alpha Metals; VAT 1 = 20%; VAT output control account E500; invoice A (2 x 10.00 on 4000, authorised) and
+        // credit note B (1 x 5.00 on 4000) to Alpha.
+        private readonly int invoiceA;
+        private readonly int creditB;
+
+        public InvoicingAccountingGroupTests(SqlServerFixture server)
+        {
+            NewCompany(server, 1);
+            // The trial balance writes its dates in the short form, which the (British) server reads as day/month.
+            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+            alpha = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alpha Metals', 1, 1)");
+            Sql("INSERT INTO tblVATCodes (No, Rate, Description) VALUES (1, 20, 'Standard')");
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('VAT Output Control Account', 'E500')");
+            invoiceA = Invoice(false, 2, 10, "4000");
+            creditB = Invoice(true, 1, 5, "4000");
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in forms.Where(f => !f.IsDisposed))
+            {
+                form.Dispose();
+            }
+            if (shell != null)
+            {
+                shell.Dispose();
+            }
+            if (folder != null)
+            {
+                Directory.Delete(folder, true);
+            }
+            CultureInfo.CurrentCulture = culture;
+            XpoDefault.ConnectionString = saved;
+        }
+
+        // The reports folder of the setting "Reports Path", holding the named report.
+        private void Report(string name)
+        {
+            folder = Path.Combine(Path.GetTempPath(), "norneren-reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, name), "report");
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Reports Path', @p0)", folder);
+        }
+
+        private int Invoice(bool credit, double qty, double price, string nominal)
+        {
+            int si = Id("INSERT INTO tblSalesInvoiceHeaders (SI_Date, Due_Date, InvoiceTo_Type, InvoiceTo_ID, InvoiceToContact_ID, DeliverTo_Type, DeliverTo_ID, DeliverToContact_ID, "
+                + "SI_Company, Credit_Note, SI_Authorised, Able_To_Print, Cancelled, Carriage_Charged, Carriage_Cost, Posted_To_Sales_Ledger, Private, PO_No, Reference, Currency, Transport_Method, Transmission_Method) "
+                + "VALUES (@p0, @p0, 'Company', @p1, 0, 'Company', @p1, 0, @p1, @p2, 1, 1, 0, 0, 0, 0, 0, 'PO-7', 'REF', 'GBP', '', 'Email')", new DateTime(2024, 5, 10), alpha, credit);
+            Sql("INSERT INTO tblSalesInvoiceDetails (SI_ID, Line_No, Qty, Unit_Price, Net_Price, VAT_Code, VAT_Amount, Gross_Value, Nominal_Code, Product_Code, Description, SOD_ID) "
+                + "VALUES (@p0, 1, @p1, @p2, @p3, 1, @p4, @p5, @p6, 'P1', 'Widget', 0)", si, qty, price, qty * price, qty * price * 0.2, qty * price * 1.2, nominal);
+            return si;
+        }
+
+        private static int Id(string sql, params object[] values)
+        {
+            return Convert.ToInt32(Sql(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", values));
+        }
+
+        private T Open<T>(string menu, string item) where T : Form
+        {
+            shell = new frmShell();
+            shell.Show();
+            ((ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items[menu]).DropDownItems[item]).PerformClick();
+            Pump(300);
+            return (T)shell.MdiChildren.Single();
+        }
+
+        private T Show<T>(T form) where T : Form
+        {
+            forms.Add(form);
+            form.Show();
+            Pump(200);
+            return form;
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static T Field<T>(object screen, string name)
+        {
+            return (T)screen.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(screen);
+        }
+
+        private static string Words(DialogWatch watch)
+        {
+            return string.Join(" // ", watch.Closed.Select(d => d.Words));
+        }
+
+        private static double Number(string sql, params object[] values)
+        {
+            object o = Sql(sql, values);
+            return o == null || o == DBNull.Value ? 0 : Convert.ToDouble(o);
+        }
+
+        // ------------------------------------------------------------------ INVOICING-7 and -16
+
+        [Fact]
+        public void PreviewReprintOpensTheNewestInvoiceAndPostsItToTheLedger()
+        {
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            Assert.Equal("ralvimexViewAmendInvoices", screen.Tag);
+            Assert.Equal(creditB.ToString(), Field<TextBox>(screen, "txtSalesInvoiceNo").Text);
+            Assert.Equal("Alpha Metals", Field<TextBox>(screen, "txtOrganisation").Text);
+            Assert.Equal(5.0, Convert.ToDouble(Field<TextBox>(screen, "txtNetTotal").Text));
+
+            using (new DialogWatch())
+            {
+                Field<Button>(screen, "btnPostToSL").PerformClick();
+                Pump(300);
+            }
+            // A credit note posts with the invoice's own sign: net to the line's nominal, VAT to the control account.
+            Assert.Equal(5.0, Number("SELECT SUM(Value) FROM tblNominalTransactions WHERE Reference = @p0 AND Account_ID = '4000' AND Type = 'SC'", creditB.ToString()));
+            Assert.Equal(1.0, Number("SELECT SUM(Value) FROM tblNominalTransactions WHERE Reference = @p0 AND Account_ID = 'E500'", creditB.ToString()));
+        }
+
+        [Fact]
+        public void PostingRefusesALineWithoutANominalCode()
+        {
+            Sql("UPDATE tblSalesInvoiceDetails SET Nominal_Code = '' WHERE SI_ID = @p0", creditB);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(screen, "btnPostToSL").PerformClick();
+                Pump(300);
+                Assert.Contains("Please enter a Nominal Code for every line item first!", Words(watch));
+            }
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblNominalTransactions"));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-9
+
+        [Theory]
+        [InlineData("Cancel", 1)]
+        [InlineData("OK", 0)]
+        public void DeleteRemovesTheInvoiceAndItsLinesOnlyWhenConfirmed(string answer, int left)
+        {
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            using (var watch = new DialogWatch(w => w.Text == "" && DialogWatch.WordsOf(w).Contains("DELETE") ? answer : null))
+            {
+                screen.deleteCurrentRecord();
+                Assert.Contains("DELETE this Record?", Words(watch));
+            }
+            Assert.Equal(left, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+            Assert.Equal(left, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", creditB)));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", invoiceA)));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-15
+
+        [Fact]
+        public void AuthoriseTogglesWithAHistoryRowAndATbaLinePutsTheInvoiceOnHold()
+        {
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            Button authorise = Field<Button>(screen, "btnAuthorise");
+            Assert.Equal("Unauthorise", authorise.Text);
+            authorise.PerformClick();
+            Assert.False(Convert.ToBoolean(Sql("SELECT SI_Authorised FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+            Assert.Equal("Unauthorised", Sql("SELECT Transaction_Type FROM tblAuthorisationTransactions WHERE Authorised_Object_ID = @p0", creditB));
+            Assert.Equal("Authorise", authorise.Text);
+
+            Sql("UPDATE tblSalesInvoiceDetails SET TBA = 1 WHERE SI_ID = @p0", creditB);
+            screen.moveFirst();
+            screen.moveLast();
+            using (var watch = new DialogWatch())
+            {
+                authorise.PerformClick();
+                Assert.Contains("Invoice has TBA set on a line!", Words(watch));
+            }
+            Assert.False(Convert.ToBoolean(Sql("SELECT SI_Authorised FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+            Assert.True(Convert.ToBoolean(Sql("SELECT Invoice_On_Hold FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-17
+
+        [Fact]
+        public void PrintingShowsTheCreditNoteReportAndRecordsItAsPrintedWhenConfirmed()
+        {
+            Report("CrystalReportCreditNote.rpt");
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            using (var watch = new DialogWatch(w => w is frmYesNo ? "Yes" : null))
+            {
+                screen.printInvoice();
+                Assert.Contains("CrystalReportCreditNote.rpt", Words(watch));
+                Assert.Contains("{tblSalesInvoiceHeaders.SI_ID} = " + creditB, Words(watch));
+            }
+            Assert.True(Convert.ToBoolean(Sql("SELECT Invoice_Printed FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+            Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblTransmissionTransactions WHERE Transmission_Object_ID = @p0", creditB));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-27 and -31
+
+        [Fact]
+        public void ViewAmendListsInvoicesAndTakesCreditNotesOffTheTotals()
+        {
+            var screen = Open<frmInvoicingViewAmendSalesInvoices>("invoicingToolStripMenuItem", "viewAmendSalesInvoicesToolStripMenuItem");
+            Field<CheckBox>(screen, "cbDateRange").Checked = false;
+            Field<Button>(screen, "btnRefreshFilter").PerformClick();
+            DataGridView grid = Field<DataGridView>(screen, "dgvSalesInvoice");
+            Assert.Equal(new[] { invoiceA, creditB }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["SI_ID"].Value)).ToArray());
+            Assert.Equal("Alpha Metals", grid.Rows[0].Cells["Customer_Name"].Value);
+            Assert.Equal((20.0 - 5.0).ToString("N2"), Field<TextBox>(screen, "txtNetTotal").Text);
+            Assert.Equal((24.0 - 6.0).ToString("N2"), Field<TextBox>(screen, "txtGrossTotal").Text);
+        }
+
+        // ------------------------------------------------------------------ INVOICING-28 and -30
+
+        [Fact]
+        public void ViewAmendAuthorisesAndPostsOnlyTheTickedInvoices()
+        {
+            Sql("UPDATE tblSalesInvoiceHeaders SET SI_Authorised = 0");
+            var screen = Open<frmInvoicingViewAmendSalesInvoices>("invoicingToolStripMenuItem", "viewAmendSalesInvoicesToolStripMenuItem");
+            DataGridView grid = Field<DataGridView>(screen, "dgvSalesInvoice");
+            Field<CheckBox>(screen, "cbDateRange").Checked = false;
+            Field<RadioButton>(screen, "rbUnauthorised").Checked = true;
+            Field<Button>(screen, "btnRefreshFilter").PerformClick();
+            Assert.Equal(2, grid.Rows.Count);
+            grid.Rows[0].Cells["S"].Value = true;
+            using (new DialogWatch(w => w is frmYesNo ? "Yes" : null))
+            {
+                Field<Button>(screen, "btnAuthorise").PerformClick();
+            }
+            Assert.Equal(new[] { creditB }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["SI_ID"].Value)).ToArray());
+            Assert.True(Convert.ToBoolean(Sql("SELECT SI_Authorised FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", invoiceA)));
+
+            // Only authorised invoices already printed or e-mailed wait for posting.
+            Sql("INSERT INTO tblTransmissionTransactions (Transmission_Object, Transmission_Object_ID, Transaction_Type) VALUES ('SalesInvoice', @p0, 'Printed')", invoiceA);
+            Field<RadioButton>(screen, "rbNotPSL").Checked = true;
+            Field<Button>(screen, "btnRefreshFilter").PerformClick();
+            Assert.Equal(invoiceA, Convert.ToInt32(grid.Rows.Cast<DataGridViewRow>().Single().Cells["SI_ID"].Value));
+            grid.Rows[0].Cells["S"].Value = true;
+            using (new DialogWatch(w => w is frmYesNo ? "Yes" : null))
+            {
+                Field<Button>(screen, "btnPostSL").PerformClick();
+            }
+            Assert.Equal(-20.0, Number("SELECT SUM(Value) FROM tblNominalTransactions WHERE Reference = @p0 AND Account_ID = '4000' AND Type = 'SI'", invoiceA.ToString()));
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString()));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-38
+
+        [Fact]
+        public void InvoiceSearchListsNewestFirstAndReturnsTheDoubleClickedInvoice()
+        {
+            var search = Show(new frmSearchRalvimexSalesInvoices());
+            Assert.Equal(creditB.ToString(), search.salesInvoice_ID);
+            DataGridView grid = Field<DataGridView>(search, "dgvQuotes");
+            int row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["SI_ID"].Value.ToString() == invoiceA.ToString()).Index;
+            CallOn(search, "dgvContacts_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, row));
+            Assert.Equal(invoiceA.ToString(), search.salesInvoice_ID);
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-36..41
+
+        // Accounts 1100 (balance sheet, opening 30) and 4000 (P&L); postings: 1100 +50 before the period, in the period
+        // 1100 +120 and 4000 -100 and -20, and an ignored 1100 +999.
+        private frmAccounting.ucTrialBalance TrialBalance()
+        {
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description, Type, Account_Type, Opening_Balance) VALUES ('1100', 'Debtors', 'CA', 'B', 30), ('4000', 'Sales', 'SA', 'P', 0)");
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type) VALUES ('1100', @p0, 50, 'X1', 'JV'), ('1100', @p1, 120, 'X2', 'JV'), "
+                + "('4000', @p1, -100, 'X2', 'JV'), ('4000', @p1, -20, 'X3', 'JV')", new DateTime(2024, 3, 1), new DateTime(2024, 5, 2));
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type, Ignore) VALUES ('1100', @p0, 999, 'X4', 'JV', 1)", new DateTime(2024, 5, 2));
+            Form host = Open<Form>("accountingToolStripMenuItem", "trialBalanceToolStripMenuItem");
+            var tb = host.Controls.OfType<frmAccounting.ucTrialBalance>().Single();
+            var ps = Field<Common_Code.ucPeriodSelector>(tb, "ps");
+            ps.rbDateRange.Checked = true;
+            ps.dtpFrom.Value = new DateTime(2024, 4, 1);
+            ps.dtpTo.Value = new DateTime(2024, 5, 31);
+            ps.btnUpdate.PerformClick();
+            return tb;
+        }
+
+        private static DataGridViewRow Account(DataGridView grid, string id)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["nNominal_ID"].Value.ToString() == id);
+        }
+
+        [Fact]
+        public void TrialBalanceSplitsOpeningMovementsAndClosingPerAccount()
+        {
+            var tb = TrialBalance();
+            DataGridView grid = Field<DataGridView>(tb, "dgvNominalAccounts");
+            DataGridViewRow debtors = Account(grid, "1100");
+            Assert.Equal(80.0, Convert.ToDouble(debtors.Cells["Debit_Opening_Balance"].Value));
+            Assert.Equal(120.0, Convert.ToDouble(debtors.Cells["Debit_Movements"].Value));
+            Assert.Equal(200.0, Convert.ToDouble(debtors.Cells["Debit_Closing_Balance"].Value));
+            DataGridViewRow sales = Account(grid, "4000");
+            Assert.Equal(120.0, Convert.ToDouble(sales.Cells["Credit_Movements"].Value));
+            Assert.Equal(120.0, Convert.ToDouble(sales.Cells["Credit_Closing_Balance"].Value));
+            Assert.Equal(120.0.ToString("N2"), Field<TextBox>(tb, "txtDebitMovementsTotal").Text);
+            Assert.Equal(0.0.ToString("N2"), Field<TextBox>(tb, "txtMovementsDifference").Text);
+        }
+
+        [Fact]
+        public void TrialBalanceDrillsIntoMovementsAndTheLedger()
+        {
+            var tb = TrialBalance();
+            DataGridView grid = Field<DataGridView>(tb, "dgvNominalAccounts");
+            using (var watch = new DialogWatch())
+            {
+                CallOn(tb, "dgvNominalAccounts_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["Credit_Movements"].Index, Account(grid, "4000").Index));
+                CallOn(tb, "dgvNominalAccounts_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["nNominal_ID"].Index, Account(grid, "1100").Index));
+                Assert.Contains("Total: 120.00", watch.Closed[0].Words);
+                Assert.Contains("Opening balance: " + 80.0.ToString("N2"), watch.Closed[1].Words);
+            }
+        }
+
+        [Fact]
+        public void TrialBalanceCreatesAYearEndFileOfTheAccountsWithBalances()
+        {
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description, Type, Account_Type, Opening_Balance) VALUES ('9999', 'Unused', 'CA', 'B', 0)");
+            var tb = TrialBalance();
+            using (var watch = new DialogWatch(w => w.Text == "Accounting - Year End Files" ? "Create New File" : "No"))
+            {
+                Field<Button>(tb, "btnCreateYearEndFile").PerformClick();
+                Assert.Contains("Year End File created, open it now?", Words(watch));
+            }
+            Assert.Equal(new DateTime(2024, 4, 1), Convert.ToDateTime(Sql("SELECT Start_Date FROM tblYearEndFileHeaders")));
+            Assert.Equal(200.0, Number("SELECT Closing_Balance FROM tblYearEndFileDetails WHERE Nominal_Code = '1100'"));
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblYearEndFileDetails WHERE Nominal_Code = '9999'"));
+        }
+
+        [Fact]
+        public void TrialBalancePrintSavesTheRowsUnderOnePrintIdForTheReport()
+        {
+            Report("CrystalReportTrialBalance.rpt");
+            var tb = TrialBalance();
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(tb, "btnPrintDetails").PerformClick();
+                Assert.Contains("CrystalReportTrialBalance.rpt", Words(watch));
+            }
+            Assert.Equal(1.0, Number("SELECT COUNT(DISTINCT Print_ID) FROM tblPrintDataTrialBalanceReport"));
+            Assert.Equal(200.0, Number("SELECT Debit_Closing_Balance FROM tblPrintDataTrialBalanceReport WHERE Account_ID = '1100'"));
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-21..26
+
+        [Fact]
+        public void CreditNotesPopupSplitsVatAndOpensTheRelatedPostings()
+        {
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type, Company_Contact_Personnel, Company_Contact_Personnel_ID, Checked) VALUES "
+                + "('E410', @p0, 120, 'CN1', 'SC', 'Company', @p1, 0), ('E500', @p0, -20, 'CN1', 'SC', 'Company', @p1, 0), ('4000', @p0, 77, 'CN1', 'SI', 'Company', @p1, 0)",
+                new DateTime(2024, 5, 3), alpha);
+            var popup = Show(new frmAccounting.frmControlAccountsCreditNotesPopup(false) { fromDate = "01/05/2024", toDate = "31/05/2024 23:59:59" });
+            DataGridView grid = Field<DataGridView>(popup, "dataGridView1");
+            Assert.Equal("Alpha Metals", grid.Rows[0].Cells["Customer"].Value);
+            Assert.Equal(20.0, Convert.ToDouble(grid.Rows[0].Cells["VAT"].Value));
+            Assert.Equal(100.0, Convert.ToDouble(grid.Rows[0].Cells["Net"].Value));
+            using (var watch = new DialogWatch())
+            {
+                CallOn(popup, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["Net"].Index, 0));
+                Assert.Contains("Total: 77.00", Words(watch));
+            }
+        }
+
+        [Fact]
+        public void CreditNoteTickIsSavedAndTheTotalTickFollowsEveryRow()
+        {
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type, Company_Contact_Personnel, Company_Contact_Personnel_ID, Checked) VALUES "
+                + "('F410', @p0, -60, 'PC1', 'PC', 'Company', @p1, 0), ('F410', @p0, -30, 'PC2', 'PC', 'Company', @p1, 1)", new DateTime(2024, 5, 3), alpha);
+            var popup = Show(new frmAccounting.frmControlAccountsCreditNotesPopup(true) { fromDate = "01/05/2024", toDate = "31/05/2024 23:59:59" });
+            DataGridView grid = Field<DataGridView>(popup, "dataGridView1");
+            DataGridView totals = Field<DataGridView>(popup, "dataGridView2");
+            Assert.Equal(90.0, Convert.ToDouble(totals.Rows[0].Cells["Gross_Total"].Value));
+            Assert.False((bool)totals.Rows[0].Cells["Checked_Total"].Value);
+            int row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Invoice"].Value.ToString() == "PC1").Index;
+            grid.Rows[row].Cells["Checked"].Value = "True";
+            CallOn(popup, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["Checked"].Index, row));
+            Assert.True(Convert.ToBoolean(Sql("SELECT Checked FROM tblNominalTransactions WHERE Reference = 'PC1'")));
+            Assert.True((bool)totals.Rows[0].Cells["Checked_Total"].Value);
+        }
+
+        [Fact]
+        public void AdjustmentsPopupListsTheLedgerAdjustmentsOfThePeriodWithTheirNames()
+        {
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type, Company_Contact_Personnel, Company_Contact_Personnel_ID) VALUES "
+                + "('E410', @p0, 15, 'ADJ1', 'SA', 'Company', @p1), ('E410', @p2, 25, 'ADJ2', 'SA', 'Company', @p1), ('F410', @p0, 35, 'ADJ3', 'PA', 'Company', @p1)",
+                new DateTime(2024, 5, 3), alpha, new DateTime(2024, 6, 3));
+            var popup = Show(new frmAccounting.frmControlAccountsAdjustmentsPopup(false) { fromDate = "01/05/2024", toDate = "31/05/2024 23:59:59" });
+            DataGridView grid = Field<DataGridView>(popup, "dataGridView1");
+            DataGridViewRow only = grid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow);
+            Assert.Contains("ADJ1", only.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+            Assert.Contains("Alpha Metals", only.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-32..35
+
+        [Fact]
+        public void JournalDetailsSplitDebitsAndCreditsAndRefuseToCloseUnbalanced()
+        {
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type, Original_Line_No) VALUES ('1100', @p0, 40, 'JV9', 'JV', 1), ('4000', @p0, -30, 'JV9', 'JV', 2)",
+                new DateTime(2024, 5, 3));
+            var screen = Show(new frmAccounting.frmJournalPostingDetails("JV9", "03/05/2024"));
+            Assert.Equal(40.0.ToString("N2"), Field<TextBox>(screen, "txtTotalDebit").Text);
+            Assert.Equal(30.0.ToString("N2"), Field<TextBox>(screen, "txtTotalCredit").Text);
+            using (var watch = new DialogWatch())
+            {
+                screen.Close();
+                Assert.Contains("Please balance the records", Words(watch));
+            }
+            Assert.False(screen.IsDisposed);
+
+            // A credit typed on the second line is saved as a negative value and balances the journal.
+            DataGridView grid = Field<DataGridView>(screen, "dataGridView1");
+            grid.CurrentCell = grid.Rows[1].Cells["Credits"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "40";
+            grid.EndEdit();
+            Assert.Equal(-40.0, Number("SELECT Value FROM tblNominalTransactions WHERE Reference = 'JV9' AND Account_ID = '4000'"));
+            Assert.Equal(40.0.ToString("N2"), Field<TextBox>(screen, "txtTotalCredit").Text);
+            screen.Close();
+            Assert.True(screen.IsDisposed);
+        }
+
+        // ------------------------------------------------------------------ financial-planning loaders
+
+        [Fact]
+        public void FormulaLinesReadOtherLinesAndAccountsAndAMissingLineCountsAsNothing()
+        {
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type) VALUES ('1100', @p0, 10, 'F1', 'JV'), ('1100', @p1, 500, 'F2', 'JV')",
+                new DateTime(2024, 5, 3), new DateTime(2024, 7, 3));
+            var period = new frmAccounting.fmFinacialPlanning.Models.PeriodValues { Period = 3, tabValues = new Dictionary<string, double>() };
+            var lines = new List<frmAccounting.fmFinacialPlanning.Models.TemplateDetails>
+            {
+                new frmAccounting.fmFinacialPlanning.Models.TemplateDetails { Line_No = 1, Formula = "x", periodColumnValues = new[] { new frmAccounting.fmFinacialPlanning.Models.PeriodColumnValues { PeriodName = "3", Value = 7.5 } } }
+            };
+            double value = frmAccounting.fmFinacialPlanning.FormulaValueComputer.GetValueFromFormulaForPeriod("#1# * 2 + #9# + '1100'",
+                new DateTime(2024, 5, 1), new DateTime(2024, 5, 31), period, lines, Session.DefaultSession);
+            Assert.Equal(25.0, value);
+        }
+
+        [Fact]
+        public void PurchaseCostsOfAProductAreEstimatedFromItsMainBomStages()
+        {
+            Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Work_Center_ID, Cost_Price, Req_Product_Qty, Set_Batch_Cost, Alternative) VALUES "
+                + "('PK1', 10, 'BOM', 2.5, 4, 30, 0), ('PK1', 10, 'BOM', 99, 1, 0, 1), ('PK2', 20, 'SCM', 1, 1, 0, 0)");
+            object loader = New("NORNEREN.frmAccounting.fmFinacialPlanning.PurchaseCostsDataLoading");
+            var periods = Array.CreateInstance(Type("NORNEREN.frmAccounting.fmFinacialPlanning.Models.PeriodValues"), 1);
+            object period = New("NORNEREN.frmAccounting.fmFinacialPlanning.Models.PeriodValues");
+            period.GetType().GetProperty("Period").SetValue(period, 7);
+            periods.SetValue(period, 0);
+            loader.GetType().GetProperty("periodValues").SetValue(loader, periods);
+            DataTable purchases = (DataTable)loader.GetType().GetProperty("dtPurchases").GetValue(loader);
+            purchases.Columns.Add("7", typeof(double));
+            CallOn(loader, "Load", "PK1", 10.0);
+            DataRow row = purchases.Rows.Cast<DataRow>().Single();
+            Assert.Equal(130.0, (double)row["Value"]);
+            Assert.Equal(130.0, (double)row["7"]);
+            Assert.Equal("- Not Yet Raised -", row["Supplier_Name"]);
+        }
+    }
+}

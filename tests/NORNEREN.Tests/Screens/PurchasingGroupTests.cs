@@ -1,0 +1,506 @@
+// Purchasing › Place / Receive / Cost and Received - Not Invoiced, opened from the shell behind the login on a
+// company database: PURCHASING-1/3 open and pick an order (tabs by E.1.1-E.1.3), 2 new order, 4 go to PO,
+// 10 a new line, 13 set dates, 14 authorise, 16 acknowledge, 25 copy lines, 29 assets, 40 close, 33 receive (delivery note, link,
+// stock), 34 non-goods receipt, 36 supplier non-conformance, 37/38 cost and post the invoice, 42/45 the
+// received-not-invoiced list.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using Xunit;
+using static NORNEREN.Tests.SystemTestSupport;
+
+namespace NORNEREN.Tests
+{
+    [Collection("Database")]
+    public class PurchasingGroupTests : IDisposable
+    {
+        private readonly string saved = XpoDefault.ConnectionString;
+        private readonly frmShell shell;
+        private readonly int admin;
+        private readonly int po;
+        private readonly int barLine;
+        private readonly int barDelivery;
+
+        public PurchasingGroupTests(SqlServerFixture server)
+        {
+            NewCompany(server);
+            admin = Person("Petra", "Buyer", true);
+            foreach (string tab in new[] { "tpPlace", "tpReceive", "tpCost" })
+            {
+                Grant(tab, "frmPurchasingPlaceReceiveCost");
+            }
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description) VALUES ('5000', 'Materials'), ('5100', 'Carriage'), ('2200', 'VAT Input'), ('2100', 'Purchase Ledger')");
+            Sql("INSERT INTO tblVATCodes (No, Rate, Description) VALUES (1, 20, 'Standard')");
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('VAT Input Control Account', '2200'), ('Purchase Ledger Control Account', '2100')");
+            int supplier = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Full_Name, Default_Nominal_Purchase_ID, Default_Vat_Code, Currency) VALUES ('Acme Steel', 'Acme Steel Ltd', '5000', 1, 'GBP'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Amount_In_Stock) VALUES ('BAR+A', 'BAR', 'A', 'Bar 20mm', 0)");
+            po = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderHeaders (Company_No, Purchase_Order_Date, Date_Required, Currency, Conversion_Rate, Supplier_Reference, Purchase_Order_On_Hold, PO_Authorised, Private) "
+                + "VALUES (@p0, '2024-05-01', '2024-05-10', 'GBP', 1, 'Q-77', 0, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)", supplier));
+            barLine = Line(1, "BAR", "Bar 20mm", 10, 2.5, "5000", false);
+            Line(2, "", "Carriage", 1, 15, "5100", true);
+            barDelivery = Convert.ToInt32(Sql("SELECT ID FROM tblPurchaseOrderRequiredDeliveries WHERE POD_ID = @p0", barLine));
+            Sql("INSERT INTO tblStockTransactions (Date, Product_Key, Qty, Qty_Used, Sending_Object_ID, Sending_Object_Type, Sending_Object_Parent_ID, Transaction_Type, State) "
+                + "VALUES ('2024-05-10', 'BAR+A', 10, 0, @p0, 'PurchaseOrderRequiredDelivery', @p1, 'SIT', 'On Order')", barDelivery, po);
+            shell = new frmShell();
+            shell.Show();
+            using (new DialogWatch())
+            {
+                shell.openAfterLogin(new Session { ConnectionString = XpoDefault.ConnectionString }.GetObjectByKey<Database_Objects.tblPersonnel>(admin));
+            }
+        }
+
+        public void Dispose()
+        {
+            using (new DialogWatch())
+            {
+                shell.Dispose();
+            }
+            XpoDefault.ConnectionString = saved;
+        }
+
+        private int Line(int itemNo, string product, string description, double qty, double price, string nominal, bool ngr)
+        {
+            int id = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Product_ID, Issue_Level, Non_Stock_Part_Description, Order_Qty, Base_Price, Unit_Price, Discount_Rate, VAT_Code, Nominal_ID, Non_Goods_Received, UOM_Length, Invoice_Qty, Recieved_Qty) "
+                + "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p6, 0, 1, @p7, @p8, 1, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)", po, itemNo, product, product == "" ? "" : "A", description, qty, price, nominal, ngr));
+            Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries (POD_ID, Date_Required, Qty, NL_ID, Can_Supply) VALUES (@p0, '2024-05-10', @p1, @p2, 1)", id, qty, nominal);
+            return id;
+        }
+
+        private void Grant(string name, string map)
+        {
+            int permission = Convert.ToInt32(Sql("INSERT INTO tblPermissions (Object_Name, Object_Map, Global_Value) VALUES (@p0, @p1, 'D'); SELECT CAST(SCOPE_IDENTITY() AS int)", name, map));
+            Sql("INSERT INTO tblPersonnelPermissions (Permission_ID, Personnel_ID, Permission_Value) VALUES (@p0, @p1, 'E')", permission, admin);
+        }
+
+        // Purchasing › Place / Receive / Cost, then Search... picking the order.
+        private Form OpenOrder()
+        {
+            using (new DialogWatch())
+            {
+                MenuItem("purchasingPlaceReceiveCostToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+            }
+            Form screen = shell.MdiChildren.Single();
+            screen.WindowState = FormWindowState.Maximized;
+            Click(screen, "btnSearchForm", f => f is frmSearchPurchaseOrders ? "Select" : null);
+            Pump(() => Text(screen, "txtNo") == po.ToString());
+            return screen;
+        }
+
+        private ToolStripMenuItem MenuItem(string name)
+        {
+            return (ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items["purchasingToolStripMenuItem"]).DropDownItems[name];
+        }
+
+        private static void Pump(Func<bool> done, int milliseconds = 4000)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Application.DoEvents();
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static string Text(Form screen, string control)
+        {
+            return Field<Control>(screen, control).Text;
+        }
+
+        private static DataRow Row(Form screen, int itemNo)
+        {
+            return Field<DataTable>(screen, "dtLineItems").Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["Item_No"]) == itemNo);
+        }
+
+        // Presses a button of the screen while answering its dialogs: answer names the button to press in each.
+        private static DialogWatch Click(Form screen, string button, Func<Form, string> answer)
+        {
+            DialogWatch watch = new DialogWatch(answer);
+            Field<Button>(screen, button).PerformClick();
+            Pump(() => false, 300);
+            watch.Dispose();
+            return watch;
+        }
+
+        // Presses a button of the screen while a dialog of the given type is answered: its text boxes are filled and
+        // the button pressed; if it is still open after that (its own check refused), Cancel. Message boxes are
+        // closed, their words kept. The presses are posted, so that a message box the dialog raises can be closed.
+        private static List<string> Answer(Form screen, string screenButton, string type, string button, params string[] boxValues)
+        {
+            return Answer(screen, screenButton, type, button, f =>
+            {
+                for (int i = 0; i + 1 < boxValues.Length; i += 2)
+                {
+                    Field<TextBox>(f, boxValues[i]).Text = boxValues[i + 1];
+                }
+            });
+        }
+
+        private static List<string> Answer(Form screen, string screenButton, string type, string button, Action<Form> fill)
+        {
+            List<string> words = new List<string>();
+            List<Form> answered = new List<Form>();
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(w => w.Modal && !w.IsDisposed).ToList())
+                    {
+                        if (f.GetType().Name != type)
+                        {
+                            words.Add(DialogWatch.WordsOf(f));
+                            f.Close();
+                            continue;
+                        }
+                        if (f.OwnedForms.Any(o => o.Visible))
+                        {
+                            continue;
+                        }
+                        string press = answered.Contains(f) ? "Cancel" : button;
+                        if (!answered.Contains(f))
+                        {
+                            answered.Add(f);
+                            fill(f);
+                        }
+                        Button target = f.Controls.Find("btn" + press.Replace(" ", ""), true).OfType<Button>().FirstOrDefault();
+                        f.BeginInvoke((Action)(() => target.PerformClick()));
+                    }
+                };
+                timer.Start();
+                Field<Button>(screen, screenButton).PerformClick();
+                Pump(() => false, 300);
+            }
+            return words;
+        }
+
+        private static void Shot(Form form, string name)
+        {
+            Rectangle area = Rectangle.Intersect(form.RectangleToScreen(form.ClientRectangle), Screen.PrimaryScreen.Bounds);
+            using (Bitmap bitmap = new Bitmap(area.Width, area.Height))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.CopyFromScreen(area.Location, Point.Empty, area.Size);
+                }
+                bitmap.Save("/tmp/Purchasing-" + name + ".png", ImageFormat.Png);
+            }
+        }
+
+        // PURCHASING-1, PURCHASING-3
+        [Fact]
+        public void SearchLoadsTheOrderWithItsLinesTotalsAndTheTabsTheUserMaySee()
+        {
+            Form screen = OpenOrder();
+            Shot(shell, "place");
+
+            Assert.Equal("Q-77", Text(screen, "txtSupplierRef"));
+            Assert.StartsWith("Acme Steel Ltd", Text(screen, "txtSupplierAddress"));
+            Assert.Equal(25.0, Convert.ToDouble(Row(screen, 1)["Line_Total"]));
+            Assert.Equal(40.0, double.Parse(Text(screen, "txtNetTotal")));
+            Assert.Equal(48.0, double.Parse(Text(screen, "txtGrossTotal")));
+            Assert.Equal(new[] { "tpPlace", "tpReceive", "tpCost" }, Field<TabControl>(screen, "tcPlaceReceiveCost").TabPages.Cast<TabPage>().Select(t => t.Name));
+        }
+
+        [Fact]
+        public void ATabTheUserMayNotSeeIsRemoved()
+        {
+            Sql("UPDATE tblPersonnelPermissions SET Permission_Value = 'D' WHERE Permission_ID = (SELECT Permission_ID FROM tblPermissions WHERE Object_Name = 'tpCost')");
+            Form screen = OpenOrder();
+            Assert.Equal(new[] { "tpPlace", "tpReceive" }, Field<TabControl>(screen, "tcPlaceReceiveCost").TabPages.Cast<TabPage>().Select(t => t.Name));
+        }
+
+        // PURCHASING-14: on hold is refused; taken off hold, the order is authorised and the record written.
+        [Fact]
+        public void AuthoriseRefusesAnOrderOnHoldAndAuthorisesItOnceTakenOff()
+        {
+            Form screen = OpenOrder();
+            Field<CheckBox>(screen, "cbOnHold").Checked = true;
+            DialogWatch refused = Click(screen, "btnAuthorise", f => null);
+            Assert.Contains(refused.Closed, s => s.Words.Contains("taken off Hold"));
+            Assert.False(Convert.ToBoolean(Sql("SELECT PO_Authorised FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po)));
+
+            Field<CheckBox>(screen, "cbOnHold").Checked = false;
+            Click(screen, "btnAuthorise", f => null);
+            Assert.True(Convert.ToBoolean(Sql("SELECT PO_Authorised FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po)));
+            Assert.Equal("Authorised", Sql("SELECT Transaction_Type FROM tblAuthorisationTransactions WHERE Authorised_Object = 'PurchaseOrder' AND Authorised_Object_ID = @p0", po));
+            Assert.Equal("Unauthorise", Text(screen, "btnAuthorise"));
+        }
+
+        // PURCHASING-33: without a delivery note number nothing is booked; with one, the note is linked to the
+        // required delivery and the on-order stock becomes actual stock.
+        [Fact]
+        public void ReceivingBooksTheDeliveryNoteAndTurnsOnOrderStockIntoStock()
+        {
+            Form screen = OpenOrder();
+            Field<TabControl>(screen, "tcPlaceReceiveCost").SelectedIndex = 1;
+            Pump(() => false, 200);
+            Row(screen, 1)["Selected"] = true;
+            Row(screen, 1)["Sel_Qty"] = 4.0;
+
+            List<string> noNote = Answer(screen, "btnReceiveSelected", "frmPurchasingDeliveryNoteDetailsPopup", "Book In", "txtDeliveryNoteNo", "");
+            Assert.Contains(noNote, w => w.Contains("Delivery Note No"));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDeliveryNoteDetails")));
+
+            Row(screen, 1)["Selected"] = true;
+            Row(screen, 1)["Sel_Qty"] = 4.0;
+            Answer(screen, "btnReceiveSelected", "frmPurchasingDeliveryNoteDetailsPopup", "Book In", "txtDeliveryNoteNo", "DN-501");
+            Assert.Equal(4.0, Convert.ToDouble(Sql("SELECT Qty_Received FROM tblPurchaseOrderDeliveryNoteDetails WHERE POD_ID = @p0 AND Delivery_Note_No = 'DN-501'", barLine)));
+            Assert.Equal(barDelivery, Convert.ToInt32(Sql("SELECT RequieredDelivery FROM tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails")));
+            Assert.Equal(4.0, Convert.ToDouble(Sql("SELECT SUM(Qty) FROM tblStockTransactions WHERE Product_Key = 'BAR+A' AND State = 'Actual'")));
+            Assert.Equal(6.0, Convert.ToDouble(Sql("SELECT SUM(Qty) FROM tblStockTransactions WHERE Product_Key = 'BAR+A' AND State = 'On Order'")));
+            Assert.Equal(4.0, Convert.ToDouble(Row(screen, 1)["Received_Qty"]));
+            Shot(shell, "receive");
+        }
+
+        // PURCHASING-37, PURCHASING-38, PURCHASING-42
+        [Fact]
+        public void PostingTheInvoiceWritesBalancedPostingsAndTakesTheLineOffTheNotInvoicedList()
+        {
+            Sql("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (POD_ID, Qty_Received, Delivery_Note_No, Date_Received, Invoiced) VALUES (@p0, 4, 'DN-9', @p1, 0)", barLine, DateTime.Today);
+            Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) VALUES (1, @p0)", barDelivery);
+            Sql("UPDATE tblPurchaseOrderDetails SET Invoice_Unit_Price = 2.4 WHERE Detail_ID = @p0", barLine);
+
+            using (new DialogWatch())
+            {
+                MenuItem("receivedNotInvoicedToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+            }
+            Form list = shell.MdiChildren.Single();
+            Field<Button>(list, "btnLoad").PerformClick();
+            Assert.Equal("10.00", Text(list, "txtNetTotal"));
+            list.Close();
+
+            Form screen = OpenOrder();
+            Field<TabControl>(screen, "tcPlaceReceiveCost").SelectedIndex = 2;
+            Pump(() => false, 200);
+            Field<Button>(screen, "btncSelectAll").PerformClick();
+            Assert.Equal(4.0, Convert.ToDouble(Row(screen, 1)["Sel_Qty"]));
+            Assert.Equal(9.6, Convert.ToDouble(Row(screen, 1)["Sel_Net"]), 4);
+            Shot(shell, "cost");
+
+            List<string> noRef = Answer(screen, "btnPost", "frmPurchasingCostingPopup", "Post", "txtReference", "");
+            Assert.Contains(noRef, w => w.Contains("reference"));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblNominalTransactions")));
+
+            Field<Button>(screen, "btncSelectAll").PerformClick();
+            Answer(screen, "btnPost", "frmPurchasingCostingPopup", "Post", "txtReference", "INV-88");
+            Assert.Equal(9.6, Convert.ToDouble(Sql("SELECT Value FROM tblNominalTransactions WHERE Account_ID = '5000' AND Type = 'PI' AND Reference = 'INV-88'")), 4);
+            Assert.Equal(1.92, Convert.ToDouble(Sql("SELECT Value FROM tblNominalTransactions WHERE Account_ID = '2200'")), 4);
+            Assert.Equal(-11.52, Convert.ToDouble(Sql("SELECT Value FROM tblNominalTransactions WHERE Account_ID = '2100'")), 4);
+            Assert.Equal(4.0, Convert.ToDouble(Sql("SELECT Invoice_Qty FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine)));
+            Assert.True(Convert.ToBoolean(Sql("SELECT Invoiced FROM tblPurchaseOrderDeliveryNoteDetails WHERE ID = 1")));
+        }
+
+        // PURCHASING-2: a new order is stored at once, on hold, due the set number of days ahead.
+        [Fact]
+        public void ANewOrderIsSavedOnHoldWithTheDefaultRequiredDate()
+        {
+            Sql("INSERT INTO tblGlobalSettings (Setting, IntValue) VALUES ('Default Purchase Order Required Delivery Date Advance', 7)");
+            Form screen = OpenOrder();
+            using (new DialogWatch())
+            {
+                CallOn(screen, "startNewRecord");
+            }
+            int newPO = int.Parse(Text(screen, "txtNo"));
+            Assert.NotEqual(po, newPO);
+            Assert.True(Convert.ToBoolean(Sql("SELECT Purchase_Order_On_Hold FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", newPO)));
+            Assert.Equal(DateTime.Today.AddDays(7), Convert.ToDateTime(Sql("SELECT Date_Required FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", newPO)));
+            Assert.Equal(0, Field<DataTable>(screen, "dtLineItems").Rows.Count);
+        }
+
+        // PURCHASING-10: a new line takes the supplier's nominal and VAT code, quantity 1, "Each" and the next item
+        // number; closing its editor stores it.
+        [Fact]
+        public void ANewLineTakesTheSuppliersDefaultsAndIsStoredWhenEdited()
+        {
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            using (new DialogWatch())
+            {
+                view.AddNewRow();
+                Pump(() => false, 200);
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Description");
+                view.SetFocusedRowCellValue(view.FocusedColumn, "Saw blade");
+                CallOn(screen, "gridView1_HiddenEditor", view, EventArgs.Empty);
+            }
+            Assert.Equal(3, Convert.ToInt32(Sql("SELECT Item_No FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Non_Stock_Part_Description = 'Saw blade'", po)));
+            Assert.Equal("5000", Sql("SELECT Nominal_ID FROM tblPurchaseOrderDetails WHERE Non_Stock_Part_Description = 'Saw blade'"));
+            Assert.Equal("Each", Sql("SELECT Order_UOM FROM tblPurchaseOrderDetails WHERE Non_Stock_Part_Description = 'Saw blade'"));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT VAT_Code FROM tblPurchaseOrderDetails WHERE Non_Stock_Part_Description = 'Saw blade'")));
+        }
+
+        // PURCHASING-34: a non-goods line is received by its NGR note against its required delivery; a goods line
+        // ticked with it is left alone.
+        [Fact]
+        public void NonGoodsReceiptBooksAnNgrNoteForTheNonGoodsLineOnly()
+        {
+            Form screen = OpenOrder();
+            Field<TabControl>(screen, "tcPlaceReceiveCost").SelectedIndex = 1;
+            Pump(() => false, 200);
+            foreach (int item in new[] { 1, 2 })
+            {
+                Row(screen, item)["Selected"] = true;
+                Row(screen, item)["Sel_Qty"] = 1.0;
+            }
+            Click(screen, "btnReceiveNGR", f => null);
+            Assert.Equal("NGR/" + po + "/Q-77", Sql("SELECT Delivery_Note_No FROM tblPurchaseOrderDeliveryNoteDetails"));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDeliveryNoteDetails")));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails")));
+            Assert.Equal(1.0, Convert.ToDouble(Row(screen, 2)["Received_Qty"]));
+        }
+
+        // PURCHASING-25: selected lines are copied to the end of the same order; answering No copies nothing.
+        [Fact]
+        public void CopyLinesHereAddsTheSelectedLinesAfterTheLastItem()
+        {
+            Form screen = OpenOrder();
+            Row(screen, 1)["Selected"] = true;
+            Click(screen, "btnCopyLineToSameOrder", f => "No");
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDetails WHERE PO_ID = @p0", po)));
+
+            Row(screen, 1)["Selected"] = true;
+            Click(screen, "btnCopyLineToSameOrder", f => "Yes");
+            Assert.Equal("BAR", Sql("SELECT Product_ID FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 3", po));
+            Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT Order_Qty FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 3", po)));
+            Assert.Equal(3, Field<DataTable>(screen, "dtLineItems").Rows.Count);
+        }
+
+        // PURCHASING-16: ticking Acknowledged stamps who and when and marks every delivery as able to supply.
+        [Fact]
+        public void AcknowledgingStampsTheOrderAndMarksTheDeliveriesSuppliable()
+        {
+            Sql("UPDATE tblPurchaseOrderRequiredDeliveries SET Can_Supply = 0");
+            Form screen = OpenOrder();
+            CheckBox acknowledged = Field<CheckBox>(screen, "cbAcknowledged");
+            acknowledged.Checked = true;
+            CallOn(screen, "cbAcknowledged_MouseClick", acknowledged, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+            Assert.True(Convert.ToBoolean(Sql("SELECT Acknowledged FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po)));
+            Assert.Contains("Petra", Convert.ToString(Sql("SELECT Acknowledged_By FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po)));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries WHERE Can_Supply = 0")));
+        }
+
+        // PURCHASING-36: with no line ticked nothing is raised; a ticked line with a rejected quantity raises an SNC,
+        // books the rejection back out and opens the SNC.
+        [Fact]
+        public void RaisingAnSncRecordsTheRejectedQuantityAndOpensIt()
+        {
+            Sql("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (POD_ID, Qty_Received, Delivery_Note_No, Date_Received) VALUES (@p0, 4, 'DN-1', '2024-05-10')", barLine);
+            Form screen = OpenOrder();
+            Field<TabControl>(screen, "tcPlaceReceiveCost").SelectedIndex = 1;
+            Pump(() => false, 200);
+            DialogWatch none = Click(screen, "button2", f => null);
+            Assert.Contains(none.Closed, c => c.Words.Contains("No Lines Selected"));
+
+            Row(screen, 1)["Selected"] = true;
+            Row(screen, 1)["Sel_Qty"] = 1.0;
+            Click(screen, "button2", f => null);
+            int snc = Convert.ToInt32(Sql("SELECT SNC_ID FROM tblSupplierNonConformanceHeaders WHERE PO_ID = @p0", po));
+            Assert.Equal(1.0, Convert.ToDouble(Sql("SELECT Qty_Rejected FROM tblSupplierNonConformanceDetails WHERE SNC_ID = @p0 AND POD_ID = @p1", snc, barLine)));
+            Assert.Equal(-1.0, Convert.ToDouble(Sql("SELECT Qty_Received FROM tblPurchaseOrderDeliveryNoteDetails WHERE Delivery_Note_No = @p0", "SNC-" + snc)));
+            Assert.Contains(shell.MdiChildren, f => f.GetType().Name == "frmSupplierNonConformances" && f.Text.EndsWith(snc.ToString()));
+            Assert.Equal(3.0, Convert.ToDouble(Row(screen, 1)["Received_Qty"]));
+        }
+
+        // PURCHASING-45: double-clicking an order number on the received-not-invoiced list opens that order.
+        [Fact]
+        public void DoubleClickingTheOrderNumberOpensTheOrder()
+        {
+            Sql("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (POD_ID, Qty_Received, Delivery_Note_No, Date_Received, Invoiced) VALUES (@p0, 4, 'DN-9', @p1, 0)", barLine, DateTime.Today);
+            Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) VALUES (1, @p0)", barDelivery);
+            using (new DialogWatch())
+            {
+                MenuItem("receivedNotInvoicedToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+                Form list = shell.MdiChildren.Single();
+                Field<Button>(list, "btnLoad").PerformClick();
+                DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(list, "gridView1");
+                view.FocusedRowHandle = 0;
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(list, "PO_ID");
+                CallOn(list, "gridView1_DoubleClick", view, EventArgs.Empty);
+                Pump(() => shell.MdiChildren.Length == 2 && Text(shell.MdiChildren.First(f => f != list), "txtNo") == po.ToString());
+            }
+            Assert.Equal(po.ToString(), Text(shell.MdiChildren.Single(f => f is frmPurchasingPlaceReceiveCost), "txtNo"));
+        }
+
+        // PURCHASING-4: Go To PO loads the order typed in; an unknown number is reported and nothing changes.
+        [Fact]
+        public void GoToPoLoadsTheTypedOrderAndReportsAnUnknownOne()
+        {
+            Form screen = OpenOrder();
+            int other = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderHeaders (Company_No, Purchase_Order_Date, Date_Required, Supplier_Reference, Private) VALUES (0, '2024-06-01', '2024-06-08', 'Q-78', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Func<Form, string> type(string number) => f =>
+            {
+                if (f.GetType().Name != "frmSimpleTextInput")
+                {
+                    return null;
+                }
+                Field<TextBox>(f, "txtText").Text = number;
+                return "OK";
+            };
+            DialogWatch unknown = Click(screen, "btnGotoPO", type("999"));
+            Assert.Contains(unknown.Closed, c => c.Words.Contains("PO does not exist"));
+            Assert.Equal(po.ToString(), Text(screen, "txtNo"));
+
+            Click(screen, "btnGotoPO", type(other.ToString()));
+            Assert.Equal(other.ToString(), Text(screen, "txtNo"));
+            Assert.Equal("Q-78", Text(screen, "txtSupplierRef"));
+        }
+
+        // PURCHASING-13: "Yes" moves every required delivery (and the line's on-order stock) to the header's date;
+        // Cancel changes nothing.
+        [Fact]
+        public void SetDateOnAllLinesMovesTheDeliveriesAndTheirOnOrderStock()
+        {
+            Form screen = OpenOrder();
+            Field<DateTimePicker>(screen, "dtpDateReqd").Value = new DateTime(2024, 6, 3);
+            Click(screen, "btnSetDateReqd", f => "Cancel");
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries WHERE Date_Required = '2024-06-03'")));
+
+            Click(screen, "btnSetDateReqd", f => "Yes");
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries WHERE Date_Required = '2024-06-03'")));
+            Assert.Equal(new DateTime(2024, 6, 3), Convert.ToDateTime(Sql("SELECT Date FROM tblStockTransactions WHERE Product_Key = 'BAR+A' AND State = 'On Order'")));
+        }
+
+        // PURCHASING-29: a selected line becomes the next fixed asset and the line is linked to it.
+        [Fact]
+        public void CreateAssetsMakesTheNextFixedAssetFromASelectedLine()
+        {
+            Sql("INSERT INTO tblFixedAssets (No, Description, Fixed_Asset) VALUES (41, 'Lathe', 1)");
+            Form screen = OpenOrder();
+            Row(screen, 2)["Selected"] = true;
+            Click(screen, "btnCreateAssets", f => "OK");
+            int asset = Convert.ToInt32(Sql("SELECT Asset_ID FROM tblFixedAssets WHERE No = 42 AND Description = 'Carriage'"));
+            Assert.Equal(asset, Convert.ToInt32(Sql("SELECT Related_To_Asset_ID FROM tblPurchaseOrderDetails WHERE Item_No = 2 AND PO_ID = @p0", po)));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT Related_To_Asset_ID FROM tblPurchaseOrderDetails WHERE Item_No = 1 AND PO_ID = @p0", po)));
+        }
+
+        // PURCHASING-40: closing the screen saves a pending header edit.
+        [Fact]
+        public void ClosingTheScreenSavesAPendingEdit()
+        {
+            Form screen = OpenOrder();
+            Field<TextBox>(screen, "txtSupplierRef").Text = "Q-99";
+            using (new DialogWatch())
+            {
+                screen.Close();
+                Pump(() => false, 200);
+            }
+            Assert.Equal("Q-99", Sql("SELECT Supplier_Reference FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po));
+            Assert.Empty(shell.MdiChildren);
+        }
+    }
+}

@@ -1,0 +1,394 @@
+// Stock › Products (frmProducts) opened from the shell behind the login on a company database: STOCK-1..5 open,
+// search, step and save; STOCK-10 manufacture tab; STOCK-12 combi grid; STOCK-18/19 clone and change code;
+// STOCK-21 adjust stock; STOCK-22 produce stock; STOCK-24/25 the stock-transaction grid; STOCK-29 all routings.
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using Xunit;
+using static NORNEREN.Tests.SystemTestSupport;
+
+namespace NORNEREN.Tests
+{
+    [Collection("Database")]
+    public class StockGroupTests : IDisposable
+    {
+        private readonly string saved = XpoDefault.ConnectionString;
+        private frmShell shell;
+
+        public StockGroupTests(SqlServerFixture server)
+        {
+            NewCompany(server);
+            int admin = Person("Stella", "Stores", true);
+            Sql("UPDATE tblPersonnel SET Logon_Name = 'stella' WHERE Personnel_ID = @p0", admin);
+            // P1 is bought in and has 10 in stock; P2 is made in house from one P1 on a milling stage.
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Product_Type, Amount_In_Stock, Internal_Manufacture, Economic_Manufacture_Qty) VALUES "
+                + "('P1+A', 'P1', 'A', 'Bar 20mm', 'Raw Material', 10, 0, 0), ('P2+A', 'P2', 'A', 'Shaft', 'Assembly', 0, 1, 5)");
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Sort_Code, Description, Hourly_Rate, Currently_Available) VALUES ('MILL', '01', 'Milling', 40, 1), ('BOM', '02', 'Materials', 0, 1)");
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) VALUES ('P2+A', 1, 'MILL', 'Mill flats', 0, 30, 6, 40, 0)");
+            Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty, Cost_Price, Alternative) VALUES ('P2+A', 2, 'BOM', 'P1', 'A', 1, 3, 0)");
+            Sql("INSERT INTO tblStockTransactions (Date, Product_Key, Qty, Qty_Used, Sending_Object_ID, Sending_Object_Type, Sending_Object_Parent_ID, Transaction_Type, State, Notes) "
+                + "VALUES (@p0, 'P1+A', 10, 0, 7, 'PurchaseOrder', 3, 'SIT', 'Actual', 'Delivered')", new DateTime(2024, 3, 1));
+            shell = new frmShell();
+            shell.Show();
+            using (new DialogWatch())
+            {
+                shell.openAfterLogin(new Session { ConnectionString = XpoDefault.ConnectionString }.GetObjectByKey<Database_Objects.tblPersonnel>(admin));
+            }
+        }
+
+        public void Dispose()
+        {
+            shell.Dispose();
+            XpoDefault.ConnectionString = saved;
+        }
+
+        // Stock › Products; the search that opens first picks the first product of the list (P1).
+        private Form OpenProducts()
+        {
+            using (new DialogWatch(f => f is frmSearchRalvimexProducts ? "Select" : null))
+            {
+                ((ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items["stockToolStripMenuItem"]).DropDownItems["productsToolStripMenuItem"]).PerformClick();
+                Pump(() => Field<TextBox>(shell.MdiChildren.Single(), "txtProductCode").Text == "P1");
+            }
+            return shell.MdiChildren.Single();
+        }
+
+        private static void Pump(Func<bool> done, int milliseconds = 4000)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done() && clock.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Application.DoEvents();
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static string Text(Form screen, string control)
+        {
+            return Field<Control>(screen, control).Text;
+        }
+
+        // Presses a button of the screen while answering its dialogs: answer sets the dialog's boxes and names the button.
+        private static DialogWatch Click(Form screen, string button, Func<Form, string> answer)
+        {
+            DialogWatch watch = new DialogWatch(answer);
+            Button pressed = Field<Button>(screen, button);
+            for (Control parent = pressed.Parent; parent != null; parent = parent.Parent)
+            {
+                if (parent is TabPage page)
+                {
+                    ((TabControl)page.Parent).SelectedTab = page;
+                }
+            }
+            Pump(() => false, 100);
+            pressed.PerformClick();
+            Pump(() => false, 300);
+            watch.Dispose();
+            return watch;
+        }
+
+        private static Func<Form, string> Fill(string type, string button, params string[] boxValues)
+        {
+            return f =>
+            {
+                if (f.GetType().Name != type)
+                {
+                    return null;
+                }
+                for (int i = 0; i + 1 < boxValues.Length; i += 2)
+                {
+                    Field<TextBox>(f, boxValues[i]).Text = boxValues[i + 1];
+                }
+                return button;
+            };
+        }
+
+        // What the user sees of the screen, copied from the display (Mono draws MDI children there).
+        private static void Shot(Form screen, string name)
+        {
+            Rectangle area = Rectangle.Intersect(screen.RectangleToScreen(screen.ClientRectangle), Screen.PrimaryScreen.Bounds);
+            using (Bitmap bitmap = new Bitmap(Math.Max(area.Width, 1), Math.Max(area.Height, 1)))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.CopyFromScreen(area.Location, Point.Empty, area.Size);
+                }
+                bitmap.Save("/tmp/Stock-" + name + ".png", ImageFormat.Png);
+            }
+        }
+
+        // STOCK-1, STOCK-2, STOCK-3
+
+        [Fact]
+        public void ProductsOpensTheChosenProductWithItsStockAndStepsThroughTheList()
+        {
+            Form screen = OpenProducts();
+            Assert.Equal("Stock - Products - P1 - Bar 20mm", screen.Text);
+            Shot(screen, "details");
+            Assert.Equal("Raw Material", Text(screen, "cmbProductType"));
+            Assert.Equal(10.ToString("N2"), Text(screen, "txtStockTotal"));
+            DataGridView transactions = Field<DataGridView>(screen, "dgvStockTransactions");
+            Assert.Equal("PurchaseOrder", transactions.Rows[0].Cells["Sending_Object_Type"].Value);
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpStockInfo");
+            Pump(() => false, 200);
+            Shot(screen, "stock-info");
+
+            CallOn(screen, "moveNext");
+            Assert.Equal("P2", Text(screen, "txtProductCode"));
+            CallOn(screen, "moveNext");
+            Assert.Equal("P2", Text(screen, "txtProductCode"));
+            CallOn(screen, "moveFirst");
+            Assert.Equal("P1", Text(screen, "txtProductCode"));
+        }
+
+        // STOCK-4, STOCK-5
+
+        [Fact]
+        public void ANewProductIsSavedUnderCodeAndIssueButNotWithoutACode()
+        {
+            Form screen = OpenProducts();
+            CallOn(screen, "startNewRecord");
+            Assert.Equal("NEW", Text(screen, "txtProductCode"));
+            Field<TextBox>(screen, "txtProductCode").Text = "P9";
+            Field<TextBox>(screen, "txtIssueNo").Text = "B";
+            Field<TextBox>(screen, "txtFullDescription").Text = "Bracket";
+            Field<TextBox>(screen, "txtEOQ").Text = "25";
+            CallOn(screen, "saveRecord");
+            Assert.Equal(25.0, Convert.ToDouble(Sql("SELECT Economic_Order_Qty FROM tblProducts WHERE Product_Key = 'P9+B' AND Full_Description = 'Bracket'")));
+
+            CallOn(screen, "startNewRecord");
+            Field<TextBox>(screen, "txtProductCode").Text = "";
+            Field<TextBox>(screen, "txtFullDescription").Text = "No code";
+            using (DialogWatch watch = new DialogWatch())
+            {
+                CallOn(screen, "saveRecord");
+                Assert.Contains(watch.Closed, s => s.Words.Contains("Fields in Yellow are required"));
+            }
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts WHERE Full_Description = 'No code'")));
+        }
+
+        // STOCK-10, STOCK-12
+
+        [Fact]
+        public void InternalManufactureShowsTheManufactureTabWithRoutingAndMaterials()
+        {
+            Form screen = OpenProducts();
+            TabControl tabs = Field<TabControl>(screen, "tabControl1");
+            TabPage manufacture = Field<TabPage>(screen, "tpManufactureProcess");
+            Assert.DoesNotContain(manufacture, tabs.TabPages.Cast<TabPage>());
+            CallOn(screen, "loadRecord", "P2+A");
+            Assert.Contains(manufacture, tabs.TabPages.Cast<TabPage>());
+            DataTable combi = Field<DataTable>(screen, "dtCombi");
+            Assert.Equal(new[] { "BOM P1", "MILL " }, combi.Rows.Cast<DataRow>().Select(r => r["Work_Centre"] + " " + r["Req_Product_Code"]).OrderBy(w => w).ToArray());
+            tabs.SelectedTab = manufacture;
+            Pump(() => false, 300);
+            Shot(screen, "manufacture");
+            Field<CheckBox>(screen, "cbInternalManufacture").Checked = false;
+            Assert.DoesNotContain(manufacture, tabs.TabPages.Cast<TabPage>());
+        }
+
+        // STOCK-13, STOCK-31
+
+        [Fact]
+        public void StagesWithAlternativesAreFlaggedAndTheStageOpensItsAlternativeMaterials()
+        {
+            Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty, Cost_Price, Alternative) VALUES ('P2+A', 2, 'BOM', 'P7', 'A', 2, 4, 1)");
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Alternative) VALUES ('P2+A', 1, 'MILL', 'Mill on the other machine', 1)");
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            DataTable combi = Field<DataTable>(screen, "dtCombi");
+            Assert.All(combi.Rows.Cast<DataRow>(), r => Assert.True((bool)r["AE"]));
+
+            var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
+            Pump(() => false, 200);
+            grid.FocusedRowHandle = grid.GetRowHandle(combi.Rows.IndexOf(combi.Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "BOM")));
+            grid.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "combiStage");
+            int alternatives = -1;
+            using (DialogWatch watch = new DialogWatch(f =>
+            {
+                alternatives = Field<DataGridView>(f, "dgvProductBOM").Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
+                return null;
+            }))
+            {
+                CallOn(screen, "gridView1_DoubleClick", grid, EventArgs.Empty);
+                Assert.Contains(watch.Closed, w => w.Window.GetType().Name == "frmProductAlternativeBOMs");
+            }
+            Assert.Equal(1, alternatives);
+        }
+
+        // STOCK-21
+
+        [Fact]
+        public void AdjustingStockWritesAnAdjustmentAndRefusesANonNumber()
+        {
+            Form screen = OpenProducts();
+            using (Form adjust = (Form)New("NORNEREN.frmStock.frmAdjustStock", "P1+A", 10.0))
+            using (DialogWatch refused = new DialogWatch())
+            {
+                Field<TextBox>(adjust, "txtNewStock").Text = "lots";
+                CallOn(adjust, "btnSave_Click", null, EventArgs.Empty);
+                Assert.Contains(refused.Closed, s => s.Words.Contains("as a number"));
+            }
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions WHERE Transaction_Type LIKE 'ADJ%'")));
+
+            Click(screen, "btnAdjustStock", Fill("frmAdjustStock", "Save", "txtNewStock", "7", "txtNotes", "Stock count"));
+            Assert.Equal(3.0, Convert.ToDouble(Sql("SELECT Qty FROM tblStockTransactions WHERE Transaction_Type = 'ADJ-' AND Notes LIKE 'Stock count%'")));
+            Assert.Equal(7.0, Convert.ToDouble(Sql("SELECT Amount_In_Stock FROM tblProducts WHERE Product_Key = 'P1+A'")));
+            Assert.Equal(7.ToString("N2"), Text(screen, "txtStockTotal"));
+        }
+
+        // STOCK-11, STOCK-23
+
+        [Fact]
+        public void TheAllocatedQtyAndTheTopLevelCheckAreStampedOnTheProduct()
+        {
+            Form screen = OpenProducts();
+            Click(screen, "button1", f => { ((TextBox)f.GetType().GetField("txtText").GetValue(f)).Text = "6"; return "OK"; });
+            Assert.Equal(6, Convert.ToInt32(Sql("SELECT Amount_Allocated FROM tblProducts WHERE Product_Key = 'P1+A'")));
+            Click(screen, "button1", f => "Cancel");
+            Assert.Equal(6, Convert.ToInt32(Sql("SELECT Amount_Allocated FROM tblProducts WHERE Product_Key = 'P1+A'")));
+
+            CheckBox check = Field<CheckBox>(screen, "cbTLAChecked");
+            check.Checked = true;
+            CallOn(screen, "cbTLAChecked_Click", check, EventArgs.Empty);
+            Assert.Equal(frmShell.User_ID, Convert.ToString(Sql("SELECT TLA_Checked_By FROM tblProducts WHERE Product_Key = 'P1+A' AND TLA_Checked = 1")));
+            check.Checked = false;
+            CallOn(screen, "cbTLAChecked_Click", check, EventArgs.Empty);
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT TLA_Checked_By FROM tblProducts WHERE Product_Key = 'P1+A' AND TLA_Checked = 0")));
+        }
+
+        // STOCK-22
+
+        [Fact]
+        public void ProducingStockRaisesAStockBuildOrderOnlyForInternalManufacture()
+        {
+            Form screen = OpenProducts();
+            DialogWatch bought = Click(screen, "btnRaiseProductionOrder", f => null);
+            Assert.Contains(bought.Closed, s => s.Words.Contains("not of type 'Internal Manufacture'"));
+
+            CallOn(screen, "loadRecord", "P2+A");
+            Click(screen, "btnRaiseProductionOrder", Fill("frmProduceStock", "Raise Production Order", "txtQty", "8"));
+            int pro = Convert.ToInt32(Sql("SELECT PRO_ID FROM tblProductionOrderHeaders WHERE Product_Code = 'P2' AND Stock_Build = 1 AND Man_Qty = 8"));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = @p0 AND Work_Center_ID = 'MILL'", pro)));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = @p0 AND Req_Product_Code = 'P1'", pro)));
+            DataGridView transactions = Field<DataGridView>(screen, "dgvStockTransactions");
+            Assert.Equal("WIP", transactions.Rows[0].Cells["State"].Value);
+            Assert.Equal(pro, Convert.ToInt32(transactions.Rows[0].Cells["Sending_Object_ID"].Value));
+        }
+
+        // STOCK-18, STOCK-20
+
+        [Fact]
+        public void CloningCopiesTheProductWithItsLinesAndRefusesATakenCode()
+        {
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            using (Form clone = (Form)New("NORNEREN.frmStock.frmProductsCloneToProductCode"))
+            using (DialogWatch taken = new DialogWatch())
+            {
+                Field<TextBox>(clone, "txtProductCode").Text = "P1";
+                Field<TextBox>(clone, "txtIssueLevel").Text = "A";
+                CallOn(clone, "btnOK_Click", null, EventArgs.Empty);
+                Assert.Contains(taken.Closed, s => s.Words.Contains("already exists"));
+                Assert.Equal("", clone.GetType().GetField("productCode").GetValue(clone));
+            }
+
+            Click(screen, "btnClone", Fill("frmProductsCloneToProductCode", "OK", "txtProductCode", "P3", "txtIssueLevel", "A"));
+            Assert.Equal("P2", Sql("SELECT Original_Product_Code FROM tblProducts WHERE Product_Key = 'P3+A'"));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductRoutings WHERE Product_ID = 'P3+A' AND Work_Center_ID = 'MILL'")));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductsBOMs WHERE Product_ID = 'P3+A' AND Req_Product_Code = 'P1'")));
+
+            CallOn(screen, "loadRecord", "P3+A");
+            Field<Button>(screen, "btnViewOriginalProduct").PerformClick();
+            Assert.Equal("P2", Text(screen, "txtProductCode"));
+        }
+
+        // STOCK-19
+
+        [Fact]
+        public void ChangingTheProductCodeNeedsEnablingAndRenamesItsRecords()
+        {
+            Form screen = OpenProducts();
+            DialogWatch locked = Click(screen, "btnChangeProductCode", f => null);
+            Assert.Contains(locked.Closed, s => s.Words.Contains("enable product code changing"));
+
+            Field<Button>(screen, "btnChangeProductCode").ContextMenuStrip.Items["enabledChangeProductCodesButtonToolStripMenuItem"].PerformClick();
+            Click(screen, "btnChangeProductCode", Fill("frmProductsCloneToProductCode", "OK", "txtProductCode", "P1X"));
+            Assert.Equal("P1X", Text(screen, "txtProductCode"));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = 'P1+A'")));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions WHERE Product_Key = 'P1X+A'")));
+        }
+
+        // STOCK-24, STOCK-25
+
+        [Fact]
+        public void TheStockTransactionGridEditsNotesShowsAllocationsAndDeletesRows()
+        {
+            int sod = Convert.ToInt32(Sql("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Product_Code, Issue_Level) VALUES (41, 1, 4, 'P1', 'A'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int delivery = Convert.ToInt32(Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty) VALUES (@p0, 4); SELECT CAST(SCOPE_IDENTITY() AS int)", sod));
+            Sql("INSERT INTO tblStockTransactions_tblAllocationObjects (Object_ID, Object_Table_Name, Qty, Transaction_ID) SELECT @p0, 'tblSalesOrderRequiredDeliveries', 4, Transaction_ID FROM tblStockTransactions", delivery);
+            Form screen = OpenProducts();
+            DataGridView transactions = Field<DataGridView>(screen, "dgvStockTransactions");
+            Assert.Equal(4.0, Convert.ToDouble(transactions.Rows[0].Cells["Transaction_Allocations"].Value));
+
+            using (new DialogWatch(Fill("frmEditStockTransactionNotes", "Save", "txtNotes", "Checked by QA")))
+            {
+                transactions.CurrentCell = transactions.Rows[0].Cells["Notes2"];
+                CallOn(screen, "dgvStockTransactions_CellDoubleClick", transactions, new DataGridViewCellEventArgs(transactions.Columns["Notes2"].Index, 0));
+            }
+            Assert.Equal("Checked by QA", Sql("SELECT Notes FROM tblStockTransactions"));
+            Assert.Equal("Checked by QA", Field<DataGridView>(screen, "dgvStockTransactions").Rows[0].Cells["Notes2"].Value);
+
+            using (DialogWatch watch = new DialogWatch())
+            {
+                CallOn(screen, "dgvStockTransactions_CellDoubleClick", transactions, new DataGridViewCellEventArgs(transactions.Columns["Transaction_Allocations"].Index, 0));
+                Assert.Contains(watch.Closed, s => s.Window.GetType().Name == "frmAllocationDetails" && s.Words.Contains("Total Allocated: " + 4.ToString("N2")));
+            }
+
+            transactions.Rows[0].Selected = true;
+            using (new DialogWatch(f => "OK"))
+            {
+                transactions.ContextMenuStrip.Items["deleteSelectedRowsToolStripMenuItem"].PerformClick();
+            }
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions")));
+            Assert.Empty(Field<DataGridView>(screen, "dgvStockTransactions").Rows.Cast<DataGridViewRow>());
+        }
+
+        // STOCK-29
+
+        [Fact]
+        public void AllRoutingsForTheProductCodeListProductAndOrderRoutings()
+        {
+            Sql("INSERT INTO tblProductionOrderHeaders (Product_Code, Issue_Level, Man_Qty) VALUES ('P2', 'A', 3)");
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description) SELECT PRO_ID, 1, 'MILL', 'Mill on order' FROM tblProductionOrderHeaders");
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            string[] sources = null;
+            using (DialogWatch watch = new DialogWatch(f =>
+            {
+                DataTable rows = (DataTable)Field<DataGridView>(f, "dgvRoutings").DataSource;
+                sources = rows.Rows.Cast<DataRow>().Select(r => r["Source"] + " " + r["Description"]).ToArray();
+                return null;
+            }))
+            {
+                Field<DataGridView>(screen, "dgvStockTransactions").ContextMenuStrip.Items["viewAllRoutingsForProductCodeToolStripMenuItem"].PerformClick();
+                Assert.Contains(watch.Closed, s => s.Window.Text == "Planning - All Routings For P2");
+            }
+            Assert.Equal(new[] { "Production Order Mill on order", "Product Mill flats" }, sources);
+        }
+    }
+}
