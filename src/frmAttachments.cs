@@ -167,7 +167,7 @@ namespace NORNEREN
 					{
 						tblAttachments2.Attachment_File = array;
 					}
-					string[] array2 = text.Split('\\');
+					string[] array2 = text.Split('\\', '/');
 					tblAttachments2.Attachment_Filename = array2[array2.Length - 1];
 					tblAttachments2.Attachment_Size = Convert.ToInt32(num);
 					tblAttachments2.Date_Added = DateTime.Now;
@@ -312,7 +312,7 @@ namespace NORNEREN
 				{
 					tblAttachments2.Attachment_File = array;
 				}
-				string[] array2 = file.Split('\\');
+				string[] array2 = file.Split('\\', '/');
 				tblAttachments2.Attachment_Filename = array2[array2.Length - 1];
 				tblAttachments2.Attachment_Size = Convert.ToInt32(num);
 				tblAttachments2.Date_Added = DateTime.Now;

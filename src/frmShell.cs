@@ -52,7 +52,7 @@ namespace NORNEREN
         public frmShell()
         {
             InitializeComponent();
-            // The menu items of the screens that come into the build with the area files (frmShell.<Area>.cs).
+            // The menu items of each area's screens (frmShell.<Area>.cs) and the record commands (frmShell.Records.cs).
             addQuotingMenuItems();
             addSellingMenuItems();
             addStockMenuItems();
@@ -61,6 +61,7 @@ namespace NORNEREN
             addCostingReportsMenuItems();
             addInvoicingAccountingMenuItems();
             addDirectoryOtherMenuItems();
+            addRecordCommands();
             moduleMenus = new[] { directoryToolStripMenuItem, mailToolStripMenuItem, quotingToolStripMenuItem, sellingToolStripMenuItem,
                 purchasingToolStripMenuItem, planningToolStripMenuItem, stockToolStripMenuItem, costingToolStripMenuItem, invoicingToolStripMenuItem,
                 qualityToolStripMenuItem, accountingToolStripMenuItem, reportsToolStripMenuItem, bespokeToolStripMenuItem };
@@ -82,6 +83,7 @@ namespace NORNEREN
         partial void addCostingReportsMenuItems();
         partial void addInvoicingAccountingMenuItems();
         partial void addDirectoryOtherMenuItems();
+        partial void addRecordCommands();
 
         private void frmShell_Load(object sender, EventArgs e)
         {
@@ -261,7 +263,17 @@ namespace NORNEREN
                     ToolTipText = notification.Detail,
                     Tag = notification.Id
                 };
-                item.Click += (sender, e) => { Notifications.MarkRead(notification.Id, userId); refreshNotifications(); };
+                item.Click += (sender, e) =>
+                {
+                    Notifications.MarkRead(notification.Id, userId);
+                    refreshNotifications();
+                    // What the notification is about opens, or its action runs.
+                    NotificationTargets.Target target = NotificationTargets.For(notification);
+                    if (target != null && target.Open != null)
+                        openScreen(target.Open());
+                    else if (target != null && target.Do != null)
+                        target.Do();
+                };
                 notificationsToolStripMenuItem.DropDownItems.Add(item);
             }
             if (notificationsToolStripMenuItem.DropDownItems.Count == 0)

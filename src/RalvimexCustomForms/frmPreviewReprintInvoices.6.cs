@@ -450,7 +450,7 @@ namespace NORNEREN.RalvimexCustomForms {
                     newCCDetails.SI_ID = currentSalesInvoiceHeader.SI_ID;
                     newCCDetails.Save();
                     txtCCNo.Text = newCCDetails.CC_ID.ToString();
-                    frmInvoicing.frmSalesInvoiceCCDetails ccForm = new frmInvoicing.frmSalesInvoiceCCDetails(Convert.ToInt32(existingCCID));
+                    frmInvoicing.frmSalesInvoiceCCDetails ccForm = new frmInvoicing.frmSalesInvoiceCCDetails(newCCDetails.CC_ID);
                     ccForm.MdiParent = this.MdiParent;
                     ccForm.Height = this.Height - 180;
                     ccForm.Width = this.Width - 80;
@@ -464,7 +464,7 @@ namespace NORNEREN.RalvimexCustomForms {
                 newCCDetails.SI_ID = currentSalesInvoiceHeader.SI_ID;
                 newCCDetails.Save();
                 txtCCNo.Text = newCCDetails.CC_ID.ToString();
-                frmInvoicing.frmSalesInvoiceCCDetails ccForm = new frmInvoicing.frmSalesInvoiceCCDetails(Convert.ToInt32(existingCCID));
+                frmInvoicing.frmSalesInvoiceCCDetails ccForm = new frmInvoicing.frmSalesInvoiceCCDetails(newCCDetails.CC_ID);
                 ccForm.MdiParent = this.MdiParent;
                 ccForm.Height = this.Height - 180;
                 ccForm.Width = this.Width - 80;

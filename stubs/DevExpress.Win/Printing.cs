@@ -100,7 +100,8 @@ namespace DevExpress.XtraPrinting
             document = BuildDocument();
             document.DefaultPageSettings.Landscape = Landscape;
             document.DefaultPageSettings.Margins = Margins;
-            foreach (PaperSize size in document.PrinterSettings.PaperSizes)
+            // Without an installed printer there are no paper sizes to choose from (the preview still shows).
+            foreach (PaperSize size in document.PrinterSettings.IsValid ? document.PrinterSettings.PaperSizes : new PrinterSettings.PaperSizeCollection(new PaperSize[0]))
             {
                 if (size.Kind == PaperKind)
                 {

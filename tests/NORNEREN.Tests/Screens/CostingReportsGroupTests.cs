@@ -1,5 +1,5 @@
 // The cost card and the reports of the Costing and Reports areas, on a company database:
-// COSTING-1..4, 8, 9 (frmCostCard), REPORTS-1..7 (recovery), REPORTS-10, 12 (orderbook), REPORTS-16 (payroll),
+// COSTING-1..4, 6..9 (frmCostCard), REPORTS-1..8 (recovery), REPORTS-10..15 (orderbook), REPORTS-16, 17 (payroll),
 // and the Accounting menu's WIP audit and remittances screens.
 using System;
 using System.Data;
@@ -109,7 +109,8 @@ namespace NORNEREN.Tests
             int po = Id("INSERT INTO tblPurchaseOrderHeaders (Company_No) VALUES (@p0)", alpha);
             int pod = Id("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Unit_Price, Invoice_Qty, Nominal_ID, Non_Stock_Part_Description) VALUES (@p0, 1, 4, 20, 'E100', 'Bar stock')", po);
             Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries (POD_ID, PRO_ID, Works_Order_No, Routing_Stage, Qty, Qty_Received) VALUES (@p0, @p1, @p1, 2, 20, 20)", pod, pro);
-            int si = Id("INSERT INTO tblSalesInvoiceHeaders (SI_Date, SO_ID, Credit_Note) VALUES (@p0, @p1, 0)", new DateTime(2024, 5, 10), so);
+            int si = Id("INSERT INTO tblSalesInvoiceHeaders (SI_Date, SO_ID, Credit_Note, InvoiceTo_Type, InvoiceTo_ID, InvoiceToContact_ID, DeliverTo_Type, DeliverTo_ID, DeliverToContact_ID, Currency, Transport_Method, Transmission_Method) "
+                + "VALUES (@p0, @p1, 0, 'Company', @p2, 0, 'Company', @p2, 0, 'GBP', '', 'Email')", new DateTime(2024, 5, 10), so, alpha);
             Sql("INSERT INTO tblSalesInvoiceDetails (SI_ID, SOD_ID, Line_No, Qty, Unit_Price, Net_Price, Nominal_Code, VAT_Code, Notes) VALUES (@p0, @p1, 1, 10, 50, 500, 'S100', 1, 'Sent')", si, sod);
             Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, SI_Line_No, Date_Required) VALUES (@p0, 10, 10, @p1, 1, @p2)", sod, si, new DateTime(2024, 5, 1));
             return pro;
@@ -225,6 +226,31 @@ namespace NORNEREN.Tests
             Assert.Contains(">" + N2(178) + "<", html);
         }
 
+        private static void CellDoubleClick(DataGridView grid, int row)
+        {
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, row) });
+            Pump(500);
+        }
+
+        // COSTING-6, COSTING-7: a bought-in cost line opens its purchase order, an invoice line its invoice.
+        [Fact]
+        public void CostCardOpensThePurchaseOrderAndTheInvoiceOfALine()
+        {
+            int pro = Job();
+            int po = Convert.ToInt32(Sql("SELECT MAX(PO_ID) FROM tblPurchaseOrderHeaders"));
+            int si = Convert.ToInt32(Sql("SELECT MAX(SI_ID) FROM tblSalesInvoiceHeaders"));
+            var card = Card(pro);
+            using (new DialogWatch())
+            {
+                CellDoubleClick(Field<DataGridView>(card, "dgvExternalCosts"), 0);
+                Assert.Equal(po.ToString(), Text(shell.MdiChildren.OfType<frmPurchasingPlaceReceiveCost>().Single(), "txtNo"));
+                CellDoubleClick(Field<DataGridView>(card, "dgvSalesInvoiceDetails"), 0);
+                var invoice = shell.MdiChildren.OfType<RalvimexCustomForms.frmPreviewReprintInvoices>().Single();
+                Assert.Equal(si.ToString(), Text(invoice, "txtSalesInvoiceNo"));
+                Assert.Equal(500.0, Convert.ToDouble(Text(invoice, "txtNetTotal")));
+            }
+        }
+
         // REPORTS-1..3, 6: the recovery report of the lines invoiced in a period, from the menu.
         [Fact]
         public void RecoveryReportTotalsTheOrdersInvoicedInTheRange()
@@ -251,6 +277,82 @@ namespace NORNEREN.Tests
             Field<Button>(report, "button2").PerformClick();
             Assert.False(Field<DevExpress.XtraGrid.Columns.GridColumn>(report, "BOM").Visible);
             Assert.True(Field<DevExpress.XtraGrid.Columns.GridColumn>(report, "BOM_Base").Visible);
+        }
+
+        // Double-clicks a grid view's focused cell the way its grid control does.
+        private static void DoubleClick(GridView view, int row, DevExpress.XtraGrid.Columns.GridColumn column)
+        {
+            view.FocusedRowHandle = row;
+            view.FocusedColumn = column;
+            typeof(GridView).GetMethod("RaiseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, null);
+            Pump(300);
+        }
+
+        private frmReporting.frmRecoveryReport LoadRecovery()
+        {
+            Grant(1, "frmRecoveryReport", "frmRecoveryReport");
+            var report = Open<frmReporting.frmRecoveryReport>("reportsToolStripMenuItem", "reportsPerformanceToolStripMenuItem", "recoveryToolStripMenuItem");
+            Field<RadioButton>(report, "rbDateRange").Checked = true;
+            Field<DateTimePicker>(report, "dtpFrom").Value = new DateTime(2024, 5, 5);
+            Field<DateTimePicker>(report, "dtpTo").Value = new DateTime(2024, 5, 10);
+            using (new DialogWatch())
+            {
+                Field<Button>(report, "button1").PerformClick();
+            }
+            return report;
+        }
+
+        // REPORTS-7, 5, 4: a column filter re-totals the shown rows; per customer groups all rows by company; the
+        // recovery cell opens that order's cost card, the notes cell edits its internal notes.
+        [Fact]
+        public void RecoveryReportRetotalsAFilterGroupsPerCustomerAndOpensTheCostCard()
+        {
+            int first = Job();
+            int second = Job();
+            var report = LoadRecovery();
+            GridView view = Field<GridView>(report, "gridView1");
+            Assert.Equal(N2(1000), Text(report, "txtRecSales"));
+            view.ActiveFilterString = "[PRO_ID] = " + second;
+            Assert.Equal(1, view.DataRowCount);
+            Assert.Equal(N2(500), Text(report, "txtRecSales"));
+            Assert.Equal(N2(40), Text(report, "txtTotalLabour"));
+
+            Field<Button>(report, "btnRecoveryPerCustomer").PerformClick();
+            Pump(300);
+            var customers = shell.MdiChildren.OfType<frmReporting.frmRecoveryPerCustomer>().Single();
+            GridView grouped = Field<GridView>(customers, "gridView1");
+            Assert.Equal(1, grouped.DataRowCount);
+            Assert.Equal(first + " / " + second + " / ", grouped.GetDataRow(0)["PRO_IDS"]);
+            Assert.Equal(N2(1000), Text(customers, "txtRecSales"));
+
+            DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(report, "Rec_Percent"));
+            Assert.Equal("Cost Card for Production Order " + second, shell.MdiChildren.OfType<frmCosting.frmCostCard>().Single().Text);
+
+            // The notes cell edits the order's internal notes in a popup and stores them.
+            using (new DialogWatch(f =>
+            {
+                Field<TextBox>(f, "textBox1").Text = "Chased O'Neil";
+                return null;
+            }))
+            {
+                DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(report, "Notes"));
+            }
+            Assert.Equal("Chased O'Neil", Sql("SELECT Internal_Notes FROM tblProductionOrderHeaders WHERE PRO_ID = @p0", second));
+        }
+
+        // REPORTS-8: "reset grid styles" reopens the report modally with the reduced layout and closes this one.
+        [Fact]
+        public void RecoveryReportReopensWithResetGridStyles()
+        {
+            Grant(1, "frmRecoveryReport", "frmRecoveryReport");
+            var report = Open<frmReporting.frmRecoveryReport>("reportsToolStripMenuItem", "reportsPerformanceToolStripMenuItem", "recoveryToolStripMenuItem");
+            using (var watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(report, "resetGridStylesToolStripMenuItem").PerformClick();
+                var reopened = watch.Closed.Select(d => d.Window).OfType<frmReporting.frmRecoveryReport>().First();
+                Assert.True(reopened.reducedGridLoading);
+            }
+            Assert.True(report.IsDisposed);
         }
 
         // REPORTS-1: without L.4.2 the report says so and closes (shown on its own, as above).
@@ -297,6 +399,91 @@ namespace NORNEREN.Tests
             Assert.Equal(N2(0), Text(book, "txtP1"));
         }
 
+        // REPORTS-12, 13, 11: a filter re-totals the order book; printing previews the grid; the order cell opens
+        // its sales order.
+        [Fact]
+        public void OrderbookRetotalsAFilterPrintsAndOpensTheSalesOrder()
+        {
+            int alpha = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alpha Metals', 1, 1)");
+            int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID, DeliverTo_Type, DeliverTo_ID, PO_No, Currency, Conversion_Rate) VALUES ('Company', @p0, 'Company', @p0, 'PO-9', 'GBP', 1)", alpha);
+            DateTime start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            for (int line = 1; line <= 2; line++)
+            {
+                int sod = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Status, Product_Code, Issue_Level, Unit_Price, Cancelled) VALUES (@p0, @p1, 10, 'Pending', @p2, 'A', 10, 0)", so, line, "P" + line);
+                Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, Date_Required) VALUES (@p0, 10, @p1, @p2)", sod, line * 2, start.AddMonths(line).AddDays(3));
+            }
+            for (int p = 0; p < 12; p++)
+            {
+                Sql("INSERT INTO tblAccountingPeriods (Accounting_Year, Period, Period_Start, Period_End) VALUES (@p0, @p1, @p2, @p3)",
+                    start.Year, p + 1, start.AddMonths(p), start.AddMonths(p + 1).AddDays(-1));
+            }
+            var book = Open<frmReporting.frmOrderbook2>("reportsToolStripMenuItem", "orderbookToolStripMenuItem");
+            Field<DateTimePicker>(book, "dtpStartDate").Value = start.AddMonths(-1);
+            Field<DateTimePicker>(book, "dtpEndDate").Value = start.AddMonths(12);
+            Field<Button>(book, "btnLoad").PerformClick();
+            Assert.Equal(N2(80 + 60), Text(book, "txtoNetTotal"));
+            GridView view = Field<GridView>(book, "gvOrderbook");
+            view.ActiveFilterString = "[Product_Code] = 'P2'";
+            Assert.Equal(N2(60), Text(book, "txtoNetTotal"));
+            Assert.Equal(N2(0), Text(book, "txtP2"));
+            Assert.Equal(N2(60), Text(book, "txtP3"));
+
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(book, "btnPrintAll").PerformClick();
+                // (Mono cannot read the page settings back without an installed printer.)
+                Assert.NotNull(watch.Closed.Select(d => d.Window).OfType<PrintPreviewDialog>().First().Document);
+            }
+
+            using (new DialogWatch())
+            {
+                DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(book, "SOIDIN"));
+                Assert.Equal(so.ToString(), Text(shell.MdiChildren.OfType<RalvimexCustomForms.frmSalesOrders>().Single(), "txtSalesOrderNo"));
+            }
+        }
+
+        // REPORTS-14: outstanding stages adds a column per work centre with the hours still to do on unfinished stages.
+        [Fact]
+        public void OrderbookAddsTheOutstandingHoursPerWorkCentre()
+        {
+            int alpha = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alpha Metals', 1, 1)");
+            int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID, PO_No) VALUES ('Company', @p0, 'PO-9')", alpha);
+            int sod = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Status, Product_Code, Issue_Level, Unit_Price, Cancelled) VALUES (@p0, 1, 10, 'Pending', 'P1', 'A', 10, 0)", so);
+            DateTime start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, Date_Required) VALUES (@p0, 10, 0, @p1)", sod, start.AddMonths(1));
+            for (int p = 0; p < 12; p++)
+            {
+                Sql("INSERT INTO tblAccountingPeriods (Accounting_Year, Period, Period_Start, Period_End) VALUES (@p0, @p1, @p2, @p3)",
+                    start.Year, p + 1, start.AddMonths(p), start.AddMonths(p + 1).AddDays(-1));
+            }
+            Sql("SET IDENTITY_INSERT tblProductionOrderHeaders ON; INSERT INTO tblProductionOrderHeaders (PRO_ID, SO_ID, SO_Detail_ID, Man_Qty, Product_Code, Issue_Level, sub_PRO_ID) VALUES (301, @p0, @p1, 10, 'P1', 'A', 0); SET IDENTITY_INSERT tblProductionOrderHeaders OFF", so, sod);
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Prog_Minutes, Set_Minutes, Run_Minutes, Alternative, Stage_Complete) VALUES (301, 1, 'CNC', 60, 30, 6, 0, 0), (301, 2, 'MILL', 0, 30, 3, 0, 1)");
+
+            var book = Open<frmReporting.frmOrderbook2>("reportsToolStripMenuItem", "orderbookToolStripMenuItem");
+            Field<DateTimePicker>(book, "dtpStartDate").Value = start.AddMonths(-1);
+            Field<DateTimePicker>(book, "dtpEndDate").Value = start.AddMonths(12);
+            Field<Button>(book, "btnLoad").PerformClick();
+            Field<Button>(book, "btnLoadOutstandingStages").PerformClick();
+            GridView view = Field<GridView>(book, "gvOrderbook");
+            Assert.NotNull(view.Columns.ColumnByFieldName("CNC"));
+            Assert.Null(view.Columns.ColumnByFieldName("MILL"));
+            Assert.Equal(2.5, Convert.ToDouble(view.GetDataRow(0)["CNC"]));
+            Assert.Equal(2.5, Convert.ToDouble(view.GetDataRow(0)["Total_Hrs"]));
+        }
+
+        // REPORTS-15: "Reopen with Simplified Layout" opens a fresh order book that skips the saved layout, then closes.
+        [Fact]
+        public void OrderbookReopensWithTheSimplifiedLayout()
+        {
+            var book = Open<frmReporting.frmOrderbook2>("reportsToolStripMenuItem", "orderbookToolStripMenuItem");
+            using (var watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(book, "resetGridStylesToolStripMenuItem").PerformClick();
+                Assert.True(watch.Closed.Select(d => d.Window).OfType<frmReporting.frmOrderbook2>().First().resetGridStyles);
+            }
+            Assert.True(book.IsDisposed);
+        }
+
         // REPORTS-16: payroll details are for executives and administrators only, and list current staff by clock number.
         [Fact]
         public void PayrollDetailsAreGatedAndListCurrentStaff()
@@ -319,19 +506,86 @@ namespace NORNEREN.Tests
             var payroll = Open<frmReporting.frmPayrollDetails>("reportsToolStripMenuItem", "payrollToolStripMenuItem");
             GridView view = Field<GridView>(payroll, "gridView1");
             Assert.Equal(new[] { "1257L", "BR" }, Enumerable.Range(0, view.DataRowCount).Select(i => view.GetDataRow(i)["Tax_Code"].ToString()).OrderBy(t => t));
+
+            // REPORTS-17: a row opens that person's record; the list is read again once it is closed.
+            int row = Enumerable.Range(0, view.DataRowCount).Single(i => view.GetDataRow(i)["Tax_Code"].ToString() == "BR");
+            string shown = null;
+            using (new DialogWatch(f =>
+            {
+                shown = Text(f, "txtSurname");
+                Sql("UPDATE tblPersonnel SET Tax_Code = 'K100' WHERE Surname = 'Early'");
+                return null;
+            }))
+            {
+                DoubleClick(view, row, view.Columns[0]);
+            }
+            Assert.Equal("Early", shown);
+            Assert.Equal(new[] { "1257L", "K100" }, Enumerable.Range(0, view.DataRowCount).Select(i => view.GetDataRow(i)["Tax_Code"].ToString()).OrderBy(t => t));
         }
 
-        // The Accounting menu's screens of this family open from the shell.
+        // Remittances list the supplier payments by reference (email for a company whose recipient has an address,
+        // print otherwise); marking one sent stores its payment date, and "hide sent" then leaves it out.
         [Fact]
-        public void AccountingMenuOpensRemittancesAndWipAudit()
+        public void RemittancesListPaymentsAndMarkThemSent()
         {
-            using (new DialogWatch())
-            {
-                Assert.NotNull(Open<frmReporting.frmRemittances>("accountingToolStripMenuItem", "remittancesToolStripMenuItem"));
-                shell.Dispose();
-                Grant(1, "frmWIPAudit", "frmWIPAudit");
-                Assert.NotNull(Open<frmReporting.frmWIPAudit>("accountingToolStripMenuItem", "accountingUtilitiesToolStripMenuItem", "wipAuditToolStripMenuItem"));
-            }
+            int contact = Id("INSERT INTO tblContacts (Fornames, Surname, Email_Address_Work) VALUES ('Pat', 'Payne', 'pay@beta.test')");
+            int beta = Id("INSERT INTO tblCompanies (Company_Name, Full_Name, Remittance_Recipient) VALUES ('Beta', 'Beta Supplies Ltd', @p0)", contact);
+            string nt = "INSERT INTO tblNominalTransactions (Type, Reference, Company_Contact_Personnel, Company_Contact_Personnel_ID, CCP_Name, Account_ID, Date, Value) VALUES ('PP', @p0, @p1, @p2, @p3, 'F400', @p4, @p5)";
+            Sql(nt, "ELO1", "Company", beta, "", new DateTime(2024, 6, 3), -100.0);
+            Sql(nt, "ELO1", "Company", beta, "", new DateTime(2024, 6, 3), -25.5);
+            Sql(nt, "CHO2", "Company", 0, "Cash Supplier", new DateTime(2024, 6, 1), -40.0);
+            Sql(nt, "JNL3", "Company", beta, "", new DateTime(2024, 6, 2), -9.0);
+
+            var screen = Open<frmReporting.frmRemittances>("accountingToolStripMenuItem", "remittancesToolStripMenuItem");
+            DataGridView grid = Field<DataGridView>(screen, "dataGridView1");
+            Assert.Equal(new[] { "ELO1", "CHO2" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["nlReference"].Value.ToString()));
+            Assert.Equal("Beta Supplies Ltd", grid.Rows[0].Cells["nlName"].Value);
+            Assert.Equal(125.5, grid.Rows[0].Cells["nlCredit"].Value);
+            Assert.Equal("Email", grid.Rows[0].Cells["Trans_Method"].Value);
+            Assert.Equal("pay@beta.test", grid.Rows[0].Cells["Destination"].Value);
+            Assert.Equal("Cash Supplier", grid.Rows[1].Cells["nlName"].Value);
+            Assert.Equal("Print", grid.Rows[1].Cells["Trans_Method"].Value);
+
+            grid.ClearSelection();
+            grid.Rows[1].Selected = true;
+            Field<ToolStripMenuItem>(screen, "markHighlightedAsSentToolStripMenuItem").PerformClick();
+            Assert.Equal(new DateTime(2024, 6, 1), Convert.ToDateTime(Sql("SELECT Date_Remittance_Sent FROM tblRemittanceDetails WHERE Reference = 'CHO2'")));
+            Field<CheckBox>(screen, "cbHideSent").Checked = true;
+            Field<Button>(screen, "btnRefresh").PerformClick();
+            Assert.Equal(new[] { "ELO1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["nlReference"].Value.ToString()));
+        }
+
+        // WIP audit: per fully invoiced order, the journal's positive postings (sold) against the delivered purchase
+        // costs of its BOM stages; a line not yet fully invoiced is left out.
+        [Fact]
+        public void WipAuditSetsJournalValuesAgainstPurchaseCosts()
+        {
+            int pro = Job();
+            int partial = Job();
+            Sql("UPDATE tblSalesOrderDetails SET Qty = 20 WHERE Detail_ID = (SELECT SO_Detail_ID FROM tblProductionOrderHeaders WHERE PRO_ID = @p0)", partial);
+            string log = "INSERT INTO tblJournalCreationLogArchive (PRO_ID, Work_Centre, Value) VALUES (@p0, @p1, @p2)";
+            Sql(log, pro, "LAB1", 90.0);
+            Sql(log, pro, "BOM", 88.0);
+            Sql(log, pro, "BOM", -5.0);
+            Sql(log, partial, "LAB1", 60.0);
+            int nominal = Id("INSERT INTO tblNominalTransactions (Type, Value) VALUES ('PI', 80)");
+            int note = Id("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (NT_ID, PRO_ID, Qty_Received) VALUES (@p0, @p1, 20)", nominal, pro);
+            Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) SELECT @p0, ID FROM tblPurchaseOrderRequiredDeliveries WHERE PRO_ID = @p1", note, pro);
+
+            Grant(1, "frmWIPAudit", "frmWIPAudit");
+            var audit = Open<frmReporting.frmWIPAudit>("accountingToolStripMenuItem", "accountingUtilitiesToolStripMenuItem", "wipAuditToolStripMenuItem");
+            var period = Field<UserControl>(audit, "ps");
+            Field<DateTimePicker>(period, "dtpFrom").Value = new DateTime(2024, 5, 5);
+            Field<DateTimePicker>(period, "dtpTo").Value = new DateTime(2024, 5, 10);
+            Field<Button>(audit, "btnRefresh").PerformClick();
+            GridView view = Field<GridView>(audit, "gridView1");
+            Assert.Equal(1, view.DataRowCount);
+            Assert.Equal(pro, view.GetDataRow(0)["PRO_ID"]);
+            Assert.Equal(8.0, view.GetDataRow(0)["BOM_Diff"]);
+            Assert.Equal(N2(90), Text(audit, "txtWIPProd"));
+            Assert.Equal(N2(80), Text(audit, "txtBOMPurchase"));
+            Assert.Equal(N2(88), Text(audit, "txtBOMSold"));
+            Assert.Equal(N2(-8), Text(audit, "txtBOMDiff"));
         }
     }
 }

@@ -118,6 +118,22 @@ namespace NORNEREN.Tests
             Field<TextBox>(form, "txtCompanyName").Text = "Renamed";
             form.Close();
             Assert.Equal("Alpha Metals", Sql("SELECT Company_Name FROM tblCompanies WHERE Company_ID = @p0", id));
+            Assert.Contains(dialogs.Closed, d => d.Words.StartsWith("Record Not Updated!!!"));
+        }
+
+        [Fact]
+        public void AddingAContactMethodKeepsTheCompanysSingleValuesAndShowsTheSaveDate()
+        {
+            int id = Company("Alpha Metals");
+            Sql("UPDATE tblCompanies SET Full_Name = 'Alpha Accounts', Main_Email_Address = 'a@alpha.com', Main_Telephone_No = '0100', Alt_Telephone_No = '0222' WHERE Company_ID = @p0", id);
+            frmDirectoryCompanies form = OpenCompany(id);
+            form.GetType().GetMethod("btnAddMethod_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            DataTable methods = Field<DataTable>(form, "dtContactMethods");
+            methods.Rows[methods.Rows.Count - 1]["Comm_Value"] = "0111";
+            form.GetType().GetMethod("saveCompanyRecord", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+
+            Assert.Equal(DateTime.Today.ToShortDateString(), Field<TextBox>(form, "txtLastModifiedOn").Text);
+            Assert.Equal("a@alpha.com/0222", Sql("SELECT Main_Email_Address + '/' + Alt_Telephone_No FROM tblCompanies WHERE Company_ID = @p0", id));
         }
 
         [Fact]

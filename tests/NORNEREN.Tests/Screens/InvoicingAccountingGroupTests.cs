@@ -1,5 +1,6 @@
 // Invoicing and accounting screens, opened from the shell's menus (or, for the orphans, as their implied host would)
-// on a company database: INVOICING-7/9/15/16/17 the invoice record (open, delete, authorise, post, print),
+// on a company database: INVOICING-7/8/9/15/16/17/18/21/22/25 the invoice record (open, navigate through the shell's record
+// buttons, search, save, delete, authorise, post, print, e-mail, labels, C of C, production-order links),
 // INVOICING-27/28/30 the view/amend list, INVOICING-38 the invoice search; ACCOUNTING-21/23/24/25 the control-account
 // popups, ACCOUNTING-32/33/35 journal details, ACCOUNTING-36/39/40/41 the trial balance, and the financial-planning
 // loaders (product purchase costs, formula lines).
@@ -105,6 +106,12 @@ namespace NORNEREN.Tests
             return form;
         }
 
+        // One of the shell's record buttons (recordToolStrip), acting on the screen in front.
+        private void Record(string verb)
+        {
+            ((ToolStrip)shell.Controls["recordToolStrip"]).Items["record" + verb + "Button"].PerformClick();
+        }
+
         private static void Pump(int milliseconds)
         {
             Stopwatch clock = Stopwatch.StartNew();
@@ -166,7 +173,30 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblNominalTransactions"));
         }
 
-        // ------------------------------------------------------------------ INVOICING-9
+        // ------------------------------------------------------------------ INVOICING-8 and -9
+
+        [Fact]
+        public void ShellRecordButtonsStepThroughTheInvoicesAndSaveAnEditedHeaderOnTheWay()
+        {
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            TextBox number = Field<TextBox>(screen, "txtSalesInvoiceNo");
+            Field<TextBox>(screen, "txtPONo").Text = "PO-NEW";
+            using (new DialogWatch())
+            {
+                Record("First");
+            }
+            Assert.Equal(invoiceA.ToString(), number.Text);
+            Assert.Equal("PO-NEW", Sql("SELECT PO_No FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB));
+            Record("Next");
+            Assert.Equal(creditB.ToString(), number.Text);
+            Record("Next");
+            Assert.Equal(creditB.ToString(), number.Text);
+            Record("Previous");
+            Assert.Equal(invoiceA.ToString(), number.Text);
+            Assert.Equal("PO-7", Field<TextBox>(screen, "txtPONo").Text);
+        }
+
+        // ------------------------------------------------------------------ INVOICING-9 delete
 
         [Theory]
         [InlineData("Cancel", 1)]
@@ -226,6 +256,155 @@ namespace NORNEREN.Tests
             Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblTransmissionTransactions WHERE Transmission_Object_ID = @p0", creditB));
         }
 
+        // ------------------------------------------------------------------ INVOICING-18
+
+        [Fact]
+        public void ShellEmailAttachesTheCreditNoteAndRefusesAnInvoiceNotAbleToPrint()
+        {
+            Report("CrystalReportCreditNote.rpt");
+            Sql("UPDATE tblSalesInvoiceHeaders SET Carriage_Charged = 1 WHERE SI_ID = @p0", invoiceA);
+            Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            using (var watch = new DialogWatch())
+            {
+                Record("Email");
+                Assert.Contains(watch.Closed, c => c.Window.GetType().Name == "frmSendEmail" && c.Words.Contains("Sales Credit Note " + creditB + " Attached"));
+                Record("First");
+                Record("Email");
+                Assert.Contains("Please make sure invoice meets the requirements for 'Able To Print' first.", watch.Closed.Last().Words);
+                Assert.Equal(1, watch.Closed.Count(c => c.Window.GetType().Name == "frmSendEmail"));
+            }
+        }
+
+        // ------------------------------------------------------------------ INVOICING-8 search and typed number
+
+        [Fact]
+        public void TypedNumberAndSearchLoadTheChosenInvoiceAndAnEmptyNumberIsRefused()
+        {
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            TextBox number = Field<TextBox>(screen, "txtSalesInvoiceNo");
+            using (new DialogWatch(w =>
+            {
+                if (w is Common_Code.frmSimpleTextInput input)
+                {
+                    input.txtText.Text = invoiceA.ToString();
+                    return "OK";
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnGotoPO").PerformClick();
+            }
+            Assert.Equal(invoiceA.ToString(), number.Text);
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(screen, "btnGotoPO").PerformClick();
+                Assert.Contains("Sales Invoice does not exist!", Words(watch));
+            }
+            Assert.Equal(invoiceA.ToString(), number.Text);
+            using (new DialogWatch(w =>
+            {
+                if (w is frmSearchRalvimexSalesInvoices search)
+                {
+                    DataGridView grid = Field<DataGridView>(search, "dgvQuotes");
+                    int row = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["SI_ID"].Value) == creditB.ToString()).Index;
+                    CallOn(search, "dgvContacts_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, row));
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnSearch").PerformClick();
+            }
+            Assert.Equal(creditB.ToString(), number.Text);
+        }
+
+        // ------------------------------------------------------------------ INVOICING-19 packing notes
+
+        [Fact]
+        public void PackingNotePrintsForTheDeliveryContactAndIsRefusedWithoutOne()
+        {
+            Report("CrystalReportDeliveryNote.rpt");
+            int contact = Id("INSERT INTO tblContacts (Fornames, Surname) VALUES ('Dan', 'Hay')");
+            Sql("INSERT INTO tblContacts_Companies (Company_ID, Contact_ID) VALUES (@p0, @p1)", alpha, contact);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            ComboBox deliveryContact = Field<ComboBox>(screen, "cmbDeliveryContact");
+            using (var watch = new DialogWatch(w => w is frmYesNo ? "Yes" : null))
+            {
+                // "None", then the company's contact, chosen as a user would.
+                deliveryContact.SelectedIndex = 0;
+                Field<Button>(screen, "btnPrintPackingNote").PerformClick();
+                Assert.Equal("Please select a Deliver To Contact.", Words(watch));
+                deliveryContact.SelectedIndex = 1;
+                Field<Button>(screen, "btnPrintPackingNote").PerformClick();
+                Assert.Contains("CrystalReportDeliveryNote.rpt", Words(watch));
+                Assert.Contains("{tblSalesInvoiceHeaders.SI_ID} = " + creditB, Words(watch));
+                Record("First");
+            }
+            Assert.True(Convert.ToBoolean(Sql("SELECT Packing_Note_Printed FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+            Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblTransmissionTransactions WHERE Transmission_Object_ID = @p0", creditB));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-21 labels
+
+        [Fact]
+        public void LabelsAreSavedForEachLineNotInvoiceOnlyUnderOnePrintId()
+        {
+            Report("CrystalReportLabelSI.rpt");
+            Sql("INSERT INTO tblSalesInvoiceDetails (SI_ID, Line_No, Qty, Unit_Price, Net_Price, VAT_Code, VAT_Amount, Gross_Value, Nominal_Code, Product_Code, Description, SOD_ID, Invoice_Only) "
+                + "VALUES (@p0, 2, 1, 1, 1, 1, 0.2, 1.2, '4000', 'C1', 'Carriage', 0, 1)", creditB);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(screen, "btnPrintLabel").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Window is frmInvoicing.frmSelectLabelType && c.Words.Contains("CrystalReportLabelSI.rpt"));
+            }
+            Assert.Equal(creditB + "/1", Sql("SELECT Packing_Note_String FROM tblSalesInvoiceLabelPrintData WHERE SI_ID = @p0", creditB));
+            Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceLabelPrintData"));
+            Assert.Equal("Alpha Metals", Sql("SELECT Customer_Name FROM tblSalesInvoiceLabelPrintData"));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-22 C of C
+
+        [Fact]
+        public void CertificateOfConformityIsRaisedOnceAndOpenedForThatRecord()
+        {
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            Field<Button>(screen, "btnViewRaiseCC").PerformClick();
+            Field<Button>(screen, "btnViewRaiseCC").PerformClick();
+            Pump(200);
+            int cc = Convert.ToInt32(Sql("SELECT CC_ID FROM tblSalesInvoiceCCDetails WHERE SI_ID = @p0", creditB));
+            Assert.Equal(cc.ToString(), Field<TextBox>(screen, "txtCCNo").Text);
+            Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceCCDetails"));
+            Assert.Equal(new[] { cc, cc }, shell.MdiChildren.OfType<frmInvoicing.frmSalesInvoiceCCDetails>().Select(f => Field<int>(f, "ccID")).ToArray());
+        }
+
+        // ------------------------------------------------------------------ INVOICING-25 and -37
+
+        [Fact]
+        public void ProductionOrdersOfTheLastSixMonthsLinkToTheInvoiceLine()
+        {
+            int recent = Id("INSERT INTO tblProductionOrderHeaders (PRO_Date, Product_Code, Man_Qty, Qty_Complete) VALUES (@p0, 'P1', 5, 5)", DateTime.Today.AddDays(-10));
+            Id("INSERT INTO tblProductionOrderHeaders (PRO_Date, Product_Code, Man_Qty, Qty_Complete) VALUES (@p0, 'P1', 5, 5)", DateTime.Today.AddYears(-1));
+            int detail = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", creditB));
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            int[] listed = null;
+            using (new DialogWatch(w =>
+            {
+                if (w is frmInvoicing.frmLinkProductionOrderToInvoice link)
+                {
+                    DataGridView grid = Field<DataGridView>(link, "dgvPRO");
+                    listed = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToInt32(r.Cells["PRO_ID"].Value)).ToArray();
+                    grid.Rows[0].Cells["selectColumn"].Value = true;
+                    Field<Button>(link, "btnLink").PerformClick();
+                }
+                return null;
+            }))
+            {
+                Field<ToolStripMenuItem>(screen, "linkDetailToProductionOrdersToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal(new[] { recent }, listed);
+            Assert.Equal(recent, Convert.ToInt32(Sql("SELECT PRO_ID FROM tblSalesInvoiceLinkProductionOrder WHERE SI_ID = @p0 AND Detail_ID = @p1", creditB, detail)));
+        }
+
         // ------------------------------------------------------------------ INVOICING-27 and -31
 
         [Fact]
@@ -273,6 +452,32 @@ namespace NORNEREN.Tests
             }
             Assert.Equal(-20.0, Number("SELECT SUM(Value) FROM tblNominalTransactions WHERE Reference = @p0 AND Account_ID = '4000' AND Type = 'SI'", invoiceA.ToString()));
             Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString()));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-29 transmit
+
+        [Fact]
+        public void TransmitSendsTheTickedInvoicesOfOneCustomerInOneEmail()
+        {
+            Report("CrystalReportCreditNote.rpt");
+            File.WriteAllText(Path.Combine(folder, "CrystalReportInvoice.rpt"), "report");
+            int other = Invoice(false, 1, 7, "4000");
+            var screen = Open<frmInvoicingViewAmendSalesInvoices>("invoicingToolStripMenuItem", "viewAmendSalesInvoicesToolStripMenuItem");
+            Field<CheckBox>(screen, "cbDateRange").Checked = false;
+            Field<Button>(screen, "btnRefreshFilter").PerformClick();
+            DataGridView grid = Field<DataGridView>(screen, "dgvSalesInvoice");
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                row.Cells["S"].Value = Convert.ToInt32(row.Cells["SI_ID"].Value) != other;
+            }
+            using (var watch = new DialogWatch(w => w is frmYesNo ? "Yes" : null))
+            {
+                Field<Button>(screen, "btnTransmit").PerformClick();
+                DialogWatch.Seen mail = watch.Closed.Single(c => c.Window.GetType().Name == "frmSendEmail");
+                Assert.Equal(2, ((frmSendEmail)mail.Window).messageAttachments.Count);
+            }
+            Assert.Equal(2.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceHeaders WHERE Invoice_Printed = 1 AND SI_ID IN (@p0, @p1)", invoiceA, creditB));
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceHeaders WHERE Invoice_Printed = 1 AND SI_ID = @p0", other));
         }
 
         // ------------------------------------------------------------------ INVOICING-38

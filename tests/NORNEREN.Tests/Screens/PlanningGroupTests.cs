@@ -259,6 +259,16 @@ namespace NORNEREN.Tests
             }
             DataTable rows = Field<DataTable>(byCategory, "dtLBWCRouting");
             Assert.Equal(new[] { 303 }, rows.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["PRO_ID"])).Distinct().ToArray());
+
+            // PLANNING-33: double-clicking the order number opens its routing.
+            DataGridView grid = Field<DataGridView>(byCategory, "dgvProductRouting");
+            grid.CurrentCell = grid.Rows[0].Cells["PRO_ID2"];
+            using (new DialogWatch())
+            {
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, 0) });
+                Pump(() => shell.MdiChildren.Length == 2);
+            }
+            Assert.Equal(303, Field<int>(shell.MdiChildren.Single(f => f != list), "headerID"));
         }
 
         // PLANNING-5, PLANNING-15, PLANNING-24
@@ -473,18 +483,248 @@ namespace NORNEREN.Tests
             Assert.Contains(split, Shown(list));
         }
 
-        // The notification centre opens the routing of the order a notification names.
+        // The notification centre opens the routing of the order a notification names; a small number opens nothing.
 
         [Fact]
-        public void ANotificationAboutAnOrderOpensItsRoutingAndASmallNumberNothing()
+        public void TheNotificationCentreOpensTheOrderANotificationIsAbout()
         {
-            NotificationTargets.Target target = NotificationTargets.For(new Notifications.Notification { Category = Notifications.CategoryScrap, Reference = "PRO 301 op 10" });
-            Assert.Equal("Production Order 301", target.Description);
-            using (Form routing = target.Open())
+            Notifications.Raise(Notifications.CategoryRework, Notifications.AudienceEverybody, "Rework on 12", "", "12");
+            Notifications.Raise(Notifications.CategoryScrap, Notifications.AudienceEverybody, "Scrap on PRO 301", "", "PRO 301 op 10");
+            ToolStripMenuItem centre = (ToolStripMenuItem)shell.MainMenuStrip.Items["notificationsToolStripMenuItem"];
+            Func<string, ToolStripMenuItem> row = words => centre.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text.EndsWith(words));
+            Pump(() => centre.Text == "Notifications (2)");
+            using (new DialogWatch())
             {
-                Assert.Equal(301, Field<int>(routing, "headerID"));
+                row("Rework on 12").PerformClick();
+                Pump(() => false, 300);
             }
-            Assert.Null(NotificationTargets.For(new Notifications.Notification { Category = Notifications.CategoryRework, Reference = "12" }));
+            Assert.Empty(shell.MdiChildren);
+            Assert.Equal("Notifications (1)", centre.Text);
+
+            using (new DialogWatch())
+            {
+                row("Scrap on PRO 301").PerformClick();
+                Pump(() => shell.MdiChildren.Length == 1);
+            }
+            Assert.Equal(301, Field<int>(shell.MdiChildren.Single(), "headerID"));
+            Assert.Equal("Notifications (0)", centre.Text);
+        }
+
+        // PLANNING-30, PLANNING-31: the 20-week loading puts the open stage's hours under its work centre; a cell opens its detail.
+
+        [Fact]
+        public void TwentyWeekLoadingTotalsTheStageHoursAndOpensACellsDetail()
+        {
+            Sql("UPDATE tblWorkCentres SET Max_Capacity_Hours_Per_Machine_Per_Week = 37.5, Capacity = 1");
+            Form list = OpenList();
+            Field<TabControl>(list, "tabControl1").SelectedTab = Field<TabPage>(list, "tp20WeekLoading");
+            Pump(() => false, 300);
+            frmPlanning.uc20WeekLoading weeks = Field<TabPage>(list, "tp20WeekLoading").Controls.OfType<frmPlanning.uc20WeekLoading>().Single();
+            DataGridView grid = Field<DataGridView>(weeks, "dgvRecords");
+            DataGridViewRow mill = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["Work_Centre"].Value) == "MILL");
+            Assert.Equal(1.5, Convert.ToDouble(mill.Cells["Total"].Value), 3);
+            DataGridViewCell cell = mill.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.Name != "Total" && c.OwningColumn.Name != "Weekly_Capacity" && c.Value is double && (double)c.Value > 0);
+            grid.CurrentCell = cell;
+            using (new DialogWatch())
+            {
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(cell.ColumnIndex, cell.RowIndex) });
+                Pump(() => shell.MdiChildren.Length == 2);
+            }
+            Assert.Contains(shell.MdiChildren, f => f is frm20WeekLoadingDetailPopup);
+        }
+
+        // PLANNING-16, PLANNING-25: marking the stages complete asks first; closing saves the header unless a material line lacks its nominal code.
+
+        [Fact]
+        public void StagesAreMarkedCompleteAndClosingSavesTheHeaderOnlyWithNominalCodes()
+        {
+            Form routing = OpenRouting(OpenList(), 301);
+            using (new DialogWatch(Once(f => "Cancel")))
+            {
+                Field<Button>(routing, "btnMarkStagesComplete").PerformClick();
+            }
+            Assert.False(Convert.ToBoolean(Sql("SELECT Stage_Complete FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301")));
+            using (new DialogWatch(Once(f => "OK")))
+            {
+                Field<Button>(routing, "btnMarkStagesComplete").PerformClick();
+            }
+            Assert.True(Convert.ToBoolean(Sql("SELECT Stage_Complete FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301")));
+
+            DataRow material = Field<DataTable>(routing, "dtCombi").Rows.Add();
+            material["Routing"] = false;
+            material["Work_Centre"] = "BOM";
+            Field<TextBox>(routing, "txtExternalNotes").Text = "Deburr all edges";
+            using (DialogWatch watch = new DialogWatch())
+            {
+                routing.Close();
+                Pump(() => false, 300);
+                Assert.Contains("Please make sure all non-routing lines have a Nominal Code set.", Words(watch));
+            }
+            Assert.False(routing.IsDisposed);
+            material.Delete();
+            using (new DialogWatch())
+            {
+                routing.Close();
+                Pump(() => routing.IsDisposed);
+            }
+            Assert.Equal("Deburr all edges", Sql("SELECT External_Notes FROM tblProductionOrderHeaders WHERE PRO_ID = 301"));
+        }
+
+        // PLANNING-17: a new manufacture quantity recosts the stages and is saved on closing.
+
+        [Fact]
+        public void ANewQuantityOnTheRoutingRecostsTheStagesAndIsSaved()
+        {
+            Form routing = OpenRouting(OpenList(), 301);
+            Field<TextBox>(routing, "txtManQty").Text = "20";
+            Assert.Equal("2.50", Field<TextBox>(routing, "txtCombiTotalHoursTotal").Text);
+            Assert.Equal("100.00", Field<TextBox>(routing, "txtCombiTotal").Text);
+            using (new DialogWatch())
+            {
+                routing.Close();
+                Pump(() => routing.IsDisposed);
+            }
+            Assert.Equal(20.0, Convert.ToDouble(Sql("SELECT Man_Qty FROM tblProductionOrderHeaders WHERE PRO_ID = 301")));
+        }
+
+        // PLANNING-26: deleting the order from its routing asks only when the shop floor has booked time on it.
+
+        [Fact]
+        public void DeletingTheOrderFromItsRoutingAsksWhenTheShopFloorBookedIt()
+        {
+            Sql("INSERT INTO tblSFDCEntries (PRO_ID, Stage) VALUES (301, 1)");
+            Form routing = OpenRouting(OpenList(), 301);
+            using (DialogWatch watch = new DialogWatch(Once(f => "No")))
+            {
+                Field<ToolStripMenuItem>(routing, "deleteProductionOrderToolStripMenuItem").PerformClick();
+                Assert.Contains("There are SFDC entries against this PRO ID", Words(watch));
+            }
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderHeaders WHERE PRO_ID = 301")));
+            using (new DialogWatch(Once(f => "Yes")))
+            {
+                Field<ToolStripMenuItem>(routing, "deleteProductionOrderToolStripMenuItem").PerformClick();
+                Pump(() => routing.IsDisposed);
+            }
+            Assert.True(routing.IsDisposed);
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderHeaders WHERE PRO_ID = 301")));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301")));
+        }
+
+        // PLANNING-21: the routing replaces the product's own stages and, when asked, becomes its master.
+
+        [Fact]
+        public void UpdatingTheProductRoutingReplacesItsStagesWithTheOrders()
+        {
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description) VALUES ('P2+A', 1, 'BOM', 'Old stage')");
+            Form routing = OpenRouting(OpenList(), 301);
+            using (new DialogWatch(Once(f => "No")))
+            {
+                Field<Button>(routing, "btnUpdateProductRouting").PerformClick();
+            }
+            Assert.Equal("Old stage", Sql("SELECT Description FROM tblProductRoutings WHERE Product_ID = 'P2+A'"));
+            using (DialogWatch watch = new DialogWatch(Once(f => "Yes")))
+            {
+                Field<Button>(routing, "btnUpdateProductRouting").PerformClick();
+                Assert.Contains("Product Routing Updated!", Words(watch));
+            }
+            Assert.Equal("MILL Mill flats", Sql("SELECT Work_Center_ID + ' ' + Description FROM tblProductRoutings WHERE Product_ID = 'P2+A'"));
+            Assert.True(Convert.ToBoolean(Sql("SELECT Master_Routing FROM tblProducts WHERE Product_Key = 'P2+A'")));
+            Assert.Equal("PRO - 301", Sql("SELECT Copied_From FROM tblProducts WHERE Product_Key = 'P2+A'"));
+        }
+
+        // PLANNING-14: the list's menu is refused in read-only mode; Reset Grid Styles opens a fresh list in place of this one.
+
+        [Fact]
+        public void TheListMenuIsRefusedReadOnlyAndResetReopensTheList()
+        {
+            Form list = OpenList();
+            ContextMenuStrip menu = Field<ContextMenuStrip>(list, "contextMenuStrip1");
+            ((frmPlanning.frmProductionOrdersList)list).readOnlyMode = true;
+            menu.Show(list, Point.Empty);
+            Assert.False(menu.Visible);
+            ((frmPlanning.frmProductionOrdersList)list).readOnlyMode = false;
+            menu.Show(list, Point.Empty);
+            Assert.True(menu.Visible);
+            menu.Close();
+
+            DialogWatch watch = Menu(list, "resetGridStylesToolStripMenuItem");
+            Assert.Contains(watch.Closed, c => c.Window is frmPlanning.frmProductionOrdersList && c.Window != list);
+            Assert.True(list.IsDisposed);
+        }
+
+        // PLANNING-22: the route card prints only once the routing is checked; its lines go to the print table and the card can be marked issued.
+
+        [Fact]
+        public void TheRouteCardPrintsOnceCheckedAndMarksTheOrderIssued()
+        {
+            Form routing = OpenRouting(OpenList(), 301);
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<Button>(routing, "btnPrintRouteCard").PerformClick();
+                Assert.Contains("Please mark routing as 'checked' before printing a Route Card.", Words(watch));
+            }
+            Field<CheckBox>(routing, "cbChecked").Checked = true;
+            using (DialogWatch watch = new DialogWatch(Once(f => "Yes")))
+            {
+                Field<Button>(routing, "btnPrintRouteCard").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Window.GetType().Name == "frmReportViewer");
+            }
+            Assert.Equal("Mill flats", Sql("SELECT Description FROM tblRouteCardPrintData WHERE PRO_ID = 301"));
+            Assert.True(Convert.ToBoolean(Sql("SELECT Issued FROM tblProductionOrderHeaders WHERE PRO_ID = 301")));
+        }
+
+        // PLANNING-24: an order copied from another opens that order's routing.
+
+        [Fact]
+        public void TheCopiedFromButtonOpensTheSourceOrder()
+        {
+            Sql("UPDATE tblProductionOrderHeaders SET Copied_From = 'PRO-301' WHERE PRO_ID = 303");
+            Form routing = OpenRouting(OpenList(), 303);
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<Button>(routing, "button3").PerformClick();
+                Assert.Equal(301, Field<int>(watch.Closed.Select(c => c.Window).OfType<frmPlanning.frmProductionOrderRouting2>().Single(), "headerID"));
+            }
+        }
+
+        // PLANNING-29: using an alternative operation of a stage makes it the stage's operation.
+
+        [Fact]
+        public void UsingAnAlternativeRoutingReplacesTheStagesOperation()
+        {
+            Sql("UPDATE tblWorkCentres SET Direct = 1");
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete) VALUES (301, 1, 'MILL', 'Mill on the second machine', 0, 10, 3, 40, 1, 1, 0)");
+            Form routing = OpenRouting(OpenList(), 301);
+            GridView view = Field<GridView>(routing, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL");
+            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(routing, "combiStage");
+            using (new DialogWatch(Once(f =>
+            {
+                if (f is RalvimexCustomForms.frmAlternativeRoutings)
+                {
+                    DataGridView grid = Field<DataGridView>(f, "dgvProductRouting");
+                    typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 0) });
+                }
+                return null;
+            })))
+            {
+                CallOn(routing, "gridView1_DoubleClick", view, EventArgs.Empty);
+                Pump(() => false, 300);
+            }
+            Assert.Equal("Mill on the second machine", Sql("SELECT Description FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301 AND Stage = 1 AND Alternative = 0"));
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301")));
+            Assert.Equal("Mill on the second machine", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL"), "Description"));
+        }
+
+        private Form OpenRouting(Form list, int proId)
+        {
+            using (new DialogWatch(Once(Fill("frmSimpleTextInput", "txtText", proId.ToString(), "OK"))))
+            {
+                Field<Button>(list, "btnGotoPO").PerformClick();
+                Pump(() => shell.MdiChildren.Length == 2);
+            }
+            Pump(() => false, 300);
+            return shell.MdiChildren.Single(f => f != list);
         }
     }
 }

@@ -485,7 +485,7 @@ namespace NORNEREN.Tests
             Click(screen, "btnCreateAssets", f => "OK");
             int asset = Convert.ToInt32(Sql("SELECT Asset_ID FROM tblFixedAssets WHERE No = 42 AND Description = 'Carriage'"));
             Assert.Equal(asset, Convert.ToInt32(Sql("SELECT Related_To_Asset_ID FROM tblPurchaseOrderDetails WHERE Item_No = 2 AND PO_ID = @p0", po)));
-            Assert.Equal(0, Convert.ToInt32(Sql("SELECT Related_To_Asset_ID FROM tblPurchaseOrderDetails WHERE Item_No = 1 AND PO_ID = @p0", po)));
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblFixedAssets")));
         }
 
         // PURCHASING-40: closing the screen saves a pending header edit.
@@ -501,6 +501,140 @@ namespace NORNEREN.Tests
             }
             Assert.Equal("Q-99", Sql("SELECT Supplier_Reference FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po));
             Assert.Empty(shell.MdiChildren);
+        }
+
+        // PURCHASING-1/2 and the print and e-mail jobs from the shell's record commands: the list runs newest first;
+        // a print is logged only when confirmed; an order not authorised is not e-mailed.
+        [Fact]
+        public void TheShellsRecordCommandsStepPrintAndRefuseToEmailAnUnauthorisedOrder()
+        {
+            int newer = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderHeaders (Company_No, Purchase_Order_Date, Date_Required, Supplier_Reference, Private) VALUES (0, '2024-06-01', '2024-06-08', 'Q-78', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "norneren-po-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "CrystalReportPurchaseOrder.rpt"), "report");
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Reports Path', @p0)", folder);
+            Form screen = OpenOrder();
+            ToolStrip commands = (ToolStrip)shell.Controls["recordToolStrip"];
+            Assert.Equal(new[] { "New", "First", "Previous", "Next", "Last", "Print", "E-mail" }, commands.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text));
+            commands.Items["recordLastButton"].PerformClick();
+            Assert.Equal(po.ToString(), Text(screen, "txtNo"));
+            commands.Items["recordPreviousButton"].PerformClick();
+            Assert.Equal(newer.ToString(), Text(screen, "txtNo"));
+            commands.Items["recordNextButton"].PerformClick();
+            Assert.Equal(po.ToString(), Text(screen, "txtNo"));
+
+            using (new DialogWatch(f => f is frmYesNo ? "No" : null))
+            {
+                commands.Items["recordPrintButton"].PerformClick();
+            }
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblTransmissionTransactions")));
+            using (DialogWatch watch = new DialogWatch(f => f is frmYesNo ? "Yes" : null))
+            {
+                commands.Items["recordPrintButton"].PerformClick();
+                Assert.Contains(watch.Closed, c => c.Window is frmReportViewer);
+            }
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblTransmissionTransactions WHERE Transmission_Object = 'PurchaseOrder' AND Transmission_Object_ID = @p0", po)));
+            Assert.Equal(1, Field<DataTable>(screen, "dtTrans").Rows.Count);
+
+            using (DialogWatch watch = new DialogWatch())
+            {
+                commands.Items["recordEmailButton"].PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.Contains("cannot be emailed until it has been Authorised"));
+                Assert.DoesNotContain(watch.Closed, c => c.Window.GetType().Name == "frmSendEmail");
+            }
+
+            using (new DialogWatch())
+            {
+                commands.Items["recordNewButton"].PerformClick();
+            }
+            Assert.True(int.Parse(Text(screen, "txtNo")) > newer);
+        }
+
+        // PURCHASING-6, PURCHASING-9: a supplier picked from the search takes its address and is saved on the order
+        // at once (a search closed without a pick changes nothing); Revert puts back the company's own address.
+        [Fact]
+        public void ASupplierPickedFromTheSearchIsSavedWithItsAddressAndTheDeliveryAddressReverts()
+        {
+            int beta = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Full_Name, Town, Is_Supplier, Account_Active) VALUES ('Beta Alloys', 'Beta Alloys Ltd', 'Leeds', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Company Address', 'Our Works, Hull')");
+            Form screen = OpenOrder();
+            int before = Convert.ToInt32(Sql("SELECT Company_No FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po));
+            Click(screen, "btnSelectSupplier", f => null);
+            Assert.Equal(before, Convert.ToInt32(Sql("SELECT Company_No FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po)));
+
+            Click(screen, "btnSelectSupplier", f =>
+            {
+                if (f is frmSearchCompanies)
+                {
+                    DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView1");
+                    Pump(() => view.RowCount > 0, 1000);
+                    view.FocusedRowHandle = 0;
+                    CallOn(f, "gridView1_DoubleClick", view, EventArgs.Empty);
+                }
+                return null;
+            });
+            Assert.Equal(beta, Convert.ToInt32(Sql("SELECT Company_No FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po)));
+            Assert.Equal(new[] { "Beta Alloys Ltd", "Leeds" }, Text(screen, "txtSupplierAddress").Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+
+            Field<TextBox>(screen, "txtDeliveryAddress").Text = "Site 4";
+            Field<Button>(screen, "btnRevertDeliveryAddress").PerformClick();
+            Assert.Equal("Our Works, Hull", Text(screen, "txtDeliveryAddress"));
+        }
+
+        // PURCHASING-5: the funnel keeps the record commands on this supplier's orders; pressed again, all orders.
+        [Fact]
+        public void FilterBySupplierStepsOnlyThroughTheSuppliersOrders()
+        {
+            Form screen = OpenOrder();
+            int acme = Convert.ToInt32(Sql("SELECT Company_No FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po));
+            string insert = "INSERT INTO tblPurchaseOrderHeaders (Company_No, Purchase_Order_Date, Date_Required, Private) VALUES (@p0, '2024-06-01', '2024-06-08', 0); SELECT CAST(SCOPE_IDENTITY() AS int)";
+            int acmeLater = Convert.ToInt32(Sql(insert, acme));
+            int other = Convert.ToInt32(Sql(insert, 0));
+            ToolStrip commands = (ToolStrip)shell.Controls["recordToolStrip"];
+
+            Field<Button>(screen, "btnFilterInvoiceAddress").PerformClick();
+            Assert.Equal(po.ToString(), Text(screen, "txtNo"));
+            commands.Items["recordFirstButton"].PerformClick();
+            Assert.Equal(acmeLater.ToString(), Text(screen, "txtNo"));
+            commands.Items["recordLastButton"].PerformClick();
+            Assert.Equal(po.ToString(), Text(screen, "txtNo"));
+
+            Field<Button>(screen, "btnFilterInvoiceAddress").PerformClick();
+            commands.Items["recordFirstButton"].PerformClick();
+            Assert.Equal(other.ToString(), Text(screen, "txtNo"));
+        }
+
+        // PURCHASING-15: deleting an authorisation row needs E.X; with it the user is asked first: Cancel keeps the
+        // record, OK deletes it.
+        [Fact]
+        public void DeletingAnAuthorisationRowRemovesTheRecordOnlyWhenConfirmed()
+        {
+            Sql("INSERT INTO tblAuthorisationTransactions (Authorised_Object, Authorised_Object_ID, Transaction_By, Transaction_Date, Transaction_Type, Transaction_Notes) VALUES ('PurchaseOrder', @p0, 'Petra', '2024-05-02', 'Authorised', '')", po);
+            Form screen = OpenOrder();
+            DataGridView auths = Field<DataGridView>(screen, "dgvAuthorisations");
+            DataGridViewRowCancelEventArgs refused = new DataGridViewRowCancelEventArgs(auths.Rows[0]);
+            using (DialogWatch watch = new DialogWatch(f => "OK"))
+            {
+                CallOn(screen, "dgvAuthorisations_UserDeletingRow", auths, refused);
+                Assert.Contains(watch.Closed, c => c.Words.Contains("not have permission"));
+            }
+            Assert.True(refused.Cancel);
+
+            Grant("dgvAuthorisations", "frmPurchasingPlaceReceiveCost");
+            DataGridViewRowCancelEventArgs cancelled = new DataGridViewRowCancelEventArgs(auths.Rows[0]);
+            using (new DialogWatch(f => "Cancel"))
+            {
+                CallOn(screen, "dgvAuthorisations_UserDeletingRow", auths, cancelled);
+            }
+            Assert.True(cancelled.Cancel);
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblAuthorisationTransactions")));
+            DataGridViewRowCancelEventArgs confirmed = new DataGridViewRowCancelEventArgs(auths.Rows[0]);
+            using (new DialogWatch(f => "OK"))
+            {
+                CallOn(screen, "dgvAuthorisations_UserDeletingRow", auths, confirmed);
+            }
+            Assert.False(confirmed.Cancel);
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblAuthorisationTransactions")));
         }
     }
 }

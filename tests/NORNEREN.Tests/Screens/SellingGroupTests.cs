@@ -1,6 +1,7 @@
 // Selling screens opened from the shell's menus on a company database with orders entered for the test:
-// SELL-1/2 sales orders, SELL-24 cancel lines, SELL-27 qty change, SELL-19 delivery dates, SELL-33 concessions,
-// SELL-40/45 pro formas, SELL-51 sales order list, despatch items, and the chase-list import (two small files).
+// SELL-1/2 sales orders, SELL-13 authorise, SELL-34 PO no check, SELL-24 cancel lines, SELL-27 qty change, SELL-12
+// line routing, SELL-19 delivery dates, SELL-33 concessions, SELL-40/44/45 pro formas, SELL-51 sales order list,
+// despatch items, and the chase-list import (two small files of our own).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -299,6 +300,123 @@ namespace NORNEREN.Tests
             Assert.Equal("PF-PO|BRKT-1|3", Sql("SELECT h.PO_No + '|' + d.Product_Code + '|' + CAST(d.Qty AS nvarchar) FROM tblSalesOrderHeaders h JOIN tblSalesOrderDetails d ON d.SO_ID = h.SO_ID"));
         }
 
+        // The report file in the folder that the "Reports Path" setting names.
+        private static void Reports(string report)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "selling-reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, report), "report");
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Reports Path', @p0)", folder);
+        }
+
+        private ToolStripItem Record(string verb)
+        {
+            return Field<ToolStrip>(shell, "recordToolStrip").Items["record" + verb + "Button"];
+        }
+
+        // SELL-3/4/41: the shell's record commands step through the orders (oldest first) and start a new one.
+        [Fact]
+        public void RecordCommandsStepThroughOrdersAndStartANewOne()
+        {
+            int[] so = { Order("PO-1"), Order("PO-2"), Order("PO-3") };
+            Sql("INSERT INTO tblCurrencyTypes (ISO_Abrv, Commonly_Used, [Default]) VALUES ('USD', 1, 0), ('EUR', 1, 1)");
+            using (new DialogWatch())
+            {
+                Form screen = OpenOrder(so[2]);
+                TextBox no = Field<TextBox>(screen, "txtSalesOrderNo");
+                List<string> seen = new List<string>();
+                foreach (string verb in new[] { "First", "Next", "Last", "Previous" })
+                {
+                    Record(verb).PerformClick();
+                    seen.Add(no.Text);
+                }
+                Assert.Equal(new[] { so[0], so[1], so[2], so[1] }.Select(i => i.ToString()), seen);
+                Record("New").PerformClick();
+                Assert.Equal("EUR", Field<ComboBox>(screen, "cmbCurrency").Text);
+                Assert.Equal(Sql("SELECT MAX(SO_ID) FROM tblSalesOrderHeaders").ToString(), no.Text);
+                Assert.NotEqual(so[2].ToString(), no.Text);
+            }
+        }
+
+        // SELL-41/46: pro formas step, print (logged when printed), e-mail the PDF and start a new one.
+        [Fact]
+        public void ProFormaRecordCommandsStepPrintEmailAndStartANewOne()
+        {
+            int company = Id("INSERT INTO tblCompanies (Company_Name, Address_1, Account_Active) VALUES ('Beta plc', '2 Low Rd', 1)");
+            int[] pf = new int[2];
+            for (int i = 0; i < 2; i++)
+                pf[i] = Id("INSERT INTO tblProFormaHeaders (PO_No, PF_Date, PF_Company, PFTo_Type, PFTo_ID, DeliverTo_Type, DeliverTo_ID, Currency, Conversion_Rate, PF_Authorised) VALUES ('PF' + CAST(@p1 AS nvarchar), '2024-05-02', @p0, 'Company', @p0, 'Company', @p0, 'GBP', 1, 0)", company, i);
+            Sql("INSERT INTO tblCurrencyTypes (ISO_Abrv, [Default]) VALUES ('EUR', 1)");
+            Reports("CrystalReportProForma.rpt");
+            using (DialogWatch watch = new DialogWatch(f => f is frmYesNo ? "Yes" : null))
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "proFormasToolStripMenuItem");
+                TextBox no = Field<TextBox>(screen, "txtProFormaNo");
+                Assert.Equal(pf[1].ToString(), no.Text);
+                Record("First").PerformClick();
+                Assert.Equal(pf[0].ToString(), no.Text);
+                Record("Last").PerformClick();
+                Assert.Equal(pf[1].ToString(), no.Text);
+                Record("Print").PerformClick();
+                Record("Email").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Window.GetType().Name == "frmSendEmail" && c.Words.Contains("Pro-Forma " + pf[1] + " Attached"));
+                Assert.Equal("Pro Forma " + pf[1] + " Printed", Sql("SELECT Communication_Subject FROM tblCommunications WHERE Sending_Object_Type = 'ProForma'"));
+                Record("New").PerformClick();
+                Assert.Equal("NEW", no.Text);
+                Assert.Equal("EUR", Field<ComboBox>(screen, "cmbCurrency").Text);
+            }
+        }
+
+        // SELL-16/17: print asks whether it printed (only Yes logs it and acknowledges the lines); e-mail needs an
+        // authorised order, then offers the confirmation with its PDF.
+        [Fact]
+        public void PrintLogsOnlyAConfirmedPrintAndEmailNeedsAuthorisation()
+        {
+            int so = Order("PO-P");
+            Sql("UPDATE tblSalesOrderHeaders SET Internal_Contact = @p0", frmShell.User_ID);
+            Reports("CrystalReportSalesOrder.rpt");
+            int asked = 0;
+            using (DialogWatch watch = new DialogWatch(f => f is frmYesNo ? (asked++ == 0 ? "No" : "Yes") : null))
+            {
+                Form screen = OpenOrder(so);
+                Record("Print").PerformClick();
+                Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesOrderDetails WHERE Order_Acknowledged = 1")));
+                Record("Print").PerformClick();
+                Record("Email").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.Contains("Please make sure Sales Order is Authorised before emailing!"));
+                Sql("UPDATE tblSalesOrderHeaders SET SO_Authorised = 1");
+                CallOn(screen, "loadRecord", so.ToString());
+                Record("Email").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Window.GetType().Name == "frmSendEmail" && c.Words.Contains("Order Confirmation PO-P Attached"));
+            }
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesOrderDetails WHERE Order_Acknowledged = 1 AND SO_ID = @p0", so)));
+            Assert.Equal("Sales Order " + so + " Printed", Sql("SELECT Communication_Subject FROM tblCommunications WHERE Sending_Object_Type = 'SalesOrder'"));
+        }
+
+        // SELL-25/22: a line set "Ready For Despatch" from the line menu and ticked is invoiced and despatched, its
+        // delivery row marked sent; a ticked line of another status is refused and left alone.
+        [Fact]
+        public void DespatchInvoicesOnlyTickedLinesReadyForDespatch()
+        {
+            int so = Order("PO-X", true);
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, Date_Required) SELECT Detail_ID, Qty, 0, 0, '2024-07-01' FROM tblSalesOrderDetails WHERE SO_ID = @p0", so);
+            using (DialogWatch watch = new DialogWatch(f => "Yes"))
+            {
+                Form screen = OpenOrder(so);
+                Tick(screen, 1);
+                Field<Button>(screen, "btnDespatchOrder").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.StartsWith("None of the selected lines are available to despatch"));
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                view.FocusedRowHandle = 0;
+                Field<ToolStripMenuItem>(screen, "setLineAsReadyToDespatchToolStripMenuItem").PerformClick();
+                Tick(screen, 0);
+                Field<Button>(screen, "btnDespatchOrder").PerformClick();
+            }
+            Assert.Equal("BRKT-1|10|1", Sql("SELECT d.Product_Code + '|' + CAST(d.Qty AS nvarchar) + '|' + CAST(d.Line_No AS nvarchar) FROM tblSalesInvoiceDetails d"));
+            Assert.Equal("Despatched|Not Yet Raised", Sql("SELECT MAX(CASE WHEN Line_No = 1 THEN Status END) + '|' + MAX(CASE WHEN Line_No = 2 THEN Status END) FROM tblSalesOrderDetails WHERE SO_ID = @p0", so));
+            Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT r.Qty_Sent FROM tblSalesOrderRequiredDeliveries r JOIN tblSalesOrderDetails d ON d.Detail_ID = r.SOD_ID WHERE d.Line_No = 1")));
+        }
+
         [Fact]
         public void SalesOrderListListsTheOrderLines()
         {
@@ -310,6 +428,34 @@ namespace NORNEREN.Tests
                 Shot(screen, "list");
                 var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
                 Assert.Equal(4, view.RowCount);
+            }
+        }
+
+        // SELL-52: the list's context menu changes the focused line's price, and refuses an empty product code.
+        [Fact]
+        public void SalesOrderListMenuChangesTheFocusedLine()
+        {
+            Order("PO-M");
+            string typed = "7";
+            using (DialogWatch watch = new DialogWatch(f =>
+            {
+                TextBox box = f.Controls.Find(f is frmSelling.frmChangePriceQty ? "txtNew" : "txtProductCode", true).OfType<TextBox>().FirstOrDefault();
+                if (box == null) return null;
+                box.Text = typed;
+                return "Save";
+            }))
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "salesOrderListToolStripMenuItem");
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                view.FocusedRowHandle = 1;
+                int line = Convert.ToInt32(view.GetFocusedRowCellValue(Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsItemID")));
+                Field<ToolStripMenuItem>(screen, "changePriceToolStripMenuItem").PerformClick();
+                Assert.Equal(7.0, Convert.ToDouble(Sql("SELECT Unit_Price FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line)));
+                string code = Convert.ToString(Sql("SELECT Product_Code FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line));
+                typed = "";
+                Field<ToolStripMenuItem>(screen, "changeProductCodeToolStripMenuItem").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.Contains("Please enter a product code."));
+                Assert.Equal(code, Sql("SELECT Product_Code FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line));
             }
         }
 

@@ -390,5 +390,81 @@ namespace NORNEREN.Tests
             }
             Assert.Equal(new[] { "Production Order Mill on order", "Product Mill flats" }, sources);
         }
+
+        // STOCK-3, STOCK-4 from the shell's record commands; Delete asks first (No keeps the product), then moves to
+        // the first product.
+
+        [Fact]
+        public void TheShellsRecordCommandsStepCreateAndDeleteProducts()
+        {
+            Form screen = OpenProducts();
+            ToolStrip commands = (ToolStrip)shell.Controls["recordToolStrip"];
+            Assert.Equal(new[] { "New", "First", "Previous", "Next", "Last", "Delete" }, commands.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text));
+            commands.Items["recordLastButton"].PerformClick();
+            Assert.Equal("P2", Text(screen, "txtProductCode"));
+            commands.Items["recordPreviousButton"].PerformClick();
+            Assert.Equal("P1", Text(screen, "txtProductCode"));
+            commands.Items["recordNextButton"].PerformClick();
+
+            using (new DialogWatch(f => "No"))
+            {
+                commands.Items["recordDeleteButton"].PerformClick();
+            }
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = 'P2+A'")));
+            using (DialogWatch watch = new DialogWatch(f => "Yes"))
+            {
+                commands.Items["recordDeleteButton"].PerformClick();
+                Assert.Contains(watch.Closed, s => s.Words.Contains("Product Deleted!"));
+            }
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = 'P2+A'")));
+            Assert.Equal("P1", Text(screen, "txtProductCode"));
+
+            commands.Items["recordNewButton"].PerformClick();
+            Assert.Equal("NEW", Text(screen, "txtProductCode"));
+            Assert.False(Field<TextBox>(screen, "txtProductCode").ReadOnly);
+        }
+
+        // STOCK-9: the sales lookup offers only P/S accounts, the purchase lookup every account; Cancel keeps the code;
+        // the chosen codes are saved with the product.
+
+        [Fact]
+        public void NominalLookupsFillTheProductsSalesAndPurchaseCodes()
+        {
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description, Type) VALUES ('1200', 'Bank', 'B'), ('4000', 'Sales', 'S')");
+            Form screen = OpenProducts();
+            Click(screen, "btnLookupSalesNominalID", f => "Select");
+            Assert.Equal("4000", Text(screen, "txtSalesNominalID"));
+            Assert.Equal("Sales", Text(screen, "txtSalesNominalDescription"));
+            Click(screen, "btnLookupPurchaseNominalID", f => "Select");
+            Assert.Equal("1200", Text(screen, "txtPurchaseNominalID"));
+            Click(screen, "btnLookupPurchaseNominalID", f => "Cancel");
+            Assert.Equal("1200", Text(screen, "txtPurchaseNominalID"));
+            CallOn(screen, "saveRecord");
+            Assert.Equal("4000/1200", Sql("SELECT Sales_Nominal_Code + '/' + Purchase_Nominal_Code FROM tblProducts WHERE Product_Key = 'P1+A'"));
+        }
+
+        // STOCK-8: a bitmap pasted from the clipboard is saved with the product and comes back on load; double-click
+        // shows it large in the shell; Clear empties the box.
+
+        [Fact]
+        public void APastedPictureIsSavedShownLargeAndCleared()
+        {
+            Form screen = OpenProducts();
+            using (Bitmap picture = new Bitmap(8, 6))
+            {
+                Clipboard.SetImage(picture);
+                Field<Button>(screen, "btnPasteImage").PerformClick();
+            }
+            CallOn(screen, "saveRecord");
+            Assert.NotNull(Sql("SELECT Product_Image FROM tblProducts WHERE Product_Key = 'P1+A'") as byte[]);
+            CallOn(screen, "loadRecord", "P1+A");
+            PictureBox box = Field<PictureBox>(screen, "pbProductImage");
+            Assert.Equal(new Size(8, 6), box.Image.Size);
+
+            CallOn(screen, "pbProductImage_DoubleClick", box, EventArgs.Empty);
+            Assert.Contains(shell.MdiChildren, f => f.GetType().Name == "frmShowLargePicture");
+            Field<Button>(screen, "btnClearImage").PerformClick();
+            Assert.Null(box.Image);
+        }
     }
 }

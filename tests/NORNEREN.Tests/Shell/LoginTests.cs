@@ -204,7 +204,7 @@ namespace NORNEREN.Tests
                 Assert.False(Item(shell, "accountingToolStripMenuItem", "vatCodesToolStripMenuItem").Enabled);
                 Assert.True(Item(shell, "accountingToolStripMenuItem", "costCentresToolStripMenuItem").Enabled);
             }
-            Assert.Equal(22, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
+            Assert.Equal(41, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
         }
 
         [Theory]
