@@ -586,6 +586,20 @@ namespace NORNEREN.Tests
             Assert.Equal(N2(80), Text(audit, "txtBOMPurchase"));
             Assert.Equal(N2(88), Text(audit, "txtBOMSold"));
             Assert.Equal(N2(-8), Text(audit, "txtBOMDiff"));
+
+            // The sold cell lists the order's positive journal lines, the purchased cell its delivered purchase costs.
+            var values = new System.Collections.Generic.List<string>();
+            using (new DialogWatch(f =>
+            {
+                DataTable lines = (DataTable)f.Controls.OfType<DataGridView>().Single().DataSource;
+                values.Add(string.Join(",", lines.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["Value"]))));
+                return null;
+            }))
+            {
+                DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(audit, "BOM_Sold"));
+                DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(audit, "BOM_Purchase"));
+            }
+            Assert.Equal(new[] { "88", "80" }, values);
         }
     }
 }

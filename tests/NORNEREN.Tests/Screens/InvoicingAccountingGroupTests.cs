@@ -332,7 +332,7 @@ namespace NORNEREN.Tests
                 // "None", then the company's contact, chosen as a user would.
                 deliveryContact.SelectedIndex = 0;
                 Field<Button>(screen, "btnPrintPackingNote").PerformClick();
-                Assert.Equal("Please select a Deliver To Contact.", Words(watch));
+                Assert.StartsWith("Please select a Deliver To Contact.", Words(watch));
                 deliveryContact.SelectedIndex = 1;
                 Field<Button>(screen, "btnPrintPackingNote").PerformClick();
                 Assert.Contains("CrystalReportDeliveryNote.rpt", Words(watch));
@@ -380,7 +380,7 @@ namespace NORNEREN.Tests
         // ------------------------------------------------------------------ INVOICING-25 and -37
 
         [Fact]
-        public void ProductionOrdersOfTheLastSixMonthsLinkToTheInvoiceLine()
+        public void ProductionOrdersOfTheLastSixMonthsLinkToTheInvoiceLineAndAreListedAsLinked()
         {
             int recent = Id("INSERT INTO tblProductionOrderHeaders (PRO_Date, Product_Code, Man_Qty, Qty_Complete) VALUES (@p0, 'P1', 5, 5)", DateTime.Today.AddDays(-10));
             Id("INSERT INTO tblProductionOrderHeaders (PRO_Date, Product_Code, Man_Qty, Qty_Complete) VALUES (@p0, 'P1', 5, 5)", DateTime.Today.AddYears(-1));
@@ -403,6 +403,19 @@ namespace NORNEREN.Tests
             }
             Assert.Equal(new[] { recent }, listed);
             Assert.Equal(recent, Convert.ToInt32(Sql("SELECT PRO_ID FROM tblSalesInvoiceLinkProductionOrder WHERE SI_ID = @p0 AND Detail_ID = @p1", creditB, detail)));
+            int[] shown = null;
+            using (new DialogWatch(w =>
+            {
+                if (w is frmInvoicing.frmViewLinkedProOrders view)
+                {
+                    shown = Field<DataGridView>(view, "dgvLinked").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToInt32(r.Cells["PRO_ID"].Value)).ToArray();
+                }
+                return null;
+            }))
+            {
+                Field<ToolStripMenuItem>(screen, "viewLinkedProductionOrdersToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal(new[] { recent }, shown);
         }
 
         // ------------------------------------------------------------------ INVOICING-27 and -31

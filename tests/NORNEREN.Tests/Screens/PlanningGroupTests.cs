@@ -1,7 +1,10 @@
 // Planning › Production Orders (frmProductionOrdersList) opened from the shell behind the login on a company database:
 // PLANNING-1..3 list, loading tabs, search and filters; PLANNING-5/15 go to an order's routing; PLANNING-7 complete;
-// PLANNING-8 manufacture qty; PLANNING-11 on hold / cancel; PLANNING-12 delete; PLANNING-13 split; PLANNING-18 tools
-// of an operation; PLANNING-24 route-card summary; the notification centre's target for an order.
+// PLANNING-8 manufacture qty; PLANNING-11 on hold / cancel; PLANNING-12 delete; PLANNING-13 split; PLANNING-14 menu
+// and reset; PLANNING-16/17 routing closing and quantity; PLANNING-18 tools of an operation; PLANNING-21 product
+// routing; PLANNING-22/23 route card and documents; PLANNING-24 summary and source; PLANNING-25 stages complete;
+// PLANNING-26 delete from the routing; PLANNING-29 alternative routing; PLANNING-30..33 loading tabs; the shell's
+// notification centre opening the order a notification is about.
 using System;
 using System.Data;
 using System.Diagnostics;
@@ -714,6 +717,24 @@ namespace NORNEREN.Tests
             Assert.Equal("Mill on the second machine", Sql("SELECT Description FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301 AND Stage = 1 AND Alternative = 0"));
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301")));
             Assert.Equal("Mill on the second machine", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL"), "Description"));
+        }
+
+        // PLANNING-23: the BOM list, assembly list and travel document each open their report for this order.
+
+        [Fact]
+        public void TheOrdersDocumentsOpenTheirReports()
+        {
+            Form routing = OpenRouting(OpenList(), 301);
+            foreach (var button in new[] { new[] { "btnBOM", "BOM List.pdf" }, new[] { "btnAssmeblyList", "Assembly List.pdf" }, new[] { "btnTravelDocument", "Travel Document.pdf" } })
+            {
+                using (DialogWatch watch = new DialogWatch())
+                {
+                    Field<Button>(routing, button[0]).PerformClick();
+                    Form viewer = watch.Closed.Select(c => c.Window).Distinct().Single(w => w is frmReportViewer);
+                    Assert.Equal(button[1], Field<string>(viewer, "saveAsName"));
+                    Assert.True(button[0] == "btnBOM" || Field<string>(viewer, "selectionFormula").EndsWith("{tblProductionOrderHeaders.PRO_ID} = 301"));
+                }
+            }
         }
 
         private Form OpenRouting(Form list, int proId)

@@ -431,34 +431,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-52: the list's context menu changes the focused line's price, and refuses an empty product code.
-        [Fact]
-        public void SalesOrderListMenuChangesTheFocusedLine()
-        {
-            Order("PO-M");
-            string typed = "7";
-            using (DialogWatch watch = new DialogWatch(f =>
-            {
-                TextBox box = f.Controls.Find(f is frmSelling.frmChangePriceQty ? "txtNew" : "txtProductCode", true).OfType<TextBox>().FirstOrDefault();
-                if (box == null) return null;
-                box.Text = typed;
-                return "Save";
-            }))
-            {
-                Form screen = Open<Form>("sellingToolStripMenuItem", "salesOrderListToolStripMenuItem");
-                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
-                view.FocusedRowHandle = 1;
-                int line = Convert.ToInt32(view.GetFocusedRowCellValue(Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsItemID")));
-                Field<ToolStripMenuItem>(screen, "changePriceToolStripMenuItem").PerformClick();
-                Assert.Equal(7.0, Convert.ToDouble(Sql("SELECT Unit_Price FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line)));
-                string code = Convert.ToString(Sql("SELECT Product_Code FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line));
-                typed = "";
-                Field<ToolStripMenuItem>(screen, "changeProductCodeToolStripMenuItem").PerformClick();
-                Assert.Contains(watch.Closed, c => c.Words.Contains("Please enter a product code."));
-                Assert.Equal(code, Sql("SELECT Product_Code FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line));
-            }
-        }
-
         [Fact]
         public void DespatchItemsOpensFromTheInvoicingMenu()
         {

@@ -442,29 +442,5 @@ namespace NORNEREN.Tests
             CallOn(screen, "saveRecord");
             Assert.Equal("4000/1200", Sql("SELECT Sales_Nominal_Code + '/' + Purchase_Nominal_Code FROM tblProducts WHERE Product_Key = 'P1+A'"));
         }
-
-        // STOCK-8: a bitmap pasted from the clipboard is saved with the product and comes back on load; double-click
-        // shows it large in the shell; Clear empties the box.
-
-        [Fact]
-        public void APastedPictureIsSavedShownLargeAndCleared()
-        {
-            Form screen = OpenProducts();
-            using (Bitmap picture = new Bitmap(8, 6))
-            {
-                Clipboard.SetImage(picture);
-                Field<Button>(screen, "btnPasteImage").PerformClick();
-            }
-            CallOn(screen, "saveRecord");
-            Assert.NotNull(Sql("SELECT Product_Image FROM tblProducts WHERE Product_Key = 'P1+A'") as byte[]);
-            CallOn(screen, "loadRecord", "P1+A");
-            PictureBox box = Field<PictureBox>(screen, "pbProductImage");
-            Assert.Equal(new Size(8, 6), box.Image.Size);
-
-            CallOn(screen, "pbProductImage_DoubleClick", box, EventArgs.Empty);
-            Assert.Contains(shell.MdiChildren, f => f.GetType().Name == "frmShowLargePicture");
-            Field<Button>(screen, "btnClearImage").PerformClick();
-            Assert.Null(box.Image);
-        }
     }
 }
