@@ -30,7 +30,7 @@ namespace NORNEREN
             groupBox4 = new GroupBox();
             cmbSalesCategories = new ComboBox();
             btnAddCompanyCategory = new Button();
-            dgvSalesCategories = new DataGridView();
+            dgvSalesCategories = new NORNEREN.Common_Code.BoundDataGridView();
             Category = new DataGridViewTextBoxColumn();
 
             groupBox7 = new GroupBox();

@@ -119,6 +119,7 @@ namespace NORNEREN
                 EventInstance.End_Time = new DateTime(dtpEndDate.Value.Date.Year, dtpEndDate.Value.Date.Month, dtpEndDate.Value.Date.Day, dtpEndTime.Value.Hour, dtpEndTime.Value.Minute, 0);
                 EventInstance.Event_Notes = txtNotes.Text;
                 EventInstance.Private = cbPrivate.Checked;
+                EventInstance.Work_Center = txtWorkCentre.Text;
                 EventInstance.Event_Type = cmbEventType.Text;
 
                 if (txtOwner.Tag != null)
@@ -999,7 +1000,7 @@ namespace NORNEREN
                     }
 
                     // The stored name is the last path segment, with no folders.
-                    string[] filePathParts = filePath.Split('\\');
+                    string[] filePathParts = filePath.Split('\\', '/');
                     newAttachment.Attachment_Filename = filePathParts[filePathParts.Length - 1];
                     newAttachment.Attachment_Size = Convert.ToInt32(numBytes);
                     newAttachment.Date_Added = DateTime.Now;

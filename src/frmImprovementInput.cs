@@ -918,7 +918,7 @@ namespace NORNEREN
                         newAttachment.Attachment_File = buffer;
                     }
 
-                    string[] fileNameParts = attachment.Split('\\');
+                    string[] fileNameParts = attachment.Split('\\', '/');
                     newAttachment.Attachment_Filename = fileNameParts[fileNameParts.Length - 1];
 
                     newAttachment.Attachment_Size = Convert.ToInt32(numBytes);

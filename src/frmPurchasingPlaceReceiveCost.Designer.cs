@@ -413,7 +413,7 @@ namespace NORNEREN
         {
             if (e.ColumnIndex == dgvTransmissions.Columns["transNotes"].Index)
             {
-                NORNEREN.Common_Code.frmEditTransmissionHistoryNotes transmissionHistoryNotes = new NORNEREN.Common_Code.frmEditTransmissionHistoryNotes(Convert.ToInt32((dgvTransmissions.Rows[e.RowIndex].DataBoundItem as DataRow)["ID"]));
+                NORNEREN.Common_Code.frmEditTransmissionHistoryNotes transmissionHistoryNotes = new NORNEREN.Common_Code.frmEditTransmissionHistoryNotes(Convert.ToInt32((dgvTransmissions.Rows[e.RowIndex].DataBoundItem as DataRowView)["ID"]));
                 transmissionHistoryNotes.ShowDialog();
                 loadTransmissionHistory(currentPurchaseOrderHeader.PO_ID);
             }

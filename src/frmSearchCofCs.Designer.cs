@@ -78,7 +78,7 @@ partial class frmSearchCofCs {
     this .btnRefresh.UseVisualStyleBackColor = true;
     this .btnRefresh.Click += new System.EventHandler ( this .btnRefresh_Click );
     // 
-    // frmSearchFixedAssets
+    // frmSearchCofCs
     // 
     this .AutoScaleDimensions = new System.Drawing.SizeF ( 6F , 13F );
     this .AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -86,8 +86,8 @@ partial class frmSearchCofCs {
     this .Controls.Add ( this .dgvFixedAssets );
     this .Controls.Add ( this .btnRefresh );
     this .Controls.Add ( this .easySQLSearchStringBuilder1 );
-    this .Name = "frmSearchFixedAssets";
-    this .Text = "Search Fixed Assets";
+    this .Name = "frmSearchCofCs";
+    this .Text = "Search C of Cs";
     this .FormClosing += new System.Windows.Forms.FormClosingEventHandler ( this .frmSearchPersonnel_FormClosing );
     this .Load += new System.EventHandler ( this .frmSearchPersonnel_Load );
     (( System.ComponentModel.ISupportInitialize ) ( this .dgvFixedAssets )).EndInit ();

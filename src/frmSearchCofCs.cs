@@ -136,6 +136,7 @@ namespace NORNEREN {
         }
 
         private void btnRefresh_Click(object sender , EventArgs e) {
+            populateDataGridView(dgvFixedAssets);
         }
     }
 }

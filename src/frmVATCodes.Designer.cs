@@ -28,7 +28,7 @@ namespace NORNEREN
         /// </summary>
         private void InitializeComponent()
         {
-            this.dgvVATCodes = new System.Windows.Forms.DataGridView();
+            this.dgvVATCodes = new NORNEREN.Common_Code.BoundDataGridView();
             ((System.ComponentModel.ISupportInitialize)(this.dgvVATCodes)).BeginInit();
             this.SuspendLayout();
             // 

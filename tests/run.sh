@@ -3,6 +3,8 @@
 # and ends with the line "N passed, N failed".
 set -o pipefail
 cd "$(dirname "$0")/.."
+# The screens' Windows faces in Liberation Sans, as start.sh draws them (see fonts.conf).
+export FONTCONFIG_FILE="$PWD/fonts.conf"
 dotnet build NORNEREN.sln -nologo -v q -clp:ErrorsOnly || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"

@@ -49,7 +49,8 @@ namespace NORNEREN.Common_Code
         public static string RowFilterFor(string typed, DataTable table)
         {
             typed = (typed ?? "").Trim();
-            if (typed == "")
+            // Nothing is filtered before the list is loaded (a search text set ahead of Load).
+            if (typed == "" || table.Columns.Count == 0)
             {
                 return "";
             }

@@ -60,6 +60,13 @@ namespace NORNEREN.Components
         private static bool restoreDragArmed;
 
         /// <summary>
+        /// The document being dragged by its title bar, from its ResizeBegin to its ResizeEnd. Only
+        /// its moves show the preview; scrolling the window area also moves documents under a held
+        /// button, and no ResizeEnd follows that to hide the preview again.
+        /// </summary>
+        private static Form dragging;
+
+        /// <summary>
         /// Guards against hooking the same form twice, since MdiChildActivate fires again every
         /// time a document is re-activated.
         /// </summary>
@@ -257,6 +264,7 @@ namespace NORNEREN.Components
 
             attached.Add(form);
             form.Move += OnMove;
+            form.ResizeBegin += delegate { dragging = form; };
             form.ResizeEnd += OnResizeEnd;
             form.Resize += delegate
             {
@@ -289,8 +297,9 @@ namespace NORNEREN.Components
             try
             {
                 // Moves that come without a held left button are programmatic, such as a snap or a
-                // divider drag, so no preview is shown for them.
-                if (Control.MouseButtons != MouseButtons.Left)
+                // divider drag, and moves outside a title-bar drag come from scrolling the window
+                // area, so no preview is shown for them.
+                if (Control.MouseButtons != MouseButtons.Left || sender != dragging)
                 {
                     HidePreview();
                     return;
@@ -335,6 +344,7 @@ namespace NORNEREN.Components
         /// </summary>
         private static void OnResizeEnd(object sender, EventArgs e)
         {
+            dragging = null;
             try
             {
                 Form resized = sender as Form;

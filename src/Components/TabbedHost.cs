@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NORNEREN.Properties;
 
@@ -227,8 +229,13 @@ namespace NORNEREN.Components
             };
 
             // The MDI parent has to be cleared before TopLevel is set to false, because a form
-            // cannot be a child control while it is still an MDI child.
+            // cannot be a child control while it is still an MDI child. The screen is hidden first,
+            // as Release does: Mono remakes a visible form's window when its MDI parent is cleared
+            // and waits for it to show, which never happens. Mono also leaves the old MDI window
+            // manager's handlers on the form, and they fail on the MDI parent it no longer has.
+            screen.Hide();
             screen.MdiParent = null;
+            DropMdiHandlers(screen);
             screen.TopLevel = false;
             screen.FormBorderStyle = FormBorderStyle.None;
             screen.Dock = DockStyle.Fill;
@@ -255,6 +262,26 @@ namespace NORNEREN.Components
                 // Any failure while locking, styling or showing puts the screen straight back as a
                 // window; Toggle then sees it is not hosted.
                 Release(screen);
+            }
+        }
+
+        /// <summary>Takes Mono's MDI window manager handlers off a form that has left the MDI.</summary>
+        private static void DropMdiHandlers(Form screen)
+        {
+            EventHandlerList events = (EventHandlerList)typeof(Component)
+                .GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen, null);
+            foreach (Type type in new[] { typeof(Control), typeof(Form) })
+            {
+                foreach (FieldInfo key in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+                {
+                    Delegate handlers = key.FieldType == typeof(object) ? events[key.GetValue(null)] : null;
+                    if (handlers == null) continue;
+                    foreach (Delegate handler in handlers.GetInvocationList())
+                    {
+                        if (handler.Target != null && handler.Target.GetType().Name == "MdiWindowManager")
+                            events.RemoveHandler(key.GetValue(null), handler);
+                    }
+                }
             }
         }
 

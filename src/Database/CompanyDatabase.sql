@@ -1964,13 +1964,13 @@ CREATE TABLE [dbo].[tblSFDCEntries] (
     [Work_Centre] nvarchar(255) NULL,
     [Work_Centre_Hourly_Rate] float NULL,
     [Personnel_ID] int NULL,
-    [Lights_Out] nvarchar(255) NULL,
+    [Lights_Out] bit NULL,
     [Machine_No] nvarchar(255) NULL,
-    [Prog] nvarchar(255) NULL,
-    [Remake] nvarchar(255) NULL,
-    [Rework] nvarchar(255) NULL,
-    [Run] nvarchar(255) NULL,
-    [Second_MC] nvarchar(255) NULL,
+    [Prog] bit NULL,
+    [Remake] bit NULL,
+    [Rework] bit NULL,
+    [Run] bit NULL,
+    [Second_MC] bit NULL,
     [Set] bit NULL
 )
 GO

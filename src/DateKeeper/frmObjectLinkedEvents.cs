@@ -73,7 +73,7 @@ namespace NORNEREN.DateKeeper
         {
             DataTable events = new DataTable();
             Common.fillDataTable(events, "SELECT e.Event_ID, e.Date, e.Event_Type, e.Event_Subject, e.Event_Details, ISNULL(e.Completed, 0) AS Completed, " +
-                "ISNULL(e.Cancelled, 0) AS Cancelled, e.Created_By FROM tblEvents e INNER JOIN " + link.Table + " l ON l.Event = e.Event_ID " +
+                "ISNULL(e.Cancelled, 0) AS Cancelled, e.Created_By FROM tblDateKeeperEvents e INNER JOIN " + link.Table + " l ON l.Event = e.Event_ID " +
                 "WHERE l." + link.IdColumn + " = @ID ORDER BY e.Date DESC, e.Event_ID DESC", new SqlParameter("@ID", objectID));
             dgvEvents.DataSource = events;
         }
@@ -94,7 +94,7 @@ namespace NORNEREN.DateKeeper
             int userID = 0;
             int.TryParse(Convert.ToString(frmShell.User_ID), out userID);
             DateTime day = dtpDate.Value.Date;
-            object id = Common.executeScalar("INSERT INTO tblEvents (Date, Start_Time, End_Time, Event_Subject, Event_Details, Event_Type, Created_By, Created_By_ID, Created_On, " +
+            object id = Common.executeScalar("INSERT INTO tblDateKeeperEvents (Date, Start_Time, End_Time, Event_Subject, Event_Details, Event_Type, Created_By, Created_By_ID, Created_On, " +
                 "Owner_ID, Cancelled, Completed, Private) VALUES (@Date, @Date, @Date, @Subject, @Details, @Type, @By, @ByID, @On, @ByID, 0, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int);",
                 new SqlParameter("@Date", day),
                 new SqlParameter("@Subject", txtSubject.Text.Trim()),
@@ -126,7 +126,7 @@ namespace NORNEREN.DateKeeper
             int eventID = selectedEventID();
             if (eventID != 0)
             {
-                Common.executeNonQuery("UPDATE tblEvents SET Completed = CASE WHEN ISNULL(Completed, 0) = 1 THEN 0 ELSE 1 END WHERE Event_ID = @Event", new SqlParameter("@Event", eventID));
+                Common.executeNonQuery("UPDATE tblDateKeeperEvents SET Completed = CASE WHEN ISNULL(Completed, 0) = 1 THEN 0 ELSE 1 END WHERE Event_ID = @Event", new SqlParameter("@Event", eventID));
                 loadRecords();
             }
         }

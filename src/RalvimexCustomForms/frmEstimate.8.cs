@@ -203,7 +203,7 @@ namespace NORNEREN.RalvimexCustomForms
                     // Each BOM line of this detail may carry its own sub-level routings and BOMs,
                     // keyed by its BOM_ID.
                     XPCollection<tblQuoteEstimationBOMs> xpcTopLevelBOMs = new XPCollection<tblQuoteEstimationBOMs>();
-                    xpcTopLevelBOMs.CriteriaString = "Quote_Detail_ID = " + detailID.ToString();
+                    xpcTopLevelBOMs.CriteriaString = "Quote_Detail_ID = " + detailID.ToString() + " AND Sub_Level = '" + subLevel.ToString() + "'";
                     using (xpcTopLevelBOMs)
                     {
                         xpcTopLevelBOMs.Load();
@@ -256,7 +256,7 @@ namespace NORNEREN.RalvimexCustomForms
 
             using (XPCollection<tblQuoteEstimationBOMs> xpcTopLevelBOMs = new XPCollection<tblQuoteEstimationBOMs>())
             {
-                xpcTopLevelBOMs.CriteriaString = "Quote_Detail_ID = " + parentId.ToString();
+                xpcTopLevelBOMs.CriteriaString = "Quote_Detail_ID = " + parentId.ToString() + " AND Sub_Level = 'True'";
                 xpcTopLevelBOMs.Load();
                 foreach (tblQuoteEstimationBOMs thisRecord in xpcTopLevelBOMs)
                 {

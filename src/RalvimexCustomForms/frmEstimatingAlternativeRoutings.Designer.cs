@@ -341,6 +341,7 @@ namespace NORNEREN.RalvimexCustomForms
 			// 
 			// rNotes
 			// 
+			this.rNotes.DataPropertyName = "Notes";
 			dataGridViewCellStyle18.ForeColor = System.Drawing.Color.Black;
 			this.rNotes.DefaultCellStyle = dataGridViewCellStyle18;
 			this.rNotes.HeaderText = "Notes";

@@ -459,12 +459,10 @@ namespace NORNEREN.RalvimexCustomForms
             dtTrans.Columns.Add("transDocument", typeof(string));
             dtTrans.Columns.Add("transNotes", typeof(string));
 
-            // These tables have untyped columns, so contactID is stored as a string. Code that
-            // reads it back has to convert it.
-            dtContacts.Columns.Add("contactID");
+            dtContacts.Columns.Add("contactID", typeof(int));
             dtContacts.Columns.Add("contactName");
 
-            dtDeliveryContacts.Columns.Add("contactID");
+            dtDeliveryContacts.Columns.Add("contactID", typeof(int));
             dtDeliveryContacts.Columns.Add("contactName");
 
             //Populate Currency Box

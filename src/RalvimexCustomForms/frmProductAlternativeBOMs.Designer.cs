@@ -36,7 +36,7 @@ namespace NORNEREN.RalvimexCustomForms
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle19 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle20 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle21 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dgvProductBOM = new System.Windows.Forms.DataGridView();
+            this.dgvProductBOM = new NORNEREN.Common_Code.BoundDataGridView();
             this.BOM_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.BOMProduct_Code = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Routing_Stage = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -43,7 +43,7 @@ namespace NORNEREN.RalvimexCustomForms
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle13 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle14 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle15 = new System.Windows.Forms.DataGridViewCellStyle();
-            dgvProductRouting = new System.Windows.Forms.DataGridView();
+            dgvProductRouting = new NORNEREN.Common_Code.BoundDataGridView();
             Routing_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             Product_Code = new System.Windows.Forms.DataGridViewTextBoxColumn();
             Eco_Qty_Low = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -129,8 +129,8 @@ namespace NORNEREN.RalvimexCustomForms
                                 purchaseEnquiryDetails.Item_No = maxValue;
                                 if (row["Description"] != null)
                                     purchaseEnquiryDetails.Description = row["Description"].ToString();
-                                if (row["Req_Product_ID"] != null)
-                                    purchaseEnquiryDetails.Product_Code = row["Req_Product_ID"].ToString();
+                                if (row["Req_Product_Code"] != null)
+                                    purchaseEnquiryDetails.Product_Code = row["Req_Product_Code"].ToString();
                                 if (row["Issue_Level"] != null)
                                     purchaseEnquiryDetails.Issue_Level = row["Issue_Level"].ToString();
                                 if (row["Notes"] != null)

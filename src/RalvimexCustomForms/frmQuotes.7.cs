@@ -569,7 +569,7 @@ private void dgvTransmissions_CellDoubleClick(object sender, DataGridViewCellEve
 if (e.ColumnIndex == dgvTransmissions.Columns["transNotes"].Index)
 {
 //edit transmission notes
-DataRow r = (dgvTransmissions.Rows[e.RowIndex].DataBoundItem as DataRow);
+DataRow r = (dgvTransmissions.Rows[e.RowIndex].DataBoundItem as DataRowView).Row;
 
 frmEditTransmissionHistoryNotes f = new frmEditTransmissionHistoryNotes(Convert.ToInt32(r["ID"]));
 f.ShowDialog();

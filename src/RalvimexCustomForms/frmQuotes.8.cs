@@ -233,10 +233,11 @@ namespace NORNEREN.RalvimexCustomForms
         var Print_ID = Guid.NewGuid();
         foreach (DataRow row in dt.Rows)
         {
-            // Alternative BOM rows are skipped, so only the main build is costed.
+            // Alternative and sub-level BOM rows are skipped, so only the main build of the line is costed
+            // (its MFR sub-levels are added below).
             var qEstBom = new XPCollection<tblQuoteEstimationBOMs>()
             {
-                CriteriaString = "Quote_Detail_ID = " + row["itemsItemID"] + " AND ISNULL(Alternative,0)=0 "
+                CriteriaString = "Quote_Detail_ID = " + row["itemsItemID"] + " AND ISNULL(Sub_Level,0) = 0 AND ISNULL(Alternative,0)=0 "
             };
             foreach (var bom in qEstBom)
             {

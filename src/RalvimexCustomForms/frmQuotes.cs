@@ -246,11 +246,11 @@ namespace NORNEREN.RalvimexCustomForms
             dtTrans.Columns.Add("transType", typeof(string));
             dtTrans.Columns.Add("transNotes", typeof(string));
 
-            // The contact tables have no column types given, so contactID is stored as a string.
-            dtContacts.Columns.Add("contactID");
+            // contactID holds the int contact IDs that SelectedValue is set to.
+            dtContacts.Columns.Add("contactID", typeof(int));
             dtContacts.Columns.Add("contactName");
 
-            dtDeliveryContacts.Columns.Add("contactID");
+            dtDeliveryContacts.Columns.Add("contactID", typeof(int));
             dtDeliveryContacts.Columns.Add("contactName");
             #endregion
             #region currencyTypes

@@ -324,7 +324,7 @@ namespace NORNEREN.RalvimexCustomForms
             // history; any other column opens the linked email when the row's type is "Email".
             if (e.ColumnIndex == dgvTransmissions.Columns["transNotes"].Index)
             {
-                var row = (dgvTransmissions.Rows[e.RowIndex].DataBoundItem as DataRow);
+                var row = (dgvTransmissions.Rows[e.RowIndex].DataBoundItem as DataRowView);
                 int transHistID = Convert.ToInt32(row["ID"]);
                 frmEditTransmissionHistoryNotes frmEditTransmissionHistoryNotes = new frmEditTransmissionHistoryNotes(transHistID);
                 frmEditTransmissionHistoryNotes.ShowDialog();

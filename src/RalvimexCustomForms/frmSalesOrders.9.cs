@@ -120,7 +120,7 @@ namespace NORNEREN.RalvimexCustomForms
                     error += "Line " + so["itemsItemNo"].ToString() + " - Wrong Total Qty (" + so["itemsStatus"].ToString() + ")" + Environment.NewLine;
                 }
 
-                if (checkStatus == false && so["itemsStatus"].ToString() == "Despatched")
+                if (checkStatus == false && so["itemsStatus"].ToString().StartsWith("Despatched"))
                 {
                     error += "Line " + so["itemsItemNo"].ToString() + " - Wrong Status (" + so["itemsStatus"].ToString() + ")" + Environment.NewLine;
                 }

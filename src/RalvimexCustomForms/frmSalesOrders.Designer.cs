@@ -918,7 +918,7 @@ namespace NORNEREN.RalvimexCustomForms
             this.Status.Caption = "Status";
             this.Status.Visible = true;
             this.Status.VisibleIndex = 23;
-            this.itemsRequiredDeliveries.FieldName = "itemsRequiredDeliveries";
+            this.itemsRequiredDeliveries.FieldName = "itemsRequiredDeliverys";
             this.itemsRequiredDeliveries.Name = "itemsRequiredDeliveries";
             this.itemsRequiredDeliveries.Caption = "Required Deliveries";
             this.itemsRequiredDeliveries.ColumnEdit = this.repositoryItemButtonEdit1;
@@ -1038,7 +1038,7 @@ namespace NORNEREN.RalvimexCustomForms
             this.dgvTransmissions.AllowUserToAddRows = false;
             this.dgvTransmissions.Dock = System.Windows.Forms.DockStyle.Fill;
             this.TransID.Name = "TransID";
-            this.TransID.DataPropertyName = "TransID";
+            this.TransID.DataPropertyName = "ID";
             this.TransID.HeaderText = "Trans ID";
             this.transUser.Name = "transUser";
             this.transUser.DataPropertyName = "transUser";
@@ -1061,16 +1061,16 @@ namespace NORNEREN.RalvimexCustomForms
             this.Requirement_ID.DataPropertyName = "Requirement_ID";
             this.Requirement_ID.HeaderText = "Requirement ID";
             this.Requirement_Checked.Name = "Requirement_Checked";
-            this.Requirement_Checked.DataPropertyName = "Requirement_Checked";
+            this.Requirement_Checked.DataPropertyName = "Checked";
             this.Requirement_Checked.HeaderText = "Requirement Checked";
             this.Requirement.Name = "Requirement";
-            this.Requirement.DataPropertyName = "Requirement";
+            this.Requirement.DataPropertyName = "Requirement_Description";
             this.Requirement.HeaderText = "Requirement";
             this.Requirement_Date.Name = "Requirement_Date";
-            this.Requirement_Date.DataPropertyName = "Requirement_Date";
+            this.Requirement_Date.DataPropertyName = "Checked_On";
             this.Requirement_Date.HeaderText = "Requirement Date";
             this.Requirement_User.Name = "Requirement_User";
-            this.Requirement_User.DataPropertyName = "Requirement_User";
+            this.Requirement_User.DataPropertyName = "Checked_By";
             this.Requirement_User.HeaderText = "Requirement User";
             this.dgvCustomRequirements.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.Requirement_ID, this.Requirement_Checked, this.Requirement, this.Requirement_Date, this.Requirement_User });
             this.Requirement_ID.Visible = false;

@@ -449,8 +449,8 @@ namespace NORNEREN.RalvimexCustomForms
             dt.Columns.Add("itemsDeliveryDate", typeof(string));
             dt.Columns.Add("itemsNominalID", typeof(string));
             dt.Columns.Add("itemsNominalDescription", typeof(string));
-            // This name is spelt itemsRequiredDeliverys, while the grid column field is
-            // itemsRequiredDeliveries. Any code that reads the cell uses this spelling.
+            // This name is spelt itemsRequiredDeliverys; the grid column itemsRequiredDeliveries
+            // binds to it by this spelling, and code that reads the row uses it too.
             dt.Columns.Add("itemsRequiredDeliverys", typeof(string));
             dt.Columns.Add("itemsPOItemNo", typeof(string));
             dt.Columns.Add("itemsFiles", typeof(string));

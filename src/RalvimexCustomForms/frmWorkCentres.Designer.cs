@@ -38,7 +38,7 @@ namespace NORNEREN.RalvimexCustomForms
             this.cbOnlyShowCurrent = new System.Windows.Forms.CheckBox();
             this.cmbGroupBy = new System.Windows.Forms.ComboBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.dgvWorkCenters = new System.Windows.Forms.DataGridView();
+            this.dgvWorkCenters = new NORNEREN.Common_Code.BoundDataGridView();
             this.cmsWorkCentres = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.setVisableColumnsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.setAllWCsInSameToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();

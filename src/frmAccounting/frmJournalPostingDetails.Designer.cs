@@ -23,7 +23,7 @@ namespace NORNEREN.frmAccounting
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle6 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle7 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle8 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dataGridView1 = new System.Windows.Forms.DataGridView();
+            this.dataGridView1 = new NORNEREN.Common_Code.BoundDataGridView();
             this.panel1 = new System.Windows.Forms.Panel();
             this.txtTotalCredit = new System.Windows.Forms.TextBox();
             this.txtTotalDebit = new System.Windows.Forms.TextBox();

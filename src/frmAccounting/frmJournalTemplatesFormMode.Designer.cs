@@ -24,7 +24,7 @@ namespace NORNEREN.frmAccounting
             this.dtpPostingDate = new System.Windows.Forms.DateTimePicker();
             this.lblNarrative = new System.Windows.Forms.Label();
             this.txtNarrative = new System.Windows.Forms.TextBox();
-            this.dgvLines = new System.Windows.Forms.DataGridView();
+            this.dgvLines = new NORNEREN.Common_Code.BoundDataGridView();
             this.pnlFooter = new System.Windows.Forms.Panel();
             this.lblTotalDebit = new System.Windows.Forms.Label();
             this.txtTotalDebit = new System.Windows.Forms.TextBox();

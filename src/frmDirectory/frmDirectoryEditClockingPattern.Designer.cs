@@ -37,7 +37,7 @@ namespace NORNEREN.frmDirectory
             this.deleteClockingPatternToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.panel3 = new System.Windows.Forms.Panel();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.dgvClockingPatternDetails = new System.Windows.Forms.DataGridView();
+            this.dgvClockingPatternDetails = new NORNEREN.Common_Code.BoundDataGridView();
             this.Day = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.Clock_In_Time = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Clock_Out_Time = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -144,7 +144,9 @@ namespace NORNEREN.frmDirectory
         private void dgvClockingPatternDetails_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
             // A new detail row gets the selected header's code, description and limits in the
-            // hidden columns. Without this, the saved row would belong to no pattern.
+            // hidden columns. Without this, the saved row would belong to no pattern. Mono also raises this while
+            // the empty grid is first created, before any row or header is current: there is nothing to fill then.
+            if (dgvClockingPatternDetails.CurrentRow == null || dgvClockingPatterns.CurrentRow == null) return;
             dgvClockingPatternDetails.CurrentRow.Cells["CP_Code2"].Value = dgvClockingPatterns.CurrentRow.Cells["CP_Code"].Value.ToString();
             dgvClockingPatternDetails.CurrentRow.Cells["Description2"].Value = dgvClockingPatterns.CurrentRow.Cells["Description"].Value.ToString();
             dgvClockingPatternDetails.CurrentRow.Cells["OT1_Hours_Limit2"].Value = dgvClockingPatterns.CurrentRow.Cells["OT1_Hours_Limit"].Value;

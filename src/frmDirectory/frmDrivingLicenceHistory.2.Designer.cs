@@ -32,7 +32,7 @@ namespace NORNEREN.frmDirectory
         private void InitializeComponent()
         {
             DataGridViewCellStyle dataGridViewCellStyle4 = new DataGridViewCellStyle();
-            dgvHistory = new DataGridView();
+            dgvHistory = new NORNEREN.Common_Code.BoundDataGridView();
             Detail_ID = new DataGridViewTextBoxColumn();
             Date_Checked = new DataGridViewTextBoxColumn();
             Checked_By = new DataGridViewTextBoxColumn();

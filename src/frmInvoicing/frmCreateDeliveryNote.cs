@@ -1292,7 +1292,7 @@ namespace NORNEREN.frmInvoicing
             this.btnDeliver = new System.Windows.Forms.Button();
             this.btnExport = new System.Windows.Forms.Button();
             this.btnPrint = new System.Windows.Forms.Button();
-            this.dgvOptions = new System.Windows.Forms.DataGridView();
+            this.dgvOptions = new NORNEREN.Common_Code.BoundDataGridView();
             this.dgvCollections = new System.Windows.Forms.DataGridView();
             this.chkTrailer = new System.Windows.Forms.CheckBox();
             this.dgvDeliveriesPN = new System.Windows.Forms.DataGridView();

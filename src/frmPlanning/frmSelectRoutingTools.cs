@@ -38,7 +38,7 @@ namespace NORNEREN
 
         private void InitializeComponent()
         {
-            this.dgvTools = new DataGridView();
+            this.dgvTools = new NORNEREN.Common_Code.BoundDataGridView();
             this.dgvTools.Dock = DockStyle.Fill;
             this.dgvTools.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvTools.Name = "dgvTools";

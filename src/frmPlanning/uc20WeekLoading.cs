@@ -167,9 +167,9 @@ namespace NORNEREN.frmPlanning
                 System.Data.DataRow newRow = dtRecords.NewRow();
 
                 newRow["WorkCentre"] = workCentreRow["WC_Code"];
-                newRow["Weekly_Capacity"] = workCentreRow["Weekly_Capacity"];
+                newRow["Weekly_Capacity"] = workCentreRow["Weekly_Capacity"] == DBNull.Value ? 0.0 : workCentreRow["Weekly_Capacity"];
 
-                newRow["Day_Capacity"] = Math.Round(LoadingCapacity.PerDay(Convert.ToDouble(workCentreRow["Weekly_Capacity"]), daysPerWeek), 2);
+                newRow["Day_Capacity"] = Math.Round(LoadingCapacity.PerDay(Convert.ToDouble(newRow["Weekly_Capacity"]), daysPerWeek), 2);
         
                 System.Data.DataTable dtRoutings = new System.Data.DataTable();
                 // The routings query runs only in MSSQL mode. In any other mode dtRoutings stays

@@ -31,7 +31,7 @@ namespace NORNEREN.frmPlanning
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dgvProductRouting = new System.Windows.Forms.DataGridView();
+            this.dgvProductRouting = new NORNEREN.Common_Code.BoundDataGridView();
             this.Quote_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Item_No = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Estimation_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -68,7 +68,7 @@ namespace NORNEREN.frmPurchasing
 
         private void InitializeComponent()
         {
-            this.dgvLines = new System.Windows.Forms.DataGridView();
+            this.dgvLines = new NORNEREN.Common_Code.BoundDataGridView();
             this.pnlButtons = new System.Windows.Forms.FlowLayoutPanel();
             this.btnAdd = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();

@@ -33,7 +33,7 @@ namespace NORNEREN.frmQuoting
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dgvBatchQtys = new System.Windows.Forms.DataGridView();
+            this.dgvBatchQtys = new NORNEREN.Common_Code.BoundDataGridView();
             this.PE_Detail_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Detail_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Unit_Price = new System.Windows.Forms.DataGridViewTextBoxColumn();

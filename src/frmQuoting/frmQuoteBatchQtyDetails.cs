@@ -1139,7 +1139,7 @@ namespace NORNEREN.frmQuoting
             DataGridViewCellStyle dataGridViewCellStyle3 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle4 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle5 = new DataGridViewCellStyle();
-            this.dgvBatchQtys = new DataGridView();
+            this.dgvBatchQtys = new NORNEREN.Common_Code.BoundDataGridView();
             this.Detail_ID = new DataGridViewTextBoxColumn();
             this.Item_No = new DataGridViewTextBoxColumn();
             this.Batch_Qty = new DataGridViewTextBoxColumn();

@@ -264,7 +264,9 @@ namespace NORNEREN.frmReporting
             if (!Common.getUserPermissionValue(Name, Name))
             {
                 MessageBox.Show("Sorry, you do not have the correct permissions to use this form.");
-                Close();
+                // Closed once Load has finished: an MDI child closed inside its own Load leaves Mono's MDI window
+                // manager without the parent it still reports the form's first location to.
+                BeginInvoke(new MethodInvoker(Close));
             }
 
             DataGridViewFunctions.loadGridViewLayout(gridView1.Name, Name, gridView1, false, reducedGridLoading);

@@ -510,7 +510,6 @@ namespace NORNEREN.frmReporting
             {
                 frmDirectoryCompanies frm = new frmDirectoryCompanies("nosearch");
                 frm.loadCompanyRecord(dataGridView1.Rows[e.RowIndex].Cells["CCP_ID"].Value.ToString());
-                frm.MdiParent = MdiParent;
                 frm.ShowDialog();
                 //update remittance details
                 object remRecipientID = null;
@@ -529,9 +528,9 @@ namespace NORNEREN.frmReporting
                     {
                         if (rec.Email_Address_Work != "")
                         {
-                            (dataGridView1.Rows[e.RowIndex].DataBoundItem as DataRow)["Trans_Method"] = "Email";
-                            (dataGridView1.Rows[e.RowIndex].DataBoundItem as DataRow)["Destination"] = rec.Email_Address_Work;
-                            (dataGridView1.Rows[e.RowIndex].DataBoundItem as DataRow)["Recipient"] = CommonCode.Common.getFormattedContactName(rec.Contact_ID, false);
+                            (dataGridView1.Rows[e.RowIndex].DataBoundItem as DataRowView)["Trans_Method"] = "Email";
+                            (dataGridView1.Rows[e.RowIndex].DataBoundItem as DataRowView)["Destination"] = rec.Email_Address_Work;
+                            (dataGridView1.Rows[e.RowIndex].DataBoundItem as DataRowView)["Recipient"] = CommonCode.Common.getFormattedContactName(rec.Contact_ID, false);
                         }
                     }
                 }

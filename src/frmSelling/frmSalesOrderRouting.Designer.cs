@@ -39,8 +39,8 @@ namespace NORNEREN.frmSelling
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabRoutings = new System.Windows.Forms.TabPage();
             this.tabBOMs = new System.Windows.Forms.TabPage();
-            this.dgvRoutings = new System.Windows.Forms.DataGridView();
-            this.dgvBOMs = new System.Windows.Forms.DataGridView();
+            this.dgvRoutings = new NORNEREN.Common_Code.BoundDataGridView();
+            this.dgvBOMs = new NORNEREN.Common_Code.BoundDataGridView();
             ((System.ComponentModel.ISupportInitialize)(this.dgvRoutings)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvBOMs)).BeginInit();
             this.SuspendLayout();

@@ -131,6 +131,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private object focusedItem;
         private int focusedHandle = InvalidRowHandle;
         private object pendingItem;
+        private bool initializingNewRow;
         private string activeFilter = "";
         private Func<ColumnView, object, bool> filterTest;
         private string findText = "";
@@ -354,10 +355,18 @@ namespace DevExpress.XtraGrid.Views.Base
                 rows = shown.ToArray();
                 if (pendingItem == null)
                 {
+                    int previous = focusedHandle;
+                    object wasFocused = focusedItem;
                     int index = focusedItem == null ? -1 : Array.FindIndex(rows, i => ReferenceEquals(list[i], focusedItem));
                     if (index < 0 && rows.Length > 0) index = focusedHandle >= 0 ? Math.Min(focusedHandle, rows.Length - 1) : 0;
                     focusedHandle = index < 0 ? InvalidRowHandle : index;
                     focusedItem = index < 0 ? null : list[rows[index]];
+                    // As the real grid: another row focused by new data (a bound source's first row) raises FocusedRowChanged.
+                    if (!ReferenceEquals(wasFocused, focusedItem))
+                    {
+                        FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, focusedHandle));
+                        OnFocusChanged();
+                    }
                 }
                 return rows;
             }
@@ -668,16 +677,28 @@ namespace DevExpress.XtraGrid.Views.Base
             focusedItem = item;
             dirty = true;
             FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, GridControl.NewItemRowHandle));
-            RaiseInitNewRow(GridControl.NewItemRowHandle);
+            initializingNewRow = true;
+            try
+            {
+                RaiseInitNewRow(GridControl.NewItemRowHandle);
+            }
+            finally
+            {
+                initializingNewRow = false;
+            }
             OnRowsChanged();
         }
 
         internal abstract void RaiseInitNewRow(int rowHandle);
 
-        /// <summary>Posts the editor and ends the edit of the focused row; a new row joins the list.</summary>
+        /// <summary>
+        /// Posts the editor and ends the edit of the focused row; a new row joins the list. Called from InitNewRow,
+        /// the row being made stays the new item row (its values set, still addressed by NewItemRowHandle).
+        /// </summary>
         public bool UpdateCurrentRow()
         {
             PostEditor();
+            if (initializingNewRow) return true;
             object item = pendingItem ?? GetFocusedRow();
             if (item == null) return true;
             try

@@ -1,7 +1,5 @@
 // Screens of the Accounting menu, opened from the shell's menus on a company database: ACCOUNTING-1/2 cost centres,
 // ACCOUNTING-3 VAT codes, ACCOUNTING-4/5 analysis codes (also the picker other screens open with a category filter).
-// Mono's DataGridView cannot take a row typed into its new-row line of a bound list (it throws while moving the
-// current cell), so a new VAT code is added through the grid's binding, as the grid itself would add it.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -181,6 +179,26 @@ namespace NORNEREN.Tests
             screen.Close();
 
             Assert.Equal(new[] { "2/7.5/Reduced", "3/0/Zero", "4/17.5/Special" }, VatRows());
+        }
+
+        // A row typed into the grid's new-row line, Tab from cell to cell, is saved as typed on close (issue 22 item 7).
+        [Fact]
+        public void VatCodeTypedIntoTheNewRowLineIsSavedAsTyped()
+        {
+            frmVATCodes screen = Open<frmVATCodes>("vatCodesToolStripMenuItem");
+            DataGridView grid = Grid(screen);
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["No"];
+            foreach (string typed in new[] { "4", "17.5", "Special" })
+            {
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = typed;
+                Protected(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Tab));
+            }
+            Press(grid, Keys.Return);
+
+            screen.Close();
+
+            Assert.Equal(new[] { "1/20/Standard", "2/5/Reduced", "3/0/Zero", "4/17.5/Special" }, VatRows());
         }
 
         [Fact]

@@ -1,7 +1,8 @@
 // The cost card and the reports of the Costing and Reports areas, on a company database:
-// COSTING-1..4, 6..9 (frmCostCard), REPORTS-1..8 (recovery), REPORTS-10..15 (orderbook), REPORTS-16, 17 (payroll),
-// and the Accounting menu's WIP audit and remittances screens.
+// COSTING-1..9 (frmCostCard), COSTING-17, 18 (work-centre search), REPORTS-1..8 (recovery), REPORTS-10..15 (orderbook),
+// REPORTS-16, 17 (payroll), and the Accounting menu's WIP audit and remittances screens.
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -38,11 +39,14 @@ namespace NORNEREN.Tests
             XpoDefault.ConnectionString = saved;
         }
 
-        // Opens the screen the way the shell's menu (and sub-menus) do.
-        private T Open<T>(params string[] path) where T : Form
+        // The shell's menu item (of its sub-menus), the shell shown first.
+        private ToolStripMenuItem Item(params string[] path)
         {
-            shell = new frmShell();
-            shell.Show();
+            if (shell == null || shell.IsDisposed)
+            {
+                shell = new frmShell();
+                shell.Show();
+            }
             ToolStripItemCollection items = shell.MainMenuStrip.Items;
             ToolStripMenuItem item = null;
             foreach (string name in path)
@@ -50,7 +54,13 @@ namespace NORNEREN.Tests
                 item = (ToolStripMenuItem)items[name];
                 items = item.DropDownItems;
             }
-            item.PerformClick();
+            return item;
+        }
+
+        // Opens the screen the way the shell's menu (and sub-menus) do.
+        private T Open<T>(params string[] path) where T : Form
+        {
+            Item(path).PerformClick();
             Pump(300);
             return shell.MdiChildren.OfType<T>().Single();
         }
@@ -94,7 +104,7 @@ namespace NORNEREN.Tests
         {
             int alpha = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alpha Metals', 1, 1)");
             int smith = Id("INSERT INTO tblPersonnel (Forenames, Surname, Clock_No) VALUES ('John', 'Smith', 7)");
-            int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID, DeliverTo_ID, PO_No, SO_Date) VALUES ('Company', @p0, @p0, 'PO-9', @p1)", alpha, new DateTime(2024, 4, 1));
+            int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID, DeliverTo_Type, DeliverTo_ID, PO_No, SO_Date, Currency, Conversion_Rate) VALUES ('Company', @p0, 'Company', @p0, 'PO-9', @p1, 'GBP', 1)", alpha, new DateTime(2024, 4, 1));
             int sod = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Product_Code, Issue_Level, Description, Unit_Price, Base_Price, VAT_Code) "
                 + "VALUES (@p0, 1, 10, @p1, 'A', 'Widget', 50, 50, 1)", so, product);
             int pro = Id("INSERT INTO tblProductionOrderHeaders (SO_ID, SO_Detail_ID, Man_Qty, Recovery_Price, sub_PRO_ID, Stock_Build, Complete, Product_Code, Issue_Level, PRO_Date, PROTo_Type, PROTo_ID, Completed_On, sub_PRO_Detail_ID, Company_Name) "
@@ -102,7 +112,7 @@ namespace NORNEREN.Tests
             int routing = Id("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) "
                 + "VALUES (@p0, 1, 'CNC', 60, 30, 6, 40, 0)", pro);
             Sql("INSERT INTO tblSFDCEntries (PRO_ID, PRO_Routing_ID, Stage, Work_Centre, Booking_Date, Start_Time, End_Time, Entered_By, Prog, [Set], Run, "
-                + "Hourly_Pay_Rate, Hourly_Cost_Rate, Work_Centre_Hourly_Rate, Machine_No, Notes) VALUES (@p0, @p1, 1, 'CNC', @p2, @p3, @p4, @p5, '0', 0, '1', 12, 20, 45, '1', 'Tool worn')",
+                + "Hourly_Pay_Rate, Hourly_Cost_Rate, Work_Centre_Hourly_Rate, Machine_No, Notes) VALUES (@p0, @p1, 1, 'CNC', @p2, @p3, @p4, @p5, 0, 0, 1, 12, 20, 45, '1', 'Tool worn')",
                 pro, routing, new DateTime(2024, 4, 3), new DateTime(2024, 4, 3, 9, 0, 0), new DateTime(2024, 4, 3, 11, 0, 0), smith);
             Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Set_Batch_Cost, Req_Product_Qty, Cost_Price, Carriage_Price, Percent_Mark_Up, Alternative) "
                 + "VALUES (@p0, 2, 'BOM', 10, 2, 3, 0, 10, 0)", pro);
@@ -180,6 +190,43 @@ namespace NORNEREN.Tests
             }
         }
 
+        // tblSFDCEntries' flags are bits: a programming booking is actual programming time on its stage and in the
+        // labour tab, and a second-machine booking adds hours but no labour value.
+        [Fact]
+        public void CostCardReadsTheBookingFlags()
+        {
+            int pro = Job();
+            Sql("INSERT INTO tblSFDCEntries (PRO_ID, PRO_Routing_ID, Stage, Work_Centre, Booking_Date, Start_Time, End_Time, Entered_By, Prog, [Set], Run, Second_MC, Hourly_Pay_Rate, Machine_No) "
+                + "SELECT PRO_ID, PRO_Routing_ID, 1, 'CNC', Booking_Date, @p1, @p2, Entered_By, 1, 0, 0, 1, 12, '1' FROM tblSFDCEntries WHERE PRO_ID = @p0",
+                pro, new DateTime(2024, 4, 3, 12, 0, 0), new DateTime(2024, 4, 3, 13, 0, 0));
+            Grant(1, "dgvLabourCosts", "frmCostCard");
+            var card = Card(pro);
+            Assert.Equal(N2(3), Text(card, "txtActTotalHours"));
+            Assert.Equal(N2(3), Text(card, "txtTotalHours"));
+            Assert.Equal(N2(24), Text(card, "txtTotalValue"));
+            DataRow second = ((DataTable)Field<DataGridView>(card, "dgvLabourCosts").DataSource).Select("Second_MC = true").Single();
+            Assert.Equal(1.0, second["Prog_Hours"]);
+            Assert.Equal(0.0, second["Value"]);
+        }
+
+        // COSTING-5, COSTING-4: an estimated row opens that stage's bookings; a history row opens that order's card.
+        [Fact]
+        public void CostCardOpensTheStageBookingsAndAnEarlierOrdersCard()
+        {
+            int first = Job();
+            int second = Job();
+            var card = Card(second);
+            CellDoubleClick(Field<DataGridView>(card, "dgvEstimatedvActual"), 0);
+            var bookings = shell.MdiChildren.OfType<frmPlanning.frmViewProductionOrderBookings>().Single();
+            Assert.Equal("Tool worn", ((DataTable)Field<DataGridView>(bookings, "dgvBookings").DataSource).Rows.Cast<DataRow>().Single()["Notes"]);
+
+            Field<Button>(card, "btnLoadRecovery").PerformClick();
+            DataGridView history = Field<DataGridView>(card, "dgvRecoveryHistory");
+            int row = history.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells["History_PRO_ID"].Value) == first).Index;
+            CellDoubleClick(history, row);
+            Assert.Contains(shell.MdiChildren.OfType<frmCosting.frmCostCard>(), c => c.Text == "Cost Card for Production Order " + first);
+        }
+
         // COSTING-2, COSTING-3: the figures of an order costed unseen, as the recovery report and the history take them.
         [Fact]
         public void HiddenCostCardGivesTheRecoveryAndHistoryListsEarlierOrders()
@@ -248,6 +295,36 @@ namespace NORNEREN.Tests
                 var invoice = shell.MdiChildren.OfType<RalvimexCustomForms.frmPreviewReprintInvoices>().Single();
                 Assert.Equal(si.ToString(), Text(invoice, "txtSalesInvoiceNo"));
                 Assert.Equal(500.0, Convert.ToDouble(Text(invoice, "txtNetTotal")));
+            }
+        }
+
+        // COSTING-17, 18: an event's work-centre search lists the centres; a double-clicked row gives its code and description.
+        [Fact]
+        public void WorkCentreSearchGivesTheChosenCentreToTheEvent()
+        {
+            frmShell.User_ID = Person("Ann", "Executive", true).ToString();
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Description) VALUES ('CNC', 'Machining'), ('MILL', 'Milling')");
+            using (var entry = new frmEntryDetails("NEW", "Appointment", DateTime.Now))
+            {
+                entry.Show();
+                int listed = 0;
+                using (new DialogWatch(f =>
+                {
+                    if (f is frmSearchWorkCentres && listed == 0)
+                    {
+                        DataGridView grid = Field<DataGridView>(f, "dgvNominalAccounts");
+                        listed = grid.Rows.Count;
+                        int mill = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["WC_Code"].Value.ToString() == "MILL").Index;
+                        typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, mill) });
+                    }
+                    return null;
+                }))
+                {
+                    Field<Button>(entry, "btnWorkCentre").PerformClick();
+                }
+                Assert.Equal(2, listed);
+                Assert.Equal("MILL", Text(entry, "txtWorkCentre"));
+                Assert.Equal("Milling", Text(entry, "txtWCDescription"));
             }
         }
 
@@ -340,6 +417,42 @@ namespace NORNEREN.Tests
             Assert.Equal("Chased O'Neil", Sql("SELECT Internal_Notes FROM tblProductionOrderHeaders WHERE PRO_ID = @p0", second));
         }
 
+        // REPORTS-4: the other cells of a row open the order's routing, its sales order, the product's files, each
+        // invoice listed, and the BOM stage costs behind the figure.
+        [Fact]
+        public void RecoveryReportCellsOpenTheRoutingSalesOrderFilesInvoicesAndBomDrillDown()
+        {
+            int pro = Job();
+            int so = Convert.ToInt32(Sql("SELECT SO_ID FROM tblProductionOrderHeaders WHERE PRO_ID = @p0", pro));
+            int si = Convert.ToInt32(Sql("SELECT MAX(SI_ID) FROM tblSalesInvoiceHeaders"));
+            Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Filename, Attachment_Description, Date_Added) VALUES ('P1/A', 'Product', 'drawing.pdf', 'Drawing', @p0)", new DateTime(2024, 1, 1));
+            // The BOM stage's bar stock delivered against its delivery note.
+            int nominal = Id("INSERT INTO tblNominalTransactions (Type, Value) VALUES ('PI', 80)");
+            int note = Id("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (NT_ID, PRO_ID, Qty_Received) VALUES (@p0, @p1, 20)", nominal, pro);
+            Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) SELECT @p0, ID FROM tblPurchaseOrderRequiredDeliveries WHERE PRO_ID = @p1", note, pro);
+            var report = LoadRecovery();
+            GridView view = Field<GridView>(report, "gridView1");
+            Func<string, DevExpress.XtraGrid.Columns.GridColumn> column = name => Field<DevExpress.XtraGrid.Columns.GridColumn>(report, name);
+            using (var watch = new DialogWatch())
+            {
+                DoubleClick(view, 0, column("PRO_ID"));
+                Assert.Equal(pro, Field<int>(shell.MdiChildren.OfType<frmPlanning.frmProductionOrderRouting2>().Single(), "headerID"));
+                DoubleClick(view, 0, column("SO_ID"));
+                Assert.Equal(so.ToString(), Text(shell.MdiChildren.OfType<RalvimexCustomForms.frmSalesOrders>().Single(), "txtSalesOrderNo"));
+                DoubleClick(view, 0, column("SI_ID"));
+                Assert.Equal(si.ToString(), Text(shell.MdiChildren.OfType<RalvimexCustomForms.frmPreviewReprintInvoices>().Single(), "txtSalesInvoiceNo"));
+                DoubleClick(view, 0, column("Files"));
+                frmAttachments files = Application.OpenForms.OfType<frmAttachments>().Single();
+                Assert.Equal("P1/A", Field<ListView>(files, "lvAttachments").Items.Cast<ListViewItem>().Single().Text);
+                files.Close();
+
+                DoubleClick(view, 0, column("BOM"));
+                var drill = watch.Closed.Select(d => d.Window).OfType<frmReporting.frmRecoveryDrillDown>().Single();
+                Assert.Equal(N2(88), Text(drill, "txtValueTotal"));
+                Assert.Equal(N2(80), Text(drill, "txtBaseValueTotal"));
+            }
+        }
+
         // REPORTS-8: "reset grid styles" reopens the report modally with the reduced layout and closes this one.
         [Fact]
         public void RecoveryReportReopensWithResetGridStyles()
@@ -355,18 +468,20 @@ namespace NORNEREN.Tests
             Assert.True(report.IsDisposed);
         }
 
-        // REPORTS-1: without L.4.2 the report says so and closes (shown on its own, as above).
+        // REPORTS-1: without L.4.2 the report opened from the menu says so and closes; the shell goes on.
         [Fact]
         public void RecoveryReportIsRefusedWithoutPermission()
         {
-            var report = new frmReporting.frmRecoveryReport();
             using (var watch = new DialogWatch())
             {
-                report.Show();
+                Item("reportsToolStripMenuItem", "reportsPerformanceToolStripMenuItem", "recoveryToolStripMenuItem").PerformClick();
                 Pump(300);
                 Assert.Contains("you do not have the correct permissions", string.Join(" ", watch.Closed.Select(d => d.Words)));
             }
-            Assert.True(report.IsDisposed);
+            frmShell first = shell;
+            Assert.Empty(shell.MdiChildren);
+            Open<frmReporting.frmOrderbook2>("reportsToolStripMenuItem", "orderbookToolStripMenuItem");
+            Assert.Same(first, shell);
         }
 
         // REPORTS-10: the order book needs six future periods, then buckets outstanding value by period.
@@ -444,7 +559,7 @@ namespace NORNEREN.Tests
 
         // REPORTS-14: outstanding stages adds a column per work centre with the hours still to do on unfinished stages.
         [Fact]
-        public void OrderbookAddsTheOutstandingHoursPerWorkCentre()
+        public void OrderbookAddsTheOutstandingHoursPerWorkCentreAndOpensTheRoutingAndFiles()
         {
             int alpha = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alpha Metals', 1, 1)");
             int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID, PO_No) VALUES ('Company', @p0, 'PO-9')", alpha);
@@ -469,6 +584,19 @@ namespace NORNEREN.Tests
             Assert.Null(view.Columns.ColumnByFieldName("MILL"));
             Assert.Equal(2.5, Convert.ToDouble(view.GetDataRow(0)["CNC"]));
             Assert.Equal(2.5, Convert.ToDouble(view.GetDataRow(0)["Total_Hrs"]));
+
+            // REPORTS-11: the order's PRO cell opens its routing, the files cell the product's attachments.
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Currently_Available) VALUES ('CNC', 1), ('MILL', 1)");
+            Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Filename, Date_Added) VALUES ('P1/A', 'Product', 'drawing.pdf', @p0)", new DateTime(2024, 1, 1));
+            using (var watch = new DialogWatch())
+            {
+                DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(book, "PRO_ID"));
+                Assert.Equal(301, Field<int>(watch.Closed.Select(c => c.Window).OfType<frmPlanning.frmProductionOrderRouting2>().Single(), "headerID"));
+                DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(book, "Files"));
+                frmAttachments files = Application.OpenForms.OfType<frmAttachments>().Single();
+                Assert.Equal("P1/A", Field<ListView>(files, "lvAttachments").Items.Cast<ListViewItem>().Single().Text);
+                files.Close();
+            }
         }
 
         // REPORTS-15: "Reopen with Simplified Layout" opens a fresh order book that skips the saved layout, then closes.
@@ -545,6 +673,14 @@ namespace NORNEREN.Tests
             Assert.Equal("pay@beta.test", grid.Rows[0].Cells["Destination"].Value);
             Assert.Equal("Cash Supplier", grid.Rows[1].Cells["nlName"].Value);
             Assert.Equal("Print", grid.Rows[1].Cells["Trans_Method"].Value);
+            // The company record opened from the name, where the recipient was changed, gives the row its e-mail.
+            int other = Id("INSERT INTO tblContacts (Fornames, Surname, Email_Address_Work) VALUES ('Ann', 'Acct', 'ann@beta.test')");
+            Sql("UPDATE tblCompanies SET Remittance_Recipient = @p0 WHERE Company_ID = @p1", other, beta);
+            using (new DialogWatch())
+            {
+                CallOn(screen, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["nlName"].Index, 0));
+            }
+            Assert.Equal("ann@beta.test", grid.Rows[0].Cells["Destination"].Value);
 
             grid.ClearSelection();
             grid.Rows[1].Selected = true;
@@ -553,6 +689,56 @@ namespace NORNEREN.Tests
             Field<CheckBox>(screen, "cbHideSent").Checked = true;
             Field<Button>(screen, "btnRefresh").PerformClick();
             Assert.Equal(new[] { "ELO1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["nlReference"].Value.ToString()));
+        }
+
+        // Sending remittances: a Print row shows the advice in the report viewer and is marked sent once confirmed; an
+        // Email row's advice is exported and queued to the recipient with the file attached, and marked sent.
+        [Fact]
+        public void RemittancesPrintOrEmailTheAdviceAndMarkItSent()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "norneren-remittances-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "CrystalReportRemittanceAdvice.rpt"), "report");
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Reports Path', @p0)", folder);
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Default Remittance Advice Text', 'Please find attached.')");
+            int contact = Id("INSERT INTO tblContacts (Fornames, Surname, Email_Address_Work) VALUES ('Pat', 'Payne', 'pay@beta.test')");
+            int beta = Id("INSERT INTO tblCompanies (Company_Name, Full_Name, Remittance_Recipient) VALUES ('Beta', 'Beta Supplies Ltd', @p0)", contact);
+            string nt = "INSERT INTO tblNominalTransactions (Type, Reference, Company_Contact_Personnel, Company_Contact_Personnel_ID, CCP_Name, Account_ID, Date, Value) VALUES ('PP', @p0, 'Company', @p1, @p2, 'F400', @p3, @p4)";
+            Sql(nt, "ELO1", beta, "", new DateTime(2024, 6, 3), -100.0);
+            Sql(nt, "CHO2", 0, "Cash Supplier", new DateTime(2024, 6, 1), -40.0);
+
+            // The report's tables are read from the company's server, as the login sets it.
+            var company = new System.Data.SqlClient.SqlConnectionStringBuilder(XpoDefault.ConnectionString);
+            frmShell.SQL_Server_Address = company.DataSource;
+            frmShell.companyDBName = company.InitialCatalog;
+
+            var screen = Open<frmReporting.frmRemittances>("accountingToolStripMenuItem", "remittancesToolStripMenuItem");
+            foreach (DataGridViewRow row in Field<DataGridView>(screen, "dataGridView1").Rows)
+            {
+                row.Cells["Selected"].Value = true;
+            }
+            IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+            string lines = null;
+            using (var watch = new DialogWatch(f =>
+            {
+                if (f is frmReportViewer && lines == null)
+                {
+                    lines = string.Join(",", ((DataTable)All(f).OfType<DataGridView>().Single().DataSource).Rows.Cast<DataRow>().Select(r => r["Reference"] + " " + r["Value"]));
+                }
+                return "Yes";
+            }))
+            {
+                Field<Button>(screen, "btnTransmitSelected").PerformClick();
+                string viewer = watch.Closed.First(d => d.Window is frmReportViewer).Words;
+                Assert.Contains("Report: CrystalReportRemittanceAdvice.rpt", viewer);
+                Assert.Contains("String2: Cheque", viewer);
+                Assert.Contains(watch.Closed, d => d.Words.Contains("Mark the printed Remittance CHO2 as Sent?") && d.Pressed == "Yes");
+            }
+            Assert.Equal("CHO2 -40", lines);
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblRemittanceDetails WHERE Date_Remittance_Sent IS NOT NULL")));
+            Assert.Equal("pay@beta.test/Remittance Attached/Please find attached.", Sql("SELECT [To] + '/' + Subject + '/' + Body FROM tblEmails"));
+            Assert.EndsWith("Remittance-Beta Supplies Ltd.pdf", Convert.ToString(Sql("SELECT Attachment_Description FROM tblAttachments WHERE Attachment_Type = 'Email'")));
+            Directory.Delete(folder, true);
         }
 
         // WIP audit: per fully invoiced order, the journal's positive postings (sold) against the delivered purchase
@@ -567,6 +753,7 @@ namespace NORNEREN.Tests
             Sql(log, pro, "LAB1", 90.0);
             Sql(log, pro, "BOM", 88.0);
             Sql(log, pro, "BOM", -5.0);
+            Sql(log, pro, "LAB2", -10.0);
             Sql(log, partial, "LAB1", 60.0);
             int nominal = Id("INSERT INTO tblNominalTransactions (Type, Value) VALUES ('PI', 80)");
             int note = Id("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (NT_ID, PRO_ID, Qty_Received) VALUES (@p0, @p1, 20)", nominal, pro);
@@ -598,8 +785,66 @@ namespace NORNEREN.Tests
             {
                 DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(audit, "BOM_Sold"));
                 DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(audit, "BOM_Purchase"));
+                // LAB: sold lists the positive labour journal lines, produced every labour line of the order.
+                DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(audit, "WIP_Sold"));
+                DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(audit, "WIP_Prod"));
             }
-            Assert.Equal(new[] { "88", "80" }, values);
+            Assert.Equal(new[] { "88", "80", "90", "90,-10" }, values);
+
+            using (new DialogWatch())
+            {
+                DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(audit, "Prod_ID"));
+                Assert.Equal(pro, Field<int>(shell.MdiChildren.OfType<frmPlanning.frmProductionOrderRouting2>().Single(), "headerID"));
+            }
+        }
+
+        // Costing › Work Centres: a row typed into the new-row line (Tab between cells, Enter on the last row) is saved
+        // once, as typed, on close; the new-row line itself adds no blank row (issue 22 item 7).
+        [Fact]
+        public void WorkCentreTypedIntoTheNewRowLineIsSavedOnce()
+        {
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Sort_Code, Description, Currently_Available) VALUES ('LAB1', 'A', 'Labour', 1)");
+            var screen = Open<RalvimexCustomForms.frmWorkCentres>("costingToolStripMenuItem", "workCentresToolStripMenuItem");
+            DataGridView grid = Field<DataGridView>(screen, "dgvWorkCenters");
+            MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance);
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Code"];
+            foreach (string typed in new[] { "MILL", null, null, null, "Milling" })
+            {
+                if (typed != null)
+                {
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = typed;
+                }
+                key.Invoke(grid, new object[] { new KeyEventArgs(typed == "Milling" ? Keys.Return : Keys.Tab) });
+            }
+            key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Return) });
+
+            screen.Close();
+
+            Assert.Equal("LAB1/Labour MILL/Milling", string.Join(" ", Session.DefaultSession.ExecuteQuery("SELECT WC_Code, Description FROM tblWorkCentres ORDER BY WC_Code")
+                .ResultSet[0].Rows.Select(r => r.Values[0] + "/" + r.Values[1])));
+        }
+
+        // Costing › Payroll Week Settings: the date picker's drop-down draws its day numbers, so a day can be seen and
+        // picked (issue 22 item 8: in Mono's default face the calendar's cells are too short and no day is drawn).
+        [Fact]
+        public void PayrollWeekPickerDropDownDrawsTheDays()
+        {
+            var screen = Open<frmCosting.frmPayrollWeekSettings>("costingToolStripMenuItem", "payrollWeekSettingsToolStripMenuItem");
+            DateTimePicker picker = Field<DateTimePicker>(screen, "dtpWeekOne");
+            typeof(DateTimePicker).GetMethod("DropDownMonthCalendar", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picker, null);
+            Pump(200);
+            MonthCalendar calendar = Field<MonthCalendar>(picker, "month_calendar");
+            using (var image = new System.Drawing.Bitmap(calendar.Width, calendar.Height))
+            {
+                calendar.DrawToBitmap(image, new System.Drawing.Rectangle(0, 0, image.Width, image.Height));
+                int dark = 0;
+                // The rows of days, below the header and the day names, above the "Today" line.
+                for (int y = image.Height * 45 / 100; y < image.Height * 80 / 100; y++)
+                    for (int x = 0; x < image.Width; x++)
+                        if (image.GetPixel(x, y).GetBrightness() < 0.4f) dark++;
+                Assert.True(dark > 100, dark + " dark pixels in the days");
+            }
         }
     }
 }

@@ -1,6 +1,8 @@
-// Directory › Personnel (DIR-20..26) opened from the shell's menu on a company database, and the DateKeeper screens
-// of the "other" area: improvement input and the maintenance list (OTHER-14..18), the spell-checking details box,
-// entry details' group recipients (OTHER-28).
+// Directory › Personnel (DIR-20..34, its absence/discipline/custom-field tabs), company addresses (DIR-36) and contacts'
+// alternative e-mails (DIR-40) opened from the shell's menu on a company database, and the "other" area: improvement
+// input and the maintenance list (OTHER-14..23), the spell-checking details box, entry details' alarm, companies,
+// attendees, recipients and trips (OTHER-27..29, 34), the C of C search (OTHER-11), a record's linked events, and
+// Bespoke › Multi-Week Payroll Tools' journal combining (OTHER-9, 10).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -66,6 +68,16 @@ namespace NORNEREN.Tests
             Pump(() => shell.MdiChildren.Length > 0 && Field<TextBox>(shell.MdiChildren[0], "txtPersonnelNo").Text != "");
             Pump(() => false, 300);
             return shell.MdiChildren.SingleOrDefault();
+        }
+
+        private Form OpenFromMenu(string menu, string item)
+        {
+            shell = new frmShell();
+            shell.Show();
+            ToolStripMenuItem top = (ToolStripMenuItem)shell.MainMenuStrip.Items[menu];
+            ((ToolStripMenuItem)top.DropDownItems[item]).PerformClick();
+            Pump(() => shell.MdiChildren.Length > 0);
+            return shell.MdiChildren.Single();
         }
 
         private static DialogWatch Choosing(string button)
@@ -199,6 +211,277 @@ namespace NORNEREN.Tests
         }
 
         [Fact]
+        public void AnEventAddedToASalesOrdersLinkedEventsIsADateKeeperEventAndCanBeCompleted()
+        {
+            Person("Ann", "Executive", true);
+            Form linked = (Form)New("NORNEREN.DateKeeper.frmObjectLinkedEvents", "frmSalesOrders", "42", 0, 0);
+            opened.Add(linked);
+            linked.Show();
+            Field<TextBox>(linked, "txtSubject").Text = "Chase delivery";
+            CallOn(linked, "btnAddEvent_Click", null, EventArgs.Empty);
+            int eventId = Convert.ToInt32(Sql("SELECT Event FROM tblEvents_SalesOrders WHERE SO_ID = 42"));
+            Assert.Equal("Chase delivery", Session.DefaultSession.GetObjectByKey<Database_Objects.tblEvents>(eventId).Event_Subject);
+            Assert.Equal(1, Field<DataGridView>(linked, "dgvEvents").Rows.Count);
+            CallOn(linked, "btnCompleted_Click", null, EventArgs.Empty);
+            Assert.Equal(true, Sql("SELECT Completed FROM tblDateKeeperEvents WHERE Event_ID = @p0", eventId));
+        }
+
+        [Fact]
+        public void AClockingPatternChosenFromThePatternsListIsSavedOnThePersonAndShown()
+        {
+            int ann = Person("Ann", "Executive", true);
+            string add = "INSERT INTO tblClockingPatterns (CP_Code, Description, Day, Clock_In_Time, Clock_Out_Time, Hrs, OT1_Hours_Limit, OT2_Hours_Limit) VALUES (@p0, @p1, 2, @p2, @p3, 8, 0, 0)";
+            Sql(add, "DAYS", "Day shift", new DateTime(2000, 1, 1, 8, 0, 0), new DateTime(2000, 1, 1, 16, 0, 0));
+            Sql(add, "NIGHTS", "Night shift", new DateTime(2000, 1, 1, 22, 0, 0), new DateTime(2000, 1, 1, 6, 0, 0));
+            // The patterns list needs the user's own (or role) value; a global one is not enough.
+            Sql("INSERT INTO tblPermissions (Object_Name, Object_Map, Global_Value) VALUES ('frmDirectoryEditClockingPattern', 'frmDirectoryEditClockingPattern', 'E'); " +
+                "INSERT INTO tblPersonnelPermissions (Personnel_ID, Permission_ID, Permission_Value) VALUES (@p0, SCOPE_IDENTITY(), 'E')", ann);
+            using (DialogWatch watch = new DialogWatch(f =>
+            {
+                if (f.Text == "Search Personnel") return "Select";
+                if (f.Text != "Clocking Patterns") return null;
+                DataGridView patterns = Field<DataGridView>(f, "dgvClockingPatterns");
+                patterns.CurrentCell = patterns.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["CP_Code"].Value) == "NIGHTS").Cells["CP_Code"];
+                return "Select";
+            }))
+            {
+                Form screen = OpenPersonnel(null);
+                CallOn(screen, "btnSelectCreateNewCP_Click", null, EventArgs.Empty);
+                Assert.Equal("NIGHTS - Night shift", Field<TextBox>(screen, "txtClockingPatternsInfo").Text);
+            }
+            Assert.Equal("NIGHTS", Sql("SELECT Current_Clocking_Code FROM tblPersonnel WHERE Personnel_ID = @p0", ann));
+        }
+
+        [Fact]
+        public void ANonProductiveCodeTickedForThePersonIsStoredAndUntickingRemovesIt()
+        {
+            int ann = Person("Ann", "Executive", true);
+            int cleaning = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderHeaders (Non_Productive_Description) VALUES ('Cleaning'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            List<int> stored = new List<int>();
+            using (new DialogWatch(f =>
+            {
+                if (f.Text == "Search Personnel") return "Select";
+                if (!f.Text.EndsWith("Set Non-Productive Options")) return null;
+                DataGridView grid = Field<DataGridView>(f, "dgvPermissions");
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt32(r.Cells["PRO_ID"].Value) == cleaning);
+                foreach (bool tick in new[] { true, false })
+                {
+                    row.Cells["Show"].Value = tick;
+                    CallOn(f, "dgvPermissions_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["Show"].Index, row.Index));
+                    stored.Add(Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPersonnelNoneProductiveOptions WHERE Personnel_ID = @p0 AND PRO_ID = @p1", ann, cleaning)));
+                }
+                return null;
+            }))
+            {
+                Form screen = OpenPersonnel(null);
+                CallOn(screen, "btnSetNonProductiveOptions_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(new[] { 1, 0 }, stored);
+        }
+
+        [Fact]
+        public void ALicenceCheckEnteredInTheHistoryIsStoredAsCheckedByTheUser()
+        {
+            int ann = Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblPersonnelDrivingLicenceHistory (Personnel_ID, Date_Checked, Checked_By, Licence_Clean, Currently_Banned, Notes) VALUES (@p0, @p1, @p0, 1, 0, 'Last year')", ann, new DateTime(2025, 1, 6));
+            int listed = -1;
+            using (new DialogWatch(f =>
+            {
+                if (f.Text == "Search Personnel") return "Select";
+                if (f.Text != "Driving Licence History") return null;
+                DataGridView grid = Field<DataGridView>(f, "dgvHistory");
+                DataTable records = (DataTable)grid.DataSource;
+                listed = records.Rows.Count;
+                records.Rows.Add(DBNull.Value, new DateTime(2026, 2, 9), DBNull.Value, DBNull.Value, false, false, "Three points");
+                CallOn(f, "dgvHistory_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["Notes"].Index, records.Rows.Count - 1));
+                return null;
+            }))
+            {
+                Form screen = OpenPersonnel(null);
+                CallOn(screen, "btnCheckedThisYear_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(1, listed);
+            Assert.Equal(new object[] { ann, false, new DateTime(2026, 2, 9) },
+                new[] { "Checked_By", "Licence_Clean", "Date_Checked" }.Select(c => Sql("SELECT " + c + " FROM tblPersonnelDrivingLicenceHistory WHERE Notes = 'Three points' AND Personnel_ID = @p0", ann)).ToArray());
+        }
+
+        [Fact]
+        public void OnlyALeaverIsAnonymisedAndTheAnonymisingIsLogged()
+        {
+            int ann = Person("Ann", "Executive", true);
+            int bob = Person("Bob", "Manager");
+            Sql("UPDATE tblPersonnel SET Leaver = 1, NI_No = 'AB123456C', Email_Private = 'bob@home.test' WHERE Personnel_ID = @p0", bob);
+            using (DialogWatch watch = new DialogWatch(f => f.Text == "Search Personnel" ? "Select" : "Yes"))
+            {
+                Form screen = OpenPersonnel(watch);
+                CallOn(screen, "btnAnonymizeFormerEmployee_Click", null, EventArgs.Empty);
+                Assert.Contains(watch.Closed, w => w.Words.Contains("Only a former employee (Leaver) can be anonymised."));
+                CallOn(screen, "loadPersonnelRecord", bob.ToString());
+                CallOn(screen, "btnAnonymizeFormerEmployee_Click", null, EventArgs.Empty);
+                Assert.Equal("Employee " + bob, Field<TextBox>(screen, "txtSurname").Text);
+            }
+            Assert.Equal(new object[] { "Former", "", "" }, new[] { "Forenames", "NI_No", "Email_Private" }.Select(c => Sql("SELECT " + c + " FROM tblPersonnel WHERE Personnel_ID = @p0", bob)).ToArray());
+            Assert.Equal("Ann", Sql("SELECT Forenames FROM tblPersonnel WHERE Personnel_ID = @p0", ann));
+            Assert.Equal(bob, Sql("SELECT Personnel_ID FROM tblPersonnelAnonymizationLog"));
+        }
+
+        [Fact]
+        public void OnlyTeamLeadersAreOfferedAsTheTeamLeaderAndTheChoiceIsSavedOnClose()
+        {
+            int ann = Person("Ann", "Executive", true);
+            Person("Cy", "Manager");
+            int bob = Person("Bob", "Manager");
+            Sql("UPDATE tblPersonnel SET Team_Leader = CASE WHEN Personnel_ID = @p0 THEN 1 ELSE 0 END", bob);
+            using (DialogWatch watch = Choosing("Select"))
+            {
+                Form screen = OpenPersonnel(watch);
+                CallOn(screen, "btnLookupTeamLeader_Click", null, EventArgs.Empty);
+                screen.Close();
+                Pump(() => screen.IsDisposed, 2000);
+            }
+            Assert.Equal(bob, Convert.ToInt32(Sql("SELECT Team_Leader_ID FROM tblPersonnel WHERE Personnel_ID = @p0", ann)));
+        }
+
+        [Fact]
+        public void AnotherAddressOfTheCompanyPickedFromItsAddressesBecomesTheDeliveryAddress()
+        {
+            Person("Ann", "Executive", true);
+            int alpha = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Full_Name, Is_Customer, Is_Supplier, Account_Active) VALUES ('Alpha', 'Alpha Ltd', 1, 0, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            string add = "INSERT INTO tblAddresses (CCP, CCPID, Full_Name, Address_1, Town, Postcode) VALUES ('Company', @p0, @p1, @p2, 'Leeds', 'LS1 1AA')";
+            Sql(add, alpha, "Alpha Goods In", "Unit 4");
+            Sql(add, alpha, "Alpha Stores", "Unit 9");
+            Sql(add, alpha + 1, "Someone else", "Elsewhere");
+            int listed = 0;
+            using (new DialogWatch(f =>
+            {
+                if (f is frmSearchCompanies) CallOn(f, "gridView1_DoubleClick", null, EventArgs.Empty);
+                if (f.Text != "Addresses") return null;
+                DataGridView grid = Field<DataGridView>(f, "dgvAddresses");
+                listed = grid.Rows.Count;
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Full_Name"].Value) == "Alpha Stores").Index;
+                CallOn(f, "dgvAddresses_CellClick", grid, new DataGridViewCellEventArgs(0, row));
+                return "Select Address For Use + Close Form";
+            }))
+            {
+                Form screen = OpenFromMenu("directoryToolStripMenuItem", "customersToolStripMenuItem");
+                Pump(() => Field<TextBox>(screen, "txtCompanyName").Text != "");
+                CallOn(screen, "btnSelectDeliveryAddress_Click", null, EventArgs.Empty);
+                Assert.Equal(2, listed);
+                Assert.Equal(new[] { "Alpha Stores", "Unit 9", "LS1 1AA" }, new[] { "txtDeliveryAddressName", "txtDeliveryAddressLine1", "txtDeliveryAddressPostcode" }.Select(n => Field<TextBox>(screen, n).Text).ToArray());
+            }
+        }
+
+        [Fact]
+        public void ChoosingAnAlternativeWorkEmailSwapsItWithTheContactsWorkEmail()
+        {
+            Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblContacts (Fornames, Surname, Archived) VALUES ('Al', 'Adams', 0)");
+            int jo = Convert.ToInt32(Sql("INSERT INTO tblContacts (Fornames, Surname, Archived, Email_Address_Work, Email_Address_Work_1, Created_By, Modified_By) " +
+                "VALUES ('Jo', 'Smith', 0, 'jo@work.test', 'jo.smith@group.test', 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Form screen = OpenFromMenu("directoryToolStripMenuItem", "contactsToolStripMenuItem");
+            CallOn(screen, "btnRefresh_Click", screen, EventArgs.Empty);
+            DevExpress.XtraGrid.Views.Grid.GridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).First(r => Convert.ToInt32(grid.GetRowCellValue(r, "Contact_ID")) == jo);
+            Pump(() => Field<TextBox>(screen, "txtContactSurname").Text == "Smith", 2000);
+            using (new DialogWatch(f =>
+            {
+                if (f.Text == "Alternative Emails") Field<Button>(f, "btnSelectEmail4").PerformClick();
+                return null;
+            }))
+            {
+                CallOn(screen, "btnSelectAlternativeWork_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal("jo.smith@group.test", Field<TextBox>(screen, "txtContactEmailWork").Text);
+            Assert.Equal("jo@work.test", Sql("SELECT Email_Address_Work_1 FROM tblContacts WHERE Contact_ID = @p0", jo));
+            screen.Close();
+            Assert.Equal("jo.smith@group.test", Sql("SELECT Email_Address_Work FROM tblContacts WHERE Contact_ID = @p0", jo));
+        }
+
+        [Fact]
+        public void ACommunicationNoteAddedToThePersonIsListedWithItsFirstLineAsSubject()
+        {
+            int ann = Person("Ann", "Executive", true);
+            using (new DialogWatch(f =>
+            {
+                if (f.Text == "Search Personnel") return "Select";
+                if (f.Text != "Add Communication") return null;
+                Field<TextBox>(f, "textBox1").Text = "Phoned about the rota\r\nAgreed to swap Friday";
+                return "OK";
+            }))
+            {
+                Form screen = OpenPersonnel(null);
+                Field<TabControl>(screen, "tcPersonnel").SelectedTab = Field<TabPage>(screen, "tpCommunications");
+                CallOn(screen, "btnAddCommunication_Click", null, EventArgs.Empty);
+                DataTable listed = (DataTable)Field<DataGridView>(screen, "dgvCommunications").DataSource;
+                Assert.Equal("Phoned about the rota", listed.Rows.Cast<DataRow>().Single()["Communication_Subject"]);
+            }
+            Assert.Equal("Note", Sql("SELECT Communication_Type FROM tblCommunications WHERE Sending_Object_Type = 'Personnel' AND Sending_Object_ID = @p0", ann));
+        }
+
+        [Fact]
+        public void TheCofCSearchFiltersOnTheTypedInvoiceAndHandsBackThePickedCertificate()
+        {
+            Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblSalesInvoiceCCDetails (SI_ID, Numbering) VALUES (10, 'A'), (20, 'B'), (21, 'C')");
+            int picked = Convert.ToInt32(Sql("SELECT CC_ID FROM tblSalesInvoiceCCDetails WHERE SI_ID = 20"));
+            List<int> listed = new List<int>();
+            Form details = (Form)New("NORNEREN.frmInvoicing.frmSalesInvoiceCCDetails", Convert.ToInt32(Sql("SELECT CC_ID FROM tblSalesInvoiceCCDetails WHERE SI_ID = 10")));
+            opened.Add(details);
+            details.Show();
+            using (new DialogWatch(f =>
+            {
+                if (f.Name != "frmSearchCofCs") return null;
+                DataGridView grid = Field<DataGridView>(f, "dgvFixedAssets");
+                listed.Add(grid.Rows.Count);
+                EasySQLSearchControl.EasySQLSearchStringBuilder search = Field<EasySQLSearchControl.EasySQLSearchStringBuilder>(f, "easySQLSearchStringBuilder1");
+                search.cmbColumnList.SelectedItem = "SI ID";
+                search.txtValue.Text = "2";
+                CallOn(f, "btnRefresh_Click", null, EventArgs.Empty);
+                listed.Add(grid.Rows.Count);
+                int row = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells["CC_ID"].Value) == picked).Index;
+                CallOn(f, "dgvPersonnel_CellContentDoubleClick", grid, new DataGridViewCellEventArgs(0, row));
+                return null;
+            }))
+            {
+                CallOn(details, "btnSearch_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(new[] { 3, 2 }, listed);
+            Assert.Equal(picked.ToString(), Field<TextBox>(details, "txtCCNo").Text);
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblUserGridSettings WHERE Grid = 'frmSearchCofCsGRIDdgvFixedAssets'")));
+        }
+
+        [Fact]
+        public void CombiningJournalTemplatesSumsMatchingLinesIntoTheOutputAndRefusesMismatchedOnes()
+        {
+            Person("Ann", "Executive", true);
+            int[] jt = Enumerable.Range(1, 3).Select(n => Convert.ToInt32(Sql("INSERT INTO tblJournalTemplateHeaders (Type, No, Narrative) VALUES ('Payroll', @p0, 'Week'); SELECT CAST(SCOPE_IDENTITY() AS int)", n))).ToArray();
+            string line = "INSERT INTO tblJournalTemplateDetails (JT_ID, Line_No, Debit, Credit, Hours, Line_Qty, Narrative, VAT_Code) VALUES (@p0, @p1, @p2, 0, @p3, 1, @p4, @p5)";
+            Sql(line, jt[0], 1, 100.0, 10.0, "Wages", 1);
+            Sql(line, jt[1], 1, 50.0, 4.0, "Wages week 2", 2);
+            Sql(line, jt[2], 9, 1.0, 1.0, "Old line", 0);
+            Form tool = OpenFromMenu("bespokeToolStripMenuItem", "multiWeekPayrollToolsToolStripMenuItem");
+            Field<ComboBox>(tool, "cmb1").SelectedValue = jt[0];
+            Field<ComboBox>(tool, "cmb2").SelectedValue = jt[1];
+            Field<ComboBox>(tool, "cmbOutput").SelectedValue = jt[2];
+            using (DialogWatch watch = new DialogWatch(f => "No"))
+            {
+                Field<Button>(tool, "btnCombineJournals").PerformClick();
+            }
+            DataTable output = new DataTable();
+            NORNEREN.CommonCode.Common.fillDataTable(output, "SELECT Line_No, Debit, Hours, Line_Qty, Narrative, VAT_Code FROM tblJournalTemplateDetails WHERE JT_ID = " + jt[2]);
+            Assert.Equal(new object[] { 1, 150.0, 14.0, 2.0, "Wages", 2 }, output.Rows.Cast<DataRow>().Single().ItemArray);
+            Assert.Equal(jt[1], Convert.ToInt32(Sql("SELECT IntValue FROM tblGlobalSettings WHERE Setting = 'Last Used JT ID For Combining Tool - Template 2'")));
+
+            Sql(line, jt[0], 2, 5.0, 0.0, "Bonus", 1);
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<Button>(tool, "btnCombineJournals").PerformClick();
+                Assert.Contains(watch.Closed, w => w.Words.Contains("Different line count"));
+            }
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblJournalTemplateDetails WHERE JT_ID = @p0", jt[2])));
+        }
+
+        [Fact]
         public void MaintenanceSavedFromImprovementInputIsNumberedListedAndHiddenOnceCompleted()
         {
             Person("Ann", "Executive", true);
@@ -228,6 +511,56 @@ namespace NORNEREN.Tests
         }
 
         [Fact]
+        public void ARecipientIsAddedOnceAndAFollowUpCopiesItIntoANewEventOpenedInEntryDetails()
+        {
+            int ann = Person("Ann", "Executive", true);
+            Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
+            opened.Add(input);
+            input.Show();
+            Field<TextBox>(input, "txtSubject").Text = "Oil pump";
+            foreach (bool again in new[] { false, true })
+            {
+                using (DialogWatch watch = Choosing("Select"))
+                {
+                    CallOn(input, "btnAddRecipient_Click", null, EventArgs.Empty);
+                    Assert.Equal(again, watch.Closed.Any(w => w.Words.Contains("Recipient is already in list!")));
+                }
+            }
+            using (new DialogWatch(f => "Yes"))
+            {
+                CallOn(input, "btnFollowUp_Click", null, EventArgs.Empty);
+            }
+            int followUp = Convert.ToInt32(Sql("SELECT Event_ID FROM tblDateKeeperEvents WHERE Event_Subject = 'FU: Oil pump'"));
+            Assert.Equal(ann, Sql("SELECT Recipient FROM tblDateKeeperEvents_Recipients WHERE Event = @p0", followUp));
+            Form entry = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "frmEntryDetails");
+            opened.Add(entry);
+            Assert.Equal(followUp.ToString(), Field<string>(entry, "eventID"));
+        }
+
+        [Fact]
+        public void AttendeesCopiedToRecipientsCanBeRemovedAsRecipientsAlone()
+        {
+            int ann = Person("Ann", "Executive", true);
+            Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
+            opened.Add(input);
+            input.Show();
+            Field<TextBox>(input, "txtSubject").Text = "Guard rail";
+            using (Choosing("Select"))
+            {
+                CallOn(input, "btnAddPersonnelAttendee_Click", null, EventArgs.Empty);
+            }
+            CallOn(input, "copyPersonnelAttendeesToRecipients_Click", null, EventArgs.Empty);
+            ListView recipients = Field<ListView>(input, "lvRecipients");
+            Assert.Equal(ann.ToString(), recipients.Items.Cast<ListViewItem>().Single().Tag);
+            recipients.Items[0].Selected = true;
+            CallOn(input, "deleteToolStripMenuItem2_Click", null, EventArgs.Empty);
+            Assert.Empty(recipients.Items);
+            int eventId = Convert.ToInt32(Field<string>(input, "eventID"));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblDateKeeperEvents_Recipients WHERE Event = @p0", eventId)));
+            Assert.Equal(ann, Sql("SELECT Attendee FROM tblEventsPersonnelAttendees WHERE Event = @p0", eventId));
+        }
+
+        [Fact]
         public void TheImprovementDetailsBoxFindsTheMisspeltWords()
         {
             Person("Ann", "Executive", true);
@@ -236,6 +569,89 @@ namespace NORNEREN.Tests
             SpellBox details = Field<SpellBox>(input, "txtDetails");
             details.Text = "Replace the leaking pmup seal, it's worn";
             Assert.Equal(new[] { "pmup" }, details.MisspeltWords);
+        }
+
+        [Fact]
+        public void ANewTripStartsWhereTheLastOneEndedAndTheTripsAreTotalled()
+        {
+            Person("Ann", "Executive", true);
+            Form entry = (Form)New("NORNEREN.frmEntryDetails", "NEW", "Appointment", DateTime.Now);
+            opened.Add(entry);
+            entry.Show();
+            using (new DialogWatch(f =>
+            {
+                if (!f.Text.StartsWith("Trip ")) return null;
+                Field<TextBox>(f, "txtEndLocation").Text = f.Text.StartsWith("Trip 1 ") ? "Leeds" : "York";
+                Field<TextBox>(f, "txtDistance").Text = "12.5";
+                return "Save";
+            }))
+            {
+                CallOn(entry, "button1_Click", null, EventArgs.Empty);
+                CallOn(entry, "button1_Click", null, EventArgs.Empty);
+            }
+            ListView trips = Field<ListView>(entry, "lvTrips");
+            Assert.Equal(new[] { "1 Leeds", "2 Leeds York" }, trips.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(3).Select(c => c.Text).Where(t => t != ""))).ToArray());
+            Assert.Equal(25.0, double.Parse(Field<TextBox>(entry, "txtTotalDistance").Text));
+        }
+
+        [Fact]
+        public void AnAlarmSetOnANewEventSavesItAndFallsDueBeforeTheStartUntilCleared()
+        {
+            Person("Ann", "Executive", true);
+            Form entry = (Form)New("NORNEREN.frmEntryDetails", "NEW", "Appointment", DateTime.Now);
+            opened.Add(entry);
+            entry.Show();
+            Field<DateTimePicker>(entry, "dtpStartDate").Value = new DateTime(2026, 3, 2);
+            Field<DateTimePicker>(entry, "dtpStartTime").Value = new DateTime(2026, 3, 2, 10, 0, 0);
+            foreach (string button in new[] { "Set Alarm", "Clear Alarm" })
+            {
+                using (new DialogWatch(f => f.Text == "Alarm Options" ? button : null))
+                {
+                    CallOn(entry, "btnAlarmOptions_Click", null, EventArgs.Empty);
+                }
+                int eventId = Convert.ToInt32(Field<string>(entry, "eventID"));
+                Assert.Equal(new DateTime(2026, 3, 2, 9, 45, 0), Sql("SELECT Alarm_Date_Time FROM tblDateKeeperAlarms WHERE Event_ID = @p0", eventId));
+                Assert.Equal(button == "Set Alarm", Field<Label>(entry, "lblAlarmActive").Visible);
+            }
+        }
+
+        [Fact]
+        public void ACompanyAndAnAttendeeAddedToAnEventAreListedAndRemovedAgainFromTheirLists()
+        {
+            int ann = Person("Ann", "Executive", true);
+            int alpha = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alpha', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Form entry = (Form)New("NORNEREN.frmEntryDetails", "NEW", "Appointment", DateTime.Now);
+            opened.Add(entry);
+            entry.Show();
+            using (new DialogWatch(f =>
+            {
+                if (f is frmSearchCompanies)
+                {
+                    DevExpress.XtraGrid.Views.Grid.GridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView1");
+                    grid.FocusedRowHandle = 0;
+                    CallOn(f, "gridView1_DoubleClick", null, EventArgs.Empty);
+                }
+                return f.Text == "Search Personnel" ? "Select" : null;
+            }))
+            {
+                CallOn(entry, "btnAddCompany_Click", null, EventArgs.Empty);
+                CallOn(entry, "btnAddPersonnelAttendee_Click", null, EventArgs.Empty);
+            }
+            int eventId = Convert.ToInt32(Field<string>(entry, "eventID"));
+            Assert.Equal(alpha, Sql("SELECT Company FROM tblEventsCompanies WHERE Event = @p0", eventId));
+            Assert.Equal(ann, Sql("SELECT Attendee FROM tblEventsPersonnelAttendees WHERE Event = @p0", eventId));
+
+            foreach (string list in new[] { "lvCompanies", "lvAttendees" })
+            {
+                ListView view = Field<ListView>(entry, list);
+                Assert.Single(view.Items);
+                view.Items[0].Selected = true;
+            }
+            CallOn(entry, "deleteToolStripMenuItem_Click", null, EventArgs.Empty);
+            CallOn(entry, "deleteToolStripMenuItem1_Click", null, EventArgs.Empty);
+            Assert.Empty(Field<ListView>(entry, "lvCompanies").Items);
+            Assert.Empty(Field<ListView>(entry, "lvAttendees").Items);
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT (SELECT COUNT(*) FROM tblEventsCompanies) + (SELECT COUNT(*) FROM tblEventsPersonnelAttendees)")));
         }
 
         [Fact]
@@ -258,6 +674,85 @@ namespace NORNEREN.Tests
             DataTable recipients = new DataTable();
             NORNEREN.CommonCode.Common.fillDataTable(recipients, "SELECT Recipient FROM tblDateKeeperEvents_Recipients WHERE Event = " + eventId + " ORDER BY Recipient");
             Assert.Equal(new[] { bob, cy }, recipients.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["Recipient"])).ToArray());
+        }
+
+        [Fact]
+        public void ALoneContactIsShownOnceTheListIsRefreshed()
+        {
+            Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblContacts (Fornames, Surname, Archived) VALUES ('Jo', 'Lone', 0)");
+            Form screen = OpenFromMenu("directoryToolStripMenuItem", "contactsToolStripMenuItem");
+            CallOn(screen, "btnRefresh_Click", screen, EventArgs.Empty);
+            Pump(() => Field<TextBox>(screen, "txtContactSurname").Text != "", 3000);
+            Assert.Equal("Lone", Field<TextBox>(screen, "txtContactSurname").Text);
+        }
+
+        [Fact]
+        public void APersonsDocumentIsListedAndItsEditedDescriptionStored()
+        {
+            int ann = Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblComDocuments (CCP, CCP_ID, Personnel_ID, Description, Created_By) VALUES ('Personnel', @p0, @p0, 'Contract', @p0)", ann);
+            Sql("INSERT INTO tblComDocuments (CCP, CCP_ID, Personnel_ID, Description) VALUES ('Company', 1, 1, 'Not hers')");
+            using (Choosing("Select"))
+            {
+                Form screen = OpenPersonnel(null);
+                Field<TabControl>(screen, "tcPersonnel").SelectedTab = Field<TabPage>(screen, "tpInternalCommunications");
+                DataGridView grid = Field<DataGridView>(screen, "dgvDocuments");
+                Assert.Equal("Contract", grid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow).Cells["dataGridViewTextBoxColumn24"].Value);
+                grid.Rows[0].Cells["dataGridViewTextBoxColumn24"].Value = "Contract 2026";
+                CallOn(screen, "dgvDocuments_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["dataGridViewTextBoxColumn24"].Index, 0));
+            }
+            Assert.Equal("Contract 2026", Sql("SELECT Description FROM tblComDocuments WHERE CCP = 'Personnel' AND Personnel_ID = @p0", ann));
+        }
+
+        [Fact]
+        public void PrintingAnEventOpensTheEventDetailsReportSelectingThatEvent()
+        {
+            Person("Ann", "Executive", true);
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "DO4-reports-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "CrystalReportEventDetails.rpt"), "report");
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Reports Path', @p0)", folder);
+            Form entry = (Form)New("NORNEREN.frmEntryDetails", "NEW", "Appointment", DateTime.Now);
+            opened.Add(entry);
+            entry.Show();
+            CallOn(entry, "saveEvent");
+            string eventId = Field<string>(entry, "eventID");
+            CrystalDecisions.CrystalReports.Engine.ReportDocument shown = null;
+            using (new DialogWatch(f =>
+            {
+                if (f is frmReportViewer) shown = (CrystalDecisions.CrystalReports.Engine.ReportDocument)((frmReportViewer)f).crystalReportViewer1.ReportSource;
+                return null;
+            }))
+            {
+                CallOn(entry, "btnPrint_Click", null, EventArgs.Empty);
+            }
+            Assert.EndsWith("CrystalReportEventDetails.rpt", shown.FileName);
+            Assert.Equal("{tblDateKeeperEvents.Event_ID} = " + eventId, shown.DataDefinition.RecordSelectionFormula);
+        }
+
+        [Fact]
+        public void AWorkCentrePickedForAnEventIsShownWithItsDescriptionAndSaved()
+        {
+            Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Description) VALUES ('CUT', 'Cutting'), ('PAINT', 'Paint shop')");
+            Form entry = (Form)New("NORNEREN.frmEntryDetails", "NEW", "Appointment", DateTime.Now);
+            opened.Add(entry);
+            entry.Show();
+            using (new DialogWatch(f =>
+            {
+                if (f.Text != "Search Work Centres") return null;
+                DataGridView grid = Field<DataGridView>(f, "dgvNominalAccounts");
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["WC_Code"].Value) == "PAINT").Index;
+                CallOn(f, "dgvNominalAccounts_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, row));
+                return null;
+            }))
+            {
+                CallOn(entry, "btnWorkCentre_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal("Paint shop", Field<TextBox>(entry, "txtWCDescription").Text);
+            CallOn(entry, "saveEvent");
+            Assert.Equal("PAINT", Sql("SELECT Work_Center FROM tblDateKeeperEvents WHERE Event_ID = @p0", Convert.ToInt32(Field<string>(entry, "eventID"))));
         }
     }
 }

@@ -1,9 +1,10 @@
 // Invoicing and accounting screens, opened from the shell's menus (or, for the orphans, as their implied host would)
-// on a company database: INVOICING-7/8/9/15/16/17/18/21/22/25 the invoice record (open, navigate through the shell's record
-// buttons, search, save, delete, authorise, post, print, e-mail, labels, C of C, production-order links),
-// INVOICING-27/28/30 the view/amend list, INVOICING-38 the invoice search; ACCOUNTING-21/23/24/25 the control-account
-// popups, ACCOUNTING-32/33/35 journal details, ACCOUNTING-36/39/40/41 the trial balance, and the financial-planning
-// loaders (product purchase costs, formula lines).
+// on a company database: INVOICING-7..26 the invoice record (open, navigate through the shell's record buttons, search,
+// contacts and due date, organisation lookup, line edits, un-invoice and blank lines, carriage, save, delete, authorise,
+// post, print, e-mail, advice note, labels, C of C, attachments and linked events, transmission notes, production-order
+// links, line export), INVOICING-27..31 the view/amend list, INVOICING-38 the invoice search; ACCOUNTING-21..26 the
+// control-account popups, ACCOUNTING-32..35 journal details, ACCOUNTING-36..41 the trial balance, and the
+// financial-planning loaders (product purchase costs, formula lines).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -493,6 +494,379 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceHeaders WHERE Invoice_Printed = 1 AND SI_ID = @p0", other));
         }
 
+        // ------------------------------------------------------------------ INVOICING-10 contacts and due date
+
+        [Fact]
+        public void StoredContactsAreShownAPickedOneIsSavedAndTheDateSetsTheDueDateFromTheTerms()
+        {
+            int dan = Id("INSERT INTO tblContacts (Fornames, Surname, Tel_Number_Work, Email_Address_Work) VALUES ('Dan', 'Hay', '0111', 'dan@alpha')");
+            int eve = Id("INSERT INTO tblContacts (Fornames, Surname, Tel_Number_Work, Email_Address_Work) VALUES ('Eve', 'Ray', '0222', 'eve@alpha')");
+            Sql("INSERT INTO tblContacts_Companies (Company_ID, Contact_ID) VALUES (@p0, @p1), (@p0, @p2)", alpha, dan, eve);
+            Sql("UPDATE tblSalesInvoiceHeaders SET InvoiceToContact_ID = @p0, DeliverToContact_ID = @p1 WHERE SI_ID = @p2", dan, eve, creditB);
+            Sql("UPDATE tblCompanies SET Customer_Terms_Start = 'I', Customer_Terms_Type = 'D', Customer_Terms_Length = 30 WHERE Company_ID = @p0", alpha);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            Assert.Equal(dan, Convert.ToInt32(Field<ComboBox>(screen, "cmbInvoiceToContact").SelectedValue));
+            Assert.Equal(eve, Convert.ToInt32(Field<ComboBox>(screen, "cmbDeliveryContact").SelectedValue));
+            Assert.Equal("eve@alpha", Field<TextBox>(screen, "txtDeliveryToEmail").Text);
+
+            Field<DateTimePicker>(screen, "dtpDate").Value = new DateTime(2024, 6, 1);
+            Assert.Equal(new DateTime(2024, 7, 1), Field<DateTimePicker>(screen, "dtpDueDate").Value.Date);
+            // The invoice-to contact changed through the company's contact lookup.
+            using (new DialogWatch(w =>
+            {
+                if (w is frmDirectory.frmSimpleContactLookup lookup)
+                {
+                    lookup.txtSearch.Text = "Ray";
+                    return "Select";
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnDDSalesInvoiceToContact").PerformClick();
+                Assert.Equal(eve, Convert.ToInt32(Field<ComboBox>(screen, "cmbInvoiceToContact").SelectedValue));
+                Assert.Equal("0222", Field<TextBox>(screen, "txtSalesInvoiceToTelephone").Text);
+                Record("First");
+            }
+            Assert.Equal(eve, Convert.ToInt32(Sql("SELECT InvoiceToContact_ID FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+            Assert.Equal(eve, Convert.ToInt32(Sql("SELECT DeliverToContact_ID FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+            Assert.Equal(new DateTime(2024, 7, 1), Convert.ToDateTime(Sql("SELECT Due_Date FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-11 organisation lookup
+
+        [Fact]
+        public void ALookedUpOrganisationReplacesTheCompanyAndItsAddress()
+        {
+            int beta = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active, Address_1) VALUES ('Beta Tools', 1, 1, '1 Beta Road')");
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            using (new DialogWatch(w =>
+            {
+                if (w is frmSearchCompanies search)
+                {
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(search, "gridView1");
+                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToString(view.GetRowCellValue(r, "Company_ID")) == beta.ToString());
+                    CallOn(search, "gridView1_DoubleClick", view, EventArgs.Empty);
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnLookupOrganisation").PerformClick();
+                Assert.Equal("Beta Tools", Field<TextBox>(screen, "txtOrganisation").Text);
+                Assert.Contains("1 Beta Road", Field<TextBox>(screen, "txtSalesInvoiceToAddress").Text);
+                Record("First");
+            }
+            Assert.Equal(beta, Convert.ToInt32(Sql("SELECT SI_Company FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+            Assert.Equal(beta, Convert.ToInt32(Sql("SELECT InvoiceTo_ID FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-12 line edits
+
+        [Fact]
+        public void AnEditedQuantityRecomputesTheLineAndTotalsOnceTheGridIsUnlocked()
+        {
+            Sql("UPDATE tblSalesInvoiceDetails SET Base_Price = 5 WHERE SI_ID = @p0", creditB);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            // The credit note is authorised, so its lines are read-only until the protection is lifted and it is reloaded.
+            Field<ToolStripMenuItem>(screen, "disableReadOnlyProtectionOnGridToolStripMenuItem").PerformClick();
+            Record("First");
+            Record("Next");
+            DataGridView display = Field<Control>(screen, "gridControl1").Controls.OfType<DataGridView>().First();
+            object qty = Field<object>(screen, "itemsQty");
+            display.CurrentCell = display.Rows[0].Cells[display.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == qty).Index];
+            display.BeginEdit(true);
+            display.EditingControl.Text = "3";
+            display.EndEdit();
+            Pump(200);
+            Assert.Equal(15.0, Convert.ToDouble(Field<TextBox>(screen, "txtNetTotal").Text));
+            Assert.Equal(18.0, Convert.ToDouble(Field<TextBox>(screen, "txtGrossTotal").Text));
+            // A double-click on the nominal cell picks the account.
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description, Type, Account_Type) VALUES ('4100', 'Other sales', 'SA', 'P')");
+            object nominal = Field<object>(screen, "itemsNominalCode");
+            display.CurrentCell = display.Rows[0].Cells[display.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == nominal).Index];
+            using (new DialogWatch(w =>
+            {
+                if (w is frmNominalAccounts accounts)
+                {
+                    accounts.txtSearch.Text = "4100";
+                    return "Select";
+                }
+                return null;
+            }))
+            {
+                CallOn(screen, "gridView1_DoubleClick", display, EventArgs.Empty);
+                Record("First");
+            }
+            Assert.Equal(15.0, Number("SELECT Net_Price FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", creditB));
+            Assert.Equal(3.0, Number("SELECT VAT_Amount FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", creditB));
+            Assert.Equal("4100", Sql("SELECT Nominal_Code FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", creditB));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-13 un-invoice and blank line
+
+        [Fact]
+        public void UnInvoicingALineGivesItBackToItsOrderAndABlankLineCanBeAdded()
+        {
+            int sod = Id("INSERT INTO tblSalesOrderDetails (Despatched_Qty, Status) VALUES (5, 'Despatched')");
+            Sql("UPDATE tblSalesInvoiceDetails SET SOD_ID = @p0 WHERE SI_ID = @p1", sod, invoiceA);
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, SI_ID, SI_Line_No, Qty, Qty_Sent) VALUES (@p0, @p1, 1, 2, 2)", sod, invoiceA);
+            Sql("UPDATE tblSalesInvoiceHeaders SET SI_Authorised = 0 WHERE SI_ID = @p0", invoiceA);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            Record("First");
+            Field<DataTable>(screen, "dt").Rows[0]["Selected"] = true;
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(screen, "btnUnInvoice").PerformClick();
+                Assert.Contains("1 lines uninvoiced!", Words(watch));
+            }
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", invoiceA));
+            Assert.Equal(3.0, Number("SELECT Despatched_Qty FROM tblSalesOrderDetails WHERE Detail_ID = @p0", sod));
+            Assert.Equal("Ready For Despatch", Sql("SELECT Status FROM tblSalesOrderDetails WHERE Detail_ID = @p0", sod));
+            Assert.Equal(DBNull.Value, Sql("SELECT SI_ID FROM tblSalesOrderRequiredDeliveries WHERE SOD_ID = @p0", sod));
+
+            Field<Button>(screen, "btnAddBlankLine").PerformClick();
+            Field<Button>(screen, "btnAddBlankLine").PerformClick();
+            Assert.Equal(new[] { 1, 2 }, Field<DataTable>(screen, "dt").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["itemsItemNo"])).ToArray());
+            Assert.Equal(2.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", invoiceA));
+        }
+
+        [Fact]
+        public void TickedLinesMoveToTheChosenInvoiceAndASwapExchangesHeadersAndLines()
+        {
+            Sql("UPDATE tblSalesInvoiceHeaders SET SI_Authorised = 0, PO_No = 'PO-B' WHERE SI_ID = @p0", creditB);
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SI_ID, SI_Line_No, Qty) VALUES (@p0, 1, 1)", creditB);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            Func<Form, string> pickA = w =>
+            {
+                if (w is frmSearchRalvimexSalesInvoices search)
+                {
+                    DataGridView grid = Field<DataGridView>(search, "dgvQuotes");
+                    int row = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["SI_ID"].Value) == invoiceA.ToString()).Index;
+                    CallOn(search, "dgvContacts_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, row));
+                }
+                return null;
+            };
+            Field<DataTable>(screen, "dt").Rows[0]["Selected"] = true;
+            using (var watch = new DialogWatch(pickA))
+            {
+                Field<Button>(screen, "btnMoveToOtherInvoice").PerformClick();
+                Assert.Contains("1 lines moved to SI-" + invoiceA, Words(watch));
+            }
+            Assert.Equal(2.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", invoiceA));
+            Assert.Equal(invoiceA, Convert.ToInt32(Sql("SELECT SI_ID FROM tblSalesOrderRequiredDeliveries")));
+
+            using (var watch = new DialogWatch(pickA))
+            {
+                Field<ToolStripMenuItem>(screen, "swapWithAnotherInvoiceToolStripMenuItem").PerformClick();
+                Assert.Contains("Swap complete!", Words(watch));
+            }
+            Assert.Equal("PO-7", Sql("SELECT PO_No FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB));
+            Assert.Equal("PO-B", Sql("SELECT PO_No FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0 AND Credit_Note = 1", invoiceA));
+            Assert.Equal(2.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", creditB));
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", invoiceA));
+            Assert.Equal(invoiceA.ToString(), Field<TextBox>(screen, "txtSalesInvoiceNo").Text);
+        }
+
+        // ------------------------------------------------------------------ INVOICING-14 carriage
+
+        [Fact]
+        public void CarriageNeedsAnAmountToPrintAndAddsItsVatToTheGoodsTotals()
+        {
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            CheckBox charged = Field<CheckBox>(screen, "cbCarriageCharged");
+            TextBox amount = Field<TextBox>(screen, "txtCarriageAmount");
+            charged.Checked = true;
+            Assert.False(amount.ReadOnly);
+            Assert.False(Field<CheckBox>(screen, "cbAbleToPrint").Checked);
+            amount.Text = "10";
+            CallOn(screen, "txtCarriageAmount_Leave", amount, EventArgs.Empty);
+            Assert.True(Field<CheckBox>(screen, "cbAbleToPrint").Checked);
+            Assert.Equal(15.0, Convert.ToDouble(Field<TextBox>(screen, "txtGoodsNet").Text));
+            Assert.Equal(3.0, Convert.ToDouble(Field<TextBox>(screen, "txtGoodVATTotal").Text));
+            Field<CheckBox>(screen, "cbAutoPosted").Checked = true;
+            Assert.False(Field<Button>(screen, "btnAddItem").Enabled);
+            using (new DialogWatch())
+            {
+                Record("First");
+            }
+            Assert.Equal(10.0, Number("SELECT Carriage_Cost FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0 AND Carriage_Charged = 1 AND Able_To_Print = 1 AND Auto_Posted = 1", creditB));
+        }
+
+        [Fact]
+        public void ANewDueDateOnAPostedInvoiceMovesToItsOwnLedgerPostings()
+        {
+            Sql("UPDATE tblSalesInvoiceHeaders SET Posted_To_Sales_Ledger = 1 WHERE SI_ID = @p0", creditB);
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type, Company_Contact_Personnel, Company_Contact_Personnel_ID) VALUES "
+                + "('E410', @p0, 6, @p1, 'SC', 'Company', @p2), ('E410', @p0, 24, @p3, 'SI', 'Company', @p2)", new DateTime(2024, 5, 10), creditB.ToString(), alpha, invoiceA.ToString());
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            DateTimePicker due = Field<DateTimePicker>(screen, "dtpDueDate");
+            due.Value = new DateTime(2024, 6, 30);
+            CallOn(screen, "dtpDueDate_Leave", due, EventArgs.Empty);
+            Assert.Equal(new DateTime(2024, 6, 30), Convert.ToDateTime(Sql("SELECT Due_Date FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString())));
+            Assert.Equal(DBNull.Value, Sql("SELECT Due_Date FROM tblNominalTransactions WHERE Reference = @p0", invoiceA.ToString()));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-20 advice note
+
+        [Fact]
+        public void AdviceNoteMailsTheCreditNoteWithItsSummaryAndMarksNothingWhenNotSent()
+        {
+            Report("CrystalReportCreditNote.rpt");
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Default Sales Invoice Footer Text', '<p>Regards</p>')");
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SI_ID, SI_Line_No, Date_Required) VALUES (@p0, 1, @p1)", creditB, new DateTime(2024, 4, 20));
+            int so = Id("INSERT INTO tblSalesOrderHeaders (PO_No) VALUES ('PO-77')");
+            int sod = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No) VALUES (@p0, 1)", so);
+            Sql("UPDATE tblSalesInvoiceDetails SET SOD_ID = @p0 WHERE SI_ID = @p1", sod, creditB);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(screen, "btnAdviceNote").PerformClick();
+                var mail = (frmSendEmail)watch.Closed.Single(c => c.Window is frmSendEmail).Window;
+                Assert.Equal("Credit Note Attached", mail.messageSubject);
+                Assert.Contains(">" + creditB + "</td>", mail.messageBody);
+                Assert.Contains(">PO-77<br> </td>", mail.messageBody);
+                Assert.Contains(">20/04/2024<br> </td>", mail.messageBody);
+                Assert.Contains("</table><p>Regards</p>", mail.messageBody);
+                Assert.Single(mail.messageAttachments);
+            }
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0 AND Invoice_Printed = 1", creditB));
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblTransmissionTransactions"));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-23 attachments and linked events
+
+        [Fact]
+        public void AttachmentsAndLinkedEventsOpenForTheInvoiceAndMarkTheirButtons()
+        {
+            Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Filename, Attachment_Description) VALUES (@p0, 'SalesInvoice', 'pod.pdf', 'POD')", "(SI-" + creditB + "-1)");
+            int ev = Id("INSERT INTO tblDateKeeperEvents (Date, Event_Type, Event_Subject) VALUES (@p0, 'Call', 'Chase payment')", new DateTime(2024, 5, 20));
+            Sql("INSERT INTO tblEvents_SalesInvoices (SI_ID, Event) VALUES (@p0, @p1)", creditB, ev);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            string[] files = null;
+            int events = -1;
+            using (var watch = new DialogWatch(w =>
+            {
+                if (w is frmAttachments attachments)
+                {
+                    files = attachments.lvAttachments.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                }
+                if (w is DateKeeper.frmObjectLinkedEvents linked)
+                {
+                    events = Field<DataGridView>(linked, "dgvEvents").Rows.Count;
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnAttachItem").PerformClick();
+                Field<Button>(screen, "btnLinkedEvents").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Window.Text == "Linked Events - Sales Invoice " + creditB);
+            }
+            Assert.Single(files);
+            Assert.Equal(1, events);
+            Assert.Equal(System.Drawing.Color.Yellow, Field<Button>(screen, "btnAttachItem").BackColor);
+            Assert.Equal(System.Drawing.Color.Yellow, Field<Button>(screen, "btnLinkedEvents").BackColor);
+        }
+
+        // ------------------------------------------------------------------ INVOICING-24 transmission history
+
+        [Fact]
+        public void TransmissionNotesAreEditedAndDeletingNeedsThePermission()
+        {
+            int trans = Id("INSERT INTO tblTransmissionTransactions (Transmission_Object, Transmission_Object_ID, Transaction_Type, Transaction_Notes, Transaction_Date) VALUES ('SalesCreditNote', @p0, 'Print', 'old', @p1)", creditB, new DateTime(2024, 5, 11));
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            DataGridView grid = Field<DataGridView>(screen, "dgvTransmissions");
+            grid.CurrentCell = grid.Rows[0].Cells["transDate"];
+            using (new DialogWatch(w =>
+            {
+                if (w is Common_Code.frmEditTransmissionHistoryNotes notes)
+                {
+                    Field<TextBox>(notes, "txtNotes").Text = "phoned";
+                    return "Save";
+                }
+                return null;
+            }))
+            {
+                CallOn(screen, "dgvTransmissions_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["transNotes"].Index, 0));
+            }
+            Assert.Equal("phoned", Sql("SELECT Transaction_Notes FROM tblTransmissionTransactions WHERE Transmission_ID = @p0", trans));
+            Assert.Equal("phoned", grid.Rows[0].Cells["transNotes"].Value);
+
+            MethodInfo deleting = typeof(DataGridView).GetMethod("OnUserDeletingRow", BindingFlags.NonPublic | BindingFlags.Instance);
+            using (var watch = new DialogWatch(w => "OK"))
+            {
+                var refused = new DataGridViewRowCancelEventArgs(grid.Rows[0]);
+                deleting.Invoke(grid, new object[] { refused });
+                Assert.True(refused.Cancel);
+                Assert.Contains("not have permission", Words(watch));
+                Sql("INSERT INTO tblPersonnelPermissions (Personnel_ID, Permission_ID, Permission_Value) "
+                    + "SELECT 1, Permission_ID, 'E' FROM tblPermissions WHERE Object_Name = 'dgvTransmission' AND Object_Map = 'frmPreviewReprintInvoices'");
+                var allowed = new DataGridViewRowCancelEventArgs(grid.Rows[0]);
+                deleting.Invoke(grid, new object[] { allowed });
+                Assert.False(allowed.Cancel);
+            }
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblTransmissionTransactions"));
+        }
+
+        // ------------------------------------------------------------------ INVOICING-26 and -31 exports
+
+        // Runs an export that writes a spreadsheet on the desktop and then tries to open it (no program here to open
+        // it with); returns the texts of the cells of the file it wrote, and removes the file.
+        private static string[] Exported(string prefix, Action export)
+        {
+            string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+            DateTime since = DateTime.Now.AddSeconds(-2);
+            using (new DialogWatch())
+            {
+                export();
+            }
+            string file = Directory.GetFiles(desktop, prefix + "*.xlsx").Single(f => File.GetLastWriteTime(f) >= since);
+            try
+            {
+                using (var document = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(file, false))
+                {
+                    return document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Cell>()
+                        .Select(c => c.CellValue == null ? "" : c.CellValue.Text).ToArray();
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void InvoiceLinesExportToASpreadsheet()
+        {
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            string[] cells = Exported("Invoice " + creditB + " ", () => Field<Button>(screen, "btnExportLines").PerformClick());
+            Assert.Contains("Widget", cells);
+            Assert.Contains("4000", cells);
+        }
+
+        [Fact]
+        public void ViewAmendSavesAnEditedRowOpensItsInvoiceAndExportsTheListWithoutExternalNotes()
+        {
+            var screen = Open<frmInvoicingViewAmendSalesInvoices>("invoicingToolStripMenuItem", "viewAmendSalesInvoicesToolStripMenuItem");
+            Field<CheckBox>(screen, "cbDateRange").Checked = false;
+            Field<Button>(screen, "btnRefreshFilter").PerformClick();
+            DataGridView grid = Field<DataGridView>(screen, "dgvSalesInvoice");
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells["SI_ID"].Value) == invoiceA);
+            row.Cells["Trans_Method"].Value = "Post";
+            row.Cells["Include_PNS"].Value = true;
+            CallOn(screen, "dgvSalesInvoice_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["Trans_Method"].Index, row.Index));
+            Assert.Equal("Post", Sql("SELECT Transmission_Method FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", invoiceA));
+            Assert.True(Convert.ToBoolean(Sql("SELECT Send_PN_With_Transmission FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", invoiceA)));
+            CallOn(screen, "dgvSalesInvoice_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["SI_ID"].Index, row.Index));
+            Pump(300);
+            Assert.Equal(invoiceA.ToString(), Field<TextBox>(shell.MdiChildren.OfType<RalvimexCustomForms.frmPreviewReprintInvoices>().Single(), "txtSalesInvoiceNo").Text);
+
+            Sql("UPDATE tblSalesInvoiceHeaders SET External_Notes = 'secret note'");
+            Field<Button>(screen, "btnRefreshFilter").PerformClick();
+            string[] cells = Exported("Sales Invoices ", () => Field<Button>(screen, "button2").PerformClick());
+            Assert.Contains(invoiceA.ToString(), cells);
+            Assert.Contains("Alpha Metals", cells);
+            Assert.DoesNotContain("secret note", cells);
+        }
+
         // ------------------------------------------------------------------ INVOICING-38
 
         [Fact]
@@ -704,6 +1078,95 @@ namespace NORNEREN.Tests
             Assert.Equal(130.0, (double)row["Value"]);
             Assert.Equal(130.0, (double)row["7"]);
             Assert.Equal("- Not Yet Raised -", row["Supplier_Name"]);
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-22/26/37/38 exports
+
+        // Runs an export that writes a page in the user's application data folder and then opens it (no browser here:
+        // the start may fail); returns the page.
+        private static string Page(string name, Action export)
+        {
+            string page = Path.Combine(Application.LocalUserAppDataPath, name);
+            File.Delete(page);
+            try
+            {
+                export();
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+            }
+            return File.ReadAllText(page);
+        }
+
+        [Fact]
+        public void ControlAccountPopupsWriteTheirGridsAsHtmlPages()
+        {
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Company Name', 'Norneren Ltd')");
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type, Company_Contact_Personnel, Company_Contact_Personnel_ID, Checked) VALUES "
+                + "('E410', @p0, 120, 'CN1', 'SC', 'Company', @p1, 1), ('E500', @p0, -20, 'CN1', 'SC', 'Company', @p1, 0), ('E410', @p0, 15, 'ADJ1', 'SA', 'Company', @p1, 0)",
+                new DateTime(2024, 5, 3), alpha);
+            var credits = Show(new frmAccounting.frmControlAccountsCreditNotesPopup(false) { fromDate = "01/05/2024", toDate = "31/05/2024 23:59:59" });
+            string page = Page("Output1.html", () => Field<Button>(credits, "btnHTML").PerformClick());
+            Assert.Contains("<b>Norneren Ltd</br>", page);
+            Assert.Contains("Sales Invoice's for 01/05/2024 to 31/05/2024", page);
+            Assert.Contains(">Alpha Metals</td>", page);
+            Assert.Contains(">" + 100.0.ToString("N2") + "</td>", page);
+            Assert.Contains("✔", page);
+            Assert.EndsWith("</BODY>", page.TrimEnd());
+
+            var adjustments = Show(new frmAccounting.frmControlAccountsAdjustmentsPopup(false) { fromDate = "01/05/2024", toDate = "31/05/2024 23:59:59" });
+            page = Page("Output1.html", () => Field<Button>(adjustments, "btnHTML").PerformClick());
+            Assert.Contains("Invoice for 01/05/2024 to 31/05/2024 23:59:59", page);
+            Assert.Contains(">ADJ1</td>", page);
+            Assert.DoesNotContain("CN1", page);
+        }
+
+        [Fact]
+        public void TrialBalanceExportsToASpreadsheetAndAPageWithATotalsRow()
+        {
+            var tb = TrialBalance();
+            DataGridView grid = Field<DataGridView>(tb, "dgvNominalAccounts");
+            int rows = grid.Rows.Count;
+            string[] cells = Exported("Trial Balance ", () => Field<Button>(tb, "btnExportToCSV").PerformClick());
+            Assert.Contains("Debtors", cells);
+            Assert.Contains("Totals:", cells);
+            Assert.Equal(rows, grid.Rows.Count);
+
+            string page = Page("TBOutput1.html", () => Field<Button>(tb, "btnHTML").PerformClick());
+            Assert.Contains("Date From: " + new DateTime(2024, 4, 1).ToShortDateString(), page);
+            Assert.Contains("Debtors", page);
+            Assert.Contains("Totals:", page);
+            Assert.Equal(rows, grid.Rows.Count);
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-34
+
+        [Fact]
+        public void JournalDetailsPickAnAccountAndShowTheCreationLog()
+        {
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description, Type, Account_Type) VALUES ('4100', 'Other sales', 'SA', 'P')");
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type, Original_Line_No) VALUES ('1100', @p0, 40, 'JV9', 'JV', 1), ('4000', @p0, -40, 'JV9', 'JV', 2)",
+                new DateTime(2024, 5, 3));
+            Sql("INSERT INTO tblJournalCreationLog (Reference, Work_Centre, Value) VALUES ('JV9', 'WC1', 25), ('JV9', 'WC2', 15), ('JV8', 'WC1', 99)");
+            var screen = Show(new frmAccounting.frmJournalPostingDetails("JV9", "03/05/2024"));
+            DataGridView grid = Field<DataGridView>(screen, "dataGridView1");
+            using (var watch = new DialogWatch(w =>
+            {
+                if (w is frmNominalAccounts accounts)
+                {
+                    accounts.txtSearch.Text = "4100";
+                    return "Select";
+                }
+                return null;
+            }))
+            {
+                CallOn(screen, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["nlAC_ID"].Index, 1));
+                Assert.Equal("4100", grid.Rows[1].Cells["nlAC_ID"].Value);
+                Assert.Equal("Other sales", grid.Rows[1].Cells["NL_Description"].Value);
+                CallOn(screen, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["Debits"].Index, 0));
+                Assert.Contains("Total: " + 40.0.ToString("N2"), watch.Closed.Last().Words);
+                Assert.Equal("Accounting - Journal Creation Log - JV9", watch.Closed.Last().Window.Text);
+            }
         }
     }
 }

@@ -4,7 +4,8 @@
 // and reset; PLANNING-16/17 routing closing and quantity; PLANNING-18 tools of an operation; PLANNING-21 product
 // routing; PLANNING-22/23 route card and documents; PLANNING-24 summary and source; PLANNING-25 stages complete;
 // PLANNING-26 delete from the routing; PLANNING-29 alternative routing; PLANNING-30..33 loading tabs; the shell's
-// notification centre opening the order a notification is about.
+// notification centre opening the order a notification is about; PLANNING-6 cost card; 19/20 enquiries and orders;
+// 25 Calc Sub Prices; 26 MFR link, add product, products by type; 27 rework; 28 alternative materials; 33 print.
 using System;
 using System.Data;
 using System.Diagnostics;
@@ -272,6 +273,15 @@ namespace NORNEREN.Tests
                 Pump(() => shell.MdiChildren.Length == 2);
             }
             Assert.Equal(303, Field<int>(shell.MdiChildren.Single(f => f != list), "headerID"));
+
+            // PLANNING-33: Print writes the listed stages under one print id and shows the report of that print.
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<Button>(byCategory, "btnPrint").PerformClick();
+                Form viewer = watch.Closed.Select(c => c.Window).OfType<frmReportViewer>().Distinct().Single();
+                Assert.Equal("{tblLoadingByWorkCentrePrintData.Print_ID} = '" + Sql("SELECT Print_ID FROM tblLoadingByWorkCentrePrintData") + "'", Field<string>(viewer, "selectionFormula"));
+            }
+            Assert.Equal("Turn 6", Sql("SELECT Description + ' ' + CAST(Man_Qty AS nvarchar) FROM tblLoadingByWorkCentrePrintData WHERE PRO_ID = 303 AND Work_Centre = 'MILL'"));
         }
 
         // PLANNING-5, PLANNING-15, PLANNING-24
@@ -513,12 +523,13 @@ namespace NORNEREN.Tests
             Assert.Equal("Notifications (0)", centre.Text);
         }
 
-        // PLANNING-30, PLANNING-31: the 20-week loading puts the open stage's hours under its work centre; a cell opens its detail.
+        // PLANNING-30, PLANNING-31: the 20-week loading puts the open stage's hours under its work centre (BOM, with no
+        // capacity set, counts as none); a cell opens its detail.
 
         [Fact]
         public void TwentyWeekLoadingTotalsTheStageHoursAndOpensACellsDetail()
         {
-            Sql("UPDATE tblWorkCentres SET Max_Capacity_Hours_Per_Machine_Per_Week = 37.5, Capacity = 1");
+            Sql("UPDATE tblWorkCentres SET Max_Capacity_Hours_Per_Machine_Per_Week = 37.5, Capacity = 1 WHERE WC_Code = 'MILL'");
             Form list = OpenList();
             Field<TabControl>(list, "tabControl1").SelectedTab = Field<TabPage>(list, "tp20WeekLoading");
             Pump(() => false, 300);
@@ -571,6 +582,101 @@ namespace NORNEREN.Tests
                 Pump(() => routing.IsDisposed);
             }
             Assert.Equal("Deburr all edges", Sql("SELECT External_Notes FROM tblProductionOrderHeaders WHERE PRO_ID = 301"));
+        }
+
+        // PLANNING-25 (Calc Sub Prices): an MFR material line takes its sub-order's cost per unit.
+
+        [Fact]
+        public void CalcSubPricesGivesTheMfrLineItsSubOrdersUnitCost()
+        {
+            int mfr = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Description, Req_Product_Qty, Cost_Price, Alternative) VALUES (301, 2, 'MFR', 'P2', 'Sub shaft', 1, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("UPDATE tblProductionOrderHeaders SET sub_PRO_ID = 301, sub_PRO_Detail_ID = @p0 WHERE PRO_ID = 303", mfr);
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete) VALUES (303, 1, 'MILL', 'Turn', 0, 0, 15, 40, 1, 0, 0)");
+            Form routing = OpenRouting(OpenList(), 301);
+            using (new DialogWatch())
+            {
+                Field<Button>(routing, "btnCalcSubPrices").PerformClick();
+            }
+            Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT Cost_Price FROM tblProductionOrderRoutingBOMs WHERE BOM_ID = @p0", mfr)), 4);
+            Assert.Equal(10.0, Convert.ToDouble(Field<DataTable>(routing, "dtCombi").Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "MFR")["Cost_Price"]), 4);
+        }
+
+        // PLANNING-26 (link an MFR line): only an unlinked MFR line can be made the parent of the order typed in.
+
+        [Fact]
+        public void AnMfrLineBecomesTheParentOfTheOrderTypedInOnce()
+        {
+            int mfr = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Description, Req_Product_Qty, Alternative) VALUES (301, 2, 'MFR', 'P2', 'Sub shaft', 1, 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Form routing = OpenRouting(OpenList(), 301);
+            GridView view = Field<GridView>(routing, "gridView1");
+            ToolStripMenuItem link = Field<ToolStripMenuItem>(routing, "linkToProductionOrderMakeParentToolStripMenuItem");
+            Func<string, int> row = centre => Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == centre);
+            view.FocusedRowHandle = row("MILL");
+            using (DialogWatch watch = new DialogWatch())
+            {
+                link.PerformClick();
+                Assert.Contains("it needs to be MFR", Words(watch));
+            }
+            view.FocusedRowHandle = row("MFR");
+            using (new DialogWatch(Once(Fill("frmSimpleTextInput", "txtText", "303", "OK"))))
+            {
+                link.PerformClick();
+            }
+            Assert.Equal("301 " + mfr, Sql("SELECT CAST(sub_PRO_ID AS nvarchar) + ' ' + CAST(sub_PRO_Detail_ID AS nvarchar) FROM tblProductionOrderHeaders WHERE PRO_ID = 303"));
+            using (DialogWatch watch = new DialogWatch())
+            {
+                link.PerformClick();
+                Assert.Contains("MFR already linked", Words(watch));
+            }
+        }
+
+        // PLANNING-26 (add product to DB): a material line's product not yet in the products is added once.
+
+        [Fact]
+        public void AMaterialLinesProductIsAddedToTheProductsOnce()
+        {
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Description, Req_Product_Qty, Alternative) VALUES (301, 2, 'BOM', 'BAR', 'A', 'Bar 20mm', 1, 0)");
+            Form routing = OpenRouting(OpenList(), 301);
+            GridView view = Field<GridView>(routing, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM");
+            ToolStripMenuItem add = Field<ToolStripMenuItem>(routing, "addProductToDatabaseToolStripMenuItem");
+            using (new DialogWatch(Once(f => f.GetType().Name == "frmNewProductFromLineItem" ? "Save" : "Yes")))
+            {
+                add.PerformClick();
+            }
+            Assert.Equal("Bar 20mm", Sql("SELECT Full_Description FROM tblProducts WHERE Product_Key = 'BAR+A'"));
+            using (DialogWatch watch = new DialogWatch())
+            {
+                add.PerformClick();
+                Assert.Contains("Product already in DB!", Words(watch));
+            }
+        }
+
+        // PLANNING-26 (products by type): a product picked from the type's list becomes the focused material line and is
+        // saved; answering No keeps the line's own description.
+
+        [Fact]
+        public void AProductPickedByTypeReplacesTheMaterialLinesProduct()
+        {
+            Sql("INSERT INTO tblProductTypeSettings (Product_Type, Sort_No) VALUES ('Raw Material', 1)");
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Product_Type) VALUES ('ROD+B', 'ROD', 'B', 'Rod 10mm', 'Raw Material')");
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Description, Req_Product_Qty, Alternative) VALUES (301, 2, 'BOM', 'BAR', 'A', 'Bar 20mm', 1, 0)");
+            Form routing = OpenRouting(OpenList(), 301);
+            GridView view = Field<GridView>(routing, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM");
+            using (new DialogWatch(Once(f =>
+            {
+                if (!(f is frmSearchRalvimexProducts search))
+                {
+                    return "No";
+                }
+                search.dgvRecords.CurrentCell = search.dgvRecords.Rows[0].Cells["Product_Key"];
+                return "Select";
+            })))
+            {
+                Field<ToolStripMenuItem>(routing, "rawMaterialProductCodesToolStripMenuItem").DropDownItems["productsToolStripMenuItemRawMaterial"].PerformClick();
+            }
+            Assert.Equal("ROD B Bar 20mm", Sql("SELECT Req_Product_Code + ' ' + Issue_Level + ' ' + Req_Product_Description FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = 301"));
         }
 
         // PLANNING-17: a new manufacture quantity recosts the stages and is saved on closing.
@@ -719,6 +825,138 @@ namespace NORNEREN.Tests
             Assert.Equal("Mill on the second machine", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL"), "Description"));
         }
 
+        // PLANNING-6: the focused order's cost card opens (warning that the order is still open), and so does its
+        // recovery per assembly.
+
+        [Fact]
+        public void TheCostCardAndRecoveryOpenForTheFocusedOrder()
+        {
+            Form list = OpenList();
+            Focus(list, 301);
+            DialogWatch watch = Menu(list, "viewCostCardToolStripMenuItem");
+            Assert.Contains("WARNING: Production Order not complete", Words(watch));
+            Form card = shell.MdiChildren.Single(f => f is frmCosting.frmCostCard);
+            Assert.Equal("Cost Card for Production Order 301", card.Text);
+            Assert.Equal("10.00", Field<Label>(card, "lblManQty").Text);
+            Menu(list, "viewRecoveryOnAssemblyToolStripMenuItem");
+            Assert.Contains(shell.MdiChildren, f => f.Text == "Recovery Per Assembly - PRO 301");
+        }
+
+        // PLANNING-27: an order's rework record takes the person responsible picked from the personnel search;
+        // Shift+Delete removes the record.
+
+        [Fact]
+        public void AReworkRecordTakesThePersonResponsibleAndShiftDeleteRemovesIt()
+        {
+            Sql("INSERT INTO tblProductionReworkRemake (PRO_ID, Date, Rework, Rework_Qty, Notes) VALUES (301, '2024-05-03', 1, 2, 'Burr on flats')");
+            Form routing = OpenRouting(OpenList(), 301);
+            Assert.Contains(Field<TabPage>(routing, "tabPage2"), Field<TabControl>(routing, "tabControl1").TabPages.Cast<TabPage>());
+            GridView rework = Field<GridView>(routing, "gridView2");
+            rework.FocusedRowHandle = 0;
+            rework.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(routing, "Person_Responsible");
+            using (new DialogWatch(Once(f =>
+            {
+                if (!(f is frmSearchPersonnel search))
+                {
+                    return null;
+                }
+                search.txtSearch.Text = "Pat";
+                search.dgvRecords.CurrentCell = search.dgvRecords.Rows[0].Cells["Surname"];
+                return "Select";
+            })))
+            {
+                CallOn(routing, "gridView2_DoubleClick", rework, EventArgs.Empty);
+            }
+            Assert.Equal(planner, Convert.ToInt32(rework.GetRowCellValue(0, "Personnel_Responsible")));
+            Assert.Contains("Pat", Convert.ToString(rework.GetRowCellValue(0, "Person_Responsible")));
+
+            CallOn(routing, "gridControl2_ProcessGridKey", Field<object>(routing, "gridControl2"), new KeyEventArgs(Keys.Shift | Keys.Delete));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionReworkRemake")));
+        }
+
+        // PLANNING-19: ticked material lines with a supplier go on a new purchase enquiry to that supplier (qty per part x
+        // order qty); a line without a supplier is reported and left.
+
+        [Fact]
+        public void TickedMaterialLinesWithASupplierAreRaisedOnANewEnquiry()
+        {
+            int supplier = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name) VALUES ('Acme Steel'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Description, Req_Product_Qty, Supplier_ID, Alternative) VALUES (301, 2, 'BOM', 'BAR', 'A', 'Bar 20mm', 2, @p0, 0), (301, 3, 'BOM', 'ROD', 'A', 'Rod 10mm', 1, 0, 0)", supplier);
+            Form routing = OpenRouting(OpenList(), 301);
+            foreach (DataRow material in Field<DataTable>(routing, "dtCombi").Rows.Cast<DataRow>().Where(r => Convert.ToString(r["Work_Centre"]) == "BOM"))
+            {
+                material["Selected"] = true;
+            }
+            using (DialogWatch watch = new DialogWatch(f => f.GetType().Name == "frmSelectPurchaseEnquiry" ? "New Enquiry" : "Yes"))
+            {
+                Field<Button>(routing, "btnCombiRaisePE").PerformClick();
+                Assert.Contains("No supplier is selected for stage 3.", Words(watch));
+            }
+            int pe = Convert.ToInt32(Sql("SELECT PE_ID FROM tblPurchaseEnquirySuppliers WHERE Company = @p0", supplier));
+            Assert.Equal("BAR Bar 20mm", Sql("SELECT Product_Code + ' ' + Description FROM tblPurchaseEnquiryDetails WHERE PE_ID = @p0", pe));
+            Assert.Equal(20.0, Convert.ToDouble(Sql("SELECT Batch_Qty FROM tblPurchaseEnquiryBatchEnquiries")));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseEnquiryDetails")));
+        }
+
+        // PLANNING-20: a ticked material line is raised on a new purchase order for its supplier (qty per part x order
+        // qty, delivery for the order); raising it again is asked first.
+
+        [Fact]
+        public void ATickedMaterialLineIsRaisedOnANewPurchaseOrderOfItsSupplier()
+        {
+            int supplier = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Default_Vat_Code) VALUES ('Acme Steel', 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Description, Req_Product_Qty, Cost_Price, Nominal_ID, Supplier_ID, Alternative) VALUES (301, 2, 'BOM', 'BAR', 'A', 'Bar 20mm', 2, 3, '5000', @p0, 0)", supplier);
+            Form routing = OpenRouting(OpenList(), 301);
+            DataRow material = Field<DataTable>(routing, "dtCombi").Rows.Cast<DataRow>().Single(r => Convert.ToString(r["Work_Centre"]) == "BOM");
+            material["Selected"] = true;
+            using (DialogWatch watch = new DialogWatch(f => f.GetType().Name == "frmSelectNewPurchaseOrder" ? "New Purchase Order" : null))
+            {
+                Field<Button>(routing, "btnRaiseCombiPO").PerformClick();
+                int po = Convert.ToInt32(Sql("SELECT PO_ID FROM tblPurchaseOrderHeaders WHERE Company_No = @p0 AND Purchase_Order_On_Hold = 1", supplier));
+                Assert.Contains("Bar 20mm raised to Purchase Order " + po, Words(watch));
+                Assert.Equal("20 3 5000 1", Sql("SELECT CAST(Order_Qty AS nvarchar) + ' ' + CAST(Unit_Price AS nvarchar) + ' ' + Nominal_ID + ' ' + CAST(Item_No AS nvarchar) FROM tblPurchaseOrderDetails WHERE PO_ID = @p0", po));
+                Assert.Equal(20.0, Convert.ToDouble(Sql("SELECT SUM(Qty) FROM tblPurchaseOrderRequiredDeliveries WHERE Works_Order_No = 301 AND Routing_Stage = 2")));
+            }
+            material["Selected"] = true;
+            using (DialogWatch watch = new DialogWatch(f => "No"))
+            {
+                Field<Button>(routing, "btnRaiseCombiPO").PerformClick();
+                Assert.Contains("A purchase order has already been raised for Stage/Op 2", Words(watch));
+            }
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDetails")));
+        }
+
+        // PLANNING-28: a material stage lists its alternative materials; "Use" makes the alternative the stage's material.
+
+        [Fact]
+        public void UsingAnAlternativeMaterialReplacesTheStagesMaterial()
+        {
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Description, Req_Product_Qty, Alternative) VALUES (301, 2, 'BOM', 'BAR20', 'Bar 20mm', 1, 0), (301, 2, 'BOM', 'BAR25', 'Bar 25mm', 1, 1)");
+            Form routing = OpenRouting(OpenList(), 301);
+            GridView view = Field<GridView>(routing, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM");
+            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(routing, "combiStage");
+            string[] listed = null;
+            using (new DialogWatch(Once(f =>
+            {
+                if (f is RalvimexCustomForms.frmAlternativeBOMs)
+                {
+                    DataGridView grid = Field<DataGridView>(f, "dgvProductBOM");
+                    listed = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells["Req_Product_Code"].Value)).ToArray();
+                    typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 0) });
+                }
+                return null;
+            })))
+            {
+                CallOn(routing, "gridView1_DoubleClick", view, EventArgs.Empty);
+                Pump(() => false, 300);
+            }
+            Assert.Equal(new[] { "BAR25" }, listed);
+            Assert.Equal("BAR25", Sql("SELECT Req_Product_Code FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = 301 AND Routing_Stage = 2 AND Alternative = 0"));
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = 301")));
+            Assert.Equal("BAR25", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM"), "Req_Product_Code"));
+        }
+
         // PLANNING-23: the BOM list, assembly list and travel document each open their report for this order.
 
         [Fact]
@@ -733,6 +971,31 @@ namespace NORNEREN.Tests
                     Form viewer = watch.Closed.Select(c => c.Window).Distinct().Single(w => w is frmReportViewer);
                     Assert.Equal(button[1], Field<string>(viewer, "saveAsName"));
                     Assert.True(button[0] == "btnBOM" || Field<string>(viewer, "selectionFormula").EndsWith("{tblProductionOrderHeaders.PRO_ID} = 301"));
+                }
+            }
+        }
+
+        // PLANNING-34: line 1's 30 set + 3 x 20 run minutes are 1.5 hours on MILL, sold at 300 (200 an hour); the unused
+        // BOM centre keeps a hidden column; Refresh rebuilds the same columns and values.
+        [Fact]
+        public void EstimatedShopFloorLoadingShowsTheLinesHoursPerWorkCentre()
+        {
+            object quote = Sql("INSERT INTO tblQuoteHeaders (Quote_Company, QuoteTo_Type, QuoteTo_ID, Reference, Quote_Date) VALUES (0, 'Company', 0, 'Q-1', @p0); SELECT CAST(SCOPE_IDENTITY() AS int)", DateTime.Today);
+            int line = Convert.ToInt32(Sql("INSERT INTO tblQuoteDetails (Quote_ID, Line_No, Product_Code, Issue_Level, Description, Qty, Net_Price) VALUES (@p0, 1, 'P2', 'A', 'Shaft', 20, 300); SELECT CAST(SCOPE_IDENTITY() AS int)", quote));
+            Sql("INSERT INTO tblQuoteEstimationRoutings (Quote_Detail_ID, Sub_Level, Alternative, Stage, Work_Center_ID, Set_Minutes, Run_Minutes) VALUES (@p0, 0, 0, 10, 'MILL', 30, 3)", line);
+            using (Form window = new frmEstimatedProjectedShopFloorLoading(new[] { line }))
+            {
+                window.Show();
+                Control loading = window.Controls["ucLoading"];
+                DataGridView grid = Field<DataGridView>(loading, "dgvProductRouting");
+                for (int pass = 0; pass < 2; pass++)
+                {
+                    Pump(() => false, 300);
+                    Assert.False(window.IsDisposed);
+                    Assert.Equal(new[] { true, false, true }, new[] { "MILL", "BOM", "Total" }.Select(c => grid.Columns[c].Visible));
+                    Assert.Equal(new[] { new[] { line, 1.5, 300, 200 } }, grid.Rows.Cast<DataGridViewRow>().Select(r => new[] { "Estimation ID", "MILL", "MV (£)", "MC Rate (£)" }.Select(c => Convert.ToDouble(r.Cells[c].Value)).ToArray()));
+                    Assert.Equal(grid.Columns.Count, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name).Distinct().Count());
+                    Field<ToolStripMenuItem>(loading, "refreshToolStripMenuItem").PerformClick();
                 }
             }
         }

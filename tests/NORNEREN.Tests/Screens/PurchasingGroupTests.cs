@@ -2,7 +2,9 @@
 // company database: PURCHASING-1/3 open and pick an order (tabs by E.1.1-E.1.3), 2 new order, 4 go to PO,
 // 10 a new line, 13 set dates, 14 authorise, 16 acknowledge, 25 copy lines, 29 assets, 40 close, 33 receive (delivery note, link,
 // stock), 34 non-goods receipt, 36 supplier non-conformance, 37/38 cost and post the invoice, 42/45 the
-// received-not-invoiced list.
+// received-not-invoiced list; 8 directory; 11/12 line double-click and PRO link; 21/22 attachments and events;
+// 26 insert line; 28 products; 30 prepayments; 31 nominal records; 32 history/allocation; 39 transmission notes;
+// 43 accruals journal; 44 chase-up; 19/20 e-mail; 23 dial; 24 import; 41 grid layouts.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -343,6 +345,29 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT VAT_Code FROM tblPurchaseOrderDetails WHERE Non_Stock_Part_Description = 'Saw blade'")));
         }
 
+        // PURCHASING-27: a ticked standard extra line becomes one new line with its nominal and unit; a non-goods line
+        // is also received at once by its NGR note against its own delivery.
+        [Fact]
+        public void AnExtraLineIsAddedOnceAndANonGoodsOneIsReceivedByItsNote()
+        {
+            Sql("INSERT INTO tblPurchaseOrderExtraLines (Description, Nominal_ID, UOM, NGR) VALUES ('Test certificate', '5100', 'Lot', 1)");
+            Form screen = OpenOrder();
+            DialogWatch watch = Click(screen, "btnAddExtraLines", f =>
+            {
+                if (!(f is frmPurchasing.frmAddExtraLines)) return null;
+                ((frmPurchasing.frmAddExtraLines)f).lines.Rows[0]["Selected"] = true;
+                return "Add Lines";
+            });
+            string added = "FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Non_Stock_Part_Description = 'Test certificate'";
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) " + added, po)));
+            Assert.Equal(3, Convert.ToInt32(Sql("SELECT Item_No " + added, po)));
+            Assert.Equal("Lot", Sql("SELECT Order_UOM " + added, po));
+            int line = Convert.ToInt32(Sql("SELECT Detail_ID " + added, po));
+            Assert.Equal("NGR/" + po + "-" + line + "/Q-77", Sql("SELECT Delivery_Note_No FROM tblPurchaseOrderDeliveryNoteDetails"));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails")));
+            Assert.DoesNotContain(watch.Closed, d => d.Words.Contains("not yet saved"));
+        }
+
         // PURCHASING-34: a non-goods line is received by its NGR note against its required delivery; a goods line
         // ticked with it is left alone.
         [Fact]
@@ -503,6 +528,352 @@ namespace NORNEREN.Tests
             Assert.Empty(shell.MdiChildren);
         }
 
+        // PURCHASING-26: a blank line goes in above the focused line and the lines from there on move down one.
+        [Fact]
+        public void InsertLineAboveAddsABlankLineAndRenumbersTheLinesBelow()
+        {
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToInt32(view.GetDataRow(i)["Item_No"]) == 2);
+            using (new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "insertLineAboveToolStripMenuItem").PerformClick();
+                Pump(() => false, 200);
+            }
+            Assert.Equal("Carriage", Sql("SELECT Non_Stock_Part_Description FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 3", po));
+            Assert.Equal("", Sql("SELECT Non_Stock_Part_Description FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 2", po));
+            Assert.Equal(barLine, Convert.ToInt32(Sql("SELECT Detail_ID FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 1", po)));
+            Assert.Equal(3, Field<DataTable>(screen, "dtLineItems").Rows.Count);
+        }
+
+        // PURCHASING-39: double-clicking a transmission's notes edits them and the history shows the new notes.
+        [Fact]
+        public void ATransmissionsNotesAreEditedFromTheHistory()
+        {
+            Sql("INSERT INTO tblTransmissionTransactions (Transmission_Object, Transmission_Object_ID, Transaction_By, Transaction_Date, Transaction_Type, Transaction_Notes) VALUES ('PurchaseOrder', @p0, 'Petra', '2024-05-02', 'Print', 'Posted')", po);
+            Form screen = OpenOrder();
+            DataGridView history = Field<DataGridView>(screen, "dgvTransmissions");
+            using (new DialogWatch(f =>
+            {
+                if (!(f is Common_Code.frmEditTransmissionHistoryNotes))
+                {
+                    return null;
+                }
+                Field<TextBox>(f, "txtNotes").Text = "Sent by post";
+                return "Save";
+            }))
+            {
+                CallOn(screen, "dgvTransmissions_CellDoubleClick", history, new DataGridViewCellEventArgs(history.Columns["transNotes"].Index, 0));
+            }
+            Assert.Equal("Sent by post", Sql("SELECT Transaction_Notes FROM tblTransmissionTransactions"));
+            Assert.Equal("Sent by post", history.Rows[0].Cells["transNotes"].Value);
+        }
+
+        // PURCHASING-43: the accruals journal replaces the default template's lines with a credit to the accruals
+        // account (Z999 when none is set) and a debit to the line's nominal for each received, uninvoiced line.
+        [Fact]
+        public void TheAccrualsJournalFillsTheDefaultTemplateWithBalancedLines()
+        {
+            Sql("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (POD_ID, Qty_Received, Delivery_Note_No, Date_Received, Invoiced) VALUES (@p0, 4, 'DN-9', @p1, 0)", barLine, DateTime.Today);
+            Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) VALUES (1, @p0)", barDelivery);
+            Sql("INSERT INTO tblJournalTemplateHeaders (No, Narrative) VALUES (1, 'Month end'), (2, 'Accruals')");
+            int accruals = Convert.ToInt32(Sql("SELECT ID FROM tblJournalTemplateHeaders WHERE Narrative = 'Accruals'"));
+            Sql("INSERT INTO tblJournalTemplateDetails (JT_ID, Line_No, Nominal_Account_ID, Debit, Credit) VALUES (@p0, 1, '9999', 5, 0)", accruals);
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Default Selection for Accruals Journals', 'Accruals')");
+            HashSet<Form> asked = new HashSet<Form>();
+            using (DialogWatch watch = new DialogWatch(f => f is frmSelectJournalTemplate && asked.Add(f) ? "Select" : null))
+            {
+                MenuItem("receivedNotInvoicedToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+                Form list = shell.MdiChildren.Single();
+                Field<Button>(list, "btnLoad").PerformClick();
+                Field<Button>(list, "btnRaiseJournal").PerformClick();
+                Pump(() => false, 300);
+                Assert.Contains(watch.Closed, c => c.Window is frmAccounting.frmJournalTemplatesFormMode);
+            }
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblJournalTemplateDetails WHERE JT_ID = @p0", accruals)));
+            Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT Credit FROM tblJournalTemplateDetails WHERE JT_ID = @p0 AND Line_No = 1 AND Nominal_Account_ID = 'Z999'", accruals)));
+            Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT Debit FROM tblJournalTemplateDetails WHERE JT_ID = @p0 AND Line_No = 2 AND Nominal_Account_ID = '5000'", accruals)));
+        }
+
+        // PURCHASING-7: choosing one of the supplier's contacts shows its phone and e-mail; "None" puts back the supplier's.
+        [Fact]
+        public void TheChosenContactsPhoneAndEmailReplaceTheSuppliersUntilNone()
+        {
+            int supplier = Convert.ToInt32(Sql("SELECT Company_No FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po));
+            Sql("UPDATE tblCompanies SET Main_Telephone_No = '0113 1', Main_Email_Address = 'sales@acme.test' WHERE Company_ID = @p0", supplier);
+            int contact = Convert.ToInt32(Sql("INSERT INTO tblContacts (Surname, Tel_Number_Work, Email_Address_Work) VALUES ('Sales', '0113 2', 'sam@acme.test'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("INSERT INTO tblContacts_Companies (Company_ID, Contact_ID) VALUES (@p0, @p1)", supplier, contact);
+            Form screen = OpenOrder();
+            ComboBox to = Field<ComboBox>(screen, "cmbToContact");
+            to.SelectedValue = contact.ToString();
+            Assert.Equal("0113 2 sam@acme.test", Text(screen, "txtCompanysTel") + " " + Text(screen, "txtCompanysEmail"));
+            to.SelectedValue = "0";
+            Assert.Equal("0113 1 sales@acme.test", Text(screen, "txtCompanysTel") + " " + Text(screen, "txtCompanysEmail"));
+        }
+
+        // PURCHASING-8: the supplier and purchase-address buttons open the order's supplier in the company directory.
+        [Fact]
+        public void TheAddressButtonsOpenTheSupplierInTheDirectory()
+        {
+            Form screen = OpenOrder();
+            foreach (string button in new[] { "btnDDQuoteTo", "button6" })
+            {
+                string shown = null;
+                Click(screen, button, f =>
+                {
+                    shown = f is frmDirectoryCompanies ? Text(f, "txtCompanyName") : shown;
+                    return null;
+                });
+                Assert.Equal("Acme Steel", shown);
+            }
+        }
+
+        // PURCHASING-32: a stocked line opens its product on the purchase history and its stock allocation; a line
+        // without a product is refused for both.
+        [Fact]
+        public void AStockedLineOpensItsProductsPurchaseHistoryAndAllocation()
+        {
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToInt32(view.GetDataRow(i)["Item_No"]) == 2);
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "showPurchaseHistoryToolStripMenuItem").PerformClick();
+                Field<ToolStripMenuItem>(screen, "viewProIDAllocationToolStripMenuItem").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.Contains("Product is not in DB!"));
+                Assert.Contains(watch.Closed, c => c.Words.Contains("Could not get product code or issue level"));
+            }
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToInt32(view.GetDataRow(i)["Item_No"]) == 1);
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "viewProIDAllocationToolStripMenuItem").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Window is frmStock.frmSelectCommonStock);
+                Field<ToolStripMenuItem>(screen, "showPurchaseHistoryToolStripMenuItem").PerformClick();
+                Pump(() => shell.MdiChildren.Length == 2);
+            }
+            Form product = shell.MdiChildren.Single(f => f is RalvimexCustomForms.frmProducts);
+            Assert.Equal("BAR", Text(product, "txtProductCode"));
+            Assert.Equal("tpPurchaseHistory", Field<TabControl>(product, "tabControl1").SelectedTab.Name);
+            Assert.Equal(po, Convert.ToInt32(Field<DataGridView>(product, "dgvPurchaseHistory").Rows[0].Cells["PO_ID"].Value));
+        }
+
+        // PURCHASING-30: prepayment details are refused for a line off the prepayment nominal; on it they are saved,
+        // and deleting removes them.
+        [Fact]
+        public void PrepaymentDetailsAreKeptOnlyForAPrepaymentLineAndCanBeDeleted()
+        {
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToInt32(view.GetDataRow(i)["Item_No"]) == 2);
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "editPrePaymentDetailsToolStripMenuItem").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.Contains("The Nominal code for Pre-Payments is Z999"));
+            }
+            Row(screen, 2)["Nominal_ID"] = "Z999";
+            using (new DialogWatch(f =>
+            {
+                if (f.GetType().Name != "frmPrePaymentDetails")
+                {
+                    return null;
+                }
+                Field<NumericUpDown>(f, "nudMonths").Value = 6;
+                Field<TextBox>(f, "txtAnalysisCode").Text = "PP1";
+                return "Save";
+            }))
+            {
+                Field<ToolStripMenuItem>(screen, "editPrePaymentDetailsToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal("6 PP1", Sql("SELECT CAST(No_Of_Months AS nvarchar) + ' ' + Analysis_Code FROM tblPurchaseOrderPrePayments WHERE POD_ID = (SELECT Detail_ID FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 2)", po));
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "deletePrePaymentDetailsToolStripMenuItem").PerformClick();
+                Assert.StartsWith("1 records deleted.", watch.Closed.Single().Words);
+            }
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderPrePayments")));
+        }
+
+        // PURCHASING-12: a line bought for a production order shows the order and a click on it opens its routing.
+        [Fact]
+        public void ALineForAProductionOrderOpensItsRouting()
+        {
+            int pro = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderHeaders (Product_Code, Issue_Level, Man_Qty) VALUES ('P2', 'A', 3); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("UPDATE tblPurchaseOrderRequiredDeliveries SET Works_Order_No = @p0 WHERE ID = @p1", pro, barDelivery);
+            Form screen = OpenOrder();
+            Assert.Equal(pro, Convert.ToInt32(Row(screen, 1)["Production_Order_ID"]));
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToInt32(view.GetDataRow(i)["Item_No"]) == 1);
+            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Production_Order_Link");
+            using (DialogWatch watch = new DialogWatch())
+            {
+                CallOn(screen, "gridView1_Click", view, EventArgs.Empty);
+                Assert.Equal(pro, Field<int>(watch.Closed.Select(c => c.Window).OfType<frmPlanning.frmProductionOrderRouting2>().First(), "headerID"));
+            }
+        }
+
+        // PURCHASING-28: the selected lines' new product codes are added to the products with the line's description,
+        // nominal and price; a code already there is reported and left.
+        [Fact]
+        public void SavingProductsAddsOnlyTheSelectedLinesNewCodes()
+        {
+            Line(3, "ROD", "Rod 10mm", 5, 1.2, "5000", false);
+            Form screen = OpenOrder();
+            Row(screen, 1)["Selected"] = true;
+            Row(screen, 3)["Selected"] = true;
+            DialogWatch watch = Click(screen, "btnSaveProductsToDatabase", f => "OK");
+            Assert.Contains(watch.Closed, c => c.Words.Contains("BAR Iss.A is already in the database!"));
+            Assert.Contains(watch.Closed, c => c.Words.Contains("1 Products Added!"));
+            Assert.Equal("Rod 10mm 5000", Sql("SELECT Full_Description + ' ' + Purchase_Nominal_Code FROM tblProducts WHERE Product_Key = 'ROD+A'"));
+            Assert.Equal(1.2m, Convert.ToDecimal(Sql("SELECT Last_Cost_Price FROM tblProducts WHERE Product_Key = 'ROD+A'")));
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts")));
+        }
+
+        // PURCHASING-21, PURCHASING-22: the attachments button is yellow while the order has attachments and lists them;
+        // an event added from Linked Events is linked to the order and its supplier and turns that button yellow.
+        [Fact]
+        public void AttachmentsAndLinkedEventsOfTheOrderAreListedAndFlagged()
+        {
+            Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Description, Attachment_Filename, Attachment_Extension, Date_Added) VALUES (@p0, 'PurchaseOrder', 'Quote', 'q', '.pdf', '2024-05-01')", "(PO-" + po + "-1)");
+            Form screen = OpenOrder();
+            Assert.Equal(Color.Yellow, Field<Button>(screen, "btnAttachments").BackColor);
+            int listed = -1;
+            Click(screen, "btnAttachments", f =>
+            {
+                listed = f is frmAttachments a ? a.lvAttachments.Items.Count : listed;
+                return null;
+            });
+            Assert.Equal(1, listed);
+
+            HashSet<Form> asked = new HashSet<Form>();
+            Click(screen, "btnLinkedEvents", f =>
+            {
+                if (f.GetType().Name != "frmObjectLinkedEvents" || !asked.Add(f))
+                {
+                    return null;
+                }
+                Field<TextBox>(f, "txtSubject").Text = "Chase delivery";
+                return "Add Linked Event";
+            });
+            int linked = Convert.ToInt32(Sql("SELECT Event FROM tblEvents_PurchaseOrders WHERE PO_ID = @p0", po));
+            Assert.Equal("Chase delivery", Sql("SELECT Event_Subject FROM tblDateKeeperEvents WHERE Event_ID = @p0", linked));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblEventsCompanies WHERE Event = @p0", linked)));
+            Assert.Equal(Color.Yellow, Field<Button>(screen, "btnLinkedEvents").BackColor);
+        }
+
+        // PURCHASING-35: the packing note shows the report of this order; the print is logged only when confirmed.
+        [Fact]
+        public void ThePackingNotePrintIsLoggedOnlyWhenConfirmed()
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "norneren-pn-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "CrystalReportPurchaseOrderPackingNote.rpt"), "report");
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Reports Path', @p0)", folder);
+            Form screen = OpenOrder();
+            using (DialogWatch watch = new DialogWatch(f => f is frmYesNo ? "No" : null))
+            {
+                Field<Button>(screen, "btnPrintPackingNote").PerformClick();
+                Form viewer = watch.Closed.Select(c => c.Window).OfType<frmReportViewer>().First();
+                Assert.Equal("{tblPurchaseOrderHeaders.PO_ID} = " + po, Field<string>(viewer, "selectionFormula"));
+            }
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblTransmissionTransactions")));
+            using (new DialogWatch(f => f is frmYesNo ? "Yes" : null))
+            {
+                Field<Button>(screen, "btnPrintPackingNote").PerformClick();
+            }
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblTransmissionTransactions WHERE Transmission_Object = 'PurchaseOrder' AND Transmission_Object_ID = @p0", po)));
+            Assert.Equal(1, Field<DataTable>(screen, "dtTrans").Rows.Count);
+        }
+
+        // PURCHASING-11: double-clicking a line's description edits it in the text popup (Cancel keeps it) and the
+        // line is saved.
+        [Fact]
+        public void DoubleClickingTheDescriptionEditsItInThePopup()
+        {
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToInt32(view.GetDataRow(i)["Item_No"]) == 1);
+            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Description");
+            foreach (string button in new[] { "Cancel", "OK" })
+            {
+                using (new DialogWatch(f =>
+                {
+                    if (!(f is frmPlanning.frmMultiLineTextPopup popup))
+                    {
+                        return null;
+                    }
+                    popup.textBox1.Text = "Bar 20mm bright";
+                    return button;
+                }))
+                {
+                    CallOn(screen, "gridView1_DoubleClick", view, EventArgs.Empty);
+                }
+                Assert.Equal(button == "OK" ? "Bar 20mm bright" : "Bar 20mm", Sql("SELECT Non_Stock_Part_Description FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine));
+            }
+        }
+
+        // PURCHASING-31: the line's posted descriptions follow the line; a new nominal moves its deliveries and its own
+        // postings, not the VAT or purchase-ledger control postings.
+        [Fact]
+        public void UpdatingTheNominalRecordsRepointsTheLinesOwnPostingsOnly()
+        {
+            foreach (string account in new[] { "5000", "2200", "2100" })
+            {
+                Sql("INSERT INTO tblNominalTransactions (Account_ID, Purchase_Order_Detail_ID, Description) VALUES (@p0, @p1, 'old')", account, barLine);
+            }
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToInt32(view.GetDataRow(i)["Item_No"]) == 1);
+            Row(screen, 1)["Nominal_ID"] = "5100";
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "updateNominalRecordsForCurrentLineToolStripMenuItem").PerformClick();
+                Field<ToolStripMenuItem>(screen, "updateNominalIDInDateRequiredNominalTransactionsToolStripMenuItem").PerformClick();
+                Assert.StartsWith("3 records updated.", watch.Closed[0].Words);
+                Assert.StartsWith("1 Required Delivery records updated and 1 Nominal Records records updated.", watch.Closed[1].Words);
+            }
+            Assert.Equal(3, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblNominalTransactions WHERE Description = 'Bar 20mm'")));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblNominalTransactions WHERE Account_ID = '5100'")));
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblNominalTransactions WHERE Account_ID IN ('2100', '2200')")));
+            Assert.Equal("5100", Sql("SELECT NL_ID FROM tblPurchaseOrderRequiredDeliveries WHERE ID = @p0", barDelivery));
+        }
+
+        // PURCHASING-44: chasing up the ticked received lines writes one e-mail per supplier listing each of its lines once.
+        [Fact]
+        public void ChaseUpWritesOneEmailPerSupplierListingItsTickedLines()
+        {
+            int carriageLine = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 2", po));
+            foreach (int line in new[] { barLine, carriageLine })
+            {
+                int note = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (POD_ID, Qty_Received, Delivery_Note_No, Date_Received, Invoiced) VALUES (@p0, 1, 'DN-9', @p1, 0); SELECT CAST(SCOPE_IDENTITY() AS int)", line, DateTime.Today));
+                Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) SELECT @p0, ID FROM tblPurchaseOrderRequiredDeliveries WHERE POD_ID = @p1", note, line);
+            }
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Purchase Order Received Not Invoiced Header Text', 'Please invoice:'), ('Purchase Order Received Not Invoiced Footer Text', 'Thank you')");
+            List<string> bodies = new List<string>();
+            using (new DialogWatch(f =>
+            {
+                if (f is frmSendEmail mail)
+                {
+                    bodies.Add(mail.messageBody);
+                }
+                return null;
+            }))
+            {
+                MenuItem("receivedNotInvoicedToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+                Form list = shell.MdiChildren.Single();
+                Field<Button>(list, "btnLoad").PerformClick();
+                Field<Button>(list, "btnSelectAll").PerformClick();
+                Field<Button>(list, "btnChaseUp").PerformClick();
+                Pump(() => false, 300);
+            }
+            string body = bodies.Single();
+            Assert.Contains("Please invoice:", body);
+            Assert.EndsWith("Thank you", body);
+            Assert.Equal(1, body.Split(new[] { ">" + po + "/1<" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(1, body.Split(new[] { ">" + po + "/2<" }, StringSplitOptions.None).Length - 1);
+        }
+
         // PURCHASING-1/2 and the print and e-mail jobs from the shell's record commands: the list runs newest first;
         // a print is logged only when confirmed; an order not authorised is not e-mailed.
         [Fact]
@@ -635,6 +1006,75 @@ namespace NORNEREN.Tests
             }
             Assert.False(confirmed.Cancel);
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblAuthorisationTransactions")));
+        }
+
+        // PURCHASING-19/20: no address, no e-mail; an e-mail sent to the supplier is linked to the order and listed.
+        [Fact]
+        public void AnEmailSentToTheSupplierIsLinkedToTheOrderAndListed()
+        {
+            Sql("UPDATE tblCompanies SET Main_Email_Address = 'buy@acme.test'");
+            Form screen = OpenOrder();
+            Click(screen, "btnEmailQuoteEmail", f => f is frmSendEmail ? "Send" : null);
+            int email = Convert.ToInt32(Sql("SELECT Email_ID FROM tblEmails_Objects WHERE Object_Type = 'PurchaseOrder' AND Object_ID = @p0", po));
+            Assert.Equal("buy@acme.test", Sql("SELECT [To] FROM tblEmails WHERE OID = @p0", email));
+            Field<Button>(screen, "btnEmailAttachments").PerformClick();
+            Pump(() => false, 300);
+            DataTable listed = Field<DataTable>(shell.MdiChildren.OfType<frmMail.frmLinkedEmails>().Single(), "records");
+            Assert.Equal(email, Convert.ToInt32(listed.Rows.Cast<DataRow>().Single()["Email_ID"]));
+            Field<TextBox>(screen, "txtCompanysEmail").Text = "";
+            Assert.Contains(Click(screen, "btnEmailQuoteEmail", f => null).Closed, c => c.Words.Contains("No email address present"));
+        }
+
+        // PURCHASING-23: a telephone box without a number to dial says so; an empty one does nothing.
+        [Fact]
+        public void DialingTheSupplierRefusesATelephoneBoxWithoutANumber()
+        {
+            Form screen = OpenOrder();
+            Field<TextBox>(screen, "txtCompanysTel").Text = "ask reception";
+            Assert.Contains(Click(screen, "btnDialQuoteNumber", f => null).Closed, c => c.Words.Contains("\"ask reception\" does not have a telephone number"));
+            Field<TextBox>(screen, "txtCompanysTel").Text = "";
+            Assert.Empty(Click(screen, "btnDialQuoteNumber", f => null).Closed);
+        }
+
+        // PURCHASING-24: the import tool opens on this order; the lines are reloaded when it closes.
+        [Fact]
+        public void ImportOpensOnTheOrderAndReloadsItsLines()
+        {
+            Form screen = OpenOrder();
+            string target = null;
+            Click(screen, "btnImport", f =>
+            {
+                if (f is frmImport.frmImportTool tool)
+                {
+                    target = Field<Label>(tool, "lblTarget").Text;
+                    Line(3, "", "Imported", 2, 1, "5000", false);
+                }
+                return null;
+            });
+            Assert.Contains("Import into:", target);
+            Assert.Equal("Imported", Row(screen, 3)["Description"]);
+        }
+
+        // PURCHASING-41: the three grid layouts are saved for the user; Reset Grid Style opens the screen anew.
+        [Fact]
+        public void GridLayoutsAreSavedForTheUserAndTheStyleResetReopensTheScreen()
+        {
+            Form screen = OpenOrder();
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "saveGridLayoutsToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+                Assert.Contains(watch.Closed, c => c.Words.Contains("All Grid Layouts Saved."));
+            }
+            Assert.Equal(3, Convert.ToInt32(Sql("SELECT COUNT(DISTINCT Grid) FROM tblUserGridSettings WHERE User_ID = @p0 AND Grid LIKE 'frmPurchasingPlaceReceiveCostGRIDgridView%'", admin)));
+            using (new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "resetGridStyleToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+            }
+            frmPurchasingPlaceReceiveCost reopened = Application.OpenForms.OfType<frmPurchasingPlaceReceiveCost>().Single(f => f != screen);
+            Assert.True(reopened.overrideGridLayout);
+            reopened.Close();
         }
     }
 }

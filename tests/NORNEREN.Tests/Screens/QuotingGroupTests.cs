@@ -363,7 +363,7 @@ namespace NORNEREN.Tests
             Assert.Equal("sales@alpha.test", Field<TextBox>(screen, "txtQuoteToEmail").Text);
             Assert.False(Field<PictureBox>(screen, "pbOnStop").Visible);
 
-            Field<ComboBox>(screen, "cmbQuoteToContact").SelectedValue = contact.ToString();
+            Field<ComboBox>(screen, "cmbQuoteToContact").SelectedValue = contact;
             Assert.Equal("eve@alpha.test", Field<TextBox>(screen, "txtQuoteToEmail").Text);
             Field<Button>(screen, "btnCopyContactToDelivery").PerformClick();
             Assert.Equal("eve@alpha.test", Field<TextBox>(screen, "txtDeliveryToEmail").Text);
@@ -632,6 +632,809 @@ namespace NORNEREN.Tests
             Assert.Equal(open, Sql("SELECT SO_ID FROM tblSalesOrderDetails WHERE Quote_Detail_ID = @p0", q[1]));
             Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblSalesOrderDetails WHERE Quote_Detail_ID = @p0", q[2]));
             Assert.Equal("SC", Sql("SELECT Status FROM tblQuoteDetails WHERE Detail_ID = @p0", q[1]));
+        }
+
+        private static string Said(DialogWatch watch)
+        {
+            return string.Join(" ", watch.Closed.Select(d => d.Words));
+        }
+
+        // QUOT-10, QUOT-11: authorising needs the company's QA check and every line estimated (or on hold); it is
+        // then recorded and the button turns to Unauthorise. The record's notes are edited in place; deleting it
+        // needs the permission.
+        [Fact]
+        public void AuthorisingChecksQaAndLineStatusesAndItsRecordNeedsPermissionToDelete()
+        {
+            int[] q = Quote();
+            Sql("UPDATE tblQuoteDetails SET Status = 'C', Nominal_ID = '4000' WHERE Detail_ID = @p0", q[1]);
+            Sql("UPDATE tblQuoteDetails SET Nominal_ID = '4000' WHERE Detail_ID = @p0", q[2]);
+            var screen = Loaded(q[0]);
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(screen, "btnAuthorise").PerformClick();
+                Assert.Contains("QA Requirements have been checked", Said(watch));
+                Assert.Contains("marked as complete, marked as on hold", Said(watch));
+                screen.Close();
+            }
+            Assert.Equal(false, Sql("SELECT Quote_Authorised FROM tblQuoteHeaders WHERE Quote_ID = @p0", q[0]));
+            Sql("UPDATE tblCompanies SET QA_Requirements_Checked = 1");
+            Sql("UPDATE tblQuoteDetails SET Status = 'OH' WHERE Detail_ID = @p0", q[2]);
+            shell.Dispose();
+            screen = Loaded(q[0]);
+            Button authorise = Field<Button>(screen, "btnAuthorise");
+            using (new DialogWatch())
+            {
+                authorise.PerformClick();
+            }
+            Assert.Equal(true, Sql("SELECT Quote_Authorised FROM tblQuoteHeaders WHERE Quote_ID = @p0", q[0]));
+            Assert.Equal("Authorised", Sql("SELECT Transaction_Type FROM tblAuthorisationTransactions WHERE Authorised_Object = 'Quote' AND Authorised_Object_ID = @p0", q[0]));
+            Assert.Equal("Unauthorise", authorise.Text);
+
+            DataGridView records = Field<DataGridView>(screen, "dgvAuthorisations");
+            using (new DialogWatch(w => w is frmPlanning.frmMultiLineTextPopup popup ? (popup.textBox1.Text = "by phone") == null ? "" : null : null))
+            {
+                CallOn(screen, "dgvAuthorisations_CellDoubleClick", records, new DataGridViewCellEventArgs(4, 0));
+            }
+            Assert.Equal("by phone", Sql("SELECT Transaction_Notes FROM tblAuthorisationTransactions"));
+            var deleting = new DataGridViewRowCancelEventArgs(records.Rows[0]);
+            using (var watch = new DialogWatch(w => "OK"))
+            {
+                CallOn(screen, "dgvAuthorisations_UserDeletingRow", records, deleting);
+                Assert.Contains("not have permission", Said(watch));
+            }
+            Assert.True(deleting.Cancel);
+            Sql("INSERT INTO tblPersonnelPermissions (Permission_ID, Personnel_ID, Permission_Value) SELECT Permission_ID, 1, 'E' FROM tblPermissions WHERE Object_Name = 'dgvAuthorisations'");
+            using (new DialogWatch(w => "OK"))
+            {
+                CallOn(screen, "dgvAuthorisations_UserDeletingRow", records, new DataGridViewRowCancelEventArgs(records.Rows[0]));
+            }
+            Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblAuthorisationTransactions"));
+        }
+
+        // QUOT-12: a double-click on a transmission's notes edits them and the list shows the new notes.
+        [Fact]
+        public void TransmissionNotesAreEditedFromTheHistory()
+        {
+            int[] q = Quote();
+            Sql("INSERT INTO tblTransmissionTransactions (Transmission_Object, Transmission_Object_ID, Transaction_Type, Transaction_Date, Transaction_Notes) VALUES ('Quote', @p0, 'Print', @p1, 'first')", q[0], DateTime.Now);
+            var screen = Loaded(q[0]);
+            DataGridView history = Field<DataGridView>(screen, "dgvTransmissions");
+            using (new DialogWatch(w =>
+            {
+                if (w is Common_Code.frmEditTransmissionHistoryNotes notes)
+                {
+                    Field<TextBox>(notes, "txtNotes").Text = "sent twice";
+                    return "Save";
+                }
+                return null;
+            }))
+            {
+                CallOn(screen, "dgvTransmissions_CellDoubleClick", history, new DataGridViewCellEventArgs(history.Columns["transNotes"].Index, 0));
+            }
+            Assert.Equal("sent twice", Sql("SELECT Transaction_Notes FROM tblTransmissionTransactions"));
+            Assert.Equal("sent twice", history.Rows[0].Cells["transNotes"].Value);
+        }
+
+        // QUOT-5, QUOT-47: the quote-to button opens the company's record; the contact button picks one of its
+        // contacts; the funnel limits the quote search to the quotes of a chosen company and loads the first.
+        [Fact]
+        public void TheQuoteToButtonsOpenTheCompanyPickAContactAndFilterTheSearch()
+        {
+            int[] q = Quote();
+            int contact = Id("INSERT INTO tblContacts (Title, Fornames, Surname) VALUES ('Ms', 'Eve', 'Buyer')");
+            Sql("INSERT INTO tblContacts_Companies (Company_ID, Contact_ID) VALUES (@p0, @p1)", q[3], contact);
+            int beta = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Beta Plastics', 1, 1)");
+            int theirs = Id("INSERT INTO tblQuoteHeaders (Quote_Company, QuoteTo_Type, QuoteTo_ID, DeliverTo_Type, DeliverTo_ID, Reference, Quote_Date, Currency, Quote_Authorised) VALUES (@p0, 'Company', @p0, 'Company', @p0, 'B-1', @p1, 'GBP', 0)", beta, DateTime.Today);
+            Id("INSERT INTO tblQuoteHeaders (Quote_Company, QuoteTo_Type, QuoteTo_ID, DeliverTo_Type, DeliverTo_ID, Reference, Quote_Date, Currency, Quote_Authorised) VALUES (@p0, 'Company', @p0, 'Company', @p0, 'R-9', @p1, 'GBP', 0)", q[3], DateTime.Today);
+            var screen = Loaded(q[0]);
+            using (new DialogWatch())
+            {
+                Field<Button>(screen, "btnDDQuoteTo").PerformClick();
+                Pump(300);
+            }
+            var company = shell.MdiChildren.OfType<frmDirectoryCompanies>().Single();
+            Assert.Equal("Alpha Metals", Field<TextBox>(company, "txtCompanyName").Text);
+            company.Close();
+
+            using (new DialogWatch(w => w is frmDirectory.frmSimpleContactLookup ? "Select" : null))
+            {
+                Field<Button>(screen, "btnDDQuoteToContact").PerformClick();
+            }
+            Assert.Equal(contact.ToString(), Convert.ToString(Field<ComboBox>(screen, "cmbQuoteToContact").SelectedValue));
+
+            using (new DialogWatch(w =>
+            {
+                if (w is frmSearchCompanies companies)
+                {
+                    var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(companies, "gridView1");
+                    grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).Single(h => Convert.ToString(grid.GetRowCellValue(h, "Company_Name")) == "Beta Plastics");
+                    CallOn(companies, "gridView1_DoubleClick", null, EventArgs.Empty);
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnFilterInvoiceAddress").PerformClick();
+            }
+            Assert.Equal(theirs.ToString(), Field<TextBox>(screen, "txtQuoteNo").Text);
+            var search = Field<frmSearchRalvimexQuotes>(screen, "searchQuotes");
+            Assert.Equal(new[] { theirs.ToString() }, Field<DataGridView>(search, "dgvQuotes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["QuoteID"].Value.ToString()));
+            Field<Button>(screen, "btnFilterInvoiceAddress").PerformClick();
+            Assert.Equal(3, Field<DataGridView>(search, "dgvQuotes").Rows.Count);
+        }
+
+        // QUOT-17, QUOT-18, QUOT-19: files and events added in their dialogs turn the buttons yellow; the projected
+        // loading needs a ticked line; the import tool works on this quote and the quote is reloaded after it.
+        [Fact]
+        public void FilesEventsLoadingAndImportWorkOnTheQuoteInFront()
+        {
+            int[] q = Quote();
+            var screen = Loaded(q[0]);
+            using (new DialogWatch(w =>
+            {
+                if (w is frmAttachments)
+                {
+                    Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type) VALUES (@p0, 'Quote')", "(Q-" + q[0] + ") drawing");
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnAttachments").PerformClick();
+            }
+            Assert.Equal(Color.Yellow, Field<Button>(screen, "btnAttachments").BackColor);
+            using (new DialogWatch(w =>
+            {
+                if (w is DateKeeper.frmObjectLinkedEvents)
+                {
+                    Sql("INSERT INTO tblEvents_Quotes (Quote_ID, Event) VALUES (@p0, 1)", q[0]);
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnLinkedEvents").PerformClick();
+            }
+            Assert.Equal(Color.Yellow, Field<Button>(screen, "btnLinkedEvents").BackColor);
+
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(screen, "btnEstimateProjectSFL").PerformClick();
+                Assert.Contains("No lines selected", Said(watch));
+            }
+
+            string target = null;
+            using (new DialogWatch(w =>
+            {
+                if (w is frmImport.frmImportTool tool)
+                {
+                    target = Field<Label>(tool, "lblTarget").Text;
+                    Sql("INSERT INTO tblQuoteDetails (Quote_ID, Line_No, Product_Code, Qty, Status) VALUES (@p0, 3, 'P3', 1, '')", q[0]);
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnImport").PerformClick();
+            }
+            Assert.Equal("Import into: Quote " + q[0], target);
+            Assert.Contains(Field<DataTable>(screen, "dt").Rows.Cast<DataRow>(), r => (string)r["itemsProductCode"] == "P3");
+        }
+
+        // Opens the line's estimate as the quote does (loadEstimate), runs the steps once it is the only window left
+        // up and closes it. The windows raised meanwhile are answered with the caption press gives (none: closed;
+        // "": left alone). All is posted, so the timer stays free while a step waits on a window.
+        private static void OnEstimate(Form screen, int line, Action<RalvimexCustomForms.frmEstimate> steps, Func<Form, string> press = null)
+        {
+            var seen = new System.Collections.Generic.HashSet<Form>();
+            Exception failure = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (sender, e) =>
+            {
+                var up = Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !f.IsDisposed).ToList();
+                foreach (Form window in up.Where(f => !(f is RalvimexCustomForms.frmEstimate) && seen.Add(f)))
+                {
+                    string caption = press == null ? null : press(window);
+                    Button button = caption == null ? null : Buttons(window).FirstOrDefault(b => b.Text == caption);
+                    if (caption != "")
+                    {
+                        window.BeginInvoke(new Action(() => { if (button != null) button.PerformClick(); else window.Close(); }));
+                    }
+                }
+                var estimate = up.OfType<RalvimexCustomForms.frmEstimate>().FirstOrDefault();
+                if (estimate != null && up.All(f => f == estimate || seen.Contains(f)) && seen.Add(estimate))
+                {
+                    estimate.BeginInvoke(new Action(() =>
+                    {
+                        try
+                        {
+                            steps(estimate);
+                            estimate.Close();
+                        }
+                        catch (Exception ex)
+                        {
+                            failure = ex;
+                            estimate.Dispose();
+                        }
+                    }));
+                }
+            };
+            timer.Start();
+            CallOn(screen, "loadEstimate", Field<DataTable>(screen, "dt").Rows.Cast<DataRow>().Single(r => (int)r["itemsItemNo"] == line));
+            timer.Stop();
+            if (failure != null)
+            {
+                throw new Exception("A step on the estimate failed", failure);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Button> Buttons(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => (c is Button b ? new[] { b } : new Button[0]).Concat(Buttons(c)));
+        }
+
+        private static DataRow Combi(Form estimate, string product)
+        {
+            return Field<DataTable>(estimate, "dtCombi").Rows.Cast<DataRow>().Single(r => Convert.ToString(r["Req_Product_Code"]) == product);
+        }
+
+        // Line 1 is cut on WC1 (30/hour, 60 set minutes, 6 a part, stage 10) from one RM1 bar a part at 2.00 from
+        // Gamma Steel (stage 5).
+        private int[] Estimated()
+        {
+            int[] q = Quote();
+            int gamma = Id("INSERT INTO tblCompanies (Company_Name, Is_Supplier, Account_Active) VALUES ('Gamma Steel', 1, 1)");
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Description, Std_Op_Description, Hourly_Rate, Currently_Available) VALUES ('WC1', 'Saw', 'Cut', 30, 1)");
+            Sql("INSERT INTO tblQuoteEstimationRoutings (Quote_Detail_ID, Sub_Level, Alternative, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate) "
+                + "VALUES (@p0, 0, 0, 10, 'WC1', 'Cut', 0, 60, 6, 30)", q[1]);
+            int bom = Id("INSERT INTO tblQuoteEstimationBOMs (Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Req_Product_Code, Req_Product_Description, Req_Product_Qty, Cost_Price, Supplier_ID, Nominal_ID) "
+                + "VALUES (@p0, 0, 0, 5, 'RM1', 'Bar', 1, 2, @p1, '5000')", q[1], gamma);
+            return q.Concat(new[] { gamma, bom }).ToArray();
+        }
+
+        // QUOT-32, QUOT-30: Add Final puts the FINAL operation after the last stage and Add Free Issue a FIM line
+        // supplied by the quote's customer; the ticked material line raises a new enquiry to its supplier for 1 a
+        // part x 10, and the line keeps the enquiry.
+        [Fact]
+        public void TheEstimateAddsFinalAndFreeIssueLinesAndRaisesAPurchaseEnquiry()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Description, Std_Op_Description, Hourly_Rate, Currently_Available) VALUES ('FINAL', 'Final', 'Inspect', 40, 1), ('FIM', 'Free issue', '', 0, 1)");
+            var screen = Loaded(q[0]);
+            OnEstimate(screen, 1, estimate =>
+            {
+                Field<Button>(estimate, "btnAddFinal").PerformClick();
+                Field<Button>(estimate, "btnAddFreeIssue").PerformClick();
+                Combi(estimate, "RM1")["Selected"] = true;
+                Field<Button>(estimate, "btnCombiRaisePE").PerformClick();
+            }, w => w is frmQuoting.frmSelectPurchaseEnquiry ? "New Enquiry" : "Yes");
+            Assert.Equal(20, Sql("SELECT Stage FROM tblQuoteEstimationRoutings WHERE Work_Center_ID = 'FINAL' AND Quote_Detail_ID = @p0", q[1]));
+            Assert.Equal(q[3], Sql("SELECT Supplier_ID FROM tblQuoteEstimationBOMs WHERE Work_Center_ID = 'FIM' AND Quote_Detail_ID = @p0", q[1]));
+            object pe = Sql("SELECT PE_ID FROM tblPurchaseEnquiryDetails WHERE Estimation_BOM_ID = @p0 AND Product_Code = 'RM1'", q[5]);
+            Assert.Equal(q[4], Sql("SELECT Company FROM tblPurchaseEnquirySuppliers WHERE PE_ID = @p0", pe));
+            Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT Batch_Qty FROM tblPurchaseEnquiryBatchEnquiries")));
+            Assert.Equal(pe, Sql("SELECT PE_ID FROM tblQuoteEstimationBOMs WHERE BOM_ID = @p0", q[5]));
+        }
+
+        // QUOT-33, QUOT-34: the empty estimate of line 2 offers its product's routing, which is copied in; line 1's
+        // estimate, written back, replaces its product's routing and BOM and is made the master routing.
+        [Fact]
+        public void AnEmptyEstimateCopiesTheProductRoutingAndAnEstimateReplacesIt()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level) VALUES ('P2+B', 'P2', 'B'), ('P1+A', 'P1', 'A')");
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) VALUES ('P2+B', 10, 'WC2', 'Mill', 30, 2, 50, 0), ('P1+A', 10, 'WC9', 'Old', 1, 1, 50, 0)");
+            Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Req_Product_Code, Req_Product_Qty, Cost_Price) VALUES ('P2+B', 10, 'RM2', 3, 1.5)");
+            var screen = Loaded(q[0]);
+            string[] offered = null;
+            OnEstimate(screen, 2, estimate => { }, w =>
+            {
+                if (w is frmSearch.frmSearchPreviousEstimatesAndRoutings pick)
+                {
+                    offered = Field<DataGridView>(pick, "dgvRecords").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Source_ID"].Value)).ToArray();
+                    return "Select";
+                }
+                return null;
+            });
+            Assert.Equal(new[] { "P2+B" }, offered);
+            Assert.Equal("WC2", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[2]));
+            Assert.Equal(3.0, Convert.ToDouble(Sql("SELECT Req_Product_Qty FROM tblQuoteEstimationBOMs WHERE Quote_Detail_ID = @p0 AND Req_Product_Code = 'RM2'", q[2])));
+
+            OnEstimate(screen, 1, estimate => Field<Button>(estimate, "btnUpdateProductRouting").PerformClick(), w => "Yes");
+            Assert.Equal(new object[] { "WC1" }, Rows("SELECT Work_Center_ID FROM tblProductRoutings WHERE Product_ID = 'P1+A'").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
+            Assert.Equal("RM1", Sql("SELECT Req_Product_Code FROM tblProductsBOMs WHERE Product_ID = 'P1+A'"));
+            Assert.Equal(true, Sql("SELECT Master_Routing FROM tblProducts WHERE Product_Key = 'P1+A'"));
+        }
+
+        // QUOT-35, QUOT-36, QUOT-40: the new WC1 rate (60) is taken into the routing; 20 made cost 60 + 120 minutes
+        // at 60/hour and 40 of material, so the base is 11 and a 50 % markup sells at 16.50; ticked complete, the
+        // quote line gets status C, the quantity and the price back.
+        [Fact]
+        public void TheEstimateTakesNewRatesQuantityAndMarkupAndCompletesTheLine()
+        {
+            int[] q = Estimated();
+            Sql("UPDATE tblWorkCentres SET Hourly_Rate = 60");
+            var screen = Loaded(q[0]);
+            string price = null;
+            OnEstimate(screen, 1, estimate =>
+            {
+                Field<Button>(estimate, "btnUpdateWCRates").PerformClick();
+                Field<TextBox>(estimate, "txtManQty").Text = "20";
+                Field<TextBox>(estimate, "txtMarkup").Text = "50";
+                price = Field<TextBox>(estimate, "txtUnitPrice").Text;
+                Field<CheckBox>(estimate, "cbComplete").Checked = true;
+            }, w => "OK");
+            Assert.Equal(60.0, Convert.ToDouble(Sql("SELECT Hourly_Rate FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[1])));
+            Assert.Equal("16.50", price);
+            Assert.Equal("C", Sql("SELECT Status FROM tblQuoteDetails WHERE Detail_ID = @p0", q[1]));
+            Assert.Equal(20.0, Convert.ToDouble(Sql("SELECT Man_Qty FROM tblQuoteDetails WHERE Detail_ID = @p0", q[1])));
+            DataRow row = Field<DataTable>(screen, "dt").Rows.Cast<DataRow>().Single(r => (int)r["itemsItemNo"] == 1);
+            Assert.Equal(new[] { 11.0, 50.0 }, new[] { Convert.ToDouble(row["itemsBasePrice"]), Convert.ToDouble(row["itemsDiscount"]) });
+        }
+
+        // QUOT-31: for batches of 10 and 50 the ticked material gets the alternatives 50-50 and 10-49.
+        [Fact]
+        public void BatchAlternativesAreGeneratedForTheTickedLine()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteBatchEnquiries (Quote_Detail_ID, Batch_Qty) VALUES (@p0, 10), (@p0, 50)", q[1]);
+            var screen = Loaded(q[0]);
+            OnEstimate(screen, 1, estimate =>
+            {
+                Combi(estimate, "RM1")["Selected"] = true;
+                CallOn(estimate, "btnGenerateAlternativeLives_Click", null, EventArgs.Empty);
+            });
+            DataTable bands = Rows("SELECT Eco_Qty_Low, Eco_Qty_High FROM tblQuoteEstimationBOMs WHERE Alternative = 1 AND Req_Product_Code = 'RM1' ORDER BY Eco_Qty_Low");
+            Assert.Equal(new[] { "10-49", "50-50" }, bands.Rows.Cast<DataRow>().Select(r => r[0] + "-" + r[1]));
+        }
+
+        // QUOT-20, QUOT-25: the ticked line goes with its routing and material into the quote picked; an edit left
+        // unsaved is saved when the quote is closed.
+        [Fact]
+        public void CopiedLinesTakeTheirEstimateAndClosingSavesTheEdits()
+        {
+            int[] q = Estimated();
+            int other = Id("INSERT INTO tblQuoteHeaders (Quote_Company, QuoteTo_Type, QuoteTo_ID, DeliverTo_Type, DeliverTo_ID, Reference, Quote_Date, Currency, Quote_Authorised) VALUES (@p0, 'Company', @p0, 'Company', @p0, 'R-2', @p1, 'GBP', 0)", q[3], DateTime.Today);
+            var screen = Loaded(q[0]);
+            Tick(screen, 1);
+            using (var watch = new DialogWatch(w =>
+            {
+                if (w is frmSearchRalvimexQuotes search)
+                {
+                    int row = Field<DataGridView>(search, "dgvQuotes").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["QuoteID"].Value.ToString() == other.ToString()).Index;
+                    CallOn(search, "dgvContacts_CellDoubleClick", null, new DataGridViewCellEventArgs(0, row));
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnCopyLineItems").PerformClick();
+                Assert.Contains("Copy Complete", Said(watch));
+            }
+            object copy = Sql("SELECT Detail_ID FROM tblQuoteDetails WHERE Quote_ID = @p0 AND Product_Code = 'P1' AND Line_No = 1", other);
+            Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblQuoteDetails WHERE Quote_ID = @p0", other));
+            Assert.Equal("WC1", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", copy));
+            Assert.Equal("RM1", Sql("SELECT Req_Product_Code FROM tblQuoteEstimationBOMs WHERE Quote_Detail_ID = @p0", copy));
+
+            Field<TextBox>(screen, "txtReference").Text = "R-1 rev B";
+            using (new DialogWatch())
+            {
+                screen.Close();
+            }
+            Assert.True(screen.IsDisposed);
+            Assert.Equal("R-1 rev B", Sql("SELECT Reference FROM tblQuoteHeaders WHERE Quote_ID = @p0", q[0]));
+        }
+
+        // QUOT-44: the quantity of line 1 opens its batch prices; "Use" on the 50 batch puts that quantity and its
+        // price on the line and switches in the cheaper material that covers 50.
+        [Fact]
+        public void UsingABatchPriceSetsTheLineAndSwitchesInTheAlternative()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteBatchEnquiries (Quote_Detail_ID, Batch_Qty, Calc_Price, Markup, Price_Fixed) VALUES (@p0, 10, 0, 0, 0), (@p0, 50, 0, 0, 0)", q[1]);
+            Sql("INSERT INTO tblQuoteEstimationBOMs (Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Req_Product_Code, Req_Product_Qty, Cost_Price, Eco_Qty_Low, Eco_Qty_High) VALUES (@p0, 0, 1, 5, 'RM1', 1, 1.5, 50, 99)", q[1]);
+            var screen = Loaded(q[0]);
+            var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetDataRow(h)["itemsItemNo"]) == 1);
+            view.FocusedColumn = view.Columns["itemsQty"];
+            // "Use" is clicked once the batch prices are worked out (posted, so that the timer stays free).
+            object price = null;
+            int ticks = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !f.IsDisposed).ToList())
+                {
+                    var batches = window as frmQuoting.frmQuoteBatchQtyDetails;
+                    DataGridViewRow row = batches == null ? null : batches.dgvBatchQtys.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => !r.IsNewRow && Convert.ToString(r.Cells["Batch_Qty"].Value) == "50" && r.Cells["Calc_Price"].Value is double calc && calc > 0);
+                    if (row != null && price == null)
+                    {
+                        price = row.Cells["Calc_Price"].Value;
+                        window.BeginInvoke(new Action(() => CallOn(batches, "dgvBatchQtys_CellContentClick", batches.dgvBatchQtys, new DataGridViewCellEventArgs(batches.dgvBatchQtys.Columns["Use"].Index, row.Index))));
+                    }
+                    else if (batches == null || ++ticks > 60)
+                    {
+                        window.BeginInvoke(new Action(window.Close));
+                    }
+                }
+            };
+            timer.Start();
+            CallOn(screen, "gridView1_DoubleClick", null, EventArgs.Empty);
+            timer.Stop();
+            Assert.NotNull(price);
+            Assert.Equal(50.0, Convert.ToDouble(Sql("SELECT Qty FROM tblQuoteDetails WHERE Detail_ID = @p0", q[1])));
+            Assert.Equal(Convert.ToDouble(price), Convert.ToDouble(Sql("SELECT Base_Price FROM tblQuoteDetails WHERE Detail_ID = @p0", q[1])), 4);
+            Assert.Equal(1.5, Convert.ToDouble(Sql("SELECT Cost_Price FROM tblQuoteEstimationBOMs WHERE Alternative = 0 AND Quote_Detail_ID = @p0", q[1])));
+        }
+
+        // QUOT-45: comparing the ticked lines costs each one by stage: line 1 at 8.00 a part as in its estimate,
+        // line 2 (no estimate) at nothing.
+        [Fact]
+        public void ComparingTickedLinesCostsEachByStage()
+        {
+            int[] q = Estimated();
+            var screen = Loaded(q[0]);
+            Tick(screen, 1);
+            Tick(screen, 2);
+            string[] costs = null;
+            int ticks = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (sender, e) =>
+            {
+                var compare = Application.OpenForms.OfType<frmQuoting.frmQuoteCompareLineItems>().FirstOrDefault(f => f.Modal && f.Visible);
+                var rows = compare == null ? new DataGridViewRow[0] : compare.dgvBatchQtys.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToArray();
+                if (compare != null && costs == null && (++ticks > 60 || rows.Length == 2 && rows.Any(r => r.Cells["Calc_Price"].Value is double calc && calc > 0)))
+                {
+                    costs = rows.Select(r => r.Cells["Line_No"].Value + ":" + Convert.ToDouble(r.Cells["Calc_Price"].Value).ToString("0.00")).OrderBy(c => c).ToArray();
+                    compare.BeginInvoke(new Action(compare.Close));
+                }
+            };
+            timer.Start();
+            Field<Button>(screen, "button1").PerformClick();
+            timer.Stop();
+            Assert.Equal(new[] { "1:8.00", "2:0.00" }, costs);
+        }
+
+        // QUOT-37, QUOT-47: the estimate's menu lists the deleted routings of its own line; the ticked one is put
+        // back onto the estimate.
+        [Fact]
+        public void DeletedRoutingsOfTheLineAreRestoredFromTheEstimate()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteEstimationRoutings_Backup (Routing_ID, Quote_Detail_ID, Sub_Level, Alternative, Stage, Work_Center_ID, Description, Set_Minutes, Run_Minutes, Hourly_Rate, Date_Deleted) "
+                + "VALUES (900, @p0, 0, 0, 20, 'WC1', 'Drill', 10, 1, 30, @p2), (901, @p1, 0, 0, 20, 'WC1', 'Other line', 1, 1, 30, @p2)", q[1], q[2], DateTime.Now);
+            var screen = Loaded(q[0]);
+            string[] listed = null;
+            OnEstimate(screen, 1, estimate => Field<ToolStripMenuItem>(estimate, "restoreDeletedLinesToolStripMenuItem").PerformClick(), w =>
+            {
+                if (w is RalvimexCustomForms.frmEstimatingDeletedRoutings deleted)
+                {
+                    w.BeginInvoke(new Action(() =>
+                    {
+                        DataTable table = Field<DataTable>(deleted, "dtProductRouting");
+                        listed = table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["Description"])).ToArray();
+                        foreach (DataRow row in table.Rows)
+                        {
+                            row["Selected"] = true;
+                        }
+                        Field<Button>(deleted, "button1").PerformClick();
+                        deleted.Close();
+                    }));
+                    return "";
+                }
+                return null;
+            });
+            Assert.Equal(new[] { "Drill" }, listed);
+            Assert.Equal("WC1", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0 AND Stage = 20", q[1]));
+        }
+
+        // QUOT-23: the BOM report lists line 1's bought-in material (1 a part x 10) and that of its MFR sub-level
+        // (3 a part); the sub-level's rows are keyed by the MFR line, whose id is that of line 2 here, and are not
+        // taken for line 2.
+        [Fact]
+        public void TheBomReportListsTheMaterialOfEachLineAndItsSubLevels()
+        {
+            int[] q = Estimated();
+            Sql("UPDATE tblQuoteEstimationBOMs SET Work_Center_ID = 'BOM'");
+            Sql("SET IDENTITY_INSERT tblQuoteEstimationBOMs ON; INSERT INTO tblQuoteEstimationBOMs (BOM_ID, Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Qty) VALUES (@p1, @p0, 0, 0, 20, 'MFR', 'SUB1', 1); SET IDENTITY_INSERT tblQuoteEstimationBOMs OFF", q[1], q[2]);
+            Sql("INSERT INTO tblQuoteEstimationBOMs (Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Qty) VALUES (@p0, 1, 0, 10, 'BOP', 'RM-S', 3)", q[2]);
+            var screen = Loaded(q[0]);
+            using (new DialogWatch())
+            {
+                Field<Button>(screen, "btnBOMReport").PerformClick();
+            }
+            DataTable rows = Rows("SELECT PRO_ID, Req_Product_Code, Req_Product_Qty FROM tblRouteCardPrintData ORDER BY Req_Product_Code");
+            Assert.Equal(new[] { "1 RM-S 30", "1 RM1 10" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]));
+        }
+
+        // QUOT-24: the line's order button lists the sales-order lines made from it; the header notes are edited
+        // in the pop-up and saved with the quote.
+        [Fact]
+        public void TheLinesOrdersAreListedAndTheNotesEditedInThePopup()
+        {
+            int[] q = Quote();
+            Sql("UPDATE tblQuoteHeaders SET Internal_Notes = 'call Ann' WHERE Quote_ID = @p0", q[0]);
+            int so = Id("INSERT INTO tblSalesOrderHeaders (SO_Company, InvoiceTo_Type, InvoiceTo_ID, SO_Authorised) VALUES (@p0, 'Company', @p0, 0)", q[3]);
+            Sql("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Quote_Detail_ID) VALUES (@p0, 3, 7, @p1)", so, q[1]);
+            var screen = Loaded(q[0]);
+            var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetDataRow(h)["itemsItemNo"]) == 1);
+            view.FocusedColumn = view.Columns["SO_IDs"];
+            using (var watch = new DialogWatch())
+            {
+                CallOn(screen, "repositoryItemButtonEdit1_Click", null, EventArgs.Empty);
+                Assert.Contains(so + " - Item 3 - Qty: 7", Said(watch));
+            }
+            string shown = null;
+            using (new DialogWatch(w =>
+            {
+                if (w is frmPlanning.frmMultiLineTextPopup popup)
+                {
+                    shown = popup.textBox1.Text;
+                    popup.textBox1.Text = "call Ann after 3";
+                }
+                return null;
+            }))
+            {
+                CallOn(screen, "txtInternalNotes_DoubleClick", null, EventArgs.Empty);
+                screen.Close();
+            }
+            Assert.Equal("call Ann", shown);
+            Assert.Equal("call Ann after 3", Sql("SELECT Internal_Notes FROM tblQuoteHeaders WHERE Quote_ID = @p0", q[0]));
+        }
+
+        // QUOT-28: a double-click on the material's supplier picks another supplier, saved with the line.
+        [Fact]
+        public void TheMaterialsSupplierIsPickedFromTheEstimateGrid()
+        {
+            int[] q = Estimated();
+            int delta = Id("INSERT INTO tblCompanies (Company_Name, Is_Supplier, Account_Active) VALUES ('Delta Bars', 1, 1)");
+            var screen = Loaded(q[0]);
+            OnEstimate(screen, 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Req_Product_Code")) == "RM1");
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiSupplierName");
+                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
+            }, w =>
+            {
+                if (w is frmSearchCompanies companies)
+                {
+                    var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(companies, "gridView1");
+                    grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).Single(h => Convert.ToString(grid.GetRowCellValue(h, "Company_Name")) == "Delta Bars");
+                    CallOn(companies, "gridView1_DoubleClick", null, EventArgs.Empty);
+                    return "";
+                }
+                return null;
+            });
+            Assert.Equal(delta, Sql("SELECT Supplier_ID FROM tblQuoteEstimationBOMs WHERE BOM_ID = @p0", q[5]));
+        }
+
+        // QUOT-27: Shift+Delete on the material deletes it with the alternatives of its stage; the routing stays.
+        [Fact]
+        public void ShiftDeleteRemovesAnEstimateLineWithItsAlternatives()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteEstimationBOMs (Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Req_Product_Code, Req_Product_Qty, Cost_Price, Eco_Qty_Low, Eco_Qty_High) VALUES (@p0, 0, 1, 5, 'RM1', 1, 1.5, 50, 99)", q[1]);
+            var screen = Loaded(q[0]);
+            MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            OnEstimate(screen, 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                DataGridView display = Field<DevExpress.XtraGrid.GridControl>(estimate, "gridControl1").Controls.OfType<DataGridView>().Single();
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiSetMins");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Req_Product_Code")) == "RM1");
+                Application.DoEvents();
+                keyDown.Invoke(display, new object[] { new KeyEventArgs(Keys.Shift | Keys.Delete) });
+            });
+            Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblQuoteEstimationBOMs"));
+            Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[1]));
+        }
+
+        // QUOT-46: the material's stage opens its alternatives (bands 10-49, 50-99); "Use" on 10-49 makes it the line.
+        [Fact]
+        public void UsingAnAlternativeMakesItTheMaterialLine()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteEstimationBOMs (Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Req_Product_Code, Req_Product_Qty, Cost_Price, Eco_Qty_Low, Eco_Qty_High) VALUES (@p0, 0, 1, 5, 'RM1', 1, 1.5, 50, 99), (@p0, 0, 1, 5, 'RM1', 1, 1.8, 10, 49)", q[1]);
+            var screen = Loaded(q[0]);
+            string[] bands = null;
+            OnEstimate(screen, 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Req_Product_Code")) == "RM1");
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiStage");
+                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
+            }, w =>
+            {
+                if (w is RalvimexCustomForms.frmEstimatingAlternativeBOMs alternatives)
+                {
+                    w.BeginInvoke(new Action(() =>
+                    {
+                        try
+                        {
+                            DataGridView grid = Field<DataGridView>(alternatives, "dgvProductBOM");
+                            bands = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Eco_Qty_Low"].Value + "-" + r.Cells["Eco_Qty_High"].Value).ToArray();
+                            CallOn(alternatives, "dgvProductBOM_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 0));
+                        }
+                        finally
+                        {
+                            alternatives.Close();
+                        }
+                    }));
+                    return "";
+                }
+                return null;
+            });
+            Assert.Equal(new[] { "10-49", "50-99" }, bands);
+            Assert.Equal(1.8, Convert.ToDouble(Sql("SELECT Cost_Price FROM tblQuoteEstimationBOMs WHERE Alternative = 0 AND Quote_Detail_ID = @p0", q[1])));
+            Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblQuoteEstimationBOMs WHERE Alternative = 0"));
+        }
+
+        // QUOT-9: F12 on line 2's product code picks the product; its price and description come onto the line and
+        // its routing and BOM are copied into the line's estimate.
+        [Fact]
+        public void PickingTheProductCopiesItsRoutingIntoTheLine()
+        {
+            int[] q = Quote();
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Sales_Price, Internal_Manufacture, Master_Routing) VALUES ('P2+B', 'P2', 'B', 'Gadget mk2', 9, 1, 1)");
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) VALUES ('P2+B', 10, 'WC2', 'Mill', 30, 2, 50, 0)");
+            Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Req_Product_Code, Req_Product_Qty, Cost_Price) VALUES ('P2+B', 5, 'RM2', 3, 1.5)");
+            var screen = Loaded(q[0]);
+            var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            DataGridView display = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1").Controls.OfType<DataGridView>().Single();
+            int handle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetDataRow(h)["itemsItemNo"]) == 2);
+            view.FocusedRowHandle = handle;
+            view.FocusedColumn = view.Columns["itemsProductCode"];
+            Pump(100);
+            using (new DialogWatch(w => w is frmSearchRalvimexProducts ? "Select" : null))
+            {
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(display, new object[] { new KeyEventArgs(Keys.F12) });
+            }
+            Assert.Equal("Gadget mk2", view.GetRowCellValue(handle, "itemsDescription"));
+            Assert.Equal(9.0, Convert.ToDouble(view.GetRowCellValue(handle, "itemsUnitPrice")));
+            Assert.Equal("WC2", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[2]));
+            Assert.Equal("RM2", Sql("SELECT Req_Product_Code FROM tblQuoteEstimationBOMs WHERE Quote_Detail_ID = @p0", q[2]));
+        }
+
+        // QUOT-18: only the ticked line 1 is loaded: 60 set + 6 x 10 run minutes are 2 hours on WC1, its material
+        // 2.00 x 10 = 20, so the sales of 125 leave 105 (52.50 an hour).
+        [Fact]
+        public void TheTickedLinesShowTheirEstimatedShopFloorLoading()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteEstimationRoutings (Quote_Detail_ID, Sub_Level, Alternative, Stage, Work_Center_ID, Set_Minutes) VALUES (@p0, 0, 0, 10, 'WC1', 30)", q[2]);
+            var screen = Loaded(q[0]);
+            Tick(screen, 1);
+            double[][] shown = null;
+            using (new DialogWatch(w =>
+            {
+                if (w is frmEstimatedProjectedShopFloorLoading loading)
+                {
+                    DataGridView grid = Field<DataGridView>(Field<Control>(loading, "ucLoading"), "dgvProductRouting");
+                    shown = grid.Rows.Cast<DataGridViewRow>().Select(r => new[] { "Estimation ID", "WC1", " (£)", "MV (£)", "MC Rate (£)" }.Select(c => Convert.ToDouble(r.Cells[c].Value)).ToArray()).ToArray();
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnEstimateProjectSFL").PerformClick();
+            }
+            Assert.Equal(new[] { new[] { q[1], 2.0, 20, 105, 52.5 } }, shown);
+        }
+
+        // Alternative routings: stage 10's alternatives (1-2 on WC1, 3-4 on WC2 with its notes) are listed with their
+        // EQL totals (30 + 3 x 1, 30 + 1 x 3); "Use" on the WC2 band makes it stage 10's routing.
+        [Fact]
+        public void UsingAnAlternativeRoutingMakesItTheStage()
+        {
+            int[] q = Estimated();
+            Sql("UPDATE tblWorkCentres SET Direct = 1; INSERT INTO tblWorkCentres (WC_Code, Description, Hourly_Rate, Currently_Available, Direct) VALUES ('WC2', 'Laser', 60, 1, 1)");
+            Sql("INSERT INTO tblQuoteEstimationRoutings (Quote_Detail_ID, Sub_Level, Alternative, Stage, Work_Center_ID, Notes, Set_Minutes, Run_Minutes, Hourly_Rate, Eco_Qty_Low, Eco_Qty_High) "
+                + "VALUES (@p0, 0, 1, 10, 'WC1', '', 60, 6, 30, 1, 2), (@p0, 0, 1, 10, 'WC2', 'fast', 30, 1, 60, 3, 4)", q[1]);
+            var screen = Loaded(q[0]);
+            string[] shown = null;
+            OnEstimate(screen, 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Work_Centre")) == "WC1");
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiStage");
+                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
+            }, w =>
+            {
+                if (w is RalvimexCustomForms.frmEstimatingAlternativeRoutings alternatives)
+                {
+                    w.BeginInvoke(new Action(() =>
+                    {
+                        try
+                        {
+                            DataGridView grid = Field<DataGridView>(alternatives, "dgvProductRouting");
+                            shown = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Work_Centre"].Value + " " + r.Cells["rNotes"].Value + " " + r.Cells["Total_Cost"].Value).ToArray();
+                            CallOn(alternatives, "DgvProductRoutingCellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 1));
+                        }
+                        finally
+                        {
+                            alternatives.Close();
+                        }
+                    }));
+                    return "";
+                }
+                return null;
+            });
+            Assert.Equal(new[] { "WC1  33", "WC2 fast 33" }, shown);
+            Assert.Equal("WC2 fast", Sql("SELECT Work_Center_ID + ' ' + Notes FROM tblQuoteEstimationRoutings WHERE Alternative = 0 AND Stage = 10 AND Quote_Detail_ID = @p0", q[1]));
+            Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblQuoteEstimationRoutings WHERE Alternative = 0 AND Stage = 10 AND Quote_Detail_ID = @p0", q[1]));
+        }
+
+        // QUOT-29, QUOT-38, QUOT-39: the material row takes a product of the type picked from the raw-material menu;
+        // the files button opens the line product's attachments; "remove supplier" clears the material's supplier.
+        [Fact]
+        public void TheMaterialTakesAProductOfTheTypeAndLosesItsSupplier()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblProductTypeSettings (Product_Type, Sort_No) VALUES ('Bar', 1); INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Product_Type) VALUES ('RB+1', 'RB', '1', 'Round bar', 'Bar'), ('SH+1', 'SH', '1', 'Sheet', 'Plate')");
+            var screen = Loaded(q[0]);
+            string files = null, supplier = null;
+            OnEstimate(screen, 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Req_Product_Code")) == "RM1");
+                Field<ToolStripMenuItem>(estimate, "rawMaterialProductCodesToolStripMenuItem").DropDownItems["productsToolStripMenuItemBar"].PerformClick();
+                Field<ToolStripMenuItem>(estimate, "removeSupplierNonRoutingLinesOnlyToolStripMenuItem").PerformClick();
+                supplier = view.GetFocusedRowCellValue("Supplier_ID") + "/" + view.GetFocusedRowCellValue("Supplier");
+                Field<Button>(estimate, "btnAttachments").PerformClick();
+                Form attachments = Application.OpenForms.OfType<frmAttachments>().Single();
+                files = Field<string>(attachments, "reference");
+                attachments.Close();
+            }, w => w is frmSearchRalvimexProducts ? "Select" : null);
+            Assert.Equal("P1/A", files);
+            Assert.Equal("0/", supplier);
+            Assert.Equal("RB Round bar", Sql("SELECT Req_Product_Code + ' ' + Req_Product_Description FROM tblQuoteEstimationBOMs WHERE BOM_ID = @p0", q[5]));
+        }
+
+        // Purchase-enquiry batch details: the material's enquiry (from its PE cell) lists its line; the line's batches
+        // show Gamma's price a part with carriage spread ((2 x 10 + 10) / 10 = 3, (1.5 x 50 + 25) / 50 = 2); an
+        // edited batch qty is saved on close.
+        [Fact]
+        public void TheEnquiryLinesBatchesShowEachSuppliersPriceAndSaveEdits()
+        {
+            int[] q = Estimated();
+            int pe = Id("INSERT INTO tblPurchaseEnquiryHeaders (PE_Date, Sent) VALUES (@p0, 0)", DateTime.Today);
+            int line = Id("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description, Product_Code, Estimation_BOM_ID) VALUES (@p0, 1, 'Bar', 'RM1', @p1)", pe, q[5]);
+            Sql("INSERT INTO tblPurchaseEnquirySuppliers (PE_ID, Company) VALUES (@p0, @p1); UPDATE tblQuoteEstimationBOMs SET PE_ID = @p0", pe, q[4]);
+            Sql("INSERT INTO tblPurchaseEnquiryBatchEnquiries (PE_Detail_ID, Batch_Qty) VALUES (@p0, 10), (@p0, 50); INSERT INTO tblPurchaseEnquiryBatchEnquirieSupplierPrices (PE_ID, PE_Detail_ID, Supplier_ID, Batch_Qty, Quoted_Price, Carriage, Other_Costs) "
+                + "VALUES (@p1, @p0, @p2, 10, 2, 10, 0), (@p1, @p0, @p2, 50, 1.5, 20, 5)", line, pe, q[4]);
+            var screen = Loaded(q[0]);
+            string[] shown = null;
+            OnEstimate(screen, 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Req_Product_Code")) == "RM1");
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiPEIN");
+                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
+            }, w =>
+            {
+                if (w is frmQuotingPurchaseEnquiries || w is frmQuoting.frmPurchaseEnquiryBatchQtyDetails)
+                {
+                    w.BeginInvoke(new Action(() =>
+                    {
+                        try
+                        {
+                            if (w is frmQuotingPurchaseEnquiries)
+                            {
+                                CallOn(w, "dgvLines_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
+                                return;
+                            }
+                            DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
+                            shown = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Batch_Qty"].Value + " " + r.Cells[q[4].ToString()].Value).ToArray();
+                            grid.Rows[0].Cells["Batch_Qty"].Value = 20.0;
+                            CallOn(w, "dgvBatchQtys_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["Batch_Qty"].Index, 0));
+                        }
+                        finally
+                        {
+                            w.Close();
+                        }
+                    }));
+                    return "";
+                }
+                return null;
+            });
+            Assert.Equal(new[] { "10 3", "50 2" }, shown);
+            Assert.Equal(70.0, Convert.ToDouble(Sql("SELECT SUM(Batch_Qty) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", line)));
         }
     }
 }

@@ -1,7 +1,6 @@
 // Selling screens opened from the shell's menus on a company database with orders entered for the test:
-// SELL-1/2 sales orders, SELL-13 authorise, SELL-34 PO no check, SELL-24 cancel lines, SELL-27 qty change, SELL-12
-// line routing, SELL-19 delivery dates, SELL-33 concessions, SELL-40/44/45 pro formas, SELL-51 sales order list,
-// despatch items, and the chase-list import (two small files of our own).
+// SELL-1..39 sales orders, SELL-40..47 pro formas, SELL-51/52 sales order list, despatch items, and the chase-list
+// import (two small files of our own).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -417,6 +416,508 @@ namespace NORNEREN.Tests
             Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT r.Qty_Sent FROM tblSalesOrderRequiredDeliveries r JOIN tblSalesOrderDetails d ON d.Detail_ID = r.SOD_ID WHERE d.Line_No = 1")));
         }
 
+        private static int Contact(string fornames, string surname, string phone, string email, int company)
+        {
+            int contact = Id("INSERT INTO tblContacts (Title, Fornames, Surname, Tel_Number_Work, Email_Address_Work) VALUES ('Ms', @p0, @p1, @p2, @p3)", fornames, surname, phone, email);
+            Sql("INSERT INTO tblContacts_Companies (Company_ID, Contact_ID) VALUES (@p0, @p1)", company, contact);
+            return contact;
+        }
+
+        private static Func<Form, string> PickCompany(string name, Func<Form, string> otherwise = null)
+        {
+            return w =>
+            {
+                if (w is frmSearchCompanies companies)
+                {
+                    var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(companies, "gridView1");
+                    grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).Single(h => Convert.ToString(grid.GetRowCellValue(h, "Company_Name")) == name);
+                    CallOn(companies, "gridView1_DoubleClick", null, EventArgs.Empty);
+                    return null;
+                }
+                return otherwise == null ? null : otherwise(w);
+            };
+        }
+
+        // SELL-5/6/7/39: the organisation looked up refills the "Use Company" addresses, the invoice contact comes
+        // preselected with its phone and e-mail, the delivery contact is picked with the contact button, the record
+        // button opens the company; closing the screen saves the header.
+        [Fact]
+        public void OrganisationLookupRefillsAddressesAndContactsAndClosingSavesThem()
+        {
+            int so = Order("PO-H");
+            int beta = Id("INSERT INTO tblCompanies (Company_Name, Full_Name, Address_1, Town, Delivery_Full_Name, Delivery_Address_1, Main_Telephone_No, Main_Email_Address, Is_Customer, Account_Active) "
+                + "VALUES ('Beta plc', 'Beta plc', '2 Low Rd', 'Leeds', 'Beta Works', '9 Mill Lane', '0113 100', 'office@beta.test', 1, 1)");
+            int jo = Contact("Jo", "Buyer", "0113 222", "jo@beta.test", beta);
+            int al = Contact("Al", "Accounts", "0113 333", "al@beta.test", beta);
+            Sql("UPDATE tblCompanies SET Invoice_Contact = @p1 WHERE Company_ID = @p0", beta, jo);
+            using (new DialogWatch(PickCompany("Beta plc", w => w is frmDirectory.frmSimpleContactLookup ? "Select" : null)))
+            {
+                Form screen = OpenOrder(so);
+                Field<Button>(screen, "btnLookupOrganisation").PerformClick();
+                Assert.Equal("Beta plc", Field<TextBox>(screen, "txtOrganisation").Text);
+                Assert.Contains("2 Low Rd", Field<TextBox>(screen, "txtSalesOrderToAddress").Text);
+                Assert.Contains("9 Mill Lane", Field<TextBox>(screen, "txtDeliverToAddress").Text);
+                Assert.Equal(jo, Convert.ToInt32(Field<ComboBox>(screen, "cmbInvoiceToContact").SelectedValue));
+                Assert.Equal("0113 222|jo@beta.test", Field<TextBox>(screen, "txtSalesOrderToTelephone").Text + "|" + Field<TextBox>(screen, "txtSalesOrderToEmail").Text);
+                Field<Button>(screen, "btnDDDeliverToContact").PerformClick();
+                Assert.Equal("al@beta.test", Field<TextBox>(screen, "txtDeliveryToEmail").Text);
+                Field<Button>(screen, "btnDDSalesOrderTo").PerformClick();
+                Pump(() => false, 300);
+                Assert.Equal("Beta plc", Field<TextBox>(shell.MdiChildren.OfType<frmDirectoryCompanies>().Single(), "txtCompanyName").Text);
+                screen.Close();
+                Pump(() => screen.IsDisposed, 1000);
+            }
+            Assert.Equal(string.Join("|", beta, beta, jo, beta, al), Sql("SELECT CONCAT(SO_Company, '|', InvoiceTo_ID, '|', InvoiceToContact_ID, '|', DeliverTo_ID, '|', DeliverToContact_ID) FROM tblSalesOrderHeaders WHERE SO_ID = @p0", so));
+        }
+
+        // SELL-8: the e-mail button writes to the address shown (refused without one); the dial button refuses a
+        // number too short to dial.
+        [Fact]
+        public void EmailButtonsWriteToTheAddressShownAndDialRefusesAShortNumber()
+        {
+            int so = Order("PO-E");
+            Sql("UPDATE tblCompanies SET Full_Name = Company_Name, Main_Email_Address = 'sales@acme.test', Main_Telephone_No = '12'");
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                Field<Button>(screen, "btnEmailSalesOrderEmail").PerformClick();
+                Assert.Equal("sales@acme.test", ((frmSendEmail)watch.Closed.Last().Window).messageTo);
+                Field<Button>(screen, "btnDialSalesOrderNumber").PerformClick();
+                Assert.StartsWith(NORNEREN.Common_Code.TelephoneDial.CannotDial("12"), watch.Closed.Last().Words);
+                Field<TextBox>(screen, "txtDeliveryToEmail").Text = "";
+                Field<Button>(screen, "btnEmailDeliveryEmail").PerformClick();
+                Assert.StartsWith("No email address present or No contact selected!", watch.Closed.Last().Words);
+            }
+        }
+
+        // SELL-20: posting forward an order never sent asks first (No leaves it); then a "Routing Complete" line
+        // with routing goes to "Pending", a plain line to "Ready For Despatch".
+        [Fact]
+        public void PostingForwardSendsRoutedLinesToPendingAndOthersToDespatch()
+        {
+            int so = Order("PO-F", true);
+            int line1 = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 1", so));
+            Sql("UPDATE tblSalesOrderDetails SET Status = 'Routing Complete' WHERE Detail_ID = @p0; INSERT INTO tblSalesOrderRoutingRoutings (SO_Detail_ID, Stage, Work_Center_ID) VALUES (@p0, 10, 'CNC')", line1);
+            string answer = "No";
+            using (DialogWatch watch = new DialogWatch(f => answer))
+            {
+                Form screen = OpenOrder(so);
+                Field<Button>(screen, "btnConvertToSalesOrder").PerformClick();
+                Assert.Contains("has not been transmitted", watch.Closed.Last().Words);
+                Assert.Equal("Routing Complete|Not Yet Raised", Statuses(so));
+                answer = "Yes";
+                Field<Button>(screen, "btnConvertToSalesOrder").PerformClick();
+            }
+            Assert.Equal("Pending|Ready For Despatch", Statuses(so));
+        }
+
+        private static string Statuses(int so)
+        {
+            return Convert.ToString(Sql("SELECT MAX(CASE WHEN Line_No = 1 THEN Status END) + '|' + MAX(CASE WHEN Line_No = 2 THEN Status END) FROM tblSalesOrderDetails WHERE SO_ID = @p0", so));
+        }
+
+        // The rows of a query, columns joined by spaces and rows by '|'.
+        private static string Rows(string sql)
+        {
+            DataTable rows = new DataTable();
+            Call("NORNEREN.CommonCode.Common", "fillDataTable", rows, sql);
+            return string.Join("|", rows.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
+        }
+
+        private static Func<Form, string> PickOrder(int so)
+        {
+            return w =>
+            {
+                if (w is frmSearchRalvimexSalesOrders search)
+                {
+                    int row = Field<DataGridView>(search, "dgvQuotes").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["SO_ID"].Value.ToString() == so.ToString()).Index;
+                    CallOn(search, "dgvContacts_CellDoubleClick", null, new DataGridViewCellEventArgs(0, row));
+                }
+                return null;
+            };
+        }
+
+        // SELL-32/30/31: go to an order by its number (an unknown one refused); copy a ticked line into another order
+        // after its last line (with its routing), then move a ticked line there.
+        [Fact]
+        public void GoToCopyAndMoveLinesBetweenOrders()
+        {
+            int target = Order("PO-T");
+            int so = Order("PO-S");
+            int line2 = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 2", so));
+            Sql("INSERT INTO tblSalesOrderRoutingRoutings (SO_Detail_ID, Stage, Work_Center_ID) VALUES (@p0, 10, 'PRESS')", line2);
+            string typed = "";
+            using (DialogWatch watch = new DialogWatch(w => w is Common_Code.frmSimpleTextInput input ? ((input.txtText.Text = typed) == null ? null : "OK") : null))
+            {
+                Form screen = OpenOrder(so);
+                typed = "999";
+                Field<Button>(screen, "btnGotoPO").PerformClick();
+                Assert.StartsWith("Sales Order does not exist!", watch.Closed.Last().Words);
+                typed = target.ToString();
+                Field<Button>(screen, "btnGotoPO").PerformClick();
+                Assert.Equal("PO-T", Field<TextBox>(screen, "txtPONo").Text);
+                typed = so.ToString();
+                Field<Button>(screen, "btnGotoPO").PerformClick();
+                Assert.Equal("PO-S", Field<TextBox>(screen, "txtPONo").Text);
+            }
+            using (new DialogWatch(PickOrder(target)))
+            {
+                Form screen = shell.MdiChildren.Single();
+                Tick(screen, 1);
+                Field<Button>(screen, "btnCopyLineItems").PerformClick();
+                Tick(screen, 0);
+                Field<Button>(screen, "btnMoveSelected").PerformClick();
+                Assert.Equal(new[] { "PLATE-2" }, Field<DataTable>(screen, "dt").Rows.Cast<DataRow>().Select(r => r["itemsProductCode"].ToString()));
+            }
+            Assert.Equal("1 BRKT-1|2 PLATE-2|3 PLATE-2|4 BRKT-1", Rows("SELECT Line_No, Product_Code FROM tblSalesOrderDetails WHERE SO_ID = " + target + " ORDER BY Line_No"));
+            Assert.Equal("PRESS", Sql("SELECT r.Work_Center_ID FROM tblSalesOrderRoutingRoutings r JOIN tblSalesOrderDetails d ON d.Detail_ID = r.SO_Detail_ID WHERE d.SO_ID = @p0", target));
+        }
+
+        private static Func<Form, string> Typed(Func<string> typed, string otherwise)
+        {
+            return w => w is Common_Code.frmSimpleTextInput input ? ((input.txtText.Text = typed()) == null ? null : "OK") : otherwise;
+        }
+
+        // SELL-29/26: a production order typed in is linked to the focused line and unlinked again; a cancelled line
+        // is logged and, answered Yes, cancels its production order and deletes that order's routing.
+        [Fact]
+        public void ProductionOrderLinksToALineAndIsCancelledWithIt()
+        {
+            int so = Order("PO-PR");
+            int line2 = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 2", so));
+            int pro = Id("INSERT INTO tblProductionOrderHeaders (Product_Code, Cancelled, Complete) VALUES ('PLATE-2', 0, 0)");
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage) VALUES (@p0, 10)", pro);
+            using (new DialogWatch(Typed(() => pro.ToString(), "Yes")))
+            {
+                Form screen = OpenOrder(so);
+                Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1").FocusedRowHandle = 1;
+                Field<ToolStripMenuItem>(screen, "assignProductionOrderToLineToolStripMenuItem").PerformClick();
+                Assert.Equal(line2 + " " + so, Rows("SELECT SO_Detail_ID, SO_ID FROM tblProductionOrderHeaders"));
+                Field<ToolStripMenuItem>(screen, "removeALLProductionOrderAssignementsToLineToolStripMenuItem").PerformClick();
+                Assert.Equal("0 0", Rows("SELECT SO_Detail_ID, SO_ID FROM tblProductionOrderHeaders"));
+                Field<ToolStripMenuItem>(screen, "assignProductionOrderToLineToolStripMenuItem").PerformClick();
+                Field<ToolStripMenuItem>(screen, "setLineAsCancelledToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal("False|True", Rows("SELECT Cancelled FROM tblSalesOrderDetails WHERE SO_ID = " + so + " ORDER BY Line_No"));
+            Assert.Equal(line2.ToString(), Rows("SELECT SOD_ID FROM tblSalesOrderChanges WHERE Cancelled = 1"));
+            Assert.Equal("True True", Rows("SELECT Cancelled, Complete FROM tblProductionOrderHeaders"));
+            Assert.Equal("", Rows("SELECT Routing_ID FROM tblProductionOrderRoutingRoutings"));
+        }
+
+        // SELL-28: the focused line's code and issue are changed in their dialog; its change history lists its
+        // changes; sales history is refused for a product not in the database.
+        [Fact]
+        public void LineCodeChangeHistoryAndProductHistory()
+        {
+            int so = Order("PO-CC");
+            int line2 = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 2", so));
+            Sql("INSERT INTO tblSalesOrderChanges (SOD_ID, Date_Changed, Old_Qty, New_Qty, Cancelled) VALUES (@p0, '2024-05-03', 4, 6, 0)", line2);
+            using (DialogWatch watch = new DialogWatch(w =>
+            {
+                if (!(w is frmSelling.frmChangeProductCodeIssueLevel)) return null;
+                w.Controls.Find("txtProductCode", true)[0].Text = "PLATE-3";
+                w.Controls.Find("txtIssueLevel", true)[0].Text = "C";
+                return "Save";
+            }))
+            {
+                Form screen = OpenOrder(so);
+                Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1").FocusedRowHandle = 1;
+                Field<ToolStripMenuItem>(screen, "changeProductCodeIssueLEvelToolStripMenuItem").PerformClick();
+                Assert.Equal("PLATE-3", Field<DataTable>(screen, "dt").Rows[1]["itemsProductCode"]);
+                Field<ToolStripMenuItem>(screen, "viewChangeHistoryToolStripMenuItem").PerformClick();
+                Assert.Equal(1, Field<DataGridView>(watch.Closed.Last().Window, "dgvChanges").Rows.Count);
+                Field<ToolStripMenuItem>(screen, "showProductSalesHistoryToolStripMenuItem").PerformClick();
+                Assert.StartsWith("Product is not in DB! No history is stored!", watch.Closed.Last().Words);
+            }
+            Assert.Equal("PLATE-3 C", Rows("SELECT Product_Code, Issue_Level FROM tblSalesOrderDetails WHERE Detail_ID = " + line2));
+        }
+
+        // SELL-38: the order's checklist shows each requirement; ticking one records who ticked it, unticking
+        // removes the record.
+        [Fact]
+        public void ChecklistTickIsRecordedAndUntickRemovesIt()
+        {
+            int so = Order("PO-CL");
+            Sql("INSERT INTO tblSalesOrderCustomChecks (Requirement_Description, Sort_Order) VALUES ('Drawing checked', 1), ('Material certs', 2)");
+            using (new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                DataGridView checks = Field<DataGridView>(screen, "dgvCustomRequirements");
+                Assert.Equal(new[] { "Drawing checked", "Material certs" }, checks.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Requirement"].Value.ToString()));
+                int column = checks.Columns["Requirement_Checked"].Index;
+                checks.Rows[1].Cells[column].Value = true;
+                CallOn(screen, "dgvCustomRequirements_CellEndEdit", checks, new DataGridViewCellEventArgs(column, 1));
+                Assert.Equal(frmShell.Username + " True", Rows("SELECT Checked_By, Checked FROM tblSalesOrderCustomChecks_SalesOrderHeaders c JOIN tblSalesOrderCustomChecks r ON r.Requirement_ID = c.Requirement_ID WHERE r.Sort_Order = 2 AND c.SO_ID = " + so));
+                checks.Rows[1].Cells[column].Value = false;
+                CallOn(screen, "dgvCustomRequirements_CellEndEdit", checks, new DataGridViewCellEventArgs(column, 1));
+            }
+            Assert.Equal("", Rows("SELECT OID FROM tblSalesOrderCustomChecks_SalesOrderHeaders"));
+        }
+
+        // SELL-42/43/47: on a pro forma the organisation looked up refills the address, a line's qty and discount
+        // edits reprice it, and closing the screen saves both.
+        [Fact]
+        public void ProFormaLookupAndLineEditsAreSavedOnClose()
+        {
+            int company = Id("INSERT INTO tblCompanies (Company_Name, Address_1, Account_Active) VALUES ('Acme Ltd', '1 High St', 1)");
+            int beta = Id("INSERT INTO tblCompanies (Company_Name, Full_Name, Address_1, Is_Customer, Account_Active) VALUES ('Beta plc', 'Beta plc', '2 Low Rd', 1, 1)");
+            Sql("IF NOT EXISTS (SELECT 1 FROM tblVATCodes WHERE No = 1) INSERT INTO tblVATCodes (No, Rate, Description) VALUES (1, 20, 'Standard')");
+            int pf = Id("INSERT INTO tblProFormaHeaders (PO_No, PF_Date, PF_Company, PFTo_Type, PFTo_ID, DeliverTo_Type, DeliverTo_ID, Currency, Conversion_Rate, PF_Authorised) VALUES ('PF-L', '2024-05-02', @p0, 'Company', @p0, 'Company', @p0, 'GBP', 1, 0)", company);
+            Sql("INSERT INTO tblProFormaDetails (PF_ID, Line_No, Product_Code, Issue_Level, Description, Qty, Base_Price, Unit_Price, Discount, Net_Price, VAT_Code, VAT_Amount, Gross_Value) VALUES (@p0, 1, 'BRKT-1', 'A', 'Bracket', 3, 5, 5, 0, 15, 1, 3, 18)", pf);
+            using (new DialogWatch(PickCompany("Beta plc")))
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "proFormasToolStripMenuItem");
+                Field<Button>(screen, "btnLookupOrganisation").PerformClick();
+                Assert.Contains("2 Low Rd", Field<TextBox>(screen, "txtProFormaToAddress").Text);
+                DataGridView lines = Field<DataGridView>(screen, "dgvLineItems");
+                foreach (var edit in new[] { Tuple.Create("itemsQty", "6"), Tuple.Create("itemsDiscount", "-10") })
+                {
+                    lines.Rows[0].Cells[edit.Item1].Value = edit.Item2;
+                    CallOn(screen, "dgvLineItems_CellEndEdit", lines, new DataGridViewCellEventArgs(lines.Columns[edit.Item1].Index, 0));
+                }
+                Assert.Equal("32.4", lines.Rows[0].Cells["itemsGrossValue"].Value.ToString());
+                screen.Close();
+                Pump(() => screen.IsDisposed, 1000);
+            }
+            Assert.Equal(beta + " " + beta, Rows("SELECT PF_Company, PFTo_ID FROM tblProFormaHeaders"));
+            Assert.Equal("6 4.5 27 5.4", Rows("SELECT Qty, Unit_Price, Net_Price, VAT_Amount FROM tblProFormaDetails"));
+        }
+
+        // SELL-23: credit and adjust open the returned / adjusted items dialogs on the ticked lines only.
+        [Fact]
+        public void CreditAndAdjustOpenOnTheTickedLines()
+        {
+            int so = Order("PO-CR", true);
+            int line2 = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 2", so));
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                Tick(screen, 1);
+                Field<Button>(screen, "btnCredit").PerformClick();
+                Tick(screen, 1); // the credit reloads the order, so the line is ticked again
+                Field<Button>(screen, "btnAdjust").PerformClick();
+                Form[] dialogs = watch.Closed.Select(c => c.Window).Where(w => w is RalvimexCustomForms.frmReturnedItems || w is RalvimexCustomForms.frmAdjustedItems).ToArray();
+                Assert.Equal(2, dialogs.Length);
+                Assert.All(dialogs, d => Assert.Equal(new[] { line2 }, Field<int[]>(d, "recordsToPopulate")));
+            }
+        }
+
+        // SELL-35: the delivery-recipient filter shows only the orders of the company picked, and a second press
+        // lifts it.
+        [Fact]
+        public void RecipientFilterStepsOnlyThroughThePickedCompanysOrders()
+        {
+            int a1 = Order("PO-A1");
+            int b1 = Order("PO-B1");
+            int a2 = Order("PO-A2");
+            Sql("UPDATE tblCompanies SET Company_Name = 'Beta plc', Is_Customer = 1 WHERE Company_ID = (SELECT SO_Company FROM tblSalesOrderHeaders WHERE SO_ID = @p0)", b1);
+            using (new DialogWatch(PickCompany("Beta plc")))
+            {
+                Form screen = OpenOrder(a2);
+                TextBox no = Field<TextBox>(screen, "txtSalesOrderNo");
+                Field<Button>(screen, "btnLookupDeliveryRecipient").PerformClick();
+                Assert.Equal(b1.ToString(), no.Text);
+                Record("First").PerformClick();
+                Assert.Equal(b1.ToString(), no.Text);
+                Field<Button>(screen, "btnLookupDeliveryRecipient").PerformClick();
+                Record("First").PerformClick();
+                Assert.Equal(a1.ToString(), no.Text);
+            }
+        }
+
+        // SELL-37: the check of deliveries against invoices lists each mismatch on the clipboard.
+        [Fact]
+        public void InvoiceCheckListsDeliveryMismatches()
+        {
+            int so = Order("PO-SI");
+            Sql("UPDATE tblSalesOrderDetails SET Status = 'Despatched' WHERE Line_No = 2");
+            Sql("INSERT INTO tblSalesInvoiceDetails (SI_ID, Line_No, Product_Code, Qty) VALUES (7, 1, 'OTHER', 8)");
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, SI_Line_No, Date_Required) SELECT Detail_ID, 10, 8, 7, 1, '2024-07-01' FROM tblSalesOrderDetails WHERE Line_No = 1");
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, SI_Line_No, Date_Required) SELECT Detail_ID, 3, 0, 0, 0, '2024-07-01' FROM tblSalesOrderDetails WHERE Line_No = 2");
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                Field<ToolStripMenuItem>(screen, "runCheckToMakeSureSIValuesMatchSOANdStatusAreCorrectToolStripMenuItem").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.StartsWith("Errors were found."));
+            }
+            Assert.Equal(new[] { "Line 1 - RD/SI Qty Mismatch", "Line 1 - RD/SI Product Code Mismatch", "Line 2 - Wrong Total Qty (Despatched (SI-0))", "Line 2 - Wrong Status (Despatched (SI-0))" },
+                Clipboard.GetText().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        // SELL-21: raising production orders refuses a ticked line without deliveries; a ticked "Routing Complete"
+        // line with its deliveries gets a production order with its routing and goes "In Production".
+        [Fact]
+        public void RaiseProductionOrdersNeedsDeliveriesThenRaisesTheRoutedLine()
+        {
+            int so = Order("PO-RP", true);
+            int line1 = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 1", so));
+            Sql("UPDATE tblSalesOrderDetails SET Status = 'Routing Complete' WHERE Detail_ID = @p0; INSERT INTO tblSalesOrderRoutingRoutings (SO_Detail_ID, Stage, Work_Center_ID, Sub_Level) VALUES (@p0, 10, 'CNC', 0)", line1);
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, Date_Required) VALUES (@p0, 10, 0, 0, '2024-07-01')", line1);
+            using (DialogWatch watch = new DialogWatch(f => f is frmYesNo ? "Yes" : "No"))
+            {
+                Form screen = OpenOrder(so);
+                Tick(screen, 1);
+                Field<Button>(screen, "btnRaiseProdOrders").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.StartsWith("Please make sure all line items have a Delivery Date set"));
+                Assert.Equal("", Rows("SELECT PRO_ID FROM tblProductionOrderHeaders"));
+                Field<DataTable>(screen, "dt").Rows[1]["Selected"] = false;
+                Tick(screen, 0);
+                Field<Button>(screen, "btnRaiseProdOrders").PerformClick();
+            }
+            Assert.Equal(line1 + " CNC", Rows("SELECT h.SO_Detail_ID, r.Work_Center_ID FROM tblProductionOrderHeaders h JOIN tblProductionOrderRoutingRoutings r ON r.PRO_ID = h.PRO_ID"));
+            Assert.Equal("In Production", Sql("SELECT Status FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line1));
+        }
+
+        // SELL-52: on the sales order list the line menu changes the focused line's price; the C of C item says when
+        // the line has no invoice.
+        [Fact]
+        public void SalesOrderListMenuChangesPriceAndFindsNoInvoice()
+        {
+            int so = Order("PO-LM");
+            using (DialogWatch watch = new DialogWatch(f =>
+            {
+                if (!(f is frmSelling.frmChangePriceQty)) return null;
+                f.Controls.Find("txtNew", true)[0].Text = "7";
+                return "Save";
+            }))
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "salesOrderListToolStripMenuItem");
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                var code = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsProductCode");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, code)) == "PLATE-2");
+                Field<ToolStripMenuItem>(screen, "changePriceToolStripMenuItem").PerformClick();
+                Field<ToolStripMenuItem>(screen, "invoiceCOfCDetailsToolStripMenuItem").PerformClick();
+                Assert.StartsWith("Item has no invoice.", watch.Closed.Last().Words);
+            }
+            Assert.Equal("7 28", Rows("SELECT Unit_Price, Net_Price FROM tblSalesOrderDetails WHERE Line_No = 2 AND SO_ID = " + so));
+        }
+
+        // SELL-36: the quality labels report is filtered on the order shown.
+        [Fact]
+        public void QualityLabelsAreFilteredOnTheOrderShown()
+        {
+            int so = Order("PO-QL");
+            Reports("CrystalReportQALabel.rpt");
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                Field<Button>(screen, "btnPrintQualityLabels").PerformClick();
+                Form viewer = watch.Closed.Single(c => c.Window is frmReportViewer).Window;
+                Assert.Equal("{tblSalesOrderDetails.SO_ID} = " + so, Field<CrystalDecisions.CrystalReports.Engine.ReportDocument>(viewer, "report1").DataDefinition.RecordSelectionFormula);
+            }
+        }
+
+        // SELL-9/11: a qty typed on a line reprices and saves it, and opens the delivery dates when they no longer add
+        // up; Shift+Delete removes a line, but not one gone forward to despatch.
+        [Fact]
+        public void QtyEditRepricesTheLineAndShiftDeleteRemovesOnlyOpenLines()
+        {
+            int so = Order("PO-G");
+            Sql("UPDATE tblSalesOrderDetails SET Status = 'Ready For Despatch' WHERE Line_No = 2");
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, Date_Required) SELECT Detail_ID, Qty, 0, 0, '2024-07-01' FROM tblSalesOrderDetails");
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                var qty = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsQty");
+                view.FocusedRowHandle = 0;
+                view.FocusedColumn = qty;
+                view.SetRowCellValue(0, qty, 20);
+                CallOn(screen, "gridView1_HiddenEditor", view, EventArgs.Empty);
+                Assert.Contains(watch.Closed, c => c.Window is frmSelling.frmSalesOrdersRequiredDeliveryDates);
+                Assert.Equal("20 100 20 120", Rows("SELECT Qty, Net_Price, VAT_Amount, Gross_Value FROM tblSalesOrderDetails WHERE Line_No = 1"));
+                foreach (int line in new[] { 1, 0 })
+                {
+                    view.FocusedRowHandle = line;
+                    CallOn(screen, "gridControl1_ProcessGridKey", Field<Control>(screen, "gridControl1"), new KeyEventArgs(Keys.Shift | Keys.Delete));
+                }
+                Assert.StartsWith("This line can no longer be deleted", watch.Closed.Last().Words);
+            }
+            Assert.Equal("2", Rows("SELECT Line_No FROM tblSalesOrderDetails"));
+        }
+
+        // SELL-14/15: an authorisation's notes are edited in their popup and its deletion is asked first (Cancel keeps
+        // it); an e-mail transmission row opens its linked e-mail, or says it has none.
+        [Fact]
+        public void AuthorisationNotesAndDeletionAndTransmissionEmail()
+        {
+            int so = Order("PO-N");
+            Sql("INSERT INTO tblAuthorisationTransactions (Authorised_Object, Authorised_Object_ID, Transaction_Type, Transaction_Date, Transaction_By) VALUES ('SalesOrder', @p0, 'Authorised', '2024-05-02', 1)", so);
+            Sql("INSERT INTO tblTransmissionTransactions (Transmission_Object, Transmission_Object_ID, Transaction_Type, Transaction_Date, Transaction_Email_ID) VALUES ('SalesOrder', @p0, 'Email', '2024-05-03', 0)", so);
+            string answer = "Cancel";
+            using (DialogWatch watch = new DialogWatch(w =>
+            {
+                if (!(w is frmPlanning.frmMultiLineTextPopup popup)) return answer;
+                popup.textBox1.Text = "Checked by QA";
+                return "OK";
+            }))
+            {
+                Form screen = OpenOrder(so);
+                DataGridView auths = Field<DataGridView>(screen, "dgvAuthorisations");
+                CallOn(screen, "dgvAuthorisations_CellDoubleClick", auths, new DataGridViewCellEventArgs(auths.Columns["authNotes"].Index, 0));
+                Assert.Equal("Checked by QA", Sql("SELECT Transaction_Notes FROM tblAuthorisationTransactions"));
+                var kept = new DataGridViewRowCancelEventArgs(auths.Rows[0]);
+                CallOn(screen, "dgvAuthorisations_UserDeletingRow", auths, kept);
+                Assert.True(kept.Cancel);
+                Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblAuthorisationTransactions")));
+                answer = "OK";
+                CallOn(screen, "dgvAuthorisations_UserDeletingRow", auths, new DataGridViewRowCancelEventArgs(auths.Rows[0]));
+                Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblAuthorisationTransactions")));
+
+                DataGridView sent = Field<DataGridView>(screen, "dgvTransmissions");
+                sent.CurrentCell = sent.Rows[0].Cells["transType"];
+                CallOn(screen, "dgvTransmissions_CellDoubleClick", sent, new DataGridViewCellEventArgs(sent.Columns["transType"].Index, 0));
+                Assert.StartsWith("Email not found / not linked", watch.Closed.Last().Words);
+            }
+        }
+
+        // SELL-18: the attachments, linked events and linked e-mails open on this order; the first two buttons turn
+        // yellow when the order has some.
+        [Fact]
+        public void AttachmentsEventsAndEmailsOpenOnTheOrder()
+        {
+            int so = Order("PO-AT");
+            Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Filename) VALUES (@p0, 'drawing.pdf')", "(SO-" + so + "-1)");
+            Sql("INSERT INTO tblEvents_SalesOrders (SO_ID, [Event]) VALUES (@p0, 1)", so);
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                foreach (string button in new[] { "btnAttachItem", "btnLinkedEvents" })
+                {
+                    Field<Button>(screen, button).PerformClick();
+                    Assert.Equal(Color.Yellow, Field<Button>(screen, button).BackColor);
+                }
+                Assert.Equal(new[] { "frmAttachments", "frmObjectLinkedEvents" }, watch.Closed.Select(c => c.Window.GetType().Name));
+                Field<Button>(screen, "btnEmailAttachments").PerformClick();
+                Assert.Single(shell.MdiChildren.OfType<frmMail.frmLinkedEmails>());
+            }
+        }
+
+        // SELL-10: a line's qty can't be edited once it is in production; on an authorised order only the tick can.
+        [Fact]
+        public void EditingIsLockedForLinesInProductionAndAuthorisedOrders()
+        {
+            int so = Order("PO-SE");
+            Sql("UPDATE tblSalesOrderDetails SET Status = 'In Production' WHERE Line_No = 2");
+            using (new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                Func<int, string, bool> refused = (line, column) =>
+                {
+                    view.FocusedRowHandle = line;
+                    view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, column);
+                    var showing = new System.ComponentModel.CancelEventArgs();
+                    CallOn(screen, "gridView1_ShowingEditor_1", view, showing);
+                    return showing.Cancel;
+                };
+                Assert.Equal(new[] { false, true }, new[] { refused(0, "itemsQty"), refused(1, "itemsQty") });
+                Sql("UPDATE tblSalesOrderHeaders SET SO_Authorised = 1");
+                CallOn(screen, "loadRecord", so.ToString());
+                Assert.Equal(new[] { true, false }, new[] { refused(0, "itemsDescription"), refused(0, "Selected") });
+            }
+        }
+
         [Fact]
         public void SalesOrderListListsTheOrderLines()
         {
@@ -484,6 +985,35 @@ namespace NORNEREN.Tests
             Assert.Equal("PO-CH", table.Rows[1]["Order No"].ToString());
             File.Delete(generic);
             File.Delete(rallelix);
+        }
+
+        // SELL-48/49/50: the pending list shows the "Pending" lines with their customer, banded by the grouping; the
+        // ticked line raises a production order (only it), another ticked line is marked produced.
+        [Fact]
+        public void PendingSalesOrdersRaiseOrMarkProducedTheTickedLines()
+        {
+            int so1 = Order("PO-P1", true);
+            int so2 = Order("PO-P2", true);
+            Sql("UPDATE tblSalesOrderDetails SET Status = 'Pending' WHERE Line_No = 1 OR SO_ID = @p0", so1);
+            using (new DialogWatch(f => f is frmYesNo ? "Yes" : "No"))
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "pendingSalesOrdersToolStripMenuItem");
+                DataGridView grid = Field<DataGridView>(screen, "dgvPendingSalesOrders");
+                Func<string> shown = () => string.Join("|", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["SO_ID"].Value + " " + r.Cells["CustomerName"].Value + " " + r.Cells["Product_Code"].Value));
+                Field<ComboBox>(screen, "cmbGroupBy").Text = "Product Code";
+                CallOn(screen, "cmbGroupBy_SelectedIndexChanged", null, EventArgs.Empty);
+                Assert.Equal(new[] { $"{so1} (Company) Acme Ltd BRKT-1", $"{so2} (Company) Acme Ltd BRKT-1", $"{so1} (Company) Acme Ltd PLATE-2" }.OrderBy(r => r), shown().Split('|').OrderBy(r => r));
+                Assert.Equal(new[] { Color.LightGray, Color.LightGray, Color.WhiteSmoke }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor));
+                Assert.EndsWith("PLATE-2", shown());
+                grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["SO_ID"].Value.ToString() == so1.ToString() && r.Cells["Product_Code"].Value.ToString() == "BRKT-1").Cells["Selected"].Value = true;
+                Field<Button>(screen, "btnRaiseProductionOrders").PerformClick();
+                Assert.Equal($"{so2} (Company) Acme Ltd BRKT-1|{so1} (Company) Acme Ltd PLATE-2", shown());
+                grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["SO_ID"].Value.ToString() == so2.ToString()).Cells["Selected"].Value = true;
+                Field<Button>(screen, "btnMarkSelectedAsProduced").PerformClick();
+                Assert.Equal($"{so1} (Company) Acme Ltd PLATE-2", shown());
+            }
+            Assert.Equal(so1 + " BRKT-1 10", Rows("SELECT SO_ID, Product_Code, Man_Qty FROM tblProductionOrderHeaders"));
+            Assert.Equal("In Production|Pending|Ready For Despatch|Not Yet Raised", Rows("SELECT Status FROM tblSalesOrderDetails ORDER BY SO_ID, Line_No"));
         }
     }
 }

@@ -1,6 +1,8 @@
 // Stock › Products (frmProducts) opened from the shell behind the login on a company database: STOCK-1..5 open,
 // search, step and save; STOCK-10 manufacture tab; STOCK-12 combi grid; STOCK-18/19 clone and change code;
-// STOCK-21 adjust stock; STOCK-22 produce stock; STOCK-24/25 the stock-transaction grid; STOCK-29 all routings.
+// STOCK-21 adjust stock; STOCK-22 produce stock; STOCK-24/25 the stock-transaction grid; STOCK-29 all routings;
+// STOCK-6 material by type; STOCK-15/16 enquiries and orders; STOCK-17 change history; STOCK-27 purchase history;
+// STOCK-28 standard costs; STOCK-30 attachments; STOCK-26 stock rebuild.
 using System;
 using System.Data;
 using System.Diagnostics;
@@ -391,6 +393,249 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Production Order Mill on order", "Product Mill flats" }, sources);
         }
 
+        // STOCK-6: a product type of the material menu lists only products of that type; the one picked becomes the
+        // focused material line and is saved.
+
+        [Fact]
+        public void AProductPickedByTypeBecomesTheFocusedMaterialLine()
+        {
+            Sql("INSERT INTO tblProductTypeSettings (Product_Type, Sort_No) VALUES ('Raw Material', 1), ('Assembly', 2)");
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Product_Type) VALUES ('P3+B', 'P3', 'B', 'Bar 25mm', 'Raw Material')");
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            DataTable combi = Field<DataTable>(screen, "dtCombi");
+            var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
+            Pump(() => false, 200);
+            grid.FocusedRowHandle = grid.GetRowHandle(combi.Rows.IndexOf(combi.Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "BOM")));
+            string[] listed = null;
+            var asked = new System.Collections.Generic.HashSet<Form>();
+            using (new DialogWatch(f =>
+            {
+                if (!(f is frmSearchRalvimexProducts search) || !asked.Add(f))
+                {
+                    return null;
+                }
+                listed = search.dgvRecords.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Product_Key"].Value)).ToArray();
+                search.dgvRecords.CurrentCell = search.dgvRecords.Rows[1].Cells["Product_Key"];
+                return "Select";
+            }))
+            {
+                Field<ToolStripMenuItem>(screen, "rawMaterialProductCodesToolStripMenuItem").DropDownItems["productsToolStripMenuItemRawMaterial"].PerformClick();
+            }
+            Assert.Equal(new[] { "P1+A", "P3+B" }, listed);
+            Assert.Equal("P3 B Bar 25mm", Sql("SELECT Req_Product_Code + ' ' + Issue_Level + ' ' + Req_Product_Description FROM tblProductsBOMs WHERE Product_ID = 'P2+A'"));
+        }
+
+        // STOCK-30: the attachments button is yellow while the product has attachments and opens them.
+
+        [Fact]
+        public void TheAttachmentsButtonShowsAndOpensTheProductsAttachments()
+        {
+            Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Description, Attachment_Filename, Attachment_Extension, Date_Added) VALUES ('P1/A', 'Product', 'Drawing', 'p1', '.pdf', '2024-05-01')");
+            Form screen = OpenProducts();
+            Assert.Equal(Color.Yellow, Field<Button>(screen, "btnAttachments").BackColor);
+            Click(screen, "btnAttachments", f => null);
+            Form attachments = Application.OpenForms.OfType<frmAttachments>().Single();
+            Assert.Single(Field<ListView>(attachments, "lvAttachments").Items);
+            attachments.Close();
+            CallOn(screen, "loadRecord", "P2+A");
+            Assert.NotEqual(Color.Yellow, Field<Button>(screen, "btnAttachments").BackColor);
+        }
+
+        // STOCK-17: a material description edited in its text popup is saved with a change record, which View Change
+        // History lists.
+
+        [Fact]
+        public void AnEditedMaterialLineIsListedInTheChangeHistory()
+        {
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            DataTable combi = Field<DataTable>(screen, "dtCombi");
+            var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
+            Pump(() => false, 200);
+            grid.FocusedRowHandle = grid.GetRowHandle(combi.Rows.IndexOf(combi.Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "BOM")));
+            grid.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "combiDescription");
+            var asked = new System.Collections.Generic.HashSet<Form>();
+            using (new DialogWatch(f =>
+            {
+                if (!(f is frmPlanning.frmMultiLineTextPopup popup) || !asked.Add(f))
+                {
+                    return null;
+                }
+                popup.textBox1.Text = "Bar 20mm bright";
+                return "OK";
+            }))
+            {
+                CallOn(screen, "gridView1_DoubleClick", grid, EventArgs.Empty);
+            }
+            Assert.Equal("Bar 20mm bright", Sql("SELECT Req_Product_Description FROM tblProductsBOMs WHERE Product_ID = 'P2+A'"));
+            string[] change = null;
+            Click(screen, "btnViewChangeHistory", f =>
+            {
+                DataTable rows = (DataTable)Field<DataGridView>(f, "dgvRecords").DataSource;
+                change = rows.Rows.Cast<DataRow>().Select(r => r["Stage"] + " " + r["Old_Value"] + "> " + r["New_Value"]).ToArray();
+                return null;
+            });
+            Assert.Equal(new[] { "2 > Bar 20mm bright" }, change);
+        }
+
+        // STOCK-14: Calc Sub Prices costs an MFR material line at its sub-product's own manufacture total.
+
+        [Fact]
+        public void CalcSubPricesCostsAnMfrLineAtItsSubProductsTotal()
+        {
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Product_Type, Internal_Manufacture) VALUES ('P3+A', 'P3', 'A', 'Gearbox', 'Assembly', 1)");
+            Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty, Cost_Price, Alternative) VALUES ('P3+A', 1, 'MFR', 'P2', 'A', 1, 0, 0)");
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            double subTotal = double.Parse(Text(screen, "txtCombiTotal"));
+            Assert.True(subTotal > 0);
+            CallOn(screen, "loadRecord", "P3+A");
+            Click(screen, "btnCalcSubPrices", f => null);
+            Assert.Equal(subTotal, Convert.ToDouble(Sql("SELECT Cost_Price FROM tblProductsBOMs WHERE Product_ID = 'P3+A'")), 4);
+            Assert.Equal(subTotal, Convert.ToDouble(Field<DataTable>(screen, "dtCombi").Rows.Cast<DataRow>().Single()["Cost_Price"]), 4);
+        }
+
+        // STOCK-15: a ticked material line goes on the supplier's enquiry picked from the list as its next item, with the
+        // line's product code and qty per unit x build qty; the grid shows the enquiry item.
+
+        [Fact]
+        public void RaisingAnEnquiryAddsTheTickedMaterialToThePickedEnquiry()
+        {
+            int supplier = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name) VALUES ('Acme Steel'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int pe = Convert.ToInt32(Sql("INSERT INTO tblPurchaseEnquiryHeaders (PE_Date) VALUES ('2024-05-01'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description) VALUES (@p0, 1, 'Plate')", pe);
+            Sql("UPDATE tblProductsBOMs SET Supplier_ID = @p0", supplier);
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
+            Pump(() => false, 200);
+            DataRow material = Field<DataTable>(screen, "dtCombi").Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "BOM");
+            material["combiSelected"] = true;
+            Field<TextBox>(screen, "txtQty").Text = "4";
+            var asked = new System.Collections.Generic.HashSet<Form>();
+            Click(screen, "btnCombiRaisePE", f =>
+            {
+                if (!(f is frmQuoting.frmSelectPurchaseEnquiry picker))
+                {
+                    return "Yes";
+                }
+                if (!asked.Add(f))
+                {
+                    return null;
+                }
+                picker.dgvRecords.CurrentCell = picker.dgvRecords.Rows[0].Cells["PE_ID"];
+                return "Select";
+            });
+            Assert.Equal("P1 A", Sql("SELECT Product_Code + ' ' + Issue_Level FROM tblPurchaseEnquiryDetails WHERE PE_ID = @p0 AND Item_No = 2", pe));
+            Assert.Equal(4.0, Convert.ToDouble(Sql("SELECT Batch_Qty FROM tblPurchaseEnquiryBatchEnquiries")));
+            Assert.Equal(pe + "/2", material["PEIN"]);
+        }
+
+        // STOCK-16: answered Yes, a ticked material line is added to its supplier's open, unauthorised order (qty per
+        // unit x build qty) with a delivery; No raises nothing.
+
+        [Fact]
+        public void RaisingPurchaseOrdersAddsTheTickedMaterialToTheSuppliersOpenOrder()
+        {
+            int supplier = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name) VALUES ('Acme Steel'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int po = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderHeaders (Company_No, Purchase_Order_Date, Cancelled_Unused, Authorised, Private) VALUES (@p0, '2024-05-01', 0, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)", supplier));
+            Sql("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Non_Stock_Part_Description, Order_Qty) VALUES (@p0, 1, 'Carriage', 1)", po);
+            Sql("UPDATE tblProductsBOMs SET Supplier_ID = @p0", supplier);
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
+            Pump(() => false, 200);
+            Field<DataTable>(screen, "dtCombi").Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "BOM")["combiSelected"] = true;
+            Field<TextBox>(screen, "txtQty").Text = "4";
+            Click(screen, "btnRaiseCombiPO", f => "No");
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDetails")));
+
+            DialogWatch watch = Click(screen, "btnRaiseCombiPO", f => "Yes");
+            Assert.Contains(watch.Closed, c => c.Words.Contains("Purchase Order Lines Created."));
+            int line = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 2 AND Product_ID = 'P1' AND Issue_Level = 'A' AND Order_Qty = 4 AND Unit_Price = 3", po));
+            Assert.Equal(4.0, Convert.ToDouble(Sql("SELECT Qty FROM tblPurchaseOrderRequiredDeliveries WHERE POD_ID = @p0", line)));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderHeaders")));
+        }
+
+        // STOCK-32: an alternative operation edited in the stage's alternative routings is saved when they close.
+
+        [Fact]
+        public void AnAlternativeOperationEditedIsSavedOnClosing()
+        {
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) VALUES ('P2+A', 1, 'MILL', 'Mill on the other machine', 0, 10, 3, 40, 1)");
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            DataTable combi = Field<DataTable>(screen, "dtCombi");
+            var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
+            Pump(() => false, 200);
+            grid.FocusedRowHandle = grid.GetRowHandle(combi.Rows.IndexOf(combi.Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "MILL")));
+            grid.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "combiStage");
+            using (new DialogWatch(f =>
+            {
+                if (f is RalvimexCustomForms.frmProductAlternativeRoutings)
+                {
+                    Field<DataGridView>(f, "dgvProductRouting").Rows[0].Cells["Set_Mins"].Value = 20;
+                }
+                return null;
+            }))
+            {
+                CallOn(screen, "gridView1_DoubleClick", grid, EventArgs.Empty);
+            }
+            Assert.Equal(20, Convert.ToInt32(Sql("SELECT Set_Minutes FROM tblProductRoutings WHERE Product_ID = 'P2+A' AND Alternative = 1")));
+            Assert.Equal(30, Convert.ToInt32(Sql("SELECT Set_Minutes FROM tblProductRoutings WHERE Product_ID = 'P2+A' AND Alternative = 0")));
+        }
+
+        // STOCK-27: the purchase history shows the product's order lines with supplier and net; double-clicking one
+        // opens that purchase order.
+
+        [Fact]
+        public void ThePurchaseHistoryShowsTheOrderLineAndOpensItsOrder()
+        {
+            int supplier = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name) VALUES ('Acme Steel'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int po = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderHeaders (Company_No, Purchase_Order_Date, Date_Required, Private) VALUES (@p0, '2024-05-01', '2024-05-10', 0); SELECT CAST(SCOPE_IDENTITY() AS int)", supplier));
+            Sql("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Product_ID, Issue_Level, Order_Qty, Unit_Price) VALUES (@p0, 1, 'P1', 'A', 4, 2.5)", po);
+            Form screen = OpenProducts();
+            TabControl tabs = Field<TabControl>(screen, "tabControl1");
+            tabs.SelectedTab = Field<TabPage>(screen, "tpPurchaseHistory");
+            Pump(() => false, 300);
+            DataGridView history = Field<DataGridView>(screen, "dgvPurchaseHistory");
+            Assert.Equal("Acme Steel", history.Rows[0].Cells["PO_Supplier"].Value);
+            Assert.Equal(10.0, Convert.ToDouble(history.Rows[0].Cells["PO_Net"].Value));
+            history.CurrentCell = history.Rows[0].Cells["PO_ID"];
+            using (new DialogWatch())
+            {
+                CallOn(screen, "dgvPurchaseHistory_CellDoubleClick", history, new DataGridViewCellEventArgs(history.CurrentCell.ColumnIndex, 0));
+                Pump(() => shell.MdiChildren.Any(f => f is frmPurchasingPlaceReceiveCost && Text(f, "txtNo") == po.ToString()));
+            }
+            Assert.Equal(po.ToString(), Text(shell.MdiChildren.OfType<frmPurchasingPlaceReceiveCost>().Single(), "txtNo"));
+        }
+
+        // STOCK-28: selected standard costs are copied a year on; Shift+Delete removes a cost line.
+
+        [Fact]
+        public void StandardCostsAreCopiedAYearOnAndShiftDeleteRemovesOne()
+        {
+            Sql("INSERT INTO tblProductsStandardCosts (Product_Key, Anaylsis_Code, Description, Cost, Start_Date, End_Date) VALUES ('P1+A', 'COS1', 'Cutting', 1.5, '2024-01-01', '2024-12-31')");
+            Form screen = OpenProducts();
+            TabControl tabs = Field<TabControl>(screen, "tabControl1");
+            tabs.SelectedTab = Field<TabPage>(screen, "tpStandardCosts");
+            Pump(() => false, 300);
+            DevExpress.XtraGrid.Views.Grid.GridView costs = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView2");
+            costs.SelectRow(0);
+            Field<ToolStripMenuItem>(screen, "copySelectedLinesTo1YearToolStripMenuItem").PerformClick();
+            Assert.Equal(1.5, Convert.ToDouble(Sql("SELECT Cost FROM tblProductsStandardCosts WHERE Product_Key = 'P1+A' AND Start_Date = '2025-01-01' AND End_Date = '2025-12-31' AND Anaylsis_Code = 'COS1'")));
+            Assert.Equal(2, costs.RowCount);
+
+            costs.FocusedRowHandle = 1;
+            costs.FocusedColumn = costs.Columns[0];
+            CallOn(screen, "gridControl2_ProcessGridKey", Field<object>(screen, "gridControl2"), new KeyEventArgs(Keys.Shift | Keys.Delete));
+            Assert.Equal(new DateTime(2024, 1, 1), Convert.ToDateTime(Sql("SELECT Start_Date FROM tblProductsStandardCosts")));
+        }
+
         // STOCK-3, STOCK-4 from the shell's record commands; Delete asks first (No keeps the product), then moves to
         // the first product.
 
@@ -441,6 +686,36 @@ namespace NORNEREN.Tests
             Assert.Equal("1200", Text(screen, "txtPurchaseNominalID"));
             CallOn(screen, "saveRecord");
             Assert.Equal("4000/1200", Sql("SELECT Sales_Nominal_Code + '/' + Purchase_Nominal_Code FROM tblProducts WHERE Product_Key = 'P1+A'"));
+        }
+
+        // STOCK-26: Create Stock Movements refuses a locked product; unlocked, it replaces P1's transactions by the
+        // ones its purchase deliveries give (4 received on a delivery note).
+
+        [Fact]
+        public void CreatingStockMovementsRebuildsThemFromTheDeliveriesUnlessLocked()
+        {
+            int po = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderHeaders (Company_No, Purchase_Order_Date, Private) VALUES (0, '2024-05-01', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int line = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Product_ID, Issue_Level, Order_Qty, UOM_Length, Individual_Stock_Transactions) VALUES (@p0, 1, 'P1', 'A', 4, 1, 0); SELECT CAST(SCOPE_IDENTITY() AS int)", po));
+            int delivery = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries (POD_ID, Date_Required, Qty) VALUES (@p0, '2024-05-10', 4); SELECT CAST(SCOPE_IDENTITY() AS int)", line));
+            int note = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (POD_ID, Qty_Received, Delivery_Note_No, Date_Received) VALUES (@p0, 4, 'DN-1', '2024-05-12'); SELECT CAST(SCOPE_IDENTITY() AS int)", line));
+            Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) VALUES (@p0, @p1)", note, delivery);
+            Form screen = OpenProducts();
+            ToolStripMenuItem create = Field<ToolStripMenuItem>(screen, "createStockMovementsToolStripMenuItem");
+            Field<CheckBox>(screen, "cbLockStock").Checked = true;
+            DialogWatch watch = new DialogWatch(f => "OK");
+            create.PerformClick();
+            watch.Dispose();
+            Assert.Contains(watch.Closed, c => c.Words.Contains("locked"));
+            Assert.Equal("PurchaseOrder", Sql("SELECT Sending_Object_Type FROM tblStockTransactions WHERE Product_Key = 'P1+A'"));
+
+            Field<CheckBox>(screen, "cbLockStock").Checked = false;
+            watch = new DialogWatch(f => DialogWatch.WordsOf(f).Contains("Adjustment") ? "No" : "OK");
+            create.PerformClick();
+            Pump(() => false, 300);
+            watch.Dispose();
+            Assert.Contains(watch.Closed, c => c.Words.Contains("Stock updated!"));
+            Assert.Equal(delivery + "/4", Sql("SELECT CAST(Sending_Object_ID AS varchar) + '/' + CAST(CAST(SUM(Qty) AS int) AS varchar) FROM tblStockTransactions WHERE Product_Key = 'P1+A' GROUP BY Sending_Object_ID"));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions WHERE Sending_Object_Type = 'PurchaseOrder'")));
         }
     }
 }
