@@ -248,7 +248,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        /// <summary>A field of a list item; DataRow nulls stay DBNull, dotted names follow references, unknown names give null.</summary>
+        /// <summary>A field of a list item; DataRow nulls stay DBNull, dotted names follow references, unknown names and removed rows give null.</summary>
         internal object ReadValue(object item, string field)
         {
             if (item == null || string.IsNullOrEmpty(field)) return null;
@@ -256,7 +256,7 @@ namespace DevExpress.XtraGrid.Views.Base
             DataRow row = rowView != null ? rowView.Row : item as DataRow;
             if (row != null)
             {
-                if (!row.Table.Columns.Contains(field)) return null;
+                if (!row.Table.Columns.Contains(field) || row.RowState == DataRowState.Detached && !row.HasVersion(DataRowVersion.Proposed)) return null;
                 if (rowView != null) return rowView[field];
                 return row.RowState == DataRowState.Deleted ? null : row[field];
             }
