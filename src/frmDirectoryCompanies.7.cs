@@ -350,13 +350,20 @@ namespace NORNEREN
             return (_drv != null && _drv.Row.Table.Columns.Contains(column) && int.TryParse(Convert.ToString(_drv[column]), out _id)) ? _id : 0;
         }
 
-        // The quote, sales order, invoice and purchase order screens these rows open are not in
-        // the build yet; the double-clicks do nothing until they are.
-        private void dgvQuotes_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
-        private void dgvSalesOrders_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
+        // A double-clicked history row opens its quote, sales order, invoice or purchase order.
+        private void OpenRow(DataGridView grid, int row, string key, Func<int, Form> screen)
+        {
+            if (row < 0 || !(grid.Rows[row].DataBoundItem is DataRowView _row) || _row[key] == DBNull.Value) return;
+            Form _form = screen(Convert.ToInt32(_row[key]));
+            _form.MdiParent = this.MdiParent;
+            _form.Show();
+        }
+
+        private void dgvQuotes_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { OpenRow(dgvQuotes, e.RowIndex, "Quote_ID", id => new RalvimexCustomForms.frmQuotes { recordToLoad = id, Tag = "" }); }
+        private void dgvSalesOrders_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { OpenRow(dgvSalesOrders, e.RowIndex, "SO_ID", id => new RalvimexCustomForms.frmSalesOrders { recordToLoad = id }); }
         private void dgvSalesOrders_CellContentClick(object sender, DataGridViewCellEventArgs e) { }
-        private void dgvSalesInvoices_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
-        private void dgvPurchaseOrders_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
+        private void dgvSalesInvoices_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { OpenRow(dgvSalesInvoices, e.RowIndex, "SI_ID", id => new RalvimexCustomForms.frmPreviewReprintInvoices { recordToLoad = id, Tag = "" }); }
+        private void dgvPurchaseOrders_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { OpenRow(dgvPurchaseOrders, e.RowIndex, "PO_ID", id => new frmPurchasingPlaceReceiveCost { recordToLoad = id }); }
         private void dgvCommunications_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
         private void dgvCommunications_CellContentClick(object sender, DataGridViewCellEventArgs e) { }
         private void dgvContactCommunications_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
@@ -421,17 +428,27 @@ namespace NORNEREN
 
         private void button16_Click(object sender, EventArgs e) { btnCreateLetter_Click(sender, e); }
 
-        // The diary (DateKeeper) and incoming-mail screens these buttons open are not in the
-        // program; the buttons do nothing until they are.
+        // A diary entry (frmEntryDetails) of the given type for the company, with the contact as attendee.
+        private void OpenDiaryEntry(string type, int contactId = 0)
+        {
+            if (company == null) return;
+            frmEntryDetails _entry = new frmEntryDetails("NEW", type, DateTime.Now) { MdiParent = this.MdiParent };
+            _entry.Show();
+            _entry.addCompany(company.Company_ID);
+            _entry.addContactAttendee(contactId);
+        }
+
+        private void btnAddReminder_Click(object sender, EventArgs e) { OpenDiaryEntry("Reminder"); }
+        private void btnCreateAppointment_Click(object sender, EventArgs e) { OpenDiaryEntry("Appointment"); }
+        private void btnCreateTask_Click(object sender, EventArgs e) { OpenDiaryEntry("Task"); }
+        private void btnCreateTelephoneCall_Click(object sender, EventArgs e) { OpenDiaryEntry("Phonecall"); }
+        private void btnCreateContactReminder_Click(object sender, EventArgs e) { OpenDiaryEntry("Reminder", SelectedContactId()); }
+        private void btnCreateContactAppointment_Click(object sender, EventArgs e) { OpenDiaryEntry("Appointment", SelectedContactId()); }
+        private void btnCreateContactPhonecall_Click(object sender, EventArgs e) { OpenDiaryEntry("Phonecall", SelectedContactId()); }
+
+        // The incoming-mail screens these buttons open are not in the program; the buttons do nothing.
         private void btnreateCompanyCommIn_Click(object sender, EventArgs e) { }
         private void btnCreateCommIn_Click(object sender, EventArgs e) { }
-        private void btnAddReminder_Click(object sender, EventArgs e) { }
-        private void btnCreateAppointment_Click(object sender, EventArgs e) { }
-        private void btnCreateTask_Click(object sender, EventArgs e) { }
-        private void btnCreateTelephoneCall_Click(object sender, EventArgs e) { }
-        private void btnCreateContactReminder_Click(object sender, EventArgs e) { }
-        private void btnCreateContactAppointment_Click(object sender, EventArgs e) { }
-        private void btnCreateContactPhonecall_Click(object sender, EventArgs e) { }
         private void btnImportEmail_Click(object sender, EventArgs e) { }
         private void btnSendCustomerSurvey_Click_1(object sender, EventArgs e) { }
         #endregion

@@ -154,7 +154,7 @@ namespace NORNEREN
 
         private void resetGridToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string codeBase = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
+            string codeBase = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             gridView1.RestoreLayoutFromXml(System.IO.Path.GetDirectoryName(codeBase) + "\\GridLayouts\\PurchasingPlace.xml");
             gridView2.RestoreLayoutFromXml(System.IO.Path.GetDirectoryName(codeBase) + "\\GridLayouts\\PurchasingReceive.xml");
             gridView3.RestoreLayoutFromXml(System.IO.Path.GetDirectoryName(codeBase) + "\\GridLayouts\\PurchasingCost.xml");

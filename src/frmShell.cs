@@ -101,6 +101,7 @@ namespace NORNEREN
             Form child = ActiveMdiChild;
             if (child == null)
                 return;
+            ListContextMenu.Apply(child);
             if (TabbedHost.IsEnabledFor(child))
                 TabbedHost.Adopt(child, this);
         }

@@ -1,7 +1,7 @@
 #!/bin/bash
 # Builds everything, runs the tests under Mono (on Xvfb when there is no display) and ends with the line
 # "N passed, N failed". Each test class runs in its own Mono process under a time limit: when Mono's native
-# drawing code crashes or a process hangs, only that class is lost, and it is run once more.
+# drawing code crashes or a process hangs, only that class is lost, and it is run again (three tries at most).
 # Arguments (e.g. -class NORNEREN.Tests.LoginTests -verbose) are handed to one xunit run instead.
 set -o pipefail
 cd "$(dirname "$0")/.."
@@ -20,12 +20,12 @@ results=$(mktemp -d)
 
 xunit() { # name, xunit arguments...
     local name=$1; shift
-    for attempt in 1 2; do
+    for attempt in 1 2 3; do
         rm -f "$results/$name.xml"
-        timeout -k 20 ${TEST_CLASS_TIMEOUT:-900} mono --debug "$runner" "$dll" -noshadow -parallel none -xml "$results/$name.xml" "$@"
+        timeout -k 20 ${TEST_CLASS_TIMEOUT:-600} mono --debug "$runner" "$dll" -noshadow -parallel none -xml "$results/$name.xml" "$@"
         local rc=$?
         [ -s "$results/$name.xml" ] && return
-        echo "$name: the test process ended with code $rc and no results$([ $attempt = 1 ] && echo '; running it once more')"
+        echo "$name: the test process ended with code $rc and no results$([ $attempt -lt 3 ] && echo '; running it once more')"
     done
     : > "$results/$name.xml"
 }
@@ -49,7 +49,7 @@ passed = failed = 0
 for name in sorted(os.listdir(sys.argv[1])):
     path = os.path.join(sys.argv[1], name)
     if os.path.getsize(path) == 0:
-        print('FAILED: %s (crashed or hung twice)' % name[:-4])
+        print('FAILED: %s (crashed or hung three times)' % name[:-4])
         failed += 1
         continue
     for a in ET.parse(path).getroot().iter('assembly'):

@@ -825,16 +825,16 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void btnEmailDeliveryEmail_Click(object sender, EventArgs e)
         {
-            if (txtProFormaToEmail.Text != "")
+            if (txtDeliveryToEmail.Text != "")
             {
                 var emailsender = new frmSendEmail();
-                emailsender.messageTo = txtProFormaToEmail.Text;
+                emailsender.messageTo = txtDeliveryToEmail.Text;
                 emailsender.messageSubject = "";
                 emailsender.messageBody = "";
 
                 // A contact is linked only when a real one is chosen; a value of 0 means none.
-                if (cmbPFToContact.SelectedValue != null && Convert.ToInt32(cmbPFToContact.SelectedValue) != 0)
-                    emailsender.relatedContact = Convert.ToInt32(cmbPFToContact.SelectedValue);
+                if (cmbDeliveryContact.SelectedValue != null && Convert.ToInt32(cmbDeliveryContact.SelectedValue) != 0)
+                    emailsender.relatedContact = Convert.ToInt32(cmbDeliveryContact.SelectedValue);
 
                 emailsender.ShowDialog();
             }

@@ -10,17 +10,17 @@ namespace NORNEREN.RalvimexCustomForms
         private void btnEmailProFormaEmail_Click(object sender, EventArgs e)
         {
             // Only an empty field stops the dialog; the contact selection is not required.
-            if(txtDeliveryToEmail.Text != "")
+            if(txtProFormaToEmail.Text != "")
             {
                 frmSendEmail frm = new frmSendEmail();
-                frm.messageTo = txtDeliveryToEmail.Text;
+                frm.messageTo = txtProFormaToEmail.Text;
                 frm.messageSubject = "";
                 frm.messageBody = "";
                 // A null or zero selection leaves relatedContact unset, so the email goes out
                 // without a linked contact.
-                if(cmbDeliveryContact.SelectedValue != null && Convert.ToInt32(cmbDeliveryContact.SelectedValue) != 0)
+                if(cmbPFToContact.SelectedValue != null && Convert.ToInt32(cmbPFToContact.SelectedValue) != 0)
                 {
-                    frm.relatedContact = Convert.ToInt32(cmbDeliveryContact.SelectedValue);
+                    frm.relatedContact = Convert.ToInt32(cmbPFToContact.SelectedValue);
                 }
                 
                 frm.ShowDialog();

@@ -526,8 +526,7 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void frmProducts_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            // This compares the key code against the Control modifier value.
-            if (e.KeyCode == Keys.Control)
+            if (e.KeyCode == Keys.ControlKey)
             {
                 cancelUpdate = true;
             }

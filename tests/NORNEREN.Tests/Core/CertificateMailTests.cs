@@ -173,7 +173,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", CertificateChaser.SharedDeliveryNote(lines));
         }
 
-        // ------------------------------------------------------------------ CORE-24 install on close
+        // ------------------------------------------------------------------ CORE-24 install on close (SHELL-73)
 
         private const string OnClose = "NORNEREN.Common_Code.UpdateOnClose";
 

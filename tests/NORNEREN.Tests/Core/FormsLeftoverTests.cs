@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Database_Objects;
 using DevExpress.Xpo;
 using NORNEREN.DateKeeper;
@@ -81,6 +82,27 @@ namespace NORNEREN.Tests
             Assert.Equal("ABC", frmImportTool.ConvertValue(" ABC ", typeof(string)));
             Assert.Throws<FormatException>(() => frmImportTool.ConvertValue("many", typeof(double)));
             Assert.Throws<FormatException>(() => frmImportTool.ConvertValue("maybe", typeof(bool)));
+        }
+
+        // CORE-56 file import: an .ods sheet is read with its first row as the headings and empty rows left out.
+        [Fact]
+        public void OdsSheetIsReadUnderItsFirstRowSkippingEmptyRows()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ods");
+            Func<string, string, string> row = (a, b) => "<t:table-row><t:table-cell>" + a + "</t:table-cell><t:table-cell>" + b + "</t:table-cell></t:table-row>";
+            byte[] content = System.Text.Encoding.UTF8.GetBytes("<d xmlns:t='urn:oasis:names:tc:opendocument:xmlns:table:1.0'>"
+                + row("Part", "") + row("A1", "4") + row("", "") + row("B2", "") + "</d>");
+            using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(System.IO.File.Create(path)))
+            {
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("content.xml"));
+                zip.Write(content, 0, content.Length);
+            }
+            DataTable sheet = new ImportFileToDataTable().ImportToDataTable(path);
+            System.IO.File.Delete(path);
+            Assert.Equal(new[] { "Part", "Cell2", "Styles" }, sheet.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new object[] { "A1", "4", DBNull.Value }, sheet.Rows[0].ItemArray);
+            Assert.Equal("B2", sheet.Rows[1]["Part"]);
+            Assert.Equal(2, sheet.Rows.Count);
         }
     }
 

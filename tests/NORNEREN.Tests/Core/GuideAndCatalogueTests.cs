@@ -1,4 +1,4 @@
-// CORE-57 chart pages (GoogleChartsGenerationCode), CORE-58 user guide (UserGuide), CORE-60 screen catalogue
+// CORE-57 chart pages (GoogleChartsGenerationCode), CORE-58 user guide (UserGuide, SHELL-48), CORE-60 screen catalogue
 // (ScreenCatalogue).
 using System;
 using System.Collections.Generic;

@@ -209,5 +209,19 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "O'Brien, \"Ltd\"|2", "12.5|6", "|3" }, rows[1]);
             Assert.Equal(new[] { "Acme|2", "5|6", Oa(new DateTime(2024, 5, 1)) + "|3" }, rows[2]);
         }
+            // CORE-55 column pinning: the column header menu gains Fixed None/Left/Right, the one in force ticked.
+        [Fact]
+        public void ColumnMenuPinsTheColumnToTheChosenEdge()
+        {
+            GridView view;
+            Orders(out view);
+            var menu = new DevExpress.XtraGrid.Menu.GridViewColumnMenu(view, view.Columns["Qty"]);
+            new XtraGridMenuAdjustments().createFixedMenuItems(new PopupMenuShowingEventArgs(GridMenuType.Column, menu, null));
+            var items = menu.Items.Cast<DevExpress.Utils.Menu.DXMenuCheckItem>().ToArray();
+            Assert.Equal(new[] { "Fixed None", "Fixed Left", "Fixed Right" }, items.Select(i => i.Caption));
+            Assert.Equal(new[] { true, false, false }, items.Select(i => i.Checked));
+            typeof(DevExpress.Utils.Menu.DXMenuItem).GetMethod("PerformClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(items[2], null);
+            Assert.Equal(DevExpress.XtraGrid.Columns.FixedStyle.Right, view.Columns["Qty"].Fixed);
+        }
     }
 }

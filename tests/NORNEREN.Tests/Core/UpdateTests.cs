@@ -1,4 +1,5 @@
-// CORE-21 relaunch verdicts, CORE-23 check schedule, CORE-24 install-on-close reasons, CORE-25 release notes window.
+// CORE-21 relaunch verdicts (SHELL-58, 59), CORE-23 check schedule (SHELL-71), CORE-24 install-on-close reasons (SHELL-73),
+// CORE-25 release notes window.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 // The cost card and the reports of the Costing and Reports areas, on a company database:
-// COSTING-1..9 (frmCostCard), COSTING-17, 18 (work-centre search), REPORTS-1..8 (recovery), REPORTS-10..15 (orderbook),
-// REPORTS-16, 17 (payroll), and the Accounting menu's WIP audit and remittances screens.
+// COSTING-1..9 (frmCostCard), COSTING-16 (column chooser), COSTING-17, 18 (work-centre search), REPORTS-1..9 (recovery),
+// REPORTS-10..15 (orderbook), REPORTS-16, 17 (payroll), REPORTS-22, 23 (formula breakdown), and the Accounting menu's
+// WIP audit and remittances screens.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -356,6 +357,66 @@ namespace NORNEREN.Tests
             Assert.True(Field<DevExpress.XtraGrid.Columns.GridColumn>(report, "BOM_Base").Visible);
         }
 
+        // REPORTS-2: a specific period fills the range from that period, the arrows step across years (back to the older
+        // year's last period), and year to date takes the year's first start to its last end.
+        [Fact]
+        public void RecoveryReportPeriodsStepAcrossYears()
+        {
+            foreach (int year in new[] { 2023, 2024 })
+            {
+                Sql("INSERT INTO tblAccountingYears (Accounting_Year) VALUES (@p0)", year.ToString());
+                for (int p = 1; p <= 12; p++)
+                {
+                    Sql("INSERT INTO tblAccountingPeriods (Accounting_Year, Period, Period_Start, Period_End) VALUES (@p0, @p1, @p2, @p3)",
+                        year.ToString(), p, new DateTime(year, p, 1), new DateTime(year, p, 1).AddMonths(1).AddDays(-1));
+                }
+            }
+            Grant(1, "frmRecoveryReport", "frmRecoveryReport");
+            var report = Open<frmReporting.frmRecoveryReport>("reportsToolStripMenuItem", "reportsPerformanceToolStripMenuItem", "recoveryToolStripMenuItem");
+            Func<string> range = () => Field<DateTimePicker>(report, "dtpFrom").Value.ToString("yyyy-MM-dd HH:mm:ss") + " " + Field<DateTimePicker>(report, "dtpTo").Value.ToString("yyyy-MM-dd HH:mm:ss");
+            Assert.Equal("2024", Field<ComboBox>(report, "cmbAccountingYear").Text);
+            Field<RadioButton>(report, "rbSpecificPeriod").Checked = true;
+            Assert.Equal("2024-01-01 00:00:00 2024-01-31 00:00:00", range());
+            Field<Button>(report, "btnNextPeriod").PerformClick();
+            Assert.Equal("2024-02-01 00:00:00 2024-02-29 00:00:00", range());
+            Field<Button>(report, "btnPrevPeriod").PerformClick();
+            Field<Button>(report, "btnPrevPeriod").PerformClick();
+            Assert.Equal("2023", Field<ComboBox>(report, "cmbAccountingYear").Text);
+            Assert.Equal("2023-12-01 00:00:00 2023-12-31 00:00:00", range());
+            Field<RadioButton>(report, "rbYearToDateTransactions").Checked = true;
+            Assert.Equal("2023-01-01 00:00:00 2023-12-31 23:59:50", range());
+            Field<Button>(report, "btnNextPeriod").PerformClick();
+            Assert.Equal("2024-01-01 00:00:00 2024-12-31 23:59:50", range());
+        }
+
+        // REPORTS-22, 23: nothing in the program opens the formula breakdown yet, so it is opened as a caller would. An @criteria@
+        // part becomes its accounts' balances as at the date, a #...# part 0; an account's link lists its postings to that date.
+        [Fact]
+        public void FormulaBreakdownShowsTheBalancesAndListsAnAccountsPostings()
+        {
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description) VALUES ('4000', 'Sales'), ('4100', 'Other sales'), ('5000', 'Purchases')");
+            string nt = "INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Company_Contact_Personnel_ID, CCP_Name) VALUES (@p0, @p1, @p2, 0, 'Cash')";
+            Sql(nt, "4000", new DateTime(2024, 3, 10), 100.0);
+            Sql(nt, "4000", new DateTime(2024, 5, 1), 50.0);
+            Sql(nt, "4100", new DateTime(2024, 2, 1), -30.0);
+            Sql(nt, "5000", new DateTime(2024, 1, 5), 20.0);
+            using (new DialogWatch())
+            using (var viewer = new frmReporting.frmReportFormulaBreakdownViewer("@Nominal_ID = '4000' Or Nominal_ID = '4100'@ - '5000' + #Rent#", true) { asAtDate = new DateTime(2024, 3, 31) })
+            {
+                viewer.Show();
+                Assert.Equal("(100) +(-30) - (20) + 0", Text(viewer, "lblActualCalc"));
+                LinkLabel[] links = Field<GroupBox>(viewer, "groupBox1").Controls.OfType<LinkLabel>().OrderBy(l => l.Text).ToArray();
+                Assert.Equal(new[] { "4000", "4100", "5000" }, links.Select(l => l.Text));
+                Assert.Equal("Sales", Field<ToolTip>(viewer, "toolTip1").GetToolTip(links[0]));
+
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(links[0], new object[] { new LinkLabelLinkClickedEventArgs(links[0].Links[0]) });
+                DataGridView grid = Field<DataGridView>(viewer, "dataGridView1");
+                Assert.Equal("Cash 100 ", string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["nlName"].Value + " " + r.Cells["nlDebit"].Value + " " + r.Cells["nlCredit"].Value)));
+                Assert.Equal(System.Drawing.Color.LightGreen, grid.Rows[0].DefaultCellStyle.BackColor);
+            }
+        }
+
         // Double-clicks a grid view's focused cell the way its grid control does.
         private static void DoubleClick(GridView view, int row, DevExpress.XtraGrid.Columns.GridColumn column)
         {
@@ -379,7 +440,7 @@ namespace NORNEREN.Tests
             return report;
         }
 
-        // REPORTS-7, 5, 4: a column filter re-totals the shown rows; per customer groups all rows by company; the
+        // REPORTS-7, 5, 9, 4: a column filter re-totals the shown rows; per customer groups all rows by company; the
         // recovery cell opens that order's cost card, the notes cell edits its internal notes.
         [Fact]
         public void RecoveryReportRetotalsAFilterGroupsPerCustomerAndOpensTheCostCard()
@@ -651,7 +712,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "1257L", "K100" }, Enumerable.Range(0, view.DataRowCount).Select(i => view.GetDataRow(i)["Tax_Code"].ToString()).OrderBy(t => t));
         }
 
-        // Remittances list the supplier payments by reference (email for a company whose recipient has an address,
+        // ACCOUNTING-12/17/18: remittances list the supplier payments by reference (email for a company whose recipient has an address,
         // print otherwise); marking one sent stores its payment date, and "hide sent" then leaves it out.
         [Fact]
         public void RemittancesListPaymentsAndMarkThemSent()
@@ -691,7 +752,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "ELO1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["nlReference"].Value.ToString()));
         }
 
-        // Sending remittances: a Print row shows the advice in the report viewer and is marked sent once confirmed; an
+        // ACCOUNTING-15: sending remittances: a Print row shows the advice in the report viewer and is marked sent once confirmed; an
         // Email row's advice is exported and queued to the recipient with the file attached, and marked sent.
         [Fact]
         public void RemittancesPrintOrEmailTheAdviceAndMarkItSent()
@@ -741,7 +802,7 @@ namespace NORNEREN.Tests
             Directory.Delete(folder, true);
         }
 
-        // WIP audit: per fully invoiced order, the journal's positive postings (sold) against the delivered purchase
+        // ACCOUNTING-9/10: WIP audit: per fully invoiced order, the journal's positive postings (sold) against the delivered purchase
         // costs of its BOM stages; a line not yet fully invoiced is left out.
         [Fact]
         public void WipAuditSetsJournalValuesAgainstPurchaseCosts()
@@ -796,6 +857,31 @@ namespace NORNEREN.Tests
                 DoubleClick(view, 0, Field<DevExpress.XtraGrid.Columns.GridColumn>(audit, "Prod_ID"));
                 Assert.Equal(pro, Field<int>(shell.MdiChildren.OfType<frmPlanning.frmProductionOrderRouting2>().Single(), "headerID"));
             }
+        }
+
+        // COSTING-16: the column chooser hides an unticked column at once, and the layout saved on close keeps it hidden.
+        [Fact]
+        public void WorkCentreColumnChooserHidesAColumnForNextTime()
+        {
+            var screen = Open<RalvimexCustomForms.frmWorkCentres>("costingToolStripMenuItem", "workCentresToolStripMenuItem");
+            DataGridView grid = Field<DataGridView>(screen, "dgvWorkCenters");
+            string header = grid.Columns["Description"].HeaderText;
+            using (var watch = new DialogWatch(f =>
+            {
+                CheckedListBox list = Field<CheckedListBox>(f, "clbColumns");
+                list.SetItemChecked(list.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == header), false);
+                return "Close";
+            }))
+            {
+                Field<ToolStripMenuItem>(screen, "setVisableColumnsToolStripMenuItem").PerformClick();
+                Assert.Equal("Close", watch.Closed.Single().Pressed);
+            }
+            Assert.False(grid.Columns["Description"].Visible);
+            Assert.True(grid.Columns["Code"].Visible);
+            screen.Close();
+            Pump(200);
+            screen = Open<RalvimexCustomForms.frmWorkCentres>("costingToolStripMenuItem", "workCentresToolStripMenuItem");
+            Assert.False(Field<DataGridView>(screen, "dgvWorkCenters").Columns["Description"].Visible);
         }
 
         // Costing › Work Centres: a row typed into the new-row line (Tab between cells, Enter on the last row) is saved

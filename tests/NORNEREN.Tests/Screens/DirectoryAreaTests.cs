@@ -81,6 +81,7 @@ namespace NORNEREN.Tests
 
         // ------------------------------------------------------------------ frmDirectoryCompanies
 
+        // DIR-1
         [Fact]
         public void MenuCompaniesScreenOpensTheSearchAndShowsThePickedCompany()
         {
@@ -93,6 +94,7 @@ namespace NORNEREN.Tests
             Assert.Contains(dialogs.Closed, s => s.Window is frmSearchCompanies);
         }
 
+        // DIR-2, DIR-3
         [Fact]
         public void LoadingACompanyFillsTheFormAndClosingSavesAnEdit()
         {
@@ -110,6 +112,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Alpha Metals Ltd", Sql("SELECT Company_Name FROM tblCompanies WHERE Company_ID = @p0", id));
         }
 
+        // DIR-3
         [Fact]
         public void ACompanyWithoutAnInvoiceNameIsNotSaved()
         {
@@ -121,6 +124,7 @@ namespace NORNEREN.Tests
             Assert.Contains(dialogs.Closed, d => d.Words.StartsWith("Record Not Updated!!!"));
         }
 
+        // DIR-4
         [Fact]
         public void AddingAContactMethodKeepsTheCompanysSingleValuesAndShowsTheSaveDate()
         {
@@ -136,6 +140,7 @@ namespace NORNEREN.Tests
             Assert.Equal("a@alpha.com/0222", Sql("SELECT Main_Email_Address + '/' + Alt_Telephone_No FROM tblCompanies WHERE Company_ID = @p0", id));
         }
 
+        // DIR-6
         [Fact]
         public void TickingContactRolesWritesTheCompanyAndTheLinkTables()
         {
@@ -161,6 +166,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT Main_Contact FROM tblCompanies WHERE Company_ID = @p0", id)));
         }
 
+        // DIR-6
         [Fact]
         public void RemovingAContactUnlinksItFromTheCompanyOnly()
         {
@@ -175,6 +181,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Field<DataTable>(form, "dtContacts").Rows.Count);
         }
 
+        // DIR-7
         [Fact]
         public void HistoryTabsLoadOncePerCompanyWhenOpened()
         {
@@ -194,6 +201,7 @@ namespace NORNEREN.Tests
             Assert.Equal(id.ToString(), quotes.Tag);
         }
 
+        // DIR-10
         [Fact]
         public void CopyingTheInvoiceAddressFillsTheDeliveryAddress()
         {
@@ -206,6 +214,7 @@ namespace NORNEREN.Tests
             Assert.Equal("LS1 1AA", Field<TextBox>(form, "txtDeliveryAddressPostcode").Text);
         }
 
+        // DIR-14
         [Fact]
         public void GoingOnStopOpensAHistoryPeriodAndComingOffClosesIt()
         {
@@ -221,6 +230,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblCompanyOnStopHistory WHERE Company_ID = @p0 AND Date_Off_Stop IS NULL", id)));
         }
 
+        // DIR-5
         [Fact]
         public void AFlowDownQualitySectionAppliesOnlyOnceItsCustomerIsKnown()
         {
@@ -235,6 +245,7 @@ namespace NORNEREN.Tests
             Assert.True((bool)applies.GetValue(flowDown));
         }
 
+        // DIR-8
         [Fact]
         public void GridCsvQuotesFieldsWithCommasAndQuotes()
         {
@@ -259,6 +270,7 @@ namespace NORNEREN.Tests
             return form;
         }
 
+        // DIR-15, DIR-16, DIR-17
         [Fact]
         public void ContactsRefreshListsUnarchivedContactsUnlessArchivedAreAsked()
         {
@@ -282,6 +294,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts")));
         }
 
+        // DIR-17
         [Fact]
         public void PickingAContactShowsItAndAnEditIsSavedWhenTheScreenCloses()
         {
@@ -299,6 +312,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Buyer", Sql("SELECT Position FROM tblContacts WHERE Contact_ID = @p0", id));
         }
 
+        // DIR-18
         [Fact]
         public void LookupSelectHandsBackTheChosenContact()
         {
@@ -315,6 +329,7 @@ namespace NORNEREN.Tests
             Assert.Equal(id, form.contact.Contact_ID);
         }
 
+        // DIR-17, DIR-19
         [Fact]
         public void ANewContactUnderACompanyFilterIsLinkedToThatCompany()
         {
@@ -331,6 +346,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts_Companies l JOIN tblContacts c ON c.Contact_ID = l.Contact_ID WHERE c.Surname = 'Brown' AND l.Company_ID = @p0", company)));
         }
 
+        // DIR-19
         [Fact]
         public void RemovingARelatedCompanyDropsOnlyThatLink()
         {

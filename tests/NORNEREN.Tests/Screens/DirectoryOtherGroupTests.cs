@@ -85,6 +85,7 @@ namespace NORNEREN.Tests
             return new DialogWatch(f => f.Text == "Search Personnel" ? button : null);
         }
 
+        // DIR-20, DIR-22, DIR-23
         [Fact]
         public void PersonnelOpensTheChosenPersonSavesEditsOnCloseAndRefusesABlankSurname()
         {
@@ -113,6 +114,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT Modified_By FROM tblPersonnel WHERE Personnel_ID = @p0", ann)));
         }
 
+        // DIR-20
         [Fact]
         public void ShopFloorIsRefusedThePersonnelScreen()
         {
@@ -126,6 +128,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // DIR-21
         [Fact]
         public void AddNewFromTheSearchCreatesThePersonAndShowsIt()
         {
@@ -147,6 +150,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // DIR-24
         [Fact]
         public void APermissionSetOnThePersonIsStoredShownInForceAndClearedAgain()
         {
@@ -169,6 +173,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // DIR-25
         [Fact]
         public void HolidayYearsChainTheirBalanceForwardAndANewYearKeepsTheChain()
         {
@@ -195,6 +200,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // DIR-26
         [Fact]
         public void ANewPayHistoryRowStartsFromTheLastRowOfThePerson()
         {
@@ -226,6 +232,7 @@ namespace NORNEREN.Tests
             Assert.Equal(true, Sql("SELECT Completed FROM tblDateKeeperEvents WHERE Event_ID = @p0", eventId));
         }
 
+        // DIR-27, DIR-37
         [Fact]
         public void AClockingPatternChosenFromThePatternsListIsSavedOnThePersonAndShown()
         {
@@ -252,6 +259,7 @@ namespace NORNEREN.Tests
             Assert.Equal("NIGHTS", Sql("SELECT Current_Clocking_Code FROM tblPersonnel WHERE Personnel_ID = @p0", ann));
         }
 
+        // DIR-32, DIR-39
         [Fact]
         public void ANonProductiveCodeTickedForThePersonIsStoredAndUntickingRemovesIt()
         {
@@ -279,6 +287,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { 1, 0 }, stored);
         }
 
+        // DIR-29, DIR-38
         [Fact]
         public void ALicenceCheckEnteredInTheHistoryIsStoredAsCheckedByTheUser()
         {
@@ -305,6 +314,7 @@ namespace NORNEREN.Tests
                 new[] { "Checked_By", "Licence_Clean", "Date_Checked" }.Select(c => Sql("SELECT " + c + " FROM tblPersonnelDrivingLicenceHistory WHERE Notes = 'Three points' AND Personnel_ID = @p0", ann)).ToArray());
         }
 
+        // DIR-33
         [Fact]
         public void OnlyALeaverIsAnonymisedAndTheAnonymisingIsLogged()
         {
@@ -325,6 +335,7 @@ namespace NORNEREN.Tests
             Assert.Equal(bob, Sql("SELECT Personnel_ID FROM tblPersonnelAnonymizationLog"));
         }
 
+        // DIR-34
         [Fact]
         public void OnlyTeamLeadersAreOfferedAsTheTeamLeaderAndTheChoiceIsSavedOnClose()
         {
@@ -342,6 +353,7 @@ namespace NORNEREN.Tests
             Assert.Equal(bob, Convert.ToInt32(Sql("SELECT Team_Leader_ID FROM tblPersonnel WHERE Personnel_ID = @p0", ann)));
         }
 
+        // DIR-10, DIR-35, DIR-36
         [Fact]
         public void AnotherAddressOfTheCompanyPickedFromItsAddressesBecomesTheDeliveryAddress()
         {
@@ -371,6 +383,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // DIR-19, DIR-40
         [Fact]
         public void ChoosingAnAlternativeWorkEmailSwapsItWithTheContactsWorkEmail()
         {
@@ -397,6 +410,7 @@ namespace NORNEREN.Tests
             Assert.Equal("jo.smith@group.test", Sql("SELECT Email_Address_Work FROM tblContacts WHERE Contact_ID = @p0", jo));
         }
 
+        // DIR-30
         [Fact]
         public void ACommunicationNoteAddedToThePersonIsListedWithItsFirstLineAsSubject()
         {
@@ -418,6 +432,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Note", Sql("SELECT Communication_Type FROM tblCommunications WHERE Sending_Object_Type = 'Personnel' AND Sending_Object_ID = @p0", ann));
         }
 
+        // OTHER-11
         [Fact]
         public void TheCofCSearchFiltersOnTheTypedInvoiceAndHandsBackThePickedCertificate()
         {
@@ -450,6 +465,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblUserGridSettings WHERE Grid = 'frmSearchCofCsGRIDdgvFixedAssets'")));
         }
 
+        // OTHER-9, OTHER-10
         [Fact]
         public void CombiningJournalTemplatesSumsMatchingLinesIntoTheOutputAndRefusesMismatchedOnes()
         {
@@ -481,6 +497,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblJournalTemplateDetails WHERE JT_ID = @p0", jt[2])));
         }
 
+        // OTHER-14, OTHER-17, OTHER-18
         [Fact]
         public void MaintenanceSavedFromImprovementInputIsNumberedListedAndHiddenOnceCompleted()
         {
@@ -510,6 +527,7 @@ namespace NORNEREN.Tests
             Assert.Equal("2", Field<Label>(list, "lblRecordCount").Text);
         }
 
+        // OTHER-20, OTHER-23
         [Fact]
         public void ARecipientIsAddedOnceAndAFollowUpCopiesItIntoANewEventOpenedInEntryDetails()
         {
@@ -537,6 +555,7 @@ namespace NORNEREN.Tests
             Assert.Equal(followUp.ToString(), Field<string>(entry, "eventID"));
         }
 
+        // OTHER-20, OTHER-21
         [Fact]
         public void AttendeesCopiedToRecipientsCanBeRemovedAsRecipientsAlone()
         {
@@ -560,6 +579,7 @@ namespace NORNEREN.Tests
             Assert.Equal(ann, Sql("SELECT Attendee FROM tblEventsPersonnelAttendees WHERE Event = @p0", eventId));
         }
 
+        // OTHER-17
         [Fact]
         public void TheImprovementDetailsBoxFindsTheMisspeltWords()
         {
@@ -571,6 +591,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "pmup" }, details.MisspeltWords);
         }
 
+        // OTHER-34
         [Fact]
         public void ANewTripStartsWhereTheLastOneEndedAndTheTripsAreTotalled()
         {
@@ -594,6 +615,7 @@ namespace NORNEREN.Tests
             Assert.Equal(25.0, double.Parse(Field<TextBox>(entry, "txtTotalDistance").Text));
         }
 
+        // OTHER-26, OTHER-27
         [Fact]
         public void AnAlarmSetOnANewEventSavesItAndFallsDueBeforeTheStartUntilCleared()
         {
@@ -615,6 +637,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // DIR-35, OTHER-28, OTHER-29
         [Fact]
         public void ACompanyAndAnAttendeeAddedToAnEventAreListedAndRemovedAgainFromTheirLists()
         {
@@ -654,6 +677,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT (SELECT COUNT(*) FROM tblEventsCompanies) + (SELECT COUNT(*) FROM tblEventsPersonnelAttendees)")));
         }
 
+        // OTHER-28
         [Fact]
         public void AGroupChosenOnEntryDetailsBecomesTheEventsRecipients()
         {
@@ -676,6 +700,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { bob, cy }, recipients.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["Recipient"])).ToArray());
         }
 
+        // DIR-16, DIR-17
         [Fact]
         public void ALoneContactIsShownOnceTheListIsRefreshed()
         {
@@ -687,6 +712,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Lone", Field<TextBox>(screen, "txtContactSurname").Text);
         }
 
+        // DIR-31
         [Fact]
         public void APersonsDocumentIsListedAndItsEditedDescriptionStored()
         {
@@ -705,6 +731,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Contract 2026", Sql("SELECT Description FROM tblComDocuments WHERE CCP = 'Personnel' AND Personnel_ID = @p0", ann));
         }
 
+        // OTHER-33
         [Fact]
         public void PrintingAnEventOpensTheEventDetailsReportSelectingThatEvent()
         {
@@ -731,6 +758,7 @@ namespace NORNEREN.Tests
             Assert.Equal("{tblDateKeeperEvents.Event_ID} = " + eventId, shown.DataDefinition.RecordSelectionFormula);
         }
 
+        // OTHER-26, OTHER-32
         [Fact]
         public void AWorkCentrePickedForAnEventIsShownWithItsDescriptionAndSaved()
         {
@@ -753,6 +781,366 @@ namespace NORNEREN.Tests
             Assert.Equal("Paint shop", Field<TextBox>(entry, "txtWCDescription").Text);
             CallOn(entry, "saveEvent");
             Assert.Equal("PAINT", Sql("SELECT Work_Center FROM tblDateKeeperEvents WHERE Event_ID = @p0", Convert.ToInt32(Field<string>(entry, "eventID"))));
+        }
+        private Form OpenCompany()
+        {
+            using (new DialogWatch(f => { if (f is frmSearchCompanies) CallOn(f, "gridView1_DoubleClick", null, EventArgs.Empty); return null; }))
+            {
+                Form screen = OpenFromMenu("directoryToolStripMenuItem", "customersToolStripMenuItem");
+                Pump(() => Field<TextBox>(screen, "txtCompanyName").Text != "");
+                return screen;
+            }
+        }
+
+        private static int Alpha()
+        {
+            return Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Full_Name, Is_Customer, Is_Supplier, Account_Active) VALUES ('Alpha', 'Alpha Ltd', 1, 0, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+        }
+
+        // DIR-5: a supplier quality requirement ticked on the company is summarised at once and stored when the screen closes.
+        [Fact]
+        public void ASupplierQualityRequirementTickedIsSummarisedAndStoredOnClose()
+        {
+            Person("Ann", "Executive", true);
+            int alpha = Alpha();
+            Form screen = OpenCompany();
+            object allWork = Field<object>(screen, "supplierQualityAllWork");
+            Label summary = Field<Label>(allWork, "Summary");
+            string before = summary.Text;
+            Field<CheckBox>(allWork, "CertificateOfConformity").Checked = true;
+            Assert.NotEqual(before, summary.Text);
+            using (new DialogWatch())
+            {
+                screen.Close();
+                Pump(() => screen.IsDisposed, 2000);
+            }
+            Assert.Equal(new object[] { true, 0 }, new[] { "C_of_C_Required", "For_Company_ID" }.Select(c => Sql("SELECT " + c + " FROM tblSupplierQualityRequirements WHERE Company_ID = @p0", alpha)).ToArray());
+        }
+
+        // DIR-8: a quote double-clicked on the company's Quotes tab opens in the quotes screen.
+        [Fact]
+        public void AQuoteDoubleClickedOnTheCompanysQuotesTabOpensInTheQuotesScreen()
+        {
+            Person("Ann", "Executive", true);
+            int quote = Convert.ToInt32(Sql("INSERT INTO tblQuoteHeaders (Quote_Company, QuoteTo_Type, QuoteTo_ID, DeliverTo_Type, DeliverTo_ID, Reference, Quote_Date, Return_By_Date, Currency, Quote_Authorised) "
+                + "VALUES (@p0, 'Company', @p0, 'Company', @p0, 'R-1', @p1, @p1, 'GBP', 0); SELECT CAST(SCOPE_IDENTITY() AS int)", Alpha(), DateTime.Today));
+            Sql("INSERT INTO tblQuoteDetails (Quote_ID, Line_No, Product_Code, Issue_Level, Description, Qty, Man_Qty, Unit_Price, Net_Price, Status) VALUES (@p0, 1, 'P1', 'A', 'Widget', 1, 1, 1, 1, '')", quote);
+            Form screen = OpenCompany();
+            Field<TabControl>(screen, "tcCompanies").SelectedTab = Field<TabPage>(screen, "tpQuotes");
+            using (new DialogWatch())
+            {
+                CallOn(screen, "dgvQuotes_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
+                Pump(() => shell.MdiChildren.Length > 1, 5000);
+            }
+            Assert.Equal(quote.ToString(), Field<TextBox>(shell.MdiChildren.OfType<RalvimexCustomForms.frmQuotes>().Single(), "txtQuoteNo").Text);
+        }
+
+        // DIR-9: Add Reminder on a company opens a diary entry already linked to the company.
+        [Fact]
+        public void AReminderAddedOnACompanyIsADiaryEntryLinkedToTheCompany()
+        {
+            Person("Ann", "Executive", true);
+            int alpha = Alpha();
+            Form screen = OpenCompany();
+            using (new DialogWatch())
+            {
+                CallOn(screen, "btnAddReminder_Click", null, EventArgs.Empty);
+            }
+            Form entry = shell.MdiChildren.Single(f => f.GetType().Name == "frmEntryDetails");
+            Assert.Single(Field<ListView>(entry, "lvCompanies").Items);
+            Assert.Equal("Reminder", Sql("SELECT e.Event_Type FROM tblEventsCompanies c JOIN tblDateKeeperEvents e ON e.Event_ID = c.Event WHERE c.Company = @p0", alpha));
+        }
+
+        // DIR-11: an invoice e-mail that is no address is pointed out when the box is left; a valid one is not.
+        [Fact]
+        public void AnInvoiceEmailThatIsNoAddressIsPointedOutOnLeavingTheBox()
+        {
+            Person("Ann", "Executive", true);
+            Alpha();
+            Form screen = OpenCompany();
+            TextBox email = Field<TextBox>(screen, "txtInvoiceEmail");
+            using (DialogWatch watch = new DialogWatch())
+            {
+                foreach (string typed in new[] { "accounts@alpha", "accounts@alpha.test" })
+                {
+                    email.Text = typed;
+                    CallOn(screen, "txtInvoiceEmail_Leave", email, EventArgs.Empty);
+                }
+                Assert.Contains("'accounts@alpha' is not a valid e-mail address.", Assert.Single(watch.Closed).Words);
+            }
+        }
+
+        // DIR-12: the customer's nominal code and estimator picked on the accounting tabs are saved when the screen closes.
+        [Fact]
+        public void ANominalCodeAndEstimatorPickedForACustomerAreSavedOnClose()
+        {
+            int ann = Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description, Type) VALUES ('4000', 'Sales', 'S')");
+            int alpha = Alpha();
+            Form screen = OpenCompany();
+            using (new DialogWatch(f => f.Text == "Search Personnel" || f.Text == "Nominal Accounts" ? "Select" : null))
+            {
+                CallOn(screen, "btnLookupCustomerNominalCode_Click", null, EventArgs.Empty);
+                CallOn(screen, "btnLookupEstimator_Click", null, EventArgs.Empty);
+                Assert.Equal("Sales", Field<TextBox>(screen, "txtCustomerNominalDescription").Text);
+                screen.Close();
+                Pump(() => screen.IsDisposed, 2000);
+            }
+            Assert.Equal(new object[] { "4000", ann }, new[] { "Default_Nominal_Sales_ID", "Our_Usual_Estimator_ID" }.Select(c => Sql("SELECT " + c + " FROM tblCompanies WHERE Company_ID = @p0", alpha)).ToArray());
+        }
+
+        // DIR-13: a new supplier approval number typed in is stored for the company and shown as its latest.
+        [Fact]
+        public void ANewSupplierApprovalNumberIsStoredAndShownAsTheLatest()
+        {
+            Person("Ann", "Executive", true);
+            int alpha = Alpha();
+            Form screen = OpenCompany();
+            using (new DialogWatch(f =>
+            {
+                if (f.Text != "New Supplier Approval") return null;
+                f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Prepend(c)).OfType<TextBox>().First().Text = "ISO-42";
+                return "OK";
+            }))
+            {
+                CallOn(screen, "btnAddNewSupplierApproval_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal("ISO-42", Field<TextBox>(screen, "txtSupplierApprovalNo").Text);
+            Assert.Equal("ISO-42", Sql("SELECT Approval_No FROM tblCompaniesSupplierISOApprovalDetails WHERE Company_ID = @p0", alpha));
+        }
+
+        // OTHER-5: Send refuses a short title or description; with no issue service set up sending fails with its
+        // reason and the dialog keeps what was typed.
+        [Fact]
+        public void RaisingAnIssueNeedsATitleAndDescriptionAndKeepsThemWhenSendingFails()
+        {
+            Form raise = new frmUtilities.frmRaiseIssue("frmQuotes");
+            opened.Add(raise);
+            raise.Show();
+            using (DialogWatch watch = new DialogWatch())
+            {
+                foreach (string[] typed in new[] { new[] { "Froze", "Froze" }, new[] { "Hang", "The quote screen froze" }, new[] { "Quote froze", "The quote screen froze" } })
+                {
+                    Field<TextBox>(raise, "txtTitle").Text = typed[0];
+                    Field<TextBox>(raise, "txtDescription").Text = typed[1];
+                    CallOn(raise, "Send", null, EventArgs.Empty);
+                }
+                Assert.Collection(watch.Closed, w => Assert.StartsWith("Describe what happened", w.Words),
+                    w => Assert.StartsWith("Give it a short title", w.Words), w => Assert.StartsWith("It was not sent.", w.Words));
+            }
+            Assert.False(raise.IsDisposed);
+            Assert.Equal("Quote froze", Field<TextBox>(raise, "txtTitle").Text);
+        }
+
+        // OTHER-12: concessions are listed newest first, a typed SO ID filters them, and a double-click hands back the No.
+        [Fact]
+        public void TheConcessionSearchListsNewestFirstFiltersOnTheOrderAndHandsBackThePick()
+        {
+            Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblConcessionHeaders (SO_ID) VALUES (10), (20), (21)");
+            Form search = (Form)New("NORNEREN.frmSearchConcessions", false);
+            opened.Add(search);
+            search.Show();
+            DataGridView grid = Field<DataGridView>(search, "dgvFixedAssets");
+            Func<int[]> listed = () => grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["No"].Value)).ToArray();
+            Assert.Equal(new[] { 3, 2, 1 }, listed());
+            EasySQLSearchControl.EasySQLSearchStringBuilder typed = Field<EasySQLSearchControl.EasySQLSearchStringBuilder>(search, "easySQLSearchStringBuilder1");
+            typed.cmbColumnList.SelectedItem = "SO ID";
+            typed.txtValue.Text = "2";
+            CallOn(search, "btnRefresh_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { 3, 2 }, listed());
+            CallOn(search, "dgvPersonnel_CellContentDoubleClick", grid, new DataGridViewCellEventArgs(0, 1));
+            Assert.Equal(2, Field<int>(search, "CC_ID"));
+        }
+
+        // OTHER-13: only the imports of the asking screen are listed, and a double-click hands back the one picked.
+        [Fact]
+        public void TheImportSearchListsOnlyTheScreensImportsAndHandsBackThePick()
+        {
+            Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblImportHeaders (Import_Object_Type) VALUES ('frmProducts'), ('frmCompanies'), ('frmProducts')");
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Form search = (Form)New("NORNEREN.frmSearchImports", "frmProducts", false);
+                opened.Add(search);
+                search.Show();
+                DataGridView grid = Field<DataGridView>(search, "dgvFixedAssets");
+                Assert.Equal(new[] { 1, 3 }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["Import_ID"].Value)).OrderBy(i => i).ToArray());
+                int last = Convert.ToInt32(grid.Rows[1].Cells["Import_ID"].Value);
+                CallOn(search, "dgvPersonnel_CellContentDoubleClick", grid, new DataGridViewCellEventArgs(0, 1));
+                Assert.Equal(last, Field<int>(search, "record_ID"));
+                Assert.Empty(watch.Closed);
+            }
+        }
+
+        // OTHER-15: a maintenance event double-clicked in the list opens in improvement input; the saved edit is listed.
+        [Fact]
+        public void AMaintenanceEventEditedFromTheListIsListedWithTheEditOnceSaved()
+        {
+            Person("Ann", "Executive", true);
+            Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
+            opened.Add(input);
+            input.Show();
+            Field<TextBox>(input, "txtSubject").Text = "Oil pump";
+            using (new DialogWatch())
+            {
+                CallOn(input, "btnSave_Click", null, EventArgs.Empty);
+            }
+            Form host = new Form();
+            opened.Add(host);
+            UserControl list = (UserControl)New("NORNEREN.DateKeeper.ucMaintenaceList");
+            host.Controls.Add(list);
+            host.Show();
+            Pump(() => false, 300);
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(list, "gridView1");
+            view.FocusedRowHandle = 0;
+            using (new DialogWatch(f =>
+            {
+                if (f.GetType().Name != "frmImprovementInput") return null;
+                Field<TextBox>(f, "txtSubject").Text = "Oil pump seal";
+                return "Save";
+            }))
+            {
+                CallOn(list, "gridView1_DoubleClick", null, EventArgs.Empty);
+            }
+            Assert.Equal("Oil pump seal", view.GetRowCellValue(0, "Event_Subject"));
+        }
+
+        // A site visit to Alpha with contact Jo as attendee and one trip, opened in entry details: { visit, Alpha, Jo }.
+        private int[] SiteVisit(out Form entry)
+        {
+            Person("Ann", "Executive", true);
+            int alpha = Alpha();
+            int jo = Convert.ToInt32(Sql("INSERT INTO tblContacts (Fornames, Surname, Archived) VALUES ('Jo', 'Smith', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int visit = Convert.ToInt32(Sql("INSERT INTO tblDateKeeperEvents (Owner_ID, [Date], Event_Type, Event_Subject, Start_Time, End_Time) VALUES (1, @p0, 'Visit', 'Site visit', @p0, @p0); SELECT CAST(SCOPE_IDENTITY() AS int)", DateTime.Today));
+            Sql("INSERT INTO tblEventsCompanies (Company, Event) VALUES (@p0, @p1); INSERT INTO tblEventsCompaniesAttendees (Attendee, Event) VALUES (@p2, @p1); " +
+                "INSERT INTO tblEventsTravelDetails (Event_ID, Trip_No, End_Location, Distance) VALUES (@p1, 1, 'Leeds', 12.5)", alpha, visit, jo);
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Replace App Owner Text With', 'Engineer'), ('Replace App Location Text With', 'Site')");
+            entry = (Form)New("NORNEREN.frmEntryDetails", visit.ToString(), "", DateTime.Now);
+            opened.Add(entry);
+            using (DialogWatch watch = new DialogWatch())
+            {
+                entry.Show();
+                Assert.Empty(watch.Closed);
+            }
+            return new[] { visit, alpha, jo };
+        }
+
+        // OTHER-25: a saved event opens with its companies, contact attendees and trips listed, and the owner and
+        // location labels named as the global settings say.
+        [Fact]
+        public void ASavedEventOpensWithItsListsAndTheRenamedOwnerAndLocationLabels()
+        {
+            SiteVisit(out Form entry);
+            Assert.Equal("Site visit", Field<TextBox>(entry, "txtSubject").Text);
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { "lvCompanies", "lvAttendees", "lvTrips" }.Select(n => Field<ListView>(entry, n).Items.Count).ToArray());
+            Assert.Equal(new[] { "Engineer", "Site" }, new[] { "lblOwner", "lblWC" }.Select(n => Field<Label>(entry, n).Text).ToArray());
+        }
+
+        // OTHER-31: a follow-up copies the event with its company and contact attendee into a new event shown in a new window.
+        [Fact]
+        public void AFollowUpCopiesTheEventWithItsCompanyAndAttendeeIntoANewEventInANewWindow()
+        {
+            int[] visit = SiteVisit(out Form entry);
+            using (new DialogWatch(f => "Yes"))
+            {
+                CallOn(entry, "btnFollowUp_Click", null, EventArgs.Empty);
+            }
+            int followUp = Convert.ToInt32(Sql("SELECT Event_ID FROM tblDateKeeperEvents WHERE Event_Subject = 'FU: Site visit'"));
+            Assert.Equal(visit[1], Sql("SELECT Company FROM tblEventsCompanies WHERE Event = @p0", followUp));
+            Assert.Equal(visit[2], Sql("SELECT Attendee FROM tblEventsCompaniesAttendees WHERE Event = @p0", followUp));
+            Form shown = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "frmEntryDetails");
+            opened.Add(shown);
+            Assert.Equal(followUp.ToString(), Field<string>(shown, "eventID"));
+        }
+
+        // OTHER-7: saving an unchanged report is a cancel; a changed one goes to the issue service, which is not set up
+        // here, so the dialog says it could not be saved and stays open.
+        [Fact]
+        public void EditingAReportCancelsWhenNothingChangedAndStaysOpenWhenSavingFails()
+        {
+            Func<Form> open = () =>
+            {
+                Form edit = new frmUtilities.frmEditIssue(12, "Quote froze", "The quote screen froze", false);
+                opened.Add(edit);
+                edit.Show();
+                return edit;
+            };
+            Form unchanged = open();
+            CallOn(unchanged, "Save", null, EventArgs.Empty);
+            Assert.Equal(DialogResult.Cancel, unchanged.DialogResult);
+            Form changed = open();
+            Field<TextBox>(changed, "txtDescription").Text = "The quote screen froze on saving";
+            using (DialogWatch watch = new DialogWatch())
+            {
+                CallOn(changed, "Save", null, EventArgs.Empty);
+                Assert.StartsWith("That could not be saved.", Assert.Single(watch.Closed).Words);
+            }
+            Assert.False(changed.IsDisposed);
+        }
+
+        // OTHER-19: an alarm set on a new improvement saves the event first and is shown as active.
+        [Fact]
+        public void AnAlarmSetOnANewImprovementSavesItFirstAndShowsItActive()
+        {
+            Person("Ann", "Executive", true);
+            Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
+            opened.Add(input);
+            input.Show();
+            using (DialogWatch watch = new DialogWatch(f => f.Text == "Alarm Options" ? "Set Alarm" : null))
+            {
+                CallOn(input, "btnAlarmOptions_Click", null, EventArgs.Empty);
+                Assert.Contains(watch.Closed, w => w.Words.StartsWith("As you have added an alarm, this event has been automatically saved"));
+            }
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblDateKeeperAlarms WHERE Event_ID = @p0", Convert.ToInt32(Field<string>(input, "eventID")))));
+            Assert.True(Field<Label>(input, "lblAlarmActive").Visible);
+        }
+
+        // OTHER-1, OTHER-3: without the WebView2 runtime (as under Mono) Help › User Guide and Walkthroughs open with a
+        // message in place of their pages.
+        [Fact]
+        public void TheGuideAndWalkthroughsSayTheyNeedTheWebViewRuntimeWhereItIsMissing()
+        {
+            Person("Ann", "Executive", true);
+            shell = new frmShell();
+            shell.Show();
+            ToolStripMenuItem help = (ToolStripMenuItem)shell.MainMenuStrip.Items["helpToolStripMenuItem"];
+            foreach (string item in new[] { "userGuideToolStripMenuItem", "walkthroughsToolStripMenuItem" })
+            {
+                ((ToolStripMenuItem)help.DropDownItems[item]).PerformClick();
+            }
+            opened.AddRange(shell.OwnedForms);
+            Func<int> saying = () => shell.OwnedForms.Count(f => f.Controls.OfType<Label>().Any(l => l.Text.Contains("the Microsoft Edge WebView2 Runtime, which is not")));
+            Pump(() => saying() == 2, 3000);
+            Assert.Equal(2, saying());
+        }
+
+        // OTHER-26: for LanviVio (and EvvoRix) saving an event dated off its linked sales order's required date warns.
+        [Fact]
+        public void ForLanviVioSavingAnEventOffItsSalesOrdersRequiredDateWarns()
+        {
+            Person("Ann", "Executive", true);
+            int line = Convert.ToInt32(Sql("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No) VALUES (7, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Date_Required) VALUES (@p0, @p1)", line, DateTime.Today.AddDays(7));
+            Form entry = (Form)New("NORNEREN.frmEntryDetails", "NEW", "Appointment", DateTime.Now);
+            opened.Add(entry);
+            entry.Show();
+            CallOn(entry, "saveEvent");
+            Sql("INSERT INTO tblEvents_SalesOrders (SO_ID, Event) VALUES (7, @p0)", Convert.ToInt32(Field<string>(entry, "eventID")));
+            string company = frmShell.companyDBName;
+            frmShell.companyDBName = "LanviVio";
+            try
+            {
+                using (DialogWatch watch = new DialogWatch())
+                {
+                    CallOn(entry, "btnSave_Click", null, EventArgs.Empty);
+                    Assert.Contains(watch.Closed, w => w.Words.StartsWith("WARNING: Date of event does not match"));
+                }
+            }
+            finally
+            {
+                frmShell.companyDBName = company;
+            }
         }
     }
 }

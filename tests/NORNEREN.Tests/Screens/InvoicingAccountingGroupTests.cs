@@ -2,7 +2,9 @@
 // on a company database: INVOICING-7..26 the invoice record (open, navigate through the shell's record buttons, search,
 // contacts and due date, organisation lookup, line edits, un-invoice and blank lines, carriage, save, delete, authorise,
 // post, print, e-mail, advice note, labels, C of C, attachments and linked events, transmission notes, production-order
-// links, line export), INVOICING-27..31 the view/amend list, INVOICING-38 the invoice search; ACCOUNTING-21..26 the
+// links, line export), INVOICING-27..31 the view/amend list, INVOICING-38 the invoice search, INVOICING-1..4 despatch
+// items, INVOICING-32..36 the delivery note; ACCOUNTING-6..20 asset search, WIP audit, remittances, petty cash search,
+// ACCOUNTING-27..31 editing postings; ACCOUNTING-21..26 the
 // control-account popups, ACCOUNTING-32..35 journal details, ACCOUNTING-36..41 the trial balance, and the
 // financial-planning loaders (product purchase costs, formula lines).
 using System;
@@ -1167,6 +1169,316 @@ namespace NORNEREN.Tests
                 Assert.Contains("Total: " + 40.0.ToString("N2"), watch.Closed.Last().Words);
                 Assert.Equal("Accounting - Journal Creation Log - JV9", watch.Closed.Last().Window.Text);
             }
+        }
+
+        // ------------------------------------------------------------------ INVOICING-1..4 despatch items
+
+        [Fact]
+        public void DespatchItemsInvoicesTheQuantityLeftOfTheLinesReadyForDespatch()
+        {
+            int so = Id("INSERT INTO tblSalesOrderHeaders (SO_Company, InvoiceTo_Type, InvoiceTo_ID, DeliverTo_Type, DeliverTo_ID, PO_No) VALUES (@p0, 'Company', @p0, 'Company', @p0, 'PO-9')", alpha);
+            string sod = "INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Despatched_Qty, Status, Product_Code, Description, Unit_Price, VAT_Code, Nominal_ID) "
+                + "VALUES (@p0, @p1, @p2, @p3, @p4, 'P1', 'Widget', 12.5, 1, '4000')";
+            int ready = Id(sod, so, 1, 10, 4, "Ready For Despatch");
+            Id(sod, so, 2, 5, 0, "Pending");
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, Date_Required) VALUES (@p0, 6, 0, 0, @p1)", ready, new DateTime(2024, 5, 1));
+            var screen = Open<RalvimexCustomForms.frmDespatchItems>("invoicingToolStripMenuItem", "despatchItemsToolStripMenuItem");
+            Stopwatch clock = Stopwatch.StartNew();
+            while (Field<Panel>(screen, "pnlPleaseWait").Visible && clock.ElapsedMilliseconds < 10000)
+            {
+                Pump(100);
+            }
+            DataGridView grid = Field<DataGridView>(screen, "dgvDespatchItems");
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow);
+            Assert.Equal(so + "/1/6/Alpha Metals", row.Cells["OrderNo"].Value + "/" + row.Cells["ItemNo"].Value + "/" + row.Cells["QtyLeft"].Value + "/" + row.Cells["Customer"].Value);
+            Field<Button>(screen, "btnAutoFillDespatchQtys").PerformClick();
+            Assert.Equal(6.0, row.Cells["DespatchQty"].Value);
+            using (var watch = new DialogWatch())
+            {
+                CallOn(screen, "dgvDespatchItems_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["OrderNo"].Index, row.Index));
+                Assert.Equal(so, ((RalvimexCustomForms.frmSalesOrders)watch.Closed.Single().Window).recordToLoad);
+                Field<Button>(screen, "btnDespatchItems").PerformClick();
+            }
+            int si = Convert.ToInt32(Sql("SELECT MAX(SI_ID) FROM tblSalesInvoiceHeaders"));
+            Assert.Equal("PO-9", Sql("SELECT PO_No FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", si));
+            Assert.Equal(6.0 + "/" + 75.0, Sql("SELECT CAST(Qty AS nvarchar) + '/' + CAST(Net_Price AS nvarchar) FROM tblSalesInvoiceDetails WHERE SI_ID = @p0 AND SOD_ID = @p1", si, ready));
+            Assert.Equal(10.0, Number("SELECT Despatched_Qty FROM tblSalesOrderDetails WHERE Detail_ID = @p0", ready));
+            Assert.Equal(6.0, Number("SELECT Qty_Sent FROM tblSalesOrderRequiredDeliveries WHERE SOD_ID = @p0 AND SI_ID = @p1", ready, si));
+        }
+
+        // INVOICING-2: a typed order and line fill the row (a line still in production is warned about); an over-despatch
+        // is warned about and blocks despatching until corrected; the net total follows the quantity.
+        [Fact]
+        public void TypedDespatchLinesAreFilledAndAnOverDespatchBlocksDespatching()
+        {
+            int so = Id("INSERT INTO tblSalesOrderHeaders (SO_Company, InvoiceTo_Type, InvoiceTo_ID, PO_No) VALUES (@p0, 'Company', @p0, 'PO-9')", alpha);
+            Sql("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Despatched_Qty, Status, Product_Code, Issue_Level, Description, Unit_Price) VALUES (@p0, 1, 5, 2, 'In Production', 'P1', 'A', 'Widget', 4)", so);
+            var screen = Open<RalvimexCustomForms.frmDespatchItems>("invoicingToolStripMenuItem", "despatchItemsToolStripMenuItem");
+            Stopwatch clock = Stopwatch.StartNew();
+            while (Field<Panel>(screen, "pnlPleaseWait").Visible && clock.ElapsedMilliseconds < 10000)
+            {
+                Pump(100);
+            }
+            DataGridView grid = Field<DataGridView>(screen, "dgvDespatchItems");
+            Button despatch = Field<Button>(screen, "btnDespatchItems");
+            int row = grid.Rows.Add();
+            Action<string, string> type = (column, text) =>
+            {
+                grid.Rows[row].Cells[column].Value = text;
+                CallOn(screen, "dgvDespatchItems_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row));
+            };
+            using (var watch = new DialogWatch())
+            {
+                type("OrderNo", so.ToString());
+                type("ItemNo", "1");
+                Assert.Contains("Warning: Production of this line item is not yet complete (in full).", Words(watch));
+                Assert.Equal("Alpha Metals/PO-9/3", grid.Rows[row].Cells["Customer"].Value + "/" + grid.Rows[row].Cells["PO_No"].Value + "/" + grid.Rows[row].Cells["QtyLeft"].Value);
+                type("DespatchQty", "4");
+                Assert.Contains("Warning! The current line is being over despatched!", Words(watch));
+                Assert.False(despatch.Enabled);
+                type("DespatchQty", "3");
+            }
+            Assert.True(despatch.Enabled);
+            Assert.Equal(0.0, grid.Rows[row].Cells["QtyLeft"].Value);
+            Assert.Equal(12.0.ToString("N2"), Field<TextBox>(screen, "txtNetTotal").Text);
+        }
+
+        // ------------------------------------------------------------------ INVOICING-32..34 and -36 delivery note
+
+        [Fact]
+        public void DeliveryNoteListsRecentInvoiceLinesAndBuildsTheDeliveryAndCollectionLists()
+        {
+            int recent = Invoice(false, 3, 10, "4000");
+            int older = Invoice(false, 4, 10, "4000");
+            Sql("UPDATE tblSalesInvoiceHeaders SET SI_Date = @p0 WHERE SI_ID = @p1", DateTime.Today, recent);
+            Sql("UPDATE tblSalesInvoiceHeaders SET SI_Date = @p0 WHERE SI_ID = @p1", DateTime.Today.AddMonths(-6).AddDays(-10), older);
+            var screen = Open<frmInvoicing.frmCreateDeliveryNote>("invoicingToolStripMenuItem", "createDeliveryNoteToolStripMenuItem");
+            DataGridView options = Field<DataGridView>(screen, "dgvOptions");
+            Func<string, string> pns = grid => string.Join(",", Field<DataGridView>(screen, grid).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["PN"].Value + " " + r.Cells["Company_Name"].Value));
+            Assert.Equal(recent + " Alpha Metals", pns("dgvOptions"));
+            Field<Button>(screen, "btnBackMonth").PerformClick();
+            Assert.Equal(recent + " Alpha Metals," + older + " Alpha Metals", pns("dgvOptions"));
+            Field<TextBox>(screen, "txtSearch").Text = older.ToString();
+            Assert.Equal(older + " Alpha Metals", pns("dgvOptions"));
+
+            options.Rows[0].Cells["selectColumn"].Value = true;
+            Field<Button>(screen, "btnDeliverPN").PerformClick();
+            Field<Button>(screen, "btnCollect").PerformClick();
+            Assert.Equal(older + " Alpha Metals", pns("dgvDeliveriesPN"));
+            Assert.Equal(older + " Alpha Metals", pns("dgvCollections"));
+            // INVOICING-36: the export writes the driver's note to the documents folder (printing it needs LibreOffice).
+            Field<Button>(screen, "btnExport").PerformClick();
+            string note = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "DRIVER_NOTE_*.docx").OrderBy(File.GetLastWriteTimeUtc).Last();
+            string text;
+            using (var doc = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(note, false))
+            {
+                text = doc.MainDocumentPart.Document.Body.InnerText;
+            }
+            File.Delete(note);
+            Assert.Contains("DELIVERYAlpha Metals", text);
+            Assert.Contains(older + "  | 4  |  P1", text);
+            Assert.Contains("COLLECTIONAlpha Metals", text);
+            Field<DataGridView>(screen, "dgvDeliveriesPN").Rows[0].Cells["selectColumn"].Value = true;
+            Field<Button>(screen, "btnDeliveriesRemove").PerformClick();
+            Assert.Equal("", pns("dgvDeliveriesPN"));
+            Assert.Equal(older + " Alpha Metals", pns("dgvCollections"));
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-6/7 asset search
+
+        [Fact]
+        public void AssetSearchListsTheAskedKindNewestFirstAndReturnsTheDoubleClickedAsset()
+        {
+            string asset = "INSERT INTO tblFixedAssets (No, Description, Fixed_Asset) VALUES (@p0, @p1, @p2)";
+            int lathe = Id(asset, 1, "Lathe", false);
+            Id(asset, 2, "Press", false);
+            Id(asset, 3, "Van", true);
+            // An improvement's linked asset, picked as the user does.
+            Form input = Show((Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now));
+            string listed = null;
+            using (new DialogWatch(f =>
+            {
+                if (f is frmSearchFixedAssets search && listed == null)
+                {
+                    DataGridView grid = Field<DataGridView>(search, "dgvFixedAssets");
+                    listed = string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Description"].Value));
+                    CallOn(search, "dgvPersonnel_CellContentDoubleClick", grid, new DataGridViewCellEventArgs(0, 1));
+                }
+                return null;
+            }))
+            {
+                Field<Button>(input, "btnLinkedAsset").PerformClick();
+            }
+            Assert.Equal("Press,Lathe", listed);
+            Assert.Equal(lathe, Field<TextBox>(input, "txtAsset").Tag);
+            Assert.Equal("Lathe", Field<TextBox>(input, "txtAsset").Text);
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-8 and -11 WIP audit
+
+        [Fact]
+        public void WipAuditClosesWithoutThePermissionAndOtherwiseShowsItsLoadingLog()
+        {
+            shell = new frmShell();
+            shell.Show();
+            var utilities = (ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items["accountingToolStripMenuItem"]).DropDownItems["accountingUtilitiesToolStripMenuItem"];
+            using (var watch = new DialogWatch())
+            {
+                utilities.DropDownItems["wipAuditToolStripMenuItem"].PerformClick();
+                Pump(500);
+                Assert.Contains("Sorry, you do not have the correct permissions to use this form.", Words(watch));
+            }
+            Assert.Empty(shell.MdiChildren);
+            Sql("INSERT INTO tblPersonnelPermissions (Permission_ID, Personnel_ID, Permission_Value) SELECT Permission_ID, 1, 'E' FROM tblPermissions "
+                + "WHERE Object_Name = 'frmWIPAudit' AND Permission_Description = 'K.X.X - Accounting - Utilities - WIP Audit'");
+            utilities.DropDownItems["wipAuditToolStripMenuItem"].PerformClick();
+            Pump(300);
+            Form audit = shell.MdiChildren.Single();
+            Field<Button>(audit, "btnRefresh").PerformClick();
+            string log = null;
+            using (new DialogWatch(f =>
+            {
+                log = f.Controls.Find("textBox1", true).Single().Text;
+                return null;
+            }))
+            {
+                Field<Button>(audit, "btnShowLoadingLog").PerformClick();
+            }
+            Assert.Contains("Loading Fully Invoiced Items in Date Range, Please Wait...", log);
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-13 and -14 remittances
+
+        [Fact]
+        public void RemittanceMethodChosenInTheGridIsKeptAndTransmitAllCountsOnlyTheUnsent()
+        {
+            int contact = Id("INSERT INTO tblContacts (Fornames, Surname, Email_Address_Work) VALUES ('Pat', 'Payne', 'pay@alpha.test')");
+            Sql("UPDATE tblCompanies SET Remittance_Recipient = @p0 WHERE Company_ID = @p1", contact, alpha);
+            string nt = "INSERT INTO tblNominalTransactions (Type, Reference, Company_Contact_Personnel, Company_Contact_Personnel_ID, CCP_Name, Account_ID, Date, Value) VALUES ('PP', @p0, 'Company', @p1, 'Cash', 'F400', @p2, -10)";
+            Sql(nt, "ELO1", alpha, new DateTime(2024, 6, 3));
+            Sql(nt, "CHO2", 0, new DateTime(2024, 6, 1));
+            Sql(nt, "CHO3", 0, new DateTime(2024, 5, 1));
+            Sql("INSERT INTO tblRemittanceDetails (Reference, Remittance_Trans_Method, Date_Remittance_Sent) VALUES ('CHO3', 'Print', @p0)", new DateTime(2024, 5, 2));
+            var screen = Open<frmReporting.frmRemittances>("accountingToolStripMenuItem", "remittancesToolStripMenuItem");
+            DataGridView grid = Field<DataGridView>(screen, "dataGridView1");
+            Assert.Equal("Email", grid.Rows[0].Cells["Trans_Method"].Value);
+            grid.Rows[0].Cells["Trans_Method"].Value = "Print";
+            CallOn(screen, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["Trans_Method"].Index, 0));
+            using (var watch = new DialogWatch(f => "No"))
+            {
+                Field<Button>(screen, "btnTransmitAll").PerformClick();
+                Assert.Contains("Print / Send 2 Remittances?", Words(watch));
+            }
+            Assert.Equal("Print", Sql("SELECT Remittance_Trans_Method FROM tblRemittanceDetails WHERE Reference = 'ELO1'"));
+            Assert.Equal("ELO1 Print", grid.Rows[0].Cells["nlReference"].Value + " " + grid.Rows[0].Cells["Trans_Method"].Value);
+        }
+
+        // ACCOUNTING-16: each ticked e-mail remittance is shown before it goes; only the one sent is marked sent.
+        [Fact]
+        public void RemittancesWithPreviewMarkOnlyTheEmailsSentFromThePreview()
+        {
+            Report("CrystalReportRemittanceAdvice.rpt");
+            var company = new System.Data.SqlClient.SqlConnectionStringBuilder(XpoDefault.ConnectionString);
+            frmShell.SQL_Server_Address = company.DataSource;
+            frmShell.companyDBName = company.InitialCatalog;
+            int contact = Id("INSERT INTO tblContacts (Fornames, Surname, Email_Address_Work) VALUES ('Pat', 'Payne', 'pay@alpha.test')");
+            Sql("UPDATE tblCompanies SET Remittance_Recipient = @p0 WHERE Company_ID = @p1", contact, alpha);
+            string nt = "INSERT INTO tblNominalTransactions (Type, Reference, Company_Contact_Personnel, Company_Contact_Personnel_ID, Account_ID, Date, Value) VALUES ('PP', @p0, 'Company', @p1, 'F400', @p2, -10)";
+            Sql(nt, "ELO1", alpha, new DateTime(2024, 6, 3));
+            Sql(nt, "ELO4", alpha, new DateTime(2024, 6, 1));
+            var screen = Open<frmReporting.frmRemittances>("accountingToolStripMenuItem", "remittancesToolStripMenuItem");
+            foreach (DataGridViewRow row in Field<DataGridView>(screen, "dataGridView1").Rows)
+            {
+                row.Cells["Selected"].Value = true;
+            }
+            var previews = new List<string>();
+            using (new DialogWatch(f =>
+            {
+                if (f is frmSendEmail mail)
+                {
+                    previews.Add(mail.txtTo.Text);
+                    return previews.Count == 1 ? "Send" : null;
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnPrintSendWithPreview").PerformClick();
+            }
+            Assert.Equal(new[] { "pay@alpha.test", "pay@alpha.test" }, previews);
+            Assert.Equal("ELO1", Sql("SELECT Reference FROM tblRemittanceDetails WHERE Date_Remittance_Sent IS NOT NULL"));
+            Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblEmails WHERE Subject = 'Remittance Attached'"));
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-19/20 petty cash search (no host)
+
+        [Fact]
+        public void PettyCashSearchGroupsThePersonsClaimsAndReturnsTheDoubleClickedOne()
+        {
+            string claim = "INSERT INTO tblPettyCashExpenseHeaders (Group_No, Personnel_ID, Claim_Date, Reference, Bank_Account, VAT_Value, Gross_Value) VALUES (@p0, @p1, @p2, @p3, 'B1', @p4, @p5)";
+            Sql(claim, 1, 1, new DateTime(2024, 5, 1), "Fuel", 2.0, 12.0);
+            Sql(claim, 1, 1, new DateTime(2024, 5, 1), "Fuel", 1.0, 6.0);
+            Sql(claim, 2, 1, new DateTime(2024, 6, 1), "Post", 0.0, 3.0);
+            Sql(claim, 3, 2, new DateTime(2024, 7, 1), "Other", 0.0, 9.0);
+            var search = Show(new frmSearchPettyCashRecords(1));
+            DataGridView grid = Field<DataGridView>(search, "dgvResults");
+            Assert.Equal("Post 0/3/3,Fuel 3/15/18", string.Join(",", grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["Ref"].Value + " " + r.Cells["VAT_Value"].Value + "/" + r.Cells["Net_Value"].Value + "/" + r.Cells["Gross_Value"].Value)));
+            CallOn(search, "dgvContacts_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, 1));
+            Assert.Equal(1, search.groupNo);
+            Assert.Equal(new DateTime(2024, 5, 1), search.claimDate);
+        }
+
+        // ------------------------------------------------------------------ ACCOUNTING-27..31 edit postings (no host)
+
+        [Fact]
+        public void EditPostingsAppliesTickedFieldsSavesGridEditsSyncsTheInvoiceLineAndRefusesToCloseUnbalanced()
+        {
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description) VALUES ('4000', 'Sales')");
+            int line = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", invoiceA));
+            string nt = "INSERT INTO tblNominalTransactions (Type, Reference, Company_Contact_Personnel, Company_Contact_Personnel_ID, Account_ID, Date, Value, Description, Sales_Invoice_Detail_ID) "
+                + "VALUES ('SI', 'SI5', 'Company', @p0, @p1, @p2, @p3, 'Widget', @p4)";
+            DateTime day = new DateTime(2024, 5, 10);
+            Sql(nt, alpha, "4000", day, -100.0, line);
+            Sql(nt, alpha, "E500", day, -20.0, 0);
+            Sql(nt, alpha, "C100", day, 120.0, 0);
+            Sql(nt, alpha + 1, "4000", day, -7.0, 0);
+            var screen = Show(new frmAccounting.frmEditNominalTransactions("10/05/2024", "SI5", 120, "01/01/0001", "Company", alpha.ToString()));
+            DataGridView grid = Field<DataGridView>(screen, "dataGridView1");
+            Func<string> accounts = () => string.Join(",", grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["nlAC_ID"].Value + " " + r.Cells["Nominal_Description"].Value + " " + r.Cells["nlName"].Value).OrderBy(a => a));
+            Assert.Equal("4000 Sales Alpha Metals,C100  Alpha Metals,E500  Alpha Metals", accounts());
+
+            Field<CheckBox>(screen, "cbDate").Checked = true;
+            Field<DateTimePicker>(screen, "dtpDate").Value = new DateTime(2024, 6, 1);
+            Field<CheckBox>(screen, "cbReference").Checked = true;
+            Field<TextBox>(screen, "txtReference").Text = "SI6";
+            Field<Button>(screen, "btnApply").PerformClick();
+            Assert.Equal(3.0, Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = 'SI6' AND Date = @p0", new DateTime(2024, 6, 1)));
+            Assert.Equal("SI5", Sql("SELECT Reference FROM tblNominalTransactions WHERE Value = -7"));
+            Assert.Equal("4000 Sales Alpha Metals,C100  Alpha Metals,E500  Alpha Metals", accounts());
+
+            // Grid editing: the sales line's account and value are written at once; the value unbalances the postings.
+            Field<CheckBox>(screen, "cbEnabledGridEditing").Checked = true;
+            int row = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["nlAC_ID"].Value) == "4000").Index;
+            grid.Rows[row].Cells["nlAC_ID"].Value = "4100";
+            CallOn(screen, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["nlAC_ID"].Index, row));
+            grid.Rows[row].Cells["nlValue"].Value = -90.0;
+            CallOn(screen, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["nlValue"].Index, row));
+            Assert.Equal(-90.0, Number("SELECT Value FROM tblNominalTransactions WHERE Account_ID = '4100' AND Reference = 'SI6'"));
+            grid.Rows[row].Cells["S"].Value = true;
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(screen, "btnSync").PerformClick();
+                screen.Close();
+                Assert.Contains("Values do not balance, please fix this first before closing form!", Words(watch));
+            }
+            Assert.Equal("4100 Widget", Sql("SELECT Nominal_Code + ' ' + Description FROM tblSalesInvoiceDetails WHERE Detail_ID = @p0", line));
+            Assert.False(screen.IsDisposed);
+            grid.Rows[row].Cells["nlValue"].Value = -100.0;
+            CallOn(screen, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["nlValue"].Index, row));
+            screen.Close();
+            Assert.True(screen.IsDisposed);
         }
     }
 }

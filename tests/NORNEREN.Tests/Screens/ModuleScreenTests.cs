@@ -126,7 +126,7 @@ namespace NORNEREN.Tests
             return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[column].Value).ToArray();
         }
 
-        // COSTING-20
+        // COSTING-20, 21
 
         [Fact]
         public void PayrollWeekSettingsSnapToSundayDescribeTheWeekAndSave()

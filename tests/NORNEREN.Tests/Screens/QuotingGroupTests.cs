@@ -837,8 +837,10 @@ namespace NORNEREN.Tests
                         window.BeginInvoke(new Action(() => { if (button != null) button.PerformClick(); else window.Close(); }));
                     }
                 }
+                // Not from a tick inside the estimate's Load (its batch panel pumps messages there): the steps and the
+                // closing would run before the estimate and its panel had loaded.
                 var estimate = up.OfType<RalvimexCustomForms.frmEstimate>().FirstOrDefault();
-                if (estimate != null && up.All(f => f == estimate || seen.Contains(f)) && seen.Add(estimate))
+                if (estimate != null && up.All(f => f == estimate || seen.Contains(f)) && !new StackTrace().GetFrames().Any(f => f.GetMethod()?.Name == "frmEstimate_Load") && seen.Add(estimate))
                 {
                     estimate.BeginInvoke(new Action(() =>
                     {
@@ -1315,6 +1317,76 @@ namespace NORNEREN.Tests
                 Field<Button>(screen, "btnEstimateProjectSFL").PerformClick();
             }
             Assert.Equal(new[] { new[] { q[1], 2.0, 20, 105, 52.5 } }, shown);
+        }
+
+        // QUOT-37: the estimate's batch panel costs batches 10 and 50 a part ((60 + 6 x 10) minutes at 30/h / 10 + 2.00,
+        // (60 + 6 x 50) at 30/h / 50 + 2.00); refreshing it stores those costs and builds it again.
+        [Fact]
+        public void TheEstimatesBatchPanelCostsEachBatchAndRefreshingStoresThem()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteBatchEnquiries (Quote_Detail_ID, Batch_Qty, Calc_Price, Markup, Price_Fixed) VALUES (@p0, 10, 0, 0, 0), (@p0, 50, 0, 0, 0)", q[1]);
+            var screen = Loaded(q[0]);
+            string[] shown = null;
+            OnEstimate(screen, 1, estimate =>
+            {
+                var panel = Field<frmQuoting.frmQuoteBatchQtyDetails>(estimate, "f2");
+                shown = panel.dgvBatchQtys.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Batch_Qty"].Value + " " + Math.Round(Convert.ToDouble(r.Cells["Calc_Price"].Value), 2)).ToArray();
+                Field<Button>(estimate, "btnRefreshBatchQty").PerformClick();
+                Assert.NotSame(panel, Field<frmQuoting.frmQuoteBatchQtyDetails>(estimate, "f2"));
+            });
+            Assert.Equal(new[] { "10 8", "50 5.6" }, shown);
+            Assert.Equal(new[] { 8.0, 5.6 }, Rows("SELECT Calc_Price FROM tblQuoteBatchEnquiries ORDER BY Batch_Qty").Rows.Cast<DataRow>().Select(r => Math.Round(Convert.ToDouble(r[0]), 2)));
+        }
+
+        // QUOT-39: Print shows the estimate's grid in the print preview.
+        [Fact]
+        public void TheEstimateGridIsPrintedToThePreview()
+        {
+            int[] q = Estimated();
+            var screen = Loaded(q[0]);
+            PrintPreviewDialog preview = null;
+            OnEstimate(screen, 1, estimate =>
+            {
+                // The preview is closed from a timer of its own, tick after tick until it is gone.
+                using (var closer = new System.Windows.Forms.Timer { Interval = 300 })
+                {
+                    closer.Tick += (sender, e) =>
+                    {
+                        preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault() ?? preview;
+                        if (preview != null && !preview.IsDisposed) preview.Close();
+                    };
+                    closer.Start();
+                    Field<Button>(estimate, "btnPrint").PerformClick();
+                }
+            }, f => f is PrintPreviewDialog ? "" : null);
+            Assert.NotNull(preview.Document);
+        }
+
+        // QUOT-39: Export writes the estimate's grid, routing and material rows, to a spreadsheet on the desktop named
+        // after the line (nothing here opens it).
+        [Fact]
+        public void TheEstimateGridIsExportedToASpreadsheet()
+        {
+            int[] q = Estimated();
+            var screen = Loaded(q[0]);
+            string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+            DateTime since = DateTime.Now.AddSeconds(-2);
+            OnEstimate(screen, 1, estimate => Field<ToolStripMenuItem>(estimate, "exportGridToCSVToolStripMenuItem").PerformClick());
+            string file = Directory.GetFiles(desktop, "Estimate-" + q[1] + " *.xlsx").Single(f => File.GetLastWriteTime(f) >= since);
+            try
+            {
+                using (var document = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(file, false))
+                {
+                    string[] cells = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.InnerText).ToArray();
+                    Assert.Contains("RM1", cells);
+                    Assert.Contains(cells, c => c.StartsWith("WC1"));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         // Alternative routings: stage 10's alternatives (1-2 on WC1, 3-4 on WC2 with its notes) are listed with their

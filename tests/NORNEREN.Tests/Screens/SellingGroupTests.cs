@@ -98,6 +98,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SELL-1
         [Fact]
         public void SalesOrdersOpensTheOrderPickedInTheSearch()
         {
@@ -127,6 +128,27 @@ namespace NORNEREN.Tests
             Field<DataTable>(screen, "dt").Rows[line]["Selected"] = true;
         }
 
+        // SELL-2: search saves the edit on screen first, then loads the order picked.
+        [Fact]
+        public void SearchSavesTheEditThenLoadsThePickedOrder()
+        {
+            int first = Order("PO-S1");
+            int so = Order("PO-S2");
+            Form screen;
+            using (new DialogWatch())
+            {
+                screen = OpenOrder(so);
+            }
+            using (new DialogWatch(PickOrder(first)))
+            {
+                Field<TextBox>(screen, "txtReference").Text = "Ref changed";
+                Field<Button>(screen, "btnSearch").PerformClick();
+                Assert.Equal("PO-S1", Field<TextBox>(screen, "txtPONo").Text);
+            }
+            Assert.Equal("Ref changed", Sql("SELECT Reference FROM tblSalesOrderHeaders WHERE SO_ID = @p0", so));
+        }
+
+        // SELL-13
         [Fact]
         public void AuthoriseNeedsPONominalAndDeliveriesThenLogsIt()
         {
@@ -153,6 +175,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Authorised", Sql("SELECT Transaction_Type FROM tblAuthorisationTransactions WHERE Authorised_Object = 'SalesOrder' AND Authorised_Object_ID = @p0", so));
         }
 
+        // SELL-34
         [Fact]
         public void PONoAlreadyUsedForTheSameRecipientIsWarnedOf()
         {
@@ -172,6 +195,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SELL-24
         [Fact]
         public void CancelItemsCancelsOnlyTickedLinesWithHistory()
         {
@@ -188,6 +212,7 @@ namespace NORNEREN.Tests
             Assert.Equal(80.0, Convert.ToDouble(Sql("SELECT Net_Price FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 2 AND Cancelled = 0", so)));
         }
 
+        // SELL-27
         [Fact]
         public void AdjustQtyRecalculatesTheLineAndRefusesAWrongNumber()
         {
@@ -215,6 +240,7 @@ namespace NORNEREN.Tests
             Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT Old_Qty FROM tblSalesOrderChanges WHERE New_Qty = 12 AND SOD_ID = @p0", line1)));
         }
 
+        // SELL-12
         [Fact]
         public void RoutingOfALinePricesItFromTimesAndMaterials()
         {
@@ -235,6 +261,41 @@ namespace NORNEREN.Tests
             Assert.Equal(8.0, Convert.ToDouble(Sql("SELECT Base_Price FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line1)));
         }
 
+        // SELL-12: double-clicking a line's nominal picks the account and its description opens the text popup;
+        // both are saved on the line.
+        [Fact]
+        public void NominalAndDescriptionDoubleClicksSaveTheLine()
+        {
+            int so = Order("PO-ND");
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description, [Type]) VALUES ('4000', 'Sales', 'PS'), ('4100', 'Other sales', 'PS')");
+            using (new DialogWatch(w =>
+            {
+                if (w is frmNominalAccounts accounts)
+                {
+                    accounts.txtSearch.Text = "4100";
+                    return "Select";
+                }
+                if (w is frmPlanning.frmMultiLineTextPopup popup)
+                {
+                    popup.textBox1.Text = "Bracket, zinc";
+                    return "OK";
+                }
+                return null;
+            }))
+            {
+                Form screen = OpenOrder(so);
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                view.FocusedRowHandle = 1;
+                foreach (string column in new[] { "itemsNominalID", "itemsDescription" })
+                {
+                    view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, column);
+                    CallOn(screen, "gridView1_DoubleClick", view, EventArgs.Empty);
+                }
+            }
+            Assert.Equal("2 4100 Bracket, zinc", Rows("SELECT Line_No, Nominal_ID, Description FROM tblSalesOrderDetails WHERE SO_ID = " + so + " AND Nominal_ID IS NOT NULL"));
+        }
+
+        // SELL-19
         [Fact]
         public void DueDateSetGivesEveryLineOneDeliveryForItsQty()
         {
@@ -256,6 +317,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SELL-33
         [Fact]
         public void CustomerConcessionNeedsATickedLineAndOpensTheConcession()
         {
@@ -274,6 +336,7 @@ namespace NORNEREN.Tests
             Assert.Equal(4.0, Convert.ToDouble(Sql("SELECT d.Qty FROM tblConcessionDetails d JOIN tblConcessionHeaders h ON h.No = d.Concession_No WHERE h.SO_ID = @p0", so)));
         }
 
+        // SELL-40/44/45
         [Fact]
         public void ProFormaIsAuthorisedThenConvertedToASalesOrder()
         {
@@ -366,6 +429,22 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SELL-46: each e-mail button of a pro forma writes to the address beside it.
+        [Fact]
+        public void ProFormaEmailButtonsWriteToTheAddressBesideThem()
+        {
+            int company = Id("INSERT INTO tblCompanies (Company_Name, Address_1, Main_Email_Address, Account_Active) VALUES ('Beta plc', '2 Low Rd', 'goods@beta.test', 1)");
+            int buyer = Contact("Jo", "Buyer", "0114", "jo@beta.test", company);
+            Sql("INSERT INTO tblProFormaHeaders (PO_No, PF_Date, PF_Company, PFTo_Type, PFTo_ID, PFToContact_ID, DeliverTo_Type, DeliverTo_ID, Currency, Conversion_Rate, PF_Authorised) VALUES ('PF-E', '2024-05-02', @p0, 'Company', @p0, @p1, 'Company', @p0, 'GBP', 1, 0)", company, buyer);
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "proFormasToolStripMenuItem");
+                Field<Button>(screen, "btnEmailProFormaEmail").PerformClick();
+                Field<Button>(screen, "btnEmailDeliveryEmail").PerformClick();
+                Assert.Equal(new[] { "jo@beta.test", "goods@beta.test" }, watch.Closed.Select(c => c.Window).OfType<frmSendEmail>().Select(f => f.messageTo));
+            }
+        }
+
         // SELL-16/17: print asks whether it printed (only Yes logs it and acknowledges the lines); e-mail needs an
         // authorised order, then offers the confirmation with its PDF.
         [Fact]
@@ -414,6 +493,24 @@ namespace NORNEREN.Tests
             Assert.Equal("BRKT-1|10|1", Sql("SELECT d.Product_Code + '|' + CAST(d.Qty AS nvarchar) + '|' + CAST(d.Line_No AS nvarchar) FROM tblSalesInvoiceDetails d"));
             Assert.Equal("Despatched|Not Yet Raised", Sql("SELECT MAX(CASE WHEN Line_No = 1 THEN Status END) + '|' + MAX(CASE WHEN Line_No = 2 THEN Status END) FROM tblSalesOrderDetails WHERE SO_ID = @p0", so));
             Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT r.Qty_Sent FROM tblSalesOrderRequiredDeliveries r JOIN tblSalesOrderDetails d ON d.Detail_ID = r.SOD_ID WHERE d.Line_No = 1")));
+        }
+
+        // SELL-25: the line menu sets the focused line despatched, its deliveries marked sent, and the ticked lines
+        // routing complete.
+        [Fact]
+        public void LineMenuSetsDespatchedWithDeliveriesSentAndTickedLinesRoutingComplete()
+        {
+            int so = Order("PO-LS");
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, Date_Required) SELECT Detail_ID, Qty, 0, 0, '2024-07-01' FROM tblSalesOrderDetails WHERE SO_ID = @p0", so);
+            using (new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1").FocusedRowHandle = 1;
+                Field<ToolStripMenuItem>(screen, "setLineAsDesptachedToolStripMenuItem").PerformClick();
+                Tick(screen, 0);
+                Field<ToolStripMenuItem>(screen, "markSelectedSLinesAsRoutingCompleteToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal("1 Routing Complete 0|2 Despatched 4", Rows("SELECT d.Line_No, d.Status, r.Qty_Sent FROM tblSalesOrderDetails d JOIN tblSalesOrderRequiredDeliveries r ON r.SOD_ID = d.Detail_ID ORDER BY d.Line_No"));
         }
 
         private static int Contact(string fornames, string surname, string phone, string email, int company)
@@ -468,6 +565,36 @@ namespace NORNEREN.Tests
                 Pump(() => screen.IsDisposed, 1000);
             }
             Assert.Equal(string.Join("|", beta, beta, jo, beta, al), Sql("SELECT CONCAT(SO_Company, '|', InvoiceTo_ID, '|', InvoiceToContact_ID, '|', DeliverTo_ID, '|', DeliverToContact_ID) FROM tblSalesOrderHeaders WHERE SO_ID = @p0", so));
+        }
+
+        // SELL-5/6: with "Use Client" the client looked up fills the invoice address, home phone and private e-mail,
+        // and the order is saved to that contact.
+        [Fact]
+        public void ClientLookupFillsAnInvoiceToClientAddress()
+        {
+            int so = Order("PO-CL");
+            int client = Id("INSERT INTO tblContacts (Title, Fornames, Surname, Address_1, Town, Tel_Number_Home, Email_Address_Private) VALUES ('Mr', 'Al', 'Adams', '3 Mill Ln', 'Leeds', '0113 555', 'al@home.test')");
+            using (new DialogWatch(w =>
+            {
+                if (!(w is frmDirectoryContacts contacts)) return null;
+                CallOn(contacts, "btnRefresh_Click", contacts, EventArgs.Empty);
+                var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(contacts, "gridView1");
+                grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).First(r => Convert.ToInt32(grid.GetRowCellValue(r, "Contact_ID")) == client);
+                Application.DoEvents();
+                CallOn(contacts, "btnSelectContactForUse_Click", contacts, EventArgs.Empty);
+                return null;
+            }))
+            {
+                Form screen = OpenOrder(so);
+                Field<ComboBox>(screen, "cmbSalesOrderTo").SelectedIndex = 1;
+                Field<Button>(screen, "btnLookupClient").PerformClick();
+                string address = Field<TextBox>(screen, "txtSalesOrderToAddress").Text;
+                Assert.True(address.StartsWith("Mr Al Adams") && address.Contains("3 Mill Ln") && address.Contains("Leeds"), address);
+                Assert.Equal("0113 555|al@home.test", Field<TextBox>(screen, "txtSalesOrderToTelephone").Text + "|" + Field<TextBox>(screen, "txtSalesOrderToEmail").Text);
+                screen.Close();
+                Pump(() => screen.IsDisposed, 1000);
+            }
+            Assert.Equal($"Contact {client} {client}", Rows("SELECT InvoiceTo_Type, InvoiceTo_ID, SO_Client FROM tblSalesOrderHeaders WHERE SO_ID = " + so));
         }
 
         // SELL-8: the e-mail button writes to the address shown (refused without one); the dial button refuses a
@@ -836,6 +963,24 @@ namespace NORNEREN.Tests
             Assert.Equal("2", Rows("SELECT Line_No FROM tblSalesOrderDetails"));
         }
 
+        // SELL-9: Insert in the line grid adds the next numbered line and saves it; an authorised order gets none.
+        [Fact]
+        public void InsertAddsTheNextLineUnlessAuthorised()
+        {
+            int so = Order("PO-IN");
+            int authorised = Order("PO-IA", true);
+            using (new DialogWatch())
+            {
+                Form screen = OpenOrder(authorised);
+                foreach (int order in new[] { so, authorised })
+                {
+                    CallOn(screen, "loadRecord", order.ToString());
+                    CallOn(screen, "gridView1_KeyDown", Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1"), new KeyEventArgs(Keys.Insert));
+                }
+            }
+            Assert.Equal($"{so} 3 1 Each", Rows("SELECT SO_ID, Line_No, Qty, UOM FROM tblSalesOrderDetails WHERE Line_No > 2"));
+        }
+
         // SELL-14/15: an authorisation's notes are edited in their popup and its deletion is asked first (Cancel keeps
         // it); an e-mail transmission row opens its linked e-mail, or says it has none.
         [Fact]
@@ -918,6 +1063,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SELL-51
         [Fact]
         public void SalesOrderListListsTheOrderLines()
         {
@@ -932,6 +1078,29 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SELL-51: the filter panel narrows the list to the customer picked and its authorised orders, despatched
+        // lines hidden.
+        [Fact]
+        public void SalesOrderListFiltersOnCustomerAndAuthorisation()
+        {
+            int so = Order("PO-F1", true);
+            int other = Order("PO-F2");
+            Order("PO-F3", true);
+            Sql("UPDATE tblCompanies SET Company_Name = 'Beta plc', Is_Customer = 1 WHERE Company_ID = (SELECT SO_Company FROM tblSalesOrderHeaders WHERE SO_ID = @p0); "
+                + "UPDATE tblSalesOrderHeaders SET InvoiceTo_ID = (SELECT SO_Company FROM tblSalesOrderHeaders WHERE SO_ID = @p0) WHERE SO_ID = @p1; "
+                + "UPDATE tblSalesOrderDetails SET Status = 'Despatched' WHERE SO_ID = @p0 AND Line_No = 2", so, other);
+            using (new DialogWatch(PickCompany("Beta plc")))
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "salesOrderListToolStripMenuItem");
+                Field<Button>(screen, "btnSelectCustomer").PerformClick();
+                Field<RadioButton>(screen, "rbAuthorised").Checked = true;
+                Field<Button>(screen, "button2").PerformClick();
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                Assert.Equal(new[] { so + " BRKT-1" }, Enumerable.Range(0, view.RowCount).Select(h => view.GetRowCellValue(h, "SO_ID") + " " + view.GetRowCellValue(h, "Product_Code")));
+            }
+        }
+
+        // INVOICING-1 (opening)
         [Fact]
         public void DespatchItemsOpensFromTheInvoicingMenu()
         {

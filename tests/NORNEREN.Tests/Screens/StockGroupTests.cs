@@ -636,8 +636,8 @@ namespace NORNEREN.Tests
             Assert.Equal(new DateTime(2024, 1, 1), Convert.ToDateTime(Sql("SELECT Start_Date FROM tblProductsStandardCosts")));
         }
 
-        // STOCK-3, STOCK-4 from the shell's record commands; Delete asks first (No keeps the product), then moves to
-        // the first product.
+        // STOCK-3, STOCK-4 from the shell's record commands; Delete (STOCK-7, deleteProduct) asks first (No keeps the
+        // product), then moves to the first product.
 
         [Fact]
         public void TheShellsRecordCommandsStepCreateAndDeleteProducts()
@@ -716,6 +716,128 @@ namespace NORNEREN.Tests
             Assert.Contains(watch.Closed, c => c.Words.Contains("Stock updated!"));
             Assert.Equal(delivery + "/4", Sql("SELECT CAST(Sending_Object_ID AS varchar) + '/' + CAST(CAST(SUM(Qty) AS int) AS varchar) FROM tblStockTransactions WHERE Product_Key = 'P1+A' GROUP BY Sending_Object_ID"));
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions WHERE Sending_Object_Type = 'PurchaseOrder'")));
+        }
+
+        // STOCK-26: Create Theoretical Stock Movement Only books the purchase line and the invoiced qty listed in P1's
+        // history tabs (looked at first: a grid fills when shown) as received and gone out, beside its transactions.
+
+        [Fact]
+        public void TheoreticalMovementsAreBookedFromThePurchaseAndInvoiceHistory()
+        {
+            int po = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderHeaders (Company_No, Purchase_Order_Date, Private) VALUES (0, '2024-05-01', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int line = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Product_ID, Issue_Level, Order_Qty, Unit_Price) VALUES (@p0, 1, 'P1', 'A', 4, 2.5); SELECT CAST(SCOPE_IDENTITY() AS int)", po));
+            int si = Convert.ToInt32(Sql("INSERT INTO tblSalesInvoiceHeaders (SI_Date, InvoiceTo_ID, InvoiceTo_Type) VALUES ('2024-06-01', 0, 'Company'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("INSERT INTO tblSalesInvoiceDetails (SI_ID, Product_Code, Issue_Level, Qty, SOD_ID, Unit_Price, Base_Price) VALUES (@p0, 'P1', 'A', 3, 0, 5, 4)", si);
+            Form screen = OpenProducts();
+            foreach (string tab in new[] { "tpSalesHistory", "tpPurchaseHistory" })
+            {
+                Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, tab);
+                Pump(() => false, 200);
+            }
+            using (DialogWatch watch = new DialogWatch(f => "OK"))
+            {
+                Field<ToolStripMenuItem>(screen, "createTheoreticalStockMovementOnlyToolStripMenuItem").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.Contains("Theoretical Stock updated!"));
+            }
+            Assert.Equal(4.0, Convert.ToDouble(Sql("SELECT Qty FROM tblStockTransactions WHERE Sending_Object_Type = 'PurchaseOrder' AND Sending_Object_ID = @p0 AND Transaction_Type = 'SIT' AND State = 'Actual'", line)));
+            Assert.Equal(-3.0, Convert.ToDouble(Sql("SELECT Qty FROM tblStockTransactions WHERE Sending_Object_Type = 'SalesInvoice' AND Sending_Object_ID = @p0 AND Transaction_Type = 'SOT'", si)));
+            Assert.Equal(3, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions")));
+        }
+
+        // STOCK-26: Add XS Allocations gives an MFR line of an order (2 each x 3 complete) the stock its sub order made.
+
+        [Fact]
+        public void XsAllocationsGiveAnMfrLineTheStockOfItsSubOrder()
+        {
+            int pro = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderHeaders (Product_Code, Issue_Level, Man_Qty, Qty_Complete) VALUES ('P9', 'A', 3, 3); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int bom = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty) VALUES (@p0, 1, 'MFR', 'P2', 'A', 2); SELECT CAST(SCOPE_IDENTITY() AS int)", pro));
+            int sub = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderHeaders (Product_Code, Issue_Level, Man_Qty, sub_PRO_Detail_ID) VALUES ('P2', 'A', 6, @p0); SELECT CAST(SCOPE_IDENTITY() AS int)", bom));
+            int made = Convert.ToInt32(Sql("INSERT INTO tblStockTransactions (Date, Product_Key, Qty, Qty_Used, Sending_Object_ID, Sending_Object_Type, Transaction_Type, State) VALUES ('2024-05-01', 'P2+A', 6, 0, @p0, 'ProductionOrder', 'SIT', 'Actual'); SELECT CAST(SCOPE_IDENTITY() AS int)", sub));
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            using (new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "addXSAllocationsRunOncePerProductToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal(6.0, Convert.ToDouble(Sql("SELECT Qty FROM tblStockTransactions_tblAllocationObjects WHERE Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND Object_ID = @p0 AND Transaction_ID = @p1", bom, made)));
+        }
+
+        // STOCK-26: Best Guess Allocations takes a completed order's XS line (1 x 3) and a sales line without an order (4)
+        // from P1's free stock, and flags the sales delivery fully allocated from stock.
+
+        [Fact]
+        public void BestGuessAllocationsShareTheFreeStockBetweenXsAndSalesLines()
+        {
+            int pro = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderHeaders (Product_Code, Issue_Level, Man_Qty, Qty_Complete, Complete) VALUES ('P2', 'A', 3, 3, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int bom = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty) VALUES (@p0, 1, 'XS', 'P1', 'A', 1); SELECT CAST(SCOPE_IDENTITY() AS int)", pro));
+            int so = Convert.ToInt32(Sql("INSERT INTO tblSalesOrderHeaders (InvoiceTo_ID, InvoiceTo_Type) VALUES (0, 'Company'); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int sod = Convert.ToInt32(Sql("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Product_Code, Issue_Level) VALUES (@p0, 1, 4, 'P1', 'A'); SELECT CAST(SCOPE_IDENTITY() AS int)", so));
+            int delivery = Convert.ToInt32(Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Date_Required) VALUES (@p0, 4, '2024-06-01'); SELECT CAST(SCOPE_IDENTITY() AS int)", sod));
+            Form screen = OpenProducts();
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "bestGuessAllocationsToolStripMenuItem").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.Contains("Done."));
+            }
+            Assert.Equal(3.0, Convert.ToDouble(Sql("SELECT Qty FROM tblStockTransactions_tblAllocationObjects WHERE Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND Object_ID = @p0", bom)));
+            Assert.Equal(4.0, Convert.ToDouble(Sql("SELECT Qty FROM tblStockTransactions_tblAllocationObjects WHERE Object_Table_Name = 'tblSalesOrderRequiredDeliveries' AND Object_ID = @p0", delivery)));
+            Assert.Equal(7, Convert.ToInt32(Sql("SELECT Qty_Used FROM tblStockTransactions")));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesOrderRequiredDeliveries WHERE Stock_Fully_Allocated = 1 AND Take_From_Stock = 1")));
+        }
+
+        // STOCK-26: Run Full Stock Updates logs the old figures in each product's notes and rebuilds it, product after
+        // product; Ctrl stops it after the product in hand.
+
+        [Fact]
+        public void FullStockUpdatesRunOverTheListedProductsUntilCtrlStopsThem()
+        {
+            Form screen = OpenProducts();
+            ToolStripMenuItem run = Field<ToolStripMenuItem>(screen, "runFullStockUpdatesForAllFilteredProductsToolStripMenuItem");
+            System.Windows.Forms.Timer ctrl = new System.Windows.Forms.Timer { Interval = 10 };
+            ctrl.Tick += (s, e) => CallOn(screen, "frmProducts_PreviewKeyDown", screen, new PreviewKeyDownEventArgs(Keys.ControlKey | Keys.Control));
+            DialogWatch watch = new DialogWatch(f => "Yes");
+            ctrl.Start();
+            run.PerformClick();
+            ctrl.Dispose();
+            watch.Dispose();
+            Assert.Contains(watch.Closed, c => c.Words.Contains("Update Stopped!"));
+            Assert.Equal("Old Values/", Sql("SELECT LEFT(Notes, 10) + '/' + ISNULL((SELECT LEFT(Notes, 10) FROM tblProducts WHERE Product_Key = 'P2+A'), '') FROM tblProducts WHERE Product_Key = 'P1+A'"));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions")));
+
+            using (new DialogWatch(f => "Yes"))
+            {
+                run.PerformClick();
+            }
+            Assert.StartsWith("Old Values", Convert.ToString(Sql("SELECT Notes FROM tblProducts WHERE Product_Key = 'P2+A'")));
+            Assert.Equal("P2", Text(screen, "txtProductCode"));
+        }
+
+        // STOCK-8: the stored picture is shown, double-clicked it opens large in the shell; cleared, it is removed
+        // when the product is saved on closing with another edit.
+
+        [Fact]
+        public void TheProductPictureOpensLargeAndIsRemovedWhenCleared()
+        {
+            using (Bitmap picture = new Bitmap(6, 4))
+            using (System.IO.MemoryStream png = new System.IO.MemoryStream())
+            {
+                picture.Save(png, ImageFormat.Png);
+                Sql("UPDATE tblProducts SET Product_Image = @p0 WHERE Product_Key = 'P1+A'", png.ToArray());
+            }
+            Form screen = OpenProducts();
+            PictureBox shown = Field<PictureBox>(screen, "pbProductImage");
+            Assert.Equal(6, shown.Image.Width);
+            CallOn(screen, "pbProductImage_DoubleClick", shown, EventArgs.Empty);
+            Form large = shell.MdiChildren.Single(f => f is frmShowLargePicture);
+            Assert.Equal("P1", large.Text);
+            Assert.Same(shown.Image, Field<PictureBox>(large, "pbLargePicture").Image);
+            large.Close();
+
+            Click(screen, "btnClearImage", f => null);
+            Assert.Null(shown.Image);
+            Field<TextBox>(screen, "txtFullDescription").Text = "Bar 20mm bright";
+            screen.Close();
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = 'P1+A' AND Product_Image IS NULL AND Full_Description = 'Bar 20mm bright'")));
         }
     }
 }

@@ -61,6 +61,7 @@ namespace NORNEREN.Tests
             return frmShell.companyLists.Rows.Cast<DataRow>().Single(r => (string)r["Company_Name"] == name);
         }
 
+        // SHELL-L1, CORE-16.
         [Fact]
         public void PickerListsTheVisibleCompaniesInOrderWithDisplayNamesAndTheLastOneChosen()
         {
@@ -75,6 +76,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SHELL-L2.
         [Fact]
         public void ChoosingACompanySetsTheShellAndTheConnection()
         {
@@ -88,6 +90,7 @@ namespace NORNEREN.Tests
             Assert.Equal(companyDatabase, Session.DefaultSession.ExecuteScalar("SELECT DB_NAME()"));
         }
 
+        // SHELL-L3 (CORE-13), SHELL-L4 (CORE-14: the licence server is out of reach here, so it refuses).
         [Theory]
         [InlineData("jsmith", "secret1", "The user name or password is not right.")]
         [InlineData("nobody", "Secret1", "The user name or password is not right.")]
@@ -109,6 +112,7 @@ namespace NORNEREN.Tests
             Assert.Equal(connection, XpoDefault.ConnectionString);
         }
 
+        // SHELL-63 caption and banner, SHELL-68 menus, SHELL-72 notification count, CORE-60 catalogue.
         [Fact]
         public void BehindTheLicenceCheckTheShellOpensItsMenusForTheUser()
         {
@@ -154,8 +158,10 @@ namespace NORNEREN.Tests
             return (ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items[menu]).DropDownItems[item];
         }
 
+        // SHELL-3..6, 9..12, 15, 18, 24..27, 29, 30, 33, 35..37, 43, 44; CORE-60 menu trails.
         [Theory]
         [InlineData("directoryToolStripMenuItem", "customersToolStripMenuItem", "frmDirectoryCompanies")]
+        [InlineData("directoryToolStripMenuItem", "suppliersToolStripMenuItem", "frmDirectoryCompanies")]
         [InlineData("directoryToolStripMenuItem", "allCompaniesToolStripMenuItem", "frmDirectoryCompanies")]
         [InlineData("directoryToolStripMenuItem", "contactsToolStripMenuItem", "frmDirectoryContacts")]
         [InlineData("directoryToolStripMenuItem", "speedDialToolStripMenuItem", "frmSpeedDial")]
@@ -192,6 +198,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SHELL-68, CORE-10.
         [Fact]
         public void MenuItemsAreRegisteredAsPermissionsAndFollowTheUsersValue()
         {
@@ -207,6 +214,7 @@ namespace NORNEREN.Tests
             Assert.Equal(41, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
         }
 
+        // SHELL-50, SHELL-51.
         [Theory]
         [InlineData("raiseAnIssueToolStripMenuItem", "Raise an issue")]
         [InlineData("requestSomethingNewToolStripMenuItem", "Request something new")]
@@ -232,6 +240,7 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SHELL-45 (dark mode).
         [Fact]
         public void OptionsDarkModeSwitchesTheShellThemeAndKeepsIt()
         {
@@ -248,6 +257,102 @@ namespace NORNEREN.Tests
                 Assert.Equal(1, themeChanges);
                 darkMode.PerformClick();
                 Assert.Equal(before, Settings.Default.ShellDarkMode);
+            }
+        }
+
+        // SHELL-1 log in again (cancelled: nothing changes), SHELL-53 check for updates, SHELL-54 About, SHELL-2 Exit.
+        [Fact]
+        public void FileAndHelpItemsShowTheLoginTheUpdateAnswerAndTheVersionAndExitCloses()
+        {
+            frmShell shell = openShellBehindTheCheck();
+            string user = frmShell.User_ID;
+            DialogWatch watch = new DialogWatch();
+            using (watch)
+            {
+                Item(shell, "fileToolStripMenuItem", "logInToolStripMenuItem").PerformClick();
+                Item(shell, "helpToolStripMenuItem", "checkForUpdatesToolStripMenuItem").PerformClick();
+                Item(shell, "helpToolStripMenuItem", "aboutToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal("frmLogin", watch.Closed[0].Window.GetType().Name);
+            Assert.Equal(user, frmShell.User_ID);
+            Assert.Contains("This copy cannot update itself", watch.Closed[1].Words);
+            Assert.Contains("Version " + BuildVersion.Current, watch.Closed[2].Words);
+            Item(shell, "fileToolStripMenuItem", "exitToolStripMenuItem").PerformClick();
+            Assert.True(shell.IsDisposed);
+        }
+
+        // SHELL-64 administrator bootstrap, SHELL-46 keep administrator for a day, SHELL-62 overrun trigger.
+        [Fact]
+        public void WithoutAnAdministratorTheUserMayTakeTheRightsAndKeepThemForADay()
+        {
+            Execute(server.ConnectionString(companyDatabase), "UPDATE tblPersonnel SET Administrator = 0; INSERT INTO tblGlobalSettings (Setting, IntValue) VALUES ('SFDC Overrun Trigger Percent', 15)");
+            try
+            {
+                DialogWatch watch = new DialogWatch(f => "Yes");
+                using (watch)
+                using (frmShell shell = openShellBehindTheCheck())
+                {
+                    Assert.Equal(15, Convert.ToInt32(frmShell.SFDCOverunTriggerPercent));
+                    ToolStripMenuItem keep = Item(shell, "optionsToolStripMenuItem", "keepAdministratorForADayToolStripMenuItem");
+                    Assert.True(keep.Available);
+                    keep.PerformClick();
+                }
+                Assert.Contains("Take administrator rights", watch.Closed[0].Words);
+                Assert.Contains("Administrator rights are kept until", watch.Closed[1].Words);
+                Assert.Equal(frmShell.User_ID, Convert.ToString(Session.DefaultSession.ExecuteScalar("SELECT IntValue FROM tblGlobalSettings WHERE Setting = 'Temporary Administrator'")));
+            }
+            finally
+            {
+                foreach (string field in new[] { "temporaryAdministratorFor", "dayGrantFor" })
+                    typeof(PersonnelRoles).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
+            }
+        }
+
+        // SHELL-45 / CORE-63 Options › Early access › theme: the chosen theme is used and kept.
+        [Fact]
+        public void EarlyAccessThemeItemChoosesTheThemeAndKeepsIt()
+        {
+            string before = NORNEREN.Components.CogPalette.ThemeName;
+            using (frmShell shell = openShellBehindTheCheck())
+            {
+                ToolStripMenuItem themes = (ToolStripMenuItem)Item(shell, "optionsToolStripMenuItem", "earlyAccessToolStripMenuItem").DropDownItems["earlyAccessThemeToolStripMenuItem"];
+                ToolStripMenuItem theme = themes.DropDownItems.OfType<ToolStripMenuItem>().Last(i => i.Text != before);
+                theme.PerformClick();
+                Assert.Equal(theme.Text, NORNEREN.Components.CogPalette.ThemeName);
+                Assert.Equal(theme.Text, Settings.Default.EarlyAccessTheme);
+            }
+            NORNEREN.Components.CogPalette.UseTheme(before);
+        }
+            // SHELL-65 stuck mail and SHELL-66 schema drift are told to the administrator who logs in.
+        [Fact]
+        public void StuckMailAndSchemaDriftAreNotifiedToTheAdministratorAtLogin()
+        {
+            Execute(server.ConnectionString(companyDatabase), "ALTER TABLE tblImportHeaders DROP COLUMN Import_Object_Type; "
+                + "INSERT INTO tblEmails (Status, Date_Sent, Subject) VALUES ('Waiting to send', DATEADD(minute, -45, GETDATE()), 'a')");
+            typeof(StuckEmails).GetField("lastLooked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, DateTime.MinValue);
+            using (frmShell shell = openShellBehindTheCheck())
+            {
+                ToolStripMenuItem centre = (ToolStripMenuItem)shell.MainMenuStrip.Items["notificationsToolStripMenuItem"];
+                Assert.Equal("Notifications (2)", centre.Text);
+                string notices = string.Join("|", centre.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Contains("1 email has been waiting to send", notices);
+                Assert.Contains("The database structure differs", notices);
+            }
+        }
+
+        // SHELL-69 / CORE-53: each list opened in the shell gains the standard right-click block.
+        [Fact]
+        public void ListsOpenedInTheShellGainTheStandardRightClickMenu()
+        {
+            using (frmShell shell = openShellBehindTheCheck())
+            {
+                using (new DialogWatch())
+                {
+                    Item(shell, "accountingToolStripMenuItem", "costCentresToolStripMenuItem").PerformClick();
+                    Application.DoEvents();
+                }
+                DataGridView grid = (DataGridView)shell.ActiveMdiChild.Controls.Find("dgvNominalAccounts", true).Single();
+                Assert.Contains(grid.ContextMenuStrip.Items.Cast<ToolStripItem>(), i => i.Text == "Export to Excel...");
             }
         }
     }

@@ -85,7 +85,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // Options › Early access › Tabbed screen puts the screen in front into a tab of the host, where it follows
+        // SHELL-45, SHELL-69, CORE-5: Options › Early access › Tabbed screen puts the screen in front into a tab of the host, where it follows
         // the host's size; clicked again, it puts the screen back as a window of the shell.
         [Fact]
         public void TabbedScreenMovesTheScreenIntoATabAndBack()
@@ -104,7 +104,7 @@ namespace NORNEREN.Tests
             Assert.True(screen.Visible && host.IsDisposed);
         }
 
-        // Dragging the window area's scroll bar moves the (wider and taller) screen under a held button; that is no
+        // SHELL-69, CORE-61: dragging the window area's scroll bar moves the (wider and taller) screen under a held button; that is no
         // title-bar drag, so no snap preview is shown or left over the shell.
         [Fact]
         public void ScrollingTheWindowAreaLeavesNoSnapPreview()
