@@ -6,7 +6,7 @@
 set -o pipefail
 cd "$(dirname "$0")/.."
 if [ -z "$DISPLAY" ]; then
-    exec xvfb-run -a -s "-screen 0 1280x1024x24" bash "$0" "$@"
+    exec xvfb-run -a -s "-screen 0 1280x1024x24" bash "$PWD/tests/run.sh" "$@"
 fi
 # The screens' Windows faces in Liberation Sans, as start.sh draws them (see fonts.conf).
 export FONTCONFIG_FILE="$PWD/fonts.conf"
