@@ -217,8 +217,10 @@ namespace NORNEREN
             loadLastSupplierISOApprovalDetails();
         }
 
-        // The attachments screen (frmAttachments) is not in the build yet.
-        private void btnViewSupplierISODocuments_Click(object sender, EventArgs e) { }
+        private void btnViewSupplierISODocuments_Click(object sender, EventArgs e)
+        {
+            if (company != null) ShowAttachments("Company " + company.Company_ID + " ISO Docs", "Company", "Supplier ISO Document");
+        }
 
         private void cmbSupplerRiskRating_SelectedIndexChanged(object sender, EventArgs e) { changesMade = true; }
         #endregion
@@ -328,7 +330,7 @@ namespace NORNEREN
             _contact.Save();
         }
 
-        // The role boxes are also set while a contact is shown; only their Click events write.
+        // The role boxes are also set while a contact is shown; only their Click events (above) write.
         private void cbMainContact_CheckedChanged(object sender, EventArgs e) { }
         private void cbInvoiceContact_CheckedChanged(object sender, EventArgs e) { }
         private void cbStatementContact_CheckedChanged(object sender, EventArgs e) { }
@@ -364,14 +366,26 @@ namespace NORNEREN
         private void dgvSalesOrders_CellContentClick(object sender, DataGridViewCellEventArgs e) { }
         private void dgvSalesInvoices_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { OpenRow(dgvSalesInvoices, e.RowIndex, "SI_ID", id => new RalvimexCustomForms.frmPreviewReprintInvoices { recordToLoad = id, Tag = "" }); }
         private void dgvPurchaseOrders_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { OpenRow(dgvPurchaseOrders, e.RowIndex, "PO_ID", id => new frmPurchasingPlaceReceiveCost { recordToLoad = id }); }
-        private void dgvCommunications_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
+        private void dgvCommunications_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { OpenCommunication(dgvCommunications, e.RowIndex, this.MdiParent); }
         private void dgvCommunications_CellContentClick(object sender, DataGridViewCellEventArgs e) { }
-        private void dgvContactCommunications_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
-        private void changeSubjectToolStripMenuItem_Click(object sender, EventArgs e) { }
-        private void changeSubjectToolStripMenuItem1_Click(object sender, EventArgs e) { }
-        private void editToolStripMenuItem_Click(object sender, EventArgs e) { }
-        private void deleteToolStripMenuItem_Click(object sender, EventArgs e) { }
-        private void deleteSelectedToolStripMenuItem_Click(object sender, EventArgs e) { }
+        private void dgvContactCommunications_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { OpenCommunication(dgvContactCommunications, e.RowIndex, this.MdiParent); }
+
+        // The company's communications are reloaded after a change; the contact's with the contact shown.
+        private void ReloadCommunications(bool changed)
+        {
+            if (changed && company != null) loadCommunications();
+        }
+
+        private void ReloadContactCommunications(bool changed)
+        {
+            if (changed && company != null && SelectedContactId() > 0) loadContactCommunications(selectedContactID);
+        }
+
+        private void changeSubjectToolStripMenuItem_Click(object sender, EventArgs e) { ReloadContactCommunications(ChangeCommunicationSubject(dgvContactCommunications)); }
+        private void changeSubjectToolStripMenuItem1_Click(object sender, EventArgs e) { ReloadCommunications(ChangeCommunicationSubject(dgvCommunications)); }
+        private void editToolStripMenuItem_Click(object sender, EventArgs e) { ReloadCommunications(EditCommunication(dgvCommunications)); }
+        private void deleteToolStripMenuItem_Click(object sender, EventArgs e) { ReloadCommunications(DeleteCommunications(dgvCommunications, false)); }
+        private void deleteSelectedToolStripMenuItem_Click(object sender, EventArgs e) { ReloadContactCommunications(DeleteCommunications(dgvContactCommunications, true)); }
 
         /// <summary>Writes the rows of a grid, as shown, to a CSV file the user names.</summary>
         private static void ExportGridToCSV(DataGridView grid, string name)
@@ -409,6 +423,79 @@ namespace NORNEREN
         private void btnCSVProFormas_Click(object sender, EventArgs e) { ExportGridToCSV(dgvProFormas, "ProFormas"); }
         #endregion
 
+        #region communications
+        /// <summary>The logged communication (tblCommunications ID) of a grid row; 0 for none, as a matched e-mail.</summary>
+        internal static int CommunicationId(DataGridView grid, int row)
+        {
+            if (row < 0 || row >= grid.Rows.Count || !(grid.Rows[row].DataBoundItem is DataRowView _row) || _row["Communication_ID"] == DBNull.Value) return 0;
+            return Convert.ToInt32(_row["Communication_ID"]);
+        }
+
+        private static int CurrentRowIndex(DataGridView grid)
+        {
+            return grid.CurrentCell == null ? -1 : grid.CurrentCell.RowIndex;
+        }
+
+        private static string RowText(DataGridView grid, int row, string column)
+        {
+            return Convert.ToString(((DataRowView)grid.Rows[row].DataBoundItem)[column]);
+        }
+
+        // As the personnel screen opens them: an attachment shows the files attached to the communication
+        // ("Comm<ID>", CommAttachment), a Comm-In the communication itself.
+        internal static void OpenCommunication(DataGridView grid, int row, Form mdiParent)
+        {
+            int _id = CommunicationId(grid, row);
+            if (_id == 0) return;
+            string _type = RowText(grid, row, "Communication_Type");
+            if (_type == "Attachment") ShowAttachments("Comm" + _id, "CommAttachment", "");
+            else if (_type == "Comm-In") new frmMail.frmCommIn(_id) { MdiParent = mdiParent }.Show();
+        }
+
+        /// <summary>Retypes the subject of the communication on the current row; true when it changed.</summary>
+        internal static bool ChangeCommunicationSubject(DataGridView grid)
+        {
+            int _row = CurrentRowIndex(grid), _id = CommunicationId(grid, _row);
+            if (_id == 0) return false;
+            string _subject = Microsoft.VisualBasic.Interaction.InputBox("Subject:", "Change Subject", RowText(grid, _row, "Communication_Subject"));
+            if (_subject.Trim() == "") return false;
+            Common.executeNonQuery("UPDATE tblCommunications SET Communication_Subject = @Subject WHERE ID = @ID",
+                new System.Data.SqlClient.SqlParameter("@Subject", _subject.Trim()), new System.Data.SqlClient.SqlParameter("@ID", _id));
+            Communications.refrshCommunicationsInDatatable("");
+            return true;
+        }
+
+        /// <summary>Edits the text of the communication on the current row as it is added (frmMultiLineTextPopup).</summary>
+        internal static bool EditCommunication(DataGridView grid)
+        {
+            int _row = CurrentRowIndex(grid), _id = CommunicationId(grid, _row);
+            if (_id == 0) return false;
+            using (frmPlanning.frmMultiLineTextPopup _note = new frmPlanning.frmMultiLineTextPopup(false) { Text = "Edit Communication" })
+            {
+                _note.textBox1.Text = RowText(grid, _row, "Communication_Content");
+                if (_note.ShowDialog() != DialogResult.OK) return false;
+                Common.executeNonQuery("UPDATE tblCommunications SET Communication_Content = @Content WHERE ID = @ID",
+                    new System.Data.SqlClient.SqlParameter("@Content", _note.textBox1.Text), new System.Data.SqlClient.SqlParameter("@ID", _id));
+            }
+            Communications.refrshCommunicationsInDatatable("");
+            return true;
+        }
+
+        /// <summary>Deletes, once confirmed, the communication on the current row or on every selected row.</summary>
+        internal static bool DeleteCommunications(DataGridView grid, bool selected)
+        {
+            System.Collections.Generic.HashSet<int> _ids = new System.Collections.Generic.HashSet<int> { CommunicationId(grid, CurrentRowIndex(grid)) };
+            if (selected) foreach (DataGridViewCell _cell in grid.SelectedCells) _ids.Add(CommunicationId(grid, _cell.RowIndex));
+            _ids.Remove(0);
+            if (_ids.Count == 0) return false;
+            if (MessageBox.Show("Delete " + _ids.Count + " communication(s)?", "Communications", MessageBoxButtons.YesNo) != DialogResult.Yes) return false;
+            foreach (int _id in _ids)
+                Common.executeNonQuery("DELETE FROM tblCommunications WHERE ID = @ID", new System.Data.SqlClient.SqlParameter("@ID", _id));
+            Communications.refrshCommunicationsInDatatable("");
+            return true;
+        }
+        #endregion
+
         #region documents, attachments and diary
         private void btnCreateCompanyComDocument_Click(object sender, EventArgs e)
         {
@@ -422,11 +509,30 @@ namespace NORNEREN
             if (SelectedContactId() > 0) new frmComDocuments(SelectedContactId(), CCPTypes.Contact) { MdiParent = this.MdiParent }.Show();
         }
 
-        // The attachments screen (frmAttachments) is not in the build yet.
-        private void btnCreateLetter_Click(object sender, EventArgs e) { }
-        private void btnCreateContactLetter_Click(object sender, EventArgs e) { }
+        /// <summary>The attachments of one reference and type (frmAttachments), where more can be attached.</summary>
+        internal static void ShowAttachments(string reference, string type, string description)
+        {
+            frmAttachments _attachments = new frmAttachments(reference, false, type, description, false);
+            _attachments.ShowDialog();
+            _attachments.Dispose();
+        }
 
-        private void button16_Click(object sender, EventArgs e) { btnCreateLetter_Click(sender, e); }
+        // A contact's documents are the same from the company and the contacts screen.
+        internal static void ShowContactAttachments(int contactId)
+        {
+            if (contactId > 0) ShowAttachments("Contact " + contactId, "Contact", "Contact Attachment");
+        }
+
+        // "Attach Document" (btnAddCompanyAttachment) for the company; the contact box's pair for the contact.
+        private void btnCreateLetter_Click(object sender, EventArgs e)
+        {
+            if (company != null) ShowAttachments("Company " + company.Company_ID, "Company", "Company Attachment");
+        }
+
+        private void btnCreateContactLetter_Click(object sender, EventArgs e) { ShowContactAttachments(SelectedContactId()); }
+
+        // "View" beside the contact's "Attach Document".
+        private void button16_Click(object sender, EventArgs e) { btnCreateContactLetter_Click(sender, e); }
 
         // A diary entry (frmEntryDetails) of the given type for the company, with the contact as attendee.
         private void OpenDiaryEntry(string type, int contactId = 0)
@@ -446,7 +552,8 @@ namespace NORNEREN
         private void btnCreateContactAppointment_Click(object sender, EventArgs e) { OpenDiaryEntry("Appointment", SelectedContactId()); }
         private void btnCreateContactPhonecall_Click(object sender, EventArgs e) { OpenDiaryEntry("Phonecall", SelectedContactId()); }
 
-        // The incoming-mail screens these buttons open are not in the program; the buttons do nothing.
+        // frmMail.frmCommIn only shows a logged communication, and nothing in the program imports an e-mail
+        // or sends a survey, so these buttons do nothing.
         private void btnreateCompanyCommIn_Click(object sender, EventArgs e) { }
         private void btnCreateCommIn_Click(object sender, EventArgs e) { }
         private void btnImportEmail_Click(object sender, EventArgs e) { }
@@ -660,6 +767,7 @@ namespace NORNEREN
             }
         }
 
+        // cbOnStop_Click (above) writes the history; the box is also set while a company is shown.
         private void cbOnStop_CheckedChanged(object sender, EventArgs e) { }
 
         private void StampDate(CheckBox box, MaskedTextBox date)

@@ -254,7 +254,7 @@ namespace NORNEREN
             btnDialContactMobile = new Button();
             tabPage2 = new TabPage();
             btnImportEmail = new Button();
-            dgvContactCommunications = new DataGridView();
+            dgvContactCommunications = new NORNEREN.Common_Code.BoundDataGridView();
             cCommunication_ID = new DataGridViewTextBoxColumn();
             dataGridViewTextBoxColumn2 = new DataGridViewTextBoxColumn();
             cSending_Object_Type = new DataGridViewTextBoxColumn();
@@ -300,7 +300,7 @@ namespace NORNEREN
             cmFavourite = new DataGridViewButtonColumn();
             cmAction = new DataGridViewButtonColumn();
             lblLoadingComms = new Label();
-            dgvCommunications = new DataGridView();
+            dgvCommunications = new NORNEREN.Common_Code.BoundDataGridView();
 
             Date_Added = new DataGridViewTextBoxColumn();
             Sending_Object_Type = new DataGridViewTextBoxColumn();

@@ -227,22 +227,40 @@ namespace NORNEREN
             if (ContactId() > 0) new frmComDocuments(ContactId(), CCPTypes.Contact) { MdiParent = this.MdiParent }.Show();
         }
 
-        // The attachments screen (frmAttachments) is not in the build yet.
-        private void btnAddContactAttachment_Click(object sender, EventArgs e) { }
+        private void btnAddContactAttachment_Click(object sender, EventArgs e) { frmDirectoryCompanies.ShowContactAttachments(ContactId()); }
 
-        // The diary (DateKeeper), incoming-mail and Outlook screens these open are not in the
-        // program; the buttons do nothing until they are.
-        private void btnAddReminder_Click(object sender, EventArgs e) { }
-        private void btnAddApointment_Click(object sender, EventArgs e) { }
-        private void btnAddPhonecall_Click(object sender, EventArgs e) { }
-        private void btnAddTask_Click(object sender, EventArgs e) { }
+        // A diary entry (frmEntryDetails) of the given type with the contact as attendee, as the company screen's.
+        private void OpenDiaryEntry(string type)
+        {
+            if (ContactId() == 0) return;
+            frmEntryDetails _entry = new frmEntryDetails("NEW", type, DateTime.Now) { MdiParent = this.MdiParent };
+            _entry.Show();
+            _entry.addContactAttendee(ContactId());
+        }
+
+        private void btnAddReminder_Click(object sender, EventArgs e) { OpenDiaryEntry("Reminder"); }
+        private void btnAddApointment_Click(object sender, EventArgs e) { OpenDiaryEntry("Appointment"); }
+        private void btnAddPhonecall_Click(object sender, EventArgs e) { OpenDiaryEntry("Phonecall"); }
+        private void btnAddTask_Click(object sender, EventArgs e) { OpenDiaryEntry("Task"); }
+
+        // frmMail.frmCommIn only shows a logged communication, and nothing in the program imports an
+        // e-mail, exports to Outlook or says what product code this would change, so these do nothing.
         private void btnImportEmail_Click(object sender, EventArgs e) { }
         private void btnCreateContactCommIn_Click(object sender, EventArgs e) { }
         private void btnExportToOutlook_Click(object sender, EventArgs e) { }
-        private void deleteCommunicationToolStripMenuItem_Click(object sender, EventArgs e) { }
-        private void changeSubjectToolStripMenuItem_Click(object sender, EventArgs e) { }
-        private void dgvContactCommunications_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
         private void btnChangeProductCode_Click(object sender, EventArgs e) { }
+
+        // The communications tab is read again after a change.
+        private void ReloadCommunications(bool changed)
+        {
+            if (!changed) return;
+            tabPage2.Tag = "";
+            tabControl1_SelectedIndexChanged(this, EventArgs.Empty);
+        }
+
+        private void deleteCommunicationToolStripMenuItem_Click(object sender, EventArgs e) { ReloadCommunications(frmDirectoryCompanies.DeleteCommunications(dgvContactCommunications, true)); }
+        private void changeSubjectToolStripMenuItem_Click(object sender, EventArgs e) { ReloadCommunications(frmDirectoryCompanies.ChangeCommunicationSubject(dgvContactCommunications)); }
+        private void dgvContactCommunications_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { frmDirectoryCompanies.OpenCommunication(dgvContactCommunications, e.RowIndex, this.MdiParent); }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -266,8 +284,12 @@ namespace NORNEREN
             }
         }
 
-        // The sales order screen is not in the build yet.
-        private void dgvSalesOrders_CellDoubleClick(object sender, DataGridViewCellEventArgs e) { }
+        // A double-clicked order opens in the sales order screen, as from the company screen.
+        private void dgvSalesOrders_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || !(dgvSalesOrders.Rows[e.RowIndex].DataBoundItem is DataRowView _row) || _row["SO_ID"] == DBNull.Value) return;
+            new RalvimexCustomForms.frmSalesOrders { recordToLoad = Convert.ToInt32(_row["SO_ID"]), MdiParent = this.MdiParent }.Show();
+        }
 
         private void btnCSVSalesOrders_Click(object sender, EventArgs e)
         {

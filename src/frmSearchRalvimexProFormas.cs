@@ -96,7 +96,7 @@ namespace NORNEREN
                 {
                     // Single quotes in the combo text are doubled so that the text stays one
                     // literal inside the criteria string.
-                    xpProFormas.CriteriaString = easySQLSearchStringBuilder1.getString("(POTo_Type = '" + comboBox1.Text.Replace("'", "''") + "' AND POTo_ID = " + chosenId.Value.ToString() + ")", true);
+                    xpProFormas.CriteriaString = easySQLSearchStringBuilder1.getString("(PFTo_Type = '" + comboBox1.Text.Replace("'", "''") + "' AND PFTo_ID = " + chosenId.Value.ToString() + ")", true);
                 }
                 else
                 {

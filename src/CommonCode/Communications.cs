@@ -135,6 +135,11 @@ namespace NORNEREN.CommonCode
             {
                 AddEmailsTo(result, emailAddresses);
             }
+            // Each row shows its method's picture (DateKeeper's method images); a method without one has none.
+            foreach (DataRow row in result.Rows)
+            {
+                row["Method_Image"] = (object)DateKeeper.Datekeeper_Common.getMethodImage(row["Communication_Type"] as string) ?? DBNull.Value;
+            }
 
             result.DefaultView.Sort = "Date_Added DESC";
             result = result.DefaultView.ToTable();

@@ -13,6 +13,7 @@ namespace NORNEREN.Common_Code
     /// and adds yet another blank item. Here the line stays until the user starts to edit one of its cells; then the
     /// list's new item is added (its row takes the place above the line and the current cell) and the edit begins in
     /// it, so the typed values reach that item once. Unbound grids and Windows keep DataGridView's own way.
+    /// An empty image cell paints as no image, as on Windows.
     /// </summary>
     public class BoundDataGridView : DataGridView
     {
@@ -46,6 +47,17 @@ namespace NORNEREN.Common_Code
                 object key = typeof(DataGridView).GetField("UserAddedRowEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 ((DataGridViewRowEventHandler)Events[key])?.Invoke(this, new DataGridViewRowEventArgs(Rows[NewRowIndex]));
             }
+        }
+
+        /// <summary>Mono casts an empty (DBNull) value of a bound image column to Image and throws as it paints; Windows shows no image.</summary>
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            if (onMono && e.Value == DBNull.Value && e.ColumnIndex >= 0 && Columns[e.ColumnIndex] is DataGridViewImageColumn)
+            {
+                e.Value = null;
+                e.FormattingApplied = true;
+            }
+            base.OnCellFormatting(e);
         }
 
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)

@@ -1182,9 +1182,7 @@ CREATE TABLE [dbo].[tblProFormaHeaders] (
     [PO_No] nvarchar(255) NULL,
     [Quote_ID] int NULL,
     [Reference] nvarchar(255) NULL,
-    [Typed_Address] nvarchar(max) NULL,
-    [POTo_Type] nvarchar(255) NULL,
-    [POTo_ID] int NULL
+    [Typed_Address] nvarchar(max) NULL
 )
 GO
 

@@ -73,9 +73,5 @@ namespace Database_Objects
 
         [Size(SizeAttribute.Unlimited)]
         public string Typed_Address { get; set; }
-
-        public string POTo_Type { get; set; }
-
-        public int POTo_ID { get; set; }
     }
 }

@@ -311,9 +311,9 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void resetGridToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // CodeBase is a file URI, so the prefix is stripped to get a plain folder path for the
-            // saved default layout.
-            var path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase).Replace(@"file:\\", "");
+            // CodeBase is a file URI, so its local path gives the plain folder path for the saved
+            // default layout.
+            var path = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
             gridView1.RestoreLayoutFromXml(path + @"\GridLayouts\SalesOrders.xml");
 
         }

@@ -234,6 +234,9 @@ namespace NORNEREN.RalvimexCustomForms
             this.transDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.transNotes = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.resetGridStylesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.resetGridToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.loadGridLayoutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.applyNewGridStylesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.itemsPDB = new DevExpress.XtraGrid.Columns.GridColumn();
             this.addProductToDBToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
@@ -454,6 +457,9 @@ namespace NORNEREN.RalvimexCustomForms
             this.btnPrintQualityLabels.Name = "btnPrintQualityLabels";
             this.assignProductionOrderToLineToolStripMenuItem.Name = "assignProductionOrderToLineToolStripMenuItem";
             this.resetGridStylesToolStripMenuItem.Name = "resetGridStylesToolStripMenuItem";
+            this.resetGridToolStripMenuItem.Name = "resetGridToolStripMenuItem";
+            this.loadGridLayoutToolStripMenuItem.Name = "loadGridLayoutToolStripMenuItem";
+            this.applyNewGridStylesToolStripMenuItem.Name = "applyNewGridStylesToolStripMenuItem";
             this.addProductToDBToolStripMenuItem.Name = "addProductToDBToolStripMenuItem";
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             this.btnEmailAttachments.Name = "btnEmailAttachments";
@@ -604,6 +610,9 @@ namespace NORNEREN.RalvimexCustomForms
             this.btnPrintQualityLabels.AutoSize = true;
             this.assignProductionOrderToLineToolStripMenuItem.Text = "Assign Production Order To Line";
             this.resetGridStylesToolStripMenuItem.Text = "Reset Grid Styles";
+            this.resetGridToolStripMenuItem.Text = "Reset Grid";
+            this.loadGridLayoutToolStripMenuItem.Text = "Load Grid Layout";
+            this.applyNewGridStylesToolStripMenuItem.Text = "Apply New Grid Styles";
             this.addProductToDBToolStripMenuItem.Text = "Add Product To DB";
             this.btnEmailAttachments.Text = "Email Attachments";
             this.btnEmailAttachments.AutoSize = true;
@@ -1093,7 +1102,7 @@ namespace NORNEREN.RalvimexCustomForms
             this.pnlBottom.Controls.Add(this.tabControl1);
             this.pnlBottom.Controls.Add(this.gbTransmissionHistory);
             this.pnlBottom.Controls.Add(this.gbAuthorisation);
-            this.cmsDGVLineItems.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripSeparator1, this.showProductSalesHistoryToolStripMenuItem, this.setLineAsDesptachedToolStripMenuItem, this.setLineAsReadyToDespatchToolStripMenuItem, this.adjustUnitToolStripMenuItem, this.adjustQtyToolStripMenuItem, this.resetLineStatusToolStripMenuItem, this.changeProductCodeIssueLEvelToolStripMenuItem, this.setLineAsInProductionToolStripMenuItem, this.setLineAsPartDespatchedToolStripMenuItem, this.setLineAsCancelledToolStripMenuItem, this.assignProductionOrderToLineToolStripMenuItem, this.resetGridStylesToolStripMenuItem, this.addProductToDBToolStripMenuItem, this.toolStripSeparator2, this.removeALLProductionOrderAssignementsToLineToolStripMenuItem, this.viewChangeHistoryToolStripMenuItem, this.runCheckToMakeSureSIValuesMatchSOANdStatusAreCorrectToolStripMenuItem, this.toolStripSeparator3, this.setLineAsNowFullyDespatchedToolStripMenuItem, this.markSelectedSLinesAsRoutingCompleteToolStripMenuItem });
+            this.cmsDGVLineItems.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripSeparator1, this.showProductSalesHistoryToolStripMenuItem, this.setLineAsDesptachedToolStripMenuItem, this.setLineAsReadyToDespatchToolStripMenuItem, this.adjustUnitToolStripMenuItem, this.adjustQtyToolStripMenuItem, this.resetLineStatusToolStripMenuItem, this.changeProductCodeIssueLEvelToolStripMenuItem, this.setLineAsInProductionToolStripMenuItem, this.setLineAsPartDespatchedToolStripMenuItem, this.setLineAsCancelledToolStripMenuItem, this.assignProductionOrderToLineToolStripMenuItem, this.resetGridStylesToolStripMenuItem, this.resetGridToolStripMenuItem, this.loadGridLayoutToolStripMenuItem, this.applyNewGridStylesToolStripMenuItem, this.addProductToDBToolStripMenuItem, this.toolStripSeparator2, this.removeALLProductionOrderAssignementsToLineToolStripMenuItem, this.viewChangeHistoryToolStripMenuItem, this.runCheckToMakeSureSIValuesMatchSOANdStatusAreCorrectToolStripMenuItem, this.toolStripSeparator3, this.setLineAsNowFullyDespatchedToolStripMenuItem, this.markSelectedSLinesAsRoutingCompleteToolStripMenuItem });
             this.Load += new System.EventHandler(this.frmSalesOrders_Load);
             this.Shown += new System.EventHandler(this.frmSalesOrders_Shown);
             this.Resize += new System.EventHandler(this.frmSalesOrders_Resize);
@@ -1183,6 +1192,9 @@ namespace NORNEREN.RalvimexCustomForms
             this.setLineAsCancelledToolStripMenuItem.Click += new System.EventHandler(this.setLineAsCancelledToolStripMenuItem_Click);
             this.assignProductionOrderToLineToolStripMenuItem.Click += new System.EventHandler(this.assignProductionOrderToLineToolStripMenuItem_Click);
             this.resetGridStylesToolStripMenuItem.Click += new System.EventHandler(this.resetGridStylesToolStripMenuItem_Click);
+            this.resetGridToolStripMenuItem.Click += new System.EventHandler(this.resetGridToolStripMenuItem_Click);
+            this.loadGridLayoutToolStripMenuItem.Click += new System.EventHandler(this.loadGridLayoutToolStripMenuItem_Click);
+            this.applyNewGridStylesToolStripMenuItem.Click += new System.EventHandler(this.applyNewGridStylesToolStripMenuItem_Click);
             this.addProductToDBToolStripMenuItem.Click += new System.EventHandler(this.addProductToDBToolStripMenuItem_Click);
             this.removeALLProductionOrderAssignementsToLineToolStripMenuItem.Click += new System.EventHandler(this.removeALLProductionOrderAssignementsToLineToolStripMenuItem_Click);
             this.viewChangeHistoryToolStripMenuItem.Click += new System.EventHandler(this.viewChangeHistoryToolStripMenuItem_Click);
@@ -1230,5 +1242,9 @@ namespace NORNEREN.RalvimexCustomForms
             ((System.ComponentModel.ISupportInitialize)(this.dgvCustomRequirements)).EndInit();
             this.ResumeLayout(false);
         }
+
+        private System.Windows.Forms.ToolStripMenuItem resetGridToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem loadGridLayoutToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem applyNewGridStylesToolStripMenuItem;
     }
 }

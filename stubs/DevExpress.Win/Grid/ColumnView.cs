@@ -182,6 +182,8 @@ namespace DevExpress.XtraGrid.Views.Base
             // Columns come from the source when none are defined (not while a designer is still adding them).
             if (Columns.Count == 0 && MasterView == null && GridControl != null && !GridControl.Initializing && GridControl.DataSource != null) EnsureList();
             OnRowsChanged();
+            // As the real grid: binding a shown grid focuses the first row and raises FocusedRowChanged there and then.
+            if (MasterView == null && GridControl != null && GridControl.IsHandleCreated && !GridControl.Initializing) { int[] shown = Rows; }
         }
 
         private void ListChanged(object sender, ListChangedEventArgs e)

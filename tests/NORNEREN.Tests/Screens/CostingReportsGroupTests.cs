@@ -391,8 +391,9 @@ namespace NORNEREN.Tests
 
         // REPORTS-22, 23: nothing in the program opens the formula breakdown yet, so it is opened as a caller would. An @criteria@
         // part becomes its accounts' balances as at the date, a #...# part 0; an account's link lists its postings to that date.
+        // The P&L view sums each account over fromDate..toDate instead, and its link lists that period's postings.
         [Fact]
-        public void FormulaBreakdownShowsTheBalancesAndListsAnAccountsPostings()
+        public void FormulaBreakdownShowsBalancesOrPeriodTotalsAndListsAnAccountsPostings()
         {
             Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description) VALUES ('4000', 'Sales'), ('4100', 'Other sales'), ('5000', 'Purchases')");
             string nt = "INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Company_Contact_Personnel_ID, CCP_Name) VALUES (@p0, @p1, @p2, 0, 'Cash')";
@@ -409,12 +410,27 @@ namespace NORNEREN.Tests
                 Assert.Equal(new[] { "4000", "4100", "5000" }, links.Select(l => l.Text));
                 Assert.Equal("Sales", Field<ToolTip>(viewer, "toolTip1").GetToolTip(links[0]));
 
-                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(links[0], new object[] { new LinkLabelLinkClickedEventArgs(links[0].Links[0]) });
-                DataGridView grid = Field<DataGridView>(viewer, "dataGridView1");
-                Assert.Equal("Cash 100 ", string.Join("|", grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
-                    .Select(r => r.Cells["nlName"].Value + " " + r.Cells["nlDebit"].Value + " " + r.Cells["nlCredit"].Value)));
-                Assert.Equal(System.Drawing.Color.LightGreen, grid.Rows[0].DefaultCellStyle.BackColor);
+                Assert.Equal("Cash 100 ", Postings(viewer, links[0]));
+                Assert.Equal(System.Drawing.Color.LightGreen, Field<DataGridView>(viewer, "dataGridView1").Rows[0].DefaultCellStyle.BackColor);
             }
+            using (new DialogWatch())
+            using (var viewer = new frmReporting.frmReportFormulaBreakdownViewer("'4000' + '4100' - '5000'", false) { fromDate = new DateTime(2024, 3, 10, 14, 0, 0), toDate = new DateTime(2024, 4, 30) })
+            {
+                viewer.Show();
+                Assert.Equal("(100) + 0 - 0", Text(viewer, "lblActualCalc"));
+                LinkLabel[] links = Field<GroupBox>(viewer, "groupBox1").Controls.OfType<LinkLabel>().OrderBy(l => l.Text).ToArray();
+                Assert.Equal(new[] { false, true, true }, links.Select(l => l.LinkColor == System.Drawing.Color.Black));
+                Assert.Equal("", Postings(viewer, links[1]));
+                Assert.Equal("Cash 100 ", Postings(viewer, links[0]));
+            }
+        }
+
+        // Clicks the viewer's account link; the postings it lists as "name debit credit".
+        private static string Postings(Form viewer, LinkLabel link)
+        {
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+            return string.Join("|", Field<DataGridView>(viewer, "dataGridView1").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["nlName"].Value + " " + r.Cells["nlDebit"].Value + " " + r.Cells["nlCredit"].Value));
         }
 
         // Double-clicks a grid view's focused cell the way its grid control does.

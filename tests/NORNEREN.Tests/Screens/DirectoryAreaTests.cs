@@ -1,5 +1,6 @@
 // The directory record screens on a company database: DIR-1..8, DIR-10, DIR-14 (frmDirectoryCompanies) and
-// DIR-15..19 (frmDirectoryContacts), driven through the screens' own handlers.
+// DIR-15..19 (frmDirectoryContacts), driven through the screens' own handlers; then the DateKeeper events' pickers,
+// linked sales orders and SFDC bookings (other.md OTHER-24, 32, 35).
 using System;
 using System.Data;
 using System.Diagnostics;
@@ -18,13 +19,15 @@ namespace NORNEREN.Tests
     {
         private readonly string saved = XpoDefault.ConnectionString;
         private Form screen;
+        private frmShell shell;
         private readonly DialogWatch dialogs;
         private string answer;
+        private Func<Form, string> press;
 
         public DirectoryAreaTests(SqlServerFixture server)
         {
             NewCompany(server, 1);
-            dialogs = new DialogWatch(f => answer);
+            dialogs = new DialogWatch(f => press != null ? press(f) : answer);
         }
 
         public void Dispose()
@@ -34,6 +37,7 @@ namespace NORNEREN.Tests
             {
                 screen.Dispose();
             }
+            shell?.Dispose();
             XpoDefault.ConnectionString = saved;
         }
 
@@ -294,6 +298,21 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts")));
         }
 
+        // DIR-16, DIR-17: Directory › Contacts from the shell; binding the refreshed list focuses its first row, which is shown.
+        [Fact]
+        public void RefreshShowsALoneContactAtOnce()
+        {
+            int id = Contact("Jo", "Smith", Company("Alpha Metals"));
+            Login();
+            ToolStripMenuItem directory = (ToolStripMenuItem)shell.MainMenuStrip.Items["directoryToolStripMenuItem"];
+            ((ToolStripMenuItem)directory.DropDownItems["contactsToolStripMenuItem"]).PerformClick();
+            Pump(300);
+            Form form = shell.MdiChildren.OfType<frmDirectoryContacts>().Single();
+            Field<Button>(form, "btnRefresh").PerformClick();
+            Assert.Equal(id.ToString(), Field<TextBox>(form, "txtContactIDNo").Text);
+            Assert.Equal("Smith", Field<TextBox>(form, "txtContactSurname").Text);
+        }
+
         // DIR-17
         [Fact]
         public void PickingAContactShowsItAndAnEditIsSavedWhenTheScreenCloses()
@@ -364,6 +383,127 @@ namespace NORNEREN.Tests
 
             Assert.Equal(new[] { alpha + " - Alpha Metals" }, related.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts_Companies WHERE Contact_ID = @p0", id)));
+        }
+
+        // ------------------------------------------------------------------ DateKeeper events (other.md OTHER-24, 32, 35)
+
+        private int Login()
+        {
+            int ann = Person("Ann", "Executive", true);
+            shell = new frmShell();
+            shell.Show();
+            shell.openAfterLogin(new Session { ConnectionString = XpoDefault.ConnectionString }.GetObjectByKey<Database_Objects.tblPersonnel>(ann));
+            return ann;
+        }
+
+        private static void DoubleClick(Form picker, string grid, string column, object value)
+        {
+            DataGridView rows = Field<DataGridView>(picker, grid);
+            int row = rows.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[column].Value) == value.ToString()).Index;
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rows, new object[] { new DataGridViewCellEventArgs(0, row) });
+        }
+
+        private static int SalesOrder(string product)
+        {
+            int so = Convert.ToInt32(Sql("INSERT INTO tblSalesOrderHeaders (SO_Date, PO_No) VALUES (@p0, 'PO-1'); SELECT CAST(SCOPE_IDENTITY() AS int)", DateTime.Today));
+            Sql("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Product_Code, Qty, Cancelled) VALUES (@p0, 1, @p1, 1, 0)", so, product);
+            return so;
+        }
+
+        // OTHER-24
+        [Fact]
+        public void ImprovementKeepsThePickedWorkCentreAndAssetAndOpensItsLinkedRecords()
+        {
+            Login();
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Description) VALUES ('CNC', 'Machining'), ('MILL', 'Milling')");
+            int lathe = Convert.ToInt32(Sql("INSERT INTO tblFixedAssets (No, Description, Fixed_Asset) VALUES (7, 'Lathe', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
+            screen = input;
+            input.Show();
+            Field<TextBox>(input, "txtSubject").Text = "Lathe guard";
+            press = f =>
+            {
+                if (f is frmSearchWorkCentres) DoubleClick(f, "dgvNominalAccounts", "WC_Code", "MILL");
+                if (f is frmSearchFixedAssets) DoubleClick(f, "dgvFixedAssets", "Asset_ID", lathe);
+                return null;
+            };
+            Field<Button>(input, "btnWorkCentre").PerformClick();
+            Field<Button>(input, "btnLinkedAsset").PerformClick();
+            Assert.Equal("Lathe", Field<TextBox>(input, "txtAsset").Text);
+            Field<Button>(input, "btnLinkedRecords").PerformClick();
+
+            int id = Convert.ToInt32(Sql("SELECT Event_ID FROM tblDateKeeperEvents WHERE Event_Subject = 'Lathe guard' AND Work_Center = 'MILL' AND Related_Asset_ID = @p0", lathe));
+            Assert.Contains(dialogs.Closed, d => d.Window.Text == "Linked Records - Event " + id);
+        }
+
+        // OTHER-32
+        [Fact]
+        public void LinkedRecordsLinkTheSalesOrderPickedInTheSearch()
+        {
+            Login();
+            int so = SalesOrder("P-1");
+            Form entry = (Form)New("NORNEREN.frmEntryDetails", "NEW", "Appointment", DateTime.Now);
+            screen = entry;
+            entry.Show();
+            Field<TextBox>(entry, "txtSubject").Text = "Delivery run";
+            bool linking = false;
+            System.Windows.Forms.Timer picker = new System.Windows.Forms.Timer { Interval = 100 };
+            press = f =>
+            {
+                if (!(f is DateKeeper.frmDatekeeperLinkedRecords) || linking) return null;
+                linking = true;
+                // The search opens modally from the button this watch presses, so another timer picks in it.
+                picker.Tick += (o, e) =>
+                {
+                    Form search = Application.OpenForms.OfType<frmSearchRalvimexSalesOrders>().FirstOrDefault(w => w.Visible);
+                    if (search == null || Field<DataGridView>(search, "dgvQuotes").Rows.Count == 0) return;
+                    picker.Stop();
+                    DoubleClick(search, "dgvQuotes", "SO_ID", so);
+                };
+                picker.Start();
+                return "Link Sales Order...";
+            };
+            using (picker)
+            {
+                Field<Button>(entry, "btnLinkedRecords").PerformClick();
+            }
+
+            int id = Convert.ToInt32(Sql("SELECT Event_ID FROM tblDateKeeperEvents WHERE Event_Subject = 'Delivery run'"));
+            Assert.Equal(so, Sql("SELECT SO_ID FROM tblEvents_SalesOrders WHERE Event = @p0", id));
+        }
+
+        // OTHER-35
+        [Fact]
+        public void SfdcRecordsBookTheEventAgainstADrivingOrderForThePickedLine()
+        {
+            int ann = Login();
+            Sql("UPDATE tblPersonnel SET Hourly_Charge_Out_Rate = '45', Hourly_Cost_Rate = '20', Hourly_Pay_Rate = 'n/a' WHERE Personnel_ID = @p0", ann);
+            int so = SalesOrder("P-1");
+            int line = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesOrderDetails WHERE SO_ID = @p0", so));
+            DateTime start = DateTime.Today.AddHours(9);
+            int id = Convert.ToInt32(Sql("INSERT INTO tblDateKeeperEvents (Date, No, Owner_ID, Event_Type, Event_Subject, Start_Time, End_Time, Target_Date, Completed, Cancelled) "
+                + "VALUES (@p0, 1, @p1, 'Appointment', 'Drive', @p2, @p3, @p2, 0, 0); SELECT CAST(SCOPE_IDENTITY() AS int)", DateTime.Today, ann, start, start.AddMinutes(90)));
+            Sql("INSERT INTO tblEvents_SalesOrders (Event, SO_ID) VALUES (@p0, @p1)", id, so);
+            string company = frmShell.companyName;
+            frmShell.companyName = "LanviVio Ltd";
+            try
+            {
+                Form entry = (Form)New("NORNEREN.frmEntryDetails", id.ToString(), "", DateTime.Now);
+                screen = entry;
+                entry.Show();
+                press = f => f is frmSelling.frmSelectSalesOrderLineItem ? "Select" : null;
+                Field<Button>(entry, "btnCreateSFDCRecords").PerformClick();
+            }
+            finally
+            {
+                frmShell.companyName = company;
+            }
+
+            int pro = Convert.ToInt32(Sql("SELECT PRO_ID FROM tblProductionOrderHeaders WHERE Non_Productive_Description = @p0 AND SO_Detail_ID = @p1", "Driving for SO_ID: " + so, line));
+            Assert.Equal("DRI", Sql("SELECT Work_Center_ID FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = @p0 AND Stage = 20", pro));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSFDCEntries WHERE PRO_ID = @p0 AND Entered_By = @p1 AND Start_Time = @p2 AND End_Time = @p3 "
+                + "AND Hourly_Charge_Rate = 45 AND Hourly_Cost_Rate = 20 AND Hourly_Pay_Rate = 0 AND Work_Centre = 'DRI' AND Stage = 20", pro, ann, start, start.AddMinutes(90))));
+            Assert.Contains(dialogs.Closed, d => d.Words.Contains("Done. PRO ID:" + pro));
         }
     }
 }

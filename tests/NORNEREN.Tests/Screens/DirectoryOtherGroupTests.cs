@@ -909,6 +909,141 @@ namespace NORNEREN.Tests
             Assert.Equal("ISO-42", Sql("SELECT Approval_No FROM tblCompaniesSupplierISOApprovalDetails WHERE Company_ID = @p0", alpha));
         }
 
+        // The references listed by each attachments window (frmAttachments) the screen opens.
+        private static DialogWatch ListingAttachments(List<string> listed)
+        {
+            return new DialogWatch(f =>
+            {
+                if (f is frmAttachments) listed.Add(string.Join(",", ((frmAttachments)f).lvAttachments.Items.Cast<ListViewItem>().Select(i => i.Text)));
+                return null;
+            });
+        }
+
+        // DIR-9, DIR-13: the company's Attach Document and supplier ISO documents each list only their own attachments.
+        [Fact]
+        public void TheCompanysDocumentsAndItsIsoDocumentsAreListedApart()
+        {
+            Person("Ann", "Executive", true);
+            int alpha = Alpha();
+            Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Filename) VALUES (@p0, 'Company', 'terms.pdf'), (@p1, 'Company', 'iso.pdf')", "Company " + alpha, "Company " + alpha + " ISO Docs");
+            Form screen = OpenCompany();
+            List<string> listed = new List<string>();
+            using (ListingAttachments(listed))
+            {
+                CallOn(screen, "btnCreateLetter_Click", null, EventArgs.Empty);
+                CallOn(screen, "btnViewSupplierISODocuments_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(new[] { "Company " + alpha, "Company " + alpha + " ISO Docs" }, listed);
+        }
+
+        // A contact Jo Smith shown on Directory › Contacts.
+        private Form OpenContact(out int jo)
+        {
+            jo = Convert.ToInt32(Sql("INSERT INTO tblContacts (Fornames, Surname, Archived) VALUES ('Jo', 'Smith', 0); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Form screen = OpenFromMenu("directoryToolStripMenuItem", "contactsToolStripMenuItem");
+            CallOn(screen, "btnRefresh_Click", screen, EventArgs.Empty);
+            Pump(() => Field<TextBox>(screen, "txtContactSurname").Text == "Smith", 3000);
+            return screen;
+        }
+
+        // DIR-19: each diary button on a contact opens a new diary entry of its type with the contact as attendee.
+        [Fact]
+        public void TheContactsDiaryButtonsOpenEntriesOfTheirTypeWithTheContactAsAttendee()
+        {
+            Person("Ann", "Executive", true);
+            Form screen = OpenContact(out int jo);
+            string[] types = { "Reminder", "Apointment", "Phonecall", "Task" };
+            using (new DialogWatch())
+            {
+                foreach (string type in types) CallOn(screen, "btnAdd" + type + "_Click", null, EventArgs.Empty);
+            }
+            Assert.All(shell.MdiChildren.Where(f => f.GetType().Name == "frmEntryDetails"), f => Assert.Single(Field<ListView>(f, "lvAttendees").Items));
+            Assert.Equal(new object[] { 1, 1, 1, 1 }, types.Select(t => Sql("SELECT COUNT(*) FROM tblEventsCompaniesAttendees a JOIN tblDateKeeperEvents e ON e.Event_ID = a.Event " +
+                "WHERE a.Attendee = @p0 AND e.Event_Type = @p1", jo, t.Replace("Apointment", "Appointment"))).ToArray());
+        }
+
+        // DIR-19: a contact's Attach Document lists the contact's attachments, and a sales order double-clicked opens.
+        [Fact]
+        public void AContactsAttachmentsAreListedAndItsSalesOrderOpensOnADoubleClick()
+        {
+            Person("Ann", "Executive", true);
+            Form screen = OpenContact(out int jo);
+            Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Filename) VALUES (@p0, 'Contact', 'card.pdf'), ('Company 1', 'Company', 'x.pdf')", "Contact " + jo);
+            int so = Convert.ToInt32(Sql("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID, DeliverTo_Type, DeliverTo_ID, SO_Date, Reference, Currency, Conversion_Rate) VALUES ('Contact', @p0, 'Contact', @p0, @p1, 'R-1', 'GBP', 1); SELECT CAST(SCOPE_IDENTITY() AS int)", jo, DateTime.Today));
+            Sql("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No) VALUES (@p0, 1)", so);
+            List<string> listed = new List<string>();
+            using (ListingAttachments(listed))
+            {
+                CallOn(screen, "btnAddContactAttachment_Click", null, EventArgs.Empty);
+                Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tabPage3");
+                CallOn(screen, "dgvSalesOrders_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
+            }
+            Assert.Equal(new[] { "Contact " + jo }, listed);
+            Assert.Equal(so, shell.MdiChildren.OfType<RalvimexCustomForms.frmSalesOrders>().Single().recordToLoad);
+        }
+
+        // Answers the communication dialogs: a new subject, new text, and Yes to deleting.
+        private static DialogWatch AnsweringCommunications()
+        {
+            return new DialogWatch(f =>
+            {
+                TextBox box = f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Prepend(c)).OfType<TextBox>().FirstOrDefault();
+                if (f.Text == "Change Subject") box.Text = "Price list sent";
+                if (f.Text == "Edit Communication") box.Text = "Sent the new list";
+                return f.Text.EndsWith("Communication") || f.Text == "Change Subject" ? "OK" : "Yes";
+            });
+        }
+
+        private static int Communication(int company, int contact, string type)
+        {
+            return Convert.ToInt32(Sql("INSERT INTO tblCommunications (Related_Company, Related_Contact, Communication_Type, Communication_Subject, Communication_Content, Date_Added) " +
+                "VALUES (@p0, @p1, @p2, 'Price query', 'Asked for prices', @p3); SELECT CAST(SCOPE_IDENTITY() AS int)", company, contact, type, DateTime.Now));
+        }
+
+        // DIR-8: on the company's communications a Comm-In double-clicked opens, Edit rewrites its text and Delete removes it.
+        [Fact]
+        public void ACompanyCommunicationOpensIsEditedAndDeletedFromItsTab()
+        {
+            Person("Ann", "Executive", true);
+            int comm = Communication(Alpha(), 0, "Comm-In");
+            Form screen = OpenCompany();
+            Field<TabControl>(screen, "tcCompanies").SelectedTab = Field<TabPage>(screen, "tpCommunications");
+            DataGridView grid = Field<DataGridView>(screen, "dgvCommunications");
+            using (AnsweringCommunications())
+            {
+                CallOn(screen, "dgvCommunications_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
+                Assert.Equal("Price query", Field<TextBox>(shell.MdiChildren.OfType<frmMail.frmCommIn>().Single(), "txtSubject").Text);
+                grid.CurrentCell = grid.Rows[0].Cells["Date_Added"];
+                CallOn(screen, "editToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("Sent the new list", Sql("SELECT Communication_Content FROM tblCommunications WHERE ID = @p0", comm));
+                grid.CurrentCell = grid.Rows[0].Cells["Date_Added"];
+                CallOn(screen, "deleteToolStripMenuItem_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblCommunications"));
+            Assert.Equal(0, grid.Rows.Count);
+        }
+
+        // DIR-19: on a contact's communications Change Subject stores the new subject and Delete Communication removes it.
+        [Fact]
+        public void AContactsCommunicationTakesANewSubjectAndIsDeleted()
+        {
+            Person("Ann", "Executive", true);
+            Form screen = OpenContact(out int jo);
+            int comm = Communication(0, jo, "Note");
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tabPage2");
+            DataGridView grid = Field<DataGridView>(screen, "dgvContactCommunications");
+            grid.CurrentCell = grid.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            using (AnsweringCommunications())
+            {
+                CallOn(screen, "changeSubjectToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("Price list sent", Sql("SELECT Communication_Subject FROM tblCommunications WHERE ID = @p0", comm));
+                Assert.Equal("Price list sent", grid.Rows[0].Cells["Communication_Subject"].Value);
+                grid.CurrentCell = grid.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                CallOn(screen, "deleteCommunicationToolStripMenuItem_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblCommunications"));
+        }
+
         // OTHER-5: Send refuses a short title or description; with no issue service set up sending fails with its
         // reason and the dialog keeps what was typed.
         [Fact]

@@ -423,17 +423,41 @@ namespace NORNEREN.Tests
 
         // ------------------------------------------------------------------ INVOICING-27 and -31
 
+        // Filters: the date range (its last day included), and the customer picked through the lookup.
         [Fact]
         public void ViewAmendListsInvoicesAndTakesCreditNotesOffTheTotals()
         {
+            int beta = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Beta Tools', 1, 1)");
+            int betaInvoice = Invoice(false, 1, 7, "4000");
+            Sql("UPDATE tblSalesInvoiceHeaders SET SI_Date = @p0, InvoiceTo_ID = @p1, SI_Company = @p1 WHERE SI_ID = @p2", new DateTime(2024, 6, 1), beta, betaInvoice);
             var screen = Open<frmInvoicingViewAmendSalesInvoices>("invoicingToolStripMenuItem", "viewAmendSalesInvoicesToolStripMenuItem");
-            Field<CheckBox>(screen, "cbDateRange").Checked = false;
+            Field<CheckBox>(screen, "cbDateRange").Checked = true;
+            Field<DateTimePicker>(screen, "dtpFrom").Value = new DateTime(2024, 5, 1);
+            Field<DateTimePicker>(screen, "dtpTo").Value = new DateTime(2024, 5, 10);
             Field<Button>(screen, "btnRefreshFilter").PerformClick();
             DataGridView grid = Field<DataGridView>(screen, "dgvSalesInvoice");
-            Assert.Equal(new[] { invoiceA, creditB }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["SI_ID"].Value)).ToArray());
+            Func<int[]> listed = () => grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["SI_ID"].Value)).ToArray();
+            Assert.Equal(new[] { invoiceA, creditB }, listed());
             Assert.Equal("Alpha Metals", grid.Rows[0].Cells["Customer_Name"].Value);
             Assert.Equal((20.0 - 5.0).ToString("N2"), Field<TextBox>(screen, "txtNetTotal").Text);
             Assert.Equal((24.0 - 6.0).ToString("N2"), Field<TextBox>(screen, "txtGrossTotal").Text);
+
+            Field<CheckBox>(screen, "cbDateRange").Checked = false;
+            using (new DialogWatch(w =>
+            {
+                if (w is frmSearchCompanies companies)
+                {
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(companies, "gridView1");
+                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToString(view.GetRowCellValue(r, "Company_ID")) == beta.ToString());
+                    CallOn(companies, "gridView1_DoubleClick", view, EventArgs.Empty);
+                }
+                return null;
+            }))
+            {
+                Field<Button>(screen, "btnSelectCustomer").PerformClick();
+            }
+            Field<Button>(screen, "btnRefreshFilter").PerformClick();
+            Assert.Equal(new[] { betaInvoice }, listed());
         }
 
         // ------------------------------------------------------------------ INVOICING-28 and -30
@@ -871,14 +895,32 @@ namespace NORNEREN.Tests
 
         // ------------------------------------------------------------------ INVOICING-38
 
+        // The company filter: ticked, the looked-up company's invoices only (newest first).
         [Fact]
-        public void InvoiceSearchListsNewestFirstAndReturnsTheDoubleClickedInvoice()
+        public void InvoiceSearchListsNewestFirstFiltersByTheLookedUpCompanyAndReturnsTheDoubleClickedInvoice()
         {
+            int beta = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Beta Tools', 1, 1)");
+            int betaInvoice = Id("INSERT INTO tblSalesInvoiceHeaders (SI_Date, InvoiceTo_Type, InvoiceTo_ID, SI_Company) VALUES (@p0, 'Company', @p1, @p1)", new DateTime(2024, 5, 1), beta);
             var search = Show(new frmSearchRalvimexSalesInvoices());
-            Assert.Equal(creditB.ToString(), search.salesInvoice_ID);
+            Assert.Equal(betaInvoice.ToString(), search.salesInvoice_ID);
             DataGridView grid = Field<DataGridView>(search, "dgvQuotes");
-            int row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["SI_ID"].Value.ToString() == invoiceA.ToString()).Index;
-            CallOn(search, "dgvContacts_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, row));
+            search.cbFilterCompany.Checked = true;
+            using (new DialogWatch(w =>
+            {
+                if (w is frmSearchCompanies companies)
+                {
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(companies, "gridView1");
+                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToString(view.GetRowCellValue(r, "Company_ID")) == alpha.ToString());
+                    CallOn(companies, "gridView1_DoubleClick", view, EventArgs.Empty);
+                }
+                return null;
+            }))
+            {
+                Field<Button>(search, "btnLookupOrganisation").PerformClick();
+            }
+            Assert.Equal(new[] { creditB, invoiceA }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["SI_ID"].Value)).ToArray());
+            Assert.Equal(creditB.ToString(), search.salesInvoice_ID);
+            CallOn(search, "dgvContacts_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, 1));
             Assert.Equal(invoiceA.ToString(), search.salesInvoice_ID);
         }
 
@@ -1283,6 +1325,29 @@ namespace NORNEREN.Tests
             Field<Button>(screen, "btnDeliveriesRemove").PerformClick();
             Assert.Equal("", pns("dgvDeliveriesPN"));
             Assert.Equal(older + " Alpha Metals", pns("dgvCollections"));
+
+            // INVOICING-33 forward: a month on at a time drops the older invoice again; the cutoff stops at today.
+            Field<TextBox>(screen, "txtSearch").Text = "";
+            using (var watch = new DialogWatch())
+            {
+                for (int i = 0; i < 8; i++)
+                {
+                    Field<Button>(screen, "btnForwardMonth").PerformClick();
+                }
+                Assert.StartsWith("Date cannot go past today's date.", Words(watch));
+                Assert.Single(watch.Closed);
+            }
+            DateTime cutoff = DateTime.ParseExact(Field<TextBox>(screen, "txtCutoffDate").Text, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+            Assert.True(cutoff <= DateTime.Today && cutoff.AddMonths(1) > DateTime.Today, cutoff.ToString("o"));
+            Assert.Equal(recent + " Alpha Metals", pns("dgvOptions"));
+
+            // INVOICING-32/33: searched by PO, the purchase order lines of the period (re-read a month back) are the candidates.
+            int[] pos = new[] { DateTime.Today, DateTime.Today.AddYears(-1) }.Select(d => Id("INSERT INTO tblPurchaseOrderHeaders (Purchase_Order_Date, Company_No) VALUES (@p0, @p1)", d, alpha)).ToArray();
+            Sql("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Order_Qty, Non_Stock_Part_Description) VALUES (@p0, 1, 5, 'Bolts'), (@p1, 1, 6, 'Nuts')", pos[0], pos[1]);
+            Field<Button>(screen, "btnBackMonth").PerformClick();
+            Field<ComboBox>(screen, "cmbSearchBy").SelectedIndex = 1;
+            Assert.Equal(pos[0] + " Alpha Metals Bolts 5", string.Join(",", options.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["PO"].Value + " " + r.Cells["Company_Name"].Value + " " + r.Cells["Description"].Value + " " + r.Cells["QTY"].Value)));
         }
 
         // ------------------------------------------------------------------ ACCOUNTING-6/7 asset search
@@ -1479,6 +1544,46 @@ namespace NORNEREN.Tests
             CallOn(screen, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["nlValue"].Index, row));
             screen.Close();
             Assert.True(screen.IsDisposed);
+        }
+
+        // ACCOUNTING-29 pickers: with grid editing on, a double-click on the account cell picks from frmNominalAccounts and
+        // on the analysis cell from frmAnalysisCodes; the picked code is shown and written to the posting at once.
+        [Fact]
+        public void EditPostingsPickersWriteThePickedAccountAndAnalysisCode()
+        {
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description) VALUES ('4000', 'Sales'), ('4100', 'Other sales')");
+            Sql("INSERT INTO tblAnalysisCodes (Analysis_Code, Description) VALUES ('A1', 'North'), ('B2', 'South')");
+            string nt = "INSERT INTO tblNominalTransactions (Type, Reference, Company_Contact_Personnel, Company_Contact_Personnel_ID, Account_ID, Date, Value) VALUES ('SI', 'SI5', 'Company', @p0, @p1, @p2, @p3)";
+            Sql(nt, alpha, "4000", new DateTime(2024, 5, 10), -100.0);
+            Sql(nt, alpha, "C100", new DateTime(2024, 5, 10), 100.0);
+            var screen = Show(new frmAccounting.frmEditNominalTransactions("10/05/2024", "SI5", 100, "01/01/0001", "Company", alpha.ToString()));
+            DataGridView grid = Field<DataGridView>(screen, "dataGridView1");
+            Field<CheckBox>(screen, "cbEnabledGridEditing").Checked = true;
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["nlAC_ID"].Value) == "4000");
+            using (new DialogWatch(w =>
+            {
+                if (w is frmNominalAccounts accounts)
+                {
+                    accounts.txtSearch.Text = "4100";
+                    return "Select";
+                }
+                if (w is frmAnalysisCodes codes && codes.nominalID == "")
+                {
+                    DataGridView list = Field<DataGridView>(codes, "dgvNominalAccounts");
+                    int b2 = list.Rows.Cast<DataGridViewRow>().Single(r => "B2".Equals(r.Cells["Analysis_Code"].Value)).Index;
+                    CallOn(codes, "dgvNominalAccounts_CellDoubleClick", list, new DataGridViewCellEventArgs(0, b2));
+                }
+                return null;
+            }))
+            {
+                foreach (string column in new[] { "nlAC_ID", "nlAnalysisCode" })
+                {
+                    grid.CurrentCell = row.Cells[column];
+                    CallOn(screen, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row.Index));
+                }
+            }
+            Assert.Equal("4100 Other sales B2", row.Cells["nlAC_ID"].Value + " " + row.Cells["Nominal_Description"].Value + " " + row.Cells["nlAnalysisCode"].Value);
+            Assert.Equal("4100 B2", Sql("SELECT Account_ID + ' ' + Analysis_Code FROM tblNominalTransactions WHERE Value = -100"));
         }
     }
 }

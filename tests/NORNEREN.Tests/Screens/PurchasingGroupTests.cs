@@ -1076,5 +1076,24 @@ namespace NORNEREN.Tests
             Assert.True(reopened.overrideGridLayout);
             reopened.Close();
         }
+
+        // PURCHASING-41: Reset Grid Layouts puts each grid back as the default layouts beside the program have it.
+        [Fact]
+        public void ResetGridLayoutsBringsBackTheDefaultColumns()
+        {
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Columns.GridColumn[] changed = new[] { "gridView1", "gridView2", "gridView3" }
+                .Select(v => Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, v).VisibleColumns[1]).ToArray();
+            changed[0].Visible = false;
+            changed[1].VisibleIndex = 6;
+            changed[2].Visible = false;
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "resetGridToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+                Assert.Contains(watch.Closed, c => c.Words.Contains("Grid layouts restored to default."));
+            }
+            Assert.All(changed, c => Assert.Equal(1, c.VisibleIndex));
+        }
     }
 }

@@ -429,6 +429,61 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SELL-44 (unauthorise): an authorised pro forma is unauthorised, logged and its lines unlocked.
+        [Fact]
+        public void ProFormaUnauthoriseLogsItAndUnlocksTheLines()
+        {
+            int company = Id("INSERT INTO tblCompanies (Company_Name, Address_1, Account_Active) VALUES ('Beta plc', '2 Low Rd', 1)");
+            int pf = Id("INSERT INTO tblProFormaHeaders (PO_No, PF_Date, PF_Company, PFTo_Type, PFTo_ID, DeliverTo_Type, DeliverTo_ID, Currency, Conversion_Rate, PF_Authorised) VALUES ('PF-U', '2024-05-02', @p0, 'Company', @p0, 'Company', @p0, 'GBP', 1, 1)", company);
+            using (new DialogWatch())
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "proFormasToolStripMenuItem");
+                Button authorise = Field<Button>(screen, "btnAuthorise");
+                Assert.True(Field<DataGridView>(screen, "dgvLineItems").ReadOnly);
+                authorise.PerformClick();
+                Assert.Equal("Authorise", authorise.Text);
+                Assert.False(Field<DataGridView>(screen, "dgvLineItems").ReadOnly);
+            }
+            Assert.False(Convert.ToBoolean(Sql("SELECT PF_Authorised FROM tblProFormaHeaders WHERE PF_ID = @p0", pf)));
+            Assert.Equal("Unauthorised", Sql("SELECT Transaction_Type FROM tblAuthorisationTransactions WHERE Authorised_Object = 'ProForma' AND Authorised_Object_ID = @p0", pf));
+        }
+
+        // SELL-41 (search): Search lists only the pro formas of the organisation chosen in its filter and loads the
+        // one picked.
+        [Fact]
+        public void ProFormaSearchFiltersOnTheOrganisationAndLoadsThePickedOne()
+        {
+            int[] pf = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                int company = Id("INSERT INTO tblCompanies (Company_Name, Address_1, Account_Active) VALUES (@p0, '2 Low Rd', 1)", i == 0 ? "Alpha" : "Beta");
+                pf[i] = Id("INSERT INTO tblProFormaHeaders (PO_No, PF_Date, PF_Company, PFTo_Type, PFTo_ID, DeliverTo_Type, DeliverTo_ID, Currency, Conversion_Rate, PF_Authorised) VALUES ('PF-S', '2024-05-02', @p0, 'Company', @p0, 'Company', @p0, 'GBP', 1, 0)", company);
+            }
+            List<string> listed = null;
+            using (new DialogWatch(w =>
+            {
+                if (w is frmSearchRalvimexProFormas search && listed == null)
+                {
+                    TextBox chosen = Field<TextBox>(search, "txtCompany");
+                    chosen.Text = "Alpha";
+                    chosen.Tag = Sql("SELECT PF_Company FROM tblProFormaHeaders WHERE PF_ID = @p0", pf[0]);
+                    Field<CheckBox>(search, "cbFilterCompany").Checked = true;
+                    DataGridView rows = Field<DataGridView>(search, "dgvQuotes");
+                    listed = rows.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["PF_ID"].Value.ToString()).ToList();
+                    if (listed.Count > 0)
+                        CallOn(search, "dgvContacts_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
+                }
+                return null;
+            }))
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "proFormasToolStripMenuItem");
+                Assert.Equal(pf[1].ToString(), Field<TextBox>(screen, "txtProFormaNo").Text);
+                Field<Button>(screen, "btnSearch").PerformClick();
+                Assert.Equal(new[] { pf[0].ToString() }, listed);
+                Assert.Equal(pf[0].ToString(), Field<TextBox>(screen, "txtProFormaNo").Text);
+            }
+        }
+
         // SELL-46: each e-mail button of a pro forma writes to the address beside it.
         [Fact]
         public void ProFormaEmailButtonsWriteToTheAddressBesideThem()
@@ -511,6 +566,53 @@ namespace NORNEREN.Tests
                 Field<ToolStripMenuItem>(screen, "markSelectedSLinesAsRoutingCompleteToolStripMenuItem").PerformClick();
             }
             Assert.Equal("1 Routing Complete 0|2 Despatched 4", Rows("SELECT d.Line_No, d.Status, r.Qty_Sent FROM tblSalesOrderDetails d JOIN tblSalesOrderRequiredDeliveries r ON r.SOD_ID = d.Detail_ID ORDER BY d.Line_No"));
+        }
+
+        // The line grid's "Reset Grid" brings back the shipped default layout (GridLayouts\SalesOrders.xml).
+        [Fact]
+        public void ResetGridBringsBackTheDefaultColumns()
+        {
+            using (new DialogWatch())
+            {
+                Form screen = OpenOrder(Order("PO-RG"));
+                var product = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsProductCode");
+                var qty = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsQty");
+                int productAt = product.VisibleIndex, qtyAt = qty.VisibleIndex;
+                product.Visible = false;
+                qty.VisibleIndex = 0;
+                Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1").ContextMenuStrip.Items["resetGridToolStripMenuItem"].PerformClick();
+                Assert.Equal(new[] { productAt, qtyAt }, new[] { product.VisibleIndex, qty.VisibleIndex });
+            }
+        }
+
+        // The line grid's layout saved with the shared Layout > Save This Layout comes back with "Load Grid Layout";
+        // "Apply New Grid Styles" colours the required-deliveries and nominal columns.
+        [Fact]
+        public void LoadGridLayoutAndApplyNewGridStylesFromTheLineMenu()
+        {
+            using (new DialogWatch())
+            {
+                Form screen = OpenOrder(Order("PO-GL"));
+                var grid = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1");
+                var product = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsProductCode");
+                var qty = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsQty");
+                qty.VisibleIndex = 0;
+                int productAt = product.VisibleIndex, qtyAt = qty.VisibleIndex;
+                ContextMenuStrip menu = grid.ContextMenuStrip;
+                // A right-click (WM_CONTEXTMENU) opens the menu over the grid, which the shared Save needs as its source.
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Message.Create(grid.Handle, 0x7B, grid.Handle, (IntPtr)(-1)) });
+                ((ToolStripMenuItem)menu.Items["dhLayout"]).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Save This Layout").PerformClick();
+                menu.Close();
+                product.Visible = false;
+                qty.VisibleIndex = 3;
+                menu.Items["loadGridLayoutToolStripMenuItem"].PerformClick();
+                Assert.Equal(new[] { productAt, qtyAt }, new[] { product.VisibleIndex, qty.VisibleIndex });
+                menu.Items["applyNewGridStylesToolStripMenuItem"].PerformClick();
+                foreach (string column in new[] { "itemsRequiredDeliveries", "itemsNominalID" })
+                {
+                    Assert.Equal(Color.FromArgb(255, 120, 0), Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, column).AppearanceCell.BackColor);
+                }
+            }
         }
 
         private static int Contact(string fornames, string surname, string phone, string email, int company)
