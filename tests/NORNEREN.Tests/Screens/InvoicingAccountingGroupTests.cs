@@ -443,16 +443,7 @@ namespace NORNEREN.Tests
             Assert.Equal((24.0 - 6.0).ToString("N2"), Field<TextBox>(screen, "txtGrossTotal").Text);
 
             Field<CheckBox>(screen, "cbDateRange").Checked = false;
-            using (new DialogWatch(w =>
-            {
-                if (w is frmSearchCompanies companies)
-                {
-                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(companies, "gridView1");
-                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToString(view.GetRowCellValue(r, "Company_ID")) == beta.ToString());
-                    CallOn(companies, "gridView1_DoubleClick", view, EventArgs.Empty);
-                }
-                return null;
-            }))
+            using (PickingCompany(beta))
             {
                 Field<Button>(screen, "btnSelectCustomer").PerformClick();
             }
@@ -560,21 +551,27 @@ namespace NORNEREN.Tests
 
         // ------------------------------------------------------------------ INVOICING-11 organisation lookup
 
+        // A watch that picks the given company in the company search (frmSearchCompanies) as a double-click does.
+        private static DialogWatch PickingCompany(int company)
+        {
+            return new DialogWatch(w =>
+            {
+                if (w is frmSearchCompanies search)
+                {
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(search, "gridView1");
+                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToString(view.GetRowCellValue(r, "Company_ID")) == company.ToString());
+                    CallOn(search, "gridView1_DoubleClick", view, EventArgs.Empty);
+                }
+                return null;
+            });
+        }
+
         [Fact]
         public void ALookedUpOrganisationReplacesTheCompanyAndItsAddress()
         {
             int beta = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active, Address_1) VALUES ('Beta Tools', 1, 1, '1 Beta Road')");
             var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
-            using (new DialogWatch(w =>
-            {
-                if (w is frmSearchCompanies search)
-                {
-                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(search, "gridView1");
-                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToString(view.GetRowCellValue(r, "Company_ID")) == beta.ToString());
-                    CallOn(search, "gridView1_DoubleClick", view, EventArgs.Empty);
-                }
-                return null;
-            }))
+            using (PickingCompany(beta))
             {
                 Field<Button>(screen, "btnLookupOrganisation").PerformClick();
                 Assert.Equal("Beta Tools", Field<TextBox>(screen, "txtOrganisation").Text);
@@ -905,16 +902,7 @@ namespace NORNEREN.Tests
             Assert.Equal(betaInvoice.ToString(), search.salesInvoice_ID);
             DataGridView grid = Field<DataGridView>(search, "dgvQuotes");
             search.cbFilterCompany.Checked = true;
-            using (new DialogWatch(w =>
-            {
-                if (w is frmSearchCompanies companies)
-                {
-                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(companies, "gridView1");
-                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToString(view.GetRowCellValue(r, "Company_ID")) == alpha.ToString());
-                    CallOn(companies, "gridView1_DoubleClick", view, EventArgs.Empty);
-                }
-                return null;
-            }))
+            using (PickingCompany(alpha))
             {
                 Field<Button>(search, "btnLookupOrganisation").PerformClick();
             }
