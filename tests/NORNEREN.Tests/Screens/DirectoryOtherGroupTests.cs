@@ -504,9 +504,7 @@ namespace NORNEREN.Tests
             Person("Ann", "Executive", true);
             foreach (string subject in new[] { "Oil pump", "Guard rail" })
             {
-                Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
-                opened.Add(input);
-                input.Show();
+                Form input = NewMaintenance();
                 Field<TextBox>(input, "txtSubject").Text = subject;
                 using (new DialogWatch())
                 {
@@ -516,12 +514,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT No FROM tblDateKeeperEvents WHERE Event_Subject = 'Guard rail' AND Event_Type = 'Maintenance'")));
             Sql("UPDATE tblDateKeeperEvents SET Completed = 1 WHERE Event_Subject = 'Oil pump'");
 
-            Form host = new Form();
-            opened.Add(host);
-            UserControl list = (UserControl)New("NORNEREN.DateKeeper.ucMaintenaceList");
-            host.Controls.Add(list);
-            host.Show();
-            Pump(() => false, 300);
+            UserControl list = ShowMaintenanceList();
             Assert.Equal("1", Field<Label>(list, "lblRecordCount").Text);
             Field<CheckBox>(list, "cbShowCompleted").Checked = true;
             Assert.Equal("2", Field<Label>(list, "lblRecordCount").Text);
@@ -532,9 +525,7 @@ namespace NORNEREN.Tests
         public void ARecipientIsAddedOnceAndAFollowUpCopiesItIntoANewEventOpenedInEntryDetails()
         {
             int ann = Person("Ann", "Executive", true);
-            Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
-            opened.Add(input);
-            input.Show();
+            Form input = NewMaintenance();
             Field<TextBox>(input, "txtSubject").Text = "Oil pump";
             foreach (bool again in new[] { false, true })
             {
@@ -560,9 +551,7 @@ namespace NORNEREN.Tests
         public void AttendeesCopiedToRecipientsCanBeRemovedAsRecipientsAlone()
         {
             int ann = Person("Ann", "Executive", true);
-            Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
-            opened.Add(input);
-            input.Show();
+            Form input = NewMaintenance();
             Field<TextBox>(input, "txtSubject").Text = "Guard rail";
             using (Choosing("Select"))
             {
@@ -1108,25 +1097,39 @@ namespace NORNEREN.Tests
             }
         }
 
-        // OTHER-15: a maintenance event double-clicked in the list opens in improvement input; the saved edit is listed.
-        [Fact]
-        public void AMaintenanceEventEditedFromTheListIsListedWithTheEditOnceSaved()
+        // A new maintenance event in improvement input, shown as the maintenance list opens it.
+        private Form NewMaintenance()
         {
-            Person("Ann", "Executive", true);
             Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
             opened.Add(input);
             input.Show();
-            Field<TextBox>(input, "txtSubject").Text = "Oil pump";
-            using (new DialogWatch())
-            {
-                CallOn(input, "btnSave_Click", null, EventArgs.Empty);
-            }
+            return input;
+        }
+
+        // The maintenance list (ucMaintenaceList, hosted by no screen) on a form of its own, loaded.
+        private UserControl ShowMaintenanceList()
+        {
             Form host = new Form();
             opened.Add(host);
             UserControl list = (UserControl)New("NORNEREN.DateKeeper.ucMaintenaceList");
             host.Controls.Add(list);
             host.Show();
             Pump(() => false, 300);
+            return list;
+        }
+
+        // OTHER-15: a maintenance event double-clicked in the list opens in improvement input; the saved edit is listed.
+        [Fact]
+        public void AMaintenanceEventEditedFromTheListIsListedWithTheEditOnceSaved()
+        {
+            Person("Ann", "Executive", true);
+            Form input = NewMaintenance();
+            Field<TextBox>(input, "txtSubject").Text = "Oil pump";
+            using (new DialogWatch())
+            {
+                CallOn(input, "btnSave_Click", null, EventArgs.Empty);
+            }
+            UserControl list = ShowMaintenanceList();
             DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(list, "gridView1");
             view.FocusedRowHandle = 0;
             using (new DialogWatch(f =>
@@ -1219,9 +1222,7 @@ namespace NORNEREN.Tests
         public void AnAlarmSetOnANewImprovementSavesItFirstAndShowsItActive()
         {
             Person("Ann", "Executive", true);
-            Form input = (Form)New("NORNEREN.frmImprovementInput", "NEW", "Maintenance", DateTime.Now);
-            opened.Add(input);
-            input.Show();
+            Form input = NewMaintenance();
             using (DialogWatch watch = new DialogWatch(f => f.Text == "Alarm Options" ? "Set Alarm" : null))
             {
                 CallOn(input, "btnAlarmOptions_Click", null, EventArgs.Empty);
