@@ -12,16 +12,22 @@ fi
 export FONTCONFIG_FILE="$PWD/fonts.conf"
 # A native crash ends the process at once instead of waiting on Mono's crash dump.
 export MONO_IOMAP=all MONO_DEBUG=no-gdb-backtrace
+# In en_GB, as start.sh runs the program.
+export LC_ALL=en_GB.UTF-8
 dotnet build NORNEREN.sln -nologo -v q -clp:ErrorsOnly || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 dll=tests/NORNEREN.Tests/bin/Debug/net48/NORNEREN.Tests.dll
 results=$(mktemp -d)
+settings=$(mktemp -d)
 
 xunit() { # name, xunit arguments...
     local name=$1; shift
     for attempt in 1 2 3; do
         rm -f "$results/$name.xml"
+        # A settings folder of its own (Mono keeps user.config under XDG_DATA_HOME): nothing that an earlier run,
+        # another class or the program saved is read.
+        export XDG_CONFIG_HOME="$settings/$name.$attempt/config" XDG_DATA_HOME="$settings/$name.$attempt/data"
         timeout -k 20 ${TEST_CLASS_TIMEOUT:-600} mono --debug "$runner" "$dll" -noshadow -parallel none -xml "$results/$name.xml" "$@"
         local rc=$?
         [ -s "$results/$name.xml" ] && return

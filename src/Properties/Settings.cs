@@ -18,5 +18,14 @@ namespace NORNEREN.Properties
                     property.DefaultValue = element.Value.ValueXml.InnerText;
             }
         }
+
+        public override void Save()
+        {
+            // Mono writes a value that was never read or never set as an empty string, which the next start
+            // reads instead of the default (SQL_Mode "" for "MSSQL"), so each value is set to what it reads as.
+            foreach (SettingsPropertyValue value in PropertyValues)
+                value.PropertyValue = value.PropertyValue;
+            base.Save();
+        }
     }
 }
