@@ -14,7 +14,12 @@ if [ ! -f "$data/norneren_global.sqlite" ]; then
     dotnet "$server" --data "$data" --script NORNEREN_Global src/Database/GlobalDatabase.sql --script NORNEREN_Global "$seed"
 fi
 if [ ! -f "$data/norneren_demo.sqlite" ]; then
-    dotnet "$server" --data "$data" --script NORNEREN_Demo src/Database/CompanyDatabase.sql --script NORNEREN_Demo src/Database/CompanyDemoData.sql
+    # The settings that name folders: the blank report files beside the program, and a common documents folder.
+    reports="$PWD/src/bin/Debug/net48/Reports" documents="$data/documents"
+    mkdir -p "$documents/Rendered" "$documents/temp"
+    seed=$(mktemp)
+    echo "INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Reports Path', '${reports//\'/\'\'}'), ('Com Documents Path', '${documents//\'/\'\'}')" > "$seed"
+    dotnet "$server" --data "$data" --script NORNEREN_Demo src/Database/CompanyDatabase.sql --script NORNEREN_Demo src/Database/CompanyDemoData.sql --script NORNEREN_Demo "$seed"
 fi
 if ! (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
     nohup dotnet "$server" --port 1433 --data "$data" > "$data/sqlserver.log" 2>&1 &
