@@ -167,6 +167,8 @@ namespace NORNEREN
             Communications.refrshContactsInDatatable("");
             Communications.refrshCommunicationsInDatatable("");
             Communications.refrshEmailsInDatatable("");
+            // Filling the lists above raised the combos' change handlers; the user has changed nothing yet.
+            changesMade = false;
         }
 
         /// <summary>
@@ -175,6 +177,8 @@ namespace NORNEREN
         /// </summary>
         private void frmFileCompanies_Load(object sender, EventArgs e)
         {
+            // The shell shows its record commands for this Tag when the window is activated, before any record loads.
+            this.Tag = "directoryAllCompanies";
             // Hide create document if not permitted.
             if (Common.getUserPermissionValue("comDocumentsToolStripMenuItem", "subMenuItemMap"))
             {

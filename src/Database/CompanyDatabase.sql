@@ -1838,6 +1838,12 @@ CREATE TABLE [dbo].[tblQuoteEstimationRoutings_Backup] (
 )
 GO
 
+-- Estimate routings deleted from the estimate are kept here for Restore Deleted Lines.
+CREATE TRIGGER [dbo].[trgQuoteEstimationRoutingsBackup] ON [dbo].[tblQuoteEstimationRoutings] AFTER DELETE AS
+INSERT INTO [dbo].[tblQuoteEstimationRoutings_Backup] (Routing_ID, Alternative, Date_Deleted, Description, Eco_Qty_High, Eco_Qty_Low, Hourly_Rate, Notes, Piece_Work, Prog_Minutes, Prog_No, Run_Minutes, Set_Minutes, Stage, Sub_Level, Tool_No, Use_Routing, Work_Center_ID, Quote_Detail_ID)
+SELECT Routing_ID, Alternative, GETDATE(), Description, Eco_Qty_High, Eco_Qty_Low, Hourly_Rate, Notes, Piece_Work, Prog_Minutes, Prog_No, Run_Minutes, Set_Minutes, Stage, Sub_Level, Tool_No, Use_Routing, Work_Center_ID, Quote_Detail_ID FROM deleted
+GO
+
 CREATE TABLE [dbo].[tblQuoteHeaders] (
     [Quote_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Conversion_Rate] float NULL,

@@ -231,7 +231,8 @@ namespace NORNEREN.RalvimexCustomForms
                 frmSalesOrder.Show();
             }
             if (e.ColumnIndex == dgvStockTransactions.Columns["Sending_Object_ID"].Index &&
-                dgvStockTransactions.Rows[e.RowIndex].Cells["Sending_Object_Type"].Value.ToString() == "PurchaseOrderDelivery")
+                (dgvStockTransactions.Rows[e.RowIndex].Cells["Sending_Object_Type"].Value.ToString() == "PurchaseOrderDelivery" ||
+                dgvStockTransactions.Rows[e.RowIndex].Cells["Sending_Object_Type"].Value.ToString() == "PurchaseOrderRequiredDelivery"))
             {
                 var frmPurchaseOrder = new frmPurchasingPlaceReceiveCost();
                 // Purchase lines open the parent purchase order by Sending_Object_Parent_ID, not

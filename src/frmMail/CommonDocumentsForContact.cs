@@ -184,7 +184,7 @@ namespace NORNEREN.frmMail
 
                 // The stored reference uses the contact's surname, while the reference typed into
                 // the letter uses the contact key, so the two can differ.
-                createComDocumentRecord(contactID, CCPTypes.Company.ToString(), newFilename, frmShell.Login_ID + "-" + contacts.Surname + "-" + template.Template_Type + "-" + template.Identifier + "-001", template);
+                createComDocumentRecord(contactID, CCPTypes.Contact.ToString(), newFilename, frmShell.Login_ID + "-" + contacts.Surname + "-" + template.Template_Type + "-" + template.Identifier + "-001", template);
                 return setting.StringValue.Trim() + "\\Rendered\\" + newFilename;
             }
             else

@@ -419,6 +419,9 @@ namespace NORNEREN.frmPlanning
                 headerDetail.Issued = cbIssued.Checked;
                 headerDetail.TLA = cbTLA.Checked;
                 headerDetail.Show_On_Manufacture_Plan = cbShowOnMP.Checked;
+                // Checked is kept with who ticked it, whom the load shows.
+                if (cbChecked.Checked && !headerDetail.Routing_Checked) headerDetail.Routing_Checked_By = Convert.ToInt32(frmShell.User_ID);
+                headerDetail.Routing_Checked = cbChecked.Checked;
 
                 // The combined total must parse as a number, otherwise Convert throws.
                 headerDetail.Recovery_Price = txtCombiTotal.Text != "" ? Convert.ToDouble(txtCombiTotal.Text) : 0;

@@ -84,6 +84,8 @@ namespace NORNEREN.frmQuoting
         private void btnSave_Click(object sender, EventArgs e)
         {
             dgvRoutings.EndEdit();
+            // The grid's EndEdit leaves the row itself in edit; ending that makes it Modified.
+            BindingContext[dtRoutings].EndCurrentEdit();
             foreach (DataRow row in dtRoutings.Rows)
             {
                 if (row.RowState != DataRowState.Modified)

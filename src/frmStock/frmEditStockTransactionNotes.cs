@@ -40,7 +40,7 @@ namespace NORNEREN.frmStock
             this.txtNotes.ScrollBars = ScrollBars.Vertical;
             this.txtNotes.Name = "txtNotes";
             this.pnlButtons.Dock = DockStyle.Bottom;
-            this.pnlButtons.Height = 36;
+            this.pnlButtons.Size = new Size(384, 36);
             this.pnlButtons.Name = "pnlButtons";
             this.btnSave.Location = new Point(216, 6);
             this.btnSave.Size = new Size(75, 24);

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server: CREATE/ALTER/DROP TABLE, CREATE/DROP INDEX and TRUNCATE on SQLite,
+// Stand-in for Microsoft SQL Server: CREATE/ALTER/DROP TABLE, CREATE/DROP INDEX, CREATE TRIGGER and TRUNCATE on SQLite,
 // recording each column's SQL Server type, nullability, identity and default in _mssql_columns.
 using System;
 using System.Collections.Generic;
@@ -134,6 +134,11 @@ namespace SqlServerStandIn
                 }
                 return true;
             }
+            if (st is CreateTriggerStatement)
+            {
+                CreateTrigger((CreateTriggerStatement)st, s, tr);
+                return true;
+            }
             if (st is DbccStatement && ((DbccStatement)st).Command == DbccCommand.CheckIdent)
             {
                 CheckIdent((DbccStatement)st, s);
@@ -167,6 +172,40 @@ namespace SqlServerStandIn
             string value = d.Literals.Count > 2 ? long.Parse(text(d.Literals[2].Value)).ToString() : max;
             s.Schema("DELETE FROM sqlite_sequence WHERE name = " + name);
             s.Schema("INSERT INTO sqlite_sequence (name, seq) VALUES (" + name + ", " + value + ")");
+        }
+
+        /// <summary>
+        /// CREATE TRIGGER name ON table AFTER (or FOR) INSERT, UPDATE, DELETE AS INSERT/UPDATE/DELETE ...: one SQLite
+        /// trigger for each action, run for each row, in which the tables deleted and inserted hold that row's old and
+        /// new values (so a body that reads them row by row, as INSERT ... SELECT FROM deleted does, acts as on SQL Server).
+        /// </summary>
+        private static void CreateTrigger(CreateTriggerStatement ct, Session s, Translator tr)
+        {
+            if (ct.TriggerType == TriggerType.InsteadOf || ct.TriggerObject.TriggerScope != TriggerScope.Normal)
+            {
+                throw Translator.Unsupported(ct);
+            }
+            Table t = Existing(ct.TriggerObject.Name, s);
+            foreach (TriggerAction a in ct.TriggerActions)
+            {
+                string action = a.TriggerActionType.ToString().ToUpperInvariant();
+                tr.RowTables = new Dictionary<string, Query>(StringComparer.OrdinalIgnoreCase);
+                if (a.TriggerActionType != TriggerActionType.Insert)
+                {
+                    tr.RowTables["deleted"] = RowOf("OLD", t);
+                }
+                if (a.TriggerActionType != TriggerActionType.Delete)
+                {
+                    tr.RowTables["inserted"] = RowOf("NEW", t);
+                }
+                string body = string.Concat(ct.StatementList.Statements.Select(b => s.Body(b, tr) + "; "));
+                s.Schema("CREATE TRIGGER " + Translator.Q(t.Name + "." + ct.Name.BaseIdentifier.Value + "." + action) + " AFTER " + action + " ON " + Translator.Q(t.Name) + " FOR EACH ROW BEGIN " + body + "END");
+            }
+        }
+
+        private static Query RowOf(string row, Table t)
+        {
+            return new Query { Sql = "SELECT " + string.Join(", ", t.Columns.Select(c => row + "." + Translator.Q(c.Name) + " AS " + Translator.Q(c.Name))), Columns = t.Columns };
         }
 
         private static List<object> Indexes(Session s, Table t, Column col)

@@ -323,6 +323,11 @@ namespace SqlServerStandIn
 
         private int NonQuery(string sql, Translator tr)
         {
+            if (_body != null)
+            {
+                _body.Add(sql);
+                return 0;
+            }
             using (SqliteCommand cmd = Command(sql, tr))
             {
                 return cmd.ExecuteNonQuery();
@@ -915,6 +920,38 @@ namespace SqlServerStandIn
         }
 
         // ---- DDL support for Ddl ----
+
+        private List<string> _body;
+
+        /// <summary>The SQLite text of an INSERT, UPDATE or DELETE in a trigger's body (Ddl): translated, not run.</summary>
+        public string Body(TSqlStatement st, Translator tr)
+        {
+            _body = new List<string>();
+            try
+            {
+                if (st is InsertStatement)
+                {
+                    Insert((InsertStatement)st, tr, new List<Result>());
+                }
+                else if (st is UpdateStatement)
+                {
+                    Update(((UpdateStatement)st).UpdateSpecification, tr, new List<Result>());
+                }
+                else if (st is DeleteStatement)
+                {
+                    Delete(((DeleteStatement)st).DeleteSpecification, tr, new List<Result>());
+                }
+                if (_body.Count != 1 || tr.Used.Count > 0)
+                {
+                    throw Translator.Unsupported(st);
+                }
+                return _body[0];
+            }
+            finally
+            {
+                _body = null;
+            }
+        }
 
         public void Schema(string sql, Translator tr = null)
         {

@@ -66,6 +66,8 @@ namespace SqlServerStandIn
             get { return _vars; }
         }
         public readonly HashSet<string> Used = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        // In a trigger's body: the tables deleted and inserted, each a one-row query on SQLite's OLD or NEW row.
+        public Dictionary<string, Query> RowTables;
 
         public Translator(Session session, Dictionary<string, Param> vars)
         {
@@ -360,6 +362,12 @@ namespace SqlServerStandIn
                         sc.Sources.Add(new Source { Alias = alias, Columns = cte.Columns });
                         return Q(name) + " AS " + Q(alias);
                     }
+                }
+                Query row;
+                if (RowTables != null && named.SchemaObject.SchemaIdentifier == null && RowTables.TryGetValue(name, out row))
+                {
+                    sc.Sources.Add(new Source { Alias = alias, Columns = row.Columns });
+                    return "(" + row.Sql + ") AS " + Q(alias);
                 }
                 Table t = _session.FindTable(named.SchemaObject);
                 if (t == null)
