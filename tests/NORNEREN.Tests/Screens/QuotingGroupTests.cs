@@ -820,7 +820,7 @@ namespace NORNEREN.Tests
         // Opens the line's estimate as the quote does (loadEstimate), runs the steps once it is the only window left
         // up and closes it. The windows raised meanwhile are answered with the caption press gives (none: closed;
         // "": left alone). All is posted, so the timer stays free while a step waits on a window.
-        private static void OnEstimate(Form screen, int line, Action<RalvimexCustomForms.frmEstimate> steps, Func<Form, string> press = null)
+        internal static void OnEstimate(Form screen, int line, Action<RalvimexCustomForms.frmEstimate> steps, Func<Form, string> press = null)
         {
             var seen = new System.Collections.Generic.HashSet<Form>();
             Exception failure = null;
