@@ -294,9 +294,14 @@ namespace DevExpress.Xpo
             get { return sortDirection; }
         }
 
-        // A row added in a grid becomes a new object of the collection's session.
+        // A row added in a grid becomes a new object of the collection's session. Mono's DataGridView asks again while
+        // it moves onto that row; until a value is set in it, the blank object at the end is the grid's new row.
         object IBindingList.AddNew()
         {
+            if (pendingNew != null && ReferenceEquals(Items.LastOrDefault(), pendingNew))
+            {
+                return pendingNew;
+            }
             XPBaseObject obj = (XPBaseObject)Activator.CreateInstance(ObjectType, Session);
             AddObject(obj);
             pendingNew = obj;
@@ -355,13 +360,56 @@ namespace DevExpress.Xpo
         {
             Type type = listAccessors != null && listAccessors.Length > 0 ? listAccessors[listAccessors.Length - 1].PropertyType : ObjectType;
             PropertyDescriptor[] props = TypeDescriptor.GetProperties(type).Cast<PropertyDescriptor>()
-                .Where(p => p.IsBrowsable && typeof(XPBaseObject).GetProperty(p.Name) == null).ToArray();
+                .Where(p => p.IsBrowsable && typeof(XPBaseObject).GetProperty(p.Name) == null).Select(p => new BoundProperty(this, p)).ToArray();
             return new PropertyDescriptorCollection(props);
         }
 
         string ITypedList.GetListName(PropertyDescriptor[] listAccessors)
         {
             return ObjectType.Name;
+        }
+
+        // A value a grid sets is converted to the property's type (Mono's DataGridView hands on what it is given) and,
+        // when it changes the object, the object saves itself, as XPO's objects do when the bound row's edit ends:
+        // Mono's grid never ends it.
+        private sealed class BoundProperty : PropertyDescriptor
+        {
+            private readonly XPBaseCollection owner;
+            private readonly PropertyDescriptor inner;
+
+            public BoundProperty(XPBaseCollection owner, PropertyDescriptor inner)
+                : base(inner)
+            {
+                this.owner = owner;
+                this.inner = inner;
+            }
+
+            public override Type ComponentType { get { return inner.ComponentType; } }
+            public override bool IsReadOnly { get { return inner.IsReadOnly; } }
+            public override Type PropertyType { get { return inner.PropertyType; } }
+            public override bool CanResetValue(object component) { return inner.CanResetValue(component); }
+            public override object GetValue(object component) { return inner.GetValue(component); }
+            public override void ResetValue(object component) { inner.ResetValue(component); }
+            public override bool ShouldSerializeValue(object component) { return inner.ShouldSerializeValue(component); }
+
+            public override void SetValue(object component, object value)
+            {
+                value = XPMemberInfo.ConvertTo(value, PropertyType);
+                if (Equals(inner.GetValue(component), value))
+                {
+                    return;
+                }
+                inner.SetValue(component, value);
+                XPBaseObject obj = component as XPBaseObject;
+                if (obj != null)
+                {
+                    obj.Save();
+                    if (ReferenceEquals(obj, owner.pendingNew))
+                    {
+                        owner.pendingNew = null;
+                    }
+                }
+            }
         }
     }
 
