@@ -83,10 +83,36 @@ namespace DevExpress.XtraPrinting
         public LinkCollection Links { get; }
     }
 
+    /// <summary>A print document that also draws its pages on bitmaps, which needs no printer.</summary>
+    internal class PagedDocument : PrintDocument
+    {
+        /// <summary>Each page on a white bitmap of the paper's size (a pixel a hundredth of an inch), drawn within the margins.</summary>
+        internal List<Bitmap> DrawPages(Size paper, Margins margins)
+        {
+            List<Bitmap> pages = new List<Bitmap>();
+            OnBeginPrint(new PrintEventArgs());
+            PrintPageEventArgs e;
+            do
+            {
+                Bitmap page = new Bitmap(paper.Width, paper.Height);
+                pages.Add(page);
+                using (Graphics graphics = Graphics.FromImage(page))
+                {
+                    graphics.Clear(Color.White);
+                    e = new PrintPageEventArgs(graphics, new Rectangle(margins.Left, margins.Top, paper.Width - margins.Left - margins.Right, paper.Height - margins.Top - margins.Bottom), new Rectangle(Point.Empty, paper), DefaultPageSettings);
+                    OnPrintPage(e);
+                }
+            }
+            while (e.HasMorePages && !e.Cancel);
+            OnEndPrint(new PrintEventArgs());
+            return pages;
+        }
+    }
+
     /// <summary>A printable document with margins, orientation, paper, header and footer.</summary>
     public abstract class LinkBase : Component
     {
-        private PrintDocument document;
+        private PagedDocument document;
 
         public PrintingSystem PrintingSystem { get; set; }
         public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
@@ -111,13 +137,26 @@ namespace DevExpress.XtraPrinting
             }
         }
 
-        internal abstract PrintDocument BuildDocument();
+        internal abstract PagedDocument BuildDocument();
 
+        /// <summary>
+        /// The pages drawn on A4 (the paper the program asks for) and shown one under another: WinForms' own preview
+        /// control asks an installed printer for them, which Mono does not have here.
+        /// </summary>
         public void ShowPreview()
         {
             if (document == null) CreateDocument();
-            using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document, Width = 1000, Height = 750, UseAntiAlias = true })
+            FlowLayoutPanel pages = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = SystemColors.AppWorkspace };
+            foreach (Bitmap page in document.DrawPages(Landscape ? new Size(1169, 827) : new Size(827, 1169), Margins))
+                pages.Controls.Add(new PictureBox { Image = page, Size = page.Size, Margin = new Padding(12) });
+            using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document, Width = 1000, Height = 750 })
+            {
+                // Its toolbar and preview control go: they would ask the printer for the pages.
+                dialog.Controls.Clear();
+                dialog.Controls.Add(pages);
                 dialog.ShowDialog();
+                foreach (PictureBox page in pages.Controls) page.Image.Dispose();
+            }
         }
 
         public void ShowPreviewDialog()
@@ -159,7 +198,7 @@ namespace DevExpress.XtraPrinting
 
         public IPrintable Component { get; set; }
 
-        internal override PrintDocument BuildDocument()
+        internal override PagedDocument BuildDocument()
         {
             GridView view = (Component as GridControl)?.MainView as GridView;
             List<GridColumn> columns = view == null ? new List<GridColumn>() : view.VisibleColumnList();
@@ -180,7 +219,7 @@ namespace DevExpress.XtraPrinting
             bool fitWidth = view == null || view.OptionsPrint.AutoWidth;
             PageHeaderFooter headerFooter = PageHeaderFooter as PageHeaderFooter;
 
-            PrintDocument document = new PrintDocument { DocumentName = view?.ViewCaption ?? "Grid" };
+            PagedDocument document = new PagedDocument { DocumentName = view?.ViewCaption ?? "Grid" };
             int next = 0, page = 0;
             document.BeginPrint += delegate { next = 0; page = 0; };
             document.PrintPage += (sender, e) =>

@@ -130,7 +130,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private bool dirty = true;
         private object focusedItem;
         private int focusedHandle = InvalidRowHandle;
-        private object pendingItem;
+        private object pendingItem, addedItem;
         private bool initializingNewRow;
         private string activeFilter = "";
         private Func<ColumnView, object, bool> filterTest;
@@ -176,7 +176,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (list is IBindingList) ((IBindingList)list).ListChanged -= ListChanged;
             list = null;
             properties = null;
-            pendingItem = null;
+            pendingItem = addedItem = null;
             selected.Clear();
             dirty = true;
             // Columns come from the source when none are defined (not while a designer is still adding them).
@@ -193,6 +193,8 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 properties = null;
             }
+            // A row being added that left the list (its table cleared) is no longer the new item row.
+            if (pendingItem != null && !list.Contains(pendingItem)) pendingItem = null;
             dirty = true;
             OnRowsChanged();
         }
@@ -431,7 +433,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public object GetRow(int rowHandle)
         {
-            if (rowHandle == GridControl.NewItemRowHandle) return pendingItem;
+            if (rowHandle == GridControl.NewItemRowHandle) return pendingItem ?? addedItem;
             int[] shown = Rows;
             return rowHandle >= 0 && rowHandle < shown.Length ? list[shown[rowHandle]] : null;
         }
@@ -449,9 +451,11 @@ namespace DevExpress.XtraGrid.Views.Base
             return rowHandle >= 0 && rowHandle < shown.Length ? shown[rowHandle] : InvalidRowHandle;
         }
 
+        /// <summary>The handle of a record of the source; records hidden by the filter or find text do not count, as in a filtered source.</summary>
         public int GetRowHandle(int dataSourceIndex)
         {
-            int index = Array.IndexOf(Rows, dataSourceIndex);
+            int[] shown = Rows, kept = shown.OrderBy(i => i).ToArray();
+            int index = dataSourceIndex >= 0 && dataSourceIndex < kept.Length ? Array.IndexOf(shown, kept[dataSourceIndex]) : -1;
             return index < 0 ? InvalidRowHandle : index;
         }
 
@@ -694,8 +698,9 @@ namespace DevExpress.XtraGrid.Views.Base
         internal abstract void RaiseInitNewRow(int rowHandle);
 
         /// <summary>
-        /// Posts the editor and ends the edit of the focused row; a new row joins the list. Called from InitNewRow,
-        /// the row being made stays the new item row (its values set, still addressed by NewItemRowHandle).
+        /// Posts the editor and ends the edit of the focused row; a new row joins the list, and NewItemRowHandle still
+        /// addresses it until another row is added. Called from InitNewRow, the row being made stays the new item row
+        /// (its values set).
         /// </summary>
         public bool UpdateCurrentRow()
         {
@@ -714,6 +719,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 MessageBox.Show(ex.Message);
                 return false;
             }
+            addedItem = pendingItem ?? addedItem;
             pendingItem = null;
             focusedItem = item;
             dirty = true;
