@@ -176,7 +176,7 @@ public partial class frmDirectoryPersonnel : System.Windows.Forms.Form
         this.tpPayroll = new System.Windows.Forms.TabPage();
         this.groupBox4 = new System.Windows.Forms.GroupBox();
         this.btnAddHolidayRow = new System.Windows.Forms.Button();
-        this.dgvHolidayInformation = new System.Windows.Forms.DataGridView();
+        this.dgvHolidayInformation = new NORNEREN.Common_Code.BoundDataGridView();
         this.Holiday_Detail_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
         this.dataGridViewTextBoxColumn25 = new System.Windows.Forms.DataGridViewTextBoxColumn();
         this.Holiday_Year = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -422,7 +422,7 @@ public partial class frmDirectoryPersonnel : System.Windows.Forms.Form
         this.dataGridViewTextBoxColumn3 = new System.Windows.Forms.DataGridViewTextBoxColumn();
         this.dataGridViewComboBoxColumn1 = new System.Windows.Forms.DataGridViewComboBoxColumn();
         this.label72 = new System.Windows.Forms.Label();
-        this.dgvPermissions = new System.Windows.Forms.DataGridView();
+        this.dgvPermissions = new NORNEREN.Common_Code.BoundDataGridView();
         this.Permission_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
         this.Object_Name = new System.Windows.Forms.DataGridViewTextBoxColumn();
         this.Description = new System.Windows.Forms.DataGridViewTextBoxColumn();

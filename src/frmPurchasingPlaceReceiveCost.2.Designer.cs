@@ -65,7 +65,7 @@ namespace NORNEREN
             this.gbTransmissionHistory = new System.Windows.Forms.GroupBox();
             this.dgvTransmissions = new System.Windows.Forms.DataGridView();
             this.gbAuthorisation = new System.Windows.Forms.GroupBox();
-            this.dgvAuthorisations = new System.Windows.Forms.DataGridView();
+            this.dgvAuthorisations = new NORNEREN.Common_Code.BoundDataGridView();
             this.btnAuthorise = new System.Windows.Forms.Button();
             this.gbQuoteTo = new System.Windows.Forms.GroupBox();
             this.txtSupplierAddress = new System.Windows.Forms.TextBox();

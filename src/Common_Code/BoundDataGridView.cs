@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
@@ -13,7 +14,8 @@ namespace NORNEREN.Common_Code
     /// and adds yet another blank item. Here the line stays until the user starts to edit one of its cells; then the
     /// list's new item is added (its row takes the place above the line and the current cell) and the edit begins in
     /// it, so the typed values reach that item once. Unbound grids and Windows keep DataGridView's own way.
-    /// An empty image cell paints as no image, as on Windows.
+    /// An empty image cell paints as no image, as on Windows. The Delete key, combo cells with a ValueMember and an empty
+    /// bound grid's current row also behave as on Windows (see those members).
     /// </summary>
     public class BoundDataGridView : DataGridView
     {
@@ -60,6 +62,95 @@ namespace NORNEREN.Common_Code
             base.OnCellFormatting(e);
         }
 
+        /// <summary>
+        /// The Delete key asks UserDeletingRow about each selected row, removes it unless that cancels, and raises
+        /// UserDeletedRow, as on Windows; Mono's grid removes the rows without either (and loses its place in the selection
+        /// after the first row of a bound list).
+        /// </summary>
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            if (!onMono || e.KeyCode != Keys.Delete || !AllowUserToDeleteRows || IsCurrentCellInEditMode || SelectedRows.Count == 0) return base.ProcessDataGridViewKey(e);
+            foreach (DataGridViewRow row in SelectedRows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).OrderByDescending(r => r.Index).ToList())
+            {
+                DataGridViewRowCancelEventArgs deleting = new DataGridViewRowCancelEventArgs(row);
+                OnUserDeletingRow(deleting);
+                if (deleting.Cancel) continue;
+                if (DataSource != null) BindingContext[DataSource, DataMember].RemoveAt(row.Index);
+                else Rows.RemoveAt(row.Index);
+                OnUserDeletedRow(new DataGridViewRowEventArgs(row));
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A combo column gets a cell that shows the DisplayMember text of its value, selects it as the edit begins and
+        /// stores the chosen item's ValueMember value, as on Windows; Mono's cell shows and stores the text itself.
+        /// </summary>
+        protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
+        {
+            DataGridViewComboBoxColumn combo = e.Column as DataGridViewComboBoxColumn;
+            if (onMono && combo != null && combo.CellTemplate.GetType() == typeof(DataGridViewComboBoxCell))
+            {
+                DataGridViewComboBoxCell template = (DataGridViewComboBoxCell)combo.CellTemplate;
+                ValueComboBoxCell cell = new ValueComboBoxCell { DataSource = template.DataSource, DisplayMember = template.DisplayMember, ValueMember = template.ValueMember,
+                    DropDownWidth = template.DropDownWidth, MaxDropDownItems = template.MaxDropDownItems, FlatStyle = template.FlatStyle };
+                cell.Items.AddRange(template.Items.Cast<object>().ToArray());
+                combo.CellTemplate = cell;
+            }
+            base.OnColumnAdded(e);
+        }
+
+        private class ValueComboBoxCell : DataGridViewComboBoxCell
+        {
+            private bool Lists => DataSource != null && !string.IsNullOrEmpty(ValueMember) && !string.IsNullOrEmpty(DisplayMember);
+
+            // The list's item whose member holds value (compared as text), or null.
+            private object ItemWhere(string member, object value)
+            {
+                if (!Lists || value == null || value == DBNull.Value) return null;
+                return ((IEnumerable)ListBindingHelper.GetList(DataSource)).Cast<object>().FirstOrDefault(item => Convert.ToString(Member(item, member)) == Convert.ToString(value));
+            }
+
+            private static object Member(object item, string member)
+            {
+                return TypeDescriptor.GetProperties(item)[member].GetValue(item);
+            }
+
+            protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+            {
+                object item = ItemWhere(ValueMember, value);
+                return item != null ? Convert.ToString(Member(item, DisplayMember)) : base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+            }
+
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                object item = ItemWhere(DisplayMember, formattedValue);
+                if (item != null) return Member(item, ValueMember);
+                return Lists && Equals(formattedValue, cellStyle.NullValue) ? cellStyle.DataSourceNullValue : base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            }
+
+            // Mono's list keeps the item of the last edit (or its first item) whatever the value; the value's own item is
+            // selected, or none. Mono moves a bound list that is cleared to its first item, so it is cleared before.
+            public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+                if (!Lists || !(DataGridView.EditingControl is ComboBox list)) return;
+                list.SelectedIndex = -1;
+                list.SelectedIndex = list.FindStringExact(Convert.ToString(initialFormattedValue));
+            }
+        }
+
+        /// <summary>
+        /// A bound grid that was empty makes the list's current item its current row when an item is added, as on Windows;
+        /// Mono's grid stays without a current cell until it is clicked.
+        /// </summary>
+        private void TakeCurrentRow()
+        {
+            if (CurrentCell != null || boundList.Position < 0 || boundList.Position >= Rows.Count) return;
+            DataGridViewColumn first = Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).FirstOrDefault();
+            if (first != null) CurrentCell = Rows[boundList.Position].Cells[first.Index];
+        }
+
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
         {
             base.OnDataBindingComplete(e);
@@ -77,6 +168,7 @@ namespace NORNEREN.Common_Code
         {
             if (e.ListChangedType == ListChangedType.ItemAdded && Rows.Count - (NewRowIndex >= 0 ? 1 : 0) > boundList.Count)
                 Rows.RemoveAt(e.NewIndex);
+            if (e.ListChangedType == ListChangedType.ItemAdded) TakeCurrentRow();
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded && AutoGenerateColumns && e.PropertyDescriptor != null
                 && !Columns.Cast<DataGridViewColumn>().Any(c => c.DataPropertyName == e.PropertyDescriptor.Name))
             {

@@ -32,7 +32,7 @@ namespace NORNEREN.RalvimexCustomForms
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.dgvDespatchItems = new System.Windows.Forms.DataGridView();
+            this.dgvDespatchItems = new NORNEREN.Common_Code.BoundDataGridView();
             this.panel4 = new System.Windows.Forms.Panel();
             this.txtNetTotal = new System.Windows.Forms.TextBox();
             this.pnlPleaseWait = new System.Windows.Forms.Panel();

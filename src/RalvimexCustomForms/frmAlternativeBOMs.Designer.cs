@@ -69,7 +69,7 @@ namespace NORNEREN.RalvimexCustomForms
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle26 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle27 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle28 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dgvProductBOM = new System.Windows.Forms.DataGridView();
+            this.dgvProductBOM = new NORNEREN.Common_Code.BoundDataGridView();
             this.dgvBestWorkCentreCalcs = new System.Windows.Forms.DataGridView();
             this.calcQty = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.panel13 = new System.Windows.Forms.Panel();

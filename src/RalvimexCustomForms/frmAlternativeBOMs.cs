@@ -855,7 +855,7 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void dgvProductBOM_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Down && dgvProductBOM.CurrentRow.Index == dgvProductBOM.Rows.GetLastRow(DataGridViewElementStates.Displayed))
+            if (e.KeyCode == Keys.Down && dgvProductBOM.CurrentRow != null && dgvProductBOM.CurrentRow.Index == dgvProductBOM.Rows.GetLastRow(DataGridViewElementStates.Displayed))
             {
                 DataGridViewFunctions.insertDataGridViewRow(dgvProductBOM);
                 dgvProductBOM.Refresh();

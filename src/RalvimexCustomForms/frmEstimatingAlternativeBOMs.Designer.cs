@@ -46,7 +46,7 @@ namespace NORNEREN.RalvimexCustomForms
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle29 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle30 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle31 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dgvProductBOM = new System.Windows.Forms.DataGridView();
+            this.dgvProductBOM = new NORNEREN.Common_Code.BoundDataGridView();
             this.dgvBestWorkCentreCalcs = new System.Windows.Forms.DataGridView();
             this.calcQty = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.panel13 = new System.Windows.Forms.Panel();

@@ -346,7 +346,7 @@ namespace NORNEREN.RalvimexCustomForms
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle13 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle15 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle16 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.dgvProductRouting = new System.Windows.Forms.DataGridView();
+            this.dgvProductRouting = new NORNEREN.Common_Code.BoundDataGridView();
             this.panel1 = new System.Windows.Forms.Panel();
             this.button1 = new System.Windows.Forms.Button();
             this.Routing_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -267,7 +267,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.panel26 = new System.Windows.Forms.Panel();
 		this.panel25 = new System.Windows.Forms.Panel();
 		this.gbAuthorisation = new System.Windows.Forms.GroupBox();
-		this.dgvAuthorisations = new System.Windows.Forms.DataGridView();
+		this.dgvAuthorisations = new NORNEREN.Common_Code.BoundDataGridView();
 		this.Authorisation_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
 		this.authUser = new System.Windows.Forms.DataGridViewTextBoxColumn();
 		this.authAction = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -275,7 +275,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.authNotes = new System.Windows.Forms.DataGridViewTextBoxColumn();
 		this.btnAuthorise = new System.Windows.Forms.Button();
 		this.gbTransmissionHistory = new System.Windows.Forms.GroupBox();
-		this.dgvTransmissions = new System.Windows.Forms.DataGridView();
+		this.dgvTransmissions = new NORNEREN.Common_Code.BoundDataGridView();
 		this.TransID = new System.Windows.Forms.DataGridViewTextBoxColumn();
 		this.transUser = new System.Windows.Forms.DataGridViewTextBoxColumn();
 		this.transType = new System.Windows.Forms.DataGridViewTextBoxColumn();

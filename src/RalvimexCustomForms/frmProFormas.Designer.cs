@@ -67,7 +67,7 @@ namespace NORNEREN.RalvimexCustomForms
 			this.label10 = new System.Windows.Forms.Label();
 			this.gbProFormaLineItemDetails = new System.Windows.Forms.GroupBox();
 			this.panel21 = new System.Windows.Forms.Panel();
-			this.dgvLineItems = new System.Windows.Forms.DataGridView();
+			this.dgvLineItems = new NORNEREN.Common_Code.BoundDataGridView();
 			this.itemsItemID = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.itemsItemNo = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.itemsProductCode = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -163,7 +163,7 @@ namespace NORNEREN.RalvimexCustomForms
             this.dgvTransmissions = new System.Windows.Forms.DataGridView();
             this.panel25 = new System.Windows.Forms.Panel();
             this.gbAuthorisation = new System.Windows.Forms.GroupBox();
-            this.dgvAuthorisations = new System.Windows.Forms.DataGridView();
+            this.dgvAuthorisations = new NORNEREN.Common_Code.BoundDataGridView();
             this.btnAuthorise = new System.Windows.Forms.Button();
             this.gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();

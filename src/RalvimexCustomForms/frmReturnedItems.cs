@@ -743,7 +743,7 @@ namespace NORNEREN.RalvimexCustomForms
             DataGridViewCellStyle unitValueStyle = new DataGridViewCellStyle();
             DataGridViewCellStyle netValueStyle = new DataGridViewCellStyle();
             this.panel1 = new Panel();
-            this.dgvDespatchItems = new DataGridView();
+            this.dgvDespatchItems = new NORNEREN.Common_Code.BoundDataGridView();
             this.panel4 = new Panel();
             this.txtNetTotal = new TextBox();
             this.pnlPleaseWait = new Panel();

@@ -100,7 +100,7 @@ namespace NORNEREN.RalvimexCustomForms
             this.dgvTransmissions = new System.Windows.Forms.DataGridView();
             this.panel25 = new System.Windows.Forms.Panel();
             this.gbAuthorisation = new System.Windows.Forms.GroupBox();
-            this.dgvAuthorisations = new System.Windows.Forms.DataGridView();
+            this.dgvAuthorisations = new NORNEREN.Common_Code.BoundDataGridView();
             this.gbNotes = new System.Windows.Forms.GroupBox();
             this.panel24 = new System.Windows.Forms.Panel();
             this.btnAuthorise = new System.Windows.Forms.Button();

@@ -27,7 +27,7 @@ namespace NORNEREN.frmQuoting
 
         private void InitializeComponent()
         {
-            this.dgvReviews = new DataGridView();
+            this.dgvReviews = new NORNEREN.Common_Code.BoundDataGridView();
             this.pnlButtons = new FlowLayoutPanel();
             this.btnAdd = new Button();
             this.btnClose = new Button();

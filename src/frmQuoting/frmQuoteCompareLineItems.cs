@@ -647,7 +647,7 @@ namespace NORNEREN.frmQuoting
 			DataGridViewCellStyle calcPriceCellStyle = new DataGridViewCellStyle();
 			DataGridViewCellStyle markupCellStyle = new DataGridViewCellStyle();
 			DataGridViewCellStyle unitPriceCellStyle = new DataGridViewCellStyle();
-			this.dgvBatchQtys = new DataGridView();
+			this.dgvBatchQtys = new NORNEREN.Common_Code.BoundDataGridView();
 			this.lblStatus = new Label();
 			this.Detail_ID = new DataGridViewTextBoxColumn();
 			this.Item_No = new DataGridViewTextBoxColumn();
