@@ -417,9 +417,8 @@ namespace NORNEREN
             dtTrans.Columns.Add("transNotes", typeof(System.String));
 
 
-            // These columns are added without a type, so they default to string. contactID comes
-            // back as text and needs converting before any numeric comparison.
-            dtContacts.Columns.Add("contactID");
+            // contactID holds the int contact IDs that SelectedValue is set to.
+            dtContacts.Columns.Add("contactID", typeof(int));
             dtContacts.Columns.Add("contactName");
 
 

@@ -12,7 +12,8 @@ namespace NORNEREN.Common_Code
     /// current cell moves, and the typed text then goes to another row); EndEdit on the last row makes a fresh line
     /// and adds yet another blank item. Here the line stays until the user starts to edit one of its cells; then the
     /// list's new item is added (its row takes the place above the line and the current cell) and the edit begins in
-    /// it, so the typed values reach that item once. Unbound grids and Windows keep DataGridView's own way.
+    /// it, so the typed values reach that item once. Windows keeps DataGridView's own way. The other Mono differences
+    /// mended here are described at their members.
     /// An empty image cell paints as no image, as on Windows.
     /// </summary>
     public class BoundDataGridView : DataGridView
@@ -37,6 +38,7 @@ namespace NORNEREN.Common_Code
             if (!onMono || DataSource == null || e.RowIndex != NewRowIndex)
             {
                 base.OnCellBeginEdit(e);
+                if (onMono && DataSource == null && !e.Cancel && e.RowIndex == NewRowIndex) MakeNewRowLineARow();
                 return;
             }
             e.Cancel = true;
@@ -47,6 +49,40 @@ namespace NORNEREN.Common_Code
                 object key = typeof(DataGridView).GetField("UserAddedRowEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                 ((DataGridViewRowEventHandler)Events[key])?.Invoke(this, new DataGridViewRowEventArgs(Rows[NewRowIndex]));
             }
+        }
+
+        /// <summary>
+        /// In an unbound grid Mono keeps the new-row line the new row until its edit ends, so CellEndEdit reads the line's
+        /// empty default values instead of the typed one. As on Windows, the line becomes a row (and a fresh line is added
+        /// below) as the user starts to edit it.
+        /// </summary>
+        private void MakeNewRowLineARow()
+        {
+            const BindingFlags inside = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(DataGridView).GetField("new_row_editing", inside).SetValue(this, false);
+            typeof(DataGridView).GetField("editing_row", inside).SetValue(this, null);
+            typeof(DataGridView).GetMethod("PrepareEditingRow", inside).Invoke(this, new object[] { true, false });
+        }
+
+        /// <summary>
+        /// As on Windows, the focus leaving a bound grid (for a button, say) commits the cell and the row being edited, so
+        /// that a row typed into the new-row line joins the list; Mono's grid leaves that row pending.
+        /// </summary>
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            if (onMono && DataSource != null && EndEdit()) BindingContext[DataSource, DataMember].EndCurrentEdit();
+            base.OnValidating(e);
+        }
+
+        /// <summary>
+        /// When the bound list is emptied (a cleared table) while a cell is being edited, Mono commits that cell to a row
+        /// the list no longer holds, fails, and keeps the dead cell current in edit mode, so the rows added next are lost.
+        /// As on Windows, the edit of a row that is gone is dropped.
+        /// </summary>
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            if (onMono && DataSource != null && IsCurrentCellInEditMode && CurrentCell.RowIndex >= BindingContext[DataSource, DataMember].Count) CancelEdit();
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
 
         /// <summary>Mono casts an empty (DBNull) value of a bound image column to Image and throws as it paints; Windows shows no image.</summary>

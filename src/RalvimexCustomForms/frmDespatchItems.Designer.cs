@@ -26,7 +26,7 @@ namespace NORNEREN.RalvimexCustomForms
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle7 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle8 = new System.Windows.Forms.DataGridViewCellStyle();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.dgvDespatchItems = new System.Windows.Forms.DataGridView();
+            this.dgvDespatchItems = new NORNEREN.Common_Code.BoundDataGridView();
             this.panel4 = new System.Windows.Forms.Panel();
             this.lblKey1 = new System.Windows.Forms.Label();
             this.txtNetTotal = new System.Windows.Forms.TextBox();

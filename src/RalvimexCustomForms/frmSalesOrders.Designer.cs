@@ -97,7 +97,7 @@ namespace NORNEREN.RalvimexCustomForms
             this.pnlBottom = new System.Windows.Forms.Panel();
             this.panel26 = new System.Windows.Forms.Panel();
             this.gbTransmissionHistory = new System.Windows.Forms.GroupBox();
-            this.dgvTransmissions = new System.Windows.Forms.DataGridView();
+            this.dgvTransmissions = new NORNEREN.Common_Code.BoundDataGridView();
             this.panel25 = new System.Windows.Forms.Panel();
             this.gbAuthorisation = new System.Windows.Forms.GroupBox();
             this.dgvAuthorisations = new System.Windows.Forms.DataGridView();

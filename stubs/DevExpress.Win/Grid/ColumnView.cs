@@ -193,6 +193,8 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 properties = null;
             }
+            // As the real grid: a reset list (a cleared table) that no longer holds the row being added drops that row.
+            if (e.ListChangedType == ListChangedType.Reset && pendingItem != null && !list.Contains(pendingItem)) pendingItem = null;
             dirty = true;
             OnRowsChanged();
         }

@@ -606,9 +606,9 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblContacts_Companies (Company_ID, Contact_ID) VALUES (@p0, @p1)", supplier, contact);
             Form screen = OpenOrder();
             ComboBox to = Field<ComboBox>(screen, "cmbToContact");
-            to.SelectedValue = contact.ToString();
+            to.SelectedValue = contact;
             Assert.Equal("0113 2 sam@acme.test", Text(screen, "txtCompanysTel") + " " + Text(screen, "txtCompanysEmail"));
-            to.SelectedValue = "0";
+            to.SelectedValue = 0;
             Assert.Equal("0113 1 sales@acme.test", Text(screen, "txtCompanysTel") + " " + Text(screen, "txtCompanysEmail"));
         }
 
