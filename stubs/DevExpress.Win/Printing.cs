@@ -151,9 +151,11 @@ namespace DevExpress.XtraPrinting
                 pages.Controls.Add(new PictureBox { Image = page, Size = page.Size, Margin = new Padding(12) });
             using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document, Width = 1000, Height = 750 })
             {
-                // Its toolbar and preview control go: they would ask the printer for the pages.
+                // The pages and a Close button take the place of its toolbar and preview control, which ask the printer for them.
+                Button close = new Button { Text = "Close", Dock = DockStyle.Top, DialogResult = DialogResult.Cancel };
                 dialog.Controls.Clear();
-                dialog.Controls.Add(pages);
+                dialog.Controls.AddRange(new Control[] { pages, close });
+                dialog.CancelButton = close;
                 dialog.ShowDialog();
                 foreach (PictureBox page in pages.Controls) page.Image.Dispose();
             }

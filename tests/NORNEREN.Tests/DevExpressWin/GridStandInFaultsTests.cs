@@ -183,7 +183,8 @@ namespace NORNEREN.Tests
             grid.DrawToBitmap(new Bitmap(grid.Width, grid.Height), new Rectangle(Point.Empty, grid.Size));
         }
 
-        // Item 4: Work Centre "CNC1 - CNC mill" chosen in Stock › Products' manufacture grid stores CNC1 on the stage.
+        // Item 4: Work Centre "CNC1 - CNC mill" chosen in Stock › Products' manufacture grid stores CNC1 on the stage; the
+        // list opened on the next stage and left as it is keeps that stage's MILL.
         [Fact]
         public void AWorkCentreChosenInTheManufactureGridStoresItsCode()
         {
@@ -191,7 +192,7 @@ namespace NORNEREN.Tests
                 + "('P1+A', 'P1', 'A', 'Bar 20mm', 'Raw Material', 10, 0, 0), ('P2+A', 'P2', 'A', 'Shaft', 'Assembly', 0, 1, 5)");
             Sql("INSERT INTO tblWorkCentres (WC_Code, Sort_Code, Description, Hourly_Rate, Currently_Available, Direct, Mark_Up) VALUES "
                 + "('MILL', '01', 'Milling', 40, 1, 1, 0), ('CNC1', '02', 'CNC mill', 50, 1, 1, 0), ('BOM', '03', 'Materials', 0, 1, 0, 10)");
-            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) VALUES ('P2+A', 1, 'MILL', 'Mill flats', 0, 30, 6, 40, 0)");
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) VALUES ('P2+A', 1, 'MILL', 'Mill flats', 0, 30, 6, 40, 0), ('P2+A', 2, 'MILL', 'Drill', 0, 10, 2, 40, 0)");
             Form screen;
             using (new DialogWatch(f => f is frmSearchRalvimexProducts ? "Select" : null))
             {
@@ -203,17 +204,22 @@ namespace NORNEREN.Tests
             Pump(300);
             DataGridView grid = Display(screen, "gridControl1");
             grid.Focus();
-            grid.CurrentCell = grid.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.Name == "combiWorkCentre");
+            int column = grid.Columns["combiWorkCentre"].Index;
             using (DialogWatch watch = new DialogWatch())
             {
+                grid.CurrentCell = grid.Rows[0].Cells[column];
                 grid.BeginEdit(true);
                 ComboBox list = (ComboBox)grid.EditingControl;
                 list.SelectedIndex = list.FindStringExact("CNC1 - CNC mill");
                 Press(list, Keys.Enter);
+                grid.CurrentCell = grid.Rows[1].Cells[column];
+                grid.BeginEdit(true);
+                Press(grid.EditingControl, Keys.Enter);
                 Assert.Empty(watch.Closed);
             }
             Assert.Equal("CNC1", Field<GridView>(screen, "gridView1").GetRowCellValue(0, "Work_Centre"));
             Assert.Equal("CNC1", Sql("SELECT Work_Center_ID FROM tblProductRoutings WHERE Product_ID = 'P2+A' AND Stage = 1"));
+            Assert.Equal("MILL", Sql("SELECT Work_Center_ID FROM tblProductRoutings WHERE Product_ID = 'P2+A' AND Stage = 2"));
         }
 
         // Item 5: Directory › All Companies, a find text in the search, a company picked: Last and First step to the
