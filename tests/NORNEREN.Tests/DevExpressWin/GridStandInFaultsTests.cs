@@ -4,7 +4,6 @@
 // are stepped through by their places, and a print preview shows its pages without a printer.
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
