@@ -174,7 +174,9 @@ namespace NORNEREN.Tests
             added.Rate = 17.5;
             added.Description = "Special";
             ((ICancelAddNew)codes).EndNew(codes.IndexOf(added));
-            Assert.Equal(new[] { "2/5/Reduced", "3/0/Zero" }, VatRows());
+            // The rate typed in the grid is stored as its edit ends, as XPO's objects save themselves; the row added
+            // in code waits for the save on close.
+            Assert.Equal(new[] { "2/7.5/Reduced", "3/0/Zero" }, VatRows());
 
             screen.Close();
 
