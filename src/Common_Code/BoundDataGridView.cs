@@ -70,7 +70,7 @@ namespace NORNEREN.Common_Code
         /// </summary>
         protected override void OnValidating(CancelEventArgs e)
         {
-            if (onMono && DataSource != null && EndEdit()) BindingContext[DataSource, DataMember].EndCurrentEdit();
+            if (onMono && DataSource != null && EndEdit(DataGridViewDataErrorContexts.LeaveControl)) BindingContext[DataSource, DataMember].EndCurrentEdit();
             base.OnValidating(e);
         }
 
