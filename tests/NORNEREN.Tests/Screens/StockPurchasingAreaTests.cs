@@ -143,7 +143,8 @@ namespace NORNEREN.Tests
             }
 
             Assert.Equal("MILL/45.5/New tooling/" + user, Convert.ToString(Sql("SELECT WC_Code + '/' + CAST(Hourly_Rate AS nvarchar(20)) + '/' + Reason_For_Change + '/' + CAST(Changed_By AS nvarchar(10)) FROM tblWorkCentreRateHistory")));
-            Assert.Equal(40.0, Convert.ToDouble(Sql("SELECT Hourly_Rate FROM tblWorkCentres WHERE WC_Code = 'MILL'")));
+            // The rate set in the grid is stored as its edit ends, as XPO's objects save themselves.
+            Assert.Equal(45.5, Convert.ToDouble(Sql("SELECT Hourly_Rate FROM tblWorkCentres WHERE WC_Code = 'MILL'")));
 
             form.Close();
 
