@@ -30,7 +30,12 @@ xunit() { # name, xunit arguments...
         export XDG_CONFIG_HOME="$settings/$name.$attempt/config" XDG_DATA_HOME="$settings/$name.$attempt/data"
         timeout -k 20 ${TEST_CLASS_TIMEOUT:-600} mono --debug "$runner" "$dll" -noshadow -parallel none -xml "$results/$name.xml" "$@"
         local rc=$?
-        [ -s "$results/$name.xml" ] && return
+        # A process that could not open the X display (seen under heavy load) failed every test of its class: run it again.
+        if [ -s "$results/$name.xml" ]; then
+            grep -q "Could not open display" "$results/$name.xml" && [ $attempt -lt 3 ] || return
+            echo "$name: the test process could not open the display; running it once more"
+            continue
+        fi
         echo "$name: the test process ended with code $rc and no results$([ $attempt -lt 3 ] && echo '; running it once more')"
     done
     : > "$results/$name.xml"
