@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -79,11 +80,18 @@ namespace NORNEREN.Common_Code
         /// When the bound list is emptied (a cleared table) while a cell is being edited, Mono commits that cell to a row
         /// the list no longer holds, fails, and keeps the dead cell current in edit mode, so the rows added next are lost.
         /// As on Windows, the edit of a row that is gone is dropped.
+        /// Mono's grid raises no RowValidated; as on Windows, it is raised for the row left once its values are committed to the
+        /// list (which Mono does not do as the current cell goes on to the new-row line: it is done here).
         /// </summary>
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
             if (onMono && DataSource != null && IsCurrentCellInEditMode && CurrentCell.RowIndex >= BindingContext[DataSource, DataMember].Count) CancelEdit();
-            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            Point left = CurrentCellAddress;
+            if (onMono && DataSource != null && rowIndex == NewRowIndex && left.Y >= 0 && left.Y != rowIndex && BindingContext[DataSource, DataMember].Position == left.Y && EndEdit())
+                BindingContext[DataSource, DataMember].EndCurrentEdit();
+            if (!base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick)) return false;
+            if (onMono && left.Y >= 0 && left.Y != rowIndex && left.Y < Rows.Count && left.Y != NewRowIndex) OnRowValidated(new DataGridViewCellEventArgs(left.X, left.Y));
+            return true;
         }
 
         /// <summary>Mono casts an empty (DBNull) value of a bound image column to Image and throws as it paints; Windows shows no image.</summary>

@@ -21,7 +21,7 @@ namespace NORNEREN.frmDirectory
         public int SelectedGroupID;
 
         private readonly bool selectGroup;
-        private readonly DataGridView dgvGroups = new DataGridView
+        private readonly DataGridView dgvGroups = new NORNEREN.Common_Code.BoundDataGridView
         {
             Dock = DockStyle.Fill, RowHeadersWidth = 20, SelectionMode = DataGridViewSelectionMode.FullRowSelect, Name = "dgvGroups"
         };

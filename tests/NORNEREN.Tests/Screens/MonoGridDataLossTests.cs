@@ -164,5 +164,42 @@ namespace NORNEREN.Tests
             }
             Assert.Equal("1|1|1", Sql("SELECT CAST(Line_No AS nvarchar) + '|' + CAST(VAT_Code AS nvarchar) + '|' + CAST(Qty AS nvarchar) FROM tblProFormaDetails WHERE PF_ID = @p0", pf));
         }
+
+        // Issue 28 item 8: a group typed into the new row of Manage Groups and left with Up, then another left with
+        // Enter, are both stored.
+        [Fact]
+        public void GroupsTypedIntoManageGroupsAreStored()
+        {
+            Sql("INSERT INTO tblPersonnelGroups (Group_Name, Group_Description) VALUES ('Office', '')");
+            Exception failed = null;
+            using (new DialogWatch(f =>
+            {
+                if (f.Text == "Search Personnel") return "Select";
+                if (f.Text != "Personnel Groups") return null;
+                try
+                {
+                    DataGridView grid = Field<DataGridView>(f, "dgvGroups");
+                    grid.Focus();
+                    foreach (var typed in new[] { Tuple.Create("Welders", Keys.Up), Tuple.Create("Fitters", Keys.Enter) })
+                    {
+                        grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Group_Name"];
+                        grid.BeginEdit(true);
+                        grid.EditingControl.Text = typed.Item1;
+                        Press(grid, typed.Item2);
+                    }
+                }
+                catch (Exception e)
+                {
+                    failed = e;
+                }
+                return "Close";
+            }))
+            {
+                Form screen = Open("directoryToolStripMenuItem", "personnelToolStripMenuItem", f => Field<TextBox>(f, "txtPersonnelNo").Text != "");
+                Field<Button>(screen, "btnManageGroups").PerformClick();
+            }
+            Assert.Null(failed);
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPersonnelGroups WHERE Group_Name IN ('Welders', 'Fitters')")));
+        }
     }
 }
