@@ -498,6 +498,7 @@ namespace DevExpress.XtraGrid.Views.Base
             object item = GetRow(rowHandle);
             if (item == null) return;
             WriteValue(item, column.FieldName, value);
+            OnCellWritten(rowHandle, column, value);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
             OnRowsChanged();
         }
@@ -880,6 +881,8 @@ namespace DevExpress.XtraGrid.Views.Base
         internal abstract void OnColumnWidthChanged(GridColumn column);
 
         internal abstract void OnRowsChanged();
+
+        internal abstract void OnCellWritten(int rowHandle, GridColumn column, object value);
 
         internal abstract void OnFocusChanged();
 

@@ -498,6 +498,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             QueueSync();
         }
 
+        /// <summary>As the real grid: a value written to the cell being edited shows in its open editor, which closes with it.</summary>
+        internal override void OnCellWritten(int rowHandle, GridColumn column, object value)
+        {
+            TextBox editor = IsEditing ? display.EditingControl as TextBox : null;
+            if (editor != null && display.CurrentCell.OwningColumn.Tag == column && DisplayRowOf(rowHandle) == display.CurrentCell.RowIndex)
+                editor.Text = value == null || value is DBNull ? "" : Convert.ToString(value);
+        }
+
         internal override void OnFocusChanged()
         {
             QueueSync();

@@ -295,5 +295,29 @@ namespace NORNEREN.Tests
             Assert.Single(inked);
             Assert.True(inked[0] > 200, "dark pixels of the rows: " + inked[0]);
         }
+
+        // Item 1, left over: F12 in a Product Code cell being edited, a product picked: the open editor shows the picked
+        // code, and Enter leaves it on the line, which is saved with it.
+        [Fact]
+        public void AProductPickedWithF12InAnOpenEditorStaysOnTheLine()
+        {
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Product_Type, Internal_Manufacture) VALUES ('P7+A', 'P7', 'A', 'Bracket', 'Assembly', 0)");
+            Form screen = Quotes(out int quote);
+            DataGridView grid = Display(screen, "gridControl1");
+            grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == Field<GridColumn>(screen, "itemsProductCode")).Index];
+            grid.BeginEdit(true);
+            Control editor = grid.EditingControl;
+            editor.Text = "P9";
+            using (new DialogWatch(f => f is frmSearchRalvimexProducts ? "Select" : null))
+            {
+                Press(editor, Keys.F12);
+                Assert.Equal("P7", editor.Text);
+                Press(editor, Keys.Enter);
+            }
+            Assert.False(grid.IsCurrentCellInEditMode);
+            Assert.Equal("P7", Field<GridView>(screen, "gridView1").GetRowCellValue(0, "itemsProductCode"));
+            CallOn(screen, "saveRecord");
+            Assert.Equal("Bracket", Sql("SELECT Description FROM tblQuoteDetails WHERE Quote_ID = @p0 AND Line_No = 1 AND Product_Code = 'P7'", quote));
+        }
     }
 }
