@@ -41,21 +41,6 @@ namespace NORNEREN.Tests
             XpoDefault.ConnectionString = saved;
         }
 
-        private static void Pump(int milliseconds)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
         // Opens the screen the way the shell's menu item does and lets it load.
         private Form Open(string menu, string item)
         {

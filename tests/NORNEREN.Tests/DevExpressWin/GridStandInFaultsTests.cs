@@ -50,26 +50,6 @@ namespace NORNEREN.Tests
             return shell.MdiChildren.Last();
         }
 
-        private static void Pump(int milliseconds)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
-        private static int Id(string sql, params object[] values)
-        {
-            return Convert.ToInt32(Sql(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", values));
-        }
-
         // A key pressed on the focused control as the message loop delivers it: PreProcessMessage (ProcessCmdKey,
         // ProcessDialogKey) first, then the window, unless the key was used on the way.
         private static void Press(Control focused, Keys key)

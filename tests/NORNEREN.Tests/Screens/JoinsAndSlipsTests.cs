@@ -46,27 +46,6 @@ namespace NORNEREN.Tests
             XpoDefault.ConnectionString = saved;
         }
 
-        private static void Pump(Func<bool> done, int milliseconds = 4000)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
-        private static int Id(string sql, params object[] values)
-        {
-            return Convert.ToInt32(Sql(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", values));
-        }
-
         // Gives the user the permission (made when the program has not made it yet).
         private void Grant(string name, string map)
         {

@@ -41,11 +41,6 @@ namespace NORNEREN.Tests
             XpoDefault.ConnectionString = saved;
         }
 
-        private static int Id(string sql, params object[] values)
-        {
-            return Convert.ToInt32(Sql(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", values));
-        }
-
         private int ProForma()
         {
             return Id("INSERT INTO tblProFormaHeaders (PO_No, PF_Date, PF_Company, PFTo_Type, PFTo_ID, DeliverTo_Type, DeliverTo_ID, Currency, Conversion_Rate, PF_Authorised) "
@@ -60,22 +55,6 @@ namespace NORNEREN.Tests
             Pump(() => shell.MdiChildren.Length > 0 && ready(shell.MdiChildren[0]));
             Pump(() => false, 300);
             return shell.MdiChildren.Single();
-        }
-
-        private static void Pump(Func<bool> done, int milliseconds = 8000)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object screen, string name)
-        {
-            return (T)screen.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
         }
 
         // The user presses a key in the grid: Mono hands it to the grid's OnKeyDown (KeyDown, then the grid's own keys)

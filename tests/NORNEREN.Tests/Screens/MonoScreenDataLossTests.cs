@@ -47,26 +47,6 @@ namespace NORNEREN.Tests
             XpoDefault.ConnectionString = saved;
         }
 
-        private static int Id(string sql, params object[] values)
-        {
-            return Convert.ToInt32(Sql(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", values));
-        }
-
-        private static void Pump(int milliseconds)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
         // One of the shell's module menus, then the screen's item; the screen is maximized in the shell.
         private Form Open(string menu, string item)
         {
