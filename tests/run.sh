@@ -6,7 +6,8 @@
 set -o pipefail
 cd "$(dirname "$0")/.."
 if [ -z "$DISPLAY" ]; then
-    exec xvfb-run -a -s "-screen 0 1280x1024x24" bash "$PWD/tests/run.sh" "$@"
+    # -noreset: Xvfb resets itself as its last client leaves, and a test process that connects then cannot open the display.
+    exec xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" bash "$PWD/tests/run.sh" "$@"
 fi
 # The screens' Windows faces in Liberation Sans, as start.sh draws them (see fonts.conf).
 export FONTCONFIG_FILE="$PWD/fonts.conf"
@@ -30,7 +31,7 @@ xunit() { # name, xunit arguments...
         export XDG_CONFIG_HOME="$settings/$name.$attempt/config" XDG_DATA_HOME="$settings/$name.$attempt/data"
         timeout -k 20 ${TEST_CLASS_TIMEOUT:-600} mono --debug "$runner" "$dll" -noshadow -parallel none -xml "$results/$name.xml" "$@"
         local rc=$?
-        # A process that could not open the X display (seen under heavy load) failed every test of its class: run it again.
+        # A process that could not open the X display failed every test of its class: run it again.
         if [ -s "$results/$name.xml" ]; then
             grep -q "Could not open display" "$results/$name.xml" && [ $attempt -lt 3 ] || return
             echo "$name: the test process could not open the display; running it once more"
