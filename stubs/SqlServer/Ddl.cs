@@ -175,7 +175,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>
-        /// CREATE TRIGGER name ON table AFTER (or FOR) INSERT, UPDATE, DELETE AS INSERT/UPDATE/DELETE ...: one SQLite
+        /// CREATE TRIGGER name ON table AFTER (or FOR) INSERT, UPDATE, DELETE AS INSERT ...: one SQLite
         /// trigger for each action, run for each row, in which the tables deleted and inserted hold that row's old and
         /// new values (so a body that reads them row by row, as INSERT ... SELECT FROM deleted does, acts as on SQL Server).
         /// </summary>

@@ -923,7 +923,7 @@ namespace SqlServerStandIn
 
         private List<string> _body;
 
-        /// <summary>The SQLite text of an INSERT, UPDATE or DELETE in a trigger's body (Ddl): translated, not run.</summary>
+        /// <summary>The SQLite text of an INSERT in a trigger's body (Ddl): translated, not run.</summary>
         public string Body(TSqlStatement st, Translator tr)
         {
             _body = new List<string>();
@@ -932,14 +932,6 @@ namespace SqlServerStandIn
                 if (st is InsertStatement)
                 {
                     Insert((InsertStatement)st, tr, new List<Result>());
-                }
-                else if (st is UpdateStatement)
-                {
-                    Update(((UpdateStatement)st).UpdateSpecification, tr, new List<Result>());
-                }
-                else if (st is DeleteStatement)
-                {
-                    Delete(((DeleteStatement)st).DeleteSpecification, tr, new List<Result>());
                 }
                 if (_body.Count != 1 || tr.Used.Count > 0)
                 {

@@ -29,12 +29,7 @@ namespace NORNEREN.Tests
         {
             NewCompany(server);
             admin = Person("Ann", "Office", true);
-            shell = new frmShell();
-            shell.Show();
-            using (new DialogWatch())
-            {
-                shell.openAfterLogin(new Session { ConnectionString = XpoDefault.ConnectionString }.GetObjectByKey<Database_Objects.tblPersonnel>(admin));
-            }
+            shell = ShellBehindLogin(admin);
         }
 
         public void Dispose()

@@ -30,12 +30,7 @@ namespace NORNEREN.Tests
         {
             NewCompany(server);
             admin = Person("Petra", "Buyer", true);
-            shell = new frmShell();
-            shell.Show();
-            using (new DialogWatch())
-            {
-                shell.openAfterLogin(new Session { ConnectionString = XpoDefault.ConnectionString }.GetObjectByKey<Database_Objects.tblPersonnel>(admin));
-            }
+            shell = ShellBehindLogin(admin);
         }
 
         public void Dispose()

@@ -41,12 +41,7 @@ namespace NORNEREN.Tests
                 frmShell.companyLists.Columns.Add(column);
             }
             frmShell.companyLists.Rows.Add("NORNEREN Demo", builder.InitialCatalog, builder.UserID, builder.Password);
-            shell = new frmShell();
-            shell.Show();
-            using (new DialogWatch())
-            {
-                shell.openAfterLogin(new Session { ConnectionString = db }.GetObjectByKey<tblPersonnel>(Sql("SELECT Personnel_ID FROM tblPersonnel WHERE Logon_ID = 'admin'")));
-            }
+            shell = ShellBehindLogin(Sql("SELECT Personnel_ID FROM tblPersonnel WHERE Logon_ID = 'admin'"));
         }
 
         public void Dispose()

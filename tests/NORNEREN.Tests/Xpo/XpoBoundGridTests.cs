@@ -24,12 +24,7 @@ namespace NORNEREN.Tests
         {
             NewCompany(server);
             admin = Person("Ann", "Executive", true);
-            shell = new frmShell();
-            shell.Show();
-            using (new DialogWatch())
-            {
-                shell.openAfterLogin(new Session { ConnectionString = XpoDefault.ConnectionString }.GetObjectByKey<Database_Objects.tblPersonnel>(admin));
-            }
+            shell = ShellBehindLogin(admin);
         }
 
         public void Dispose()
