@@ -8,8 +8,8 @@ using Database_Objects;
 namespace NORNEREN
 {
     /// <summary>
-    /// Summary of a route card: per stage in use, its work centre or material, hours for the
-    /// manufacture quantity, and its cost; with the order line, the quantities and the totals.
+    /// Summary of a route card: per stage in use, its work centre or material, and the hours and
+    /// cost the routing screen shows for it; with the order line, the quantities and the totals.
     /// </summary>
     public class frmRouteCardSummary2 : Form
     {
@@ -36,9 +36,8 @@ namespace NORNEREN
                     continue;
                 }
                 bool routing = row["Routing"] is bool isRouting && isRouting;
-                double setMins = Number(row["Set_Minutes"]), runMins = Number(row["Run_Minutes"]), progMins = Number(row["Prog_Minutes"]);
-                double hours = routing ? (progMins + setMins + runMins * manQty) / 60 : 0;
-                double cost = routing ? hours * Number(row["Hourly_Rate"]) : Number(row["Req_Product_Qty"]) * Number(row["Cost_Price"]) + Number(row["Carriage_Price"]) + Number(row["Set_Batch_Cost"]);
+                double hours = Number(row["Total_Hours"]);
+                double cost = Number(row["Total_Cost"]);
                 dtSummary.Rows.Add(Number(row["Stage"]), routing ? "Routing" : "Material", row["Work_Centre"].ToString(),
                     routing ? row["Description"].ToString() : (row["Req_Product_Code"] + " " + row["Description"]).Trim(),
                     Math.Round(hours, 2), Math.Round(cost, 2), row["Complete"] is bool done && done);

@@ -316,6 +316,36 @@ namespace NORNEREN.Tests
             }
         }
 
+        // Issue 33 item 1: the route card summary shows each line's hours and cost as the routing screen has them.
+
+        [Fact]
+        public void RouteCardSummaryShowsTheRoutingScreensFiguresOfEachLine()
+        {
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete) VALUES (301, 2, 'ASM', 'Assemble', 0, 15, 3, 30, 1, 0, 0), (303, 1, 'MILL', 'Turn', 0, 0, 15, 40, 1, 0, 0)");
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Description, Req_Product_Qty, Cost_Price, Percent_Mark_Up, Carriage_Price, Nominal_ID, Alternative) VALUES (301, 3, 'BOM', 'BOLT-M8', 'Bolt', 2, 3.5, 20, 0, '5000', 0), (303, 2, 'BOM', 'BAR', 'Bar', 1, 5, 0, 10, '5000', 0)");
+            Form list = OpenList();
+            foreach (var order in new[] { Tuple.Create(301, "Total Hours: 2.25    Total Cost: 166.50    Unit Cost: 16.65"), Tuple.Create(303, "Total Hours: 1.50    Total Cost: 100.00    Unit Cost: 16.67") })
+            {
+                Form routing = OpenRouting(list, order.Item1);
+                GridView view = Field<GridView>(routing, "gridView1");
+                var shown = Enumerable.Range(0, view.RowCount).Select(i => Tuple.Create(Convert.ToInt32(view.GetRowCellValue(i, "Stage")),
+                    Math.Round(Convert.ToDouble(view.GetRowCellValue(i, "Total_Hours") as double? ?? 0), 2), Math.Round(Convert.ToDouble(view.GetRowCellValue(i, "Total_Cost")), 2))).OrderBy(t => t.Item1);
+                using (DialogWatch watch = new DialogWatch())
+                {
+                    Field<Button>(routing, "button4").PerformClick();
+                    Pump(() => false, 300);
+                    frmRouteCardSummary2 summary = watch.Closed.Select(c => c.Window).OfType<frmRouteCardSummary2>().Single();
+                    Assert.Equal(shown, summary.dtSummary.Rows.Cast<DataRow>().Select(r => Tuple.Create((int)r["Stage"], (double)r["Hours"], (double)r["Cost"])).OrderBy(t => t.Item1));
+                    Assert.Equal(order.Item2, summary.lblTotals.Text);
+                }
+                using (new DialogWatch())
+                {
+                    routing.Close();
+                    Pump(() => routing.IsDisposed);
+                }
+            }
+        }
+
         // PLANNING-18: the tools of an operation are kept and shown on its line.
 
         [Fact]
