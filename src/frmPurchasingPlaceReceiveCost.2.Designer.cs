@@ -1084,7 +1084,7 @@ namespace NORNEREN
             this.btnhideshowPnlBottom.Size = new System.Drawing.Size(140, 23);
             this.panel2.Controls.Add(this.btnhideshowPnlBottom);
             this.panel3.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panel3.Height = 170;
+            this.panel3.Size = new System.Drawing.Size(1400, 170);
             this.gbNotes.Dock = System.Windows.Forms.DockStyle.Left;
             this.gbNotes.Width = 520;
             this.lblInternalNotes.Location = new System.Drawing.Point(6, 18);

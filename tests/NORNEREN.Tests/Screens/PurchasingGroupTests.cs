@@ -242,6 +242,30 @@ namespace NORNEREN.Tests
             Assert.Equal("Unauthorise", Text(screen, "btnAuthorise"));
         }
 
+        // Issue 33 item 2: as the screen opens (not resized), the Authorisation box is half the panel wide and the
+        // Authorise button shows within it and the screen's window.
+        [Fact]
+        public void TheAuthorisationBoxHasItsWidthWhenTheScreenOpens()
+        {
+            using (new DialogWatch())
+            {
+                MenuItem("purchasingPlaceReceiveCostToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+            }
+            Form screen = shell.MdiChildren.Single();
+            Click(screen, "btnSearchForm", f => f is frmSearchPurchaseOrders ? "Select" : null);
+            Pump(() => Text(screen, "txtNo") == po.ToString());
+            Control box = Field<Control>(screen, "gbAuthorisation"), button = Field<Control>(screen, "btnAuthorise");
+            Assert.True(box.Width > 1);
+            Assert.Equal(Field<Control>(screen, "panel12").Width / 2, box.Width);
+            Rectangle shown = button.RectangleToScreen(button.ClientRectangle);
+            for (Control c = button.Parent; c != screen.Parent; c = c.Parent)
+            {
+                shown.Intersect(c.RectangleToScreen(c.ClientRectangle));
+            }
+            Assert.True(button.Visible && shown.Width > 0 && shown.Height > 0, shown.ToString());
+        }
+
         // PURCHASING-33: without a delivery note number nothing is booked; with one, the note is linked to the
         // required delivery and the on-order stock becomes actual stock.
         [Fact]
