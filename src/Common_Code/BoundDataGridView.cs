@@ -206,9 +206,18 @@ namespace NORNEREN.Common_Code
         /// <summary>
         /// Mono's DataView reports an added row again when it is committed; the second row the grid made for it goes.
         /// A column added to the bound table gets its auto-generated grid column, as on Windows (Mono's grid makes none).
+        /// A column added to or removed from the bound table binds the grid's columns to the table's columns of their
+        /// DataPropertyName again, as on Windows; Mono binds a grid column only as it is added or the grid is bound, so one
+        /// added while the table lacked its column (or had it elsewhere) stays blank.
         /// </summary>
         private void BoundListChanged(object sender, ListChangedEventArgs e)
         {
+            if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted)
+            {
+                const BindingFlags inside = BindingFlags.NonPublic | BindingFlags.Instance;
+                foreach (DataGridViewColumn column in Columns)
+                    typeof(DataGridViewColumn).GetProperty("DataColumnIndex", inside).SetValue(column, typeof(DataGridView).GetMethod("FindDataColumnIndex", inside).Invoke(this, new object[] { column }));
+            }
             if (e.ListChangedType == ListChangedType.ItemAdded && Rows.Count - (NewRowIndex >= 0 ? 1 : 0) > boundList.Count)
                 Rows.RemoveAt(e.NewIndex);
             if (e.ListChangedType == ListChangedType.ItemAdded) TakeCurrentRow();

@@ -1432,6 +1432,46 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblQuoteEstimationRoutings WHERE Alternative = 0 AND Stage = 10 AND Quote_Detail_ID = @p0", q[1]));
         }
 
+        // Alternative routings: the cost grid under them has a column a band, each quantity up to the highest band's
+        // (4) costing (prog + set) x rate / 60 + run x rate / 60 x qty there (30 + 3 x qty on WC1, 35 + qty on WC2),
+        // the cheaper of each row green.
+        [Fact]
+        public void TheAlternativeRoutingsCostEachBandAtEachQuantity()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Description, Hourly_Rate, Currently_Available, Direct) VALUES ('WC2', 'Laser', 60, 1, 1)");
+            Sql("INSERT INTO tblQuoteEstimationRoutings (Quote_Detail_ID, Sub_Level, Alternative, Stage, Work_Center_ID, Notes, Set_Minutes, Run_Minutes, Hourly_Rate, Eco_Qty_Low, Eco_Qty_High) "
+                + "VALUES (@p0, 0, 1, 10, 'WC1', '', 60, 6, 30, 1, 2), (@p0, 0, 1, 10, 'WC2', '', 35, 1, 60, 3, 4)", q[1]);
+            shell = ShellBehindLogin(1);
+            ((ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items["quotingToolStripMenuItem"]).DropDownItems["quotesToolStripMenuItem"]).PerformClick();
+            Pump(300);
+            var screen = shell.MdiChildren.OfType<RalvimexCustomForms.frmQuotes>().Single();
+            Reload(screen, q[0]);
+            string[] shown = null;
+            OnEstimate(screen, 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Work_Centre")) == "WC1");
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiStage");
+                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
+            }, w =>
+            {
+                if (w is RalvimexCustomForms.frmEstimatingAlternativeRoutings alternatives)
+                {
+                    w.BeginInvoke(new Action(() =>
+                    {
+                        DataGridView grid = Field<DataGridView>(alternatives, "dgvBestWorkCentreCalcs");
+                        shown = new[] { string.Join(" | ", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) }
+                            .Concat(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue + (c.Style.BackColor == Color.LightGreen ? "*" : ""))))).ToArray();
+                        alternatives.Close();
+                    }));
+                    return "";
+                }
+                return null;
+            });
+            Assert.Equal(new[] { "Qty | 1 - 2 (WC1) | 3 - 4 (WC2)", "1 33.00* 36.00", "2 36.00* 37.00", "3 39.00 38.00*", "4 42.00 39.00*" }, shown);
+        }
+
         // QUOT-29, QUOT-38, QUOT-39: the material row takes a product of the type picked from the raw-material menu;
         // the files button opens the line product's attachments; "remove supplier" clears the material's supplier.
         [Fact]
