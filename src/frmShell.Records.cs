@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using NORNEREN.RalvimexCustomForms;
 
@@ -29,6 +30,8 @@ namespace NORNEREN
             Controls.Add(recordToolStrip);
             Controls.SetChildIndex(recordToolStrip, Controls.GetChildIndex(lblTestBanner));
             MdiChildActivate += (sender, e) => showRecordCommands();
+            // Mono raises no MdiChildActivate for the window that comes to the front when another closes.
+            Controls.OfType<MdiClient>().Single().ControlRemoved += (sender, e) => showRecordCommands();
         }
 
         private void showRecordCommands()

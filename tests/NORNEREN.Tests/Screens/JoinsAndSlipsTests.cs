@@ -93,6 +93,47 @@ namespace NORNEREN.Tests
             Assert.Equal("Beta Castings", Field<TextBox>(screen, "txtCompanyName").Text);
         }
 
+        // Issue 33 item 4: Common Documents, opened from the company screen and closed by its Close button or Ctrl+F4,
+        // leaves the company screen in front with First / Previous / Next / Last that step on (Next at the last company
+        // stays there); with the last window closed they go.
+        [Fact]
+        public void TheCompanyScreenTakesTheRecordCommandsAgainWhenCommonDocumentsCloses()
+        {
+            Sql("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alder', 1, 1), ('Birch', 1, 1), ('Cedar', 1, 1)");
+            Grant("comDocumentsToolStripMenuItem", "subMenuItemMap");
+            Form screen = Open("directoryToolStripMenuItem", "allCompaniesToolStripMenuItem");
+            ToolStrip commands = (ToolStrip)shell.Controls["recordToolStrip"];
+            commands.Items["recordFirstButton"].PerformClick();
+            // Ctrl+F4 as the message loop hands it to the window; Mono's Form.ProcessCmdKey closes an MDI child on it.
+            Action<Form> ctrlF4 = f =>
+            {
+                Message key = Message.Create(f.Handle, 0x100, (IntPtr)(Keys.Control | Keys.F4), IntPtr.Zero);
+                f.PreProcessControlMessage(ref key);
+            };
+            foreach (string next in new[] { "Birch", "Cedar" })
+            {
+                Field<Button>(screen, "btnCreateCompanyComDocument").PerformClick();
+                Form documents = shell.MdiChildren.OfType<frmComDocuments>().Single();
+                Pump(200);
+                Assert.False(commands.Visible);
+                if (next == "Birch")
+                    documents.Close(); // what its Close button does
+                else
+                    ctrlF4(documents);
+                Pump(200);
+                Assert.Same(screen, shell.ActiveMdiChild);
+                Assert.Equal(new[] { "First", "Previous", "Next", "Last" }, commands.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text));
+                commands.Items["recordNextButton"].PerformClick();
+                Assert.Equal(next, Field<TextBox>(screen, "txtCompanyName").Text);
+            }
+            commands.Items["recordNextButton"].PerformClick();
+            Assert.Equal("Cedar", Field<TextBox>(screen, "txtCompanyName").Text);
+            ctrlF4(screen);
+            Pump(200);
+            Assert.Empty(shell.MdiChildren);
+            Assert.False(commands.Visible);
+        }
+
         // Item 5: goods booked in on a purchase order's Receive tab; on the product's stock transactions a double-click
         // on the receipt's source opens that purchase order.
         [Fact]
