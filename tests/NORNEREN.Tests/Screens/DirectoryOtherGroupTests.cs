@@ -6,10 +6,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using Xunit;
@@ -40,22 +38,6 @@ namespace NORNEREN.Tests
                 shell.Dispose();
             }
             XpoDefault.ConnectionString = saved;
-        }
-
-        private static void Pump(Func<bool> done, int milliseconds = 8000)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object screen, string name)
-        {
-            return (T)screen.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(screen);
         }
 
         // Directory › Personnel as the shell opens it; answer handles the search and any other window it raises.

@@ -4,11 +4,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using NORNEREN.Common_Code;
@@ -52,22 +50,6 @@ namespace NORNEREN.Tests
             ((ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items[menu]).DropDownItems[item]).PerformClick();
             Pump(() => false, 300);
             return (T)shell.MdiChildren.Single();
-        }
-
-        private static void Pump(Func<bool> done, int milliseconds = 5000)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object screen, string name)
-        {
-            return (T)screen.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
         }
 
         private static int Id(string sql, params object[] values)

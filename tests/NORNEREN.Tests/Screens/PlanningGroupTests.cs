@@ -8,12 +8,10 @@
 // 25 Calc Sub Prices; 26 MFR link, add product, products by type; 27 rework; 28 alternative materials; 33 print.
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraGrid.Views.Grid;
@@ -118,22 +116,6 @@ namespace NORNEREN.Tests
                 Field<TextBox>(f, box).Text = value;
                 return button;
             };
-        }
-
-        private static void Pump(Func<bool> done, int milliseconds = 5000)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         // The window's client area, each visible control drawn in place (Mono draws a form without its children).

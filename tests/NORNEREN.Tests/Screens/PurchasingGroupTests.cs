@@ -8,12 +8,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using Xunit;
@@ -100,22 +98,6 @@ namespace NORNEREN.Tests
         private ToolStripMenuItem MenuItem(string name)
         {
             return (ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items["purchasingToolStripMenuItem"]).DropDownItems[name];
-        }
-
-        private static void Pump(Func<bool> done, int milliseconds = 4000)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         private static string Text(Form screen, string control)

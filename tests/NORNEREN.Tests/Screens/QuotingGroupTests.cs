@@ -39,8 +39,7 @@ namespace NORNEREN.Tests
 
         private T Open<T>(string item) where T : Form
         {
-            shell = new frmShell();
-            shell.Show();
+            shell = ShellBehindLogin(1);
             ((ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items["quotingToolStripMenuItem"]).DropDownItems[item]).PerformClick();
             Pump(300);
             return (T)shell.MdiChildren.Single();
@@ -820,6 +819,37 @@ namespace NORNEREN.Tests
         // Opens the line's estimate as the quote does (loadEstimate), runs the steps once it is the only window left
         // up and closes it. The windows raised meanwhile are answered with the caption press gives (none: closed;
         // "": left alone). All is posted, so the timer stays free while a step waits on a window.
+        // On line 1's estimate, double-clicks the Stage of the row whose column holds value; look runs on the alternatives
+        // window of type T that opens, which is then closed.
+        private static void OnStageAlternatives<T>(Form screen, string column, string value, Action<T> look) where T : Form
+        {
+            OnEstimate(screen, 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, column)) == value);
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiStage");
+                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
+            }, w =>
+            {
+                if (!(w is T alternatives))
+                {
+                    return null;
+                }
+                w.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        look(alternatives);
+                    }
+                    finally
+                    {
+                        alternatives.Close();
+                    }
+                }));
+                return "";
+            });
+        }
+
         internal static void OnEstimate(Form screen, int line, Action<RalvimexCustomForms.frmEstimate> steps, Func<Form, string> press = null)
         {
             var seen = new System.Collections.Generic.HashSet<Form>();
@@ -1236,32 +1266,11 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblQuoteEstimationBOMs (Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Req_Product_Code, Req_Product_Qty, Cost_Price, Eco_Qty_Low, Eco_Qty_High) VALUES (@p0, 0, 1, 5, 'RM1', 1, 1.5, 50, 99), (@p0, 0, 1, 5, 'RM1', 1, 1.8, 10, 49)", q[1]);
             var screen = Loaded(q[0]);
             string[] bands = null;
-            OnEstimate(screen, 1, estimate =>
+            OnStageAlternatives<RalvimexCustomForms.frmEstimatingAlternativeBOMs>(screen, "Req_Product_Code", "RM1", alternatives =>
             {
-                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
-                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Req_Product_Code")) == "RM1");
-                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiStage");
-                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
-            }, w =>
-            {
-                if (w is RalvimexCustomForms.frmEstimatingAlternativeBOMs alternatives)
-                {
-                    w.BeginInvoke(new Action(() =>
-                    {
-                        try
-                        {
-                            DataGridView grid = Field<DataGridView>(alternatives, "dgvProductBOM");
-                            bands = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Eco_Qty_Low"].Value + "-" + r.Cells["Eco_Qty_High"].Value).ToArray();
-                            CallOn(alternatives, "dgvProductBOM_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 0));
-                        }
-                        finally
-                        {
-                            alternatives.Close();
-                        }
-                    }));
-                    return "";
-                }
-                return null;
+                DataGridView grid = Field<DataGridView>(alternatives, "dgvProductBOM");
+                bands = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Eco_Qty_Low"].Value + "-" + r.Cells["Eco_Qty_High"].Value).ToArray();
+                CallOn(alternatives, "dgvProductBOM_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 0));
             });
             Assert.Equal(new[] { "10-49", "50-99" }, bands);
             Assert.Equal(1.8, Convert.ToDouble(Sql("SELECT Cost_Price FROM tblQuoteEstimationBOMs WHERE Alternative = 0 AND Quote_Detail_ID = @p0", q[1])));
@@ -1400,32 +1409,11 @@ namespace NORNEREN.Tests
                 + "VALUES (@p0, 0, 1, 10, 'WC1', '', 60, 6, 30, 1, 2), (@p0, 0, 1, 10, 'WC2', 'fast', 30, 1, 60, 3, 4)", q[1]);
             var screen = Loaded(q[0]);
             string[] shown = null;
-            OnEstimate(screen, 1, estimate =>
+            OnStageAlternatives<RalvimexCustomForms.frmEstimatingAlternativeRoutings>(screen, "Work_Centre", "WC1", alternatives =>
             {
-                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
-                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Work_Centre")) == "WC1");
-                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiStage");
-                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
-            }, w =>
-            {
-                if (w is RalvimexCustomForms.frmEstimatingAlternativeRoutings alternatives)
-                {
-                    w.BeginInvoke(new Action(() =>
-                    {
-                        try
-                        {
-                            DataGridView grid = Field<DataGridView>(alternatives, "dgvProductRouting");
-                            shown = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Work_Centre"].Value + " " + r.Cells["rNotes"].Value + " " + r.Cells["Total_Cost"].Value).ToArray();
-                            CallOn(alternatives, "DgvProductRoutingCellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 1));
-                        }
-                        finally
-                        {
-                            alternatives.Close();
-                        }
-                    }));
-                    return "";
-                }
-                return null;
+                DataGridView grid = Field<DataGridView>(alternatives, "dgvProductRouting");
+                shown = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Work_Centre"].Value + " " + r.Cells["rNotes"].Value + " " + r.Cells["Total_Cost"].Value).ToArray();
+                CallOn(alternatives, "DgvProductRoutingCellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 1));
             });
             Assert.Equal(new[] { "WC1  33", "WC2 fast 33" }, shown);
             Assert.Equal("WC2 fast", Sql("SELECT Work_Center_ID + ' ' + Notes FROM tblQuoteEstimationRoutings WHERE Alternative = 0 AND Stage = 10 AND Quote_Detail_ID = @p0", q[1]));
@@ -1442,32 +1430,13 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblWorkCentres (WC_Code, Description, Hourly_Rate, Currently_Available, Direct) VALUES ('WC2', 'Laser', 60, 1, 1)");
             Sql("INSERT INTO tblQuoteEstimationRoutings (Quote_Detail_ID, Sub_Level, Alternative, Stage, Work_Center_ID, Notes, Set_Minutes, Run_Minutes, Hourly_Rate, Eco_Qty_Low, Eco_Qty_High) "
                 + "VALUES (@p0, 0, 1, 10, 'WC1', '', 60, 6, 30, 1, 2), (@p0, 0, 1, 10, 'WC2', '', 35, 1, 60, 3, 4)", q[1]);
-            shell = ShellBehindLogin(1);
-            ((ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items["quotingToolStripMenuItem"]).DropDownItems["quotesToolStripMenuItem"]).PerformClick();
-            Pump(300);
-            var screen = shell.MdiChildren.OfType<RalvimexCustomForms.frmQuotes>().Single();
-            Reload(screen, q[0]);
+            var screen = Loaded(q[0]);
             string[] shown = null;
-            OnEstimate(screen, 1, estimate =>
+            OnStageAlternatives<RalvimexCustomForms.frmEstimatingAlternativeRoutings>(screen, "Work_Centre", "WC1", alternatives =>
             {
-                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
-                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Work_Centre")) == "WC1");
-                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiStage");
-                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
-            }, w =>
-            {
-                if (w is RalvimexCustomForms.frmEstimatingAlternativeRoutings alternatives)
-                {
-                    w.BeginInvoke(new Action(() =>
-                    {
-                        DataGridView grid = Field<DataGridView>(alternatives, "dgvBestWorkCentreCalcs");
-                        shown = new[] { string.Join(" | ", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) }
-                            .Concat(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue + (c.Style.BackColor == Color.LightGreen ? "*" : ""))))).ToArray();
-                        alternatives.Close();
-                    }));
-                    return "";
-                }
-                return null;
+                DataGridView grid = Field<DataGridView>(alternatives, "dgvBestWorkCentreCalcs");
+                shown = new[] { string.Join(" | ", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) }
+                    .Concat(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue + (c.Style.BackColor == Color.LightGreen ? "*" : ""))))).ToArray();
             });
             Assert.Equal(new[] { "Qty | 1 - 2 (WC1) | 3 - 4 (WC2)", "1 33.00* 36.00", "2 36.00* 37.00", "3 39.00 38.00*", "4 42.00 39.00*" }, shown);
         }

@@ -4,12 +4,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using Xunit;
@@ -66,22 +64,6 @@ namespace NORNEREN.Tests
             ((ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items[menu]).DropDownItems[item]).PerformClick();
             Pump(() => false, 500);
             return (T)shell.MdiChildren.Single();
-        }
-
-        private static void Pump(Func<bool> done, int milliseconds = 5000)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object screen, string name)
-        {
-            return (T)screen.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
         }
 
         // What the user sees of the screen (copied from the display, as Mono draws MDI children there).

@@ -5,12 +5,10 @@
 // STOCK-28 standard costs; STOCK-30 attachments; STOCK-26 stock rebuild.
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using Xunit;
@@ -60,22 +58,6 @@ namespace NORNEREN.Tests
                 Pump(() => Field<TextBox>(shell.MdiChildren.Single(), "txtProductCode").Text == "P1");
             }
             return shell.MdiChildren.Single();
-        }
-
-        private static void Pump(Func<bool> done, int milliseconds = 4000)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Application.DoEvents();
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         private static string Text(Form screen, string control)
