@@ -34,7 +34,7 @@ namespace NORNEREN.RalvimexCustomForms
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle17 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle18 = new System.Windows.Forms.DataGridViewCellStyle();
             this.dgvProductRouting = new NORNEREN.Common_Code.BoundDataGridView();
-            this.dgvBestWorkCentreCalcs = new System.Windows.Forms.DataGridView();
+            this.dgvBestWorkCentreCalcs = new NORNEREN.Common_Code.BoundDataGridView();
             this.calcQty = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Routing_ID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Product_Code = new System.Windows.Forms.DataGridViewTextBoxColumn();

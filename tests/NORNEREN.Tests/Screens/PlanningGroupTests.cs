@@ -837,6 +837,35 @@ namespace NORNEREN.Tests
             Assert.Equal("Mill on the second machine", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL"), "Description"));
         }
 
+        // PLANNING-29: the cost grid under a stage's alternatives has a column a band, each quantity up to the highest
+        // band's (4) costing (prog + set) x rate / 60 + run x rate / 60 x qty there (10 + 4 x qty on MILL, 20 + qty on
+        // LASR), the cheaper of each row green.
+
+        [Fact]
+        public void TheAlternativeRoutingsCostEachBandAtEachQuantity()
+        {
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Sort_Code, Description, Hourly_Rate, Currently_Available) VALUES ('LASR', '03', 'Laser', 60, 1); UPDATE tblWorkCentres SET Direct = 1");
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Eco_Qty_Low, Eco_Qty_High, Use_Routing, Alternative, Stage_Complete) "
+                + "VALUES (301, 1, 'MILL', 'Mill', 0, 15, 6, 40, 1, 2, 1, 1, 0), (301, 1, 'LASR', 'Cut', 0, 20, 1, 60, 3, 4, 1, 1, 0)");
+            Form routing = OpenRouting(OpenList(), 301);
+            GridView view = Field<GridView>(routing, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL");
+            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(routing, "combiStage");
+            string[] shown = null;
+            using (new DialogWatch(Once(f =>
+            {
+                DataGridView grid = f is RalvimexCustomForms.frmAlternativeRoutings ? Field<DataGridView>(f, "dgvBestWorkCentreCalcs") : null;
+                shown = grid == null ? shown : new[] { string.Join(" | ", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) }
+                    .Concat(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue + (c.Style.BackColor == Color.LightGreen ? "*" : ""))))).ToArray();
+                return null;
+            })))
+            {
+                CallOn(routing, "gridView1_DoubleClick", view, EventArgs.Empty);
+                Pump(() => false, 300);
+            }
+            Assert.Equal(new[] { "Qty | 1 - 2 (MILL) | 3 - 4 (LASR)", "1 14.00* 21.00", "2 18.00* 22.00", "3 22.00* 23.00", "4 26.00 24.00*" }, shown);
+        }
+
         // PLANNING-6: the focused order's cost card opens (warning that the order is still open), and so does its
         // recovery per assembly.
 
