@@ -134,6 +134,28 @@ namespace NORNEREN.Tests
             Assert.False(commands.Visible);
         }
 
+        // Issue 36 item 2: a window brought to the front by a real click, on its title bar or inside it, takes the record
+        // commands (Mono raises no MdiChildActivate for it).
+        [Fact]
+        public void TheRecordCommandsFollowTheWindowClickedToTheFront()
+        {
+            shell.Bounds = Screen.PrimaryScreen.WorkingArea;
+            Form proFormas = Open("sellingToolStripMenuItem", "proFormasToolStripMenuItem");
+            Form companies = Open("directoryToolStripMenuItem", "allCompaniesToolStripMenuItem");
+            companies.Location = new System.Drawing.Point(proFormas.Left + 200, proFormas.Top + 100);
+            MdiClient area = shell.Controls.OfType<MdiClient>().Single();
+            ToolStrip commands = (ToolStrip)shell.Controls["recordToolStrip"];
+            Action<Form, int, int, string> click = (window, x, y, offered) =>
+            {
+                System.Drawing.Point at = area.PointToScreen(new System.Drawing.Point(x, y));
+                Pointer.Drag(at, at);
+                Assert.Same(window, shell.ActiveMdiChild);
+                Assert.Equal(offered, string.Join(" ", commands.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Text)));
+            };
+            click(proFormas, proFormas.Left + 100, proFormas.Top + 10, "New First Previous Next Last Print E-mail"); // its title bar
+            click(companies, companies.Left + 50, proFormas.Bottom + 30, "First Previous Next Last");
+        }
+
         // Item 5: goods booked in on a purchase order's Receive tab; on the product's stock transactions a double-click
         // on the receipt's source opens that purchase order.
         [Fact]
