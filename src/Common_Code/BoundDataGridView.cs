@@ -126,6 +126,19 @@ namespace NORNEREN.Common_Code
         }
 
         /// <summary>
+        /// With ColumnHeadersHeightSizeMode AutoSize the header row is as tall as its tallest header text (one with a line
+        /// break shows both lines), as on Windows; Mono's grid keeps its height (23) and draws only the lines that fit. Mono
+        /// draws the text 2 px short of the cell's height and tells the grid nothing of a changed header text, so the height
+        /// is set as the grid paints.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (onMono && ColumnHeadersHeightSizeMode == DataGridViewColumnHeadersHeightSizeMode.AutoSize)
+                ColumnHeadersHeight = Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderCell.PreferredSize.Height + 2).DefaultIfEmpty(ColumnHeadersHeight).Max();
+            base.OnPaint(e);
+        }
+
+        /// <summary>
         /// A combo column gets a cell that shows the DisplayMember text of its value, selects it as the edit begins and
         /// stores the chosen item's ValueMember value, as on Windows; Mono's cell shows and stores the text itself.
         /// </summary>

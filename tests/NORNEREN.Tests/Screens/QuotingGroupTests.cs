@@ -1348,6 +1348,25 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { 8.0, 5.6 }, Rows("SELECT Calc_Price FROM tblQuoteBatchEnquiries ORDER BY Batch_Qty").Rows.Cast<DataRow>().Select(r => Math.Round(Convert.ToDouble(r[0]), 2)));
         }
 
+        // Issue 36: the batch panel heads each stage column "Stage" over its number, in a header row tall enough for both
+        // lines as the grid draws them (2 px short of the row's height).
+        [Fact]
+        public void TheBatchPanelsStageHeadersShowTheirNumbers()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteBatchEnquiries (Quote_Detail_ID, Batch_Qty, Calc_Price, Markup, Price_Fixed) VALUES (@p0, 10, 0, 0, 0)", q[1]);
+            string[] shown = null;
+            OnEstimate(Loaded(q[0]), 1, estimate =>
+            {
+                DataGridView grid = Field<frmQuoting.frmQuoteBatchQtyDetails>(estimate, "f2").dgvBatchQtys;
+                Pump(300);
+                Shot(estimate, "batch-headers");
+                shown = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.HeaderText.StartsWith("Stage") && TextRenderer.MeasureText(c.HeaderText, grid.ColumnHeadersDefaultCellStyle.Font).Height <= grid.ColumnHeadersHeight - 2)
+                    .Select(c => c.HeaderText.Split('\n').Last()).ToArray();
+            });
+            Assert.Equal(new[] { "5", "10" }, shown);
+        }
+
         // QUOT-39: Print shows the estimate's grid in the print preview.
         [Fact]
         public void TheEstimateGridIsPrintedToThePreview()
