@@ -140,7 +140,21 @@ namespace NORNEREN.Common_Code
                 cell.Items.AddRange(template.Items.Cast<object>().ToArray());
                 combo.CellTemplate = cell;
             }
+            if (onMono && e.Column.CellTemplate != null && e.Column.CellTemplate.GetType() == typeof(DataGridViewTextBoxCell)) e.Column.CellTemplate = new NewRowTextBoxCell();
             base.OnColumnAdded(e);
+        }
+
+        /// <summary>
+        /// A value written into a bound cell of the new-row line (as a UserAddedRow handler does) is not pushed to the list,
+        /// as on Windows, where the cell keeps it; Mono's cell pushes it to the line's data row, which is not there, and throws.
+        /// </summary>
+        private class NewRowTextBoxCell : DataGridViewTextBoxCell
+        {
+            protected override bool SetValue(int rowIndex, object value)
+            {
+                if (DataGridView != null && DataGridView.DataSource != null && OwningColumn.IsDataBound && OwningRow.DataBoundItem == null) return false;
+                return base.SetValue(rowIndex, value);
+            }
         }
 
         private class ValueComboBoxCell : DataGridViewComboBoxCell

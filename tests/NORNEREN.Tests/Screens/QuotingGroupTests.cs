@@ -1517,5 +1517,59 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "10 3", "50 2" }, shown);
             Assert.Equal(70.0, Convert.ToDouble(Sql("SELECT SUM(Batch_Qty) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", line)));
         }
+
+        // Issue 36 item 3: a batch qty typed into the new-row line of each enquiry line's batches raises no message
+        // (the new-row handler writes the line's PE_Detail_ID into the new-row line) and is saved under that line.
+        [Fact]
+        public void ABatchQtyTypedIntoTheNewRowOfEachEnquiryLineIsSavedUnderIt()
+        {
+            int[] q = Estimated();
+            int pe = Id("INSERT INTO tblPurchaseEnquiryHeaders (PE_Date, Sent) VALUES (@p0, 0)", DateTime.Today);
+            int[] lines = { Id("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description, Product_Code, Estimation_BOM_ID) VALUES (@p0, 1, 'Bar', 'RM1', @p1)", pe, q[5]),
+                Id("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description, Product_Code) VALUES (@p0, 2, 'Tube', 'RM2')", pe) };
+            Sql("INSERT INTO tblPurchaseEnquirySuppliers (PE_ID, Company) VALUES (@p0, @p1); UPDATE tblQuoteEstimationBOMs SET PE_ID = @p0", pe, q[4]);
+            Exception failed = null;
+            OnEstimate(Loaded(q[0]), 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Req_Product_Code")) == "RM1");
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiPEIN");
+                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
+            }, w =>
+            {
+                if (!(w is frmQuotingPurchaseEnquiries) && !(w is frmQuoting.frmPurchaseEnquiryBatchQtyDetails))
+                {
+                    return null;
+                }
+                w.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        if (w is frmQuotingPurchaseEnquiries)
+                        {
+                            CallOn(w, "dgvLines_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
+                            CallOn(w, "dgvLines_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 1));
+                            return;
+                        }
+                        DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
+                        grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Batch_Qty"];
+                        grid.BeginEdit(true);
+                        grid.EditingControl.Text = "2";
+                        grid.EndEdit();
+                    }
+                    catch (Exception e)
+                    {
+                        failed = failed ?? e;
+                    }
+                    finally
+                    {
+                        w.Close();
+                    }
+                }));
+                return "";
+            });
+            Assert.Null(failed);
+            Assert.Equal(lines, Rows("SELECT PE_Detail_ID FROM tblPurchaseEnquiryBatchEnquiries WHERE Batch_Qty = 2 ORDER BY PE_Detail_ID").Rows.Cast<DataRow>().Select(r => (int)r[0]));
+        }
     }
 }
