@@ -30,10 +30,11 @@ namespace NORNEREN
             Controls.Add(recordToolStrip);
             Controls.SetChildIndex(recordToolStrip, Controls.GetChildIndex(lblTestBanner));
             MdiChildActivate += (sender, e) => showRecordCommands();
+            MdiClient area = Controls.OfType<MdiClient>().Single();
             // Mono raises no MdiChildActivate for the window that comes to the front when another closes.
-            Controls.OfType<MdiClient>().Single().ControlRemoved += (sender, e) => showRecordCommands();
+            area.ControlRemoved += (sender, e) => showRecordCommands();
             // Nor for a window brought to the front by a click (MdiClient.ActivateChild), which raises the window's Activated.
-            Controls.OfType<MdiClient>().Single().ControlAdded += (sender, e) => ((Form)e.Control).Activated += (s, a) => showRecordCommands();
+            area.ControlAdded += (sender, e) => ((Form)e.Control).Activated += (s, a) => showRecordCommands();
         }
 
         private void showRecordCommands()

@@ -815,23 +815,14 @@ namespace NORNEREN.Tests
         {
             Sql("UPDATE tblWorkCentres SET Direct = 1");
             Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete) VALUES (301, 1, 'MILL', 'Mill on the second machine', 0, 10, 3, 40, 1, 1, 0)");
-            Form routing = OpenRouting(OpenList(), 301);
-            GridView view = Field<GridView>(routing, "gridView1");
-            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL");
-            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(routing, "combiStage");
-            using (new DialogWatch(Once(f =>
+            GridView view = OnStageAlternatives("MILL", f =>
             {
                 if (f is RalvimexCustomForms.frmAlternativeRoutings)
                 {
                     DataGridView grid = Field<DataGridView>(f, "dgvProductRouting");
                     typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 0) });
                 }
-                return null;
-            })))
-            {
-                CallOn(routing, "gridView1_DoubleClick", view, EventArgs.Empty);
-                Pump(() => false, 300);
-            }
+            });
             Assert.Equal("Mill on the second machine", Sql("SELECT Description FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301 AND Stage = 1 AND Alternative = 0"));
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301")));
             Assert.Equal("Mill on the second machine", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL"), "Description"));
@@ -847,22 +838,13 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblWorkCentres (WC_Code, Sort_Code, Description, Hourly_Rate, Currently_Available) VALUES ('LASR', '03', 'Laser', 60, 1); UPDATE tblWorkCentres SET Direct = 1");
             Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Eco_Qty_Low, Eco_Qty_High, Use_Routing, Alternative, Stage_Complete) "
                 + "VALUES (301, 1, 'MILL', 'Mill', 0, 15, 6, 40, 1, 2, 1, 1, 0), (301, 1, 'LASR', 'Cut', 0, 20, 1, 60, 3, 4, 1, 1, 0)");
-            Form routing = OpenRouting(OpenList(), 301);
-            GridView view = Field<GridView>(routing, "gridView1");
-            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL");
-            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(routing, "combiStage");
             string[] shown = null;
-            using (new DialogWatch(Once(f =>
+            OnStageAlternatives("MILL", f =>
             {
                 DataGridView grid = f is RalvimexCustomForms.frmAlternativeRoutings ? Field<DataGridView>(f, "dgvBestWorkCentreCalcs") : null;
                 shown = grid == null ? shown : new[] { string.Join(" | ", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) }
                     .Concat(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue + (c.Style.BackColor == Color.LightGreen ? "*" : ""))))).ToArray();
-                return null;
-            })))
-            {
-                CallOn(routing, "gridView1_DoubleClick", view, EventArgs.Empty);
-                Pump(() => false, 300);
-            }
+            });
             Assert.Equal(new[] { "Qty | 1 - 2 (MILL) | 3 - 4 (LASR)", "1 14.00* 21.00", "2 18.00* 22.00", "3 22.00* 23.00", "4 26.00 24.00*" }, shown);
         }
 
@@ -973,12 +955,8 @@ namespace NORNEREN.Tests
         public void UsingAnAlternativeMaterialReplacesTheStagesMaterial()
         {
             Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Description, Req_Product_Qty, Alternative) VALUES (301, 2, 'BOM', 'BAR20', 'Bar 20mm', 1, 0), (301, 2, 'BOM', 'BAR25', 'Bar 25mm', 1, 1)");
-            Form routing = OpenRouting(OpenList(), 301);
-            GridView view = Field<GridView>(routing, "gridView1");
-            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM");
-            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(routing, "combiStage");
             string[] listed = null;
-            using (new DialogWatch(Once(f =>
+            GridView view = OnStageAlternatives("BOM", f =>
             {
                 if (f is RalvimexCustomForms.frmAlternativeBOMs)
                 {
@@ -986,12 +964,7 @@ namespace NORNEREN.Tests
                     listed = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells["Req_Product_Code"].Value)).ToArray();
                     typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 0) });
                 }
-                return null;
-            })))
-            {
-                CallOn(routing, "gridView1_DoubleClick", view, EventArgs.Empty);
-                Pump(() => false, 300);
-            }
+            });
             Assert.Equal(new[] { "BAR25" }, listed);
             Assert.Equal("BAR25", Sql("SELECT Req_Product_Code FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = 301 AND Routing_Stage = 2 AND Alternative = 0"));
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = 301")));
@@ -1039,6 +1012,26 @@ namespace NORNEREN.Tests
                     Field<ToolStripMenuItem>(loading, "refreshToolStripMenuItem").PerformClick();
                 }
             }
+        }
+
+        // Opens order 301's routing and double-clicks the Stage cell of its line on workCentre; each window that opens is
+        // handed once to inWindow. Returns the routing's grid.
+        private GridView OnStageAlternatives(string workCentre, Action<Form> inWindow)
+        {
+            Form routing = OpenRouting(OpenList(), 301);
+            GridView view = Field<GridView>(routing, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == workCentre);
+            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(routing, "combiStage");
+            using (new DialogWatch(Once(f =>
+            {
+                inWindow(f);
+                return null;
+            })))
+            {
+                CallOn(routing, "gridView1_DoubleClick", view, EventArgs.Empty);
+                Pump(() => false, 300);
+            }
+            return view;
         }
 
         private Form OpenRouting(Form list, int proId)

@@ -1493,48 +1493,19 @@ namespace NORNEREN.Tests
         public void TheEnquiryLinesBatchesShowEachSuppliersPriceAndSaveEdits()
         {
             int[] q = Estimated();
-            int pe = Id("INSERT INTO tblPurchaseEnquiryHeaders (PE_Date, Sent) VALUES (@p0, 0)", DateTime.Today);
-            int line = Id("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description, Product_Code, Estimation_BOM_ID) VALUES (@p0, 1, 'Bar', 'RM1', @p1)", pe, q[5]);
-            Sql("INSERT INTO tblPurchaseEnquirySuppliers (PE_ID, Company) VALUES (@p0, @p1); UPDATE tblQuoteEstimationBOMs SET PE_ID = @p0", pe, q[4]);
+            int[] enquiry = Enquiry(q);
             Sql("INSERT INTO tblPurchaseEnquiryBatchEnquiries (PE_Detail_ID, Batch_Qty) VALUES (@p0, 10), (@p0, 50); INSERT INTO tblPurchaseEnquiryBatchEnquirieSupplierPrices (PE_ID, PE_Detail_ID, Supplier_ID, Batch_Qty, Quoted_Price, Carriage, Other_Costs) "
-                + "VALUES (@p1, @p0, @p2, 10, 2, 10, 0), (@p1, @p0, @p2, 50, 1.5, 20, 5)", line, pe, q[4]);
-            var screen = Loaded(q[0]);
+                + "VALUES (@p1, @p0, @p2, 10, 2, 10, 0), (@p1, @p0, @p2, 50, 1.5, 20, 5)", enquiry[1], enquiry[0], q[4]);
             string[] shown = null;
-            OnEstimate(screen, 1, estimate =>
+            OnEnquiryBatches(q, new[] { 0 }, w =>
             {
-                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
-                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Req_Product_Code")) == "RM1");
-                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiPEIN");
-                CallOn(estimate, "gridView1_DoubleClick", null, EventArgs.Empty);
-            }, w =>
-            {
-                if (w is frmQuotingPurchaseEnquiries || w is frmQuoting.frmPurchaseEnquiryBatchQtyDetails)
-                {
-                    w.BeginInvoke(new Action(() =>
-                    {
-                        try
-                        {
-                            if (w is frmQuotingPurchaseEnquiries)
-                            {
-                                CallOn(w, "dgvLines_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
-                                return;
-                            }
-                            DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
-                            shown = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Batch_Qty"].Value + " " + r.Cells[q[4].ToString()].Value).ToArray();
-                            grid.Rows[0].Cells["Batch_Qty"].Value = 20.0;
-                            CallOn(w, "dgvBatchQtys_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["Batch_Qty"].Index, 0));
-                        }
-                        finally
-                        {
-                            w.Close();
-                        }
-                    }));
-                    return "";
-                }
-                return null;
+                DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
+                shown = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Batch_Qty"].Value + " " + r.Cells[q[4].ToString()].Value).ToArray();
+                grid.Rows[0].Cells["Batch_Qty"].Value = 20.0;
+                CallOn(w, "dgvBatchQtys_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["Batch_Qty"].Index, 0));
             });
             Assert.Equal(new[] { "10 3", "50 2" }, shown);
-            Assert.Equal(70.0, Convert.ToDouble(Sql("SELECT SUM(Batch_Qty) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", line)));
+            Assert.Equal(70.0, Convert.ToDouble(Sql("SELECT SUM(Batch_Qty) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", enquiry[1])));
         }
 
         // Issue 36 item 3: a batch qty typed into the new-row line of each enquiry line's batches raises no message
@@ -1543,10 +1514,33 @@ namespace NORNEREN.Tests
         public void ABatchQtyTypedIntoTheNewRowOfEachEnquiryLineIsSavedUnderIt()
         {
             int[] q = Estimated();
+            int[] enquiry = Enquiry(q);
+            int tube = Id("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description, Product_Code) VALUES (@p0, 2, 'Tube', 'RM2')", enquiry[0]);
+            OnEnquiryBatches(q, new[] { 0, 1 }, w =>
+            {
+                DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
+                grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Batch_Qty"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "2";
+                grid.EndEdit();
+            });
+            Assert.Equal(new[] { enquiry[1], tube }, Rows("SELECT PE_Detail_ID FROM tblPurchaseEnquiryBatchEnquiries WHERE Batch_Qty = 2 ORDER BY PE_Detail_ID").Rows.Cast<DataRow>().Select(r => (int)r[0]));
+        }
+
+        // An enquiry sent to Gamma (q[4]) with line 1 'Bar' on the estimate's material RM1 (q[5]), which names it;
+        // returns the enquiry and its line.
+        private int[] Enquiry(int[] q)
+        {
             int pe = Id("INSERT INTO tblPurchaseEnquiryHeaders (PE_Date, Sent) VALUES (@p0, 0)", DateTime.Today);
-            int[] lines = { Id("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description, Product_Code, Estimation_BOM_ID) VALUES (@p0, 1, 'Bar', 'RM1', @p1)", pe, q[5]),
-                Id("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description, Product_Code) VALUES (@p0, 2, 'Tube', 'RM2')", pe) };
+            int line = Id("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description, Product_Code, Estimation_BOM_ID) VALUES (@p0, 1, 'Bar', 'RM1', @p1)", pe, q[5]);
             Sql("INSERT INTO tblPurchaseEnquirySuppliers (PE_ID, Company) VALUES (@p0, @p1); UPDATE tblQuoteEstimationBOMs SET PE_ID = @p0", pe, q[4]);
+            return new[] { pe, line };
+        }
+
+        // Opens RM1's enquiry from its PE/IN cell and the Batch Qty Details of its lines at rows, each handed to inBatches
+        // and closed; what inBatches throws fails the test.
+        private void OnEnquiryBatches(int[] q, int[] rows, Action<Form> inBatches)
+        {
             Exception failed = null;
             OnEstimate(Loaded(q[0]), 1, estimate =>
             {
@@ -1566,15 +1560,15 @@ namespace NORNEREN.Tests
                     {
                         if (w is frmQuotingPurchaseEnquiries)
                         {
-                            CallOn(w, "dgvLines_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
-                            CallOn(w, "dgvLines_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 1));
-                            return;
+                            foreach (int row in rows)
+                            {
+                                CallOn(w, "dgvLines_CellDoubleClick", null, new DataGridViewCellEventArgs(0, row));
+                            }
                         }
-                        DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
-                        grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Batch_Qty"];
-                        grid.BeginEdit(true);
-                        grid.EditingControl.Text = "2";
-                        grid.EndEdit();
+                        else
+                        {
+                            inBatches(w);
+                        }
                     }
                     catch (Exception e)
                     {
@@ -1588,7 +1582,6 @@ namespace NORNEREN.Tests
                 return "";
             });
             Assert.Null(failed);
-            Assert.Equal(lines, Rows("SELECT PE_Detail_ID FROM tblPurchaseEnquiryBatchEnquiries WHERE Batch_Qty = 2 ORDER BY PE_Detail_ID").Rows.Cast<DataRow>().Select(r => (int)r[0]));
         }
     }
 }
