@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -22,6 +23,37 @@ namespace NORNEREN.Common_Code
     {
         private static readonly bool onMono = Type.GetType("Mono.Runtime") != null;
         private CurrencyManager boundList;
+        // Whether a cell of the list's new item has been committed since the item was added.
+        private bool newItemEdited;
+
+        // Set as a value of the list's new item fails to commit (see BindingContext).
+        private bool keepNewItem;
+
+        // A cell of the list's new item (added as the user began to edit the new-row line) is being edited.
+        private bool EditingNewItem => onMono && DataSource != null && IsCurrentCellInEditMode && CurrentRow.DataBoundItem is DataRowView item && item.IsNew;
+
+        /// <summary>
+        /// As on Windows, a value that fails to commit in the list's new item leaves the item uncommitted, its cell current and
+        /// in edit. Mono's EndEdit, once the value has failed, commits the list's current item through the grid's binding
+        /// context, adding the new item without the value (and the grid then loses the row it was leaving): right after
+        /// that failure, the grid has no binding context to give it.
+        /// </summary>
+        public override BindingContext BindingContext
+        {
+            get
+            {
+                if (!keepNewItem) return base.BindingContext;
+                keepNewItem = false;
+                return null;
+            }
+            set { base.BindingContext = value; }
+        }
+
+        protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+        {
+            base.OnDataError(displayErrorDialogIfNoHandler, e);
+            keepNewItem = e.Context == DataGridViewDataErrorContexts.Commit && !e.ThrowException && EditingNewItem;
+        }
 
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
@@ -45,6 +77,7 @@ namespace NORNEREN.Common_Code
             }
             e.Cancel = true;
             ((CurrencyManager)BindingContext[DataSource, DataMember]).AddNew();
+            newItemEdited = false;
             if (CurrentCell != null && CurrentCell.RowIndex != NewRowIndex && BeginEdit(true))
             {
                 // UserAddedRow is raised as the user starts the new row, with the new-row line, as on Windows.
@@ -81,17 +114,27 @@ namespace NORNEREN.Common_Code
         /// the list no longer holds, fails, and keeps the dead cell current in edit mode, so the rows added next are lost.
         /// As on Windows, the edit of a row that is gone is dropped.
         /// Mono's grid raises no RowValidated; as on Windows, it is raised for the row left once its values are committed to the
-        /// list (which Mono does not do as the current cell goes on to the new-row line: it is done here).
+        /// list (which Mono does not do as the current cell goes on to the new-row line: it is done here, and a value that fails
+        /// to commit stops the move, as Mono's own move would after asking EndEdit again).
         /// </summary>
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
             if (onMono && DataSource != null && IsCurrentCellInEditMode && CurrentCell.RowIndex >= BindingContext[DataSource, DataMember].Count) CancelEdit();
             Point left = CurrentCellAddress;
-            if (onMono && DataSource != null && rowIndex == NewRowIndex && left.Y >= 0 && left.Y != rowIndex && BindingContext[DataSource, DataMember].Position == left.Y && EndEdit())
+            if (onMono && DataSource != null && rowIndex == NewRowIndex && CurrentCell != null && left.Y != rowIndex && BindingContext[DataSource, DataMember].Position == left.Y)
+            {
+                if (!EndEdit()) return false;
                 BindingContext[DataSource, DataMember].EndCurrentEdit();
+            }
             if (!base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick)) return false;
             if (onMono && left.Y >= 0 && left.Y != rowIndex && left.Y < Rows.Count && left.Y != NewRowIndex) OnRowValidated(new DataGridViewCellEventArgs(left.X, left.Y));
             return true;
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            newItemEdited = true;
+            base.OnCellEndEdit(e);
         }
 
         /// <summary>Mono casts an empty (DBNull) value of a bound image column to Image and throws as it paints; Windows shows no image.</summary>
@@ -109,9 +152,25 @@ namespace NORNEREN.Common_Code
         /// The Delete key asks UserDeletingRow about each selected row, removes it unless that cancels, and raises
         /// UserDeletedRow, as on Windows; Mono's grid removes the rows without either (and loses its place in the selection
         /// after the first row of a bound list).
+        /// Escape ends a cell's edit and leaves the focus in the grid, as on Windows (Mono's leaves it on the removed editor, so
+        /// no key reaches the grid); in the list's new item, none of whose cells has been committed, it also drops the item and
+        /// goes back to the new-row line, where Mono's grid keeps the item.
         /// </summary>
         protected override bool ProcessDataGridViewKey(KeyEventArgs e)
         {
+            if (onMono && e.KeyCode == Keys.Escape && IsCurrentCellInEditMode)
+            {
+                bool drop = EditingNewItem && !newItemEdited;
+                int column = CurrentCell.ColumnIndex;
+                CancelEdit();
+                Focus();
+                if (drop)
+                {
+                    BindingContext[DataSource, DataMember].CancelCurrentEdit();
+                    CurrentCell = Rows[NewRowIndex].Cells[column];
+                }
+                return true;
+            }
             if (!onMono || e.KeyCode != Keys.Delete || !AllowUserToDeleteRows || IsCurrentCellInEditMode || SelectedRows.Count == 0) return base.ProcessDataGridViewKey(e);
             foreach (DataGridViewRow row in SelectedRows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).OrderByDescending(r => r.Index).ToList())
             {

@@ -1527,6 +1527,37 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { enquiry[1], tube }, Rows("SELECT PE_Detail_ID FROM tblPurchaseEnquiryBatchEnquiries WHERE Batch_Qty = 2 ORDER BY PE_Detail_ID").Rows.Cast<DataRow>().Select(r => (int)r[0]));
         }
 
+        // Issue 39: letters entered into the new-row line's batch qty keep the cell in edit (no exception, no row), Escape
+        // then drops the new row, and 5 entered after it is saved as the line's only batch.
+        [Fact]
+        public void LettersEnteredAsANewBatchQtyStayInEditAndEscapeDropsTheRow()
+        {
+            int[] q = Estimated();
+            int[] enquiry = Enquiry(q);
+            OnEnquiryBatches(q, new[] { 0 }, w =>
+            {
+                DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
+                DataTable table = (DataTable)grid.DataSource;
+                Action<string> enter = text =>
+                {
+                    grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Batch_Qty"];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = text;
+                    CallOn(grid, "ProcessDialogKey", Keys.Enter);
+                };
+                enter("abc");
+                Assert.True(grid.IsCurrentCellInEditMode);
+                Assert.Equal("abc", grid.EditingControl.Text);
+                Assert.Empty(table.Rows);
+                CallOn(grid, "ProcessDialogKey", Keys.Escape);
+                Assert.Equal(new[] { 0, 1 }, new[] { table.DefaultView.Count, grid.Rows.Count });
+                enter("5");
+                Assert.Equal(new object[] { 5.0 }, table.Rows.Cast<DataRow>().Select(r => r["Batch_Qty"]));
+            });
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", enquiry[1])));
+            Assert.Equal(5.0, Convert.ToDouble(Sql("SELECT SUM(Batch_Qty) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", enquiry[1])));
+        }
+
         // An enquiry sent to Gamma (q[4]) with line 1 'Bar' on the estimate's material RM1 (q[5]), which names it;
         // returns the enquiry and its line.
         private int[] Enquiry(int[] q)
