@@ -161,11 +161,11 @@ namespace NORNEREN.Common_Code
             if (onMono && e.KeyCode == Keys.Escape && IsCurrentCellInEditMode)
             {
                 bool drop = EditingNewItem && !newItemEdited;
-                int column = CurrentCell.ColumnIndex;
                 CancelEdit();
                 Focus();
                 if (drop)
                 {
+                    int column = CurrentCell.ColumnIndex;
                     BindingContext[DataSource, DataMember].CancelCurrentEdit();
                     CurrentCell = Rows[NewRowIndex].Cells[column];
                 }

@@ -1519,9 +1519,7 @@ namespace NORNEREN.Tests
             OnEnquiryBatches(q, new[] { 0, 1 }, w =>
             {
                 DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
-                grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Batch_Qty"];
-                grid.BeginEdit(true);
-                grid.EditingControl.Text = "2";
+                TypeIntoTheNewRow(grid, "2");
                 grid.EndEdit();
             });
             Assert.Equal(new[] { enquiry[1], tube }, Rows("SELECT PE_Detail_ID FROM tblPurchaseEnquiryBatchEnquiries WHERE Batch_Qty = 2 ORDER BY PE_Detail_ID").Rows.Cast<DataRow>().Select(r => (int)r[0]));
@@ -1538,24 +1536,27 @@ namespace NORNEREN.Tests
             {
                 DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
                 DataTable table = (DataTable)grid.DataSource;
-                Action<string> enter = text =>
-                {
-                    grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Batch_Qty"];
-                    grid.BeginEdit(true);
-                    grid.EditingControl.Text = text;
-                    CallOn(grid, "ProcessDialogKey", Keys.Enter);
-                };
-                enter("abc");
+                TypeIntoTheNewRow(grid, "abc");
+                CallOn(grid, "ProcessDialogKey", Keys.Enter);
                 Assert.True(grid.IsCurrentCellInEditMode);
                 Assert.Equal("abc", grid.EditingControl.Text);
                 Assert.Empty(table.Rows);
                 CallOn(grid, "ProcessDialogKey", Keys.Escape);
                 Assert.Equal(new[] { 0, 1 }, new[] { table.DefaultView.Count, grid.Rows.Count });
-                enter("5");
+                TypeIntoTheNewRow(grid, "5");
+                CallOn(grid, "ProcessDialogKey", Keys.Enter);
                 Assert.Equal(new object[] { 5.0 }, table.Rows.Cast<DataRow>().Select(r => r["Batch_Qty"]));
             });
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", enquiry[1])));
             Assert.Equal(5.0, Convert.ToDouble(Sql("SELECT SUM(Batch_Qty) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", enquiry[1])));
+        }
+
+        // Starts the edit of the new-row line's Batch_Qty with text typed into its editor.
+        private static void TypeIntoTheNewRow(DataGridView grid, string text)
+        {
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Batch_Qty"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
         }
 
         // An enquiry sent to Gamma (q[4]) with line 1 'Bar' on the estimate's material RM1 (q[5]), which names it;
