@@ -29,8 +29,12 @@ namespace NORNEREN.Common_Code
         // Set as a value of the list's new item fails to commit (see BindingContext).
         private bool keepNewItem;
 
-        // A cell of the list's new item (added as the user began to edit the new-row line) is being edited.
-        private bool EditingNewItem => onMono && DataSource != null && IsCurrentCellInEditMode && CurrentRow.DataBoundItem is DataRowView item && item.IsNew;
+        // The list's item added as the user began to edit the new-row line.
+        private object newItem;
+
+        // A cell of the list's new item (added as the user began to edit the new-row line) is being edited: a table's row is
+        // new until it is committed, another list's item is the one added.
+        private bool EditingNewItem => onMono && DataSource != null && IsCurrentCellInEditMode && (CurrentRow.DataBoundItem is DataRowView item ? item.IsNew : CurrentRow.DataBoundItem == newItem);
 
         /// <summary>
         /// As on Windows, a value that fails to commit in the list's new item leaves the item uncommitted, its cell current and
@@ -76,7 +80,9 @@ namespace NORNEREN.Common_Code
                 return;
             }
             e.Cancel = true;
-            ((CurrencyManager)BindingContext[DataSource, DataMember]).AddNew();
+            CurrencyManager list = (CurrencyManager)BindingContext[DataSource, DataMember];
+            list.AddNew();
+            newItem = list.Current;
             newItemEdited = false;
             if (CurrentCell != null && CurrentCell.RowIndex != NewRowIndex && BeginEdit(true))
             {

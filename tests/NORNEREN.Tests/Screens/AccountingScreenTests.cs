@@ -203,6 +203,24 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "1/20/Standard", "2/5/Reduced", "3/0/Zero", "4/17.5/Special" }, VatRows());
         }
 
+        // Issue 42: Escape in the new-row line, whose value was typed but not committed, drops the collection's new item, so
+        // no blank code is left in the grid or saved on close.
+        [Fact]
+        public void VatCodeTypedIntoTheNewRowLineAndEscapedIsDropped()
+        {
+            frmVATCodes screen = Open<frmVATCodes>("vatCodesToolStripMenuItem");
+            DataGridView grid = Grid(screen);
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["No"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "4";
+            CallOn(grid, "ProcessDialogKey", Keys.Escape);
+
+            Assert.Equal(new[] { "1/20/Standard", "2/5/Reduced", "3/0/Zero" }, Shown(grid, "No", "Rate", "Description"));
+            Assert.Equal(grid.NewRowIndex, grid.CurrentCell.RowIndex);
+            screen.Close();
+            Assert.Equal(new[] { "1/20/Standard", "2/5/Reduced", "3/0/Zero" }, VatRows());
+        }
+
         [Fact]
         public void VatCodesThatCannotBeSavedAreReportedAndTheScreenStillCloses()
         {
