@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data.SqlClient;
 using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo.Metadata;
@@ -18,6 +19,7 @@ namespace DevExpress.Xpo
         private int topReturnedObjects;
         private bool loaded;
         private XPBaseObject pendingNew;
+        private bool pendingNewEdited;
         private PropertyDescriptor sortProperty;
         private ListSortDirection sortDirection;
 
@@ -295,16 +297,22 @@ namespace DevExpress.Xpo
         }
 
         // A row added in a grid becomes a new object of the collection's session. Mono's DataGridView asks again while
-        // it moves onto that row; until a value is set in it, the blank object at the end is the grid's new row.
+        // it moves onto that row; until a value is set in it, the blank object at the end is the grid's new row. Once one
+        // is, asking again ends that row: Mono's own grid asks for the next new row without ending the one it left.
         object IBindingList.AddNew()
         {
             if (pendingNew != null && ReferenceEquals(Items.LastOrDefault(), pendingNew))
             {
-                return pendingNew;
+                if (!pendingNewEdited)
+                {
+                    return pendingNew;
+                }
+                ((ICancelAddNew)this).EndNew(Items.Count - 1);
             }
             XPBaseObject obj = (XPBaseObject)Activator.CreateInstance(ObjectType, Session);
             AddObject(obj);
             pendingNew = obj;
+            pendingNewEdited = false;
             return obj;
         }
 
@@ -338,19 +346,36 @@ namespace DevExpress.Xpo
             sortProperty = null;
         }
 
+        // As with AddNew, only a new row in which no value is set yet is dropped: Mono's own grid cancels the new row as it
+        // leaves one that it has filled.
         void ICancelAddNew.CancelNew(int itemIndex)
         {
-            if (pendingNew != null && itemIndex >= 0 && itemIndex < items.Count && ReferenceEquals(items[itemIndex], pendingNew))
+            if (pendingNew != null && !pendingNewEdited && itemIndex >= 0 && itemIndex < items.Count && ReferenceEquals(items[itemIndex], pendingNew))
             {
                 RemoveObject(pendingNew);
             }
         }
 
+        // The grid's new row ends: its object, once a value is set in it, is saved, as XPO saves it as the row's edit ends.
         void ICancelAddNew.EndNew(int itemIndex)
         {
             if (pendingNew != null && itemIndex >= 0 && itemIndex < items.Count && ReferenceEquals(items[itemIndex], pendingNew))
             {
+                XPBaseObject ended = pendingNew;
                 pendingNew = null;
+                if (!pendingNewEdited)
+                {
+                    return;
+                }
+                try
+                {
+                    ended.Save();
+                }
+                catch (SqlException)
+                {
+                    // The database refuses it (its key left empty, say): it stays in the collection unsaved, for the screen's
+                    // own save to report.
+                }
             }
         }
 
@@ -371,7 +396,7 @@ namespace DevExpress.Xpo
 
         // A value a grid sets is converted to the property's type (Mono's DataGridView hands on what it is given) and,
         // when it changes the object, the object saves itself, as XPO's objects do when the bound row's edit ends:
-        // Mono's grid never ends it.
+        // Mono's grid never ends it. The grid's new object waits for its row to end (EndNew), to be inserted with its key.
         private sealed class BoundProperty : PropertyDescriptor
         {
             private readonly XPBaseCollection owner;
@@ -401,13 +426,13 @@ namespace DevExpress.Xpo
                 }
                 inner.SetValue(component, value);
                 XPBaseObject obj = component as XPBaseObject;
-                if (obj != null)
+                if (obj != null && ReferenceEquals(obj, owner.pendingNew))
+                {
+                    owner.pendingNewEdited = true;
+                }
+                else if (obj != null)
                 {
                     obj.Save();
-                    if (ReferenceEquals(obj, owner.pendingNew))
-                    {
-                        owner.pendingNew = null;
-                    }
                 }
             }
         }

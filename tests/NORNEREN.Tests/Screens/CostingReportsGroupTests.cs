@@ -927,6 +927,44 @@ namespace NORNEREN.Tests
                 .ResultSet[0].Rows.Select(r => r.Values[0] + "/" + r.Values[1])));
         }
 
+        // Issue 45: a row begun in the first column, Sort Code, before its key, Code, is typed: the work centre is saved once,
+        // with all its values, as the row is left (not as its first value is set, without its key). A row left without its
+        // Code is not saved, and the screen's own save on close reports it.
+        [Fact]
+        public void WorkCentreTypedFromItsSortCodeIsSavedAsItsRowIsLeft()
+        {
+            var screen = Open<RalvimexCustomForms.frmWorkCentres>("costingToolStripMenuItem", "workCentresToolStripMenuItem");
+            DataGridView grid = Field<DataGridView>(screen, "dgvWorkCenters");
+            MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance);
+            using (new DialogWatch(f => "OK"))
+            {
+                foreach (string[] row in new[] { new[] { "10", "SAW2", null, null, null, "Saw", "35" }, new[] { "20", null, null, null, null, "No code" } })
+                {
+                    grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["SortCode"];
+                    foreach (string typed in row)
+                    {
+                        if (typed != null)
+                        {
+                            grid.BeginEdit(true);
+                            grid.EditingControl.Text = typed;
+                        }
+                        key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Tab) });
+                        Assert.False(grid.IsCurrentCellInEditMode, "still editing " + typed);
+                    }
+                    key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Return) });
+                }
+            }
+
+            Assert.Equal("10/SAW2/Saw/35", string.Join(" ", Session.DefaultSession.ExecuteQuery("SELECT Sort_Code, WC_Code, Description, Hourly_Rate FROM tblWorkCentres")
+                .ResultSet[0].Rows.Select(r => string.Join("/", r.Values))));
+            Assert.Equal("SAW2", Session.DefaultSession.ExecuteScalar("SELECT WC_Code FROM tblWorkCentreRateHistory"));
+            using (DialogWatch watch = new DialogWatch())
+            {
+                screen.Close();
+                Assert.StartsWith("Unable to save changes!", watch.Closed.Single().Words);
+            }
+        }
+
         // Costing › Payroll Week Settings: the date picker's drop-down draws its day numbers, so a day can be seen and
         // picked (issue 22 item 8: in Mono's default face the calendar's cells are too short and no day is drawn).
         [Fact]
