@@ -900,26 +900,33 @@ namespace NORNEREN.Tests
             Assert.False(Field<DataGridView>(screen, "dgvWorkCenters").Columns["Description"].Visible);
         }
 
-        // Costing › Work Centres: a row typed into the new-row line (Tab between cells, Enter on the last row) is saved
-        // once, as typed, on close; the new-row line itself adds no blank row (issue 22 item 7).
-        [Fact]
-        public void WorkCentreTypedIntoTheNewRowLineIsSavedOnce()
+        // Types a row into the grid's new-row line from the column given, as the user does: each value (null passes a cell
+        // by), then Tab, which leaves no cell in edit, and Enter to leave the row.
+        private static void TypeANewRow(DataGridView grid, string column, params string[] cells)
         {
-            Sql("INSERT INTO tblWorkCentres (WC_Code, Sort_Code, Description, Currently_Available) VALUES ('LAB1', 'A', 'Labour', 1)");
-            var screen = Open<RalvimexCustomForms.frmWorkCentres>("costingToolStripMenuItem", "workCentresToolStripMenuItem");
-            DataGridView grid = Field<DataGridView>(screen, "dgvWorkCenters");
             MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance);
-            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Code"];
-            foreach (string typed in new[] { "MILL", null, null, null, "Milling" })
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[column];
+            foreach (string typed in cells)
             {
                 if (typed != null)
                 {
                     grid.BeginEdit(true);
                     grid.EditingControl.Text = typed;
                 }
-                key.Invoke(grid, new object[] { new KeyEventArgs(typed == "Milling" ? Keys.Return : Keys.Tab) });
+                key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Tab) });
+                Assert.False(grid.IsCurrentCellInEditMode, "still editing " + typed);
             }
             key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Return) });
+        }
+
+        // Costing › Work Centres: a row typed into the new-row line (Tab between cells, Enter to leave it) is saved
+        // once, as typed, on close; the new-row line itself adds no blank row (issue 22 item 7).
+        [Fact]
+        public void WorkCentreTypedIntoTheNewRowLineIsSavedOnce()
+        {
+            Sql("INSERT INTO tblWorkCentres (WC_Code, Sort_Code, Description, Currently_Available) VALUES ('LAB1', 'A', 'Labour', 1)");
+            var screen = Open<RalvimexCustomForms.frmWorkCentres>("costingToolStripMenuItem", "workCentresToolStripMenuItem");
+            TypeANewRow(Field<DataGridView>(screen, "dgvWorkCenters"), "Code", "MILL", null, null, null, "Milling");
 
             screen.Close();
 
@@ -935,24 +942,10 @@ namespace NORNEREN.Tests
         {
             var screen = Open<RalvimexCustomForms.frmWorkCentres>("costingToolStripMenuItem", "workCentresToolStripMenuItem");
             DataGridView grid = Field<DataGridView>(screen, "dgvWorkCenters");
-            MethodInfo key = typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance);
             using (new DialogWatch(f => "OK"))
             {
-                foreach (string[] row in new[] { new[] { "10", "SAW2", null, null, null, "Saw", "35" }, new[] { "20", null, null, null, null, "No code" } })
-                {
-                    grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["SortCode"];
-                    foreach (string typed in row)
-                    {
-                        if (typed != null)
-                        {
-                            grid.BeginEdit(true);
-                            grid.EditingControl.Text = typed;
-                        }
-                        key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Tab) });
-                        Assert.False(grid.IsCurrentCellInEditMode, "still editing " + typed);
-                    }
-                    key.Invoke(grid, new object[] { new KeyEventArgs(Keys.Return) });
-                }
+                TypeANewRow(grid, "SortCode", "10", "SAW2", null, null, null, "Saw", "35");
+                TypeANewRow(grid, "SortCode", "20", null, null, null, null, "No code");
             }
 
             Assert.Equal("10/SAW2/Saw/35", string.Join(" ", Session.DefaultSession.ExecuteQuery("SELECT Sort_Code, WC_Code, Description, Hourly_Rate FROM tblWorkCentres")
