@@ -78,7 +78,7 @@ GO
 CREATE TABLE [dbo].[tblClockingPatterns] (
     [CP_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Assume_Clock_In_Time] datetime NULL,
-    [Assume_Clock_Out_Time] datetime NULL,
+    [Assume_Clock_Out_Time] bit NULL,
     [Assume_Clock_Out_Time_Minutes] int NULL,
     [Clock_In_Time] datetime NULL,
     [Clock_Out_Time] datetime NULL,
@@ -90,7 +90,7 @@ CREATE TABLE [dbo].[tblClockingPatterns] (
     [Hrs] float NULL,
     [OT1_Hours_Limit] int NULL,
     [OT2_Hours_Limit] int NULL,
-    [Start_Of_Day] datetime NULL,
+    [Start_Of_Day] bit NULL,
     [Total_Break_Minutes] int NULL,
     [Notes] nvarchar(max) NULL
 )

@@ -19,7 +19,7 @@ namespace Database_Objects
 
         public DateTime Assume_Clock_In_Time { get; set; }
 
-        public DateTime Assume_Clock_Out_Time { get; set; }
+        public bool Assume_Clock_Out_Time { get; set; }
 
         public int Assume_Clock_Out_Time_Minutes { get; set; }
 
@@ -44,7 +44,7 @@ namespace Database_Objects
 
         public int OT2_Hours_Limit { get; set; }
 
-        public DateTime Start_Of_Day { get; set; }
+        public bool Start_Of_Day { get; set; }
 
         public int Total_Break_Minutes { get; set; }
 

@@ -139,6 +139,13 @@ namespace NORNEREN.frmDirectory
 
         private void dgvClockingPatternDetails_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            // A day's hours are its clock-out less its clock-in (a clock-out before the clock-in is on the next
+            // day), less its breaks. Set through the cell, they are stored with the row.
+            tblClockingPatterns day = dgvClockingPatternDetails.Rows[e.RowIndex].DataBoundItem as tblClockingPatterns;
+            if (day == null) return;
+            TimeSpan worked = day.Clock_Out_Time.TimeOfDay - day.Clock_In_Time.TimeOfDay;
+            if (worked < TimeSpan.Zero) worked += TimeSpan.FromDays(1);
+            dgvClockingPatternDetails.Rows[e.RowIndex].Cells[Hrs.Name].Value = (worked - TimeSpan.FromMinutes(day.Total_Break_Minutes)).TotalHours;
         }
 
         private void dgvClockingPatternDetails_UserAddedRow(object sender, DataGridViewRowEventArgs e)

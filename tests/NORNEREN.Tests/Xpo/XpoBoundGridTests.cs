@@ -65,13 +65,10 @@ namespace NORNEREN.Tests
             return shell.MdiChildren.Single();
         }
 
-        // Item 7: Directory › Personnel › clocking pattern DAYS: notes typed on a day and a new day's times and notes
-        // are stored (the new row takes the pattern's code, description and limits).
-        [Fact]
-        public void ClockingPatternDaysTypedInTheGridAreStored()
+        // Opens the Clocking Patterns dialog from the personnel screen (with the user's own value for it), clicks its first
+        // pattern, types into its details grid and leaves with the button; returns the personnel screen.
+        private Form OnClockingPatterns(Action<DataGridView> typeDays, string button)
         {
-            Sql("INSERT INTO tblClockingPatterns (CP_Code, Description, Day, Clock_In_Time, Clock_Out_Time, Hrs, OT1_Hours_Limit, OT2_Hours_Limit) VALUES ('DAYS', 'Day shift', 2, @p0, @p1, 8, 39, 50)",
-                new DateTime(2000, 1, 1, 8, 0, 0), new DateTime(2000, 1, 1, 16, 0, 0));
             Sql("INSERT INTO tblPermissions (Object_Name, Object_Map, Global_Value) VALUES ('frmDirectoryEditClockingPattern', 'frmDirectoryEditClockingPattern', 'E'); " +
                 "INSERT INTO tblPersonnelPermissions (Personnel_ID, Permission_ID, Permission_Value) VALUES (@p0, SCOPE_IDENTITY(), 'E')", admin);
             Form screen = OpenPersonnel();
@@ -82,25 +79,60 @@ namespace NORNEREN.Tests
                 try
                 {
                     Raise(Field<DataGridView>(f, "dgvClockingPatterns"), "OnCellClick", new DataGridViewCellEventArgs(0, 0));
-                    DataGridView days = Field<DataGridView>(f, "dgvClockingPatternDetails");
-                    Type(days, 0, "Notes", "Early start", Keys.Return);
-                    Type(days, days.NewRowIndex, "Clock_In_Time", "07:30", Keys.Tab);
-                    Type(days, days.CurrentCell.RowIndex, "Clock_Out_Time", "15:30", Keys.Tab);
-                    Type(days, days.CurrentCell.RowIndex, "Notes", "Late finish", Keys.Return);
+                    typeDays(Field<DataGridView>(f, "dgvClockingPatternDetails"));
                 }
                 catch (Exception e)
                 {
                     failure = e;
                 }
-                return "Cancel";
+                return button;
             }))
             {
                 CallOn(screen, "btnSelectCreateNewCP_Click", null, EventArgs.Empty);
             }
-
             Assert.Null(failure);
+            return screen;
+        }
+
+        // Item 7: Directory › Personnel › clocking pattern DAYS: notes typed on a day and a new day's times and notes
+        // are stored (the new row takes the pattern's code, description and limits).
+        [Fact]
+        public void ClockingPatternDaysTypedInTheGridAreStored()
+        {
+            Sql("INSERT INTO tblClockingPatterns (CP_Code, Description, Day, Clock_In_Time, Clock_Out_Time, Hrs, OT1_Hours_Limit, OT2_Hours_Limit) VALUES ('DAYS', 'Day shift', 2, @p0, @p1, 8, 39, 50)",
+                new DateTime(2000, 1, 1, 8, 0, 0), new DateTime(2000, 1, 1, 16, 0, 0));
+            OnClockingPatterns(days =>
+            {
+                Type(days, 0, "Notes", "Early start", Keys.Return);
+                Type(days, days.NewRowIndex, "Clock_In_Time", "07:30", Keys.Tab);
+                Type(days, days.CurrentCell.RowIndex, "Clock_Out_Time", "15:30", Keys.Tab);
+                Type(days, days.CurrentCell.RowIndex, "Notes", "Late finish", Keys.Return);
+            }, "Cancel");
+
             Assert.Equal("DAYS,Day shift,39,08:00,16:00,Early start ; DAYS,Day shift,39,07:30,15:30,Late finish",
                 Rows("SELECT CP_Code, Description, OT1_Hours_Limit, Clock_In_Time, Clock_Out_Time, Notes FROM tblClockingPatterns ORDER BY CP_ID"));
+        }
+
+        // Issue 48: a day's Start Of Day ticked in the details grid is stored as a flag, and each day is stored with its
+        // hours (clock-out less clock-in, over midnight too, less its breaks), which the personnel Day Totals add up.
+        [Fact]
+        public void ClockingPatternDayFlagsAndHoursAreStoredAndTotalled()
+        {
+            Sql("INSERT INTO tblClockingPatterns (CP_Code, Description, Day, OT1_Hours_Limit, OT2_Hours_Limit) VALUES ('DAYS', '', 2, 39, 50)");
+            Form screen = OnClockingPatterns(days =>
+            {
+                Type(days, 0, "Clock_In_Time", "08:00", Keys.Tab);
+                Type(days, 0, "Clock_Out_Time", "16:00", Keys.Tab);
+                Type(days, 0, "Total_Break_Minutes", "30", Keys.Tab);
+                days.CurrentCell = days.Rows[0].Cells["Start_Of_Day"];
+                Raise(days, "OnCellContentClick", new DataGridViewCellEventArgs(days.CurrentCell.ColumnIndex, 0));
+                Type(days, days.NewRowIndex, "Clock_In_Time", "22:00", Keys.Tab);
+                Type(days, days.CurrentCell.RowIndex, "Clock_Out_Time", "06:00", Keys.Return);
+            }, "Select");
+
+            Assert.Equal("DAYS,2,True,,7.5 ; DAYS,0,False,False,8",
+                Rows("SELECT CP_Code, Day, Start_Of_Day, Assume_Clock_Out_Time, Hrs FROM tblClockingPatterns ORDER BY CP_ID"));
+            Assert.Equal("7.50/15.50", Field<TextBox>(screen, "txtMondayTotal").Text + "/" + Field<TextBox>(screen, "txtDaysTotal").Text);
         }
 
         // Item 8: Mail › Common Documents, F2: two categories typed into the new row, each ended with Enter, are stored
