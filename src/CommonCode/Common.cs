@@ -48,7 +48,7 @@ namespace NORNEREN.CommonCode
         {
             string url = URLin.ToString();
             url = url.Replace("http://", "");
-            Process.Start("http://" + url);
+            Process.Start(url.StartsWith("https://", StringComparison.OrdinalIgnoreCase) ? url : "http://" + url);
 
         }
 
@@ -539,7 +539,8 @@ namespace NORNEREN.CommonCode
                                     output = output + "; " + obj.Title + " " + obj.Surname;
                                     break;
                                 case "Mr. Forename Surname":
-                                    return obj.Title + " " + forename + " " + obj.Surname;
+                                    output = output + "; " + obj.Title + " " + forename + " " + obj.Surname;
+                                    break;
                                 case "Mr.F.I.Surname (Forename)":
                                     output = output + "; " + obj.Title + " " + obj.Initials + obj.Surname + " (" + forename + ")";
                                     break;
@@ -1657,9 +1658,9 @@ namespace NORNEREN.CommonCode
                     // shows the balance still owed at that date. The date is written as yyyyMMdd,
                     // which SQL Server reads the same way whatever the language settings.
                     object PPTotal = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE Type = 'PP' AND Company_Contact_Personnel = '" + escapeSqlText(transaction.Company_Contact_Personnel) + "' AND Company_Contact_Personnel_ID = " + transaction.Company_Contact_Personnel_ID.ToString() + "  AND Payment_Receipt_Ref = '" + escapeSqlText(transaction.Reference) + "' AND Date <= '" + asAtDate.ToString("yyyyMMdd") + "'");
-                    // SUM over no rows returns DBNull, not null, so this test alone does not
+                    // SUM over no rows returns DBNull, not null, so both are tested to
                     // separate "no payments" from "some payments".
-                    if (PPTotal != null)
+                    if (PPTotal != null && PPTotal != DBNull.Value)
                     {
                         data.Value = data.Value + (double)PPTotal;
                     }
@@ -1749,7 +1750,7 @@ namespace NORNEREN.CommonCode
                     // the purchase version, the company, contact or personnel link is not part of
                     // the filter.
                     object SRTotal = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE Type = 'SR' AND Payment_Receipt_Ref = '" + escapeSqlText(transaction.Reference) + "' AND Date <= '" + asAtDate.ToString("yyyyMMdd") + "'");
-                    if (SRTotal != null)
+                    if (SRTotal != null && SRTotal != DBNull.Value)
                     {
                         data.Value = data.Value + (double)SRTotal;
                     }
