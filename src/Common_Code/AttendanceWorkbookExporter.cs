@@ -304,9 +304,12 @@ namespace NORNEREN.Common_Code
             chart.HasTitle = true;
             chart.ChartTitle.Text = title;
             chart.HasLegend = false;
+            // The source columns are hidden afterwards, so hidden cells must still be plotted.
+            chart.PlotVisibleOnly = false;
 
-            // This leaves a two-row gap. Ten rows from row 1 put the next block at row 13.
-            return startRow + count + 2;
+            // The next block starts below both the data rows and the chart, with one spare row,
+            // so the stacked charts never overlap.
+            return startRow + Math.Max(count + 2, (int)Math.Ceiling(shapes.Height / 15.0) + 1);
         }
 
         /// <summary>

@@ -309,7 +309,8 @@ namespace Microsoft.Office.Interop.Excel
             Chart = new Chart();
         }
 
-        internal double Left, Top, Width, Height;
+        internal double Left, Top, Width;
+        public double Height { get; private set; }
         public Chart Chart { get; private set; }
     }
 
@@ -319,6 +320,8 @@ namespace Microsoft.Office.Interop.Excel
         public XlChartType ChartType { get; set; }
         public bool HasTitle { get; set; }
         public bool HasLegend { get; set; } = true;
+        /// <summary>As in Excel, a new chart plots only the cells that are not hidden.</summary>
+        public bool PlotVisibleOnly { get; set; } = true;
         public ChartTitle ChartTitle { get; private set; }
         internal Range Source { get; private set; }
 
