@@ -188,8 +188,8 @@ namespace NORNEREN.Common_Code
             }
             catch
             {
-                // Where the database cannot be read there is nothing to hold the work for.
-                return new List<Receipt>();
+                // Where the database cannot be read the work cannot be shown to be clear, so the failure is passed on.
+                throw;
             }
 
             return receipts;
