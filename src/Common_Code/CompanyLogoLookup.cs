@@ -31,7 +31,7 @@ namespace NORNEREN.Common_Code
 
         /// <summary>
         ///     The logo whose name is found inside the company name (or the other way round),
-        ///     preferring the LONGEST match.
+        ///     preferring an exact match, then the LONGEST match.
         /// </summary>
         private static string FindFor(string folder, string companyName)
         {
@@ -55,6 +55,10 @@ namespace NORNEREN.Common_Code
                 string candidate = Normalize(name);
                 if (candidate.Length == 0)
                     continue;
+
+                // An exact match wins outright.
+                if (candidate == needle)
+                    return file;
 
                 // A match either way round; for example logo "acme" matches company "Acme Ltd",
                 // and company "Acme" matches logo "acmeholdings".
