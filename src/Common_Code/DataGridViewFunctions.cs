@@ -309,7 +309,7 @@ namespace NORNEREN.Common_Code
                 if (dgv.ReadOnly)
                 {
                     //Check if key is letter or number and has been pressed (so not Delete, Shift, Escape etc)
-                    if (char.IsLetter(Convert.ToChar(e.KeyData)) || char.IsNumber(Convert.ToChar(e.KeyData)))
+                    if (char.IsLetter(Convert.ToChar(e.KeyData)) || char.IsNumber(Convert.ToChar(e.KeyData)) || ((int)e.KeyCode > 95 && (int)e.KeyCode < 106))
                     {
                         //Initialise Tag if it's null
                         if (dgv.Tag == null)
@@ -318,19 +318,17 @@ namespace NORNEREN.Common_Code
                         }
 
 
-                        // A numpad key passes both this test and the numpad range below, so it is
-                        // appended twice.
-                        if (char.IsLetter(Convert.ToChar(e.KeyData)))
+                        // A numpad key is left to the numpad range below, so it is appended once.
+                        if (char.IsLetter(Convert.ToChar(e.KeyData)) && !((int)e.KeyCode > 95 && (int)e.KeyCode < 106))
                         {
                             dgv.Tag = dgv.Tag.ToString() + Convert.ToChar(e.KeyData).ToString();
                         }
-                        // 96-105 are NumPad0-NumPad9. The character added is the raw code as a
-                        // char, not the digit.
+                        // 96-105 are NumPad0-NumPad9. The digit they stand for is added.
                         if ((int)e.KeyCode > 95 && (int)e.KeyCode < 106)
                         {
                             //If numpad key was pressed
 
-                            dgv.Tag = dgv.Tag.ToString() + Convert.ToChar(e.KeyData).ToString();
+                            dgv.Tag = dgv.Tag.ToString() + ((int)e.KeyCode - 96).ToString();
                         }
                         // 48-57 are the top-row keys D0-D9, whose codes equal the characters
                         // '0'-'9'.
@@ -529,7 +527,7 @@ namespace NORNEREN.Common_Code
                                     else
                                     {
                                         tw.WriteLine("<td style='border:1px solid #000; " + mystyle + "'>");
-                                        tw.WriteLine(cell.Value.ToString().Replace(@"/", "&#47;")); // Whack out the slash for safety as Mozilla struggles with /
+                                        tw.WriteLine(System.Net.WebUtility.HtmlEncode(cell.Value.ToString()).Replace(@"/", "&#47;")); // Whack out the slash for safety as Mozilla struggles with /
                                         tw.WriteLine("</td>");
                                     }
                                 }
@@ -631,7 +629,7 @@ namespace NORNEREN.Common_Code
                                 {
                                     output += Environment.NewLine + "<td style='font-size:10pt; font-family:Arial; border:1px solid #000;" + mystyle + "'>";
                                     // Unlike the file export, slashes are not escaped here.
-                                    output += Environment.NewLine + cell.Value.ToString();
+                                    output += Environment.NewLine + System.Net.WebUtility.HtmlEncode(cell.Value.ToString());
                                     output += Environment.NewLine + "</td>";
                                 }
                             }

@@ -189,7 +189,7 @@ namespace NORNEREN.frmAccounting
                             {
                                 // A null cell value, such as an unmatched Customer, throws here
                                 // and stops the export with the file left open.
-                                tw.WriteLine("<td style='border:1px solid #000; color:" + ColorTranslator.ToHtml(cell.Style.ForeColor) + "'>" + cell.Value.ToString() + "</td>");
+                                tw.WriteLine("<td style='border:1px solid #000; color:" + ColorTranslator.ToHtml(cell.Style.ForeColor) + "'>" + System.Net.WebUtility.HtmlEncode(cell.Value.ToString()) + "</td>");
                             }
                         }
                     }

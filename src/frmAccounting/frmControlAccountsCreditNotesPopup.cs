@@ -351,7 +351,7 @@ namespace NORNEREN.frmAccounting
                                     textWriter.WriteLine("<td style='border:1px solid #000'></td>");
                             }
                             else
-                                textWriter.WriteLine("<td style='border:1px solid #000; color:" + ColorTranslator.ToHtml(cell.Style.ForeColor) + "'>" + cell.Value.ToString() + "</td>");
+                                textWriter.WriteLine("<td style='border:1px solid #000; color:" + ColorTranslator.ToHtml(cell.Style.ForeColor) + "'>" + System.Net.WebUtility.HtmlEncode(cell.Value.ToString()) + "</td>");
                         }
                     }
                     textWriter.WriteLine("</tr>");
@@ -391,7 +391,7 @@ namespace NORNEREN.frmAccounting
                                     textWriter.WriteLine("<td style='border:1px solid #000'></td>");
                             }
                             else if (cell.Value != null)
-                                textWriter.WriteLine("<td style='border:1px solid #000'>" + cell.Value.ToString() + "</td>");
+                                textWriter.WriteLine("<td style='border:1px solid #000'>" + System.Net.WebUtility.HtmlEncode(cell.Value.ToString()) + "</td>");
                             else
                                 textWriter.WriteLine("<td style='border:1px solid #000'></td>");
                         }
