@@ -115,7 +115,7 @@ namespace NORNEREN.Common_Code
                 // false. Progress is cleared because the new assignee has not started on it.
                 string sql
                     = @"UPDATE t SET    t.Assigned_To = @To, t.Progress = NULL FROM   dbo.tblDelegatedTasks t WHERE  t.Task_ID = @Task   AND  t.Completed_On IS NULL AND t.Cancelled_On IS NULL   AND  (" +
-                      MineToAskFor(by.IsHome(where)) + " OR t.Assigned_To = @Personnel)";
+                      MineToAskFor(by.IsHome(where)) + (by.IsHome(where) ? " OR t.Assigned_To = @Personnel" : string.Empty) + ")";
 
                 var p = new List<SqlParameter>(Identity(by, by.IsHome(where)));
                 p.Add(new SqlParameter("@Task", SqlDbType.Int) {Value = taskId});
@@ -140,6 +140,9 @@ namespace NORNEREN.Common_Code
 
 
             // The assignee works at another company - create it there first, so a failure leaves the original intact
+            if (!AskedForBy(task, by, by.IsHome(where)))
+                return false;
+
             if (Delegate(by, target, toPersonnelId, task.Summary, task.Detail, task.DueOn, task.Priority) == 0)
                 return false;
 

@@ -190,6 +190,13 @@ namespace NORNEREN.Tests
             Assert.True(DelegatedTasks.Cancel(me, awayCo, task));
             Assert.Equal("Away Co", DelegatedTasks.SettledAcross(me).Tasks.Single().Company);
             Assert.Empty(DelegatedTasks.DelegatedByAcross(me).Tasks);
+
+            // Ann is only the assignee of Bob's task, so she cannot move it to Away Co: no copy is left there.
+            int bob = Person("Bob", PersonnelRoles.Manager);
+            int handed = DelegatedTasks.Delegate(new DelegationContext { PersonnelId = bob, Logon = "bob", CompanyName = frmShell.companyName }, me.HomeCompany, ann, "Check gauges", null, null, null);
+            Assert.False(DelegatedTasks.Reassign(me, me.HomeCompany, handed, awayCo, carl));
+            Assert.Equal(ann, DelegatedTasks.One(me, me.HomeCompany, handed).AssignedTo);
+            Assert.Empty(DelegatedTasks.DelegatedByAcross(me).Tasks);
         }
 
         [Theory]
