@@ -44,7 +44,7 @@ namespace NORNEREN.Common_Code
             /// <summary>Gross pay over the window: worked hours by band at the hourly rate ruling in each week, plus holiday, sickness and paid absence.</summary>
             public double GrossPay;
 
-            /// <summary>Hours paid over the window: worked hours, annual and bank holiday, sickness and paid absence.</summary>
+            /// <summary>Hours paid over the window: worked hours, annual, shutdown and bank holiday, sickness and paid absence.</summary>
             public double PaidHours;
 
             /// <summary>How many weeks contributed, so a short answer shows that it is short.</summary>
@@ -203,7 +203,7 @@ namespace NORNEREN.Common_Code
                         OtBasic = breakdown.HasContractedHours ? Round(breakdown.OT_Basic) : 0.0,
                         Ot1 = breakdown.HasContractedHours ? Round(breakdown.OT1) : 0.0,
                         Ot2 = breakdown.HasContractedHours ? Round(breakdown.OT2) : 0.0,
-                        Holiday = hours.HolidayAnnual,
+                        Holiday = hours.HolidayAnnual + hours.HolidayShutdown,
                         BankHoliday = hours.HolidayBank,
                         SickPaid = hours.SicknessPaid,
                         AbsencePaid = hours.AbsencePaid,
@@ -253,6 +253,7 @@ namespace NORNEREN.Common_Code
             public double Working;
             public double HolidayAnnual;
             public double HolidayBank;
+            public double HolidayShutdown;
             public double SicknessPaid;
             public double AbsencePaid;
         }
@@ -282,6 +283,7 @@ namespace NORNEREN.Common_Code
                 Working = total - (holidayAnnual + holidayBank + holidayShutdown + sicknessPaid + absencePaid),
                 HolidayAnnual = holidayAnnual,
                 HolidayBank = holidayBank,
+                HolidayShutdown = holidayShutdown,
                 SicknessPaid = sicknessPaid,
                 AbsencePaid = absencePaid
             };

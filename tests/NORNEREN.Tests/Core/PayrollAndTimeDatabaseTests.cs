@@ -322,5 +322,19 @@ namespace NORNEREN.Tests
             Assert.Equal(0, result.For(people[0], 20));
             Assert.Null(result.For(people[1], 10));
         }
+
+        [Fact]
+        public void EnhancementRatePricesAndCountsShutdownHoliday()
+        {
+            int[] people = TwoPeople();
+            Event(people[0], WeekOne.AddDays(9), "Holiday - Shutdown", 8, 15.5);
+            DateTime start;
+            DateTime end;
+            HolidayPayEnhancementRate.Window(WeekOne.AddDays(14), out start, out end);
+            // Week 2 now pays 8 h worked and 7.5 h shutdown holiday, both at 10.00.
+            HolidayPayEnhancementRate.Totals smith = HolidayPayEnhancementRate.Over(start, end).ByPersonnelId[people[0]];
+            Assert.Equal(595 + 80 + 75, smith.GrossPay, 6);
+            Assert.Equal(46.5 + 8 + 7.5, smith.PaidHours, 6);
+        }
     }
 }
