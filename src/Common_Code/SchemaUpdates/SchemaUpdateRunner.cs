@@ -529,16 +529,18 @@ namespace NORNEREN.Common_Code.SchemaUpdates
         private static readonly Regex LineComment = new Regex("--[^\\r\\n]*");
         private static readonly Regex WritesRowsPattern = new Regex("\\b(INSERT\\s+INTO|UPDATE)\\b", RegexOptions.IgnoreCase);
         /// <summary>
-        /// Captures everything after ADD up to the next semicolon, so a script without semicolons
-        /// may run the column list into following statements.
+        /// Captures everything after ADD up to the next semicolon, the next statement keyword or
+        /// the end of text, so the column list does not run into following statements.
         /// </summary>
-        private static readonly Regex AddedColumns = new Regex("\\bALTER\\s+TABLE\\s+[\\w\\.\\[\\]]+\\s+ADD\\s+(?<cols>[^;]+)", RegexOptions.IgnoreCase);
+        private static readonly Regex AddedColumns = new Regex("\\bALTER\\s+TABLE\\s+[\\w\\.\\[\\]]+\\s+ADD\\s+(?<cols>[^;]+?)(?=;|\\b(?:ALTER|BEGIN|COMMIT|CREATE|DECLARE|DELETE|DROP|ELSE|END|EXEC|EXECUTE|GO|IF|INSERT|PRINT|RAISERROR|ROLLBACK|SELECT|THROW|UPDATE|WHILE)\\b|$)", RegexOptions.IgnoreCase);
         private static readonly Regex AlterColumnTargets = new Regex("\\bALTER\\s+TABLE\\s+[\\w\\.\\[\\]]+\\s+ALTER\\s+COLUMN\\s+\\[?(?<name>\\w+)\\]?", RegexOptions.IgnoreCase);
         /// <summary>
         /// The lazy, bounded gap between UPDATE and SET keeps one match from stretching across
-        /// distant statements; the SET list ends at FROM, WHERE, a semicolon or the end of text.
+        /// distant statements; the SET list ends at FROM, WHERE, a semicolon or the end of text
+        /// found outside parentheses and string literals. A literal left open (a "--" inside one is
+        /// stripped as a comment) runs on, so the statement is still checked.
         /// </summary>
-        private static readonly Regex UpdateTargets = new Regex("\\bUPDATE\\b[\\s\\S]{0,4000}?\\bSET\\b(?<sets>[\\s\\S]*?)(?=\\bFROM\\b|\\bWHERE\\b|;|$)", RegexOptions.IgnoreCase);
+        private static readonly Regex UpdateTargets = new Regex("\\bUPDATE\\b[\\s\\S]{0,4000}?\\bSET\\b(?<sets>(?:'[^']*'?|[^'()]|(?<open>\\()|(?<-open>\\)))*?)(?(open)(?!))(?=\\bFROM\\b|\\bWHERE\\b|;|$)", RegexOptions.IgnoreCase);
         private static readonly Regex LeadingIdentifier = new Regex("^\\s*\\[?(?<name>\\w+)\\]?", RegexOptions.IgnoreCase);
         private static readonly Regex SetTarget = new Regex("^\\s*(?:\\[?\\w+\\]?\\s*\\.\\s*)?\\[?(?<name>\\w+)\\]?\\s*=", RegexOptions.IgnoreCase);
 

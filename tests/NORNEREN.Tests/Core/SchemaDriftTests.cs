@@ -95,6 +95,9 @@ namespace NORNEREN.Tests
         [InlineData("ALTER TABLE t ADD [A] int NULL, B bit; UPDATE t SET A = 0, t.B = 1 WHERE A IS NULL;", null)]
         [InlineData("ALTER TABLE t ADD A int; UPDATE t SET A = 1, [C] = 2;", "C")]
         [InlineData("UPDATE dbo.t SET t.Qty = 0", "Qty")]
+        [InlineData("ALTER TABLE t ADD A int\nUPDATE t SET A = 1, Qty = 2", "Qty")]
+        [InlineData("ALTER TABLE t ADD A int; UPDATE t SET A = (SELECT MAX(X) FROM s), Qty = 0;", "Qty")]
+        [InlineData("ALTER TABLE t ADD A int; UPDATE t SET Name = 'x--y' WHERE A IS NULL;", "Name")]
         public void UpdatesMayOnlyFillColumnsTheScriptAdded(string sql, string found)
         {
             Assert.Equal(found, SchemaUpdateRunner.FindUnsafeUpdate(sql));
