@@ -433,10 +433,11 @@ namespace NORNEREN.Common_Code
                     && DateTime.TryParse(eventRow["End_Time"].ToString(), out end))
                 {
                     // Only the time of day is taken from the start and end and set on the event's
-                    // date, so an event ending past midnight gives negative minutes. For example,
-                    // 22:00 to 06:00 gives -960.
+                    // date; an end earlier than the start falls on the next day. For example,
+                    // 22:00 to 06:00 gives 480.
                     start = new DateTime(date.Year, date.Month, date.Day, start.Hour, start.Minute, 0);
                     end = new DateTime(date.Year, date.Month, date.Day, end.Hour, end.Minute, 0);
+                    if (end < start) { end = end.AddDays(1); }
                     minutes = end.Subtract(start).TotalMinutes;
                 }
                 string eventType = eventRow["Event_Type"] == DBNull.Value ? "" : eventRow["Event_Type"].ToString();

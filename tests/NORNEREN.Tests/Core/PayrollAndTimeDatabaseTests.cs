@@ -336,5 +336,15 @@ namespace NORNEREN.Tests
             Assert.Equal(595 + 80 + 75, smith.GrossPay, 6);
             Assert.Equal(46.5 + 8 + 7.5, smith.PaidHours, 6);
         }
+
+        [Fact]
+        public void TimesheetWeekCountsAnEventPastMidnightToItsEnd()
+        {
+            int[] people = TwoPeople();
+            Event(people[1], WeekOne.AddDays(4), "Sickness - Paid", 22, 30);
+            DataRow brown = TimesheetAnalysisWeek.Build(WeekOne, WeekOne.AddDays(7), null).Rows.Rows[0];
+            Assert.Equal(8, Cell(brown, "Sickness - Paid"));
+            Assert.Equal(8, Cell(brown, "Total"));
+        }
     }
 }
