@@ -25,7 +25,6 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
     nohup dotnet "$server" --port 1433 --data "$data" > "$data/sqlserver.log" 2>&1 &
     for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
 fi
-# The program is British (pounds, VAT): it writes dates into its SQL in the current culture, and its SQL Server
-# reads them day first.
+# The program is British (pounds, VAT).
 export LC_ALL=en_GB.UTF-8
 exec env MONO_IOMAP=all FONTCONFIG_FILE="$PWD/fonts.conf" mono src/bin/Debug/net48/NORNEREN.exe

@@ -162,8 +162,8 @@ namespace NORNEREN.Common_Code
         {
             DataTable table = new DataTable();
             string sql = "SELECT * FROM tblClockings WHERE Personnel_ID = " + personnelId
-                       + " AND Rounded_In_Time >= '" + startDate.ToShortDateString() + "'"
-                       + " AND Rounded_In_Time < '" + endDate.ToShortDateString() + "'"
+                       + " AND Rounded_In_Time >= '" + SqlDate.For(startDate) + "'"
+                       + " AND Rounded_In_Time < '" + SqlDate.For(endDate) + "'"
                        + " AND ISNULL(Visitor, 0) = 0 ORDER BY Rounded_In_Time ASC";
             CommonCode.Common.fillDataTable(table, sql);
             return table;
@@ -173,8 +173,8 @@ namespace NORNEREN.Common_Code
         {
             DataTable table = new DataTable();
             string sql = "SELECT * FROM tblSFDCEntries WHERE Entered_By = " + personnelId
-                       + " AND (Booking_Date >= '" + startDate.ToShortDateString() + "'"
-                       + " AND Booking_Date < '" + endDate.ToShortDateString() + "')"
+                       + " AND (Booking_Date >= '" + SqlDate.For(startDate) + "'"
+                       + " AND Booking_Date < '" + SqlDate.For(endDate) + "')"
                        + " AND ISNULL(Second_MC, 0) = 0 AND ISNULL(Lights_Out, 0) = 0 AND Machine_No < '10000'"
                        + " ORDER BY Booking_Date, Start_Time ASC";
             CommonCode.Common.fillDataTable(table, sql);

@@ -222,7 +222,7 @@ namespace NORNEREN.Tests
                 people[0], monday.AddHours(8), monday.AddHours(9));
             // The end date is exclusive, so the name shows the last day included.
             string path = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? Path.GetTempPath().TrimEnd('/')) + @"\datahub_temp\TimesheetAnalysis_07-01-2024_to_13-01-2024.xlsx";
-            // Its SQL writes dates in the machine's short date form, which the (British) server reads as day/month.
+            // Its SQL writes dates as yyyyMMdd, which the server reads the same whatever the culture; the sheet writes them day first.
             CultureInfo culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("en-GB");
             try
