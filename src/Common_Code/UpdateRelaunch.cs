@@ -492,9 +492,9 @@ namespace NORNEREN.Common_Code
                         if (open is UpdateProgressNotice) { continue; }
                         if (open.IsDisposed) { continue; }
                         open.Close();
-                        // A form whose closing was cancelled is still not disposed afterwards.
-                        // That is how an objecting screen is detected.
-                        if (!open.IsDisposed) { allWent = false; }
+                        // A form whose closing was cancelled is still not disposed afterwards, and a
+                        // modal one is left with no dialog result. That is how an objecting screen is detected.
+                        if (!open.IsDisposed && !(open.Modal && open.DialogResult != DialogResult.None)) { allWent = false; }
                     }
                 };
                 if (first.InvokeRequired) { first.Invoke(takeThem); }
