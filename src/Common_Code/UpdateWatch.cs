@@ -88,6 +88,7 @@ namespace NORNEREN.Common_Code
                 {
                     // Any status other than OK is indeterminate and gives null rather than a time.
                     if (response.StatusCode != HttpStatusCode.OK) return null;
+                    if (string.IsNullOrEmpty(response.Headers[HttpResponseHeader.LastModified])) return null;
 
                     return response.LastModified;
                 }
