@@ -140,8 +140,13 @@ namespace NORNEREN.Components
             };
             // A list that arrives with no menu at all gets the standard one rather
             // than a right click that does nothing.
-            if (grid.ContextMenuStrip == null) grid.ContextMenuStrip = new ContextMenuStrip();
-            // When the assignment on the previous line raises ContextMenuStripChanged, the handler
+            if (grid.ContextMenuStrip == null)
+            {
+                ContextMenuStrip created = new ContextMenuStrip();
+                grid.Disposed += (s, e) => created.Dispose();
+                grid.ContextMenuStrip = created;
+            }
+            // When the assignment above raises ContextMenuStripChanged, the handler
             // has already fitted the strip. This call then returns at the fitted check.
             AddStandardBlock(grid.ContextMenuStrip, listName);
         }
