@@ -241,8 +241,8 @@ namespace NORNEREN.Components
 
             // When the panel itself is hidden every child reports Visible false, so all children
             // are counted; once shown, only children that are visible take part.
-            var near = this.near.Where(c => !Visible || c.Visible).ToList();
-            var far = this.far.Where(c => !Visible || c.Visible).ToList();
+            var near = this.near.Where(c => c.Parent == this && !c.IsDisposed && (!Visible || c.Visible)).ToList();
+            var far = this.far.Where(c => c.Parent == this && !c.IsDisposed && (!Visible || c.Visible)).ToList();
 
             if (near.Count == 0 && far.Count == 0)
             {
