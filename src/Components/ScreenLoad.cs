@@ -21,6 +21,7 @@ namespace NORNEREN.Components
         private readonly string message;
         private readonly bool surfaceWasVisible;
         private readonly bool statusWasVisible;
+        private readonly string statusWasText;
         private int done;
         private bool finished;
         private readonly Stopwatch sinceRefresh = Stopwatch.StartNew();
@@ -40,6 +41,7 @@ namespace NORNEREN.Components
             if (status != null)
             {
                 statusWasVisible = status.Visible;
+                statusWasText = status.Text;
                 status.Text = this.message + ", please wait...";
                 status.Visible = true;
             }
@@ -74,7 +76,10 @@ namespace NORNEREN.Components
             finished = true;
 
             if (status != null)
+            {
+                status.Text = statusWasText;
                 status.Visible = statusWasVisible;
+            }
             if (surface != null)
                 surface.Visible = surfaceWasVisible;
         }
