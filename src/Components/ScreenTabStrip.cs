@@ -104,8 +104,15 @@ namespace NORNEREN.Components
             int index = items.IndexOf(item);
             if (index < 0) return;
             items.Remove(item);
-            // After a removal, the tab at the same position is selected, or the last tab if the
-            // removed one was at the end. For example, removing index 2 of 3 selects index 1.
+            // Removing any tab other than the selected one keeps the same tab selected.
+            if (selectedIndex >= 0 && index != selectedIndex)
+            {
+                if (index < selectedIndex) selectedIndex--;
+                Invalidate();
+                return;
+            }
+            // After the selected tab is removed, the tab at the same position is selected, or the last
+            // tab if the removed one was at the end. For example, removing index 2 of 3 selects index 1.
             selectedIndex = items.Count == 0 ? -1 : Math.Min(index, items.Count - 1);
             Invalidate();
             Raise(SelectedChanged);

@@ -149,6 +149,26 @@ namespace NORNEREN.Tests
         }
 
         [Fact]
+        public void ClosingATabLeftOfTheOneInFrontKeepsThatOneInFront()
+        {
+            WithTabs(shell =>
+            {
+                OrdersScreen[] screens = { new OrdersScreen(), new OrdersScreen(), new OrdersScreen() };
+                foreach (OrdersScreen screen in screens)
+                {
+                    screen.Show();
+                    TabbedHost.Adopt(screen, shell);
+                }
+                Form host = TabbedHost.WindowFor(screens[2]);
+                Assert.Same(screens[2], TabbedHost.ScreenIn(host));
+
+                CloseTab(screens[0]);
+                Assert.Same(screens[2], TabbedHost.ScreenIn(host));
+                Assert.Equal(new Form[] { screens[1], screens[2] }, TabbedHost.PagesIn(host));
+            });
+        }
+
+        [Fact]
         public void TurningTabsOffEverywhereReleasesEveryScreenWithoutTheShellTakingThemBack()
         {
             WithTabs(shell =>
