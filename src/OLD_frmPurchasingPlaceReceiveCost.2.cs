@@ -260,7 +260,7 @@ namespace NORNEREN
                 {
                     double discount = 0;
 
-                    double.TryParse(dgvPlace.Rows[e.RowIndex].Cells["Discount_Percent"].Value.ToString(), out discount);
+                    double.TryParse(Convert.ToString(dgvPlace.Rows[e.RowIndex].Cells["Discount_Percent"].Value), out discount);
 
                     dgvPlace.Rows[e.RowIndex].Cells["Unit_Price"].Value = Convert.ToDouble(dgvPlace.Rows[e.RowIndex].Cells["Base_Price"].Value) + (Convert.ToDouble(dgvPlace.Rows[e.RowIndex].Cells["Base_Price"].Value) / 100 * discount);
 
@@ -271,14 +271,14 @@ namespace NORNEREN
                 {
                     double discount = 0;
 
-                    double.TryParse(dgvPlace.Rows[e.RowIndex].Cells["Discount_Percent"].Value.ToString(), out discount);
+                    double.TryParse(Convert.ToString(dgvPlace.Rows[e.RowIndex].Cells["Discount_Percent"].Value), out discount);
 
                     // Editing Unit_Origin works backwards: the unit price is Unit_Origin divided
                     // by the conversion rate, so 66.00 at 1.2 gives 55.00.
                     dgvPlace.Rows[e.RowIndex].Cells["Unit_Price"].Value = Convert.ToDouble(dgvPlace.Rows[e.RowIndex].Cells["Unit_Origin"].Value) / Convert.ToDouble(txtConversionRate.Text);
-                    // Base price is then taken as the unit price less the discount percentage of
-                    // the unit price, so 55.00 at 10 percent gives 49.50.
-                    dgvPlace.Rows[e.RowIndex].Cells["Base_Price"].Value = Convert.ToDouble(dgvPlace.Rows[e.RowIndex].Cells["Unit_Price"].Value) - (Convert.ToDouble(dgvPlace.Rows[e.RowIndex].Cells["Unit_Price"].Value) / 100 * discount);
+                    // Base price is then taken as the unit price divided by one plus the discount
+                    // percentage, so 55.00 at 10 percent gives 50.00.
+                    dgvPlace.Rows[e.RowIndex].Cells["Base_Price"].Value = Convert.ToDouble(dgvPlace.Rows[e.RowIndex].Cells["Unit_Price"].Value) / (1 + discount / 100);
                 }
 
                 if (e.ColumnIndex == dgvPlace.Columns["Unit_Price"].Index && dgvPlace.Rows[e.RowIndex].Cells["Unit_Price"].Value != null)

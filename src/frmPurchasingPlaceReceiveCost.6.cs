@@ -62,15 +62,13 @@ namespace NORNEREN {
 				}
 
 				// Works backwards from the origin-currency price: 55 / rate 2 = 27.5 for
-				// Unit_Price. Base_Price is then Unit_Price less the percentage, 27.5 - 2.75 =
-				// 24.75. The UOM divisor is not applied on this path, and this reversal does not
-				// exactly undo the forward one, since the percentage is taken from the already
-				// discounted value.
+				// Unit_Price. Base_Price is then Unit_Price divided by one plus the percentage,
+				// 27.5 / 1.1 = 25. The UOM divisor is not applied on this path.
 				if (gridView1.FocusedColumn == Unit_Origin && gridView1.GetFocusedRowCellValue(Unit_Origin) != DBNull.Value) {
 					double discountAmount = 0;
 					double.TryParse(gridView1.GetFocusedRowCellValue(Discount_Percent).ToString(), out discountAmount);
 					gridView1.SetFocusedRowCellValue(Unit_Price, Convert.ToDouble(gridView1.GetFocusedRowCellValue(Unit_Origin)) / Convert.ToDouble(txtConversionRate.Text));
-					gridView1.SetFocusedRowCellValue(Base_Price, Convert.ToDouble(gridView1.GetFocusedRowCellValue(Unit_Price)) - ((Convert.ToDouble(gridView1.GetFocusedRowCellValue(Unit_Price)) / 100) * discountAmount));
+					gridView1.SetFocusedRowCellValue(Base_Price, Convert.ToDouble(gridView1.GetFocusedRowCellValue(Unit_Price)) / (1 + discountAmount / 100));
 				}
 
 				if (gridView1.FocusedColumn == Unit_Price && gridView1.GetFocusedRowCellValue(Unit_Price) != DBNull.Value) {

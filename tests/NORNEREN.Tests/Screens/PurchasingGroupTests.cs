@@ -351,6 +351,25 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT VAT_Code FROM tblPurchaseOrderDetails WHERE Non_Stock_Part_Description = 'Saw blade'")));
         }
 
+        // PURCHASING-10: an origin-currency price on a line with a percentage stores the base price the percentage
+        // was added to: 55 at 10 percent gives 50.
+        [Fact]
+        public void AnOriginPriceOnALineWithAPercentageStoresItsBasePrice()
+        {
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            using (new DialogWatch())
+            {
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetRowCellValue(h, "Item_No")) == 1);
+                view.SetFocusedRowCellValue(Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Discount_Percent"), 10.0);
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Unit_Origin");
+                view.SetFocusedRowCellValue(view.FocusedColumn, 55.0);
+                CallOn(screen, "gridView1_HiddenEditor", view, EventArgs.Empty);
+            }
+            Assert.Equal(50.0, Convert.ToDouble(Sql("SELECT Base_Price FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine)), 4);
+            Assert.Equal(55.0, Convert.ToDouble(Sql("SELECT Unit_Price FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine)), 4);
+        }
+
         // PURCHASING-27: a ticked standard extra line becomes one new line with its nominal and unit; a non-goods line
         // is also received at once by its NGR note against its own delivery.
         [Fact]
