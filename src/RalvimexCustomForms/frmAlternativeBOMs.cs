@@ -218,8 +218,8 @@ namespace NORNEREN.RalvimexCustomForms
                 thisLine.Req_Product_Qty = tmpDouble;
                 if (row.Cells["Notes"].Value != null)
                 {
-                    // The Notes cell is stored in the Type field, not Notes.
-                    thisLine.Type = row.Cells["Notes"].Value.ToString();
+                    // The Notes cell is stored in the Notes field.
+                    thisLine.Notes = row.Cells["Notes"].Value.ToString();
                 }
                 if (row.Cells["PEIN"].Value != null)
                 {
@@ -356,7 +356,7 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 // RO_Qty is recalculated after every edit, whatever the column, using the band's
                 // high quantity.
-                DataRow theRow = dgvProductBOM.Rows[e.RowIndex].DataBoundItem as DataRow;
+                DataRow theRow = ((DataRowView)dgvProductBOM.Rows[e.RowIndex].DataBoundItem).Row;
                 double issue_UOM_Length = 0;
                 double.TryParse(theRow["UOM_Length"].ToString(), out issue_UOM_Length);
                 double thisComp_Length = 0;
@@ -501,7 +501,7 @@ namespace NORNEREN.RalvimexCustomForms
             //PE/IN
             if (e.ColumnIndex == dgvProductBOM.Columns["PEIN"].Index)
             {
-                if (dgvProductBOM.Rows[e.RowIndex].Cells["PE_ID"].Value != null)
+                if (dgvProductBOM.Rows[e.RowIndex].Cells["PE_ID"].Value != null && dgvProductBOM.Rows[e.RowIndex].Cells["PE_ID"].Value != DBNull.Value)
                 {
                     frmQuotingPurchaseEnquiries frmpe = new frmQuotingPurchaseEnquiries();
                     frmpe.recordToLoad = Convert.ToInt32(dgvProductBOM.Rows[e.RowIndex].Cells["PE_ID"].Value);
@@ -553,11 +553,15 @@ namespace NORNEREN.RalvimexCustomForms
                                 Eco_High_Qty = tmpDouble;
                             }
                         }
-                        // The column name is built from low, high and work centre, and the same
-                        // string is rebuilt below to address the cell. Two lines with the same
-                        // band and work centre would give the same name, and DataTable.Columns.Add
-                        // throws on a duplicate name.
-                        dtCalcGrid.Columns.Add(r.Cells["Eco_Qty_Low"].Value.ToString() + " - " + r.Cells["Eco_Qty_High"].Value.ToString() + " (" + r.Cells["bomWorkCentre"].Value.ToString() + ")", typeof(double));
+                        // The column name is built from low, high and work centre; a repeated
+                        // name is marked with "*". The cost loop below writes to these columns by
+                        // position, in the same row order.
+                        string colName = r.Cells["Eco_Qty_Low"].Value.ToString() + " - " + r.Cells["Eco_Qty_High"].Value.ToString() + " (" + r.Cells["bomWorkCentre"].Value.ToString() + ")";
+                        while (dtCalcGrid.Columns.Contains(colName))
+                        {
+                            colName += "*";
+                        }
+                        dtCalcGrid.Columns.Add(colName, typeof(double));
                     }
                 }
             }
@@ -578,6 +582,7 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 DataRow calcRow = dtCalcGrid.NewRow();
                 calcRow["Qty"] = i;
+                int colIndex = 1;
                 foreach (DataGridViewRow r in dgvProductBOM.Rows)
                 {
                     if (!r.IsNewRow)
@@ -605,9 +610,7 @@ namespace NORNEREN.RalvimexCustomForms
                             // 33.6. This is why one band can be cheapest at low quantities and
                             // another at high ones.
                             cost = (((unitPrice * qty) + ((unitPrice / 100) * markup * qty)) * i) + otherCosts + (otherCosts / 100 * markup) + ((setupCost) + (setupCost / 100 * markup) + carriagePrice);
-                            // This key must match the column name added above, character for
-                            // character.
-                            calcRow[r.Cells["Eco_Qty_Low"].Value.ToString() + " - " + r.Cells["Eco_Qty_High"].Value.ToString() + " (" + r.Cells["bomWorkCentre"].Value.ToString() + ")"] = Math.Round(cost, 2);
+                            calcRow[colIndex++] = Math.Round(cost, 2);
                         }
                     }
                 }
