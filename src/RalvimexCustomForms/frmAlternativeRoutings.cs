@@ -139,9 +139,9 @@ namespace NORNEREN.RalvimexCustomForms
             // cost per minute. For example, £30/h becomes £0.50 per minute.
             const int MIN_TO_HOURS = 60;
             double costTotal = 0;
-            int progMins = 0;
-            int setMins = 0;
-            int runMins = 0;
+            double progMins = 0;
+            double setMins = 0;
+            double runMins = 0;
             double hourlyRate = 0;
             // The main grid always costs a batch of one. The comparison grid repeats this formula
             // for each quantity from 1 upward.
@@ -157,17 +157,17 @@ namespace NORNEREN.RalvimexCustomForms
 
             if (row.Cells["Prog_Mins"].Value != null)
             {
-                int.TryParse(row.Cells["Prog_Mins"].Value.ToString(), out progMins);
+                double.TryParse(row.Cells["Prog_Mins"].Value.ToString(), out progMins);
             }
 
             if (row.Cells["Set_Mins"].Value != null)
             {
-                int.TryParse(row.Cells["Set_Mins"].Value.ToString(), out setMins);
+                double.TryParse(row.Cells["Set_Mins"].Value.ToString(), out setMins);
             }
 
             if (row.Cells["Run_Mins"].Value != null)
             {
-                int.TryParse(row.Cells["Run_Mins"].Value.ToString(), out runMins);
+                double.TryParse(row.Cells["Run_Mins"].Value.ToString(), out runMins);
             }
            
 
@@ -435,14 +435,17 @@ namespace NORNEREN.RalvimexCustomForms
                                 dblColQty = dblTempQty;
                             }
                         }
-                        // The header text combines the range and the work centre. It must match
-                        // the key built in the cost loop exactly, or the value cannot be written
-                        // to its column.
-                        this.dtCalcGrid.Columns.Add(
-                            row.Cells["Eco_Qty_Low"].Value.ToString() + 
+                        // The header text combines the range and the work centre. The cost loop
+                        // writes to these columns by position, in the same row order.
+                        string colName = row.Cells["Eco_Qty_Low"].Value.ToString() + 
                             " - " + 
                             row.Cells["Eco_Qty_High"].Value.ToString() +
-                            " (" + row.Cells["Work_Centre"].Value.ToString() + ")", typeof(double));
+                            " (" + row.Cells["Work_Centre"].Value.ToString() + ")";
+                        while (this.dtCalcGrid.Columns.Contains(colName))
+                        {
+                            colName += "*";
+                        }
+                        this.dtCalcGrid.Columns.Add(colName, typeof(double));
                     }
                     
                 }
@@ -465,6 +468,7 @@ namespace NORNEREN.RalvimexCustomForms
                 DataRow workingRow = this.dtCalcGrid.NewRow();
 
                 workingRow["Qty"] = i;
+                int colIndex = 1;
                 foreach (DataGridViewRow row in dgvProductRouting.Rows)
                 {
 
@@ -474,9 +478,9 @@ namespace NORNEREN.RalvimexCustomForms
                         {
                             double totalCost = 0;
                             const int MIN_TO_HOURS = 60;
-                            int progMins = 0;
-                            int setMins = 0;
-                            int runMins = 0;
+                            double progMins = 0;
+                            double setMins = 0;
+                            double runMins = 0;
                             double hourlyRate = 0;
                             // Here the batch size is the quantity of the comparison row, so run
                             // time scales with it while setup stays fixed.
@@ -492,26 +496,24 @@ namespace NORNEREN.RalvimexCustomForms
 
                             if (row.Cells["Prog_Mins"].Value != null)
                             {
-                                int.TryParse(row.Cells["Prog_Mins"].Value.ToString(), out progMins);
+                                double.TryParse(row.Cells["Prog_Mins"].Value.ToString(), out progMins);
                             }
 
                             if (row.Cells["Set_Mins"].Value != null)
                             {
-                                int.TryParse(row.Cells["Set_Mins"].Value.ToString(), out setMins);
+                                double.TryParse(row.Cells["Set_Mins"].Value.ToString(), out setMins);
                             }
 
                             if (row.Cells["Run_Mins"].Value != null)
                             {
-                                int.TryParse(row.Cells["Run_Mins"].Value.ToString(), out runMins);
+                                double.TryParse(row.Cells["Run_Mins"].Value.ToString(), out runMins);
                             }
 
 
                             totalCost = ((progMins + setMins) * hourlyRate) + (runMins * hourlyRate * BATCH_QTY);
 
 
-                            workingRow[row.Cells["Eco_Qty_Low"].Value.ToString() + 
-                                " - " + row.Cells["Eco_Qty_High"].Value.ToString() + 
-                                " (" + row.Cells["Work_Centre"].Value.ToString() + ")"] = 
+                            workingRow[colIndex++] = 
                                 Math.Round(totalCost, 2);
                         }
                     }
