@@ -49,19 +49,19 @@ namespace NORNEREN.RalvimexCustomForms
             //If the despatch no is changed, searches for a despatch order that has the same despatch no or otherwise gathers all relevant data from the despatch order;
             if((e.ColumnIndex == dgvDespatchItems.Columns["OrderNo"].Index) && dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value != null && dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value.ToString() != "") 
             {
-                tblSalesOrderHeaders tblSalesOrderHeader = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(Convert.ToInt32((dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"]).Value));
+                tblSalesOrderHeaders tblSalesOrderHeader = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(int.TryParse(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value.ToString(), out int enteredOrderNo) ? enteredOrderNo : 0);
                                 
                 if (tblSalesOrderHeader != null)
                 {
                     
                     dgvDespatchItems.Rows[e.RowIndex].Cells["PO_No"].Value = tblSalesOrderHeader.PO_No;
 
-                    // A typed-address order is grouped and e-mailed as the order's company, so
-                    // InvoiceTo matching in the despatch and e-mail loops uses the company.
+                    // A typed-address order keeps the order's own InvoiceTo values, so InvoiceTo
+                    // matching in the despatch and e-mail loops agrees with the invoice header.
                     if (tblSalesOrderHeader.InvoiceTo_Type == "Use Typed Address")
                     { 
-                        dgvDespatchItems.Rows[e.RowIndex].Cells["InvoiceTo_Type"].Value = "Company";
-                        dgvDespatchItems.Rows[e.RowIndex].Cells["InvoiceTo_ID"].Value = tblSalesOrderHeader.SO_Company;
+                        dgvDespatchItems.Rows[e.RowIndex].Cells["InvoiceTo_Type"].Value = tblSalesOrderHeader.InvoiceTo_Type;
+                        dgvDespatchItems.Rows[e.RowIndex].Cells["InvoiceTo_ID"].Value = tblSalesOrderHeader.InvoiceTo_ID;
                     }
                     else
                     { 
@@ -111,7 +111,7 @@ namespace NORNEREN.RalvimexCustomForms
                 {
 
                     XPCollection<tblSalesOrderDetails> SODetails = new XPCollection<tblSalesOrderDetails>();
-                    SODetails.Criteria = CriteriaOperator.Parse("SO_ID = ? AND Line_No = ?", Convert.ToInt32(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value.ToString()), itemNumber);
+                    SODetails.Criteria = CriteriaOperator.Parse("SO_ID = ? AND Line_No = ?", int.TryParse(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value.ToString(), out int orderNo) ? orderNo : 0, itemNumber);
 
                     using (SODetails)
                     { 
@@ -384,7 +384,7 @@ namespace NORNEREN.RalvimexCustomForms
                         // whichever sales order it came from.
                         foreach (DataGridViewRow x in dgvDespatchItems.Rows)
                         { //set up line for each order
-                            if (!x.IsNewRow && x.Cells["Notified"] != null && x.Cells["DetailID"] != null && x.Cells["Notified"].Value.ToString() != "True" &&
+                            if (!x.IsNewRow && x.Cells["Notified"] != null && x.Cells["Notified"].Value != null && x.Cells["DetailID"] != null && x.Cells["Notified"].Value.ToString() != "True" &&
                                 ((x.Cells["InvoiceTo_Type"].Value.ToString() == row.Cells["InvoiceTo_Type"].Value.ToString()) &&
                                 (x.Cells["InvoiceTo_ID"].Value.ToString() == row.Cells["InvoiceTo_ID"].Value.ToString()) &&
                                 x.Cells["DetailID"].Value.ToString() != "") &&
@@ -1116,7 +1116,7 @@ namespace NORNEREN.RalvimexCustomForms
             foreach (DataGridViewRow x in dgvDespatchItems.Rows)
             {
                 // A row with an empty OrderNo converts to 0.
-                string usersOpenDespatchOrders = Common.getFormUsageString("frmSalesOrders", Convert.ToInt32(x.Cells["OrderNo"].Value), true);
+                string usersOpenDespatchOrders = Common.getFormUsageString("frmSalesOrders", int.TryParse(Convert.ToString(x.Cells["OrderNo"].Value), out int usageOrderNo) ? usageOrderNo : 0, true);
 
                 //if users found, alert and prevent Despatching
                 if (usersOpenDespatchOrders.Length > 0)

@@ -1273,6 +1273,33 @@ namespace NORNEREN.Tests
             Assert.Equal(12.0.ToString("N2"), Field<TextBox>(screen, "txtNetTotal").Text);
         }
 
+        // INVOICING-2: a typed line of an order invoiced to a typed address goes onto an invoice to that address.
+        [Fact]
+        public void ATypedLineOfATypedAddressOrderIsDespatchedOntoItsInvoice()
+        {
+            int so = Id("INSERT INTO tblSalesOrderHeaders (SO_Company, InvoiceTo_Type, InvoiceTo_ID, DeliverTo_Type, DeliverTo_ID, Typed_Address, PO_No) VALUES (@p0, 'Use Typed Address', 0, 'Use Typed Address', 0, '1 High Street', 'PO-9')", alpha);
+            int line = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Qty, Despatched_Qty, Status, Product_Code, Issue_Level, Description, Unit_Price, VAT_Code, Nominal_ID) VALUES (@p0, 1, 5, 0, 'In Production', 'P1', 'A', 'Widget', 4, 1, '4000')", so);
+            var screen = Open<RalvimexCustomForms.frmDespatchItems>("invoicingToolStripMenuItem", "despatchItemsToolStripMenuItem");
+            Stopwatch clock = Stopwatch.StartNew();
+            while (Field<Panel>(screen, "pnlPleaseWait").Visible && clock.ElapsedMilliseconds < 10000)
+            {
+                Pump(100);
+            }
+            DataGridView grid = Field<DataGridView>(screen, "dgvDespatchItems");
+            int row = grid.Rows.Add();
+            using (new DialogWatch())
+            {
+                foreach (var typed in new[] { new[] { "OrderNo", so.ToString() }, new[] { "ItemNo", "1" }, new[] { "DespatchQty", "5" } })
+                {
+                    grid.Rows[row].Cells[typed[0]].Value = typed[1];
+                    CallOn(screen, "dgvDespatchItems_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns[typed[0]].Index, row));
+                }
+                Field<Button>(screen, "btnDespatchItems").PerformClick();
+            }
+            Assert.Equal("Use Typed Address/5", Sql("SELECT h.InvoiceTo_Type + '/' + CAST(d.Qty AS nvarchar) FROM tblSalesInvoiceDetails d JOIN tblSalesInvoiceHeaders h ON h.SI_ID = d.SI_ID WHERE d.SOD_ID = @p0", line));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesInvoiceHeaders h WHERE NOT EXISTS (SELECT 1 FROM tblSalesInvoiceDetails d WHERE d.SI_ID = h.SI_ID)")));
+        }
+
         // ------------------------------------------------------------------ INVOICING-32..34 and -36 delivery note
 
         [Fact]
