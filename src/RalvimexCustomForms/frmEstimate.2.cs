@@ -709,9 +709,21 @@ WHERE Quote_Detail_ID = @p0 AND Sub_Level = @p1  AND Routing_Stage = @p2 AND Alt
                 prod_code = txtSubLevelProductCode.Text;
             }
 
-            // The sub-level flag and parent ID are always passed as false and 0 here, unlike in
+            int quoteDetailID = 0;
+
+            // The sub-level flag and parent ID are passed the same way as in
             // checkBatchQtyExists.
-            f2 = new frmQuoting.frmQuoteBatchQtyDetails(detailID, prod_code, false, 0);
+            if (subLevel)
+            {
+                tblQuoteEstimationBOMs bom = Session.DefaultSession.GetObjectByKey<tblQuoteEstimationBOMs>(detailID);
+
+                if (bom != null)
+                {
+                    quoteDetailID = bom.Quote_Detail_ID;
+                }
+            }
+
+            f2 = new frmQuoting.frmQuoteBatchQtyDetails(detailID, prod_code, subLevel, quoteDetailID);
 
             f2.TopLevel = false;
             f2.Location = new Point(5, 5);
@@ -866,16 +878,20 @@ WHERE Product_ID = '" + product_id.Replace("'", "''") + "' AND (Alternative = 0 
                         }
                     }
 
+                    session.Dispose();
                     return routingTotals + bomTotals;
                 }
                 else
                 {
                     // Only reached when the product has neither routings nor BOM lines.
-                    return Convert.ToDouble(product.Sales_Price);
+                    double salesPrice = Convert.ToDouble(product.Sales_Price);
+                    session.Dispose();
+                    return salesPrice;
                 }
             }
 
             // An unknown product contributes 0 to its parent's total.
+            session.Dispose();
             return 0;
         }
 

@@ -721,13 +721,17 @@ namespace NORNEREN.RalvimexCustomForms
                             }
                         }
                     }
+                    sess.Dispose();
                     return routingCost + bomCost;
                 }
                 else
                 {
-                    return Convert.ToDouble(newprod.Sales_Price);
+                    double salesPrice = Convert.ToDouble(newprod.Sales_Price);
+                    sess.Dispose();
+                    return salesPrice;
                 }
             }
+            sess.Dispose();
             return 0;
         }
 

@@ -678,13 +678,17 @@ namespace NORNEREN.frmPlanning
                             }
                         }
                     }
+                    session.Dispose();
                     return totalRoutingCosts + totalBomCosts;
                 }
                 else
                 {
-                    return Convert.ToDouble(lu.Sales_Price);
+                    double salesPrice = Convert.ToDouble(lu.Sales_Price);
+                    session.Dispose();
+                    return salesPrice;
                 }
             }
+            session.Dispose();
             return result;
         }
     }

@@ -663,7 +663,7 @@ namespace NORNEREN.frmQuoting
 
             double reqQty = qtyIn;
             // A new session is opened for each call, including every recursive call, and it is
-            // never disposed here.
+            // disposed before each return.
             var session = new Session();
             session.ConnectionString = DevExpress.Xpo.XpoDefault.ConnectionString;
             int RoutingCount = 0;
@@ -828,8 +828,10 @@ namespace NORNEREN.frmQuoting
                 }
                 // The result is a total for qtyIn units, not a per-unit price, despite the method
                 // name.
+                session.Dispose();
                 return itemCost + subMFRCost;
             }
+            session.Dispose();
             return 0;
         }
 
