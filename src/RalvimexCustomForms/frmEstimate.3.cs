@@ -55,7 +55,7 @@ namespace NORNEREN.RalvimexCustomForms
                 temp = 0; int.TryParse(row["Stage"].ToString(), out temp); bom.Routing_Stage = temp;
                 tempDouble = 0.0; double.TryParse(row["Set_Batch_Cost"].ToString(), out tempDouble); bom.Set_Batch_Cost = tempDouble;
                 // Infinite cost and carriage values are stored as 0. They can come from a division
-                // by a zero quantity elsewhere, such as the MFR per-unit recalculation.
+                // by a zero quantity elsewhere.
                 tempDouble = 0.0; double.TryParse(row["Cost_Price"].ToString(), out tempDouble); tempDouble = double.IsInfinity(tempDouble) ? 0.0 : tempDouble; bom.Cost_Price = tempDouble;
                 tempDouble = 0.0; double.TryParse(row["Carriage_Price"].ToString(), out tempDouble);  tempDouble = double.IsInfinity(tempDouble) ? 0.0 : tempDouble; bom.Carriage_Price = tempDouble;
                 tempDouble = 0.0; double.TryParse(row["Other_Costs"].ToString(), out tempDouble); bom.Other_Costs = tempDouble;
@@ -118,7 +118,9 @@ namespace NORNEREN.RalvimexCustomForms
                         if (((gridView1.GetRowCellValue(rowHandle, combiWorkCentre)).ToString()) == "MFR")
                         {
                             //this needs to calc out the sub BOM
-                            gridView1.SetRowCellValue(rowHandle, combiUnitCost, getCalculatedSubProductBOMUnitPrice(((gridView1.GetRowCellValue(rowHandle, combiRequiredProductCode)).ToString()) + "+" + ((gridView1.GetRowCellValue(rowHandle, combiIssueLevel)).ToString()), Convert.ToDouble(((gridView1.GetRowCellValue(rowHandle, combiQty)).ToString()))));
+                            double mfrQty = 0.0;
+                            double.TryParse(((gridView1.GetRowCellValue(rowHandle, combiQty)).ToString()), out mfrQty);
+                            gridView1.SetRowCellValue(rowHandle, combiUnitCost, getCalculatedSubProductBOMUnitPrice(((gridView1.GetRowCellValue(rowHandle, combiRequiredProductCode)).ToString()) + "+" + ((gridView1.GetRowCellValue(rowHandle, combiIssueLevel)).ToString()), mfrQty));
                         }
                         else
                         {
@@ -185,16 +187,17 @@ namespace NORNEREN.RalvimexCustomForms
                     double.TryParse(txtManQty.Text, out man);
                     double.TryParse(row["Req_Product_Qty"].ToString(), out reqQty);
 
-                    if (row["Work_Centre"].ToString() == "MFR")
+                    int bomId = 0;
+                    if (row["Work_Centre"].ToString() == "MFR" && int.TryParse(row["ID"].ToString(), out bomId))
                     {
-                        // For MFR lines the unit cost is re-derived from the sub-BOM before the
+                        // For saved MFR lines the unit cost is re-derived from the sub-BOM before the
                         // other fields are read. The sub-BOM total for the full quantity (per-line
                         // qty times quote qty) is divided back to a per-unit price, which then
                         // goes through the same mark-up formula below. If that quantity is 0, the
-                        // division gives NaN or infinity.
+                        // per-unit price is set to 0.
                         double temps = reqQty * quoteDetail.Qty;
-                        Double outs = getCalculatedSubBOMUnitPrice(Convert.ToInt32(row["ID"].ToString()), temps);
-                        row["Cost_Price"] = outs / temps;
+                        Double outs = getCalculatedSubBOMUnitPrice(bomId, temps);
+                        row["Cost_Price"] = temps != 0.0 ? outs / temps : 0.0;
                     }
                     double.TryParse(row["Carriage_Price"].ToString(), out carriage);
                     double.TryParse(row["Set_Batch_Cost"].ToString(), out setCost);
@@ -333,7 +336,7 @@ namespace NORNEREN.RalvimexCustomForms
                     skip = false;
                     if (tempRow["Selected"] != DBNull.Value && Convert.ToBoolean(tempRow["Selected"]))
                     {
-                        if (!Convert.ToBoolean(tempRow["Routing"]))
+                        if (tempRow["Routing"] == DBNull.Value || !Convert.ToBoolean(tempRow["Routing"]))
                         {
                             if (tempRow["Supplier_ID"] == null || tempRow["Supplier_ID"].ToString() == "")
                             {

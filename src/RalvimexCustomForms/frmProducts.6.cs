@@ -297,7 +297,9 @@ namespace NORNEREN.RalvimexCustomForms
                     this.gridView1.SetRowCellValue(rowHandle, this.combiDescription, p[0].Full_Description);
                     if (this.gridView1.GetRowCellValue(rowHandle, this.combiWorkCentre).ToString() == "MFR")
                     {
-                        this.gridView1.SetRowCellValue(rowHandle, this.combiUnitCost, getCalculatedSubProductBOMUnitPrice(this.gridView1.GetRowCellValue(rowHandle, this.combiRequiredProductCode).ToString() + "+" + this.gridView1.GetRowCellValue(rowHandle, this.combiIssueLevel).ToString(), Convert.ToDouble(this.gridView1.GetRowCellValue(rowHandle, this.combiQty).ToString())));
+                        double mfrQty = 0.0;
+                        double.TryParse(this.gridView1.GetRowCellValue(rowHandle, this.combiQty).ToString(), out mfrQty);
+                        this.gridView1.SetRowCellValue(rowHandle, this.combiUnitCost, getCalculatedSubProductBOMUnitPrice(this.gridView1.GetRowCellValue(rowHandle, this.combiRequiredProductCode).ToString() + "+" + this.gridView1.GetRowCellValue(rowHandle, this.combiIssueLevel).ToString(), mfrQty));
                     }
                     else
                     {
