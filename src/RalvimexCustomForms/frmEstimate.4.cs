@@ -258,9 +258,9 @@ namespace NORNEREN.RalvimexCustomForms
                 objSession.ExecuteNonQuery("DELETE FROM tblQuoteEstimationBOMs WHERE Quote_Detail_ID = " + detailID.ToString() + " AND Sub_Level = '" + lineIsSubLevel.ToString() + "'");
 
                 XPCollection<tblQuoteEstimationBOMs> quoteRoutingBOMs = new XPCollection<tblQuoteEstimationBOMs>(objSession);
-                // The filter is on Quote_Detail_ID only, with no Sub_Level condition, so all
-                // source rows stored under that ID are loaded.
-                quoteRoutingBOMs.CriteriaString = "Quote_Detail_ID = '" + originatingID.ToString() + "'";
+                // The filter is on Quote_Detail_ID of top-level rows, so only the source line's
+                // own rows are loaded.
+                quoteRoutingBOMs.CriteriaString = "Quote_Detail_ID = '" + originatingID.ToString() + "' AND Sub_Level = 0";
                 using (quoteRoutingBOMs)
                 {
 
@@ -321,7 +321,7 @@ namespace NORNEREN.RalvimexCustomForms
 
 
                 XPCollection<tblQuoteEstimationRoutings> quoteRoutingRoutings = new XPCollection<tblQuoteEstimationRoutings>(objSession);
-                quoteRoutingRoutings.CriteriaString = "Quote_Detail_ID = '" + originatingID.ToString() + "'";
+                quoteRoutingRoutings.CriteriaString = "Quote_Detail_ID = '" + originatingID.ToString() + "' AND Sub_Level = 0";
 
                 using (quoteRoutingRoutings)
                 {
@@ -507,9 +507,13 @@ namespace NORNEREN.RalvimexCustomForms
 
 
                 // This records the source BOM_ID with the "QED-" prefix on the form's current
-                // quote line. It runs at every level of the recursion.
-                quoteDetail.Copied_From = "QED-" + detailID.ToString();
-                quoteDetail.Save();
+                // quote line. It runs only for a top-level copy, whose caller then records the
+                // final source.
+                if (!subLevel)
+                {
+                    quoteDetail.Copied_From = "QED-" + detailID.ToString();
+                    quoteDetail.Save();
+                }
 
 
 
@@ -666,11 +670,14 @@ namespace NORNEREN.RalvimexCustomForms
 
 
 
-                // Status and source are always written to the top-level quote line, whatever
-                // lineIsSubLevel is.
-                objSession.ExecuteNonQuery("UPDATE tblQuoteDetails SET status = 'RA' WHERE Detail_ID = " + detailID.ToString());
-                quoteDetail.Copied_From = "SOD-" + originatingID.ToString();
-                quoteDetail.Save();
+                // Status and source are written to the top-level quote line only when
+                // lineIsSubLevel is false.
+                if (!lineIsSubLevel)
+                {
+                    objSession.ExecuteNonQuery("UPDATE tblQuoteDetails SET status = 'RA' WHERE Detail_ID = " + detailID.ToString());
+                    quoteDetail.Copied_From = "SOD-" + originatingID.ToString();
+                    quoteDetail.Save();
+                }
 
 
 
