@@ -22,8 +22,8 @@ namespace NORNEREN.RalvimexCustomForms
                 //find product
                 object obj = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = '" + productKeySql + "'");
                 // When the product does not exist yet, the new-product dialog is shown first so
-                // the following UPDATEs have a row to act on; if that dialog is cancelled the
-                // UPDATEs match nothing while routing and BOM rows are still written.
+                // the following UPDATEs have a row to act on; if that dialog is cancelled and no
+                // product was created, nothing is written.
                 if (obj == null || (int)obj == 0)
                 {
                     frmStock.frmNewProductFromLineItem frmstock = new frmStock.frmNewProductFromLineItem();
@@ -31,6 +31,9 @@ namespace NORNEREN.RalvimexCustomForms
                     frmstock.issueLevel = txtSubLevelIssueLevel.Text;
                     frmstock.Description = txtSubLevelDescription.Text;
                     frmstock.ShowDialog();
+                    obj = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @p0", new[] { "@p0" }, new object[] { txtSubLevelProductCode.Text + "+" + txtSubLevelIssueLevel.Text });
+                    if (obj == null || (int)obj == 0)
+                        return;
                 }
                 // Existing routing and BOM rows are deleted before the quote rows are copied in,
                 // so the product ends up holding only this sub-level's lines; skipping the deletes

@@ -37,7 +37,8 @@ namespace NORNEREN.RalvimexCustomForms
                 object exists = Session.DefaultSession.ExecuteScalar(
                     $"SELECT COUNT(*) FROM tblProducts WHERE Product_Key = '{escapeSql(txtPartNo.Text)}+{escapeSql(txtIssueLevel.Text)}'");
                 // A null or zero count means the product does not exist yet. The dialog lets the
-                // user create it before its routing rows are written.
+                // user create it before its routing rows are written; if no product was created,
+                // nothing is written.
                 if (exists == null || (int)exists == 0)
                 {
                     var frm = new frmNewProductFromLineItem
@@ -47,6 +48,9 @@ namespace NORNEREN.RalvimexCustomForms
                         Description = txtDescription.Text
                     };
                     frm.ShowDialog();
+                    exists = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @p0", new[] { "@p0" }, new object[] { txtPartNo.Text + "+" + txtIssueLevel.Text });
+                    if (exists == null || (int)exists == 0)
+                        return;
                 }
                 //DELETE Product Routings
                 //DELETE Product BOM

@@ -974,6 +974,17 @@ namespace NORNEREN.Tests
             Assert.Equal(true, Sql("SELECT Master_Routing FROM tblProducts WHERE Product_Key = 'P1+A'"));
         }
 
+        // QUOT-34: writing the estimate back to a product that is not there yet, and cancelling its creation, writes
+        // no routing or BOM rows for it.
+        [Fact]
+        public void CancellingTheNewProductWritesNoRoutingBack()
+        {
+            int[] q = Estimated();
+            OnEstimate(Loaded(q[0]), 1, estimate => Field<Button>(estimate, "btnUpdateProductRouting").PerformClick(), w => w.GetType().Name == "frmNewProductFromLineItem" ? "Cancel" : "Yes");
+            Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = 'P1+A'"));
+            Assert.Equal(0, Sql("SELECT (SELECT COUNT(*) FROM tblProductRoutings) + (SELECT COUNT(*) FROM tblProductsBOMs)"));
+        }
+
         // QUOT-35, QUOT-36, QUOT-40: the new WC1 rate (60) is taken into the routing; 20 made cost 60 + 120 minutes
         // at 60/hour and 40 of material, so the base is 11 and a 50 % markup sells at 16.50; ticked complete, the
         // quote line gets status C, the quantity and the price back.
