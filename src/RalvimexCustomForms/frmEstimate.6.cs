@@ -119,7 +119,7 @@ namespace NORNEREN.RalvimexCustomForms
                                 if (gridView1.GetFocusedRowCellValue(combiWorkCentre).ToString() == "BOM" || gridView1.GetFocusedRowCellValue(combiWorkCentre).ToString() == "XS")
                                 {
                                     gridView1.SetFocusedRowCellValue(combiCA, quoteDetail.C_of_A);
-                                    gridView1.SetFocusedRowCellValue(combiCA, quoteDetail.C_of_C_M);
+                                    gridView1.SetFocusedRowCellValue(combiCC, quoteDetail.C_of_C_M);
                                 }
                                 if (gridView1.GetFocusedRowCellValue(combiWorkCentre).ToString() == "SCM")
                                 {
@@ -263,8 +263,11 @@ namespace NORNEREN.RalvimexCustomForms
                                 // On a BOM line, the work centre's mark-up goes into the Discount
                                 // column and its sales nominal into Nominal_ID. A cleared work
                                 // centre resets only the discount.
-                                gridView1.SetFocusedRowCellValue(combiDiscount, wc.Mark_Up);
-                                gridView1.SetFocusedRowCellValue(Nominal_ID, wc.Nominal_Sales_ID);
+                                if (wc != null)
+                                {
+                                    gridView1.SetFocusedRowCellValue(combiDiscount, wc.Mark_Up);
+                                    gridView1.SetFocusedRowCellValue(Nominal_ID, wc.Nominal_Sales_ID);
+                                }
                             }
                             else
                             {

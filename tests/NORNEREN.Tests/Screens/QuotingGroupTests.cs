@@ -985,6 +985,24 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Sql("SELECT (SELECT COUNT(*) FROM tblProductRoutings) + (SELECT COUNT(*) FROM tblProductsBOMs)"));
         }
 
+        // The quote line asks for a C of A and a material C of C: its routing line moved to the BOM work centre becomes
+        // a material line that asks for both (CA, CC-M), not for a machining C of C (CC-MP).
+        [Fact]
+        public void ARoutingLineMovedToBOMTakesTheLinesMaterialCertificates()
+        {
+            int[] q = Estimated();
+            Sql("UPDATE tblQuoteDetails SET C_of_A = 1, C_of_C_M = 1 WHERE Detail_ID = @p0", q[1]);
+            OnEstimate(Loaded(q[0]), 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Work_Centre")) == "WC1");
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(estimate, "combiWorkCentre");
+                view.SetFocusedRowCellValue(view.FocusedColumn, "BOM");
+                CallOn(estimate, "gridView1_HiddenEditor", view, EventArgs.Empty);
+            });
+            Assert.Equal("1 1 0", Sql("SELECT CAST(C_of_C AS nvarchar) + ' ' + CAST(C_of_A AS nvarchar) + ' ' + CAST(C_of_C_MP AS nvarchar) FROM tblQuoteEstimationBOMs WHERE Work_Center_ID = 'BOM' AND Quote_Detail_ID = @p0", q[1]));
+        }
+
         // QUOT-35, QUOT-36, QUOT-40: the new WC1 rate (60) is taken into the routing; 20 made cost 60 + 120 minutes
         // at 60/hour and 40 of material, so the base is 11 and a 50 % markup sells at 16.50; ticked complete, the
         // quote line gets status C, the quantity and the price back.
