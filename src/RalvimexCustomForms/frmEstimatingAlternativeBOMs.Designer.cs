@@ -592,7 +592,7 @@ namespace NORNEREN.RalvimexCustomForms
             // CCMP
             // 
             this.CCMP.DataPropertyName = "CCMP";
-            this.CCMP.FalseValue = "CCMP";
+            this.CCMP.FalseValue = false;
             this.CCMP.HeaderText = "CC-MP";
             this.CCMP.Name = "CCMP";
             this.CCMP.Resizable = System.Windows.Forms.DataGridViewTriState.True;
