@@ -279,7 +279,7 @@ namespace NORNEREN.RalvimexCustomForms
 
                 if (row.Cells["Notes"].Value != null)
                 {
-                    currentBOMLine.Type = row.Cells["Notes"].Value.ToString();
+                    currentBOMLine.Notes = row.Cells["Notes"].Value.ToString();
                 }
 
                 if (row.Cells[SPE_RN.Name].Value != null)
@@ -668,7 +668,7 @@ namespace NORNEREN.RalvimexCustomForms
             }
 
             // The enquiry opens only when the row has an enquiry ID.
-            if (e.ColumnIndex == dgvProductBOM.Columns[PEIN.Name].Index && dgvProductBOM.Rows[e.RowIndex].Cells[PE_ID.Name].Value != null)
+            if (e.ColumnIndex == dgvProductBOM.Columns[PEIN.Name].Index && dgvProductBOM.Rows[e.RowIndex].Cells[PE_ID.Name].Value != null && dgvProductBOM.Rows[e.RowIndex].Cells[PE_ID.Name].Value != DBNull.Value)
             {
                 frmQuotingPurchaseEnquiries PE = new frmQuotingPurchaseEnquiries();
                 PE.recordToLoad = Convert.ToInt32(dgvProductBOM.Rows[e.RowIndex].Cells[PE_ID.Name].Value);
@@ -907,7 +907,7 @@ namespace NORNEREN.RalvimexCustomForms
                                         // must be corrected by hand.
                                         double.TryParse(enquiry.Cells[Qty_Low_Cal.Name].Value.ToString(), out batchQty);
 
-                                        if (enquiry.Cells[Component_Length.Name].Value != null && Convert.ToInt32(enquiry.Cells[Component_Length.Name].Value.ToString()) > 0 &&
+                                        if (enquiry.Cells[Component_Length.Name].Value != null && Convert.ToDouble(enquiry.Cells[Component_Length.Name].Value.ToString()) > 0 &&
                                             enquiry.Cells[RM_Cost.Name].Value != null && Convert.ToDouble(enquiry.Cells[RM_Cost.Name].Value.ToString()) > 0)
                                         {
                                             double.TryParse(enquiry.Cells[RO_Qty.Name].Value.ToString(), out batchQty);
