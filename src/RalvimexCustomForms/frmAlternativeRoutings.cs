@@ -212,7 +212,9 @@ namespace NORNEREN.RalvimexCustomForms
                 e.ColumnIndex == dgvProductRouting.Columns["Prog_Mins"].Index ||
                 e.ColumnIndex == dgvProductRouting.Columns["Set_Mins"].Index ||
                 e.ColumnIndex == dgvProductRouting.Columns["Run_Mins"].Index ||
-                e.ColumnIndex == dgvProductRouting.Columns["Work_Centre"].Index)
+                e.ColumnIndex == dgvProductRouting.Columns["Work_Centre"].Index ||
+                e.ColumnIndex == dgvProductRouting.Columns["Eco_Qty_Low"].Index ||
+                e.ColumnIndex == dgvProductRouting.Columns["Eco_Qty_High"].Index)
             {
                 calcRoutingTotals(dgvProductRouting.Rows[e.RowIndex]);
             }

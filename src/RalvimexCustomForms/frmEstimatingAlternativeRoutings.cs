@@ -149,9 +149,9 @@ namespace NORNEREN.RalvimexCustomForms
 		void calcRoutingTotals(DataGridViewRow row)
 		{
 			double totalCost = 0;
-			int progMins = 0;
-			int setMins = 0;
-			int runMins = 0;
+			double progMins = 0;
+			double setMins = 0;
+			double runMins = 0;
 			double hourlyRate = 0;
 			// Defaults to 1 so that a blank low band costs a single piece of run time rather than
 			// none.
@@ -163,13 +163,13 @@ namespace NORNEREN.RalvimexCustomForms
 				hourlyRate = hourlyRate/60; //rate as passed is per hour, convert here to minutes.
 			}
 			if(row.Cells["Prog_Mins"].Value != null){
-				int.TryParse(row.Cells["Prog_Mins"].Value.ToString(), out progMins);
+				double.TryParse(row.Cells["Prog_Mins"].Value.ToString(), out progMins);
 			}
 			if(row.Cells["Set_Mins"].Value != null){
-				int.TryParse(row.Cells["Set_Mins"].Value.ToString(), out setMins);
+				double.TryParse(row.Cells["Set_Mins"].Value.ToString(), out setMins);
 			}
 			if(row.Cells["Run_Mins"].Value != null){
-				int.TryParse(row.Cells["Run_Mins"].Value.ToString(), out runMins);
+				double.TryParse(row.Cells["Run_Mins"].Value.ToString(), out runMins);
 			}
 			if(row.Cells[Eco_Qty_Low.Name].Value != null){
 				double.TryParse(row.Cells[Eco_Qty_Low.Name].Value.ToString(), out ecoQtyLow);
@@ -205,7 +205,7 @@ namespace NORNEREN.RalvimexCustomForms
 			}
 			
 			// Totals are recalculated only for the columns that feed the formula.
-			if(e.ColumnIndex == dgvProductRouting.Columns["Use_Routing"].Index || e.ColumnIndex == dgvProductRouting.Columns["Prog_Mins"].Index || e.ColumnIndex == dgvProductRouting.Columns["Set_Mins"].Index || e.ColumnIndex == dgvProductRouting.Columns["Run_Mins"].Index || e.ColumnIndex == dgvProductRouting.Columns["Work_Centre"].Index){
+			if(e.ColumnIndex == dgvProductRouting.Columns["Use_Routing"].Index || e.ColumnIndex == dgvProductRouting.Columns["Prog_Mins"].Index || e.ColumnIndex == dgvProductRouting.Columns["Set_Mins"].Index || e.ColumnIndex == dgvProductRouting.Columns["Run_Mins"].Index || e.ColumnIndex == dgvProductRouting.Columns["Work_Centre"].Index || e.ColumnIndex == dgvProductRouting.Columns["Eco_Qty_Low"].Index || e.ColumnIndex == dgvProductRouting.Columns["Eco_Qty_High"].Index){
 				calcRoutingTotals(dgvProductRouting.Rows[e.RowIndex]);
 			}
 			
@@ -401,9 +401,14 @@ namespace NORNEREN.RalvimexCustomForms
 							maxQty = cellValue;
 						}
 					}
-					// The header text built here is the DataTable key written at line 404, so both
-					// must be built from the same cells in the same format.
-					dtCalcGrid.Columns.Add(dvr.Cells["Eco_Qty_Low"].Value.ToString() + " - " + dvr.Cells["Eco_Qty_High"].Value.ToString() + " (" + dvr.Cells["Work_Centre"].Value.ToString() + ")", typeof(double));
+					// The header text combines the band and the work centre; a repeated one is marked
+					// with "*". The cost loop below writes to these columns by position, in the same
+					// row order.
+					string colName = dvr.Cells["Eco_Qty_Low"].Value.ToString() + " - " + dvr.Cells["Eco_Qty_High"].Value.ToString() + " (" + dvr.Cells["Work_Centre"].Value.ToString() + ")";
+					while(dtCalcGrid.Columns.Contains(colName)){
+						colName += "*";
+					}
+					dtCalcGrid.Columns.Add(colName, typeof(double));
 				}
 			}
 
@@ -423,13 +428,14 @@ namespace NORNEREN.RalvimexCustomForms
 			for(x = 1; x <= maxQty; x++){
 				DataRow dr = dtCalcGrid.NewRow();
 				dr["Qty"] = x;
+				int colIndex = 1;
 
 				foreach(DataGridViewRow drow in dgvProductRouting.Rows){
 					if(drow.IsNewRow == false && drow.Cells["Eco_Qty_High"].Value != DBNull.Value){
 						double totalCost = 0;
-						int progMins = 0;
-						int setMins = 0;
-						int runMins = 0;
+						double progMins = 0;
+						double setMins = 0;
+						double runMins = 0;
 						double hourlyRate = 0;
 
 						if(drow.Cells["Hourly_Rate"].Value != null){
@@ -437,13 +443,13 @@ namespace NORNEREN.RalvimexCustomForms
 							hourlyRate = hourlyRate/60; //rate as passed is per hour, convert here to minutes.
 						}
 						if(drow.Cells["Prog_Mins"].Value != null){
-							int.TryParse(drow.Cells["Prog_Mins"].Value.ToString(), out progMins);
+							double.TryParse(drow.Cells["Prog_Mins"].Value.ToString(), out progMins);
 						}
 						if(drow.Cells["Set_Mins"].Value != null){
-							int.TryParse(drow.Cells["Set_Mins"].Value.ToString(), out setMins);
+							double.TryParse(drow.Cells["Set_Mins"].Value.ToString(), out setMins);
 						}
 						if(drow.Cells["Run_Mins"].Value != null){
-							int.TryParse(drow.Cells["Run_Mins"].Value.ToString(), out runMins);
+							double.TryParse(drow.Cells["Run_Mins"].Value.ToString(), out runMins);
 						}
 
 						// Same formula as the row total, but with the grid quantity x in place of
@@ -451,7 +457,7 @@ namespace NORNEREN.RalvimexCustomForms
 						// 30 + 15 = 45.
 						totalCost = ((progMins + setMins) * hourlyRate) + (runMins * hourlyRate * x);
 
-						dr[drow.Cells["Eco_Qty_Low"].Value.ToString() + " - " + drow.Cells["Eco_Qty_High"].Value.ToString() + " (" + drow.Cells["Work_Centre"].Value.ToString() + ")"] = Math.Round(totalCost, 2);
+						dr[colIndex++] = Math.Round(totalCost, 2);
 					}
 				}
 				dtCalcGrid.Rows.Add(dr);
@@ -513,7 +519,11 @@ namespace NORNEREN.RalvimexCustomForms
 				// found is the old standard and not the new copy.
 				object existingRouting = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT TOP 1 Routing_ID FROM tblQuoteEstimationRoutings WHERE Alternative <> 1 AND Quote_Detail_ID = " + quoteDetailID + " AND Stage = " + stage + " AND Sub_Level = '" + subLevel + "'");
 				
-				tblQuoteEstimationRoutings hostRouting = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblQuoteEstimationRoutings>(Convert.ToInt32(dgvProductRouting.Rows[e.RowIndex].Cells[Routing_ID.Name].Value.ToString()));
+				tblQuoteEstimationRoutings hostRouting = null;
+				string hostRoutingID = Convert.ToString(dgvProductRouting.Rows[e.RowIndex].Cells[Routing_ID.Name].Value);
+				if(hostRoutingID != ""){
+					hostRouting = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblQuoteEstimationRoutings>(Convert.ToInt32(hostRoutingID));
+				}
 				if(hostRouting != null){
 					tblQuoteEstimationRoutings copyRouting = new tblQuoteEstimationRoutings();
 					foreach(DevExpress.Xpo.Metadata.XPMemberInfo mi in hostRouting.ClassInfo.OwnMembers){

@@ -1489,6 +1489,24 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Qty | 1 - 2 (WC1) | 3 - 4 (WC2)", "1 33.00* 36.00", "2 36.00* 37.00", "3 39.00 38.00*", "4 42.00 39.00*" }, shown);
         }
 
+        // Alternative routings: two alternatives on the same band and work centre get a cost column each (30 + 3 x qty
+        // and 15 + 3 x qty), the second marked "*".
+        [Fact]
+        public void AlternativeRoutingsOnTheSameBandAndCentreGetACostColumnEach()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteEstimationRoutings (Quote_Detail_ID, Sub_Level, Alternative, Stage, Work_Center_ID, Notes, Set_Minutes, Run_Minutes, Hourly_Rate, Eco_Qty_Low, Eco_Qty_High) "
+                + "VALUES (@p0, 0, 1, 10, 'WC1', '', 60, 6, 30, 1, 2), (@p0, 0, 1, 10, 'WC1', '', 30, 6, 30, 1, 2)", q[1]);
+            string[] shown = null;
+            OnStageAlternatives<RalvimexCustomForms.frmEstimatingAlternativeRoutings>(Loaded(q[0]), "Work_Centre", "WC1", alternatives =>
+            {
+                DataGridView grid = Field<DataGridView>(alternatives, "dgvBestWorkCentreCalcs");
+                shown = new[] { string.Join(" | ", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) }
+                    .Concat(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue)))).ToArray();
+            });
+            Assert.Equal(new[] { "Qty | 1 - 2 (WC1) | 1 - 2 (WC1)*", "1 33.00 18.00", "2 36.00 21.00" }, shown);
+        }
+
         // QUOT-29, QUOT-38, QUOT-39: the material row takes a product of the type picked from the raw-material menu;
         // the files button opens the line product's attachments; "remove supplier" clears the material's supplier.
         [Fact]
