@@ -145,9 +145,9 @@ namespace NORNEREN.RalvimexCustomForms
         private void calcRoutingTotals(DataGridViewRow row)
         {
             double Total_Cost = 0;
-            int Prog_Mins = 0;
-            int Set_Mins = 0;
-            int Run_Mins = 0;
+            double Prog_Mins = 0;
+            double Set_Mins = 0;
+            double Run_Mins = 0;
             double Hourly_Rate = 0;
             // Qty is fixed at 1, so run minutes count once, the same as prog and set minutes.
             double Qty = 1;
@@ -164,17 +164,17 @@ namespace NORNEREN.RalvimexCustomForms
 
             if (row.Cells["Prog_Mins"].Value != null)
             {
-                int.TryParse(row.Cells["Prog_Mins"].Value.ToString(), out Prog_Mins);
+                double.TryParse(row.Cells["Prog_Mins"].Value.ToString(), out Prog_Mins);
             }
 
             if (row.Cells["Set_Mins"].Value != null)
             {
-                int.TryParse(row.Cells["Set_Mins"].Value.ToString(), out Set_Mins);
+                double.TryParse(row.Cells["Set_Mins"].Value.ToString(), out Set_Mins);
             }
 
             if (row.Cells["Run_Mins"].Value != null)
             {
-                int.TryParse(row.Cells["Run_Mins"].Value.ToString(), out Run_Mins);
+                double.TryParse(row.Cells["Run_Mins"].Value.ToString(), out Run_Mins);
             }
 
             Total_Cost = ((Prog_Mins + Set_Mins) * Hourly_Rate) + (Run_Mins * Hourly_Rate * Qty);
