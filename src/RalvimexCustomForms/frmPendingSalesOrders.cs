@@ -349,12 +349,13 @@ namespace NORNEREN.RalvimexCustomForms
                         // "ABC123+B". The stock engine calls use the same format.
                         prodRec = Session.DefaultSession.GetObjectByKey<Database_Objects.tblProducts>(soiDetail.Product_Code + "+" + soiDetail.Issue_Level, true);
                         // If the product record exists and the "Use Stock" setting is on, the
-                        // header is not saved and no allocation is made; only the message is
+                        // header is saved but no allocation is made, and the message is
                         // shown. The status change and routing copy below still run, because
                         // stkTrans is never set to false.
                         if (prodRec != null && gs.BoolValue == true)
                         {
                             MessageBox.Show("Using Stock is turned on in system settings, but this mode is no longer supported! Stock transactions will not work.");
+                            Session.DefaultSession.Save(newPOH);
                         }
                         else
                         {
@@ -449,6 +450,7 @@ namespace NORNEREN.RalvimexCustomForms
                                 if (prodRec2 != null && gs.BoolValue == true)
                                 {
                                     MessageBox.Show("Using Stock is turned on in system settings, but this mode is no longer supported! Stock transactions will not work.");
+                                    Session.DefaultSession.Save(newPOH2);
                                 }
                                 else
                                 {
@@ -1002,8 +1004,8 @@ namespace NORNEREN.RalvimexCustomForms
 
         /// <summary>
         /// Builds a sub-order's lines from the product master BOM (tblProductsBOMs) and master
-        /// routings, not from sales-order data. This can recurse through raiseMFRProductionOrder
-        /// and raiseProductBasedProductionOrder.
+        /// routings, not from sales-order data. This can recurse through
+        /// raiseProductBasedProductionOrder.
         /// </summary>
         private void addSubProductRoutings(Database_Objects.tblProducts product, Database_Objects.tblProductionOrderHeaders newPOH, Database_Objects.tblProductionOrderHeaders rootPOH, DialogResult raisePO)
         {
@@ -1059,7 +1061,11 @@ namespace NORNEREN.RalvimexCustomForms
                         {
                             if (proBOM.Work_Center_ID == "MFR")
                             {
-                                raiseMFRProductionOrder(BOMChange.BOM_ID, BOMChange.Req_Product_Qty * newPOH.Man_Qty, newPOH, proBOM.BOM_ID, rootPOH, raisePO);
+                                Database_Objects.tblProducts mfrProductObj = currentSession.GetObjectByKey<Database_Objects.tblProducts>(BOMChange.Req_Product_Code + "+" + BOMChange.Issue_Level, true);
+                                if (mfrProductObj != null)
+                                {
+                                    raiseProductBasedProductionOrder(mfrProductObj, BOMChange.Req_Product_Qty * newPOH.Man_Qty, newPOH, proBOM.BOM_ID, rootPOH, raisePO);
+                                }
                             }
                             else if (proBOM.Work_Center_ID == "BOM" || proBOM.Work_Center_ID == "BOP" || proBOM.Work_Center_ID == "FIM")
                             {
@@ -1080,18 +1086,17 @@ namespace NORNEREN.RalvimexCustomForms
                                         //MFR
                                         if (MessageBox.Show("Use stock for BOM item " + BOMChange.Req_Product_Code + " (Iss." + BOMChange.Issue_Level + ")?", "Use Stock", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
-                                            // This compares stock with the per-unit requirement,
-                                            // not with the per-unit requirement times the order
-                                            // quantity.
-                                            if (myProductObj.Amount_In_Stock < BOMChange.Req_Product_Qty)
+                                            // This compares stock with the per-unit requirement
+                                            // times the order quantity.
+                                            if (myProductObj.Amount_In_Stock < BOMChange.Req_Product_Qty * newPOH.Man_Qty)
                                             {
                                                 //Make enough stock!
                                                 if (MessageBox.Show("There is not enough stock to complete this production order. A sub production order will be raised, do you wish to manufacture the suggested ECO Qty if it is greater than the required QTY?", "Make ECO Amount?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                                 {
-                                                    // The ECO choice orders Amount_Manufacture_Qty as it
-                                                    // stands; no comparison with the required quantity
-                                                    // is made here.
-                                                    raiseProductBasedProductionOrder(myProductObj, myProductObj.Amount_Manufacture_Qty, newPOH, proBOM.BOM_ID, rootPOH, raisePO);
+                                                    // The ECO choice orders Amount_Manufacture_Qty when it
+                                                    // is greater than the shortfall, otherwise the
+                                                    // shortfall.
+                                                    raiseProductBasedProductionOrder(myProductObj, Math.Max(myProductObj.Amount_Manufacture_Qty, (BOMChange.Req_Product_Qty * newPOH.Man_Qty) - myProductObj.Amount_In_Stock), newPOH, proBOM.BOM_ID, rootPOH, raisePO);
                                                 }
                                                 else
                                                 {
@@ -1113,7 +1118,7 @@ namespace NORNEREN.RalvimexCustomForms
                                         {
                                             if (MessageBox.Show("A sub production order will be raised, do you wish to manufacture the suggested ECO Qty if it is greater than the required QTY?", "Make ECO Amount?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                             {
-                                                raiseProductBasedProductionOrder(myProductObj, myProductObj.Amount_Manufacture_Qty, newPOH, proBOM.BOM_ID, rootPOH, raisePO);
+                                                raiseProductBasedProductionOrder(myProductObj, Math.Max(myProductObj.Amount_Manufacture_Qty, BOMChange.Req_Product_Qty * newPOH.Man_Qty), newPOH, proBOM.BOM_ID, rootPOH, raisePO);
                                             }
                                             else
                                             {
@@ -1544,7 +1549,7 @@ namespace NORNEREN.RalvimexCustomForms
                             {
                                 raiseMFRProductionOrder(BOMChange.BOM_ID, BOMChange.Req_Product_Qty * newPOH.Man_Qty, newPOH, proBOM.BOM_ID, rootPOH, raisePO);
                             }
-                            else if (proBOM.Work_Center_ID == "BOM" && BOMChange.Req_Product_Code != String.Empty)
+                            else if (proBOM.Work_Center_ID == "XS" && BOMChange.Req_Product_Code != String.Empty)
                             {
 
                             }

@@ -1268,5 +1268,24 @@ namespace NORNEREN.Tests
             Assert.Equal(so1 + " BRKT-1 10", Rows("SELECT SO_ID, Product_Code, Man_Qty FROM tblProductionOrderHeaders"));
             Assert.Equal("In Production|Pending|Ready For Despatch|Not Yet Raised", Rows("SELECT Status FROM tblSalesOrderDetails ORDER BY SO_ID, Line_No"));
         }
+
+        // SELL-49: with the "Use Stock" setting on and the line's product on file, the raised production order is
+        // still stored, and the line's routing goes onto it.
+        [Fact]
+        public void PendingLineRaisedWithUseStockOnKeepsItsProductionOrder()
+        {
+            int so = Order("PO-US", true);
+            int line1 = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 1", so));
+            Sql("UPDATE tblSalesOrderDetails SET Status = 'Pending' WHERE Detail_ID = @p0; INSERT INTO tblSalesOrderRoutingRoutings (SO_Detail_ID, Stage, Work_Center_ID, Sub_Level) VALUES (@p0, 10, 'CNC', 0)", line1);
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description) VALUES ('BRKT-1+A', 'BRKT-1', 'A', 'Bracket'); INSERT INTO tblGlobalSettings (Setting, BoolValue) VALUES ('Use Stock', 1)");
+            using (new DialogWatch(f => f is frmYesNo ? "Yes" : "No"))
+            {
+                Form screen = Open<Form>("sellingToolStripMenuItem", "pendingSalesOrdersToolStripMenuItem");
+                Field<DataGridView>(screen, "dgvPendingSalesOrders").Rows[0].Cells["Selected"].Value = true;
+                Field<Button>(screen, "btnRaiseProductionOrders").PerformClick();
+            }
+            Assert.Equal(line1 + " CNC", Rows("SELECT h.SO_Detail_ID, r.Work_Center_ID FROM tblProductionOrderHeaders h JOIN tblProductionOrderRoutingRoutings r ON r.PRO_ID = h.PRO_ID"));
+            Assert.Equal("In Production", Sql("SELECT Status FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line1));
+        }
     }
 }
