@@ -44,8 +44,17 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 System.Windows.Forms.MessageBox.Show("WARNING: Record not available, Level 2 Clearance is required! Administrators have been alerted to your attempted of access.");
 
+                salesInvoiceHeaders = null;
+                if (searchSalesInvoices == null || searchSalesInvoices.IsDisposed)
+                {
+                    searchSalesInvoices = new frmSearchRalvimexSalesInvoices();
+                }
                 searchSalesInvoices.ShowDialog();
-                loadRecord(searchSalesInvoices.salesInvoice_ID);
+                NORNEREN.Common_Code.DrawingControl.ResumeDrawing(this);
+                if (!String.IsNullOrEmpty(searchSalesInvoices.salesInvoice_ID))
+                {
+                    loadRecord(searchSalesInvoices.salesInvoice_ID);
+                }
                 return;
             }
 
