@@ -216,20 +216,20 @@ namespace NORNEREN.RalvimexCustomForms
         {
             //check if posted
             Session s = DevExpress.Xpo.Session.DefaultSession;
-            string sql = String.Format("SELECT COUNT(*) FROM tblNominalTransactions WHERE Company_Contact_Personnel = '{0}' AND Company_Contact_Personnel_ID = {1} AND [Type] = '{2}' AND Reference='{3}'"
+            string typeCol = NORNEREN.Properties.Settings.Default.SQL_Mode != "MSSQL" ? "`Type`" : "[Type]";
+            string sql = String.Format("SELECT COUNT(*) FROM tblNominalTransactions WHERE Company_Contact_Personnel = '{0}' AND Company_Contact_Personnel_ID = {1} AND {4} = '{2}' AND Reference='{3}'"
                          , (CCP ?? "").Replace("'", "''")
                          , CCP_ID
                          , (SI_Type ?? "").Replace("'", "''"),
-                         (Reference ?? "").Replace("'", "''"));
+                         (Reference ?? "").Replace("'", "''"), typeCol);
             try
             {
                 object myVal = s.ExecuteScalar(sql);
                 if (myVal != null)
                 {
-                    // The (int) cast only works when the provider hands back COUNT(*) as an Int32.
-                    // Any other numeric type throws, the catch below swallows it, and the invoice
-                    // is treated as not posted.
-                    if ((int)myVal > 0)
+                    // COUNT(*) may come back as any numeric type, so it is converted rather than
+                    // cast.
+                    if (System.Convert.ToInt32(myVal) > 0)
                     {
                         //is posted, so bail
                         return true;
@@ -543,8 +543,9 @@ namespace NORNEREN.RalvimexCustomForms
                                 string filename = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + a.Attachment_Description.Replace("/", "-").Replace(".", "-").Replace("\\", "-") + "." + a.Attachment_Extension;
                                 string filename1 = String.Format("{0}\\({1}) {2}", frm.externalAttachmentLocation, a.Attachment_ID, a.Attachment_Filename);
                                 // This collapses the doubled separator that appears when the
-                                // storage location already ends with a backslash.
-                                filename1 = filename1.Replace(@"\\", @"\");
+                                // storage location already ends with a backslash. A leading
+                                // network-share prefix is kept.
+                                filename1 = (filename1.StartsWith(@"\\") ? @"\" : "") + filename1.Replace(@"\\", @"\");
                                 File.Copy(filename1, filename, true);
                                 email.messageAttachments.Add(filename);
                             }
@@ -594,7 +595,7 @@ namespace NORNEREN.RalvimexCustomForms
                             {
                                 string filename = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) + "\\datahub_temp\\" + a.Attachment_Description.Replace("/", "-").Replace(".", "-").Replace("\\", "-") + "." + a.Attachment_Extension;
                                 string filename1 = String.Format("{0}\\({1}) {2}", frm.externalAttachmentLocation, a.Attachment_ID, a.Attachment_Filename);
-                                filename1 = filename1.Replace(@"\\", @"\");
+                                filename1 = (filename1.StartsWith(@"\\") ? @"\" : "") + filename1.Replace(@"\\", @"\");
                                 File.Copy(filename1, filename, true);
                                 email.messageAttachments.Add(filename);
                             }
@@ -647,7 +648,7 @@ namespace NORNEREN.RalvimexCustomForms
                         Delegate = "N/A";
                     }
                 }
-                else
+                else if (currentSalesInvoiceHeader.InvoiceTo_Type != "Select Other Company (Use button >)")
                 {
                     Attention = NORNEREN.CommonCode.Common.getFormattedContactName(currentSalesInvoiceHeader.InvoiceTo_ID, true, null, "");
                 }
@@ -743,7 +744,8 @@ namespace NORNEREN.RalvimexCustomForms
                         }
                         else
                         {
-                            double carriageAm = System.Convert.ToDouble(txtCarriageAmount.Text);
+                            double carriageAm = 0;
+                            double.TryParse(txtCarriageAmount.Text, out carriageAm);
                             double NetTotal = System.Convert.ToDouble(txtNetTotal.Text);
                             double VATTotal = System.Convert.ToDouble(txtVATTotal.Text);
                             double GrossTotal = System.Convert.ToDouble(txtGrossTotal.Text);

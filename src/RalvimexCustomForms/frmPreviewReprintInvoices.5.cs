@@ -33,7 +33,8 @@ namespace NORNEREN.RalvimexCustomForms
             string invoiceToName = cmbInvoiceToContact.Text;
 
             // Only "Company" and "Use Typed Address" headers take the account contact from
-            // SI_Company. Any other type replaces the typed contact name with the formatted name
+            // SI_Company. Any other type but "Select Other Company (Use button >)", whose
+            // InvoiceTo_ID is a company's, replaces the typed contact name with the formatted name
             // of InvoiceTo_ID.
             if (currentSalesInvoiceHeader.InvoiceTo_Type == "Company" || currentSalesInvoiceHeader.InvoiceTo_Type == "Use Typed Address")
             {
@@ -52,7 +53,7 @@ namespace NORNEREN.RalvimexCustomForms
                     tempAcc = "N/A";
                 }
             }
-            else
+            else if (currentSalesInvoiceHeader.InvoiceTo_Type != "Select Other Company (Use button >)")
             {
                 invoiceToName = Common.getFormattedContactName(currentSalesInvoiceHeader.InvoiceTo_ID);
             }
@@ -106,7 +107,7 @@ namespace NORNEREN.RalvimexCustomForms
                     tempAcc = "N/A";
                 }
             }
-            else
+            else if (currentSalesInvoiceHeader.InvoiceTo_Type != "Select Other Company (Use button >)")
             {
                 invoiceToName = Common.getFormattedContactName(currentSalesInvoiceHeader.InvoiceTo_ID);
             }
@@ -211,7 +212,7 @@ namespace NORNEREN.RalvimexCustomForms
                         tempAcc = "N/A";
                     }
                 }
-                else
+                else if (currentSalesInvoiceHeader.InvoiceTo_Type != "Select Other Company (Use button >)")
                 {
                     invoiceToName = Common.getFormattedContactName(currentSalesInvoiceHeader.InvoiceTo_ID);
                 }
@@ -331,7 +332,7 @@ namespace NORNEREN.RalvimexCustomForms
                     invoiceToName = "N/A";
                 }
             }
-            else
+            else if (currentSalesInvoiceHeader.InvoiceTo_Type != "Select Other Company (Use button >)")
             {
                 invoiceToName = Common.getFormattedContactName(currentSalesInvoiceHeader.InvoiceTo_ID);
             }
@@ -394,7 +395,7 @@ namespace NORNEREN.RalvimexCustomForms
                     tempAcc = "N/A";
                 }
             }
-            else
+            else if (currentSalesInvoiceHeader.InvoiceTo_Type != "Select Other Company (Use button >)")
             {
                 invoiceToName = Common.getFormattedContactName(currentSalesInvoiceHeader.InvoiceTo_ID);
             }

@@ -368,7 +368,7 @@ namespace NORNEREN.RalvimexCustomForms {
                     tblSalesInvoiceLabelPrintData printRecord = new tblSalesInvoiceLabelPrintData();
 
                     printRecord.Print_ID = pdfGuid.ToString();
-                    if (currentSalesInvoiceHeader.InvoiceTo_Type == "Company") {
+                    if (currentSalesInvoiceHeader.InvoiceTo_Type == "Company" || currentSalesInvoiceHeader.InvoiceTo_Type == "Select Other Company (Use button >)") {
                         printRecord.Customer_Name = Common.getCompanyName(currentSalesInvoiceHeader.InvoiceTo_ID);
                     } else {
                         printRecord.Customer_Name = Common.getFormattedContactName(currentSalesInvoiceHeader.InvoiceTo_ID);
