@@ -815,7 +815,7 @@ namespace NORNEREN.RalvimexCustomForms
                 // The button turns yellow when at least one event is linked to this invoice.
                 // Otherwise it takes btnAuthorise's colour. If the query fails, the colour is left
                 // unchanged.
-                if ((int)Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblEvents_SalesInvoices WHERE SI_ID =" + ID.ToString()) > 0)
+                if (Convert.ToInt64(Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblEvents_SalesInvoices WHERE SI_ID =" + ID.ToString())) > 0)
                 {
                     btnLinkedEvents.BackColor = Color.Yellow;
                 }
