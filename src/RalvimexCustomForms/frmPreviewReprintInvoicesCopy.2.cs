@@ -393,19 +393,19 @@ namespace NORNEREN.RalvimexCustomForms
 
             siHeader.Packing_Note_Printed = cbPackingNotePrinted.Checked;
 
-            salesInvoiceHeaders.PDF_Created = cbPDFCreated.Checked;
-            salesInvoiceHeaders.Auto_Posted = cbAutoPosted.Checked;
+            siHeader.PDF_Created = cbPDFCreated.Checked;
+            siHeader.Auto_Posted = cbAutoPosted.Checked;
 
             // The invoice may be printed unless the PO number is exactly "Verbal", carriage is
             // charged at zero cost, or any line is marked TBA.
-            salesInvoiceHeaders.Able_To_Print = true;
+            siHeader.Able_To_Print = true;
             if (siHeader.PO_No == "Verbal")
             {
-                salesInvoiceHeaders.Able_To_Print = false;
+                siHeader.Able_To_Print = false;
             }
             else if (siHeader.Carriage_Charged == true && siHeader.Carriage_Cost == 0)
             {
-                salesInvoiceHeaders.Able_To_Print = false;
+                siHeader.Able_To_Print = false;
             }
 
             foreach (DataGridViewRow r in dgvLineItems.Rows)
@@ -418,7 +418,7 @@ namespace NORNEREN.RalvimexCustomForms
                     {
                         if (Convert.ToBoolean(r.Cells["itemsTBA"].Value.ToString()) == true)
                         {
-                            salesInvoiceHeaders.Able_To_Print = false;
+                            siHeader.Able_To_Print = false;
                             break;
                         }
                     }
