@@ -370,6 +370,8 @@ namespace NORNEREN.RalvimexCustomForms
                         MessageBox.Show("VAT Output Control Account not set in 'Accounting - System Settings'! VAT record not posted!");
                     }
                 }
+                double postedCarriage = 0;
+                double postedCarriageVAT = 0;
                 if (currentSalesInvoiceHeader.Carriage_Charged == true)
                 {
                     //Retrieve Carriage Control Account from Settings
@@ -402,6 +404,7 @@ namespace NORNEREN.RalvimexCustomForms
                         ntCarriage.Input_By = System.Convert.ToInt32(frmShell.User_ID);
                         ntCarriage.Invoice_Qty = 1;
                         ntCarriage.Save();
+                        postedCarriage = currentSalesInvoiceHeader.Carriage_Cost;
 
                         Database_Objects.tblNominalTransactions ntVAT = new Database_Objects.tblNominalTransactions();
                         if (gsVATOutputControlAccount != null)
@@ -425,6 +428,7 @@ namespace NORNEREN.RalvimexCustomForms
                             ntVAT.Input_By = System.Convert.ToInt32(frmShell.User_ID);
                             ntVAT.Invoice_Qty = 1;
                             ntVAT.Save();
+                            postedCarriageVAT = System.Math.Round(currentSalesInvoiceHeader.Carriage_Cost / 100 * 20, 2);
 
                         }
                         else
@@ -453,16 +457,15 @@ namespace NORNEREN.RalvimexCustomForms
                         ntSalesLedger.Account_ID = gsSalesLedgerControlAccount.StringValue;
                         // Ledger total = line gross + carriage + 20 percent carriage VAT. For
                         // example, with gross 120.00 and carriage 10.00: 120.00 + 10.00 + 2.00 =
-                        // 132.00. Carriage_Cost is added whether or not Carriage_Charged is set,
-                        // so the header's carriage value must be zero when carriage is not
-                        // charged.
+                        // 132.00. Only the carriage and carriage VAT posted above are added, so
+                        // carriage that is not charged, or not posted, is left out.
                         if (SI_Type == "SI")
                         {
-                            ntSalesLedger.Value = System.Math.Round(System.Convert.ToDouble(txtGrossTotal.Text) + currentSalesInvoiceHeader.Carriage_Cost + System.Math.Round(currentSalesInvoiceHeader.Carriage_Cost / 100 * 20, 2), 2);
+                            ntSalesLedger.Value = System.Math.Round(System.Convert.ToDouble(txtGrossTotal.Text) + postedCarriage + postedCarriageVAT, 2);
                         }
                         else
                         {
-                            ntSalesLedger.Value = System.Math.Round(System.Convert.ToDouble(txtGrossTotal.Text) + currentSalesInvoiceHeader.Carriage_Cost + System.Math.Round(currentSalesInvoiceHeader.Carriage_Cost / 100 * 20, 2), 2)*(-1);
+                            ntSalesLedger.Value = System.Math.Round(System.Convert.ToDouble(txtGrossTotal.Text) + postedCarriage + postedCarriageVAT, 2)*(-1);
                         }
                         ntSalesLedger.Type = SI_Type;
                         ntSalesLedger.Date_Entered = DateTime.Now;

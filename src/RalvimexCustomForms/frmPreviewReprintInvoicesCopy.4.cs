@@ -141,11 +141,13 @@ namespace NORNEREN.RalvimexCustomForms
                 }
 
                 //Now add a Nominal line for a Carriage amount, if charged
+                double postedCarriage = 0;
+                double postedCarriageVAT = 0;
                 if (currentSalesInvoiceHeader.Carriage_Charged == true)
                 {
                     // The carriage entry and its VAT are only posted when this setting exists.
-                    // Otherwise only the message is shown, but the control entry below still adds
-                    // carriage.
+                    // Otherwise only the message is shown, and the control entry below leaves
+                    // carriage out.
                     tblGlobalSettings carriageControl = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Carriage Control Account");
                     if (carriageControl != null)
                     {
@@ -171,6 +173,7 @@ namespace NORNEREN.RalvimexCustomForms
                         aNominalLine.Invoice_Qty = 1;
 
                         aNominalLine.Save();
+                        postedCarriage = currentSalesInvoiceHeader.Carriage_Cost;
 
                         //(Also add VAT at 20%)
                         tblNominalTransactions newNominalVATLine = new tblNominalTransactions();
@@ -198,6 +201,7 @@ namespace NORNEREN.RalvimexCustomForms
                             newNominalVATLine.Input_By = Convert.ToInt32(frmShell.User_ID);
                             newNominalVATLine.Invoice_Qty = 1;
                             newNominalVATLine.Save();
+                            postedCarriageVAT = currentSalesInvoiceHeader.Carriage_Cost / 100 * 20;
                         }
                         else
                         {
@@ -226,11 +230,11 @@ namespace NORNEREN.RalvimexCustomForms
                     controlLine.Account_ID = controlAccount.StringValue;
                     if (nominalEntryType == "SI")
                     {
-                        controlLine.Value = Convert.ToDouble(txtGrossTotal.Text) + currentSalesInvoiceHeader.Carriage_Cost + (currentSalesInvoiceHeader.Carriage_Cost / 100 * 20);
+                        controlLine.Value = Convert.ToDouble(txtGrossTotal.Text) + postedCarriage + postedCarriageVAT;
                     }
                     else
                     {
-                        controlLine.Value = Convert.ToDouble(txtGrossTotal.Text) + currentSalesInvoiceHeader.Carriage_Cost + ((currentSalesInvoiceHeader.Carriage_Cost / 100 * 20) * -1);
+                        controlLine.Value = (Convert.ToDouble(txtGrossTotal.Text) + postedCarriage + postedCarriageVAT) * -1;
                     }
 
                     controlLine.Type = nominalEntryType;
@@ -290,7 +294,7 @@ namespace NORNEREN.RalvimexCustomForms
                         
                         tblAttachments invoiceAttachment = new tblAttachments();
 
-                        tblAttachments attachment = new tblAttachments { Attachment_Filename = filePath }; //use filePath used for export
+                        tblAttachments attachment = invoiceAttachment; //same object as saved below
                         attachment.Attachment_Description = "Posted To SL On " + DateTime.Now.ToString();
                         attachment.Attached_By = Convert.ToInt32(frmShell.User_ID);
                         attachment.Attachment_Type = "SI>SL";
@@ -546,7 +550,7 @@ namespace NORNEREN.RalvimexCustomForms
                 }
             }
 
-            if (e.ColumnIndex == dgvLineItems.Columns["itemsProductCode"].Index) //Only if this cell is displaying a product code can we continue
+            if (e.ColumnIndex == dgvLineItems.Columns["itemsProductCode"].Index && e.RowIndex >= 0) //Only if this cell is displaying a product code can we continue
             {
                 lookupProductCodes(dgvLineItems.Rows[e.RowIndex].Cells[e.ColumnIndex]);
                 if (dgvLineItems.IsCurrentCellDirty || dgvLineItems.IsCurrentRowDirty)

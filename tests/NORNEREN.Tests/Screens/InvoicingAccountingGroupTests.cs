@@ -162,6 +162,22 @@ namespace NORNEREN.Tests
             Assert.Equal(1.0, Number("SELECT SUM(Value) FROM tblNominalTransactions WHERE Reference = @p0 AND Account_ID = 'E500'", creditB.ToString()));
         }
 
+        // A carriage cost kept on an invoice whose carriage is not charged is not posted, nor added to the ledger entry.
+        [Fact]
+        public void PostingLeavesCarriageThatIsNotChargedOutOfTheSalesLedger()
+        {
+            Sql("UPDATE tblSalesInvoiceHeaders SET Carriage_Cost = 10 WHERE SI_ID = @p0", creditB);
+            Sql("INSERT INTO tblGlobalSettings (Setting, StringValue) VALUES ('Sales Ledger Control Account', 'C100')");
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            using (new DialogWatch())
+            {
+                Field<Button>(screen, "btnPostToSL").PerformClick();
+                Pump(300);
+            }
+            Assert.Equal(-6.0, Number("SELECT SUM(Value) FROM tblNominalTransactions WHERE Reference = @p0 AND Account_ID = 'C100'", creditB.ToString()));
+            Assert.Equal(0.0, Number("SELECT SUM(Value) FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString()));
+        }
+
         [Fact]
         public void PostingRefusesALineWithoutANominalCode()
         {
