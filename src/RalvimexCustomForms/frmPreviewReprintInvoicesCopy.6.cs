@@ -71,9 +71,9 @@ namespace NORNEREN.RalvimexCustomForms
         private void dgvTransmissions_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
 
-            // The grid is bound to a DataTable, so each row's bound item is a DataRow holding the
+            // The grid is bound to a DataTable, so each row's bound item is a DataRowView holding the
             // transmission ID.
-            frmEditTransmissionHistoryNotes x = new Common_Code.frmEditTransmissionHistoryNotes(Convert.ToInt32((dgvTransmissions.Rows[e.RowIndex].DataBoundItem as DataRow)["ID"]));
+            frmEditTransmissionHistoryNotes x = new Common_Code.frmEditTransmissionHistoryNotes(Convert.ToInt32((dgvTransmissions.Rows[e.RowIndex].DataBoundItem as DataRowView)["ID"]));
             x.ShowDialog();
 
             loadTransmissionHistory(currentSalesInvoiceHeader.SI_ID);
