@@ -440,9 +440,10 @@ namespace NORNEREN.RalvimexCustomForms {
                                     // Discount is shown as a fraction of the base price, not a
                                     // percentage. For example, base 80 and unit 100 give (100 -
                                     // 80) / 80 = 0.25. When both prices are 0 the division gives
-                                    // NaN, and the cell is set to 0 instead.
+                                    // NaN, and a zero base with a non-zero unit price gives
+                                    // infinity; the cell is set to 0 instead.
                                     var PF_discount = (item.Unit_Price - item.Base_Price) / item.Base_Price;
-                                    if (double.IsNaN(PF_discount))
+                                    if (double.IsNaN(PF_discount) || double.IsInfinity(PF_discount))
 
                                         newRow["itemsDiscount"] = 0;
                                     else

@@ -299,7 +299,7 @@ namespace NORNEREN.RalvimexCustomForms
         private void btnConvertToSalesOrder_Click(object sender, EventArgs e)
         {
             // Only authorised pro formas can be converted.
-            if (currentProFormaHeader.PF_Authorised)
+            if (currentProFormaHeader != null && currentProFormaHeader.PF_Authorised)
                 convertProFormaToSalesOrder();
             else
                 MessageBox.Show("Pro Forma Not Authorised!" + Environment.NewLine + "Please authorise Pro Forma first!");
@@ -502,11 +502,11 @@ namespace NORNEREN.RalvimexCustomForms
 
                 // The inverse of the unit price formula, so the stored discount stays a fraction:
                 // base 10, unit 8.5 gives (8.5 - 10) / 10 = -0.15. With base 0 and unit 0 the
-                // result is NaN and is stored as 0; base 0 with a non-zero unit gives an infinity,
-                // which this check does not catch.
+                // result is NaN and base 0 with a non-zero unit gives an infinity; both are stored
+                // as 0.
                 discount = (unitcost - basecost) / basecost;
 
-                if (double.IsNaN(discount))
+                if (double.IsNaN(discount) || double.IsInfinity(discount))
                     dgvLineItems.Rows[e.RowIndex].Cells["itemsDiscount"].Value = 0;
                 else
                     dgvLineItems.Rows[e.RowIndex].Cells["itemsDiscount"].Value = discount;
