@@ -220,7 +220,7 @@ namespace NORNEREN.RalvimexCustomForms
                 double.TryParse(row.Cells["Req_Product_Qty"].Value.ToString(), out q);
                 bomLineItem.Req_Product_Qty = q;
                 if (row.Cells["Notes"].Value != null)
-                    bomLineItem.Type = row.Cells["Notes"].Value.ToString();
+                    bomLineItem.Notes = row.Cells["Notes"].Value.ToString();
                 if (row.Cells["PEIN"].Value != null)
                     bomLineItem.PE_IN = row.Cells["PEIN"].Value.ToString();
 
@@ -356,6 +356,7 @@ namespace NORNEREN.RalvimexCustomForms
                         dgvProductBOM.Rows[e.RowIndex].Cells["Percent_Mark_Up"].Value = workCentre.Mark_Up;
                     }
                     else dgvProductBOM.Rows[e.RowIndex].Cells["Percent_Mark_Up"].Value = 0;
+                    calcBOMTotals(this.dgvProductBOM.Rows[e.RowIndex]);
 
                 }
             }

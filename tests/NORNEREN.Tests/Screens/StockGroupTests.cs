@@ -214,6 +214,31 @@ namespace NORNEREN.Tests
             Assert.Equal(1, alternatives);
         }
 
+        // STOCK-31: a note typed on an alternative material is saved as its note when the window closes.
+
+        [Fact]
+        public void AnAlternativeMaterialsNoteIsSavedOnClosing()
+        {
+            Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty, Cost_Price, Alternative, Type) VALUES ('P2+A', 2, 'BOM', 'P7', 'A', 2, 4, 1, 'Bar')");
+            Form screen = OpenProducts();
+            CallOn(screen, "loadRecord", "P2+A");
+            DataTable combi = Field<DataTable>(screen, "dtCombi");
+            var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
+            Pump(() => false, 200);
+            grid.FocusedRowHandle = grid.GetRowHandle(combi.Rows.IndexOf(combi.Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "BOM")));
+            grid.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "combiStage");
+            using (new DialogWatch(f =>
+            {
+                Field<DataGridView>(f, "dgvProductBOM").Rows[0].Cells["Notes"].Value = "Saw to length";
+                return null;
+            }))
+            {
+                CallOn(screen, "gridView1_DoubleClick", grid, EventArgs.Empty);
+            }
+            Assert.Equal("Saw to length/Bar", Sql("SELECT Notes + '/' + Type FROM tblProductsBOMs WHERE Req_Product_Code = 'P7'"));
+        }
+
         // STOCK-21
 
         [Fact]
