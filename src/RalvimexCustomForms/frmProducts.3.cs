@@ -512,9 +512,10 @@ namespace NORNEREN.RalvimexCustomForms
         }
         private void btnClearImage_Click(object sender, EventArgs e)
         {
-            // Clearing the image does not set changesMade, so it is saved only alongside another
-            // edit.
+            // Clearing the image sets changesMade, so the removal is saved on the next navigation
+            // or close.
             pbProductImage.Image = null;
+            changesMade = true;
         }
 
         private void pbProductImage_DoubleClick(object sender, EventArgs e)
@@ -767,6 +768,10 @@ namespace NORNEREN.RalvimexCustomForms
                 saveRecord();
             }
 
+            if (currentProduct == null)
+            {
+                return;
+            }
             frmProductsCloneToProductCode frm = new frmProductsCloneToProductCode();
             frm.ShowDialog();
             // An empty product code from the clone dialog cancels the clone.
