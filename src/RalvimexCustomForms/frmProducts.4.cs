@@ -212,6 +212,10 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void dgvStockTransactions_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
             // Double-clicking the Sending_Object_ID column opens the source document. Which form
             // opens depends on Sending_Object_Type.
             if (e.ColumnIndex == dgvStockTransactions.Columns["Sending_Object_ID"].Index &&
@@ -303,6 +307,10 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void dgvPurchaseHistory_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
             var po = new frmPurchasingPlaceReceiveCost();
             po.recordToLoad = Convert.ToInt32(dgvPurchaseHistory.CurrentRow.Cells["PO_ID"].Value);
             po.MdiParent = MdiParent;
@@ -311,6 +319,10 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void dgvSalesHistory_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
             var isIn = new frmPreviewReprintInvoices();
             isIn.recordToLoad = Convert.ToInt32(dgvSalesHistory.Rows[e.RowIndex].Cells["SI_ID"].Value);
             isIn.MdiParent = MdiParent;
