@@ -181,7 +181,10 @@ namespace NORNEREN.RalvimexCustomForms
                                 // discount. A work centre key with no matching record would make w
                                 // null.
                                 var w = Session.DefaultSession.GetObjectByKey<tblWorkCentres>(this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre).ToString());
-                                this.gridView1.SetFocusedRowCellValue(this.combiDiscount, w.Mark_Up);
+                                if (w != null)
+                                {
+                                    this.gridView1.SetFocusedRowCellValue(this.combiDiscount, w.Mark_Up);
+                                }
                             }
                             else
                             {
@@ -215,8 +218,11 @@ namespace NORNEREN.RalvimexCustomForms
                                 // the standard operation description. Clearing the work centre
                                 // zeroes the rate but keeps the description.
                                 var o = Session.DefaultSession.GetObjectByKey<tblWorkCentres>(this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre).ToString());
-                                this.gridView1.SetFocusedRowCellValue(this.combiHourlyRate, o.Hourly_Rate);
-                                this.gridView1.SetFocusedRowCellValue(this.combiDescription, o.Std_Op_Description);
+                                if (o != null)
+                                {
+                                    this.gridView1.SetFocusedRowCellValue(this.combiHourlyRate, o.Hourly_Rate);
+                                    this.gridView1.SetFocusedRowCellValue(this.combiDescription, o.Std_Op_Description);
+                                }
                             }
                             else
                             {
