@@ -27,8 +27,8 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 flag = false;
                 // Only ticked, non-routing rows raise enquiries. A DBNull tick counts as unticked,
-                // but a DBNull in Routing would throw in Convert.ToBoolean.
-                if (row["combiSelected"] != DBNull.Value && Convert.ToBoolean(row["combiSelected"]) && !Convert.ToBoolean(row["Routing"]))
+                // and a DBNull in Routing counts as a material row.
+                if (row["combiSelected"] != DBNull.Value && Convert.ToBoolean(row["combiSelected"]) && (row["Routing"] == DBNull.Value || !Convert.ToBoolean(row["Routing"])))
                 {
                     // A missing supplier only asks for confirmation. Answering No skips just this
                     // row, and the loop carries on with the remaining rows.

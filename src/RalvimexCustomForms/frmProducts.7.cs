@@ -171,7 +171,7 @@ namespace NORNEREN.RalvimexCustomForms
                 {
                     if (drw["combiSelected"] != DBNull.Value && Convert.ToBoolean(drw["combiSelected"]))
                     {
-                        if (!Convert.ToBoolean(drw["Routing"]))
+                        if (drw["Routing"] == DBNull.Value || !Convert.ToBoolean(drw["Routing"]))
                         {
                             int suppC_ID = 0;
                             // A missing or non-numeric supplier id leaves suppC_ID at 0, and the
