@@ -147,10 +147,14 @@ namespace NORNEREN.RalvimexCustomForms
                     f.productCode = gridView1.GetFocusedRowCellValue(combiRequiredProductCode).ToString();
                     f.issueLevel = gridView1.GetFocusedRowCellValue(combiIssueLevel).ToString();
                     f.Description = gridView1.GetFocusedRowCellValue(combiDescription).ToString();
-                    f.ShowDialog();
-                    // The dialog may change code, issue level or description, so the row takes
-                    // back whatever values it returns, and the row is then marked as in the
-                    // catalogue.
+                    if (f.ShowDialog() != DialogResult.OK)
+                    {
+                        f.Dispose();
+                        return;
+                    }
+                    // The dialog may change code, issue level or description, so once it has
+                    // saved the product the row takes back the values it returns, and the row is
+                    // then marked as in the catalogue.
                     gridView1.SetFocusedRowCellValue(combiRequiredProductCode, f.productCode);
                     gridView1.SetFocusedRowCellValue(combiIssueLevel, f.issueLevel);
                     gridView1.SetFocusedRowCellValue(combiDescription, f.Description);

@@ -368,8 +368,8 @@ namespace NORNEREN.RalvimexCustomForms
                 }
                 else
                 {
-                    // With no match the user may create the product; the row then takes whatever
-                    // the new-product form returns.
+                    // With no match the user may create the product; the row then takes what the
+                    // new-product form returns once it has saved the product.
                     if (MessageBox.Show("This product is not in the database, would you like to add it now?",
                             "Product not in database...", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
@@ -381,7 +381,11 @@ namespace NORNEREN.RalvimexCustomForms
                         newProduct.Description = dgvLineItems.Rows[cell.RowIndex].Cells["itemsDescription"]
                             .Value.ToString();
 
-                        newProduct.ShowDialog();
+                        if (newProduct.ShowDialog() != DialogResult.OK)
+                        {
+                            newProduct.Dispose();
+                            return;
+                        }
                         dgvLineItems.Rows[cell.RowIndex].Cells["itemsProductCode"].Value = newProduct.productCode;
                         dgvLineItems.Rows[cell.RowIndex].Cells["itemsIssueLevel"].Value = newProduct.issueLevel;
                         dgvLineItems.Rows[cell.RowIndex].Cells["itemsDescription"].Value = newProduct.Description;

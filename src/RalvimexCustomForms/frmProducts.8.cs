@@ -115,10 +115,14 @@ namespace NORNEREN.RalvimexCustomForms
                     frm.productCode = gridView1.GetFocusedRowCellValue(combiRequiredProductCode).ToString();
                     frm.issueLevel = gridView1.GetFocusedRowCellValue(combiIssueLevel).ToString();
                     frm.Description = gridView1.GetFocusedRowCellValue(combiDescription).ToString();
-                    frm.ShowDialog();
+                    if (frm.ShowDialog() != DialogResult.OK)
+                    {
+                        frm.Dispose();
+                        return;
+                    }
 
-                    // The focused row takes whatever the dialog returns, even when the dialog was
-                    // closed without saving.
+                    // The focused row takes what the dialog returns once it has saved that
+                    // product.
                     gridView1.SetFocusedRowCellValue(combiRequiredProductCode, frm.productCode);
                     gridView1.SetFocusedRowCellValue(combiIssueLevel, frm.issueLevel);
                     gridView1.SetFocusedRowCellValue(combiDescription, frm.Description);

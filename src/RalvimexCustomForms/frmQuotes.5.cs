@@ -191,13 +191,15 @@ namespace NORNEREN.RalvimexCustomForms
                         newForm.productCode = gridView1.GetRowCellValue(rowHandel, itemsProductCode).ToString();
                         newForm.issueLevel = gridView1.GetRowCellValue(rowHandel, itemsIssueLevel).ToString();
                         newForm.Description = gridView1.GetRowCellValue(rowHandel, itemsDescription).ToString();
-                        newForm.ShowDialog();
-                        // The dialog's values are copied back to the line whether or not a product
-                        // was saved in it.
-                        gridView1.SetRowCellValue(rowHandel, itemsProductCode, newForm.productCode);
-                        gridView1.SetRowCellValue(rowHandel, itemsIssueLevel, newForm.issueLevel);
-                        gridView1.SetRowCellValue(rowHandel, itemsDescription, newForm.Description);
-                        gridView1.SetRowCellValue(rowHandel, itemsUOM, newForm.UOM);
+                        // The dialog's values are copied back to the line only when a product was
+                        // saved in it.
+                        if (newForm.ShowDialog() == DialogResult.OK)
+                        {
+                            gridView1.SetRowCellValue(rowHandel, itemsProductCode, newForm.productCode);
+                            gridView1.SetRowCellValue(rowHandel, itemsIssueLevel, newForm.issueLevel);
+                            gridView1.SetRowCellValue(rowHandel, itemsDescription, newForm.Description);
+                            gridView1.SetRowCellValue(rowHandel, itemsUOM, newForm.UOM);
+                        }
                         newForm.Dispose();
                     }
                 }

@@ -831,10 +831,14 @@ namespace NORNEREN.RalvimexCustomForms
                     f.issueLevel = gridView1.GetRowCellValue(rowIndex, itemsIssueLevel).ToString();
                     f.Description = gridView1.GetRowCellValue(rowIndex, itemsDescription).ToString();
 
-                    f.ShowDialog();
+                    if (f.ShowDialog() != DialogResult.OK)
+                    {
+                        f.Dispose();
+                        return;
+                    }
 
-                    // The row is updated from the form's fields even if that dialog was closed
-                    // without saving, and PDB is then set to true regardless.
+                    // Once the dialog has saved the product, the row is updated from the form's
+                    // fields and PDB is set to true.
                     gridView1.SetRowCellValue(rowIndex, itemsProductCode, f.productCode);
                     gridView1.SetRowCellValue(rowIndex, itemsIssueLevel, f.issueLevel);
                     gridView1.SetRowCellValue(rowIndex, itemsDescription, f.Description);

@@ -598,7 +598,11 @@ namespace NORNEREN.frmPlanning
                     frmNewProductFromLineItem.productCode = gridView1.GetFocusedRowCellValue(combiRequiredProductCode).ToString();
                     frmNewProductFromLineItem.issueLevel = gridView1.GetFocusedRowCellValue(combiIssueLevel).ToString();
                     frmNewProductFromLineItem.Description = gridView1.GetFocusedRowCellValue(combiDescription).ToString();
-                    frmNewProductFromLineItem.ShowDialog();
+                    if (frmNewProductFromLineItem.ShowDialog() != DialogResult.OK)
+                    {
+                        frmNewProductFromLineItem.Dispose();
+                        return;
+                    }
                     // The line is refreshed from the dialog's fields, because the product code,
                     // issue level and description may have been edited there.
                     gridView1.SetFocusedRowCellValue(combiRequiredProductCode, frmNewProductFromLineItem.productCode);

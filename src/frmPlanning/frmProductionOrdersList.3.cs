@@ -323,9 +323,9 @@ namespace NORNEREN.frmPlanning
                 dlg.issueLevel = gridView1.GetFocusedRowCellValue(Issue_Level).ToString();
                 dlg.Description = gridView1.GetFocusedRowCellValue(Full_Description).ToString();
                 dlg.cbInternalManufacture.Checked = true;
-                dlg.ShowDialog();
-                // The PDB flag is set to true in the grid however the dialog was closed.
-                gridView1.SetFocusedRowCellValue(PDB, true);
+                // The PDB flag is set to true in the grid only when the dialog saved the product.
+                if (dlg.ShowDialog() == DialogResult.OK)
+                    gridView1.SetFocusedRowCellValue(PDB, true);
                 dlg.Dispose();
             }
             else
