@@ -107,16 +107,15 @@ namespace NORNEREN.RalvimexCustomForms
                         if (orderedRows.Count() == 1)
                         {
                             DataRow stRow = orderedRows.First();
-                            // The quantity column is converted to an integer here, so a fractional
-                            // delivery quantity throws instead of being rounded. The same
-                            // converted value is used for the allocation, for the running total
-                            // and for the deduction.
-                            frmStock.Stock_Engine.CreateStockAllocation("tblProductionOrderRoutingBOMs", bomid, stRow.Field<int>("Transaction_ID"), Convert.ToInt32(r["Qty"].ToString()));
-                            totalBOMAlloc += Convert.ToInt32(r["Qty"].ToString());
+                            // The quantity column is rounded to an integer here, so a fractional
+                            // delivery quantity is rounded. The same converted value is used for
+                            // the allocation, for the running total and for the deduction.
+                            frmStock.Stock_Engine.CreateStockAllocation("tblProductionOrderRoutingBOMs", bomid, stRow.Field<int>("Transaction_ID"), Convert.ToInt32(Convert.ToDouble(r["Qty"])));
+                            totalBOMAlloc += Convert.ToInt32(Convert.ToDouble(r["Qty"]));
                             // This is deducted even when it drives the remaining need below zero.
                             // Only a positive remainder is reported, so an over-delivery is never
                             // logged.
-                            allBOMsToEmit -= Convert.ToInt32(r["Qty"].ToString());//always deduct it from allocations so we don't overbook.
+                            allBOMsToEmit -= Convert.ToInt32(Convert.ToDouble(r["Qty"]));//always deduct it from allocations so we don't overbook.
                         }
                     }
                     //if allBOMsToEmit is still more than zero it hasn't been allocated (haven't found the purchase delivery probably)

@@ -792,6 +792,26 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesOrderRequiredDeliveries WHERE Stock_Fully_Allocated = 1 AND Take_From_Stock = 1")));
         }
 
+        // STOCK-26: Best Guess Allocations gives a completed order's material line (1 x 3) the purchase delivery of 2.75
+        // bought for it, as a whole 3.
+
+        [Fact]
+        public void BestGuessAllocationsGiveAMaterialLineAFractionalPurchaseDelivery()
+        {
+            int pro = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderHeaders (Product_Code, Issue_Level, Man_Qty, Qty_Complete, Complete) VALUES ('P2', 'A', 3, 3, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int bom = Convert.ToInt32(Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty) VALUES (@p0, 1, 'BOM', 'P1', 'A', 1); SELECT CAST(SCOPE_IDENTITY() AS int)", pro));
+            int line = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Product_ID, Issue_Level, Order_Qty) VALUES (5, 1, 'P1', 'A', 2.75); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int delivery = Convert.ToInt32(Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries (POD_ID, Qty, Works_Order_No, Routing_Stage) VALUES (@p0, 2.75, @p1, 1); SELECT CAST(SCOPE_IDENTITY() AS int)", line, pro));
+            int stock = Convert.ToInt32(Sql("INSERT INTO tblStockTransactions (Date, Product_Key, Qty, Qty_Used, Sending_Object_ID, Sending_Object_Type, Transaction_Type, State) VALUES ('2024-05-02', 'P1+A', 2.75, 0, @p0, 'PurchaseOrderRequiredDelivery', 'SIT', 'Actual'); SELECT CAST(SCOPE_IDENTITY() AS int)", delivery));
+            Form screen = OpenProducts();
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "bestGuessAllocationsToolStripMenuItem").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.Contains("Done."));
+            }
+            Assert.Equal(3.0, Convert.ToDouble(Sql("SELECT Qty FROM tblStockTransactions_tblAllocationObjects WHERE Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND Object_ID = @p0 AND Transaction_ID = @p1", bom, stock)));
+        }
+
         // STOCK-26: Run Full Stock Updates logs the old figures in each product's notes and rebuilds it, product after
         // product; Ctrl stops it after the product in hand.
 
