@@ -511,12 +511,12 @@ namespace NORNEREN.RalvimexCustomForms
                     }
                     // The default VAT is chosen only when this contact is being used as the
                     // quote-to address. Here the code is 1 unless the "VAT Registered" setting
-                    // exists and is true, in which case it is 0.
+                    // exists and is false, in which case it is 0.
                     if (txtAddressBox == txtQuoteToAddress)
                     {
                         defaultVATCode = 1;
                         var vatReg = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Registered");
-                        if (vatReg != null && vatReg.BoolValue == true)
+                        if (vatReg != null && vatReg.BoolValue == false)
                         {
                             defaultVATCode = 0;
                         }
@@ -540,7 +540,7 @@ namespace NORNEREN.RalvimexCustomForms
         //Saves the quote header of this form
         private bool saveHeader()
         {
-            // Any exception is caught and turned into a false return, with no message shown.
+            // Any exception is caught, shown to the user and turned into a false return.
             // saveRecord then skips the line items.
             try
             {
@@ -622,8 +622,9 @@ namespace NORNEREN.RalvimexCustomForms
 
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Error saving header record! Record not saved." + System.Environment.NewLine + ex.Message);
                 return false;
             }
         }
@@ -775,14 +776,15 @@ namespace NORNEREN.RalvimexCustomForms
 
         /// <summary>
         /// Saves the header, then the line items only if the header saved. The search list is
-        /// refreshed and changesMade is cleared even when saveHeader returned false.
+        /// refreshed; changesMade is cleared only when the header saved.
         /// </summary>
         private void saveRecord()
         {
             try
             {
                 ///Call Header Save Procedure
-                if (saveHeader() == true)
+                bool headerSaved = saveHeader();
+                if (headerSaved == true)
                 {
                     //Call Detail Save Procedure
                     saveDetails();
@@ -796,7 +798,8 @@ namespace NORNEREN.RalvimexCustomForms
                 }
                 ///Ask search results to refresh
                 searchQuotes.refreshRecords(true);
-                changesMade = false;
+                if (headerSaved)
+                    changesMade = false;
             }
             catch (Exception ex)
             {

@@ -305,6 +305,22 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblProFormaHeaders"));
         }
 
+        // QUOT-3, QUOT-7: a quote to a contact gives a new line VAT code 1 while the business is VAT registered.
+        [Fact]
+        public void ANewLineOfAQuoteToAContactGetsVATWhileRegistered()
+        {
+            int[] q = Quote();
+            int contact = Id("INSERT INTO tblContacts (Title, Fornames, Surname) VALUES ('Ms', 'Eve', 'Buyer')");
+            Sql("UPDATE tblQuoteHeaders SET QuoteTo_Type = 'Contact', QuoteTo_ID = @p1 WHERE Quote_ID = @p0", q[0], contact);
+            Sql("INSERT INTO tblGlobalSettings (Setting, BoolValue) VALUES ('VAT Registered', 1)");
+            var screen = Loaded(q[0]);
+            using (new DialogWatch())
+            {
+                CallOn(screen, "gridView1_KeyDown", Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1"), new KeyEventArgs(Keys.Insert));
+            }
+            Assert.Equal(1, Sql("SELECT VAT_Code FROM tblQuoteDetails WHERE Detail_ID > @p0", q[2]));
+        }
+
         // QUOT-7, QUOT-8: a margin typed into line 1 reprices it (base 10 + 20% = 12.00, 10 of them 120 net, 24 VAT)
         // and saves it; Shift+Delete on line 2 deletes it, but not while the quote is authorised.
         [Fact]
