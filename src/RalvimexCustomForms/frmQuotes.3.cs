@@ -567,9 +567,10 @@ namespace NORNEREN.RalvimexCustomForms
             if (btnAuthorise.Text == "Authorise")
             {
                 // Only the QA, front end review, nominal code and line status checks set this flag
-                // and block authorisation. The VAT and quality messages are warnings: they stop
-                // the row loop but do not set the flag.
+                // and block authorisation. The VAT and quality messages are warnings and do not
+                // set the flag; the quality warnings stop the row loop.
                 bool failedWQA = false;
+                bool vatWarned = false;
 
 
 
@@ -622,12 +623,12 @@ namespace NORNEREN.RalvimexCustomForms
                         }
                     }
 
-                    // A missing VAT code or VAT code 0 shows a warning only. Because it breaks the
-                    // loop, the remaining rows are not checked.
-                    if (d["itemsVATCode"] == DBNull.Value || d["itemsVATCode"].ToString() == "0")
+                    // A missing VAT code or VAT code 0 shows a warning only, once. The remaining
+                    // rows are still checked.
+                    if (!vatWarned && (d["itemsVATCode"] == DBNull.Value || d["itemsVATCode"].ToString() == "0"))
                     {
                         MessageBox.Show("WARNING: VAT code 0 has been used, ignore this message and continue if this is correct.");
-                        break;
+                        vatWarned = true;
                     }
 
                     // Each ticked quality-requirement box on the form requires the matching flag

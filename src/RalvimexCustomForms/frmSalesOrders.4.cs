@@ -20,8 +20,9 @@ namespace NORNEREN.RalvimexCustomForms
     {
         /// <summary>
         /// Authorises or unauthorises the current order, depending on the button text. Line checks
-        /// run only when authorising. Hard errors set exit and block the change. Warnings stop
-        /// checking any further lines but leave exit false, so the change still goes ahead.
+        /// run only when authorising. Hard errors set exit and block the change. Warnings other than
+        /// the VAT code 0 one (shown once) stop checking any further lines but leave exit false, so
+        /// the change still goes ahead.
         /// </summary>
         private void btnAuthorise_Click(object sender, EventArgs e)
         {
@@ -57,6 +58,7 @@ namespace NORNEREN.RalvimexCustomForms
             }
 
             bool exit = false;
+            bool vatWarned = false;
             //check lines details prior to authorisation only
 
             foreach (DataRow dr in dt.Rows)
@@ -102,10 +104,10 @@ namespace NORNEREN.RalvimexCustomForms
                         break;
                     }
                     //check vat codes
-                    if (dr["itemsVATCode"] == DBNull.Value || dr["itemsVATCode"].ToString() == "0")
+                    if (!vatWarned && (dr["itemsVATCode"] == DBNull.Value || dr["itemsVATCode"].ToString() == "0"))
                     {
                         MessageBox.Show("WARNING: VAT code 0 has been used, ignore this message and continue if this is correct.");
-                        break;
+                        vatWarned = true;
                     }
                     //check cof conformity if reqd
 

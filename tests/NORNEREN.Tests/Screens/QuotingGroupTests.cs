@@ -305,6 +305,23 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblProFormaHeaders"));
         }
 
+        // QUOT-10: VAT code 0 on line 1 is only warned of; line 2, without a nominal code, still stops the authorisation.
+        [Fact]
+        public void VATCodeZeroWarningStillChecksTheLinesAfterIt()
+        {
+            int[] q = Quote();
+            Sql("UPDATE tblCompanies SET QA_Requirements_Checked = 1");
+            Sql("UPDATE tblQuoteDetails SET Status = 'C'");
+            Sql("UPDATE tblQuoteDetails SET VAT_Code = 0, Nominal_ID = '4000' WHERE Detail_ID = @p0", q[1]);
+            var screen = Loaded(q[0]);
+            using (var watch = new DialogWatch())
+            {
+                Field<Button>(screen, "btnAuthorise").PerformClick();
+                Assert.Contains("have a Nominal Code set", string.Join(" ", watch.Closed.Select(d => d.Words)));
+            }
+            Assert.False(Convert.ToBoolean(Sql("SELECT Quote_Authorised FROM tblQuoteHeaders WHERE Quote_ID = @p0", q[0])));
+        }
+
         // QUOT-3, QUOT-7: a quote to a contact gives a new line VAT code 1 while the business is VAT registered.
         [Fact]
         public void ANewLineOfAQuoteToAContactGetsVATWhileRegistered()

@@ -157,6 +157,24 @@ namespace NORNEREN.Tests
             Assert.Equal("Authorised", Sql("SELECT Transaction_Type FROM tblAuthorisationTransactions WHERE Authorised_Object = 'SalesOrder' AND Authorised_Object_ID = @p0", so));
         }
 
+        // SELL-13: VAT code 0 on line 1 is only warned of; line 2, without a delivery date, still stops the authorisation.
+        [Fact]
+        public void VATCodeZeroWarningStillChecksTheLinesAfterIt()
+        {
+            int so = Order("PO-V");
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description, [Type]) VALUES ('4000', 'Sales', 'PS'); UPDATE tblSalesOrderDetails SET Nominal_ID = '4000', PO_Item_No = CAST(Line_No * 10 AS nvarchar)");
+            Sql("UPDATE tblSalesOrderDetails SET VAT_Code = 0 WHERE Line_No = 1");
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Date_Required) SELECT Detail_ID, Qty, '2024-07-01' FROM tblSalesOrderDetails WHERE Line_No = 1");
+            using (DialogWatch watch = new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                Field<Button>(screen, "btnAuthorise").PerformClick();
+                Assert.Contains(watch.Closed, c => c.Words.StartsWith("WARNING: VAT code 0 has been used"));
+                Assert.Contains(watch.Closed, c => c.Words.StartsWith("Please make sure all line items have a Delivery Date set"));
+            }
+            Assert.False(Convert.ToBoolean(Sql("SELECT SO_Authorised FROM tblSalesOrderHeaders WHERE SO_ID = @p0", so)));
+        }
+
         // SELL-34
         [Fact]
         public void PONoAlreadyUsedForTheSameRecipientIsWarnedOf()
