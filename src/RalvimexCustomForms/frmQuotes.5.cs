@@ -128,8 +128,8 @@ namespace NORNEREN.RalvimexCustomForms
                         gridView1.SetRowCellValue(rowHandel, itemsNominalDescription, NORNEREN.CommonCode.Common.getNominalDescription(tblProduct[0].Sales_Nominal_Code, out bool noNominalError));
                     }
 
-                    // The true flag and the line's own item ID are passed here. The picker branch
-                    // passes false and zero instead.
+                    // The line's own item ID is passed with the true flag, as in the picker branch:
+                    // the user was asked above whether to replace the line's routing.
                     copyProductRouting(tblProduct[0].Product_Key, Convert.ToInt32(gridView1.GetRowCellValue(rowHandel, itemsItemID)), gvRow, true, tblProduct[0].Master_Routing);
                 }
                 else if (tblProduct.Count > 1 & doItems)
@@ -158,9 +158,8 @@ namespace NORNEREN.RalvimexCustomForms
                             gridView1.SetRowCellValue(rowHandel, itemsNominalID, selectedProduct.Sales_Nominal_Code);
                             gridView1.SetRowCellValue(rowHandel, itemsNominalDescription, NORNEREN.CommonCode.Common.getNominalDescription(selectedProduct.Sales_Nominal_Code, out bool noNominalError));
 
-                            // Zero is passed as the item ID together with the false flag.
-                            int ItemID = 0;
-                            copyProductRouting(tblProduct[0].Product_Key, ItemID, gvRow, false, selectedProduct.Master_Routing);
+                            int ItemID = Convert.ToInt32(gridView1.GetRowCellValue(rowHandel, itemsItemID));
+                            copyProductRouting(selectedProduct.Product_Key, ItemID, gvRow, true, selectedProduct.Master_Routing);
                         }
                     }
                 }

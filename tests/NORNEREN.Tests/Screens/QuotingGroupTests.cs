@@ -1365,6 +1365,40 @@ namespace NORNEREN.Tests
             Assert.Equal("RM2", Sql("SELECT Req_Product_Code FROM tblQuoteEstimationBOMs WHERE Quote_Detail_ID = @p0", q[2]));
         }
 
+        // QUOT-9: a code with two issue levels asks which one; the routing of the issue picked is copied into the line's
+        // estimate.
+        [Fact]
+        public void PickingAnIssueLevelCopiesThatIssuesRoutingIntoTheLine()
+        {
+            int[] q = Quote();
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Sales_Price, Internal_Manufacture, Master_Routing) VALUES ('P2+B', 'P2', 'B', 'Gadget', 9, 1, 1), ('P2+C', 'P2', 'C', 'Gadget mk3', 11, 1, 1)");
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Alternative) VALUES ('P2+B', 10, 'WC2', 'Mill', 0), ('P2+C', 10, 'WC3', 'Turn', 0)");
+            Sql("UPDATE tblQuoteDetails SET Issue_Level = '' WHERE Detail_ID = @p0", q[2]);
+            var screen = Loaded(q[0]);
+            var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            DataGridView display = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1").Controls.OfType<DataGridView>().Single();
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetDataRow(h)["itemsItemNo"]) == 2);
+            view.FocusedColumn = view.Columns["itemsProductCode"];
+            Pump(100);
+            int pickers = 0;
+            using (new DialogWatch(w =>
+            {
+                // The F12 picker is closed without a choice; the issue-level picker then gets issue C.
+                if (w is frmSearchRalvimexProducts search && pickers++ == 1)
+                {
+                    DataGridViewRow c = search.dgvRecords.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(((DataRowView)r.DataBoundItem)["Issue_Level"]) == "C");
+                    search.dgvRecords.CurrentCell = c.Cells.Cast<DataGridViewCell>().First(cell => cell.Visible);
+                    return "Select";
+                }
+                return null;
+            }))
+            {
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(display, new object[] { new KeyEventArgs(Keys.F12) });
+            }
+            Assert.Equal(2, pickers);
+            Assert.Equal("WC3", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[2]));
+        }
+
         // QUOT-18: only the ticked line 1 is loaded: 60 set + 6 x 10 run minutes are 2 hours on WC1, its material
         // 2.00 x 10 = 20, so the sales of 125 leave 105 (52.50 an hour).
         [Fact]
