@@ -232,9 +232,10 @@ namespace NORNEREN.RalvimexCustomForms
                         {
                             // This is the percentage difference of the unit price from the base
                             // price. A unit price of 90 against a base of 100 gives -10. When both
-                            // prices are 0 the division gives NaN, which is stored as 0.
+                            // prices are 0 the division gives NaN, and a zero base with a non-zero
+                            // unit price gives infinity; both are stored as 0.
                             double disc = ((d.Unit_Price - d.Base_Price) / (d.Base_Price)) * 100;
-                            if (double.IsNaN(disc))
+                            if (double.IsNaN(disc) || double.IsInfinity(disc))
                             {
                                 newRow["itemsDiscount"] = 0;
                             }

@@ -273,9 +273,9 @@ Double.TryParse(gridView1.GetRowCellValue(gridView1.FocusedRowHandle, itemsBaseP
 Double.TryParse(gridView1.GetRowCellValue(gridView1.FocusedRowHandle, itemsUnitPrice).ToString(), out up);
 // Margin is worked back from the typed unit price as a percentage over base price, e.g. base 80,
 // unit 100 gives 25. A zero base price with zero unit price gives NaN and stores 0; a zero base
-// with a non-zero unit price gives infinity, which is not caught here.
+// with a non-zero unit price gives infinity, which also stores 0.
 m = ((up - bp) / bp) * 100;
-if (double.IsNaN(m))
+if (double.IsNaN(m) || double.IsInfinity(m))
 {
 gridView1.SetRowCellValue(gridView1.FocusedRowHandle, itemsDiscount, 0);
 }
