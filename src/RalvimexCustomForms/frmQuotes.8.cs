@@ -77,7 +77,8 @@ namespace NORNEREN.RalvimexCustomForms
     {
         frmSimpleTextInput simple = new frmSimpleTextInput();
         simple.Text = "Reason Unsuccessful?";
-        simple.ShowDialog();
+        if (simple.ShowDialog() != DialogResult.OK)
+            return;
 
         int recCount = 0;
         foreach (DataRow row in dt.Rows)
@@ -88,7 +89,7 @@ namespace NORNEREN.RalvimexCustomForms
                 // Stamps the line 'U' and puts the reason in front of the existing Internal_Notes,
                 // with a space between them. Single quotes are doubled so a reason that contains
                 // an apostrophe still forms a valid SQL literal.
-                string quoteHeader = "UPDATE tblQuoteDetails SET Status = 'U', Internal_Notes = '" + (simple.txtText.Text ?? "").Replace("'", "''") + " ' + Internal_Notes" + " WHERE Detail_ID = " + Convert.ToInt32(row["itemsItemID"].ToString());
+                string quoteHeader = "UPDATE tblQuoteDetails SET Status = 'U', Internal_Notes = '" + (simple.txtText.Text ?? "").Replace("'", "''") + " ' + ISNULL(Internal_Notes,'')" + " WHERE Detail_ID = " + Convert.ToInt32(row["itemsItemID"].ToString());
                 Session.DefaultSession.ExecuteNonQuery(quoteHeader);
             }
         }
@@ -107,7 +108,8 @@ namespace NORNEREN.RalvimexCustomForms
     {
         frmSimpleTextInput simple = new frmSimpleTextInput();
         simple.Text = "Reason DTQ?";
-        simple.ShowDialog();
+        if (simple.ShowDialog() != DialogResult.OK)
+            return;
 
         int recCount = 0;
         foreach (DataRow row in dt.Rows)

@@ -494,6 +494,27 @@ namespace NORNEREN.Tests
             Assert.Equal("No capacity ", Sql("SELECT External_Notes FROM tblQuoteDetails WHERE Detail_ID = @p0", q[2]));
         }
 
+        // QUOT-21: a cancelled reason box marks nothing, and a reason goes in front of notes that were never set.
+        [Fact]
+        public void ACancelledReasonMarksNothingAndAReasonIsKeptOverUnsetNotes()
+        {
+            int[] q = Quote();
+            Sql("UPDATE tblQuoteDetails SET Internal_Notes = NULL WHERE Detail_ID = @p0", q[1]);
+            var screen = Loaded(q[0]);
+            Tick(screen, 1);
+            using (new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "markSelectedLinesAsRejectedToolStripMenuItem").PerformClick();
+                Field<ToolStripMenuItem>(screen, "markSelectionDTQToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblQuoteDetails WHERE Status <> ''"));
+            using (new DialogWatch(w => Reason(w, "Too dear")))
+            {
+                Field<ToolStripMenuItem>(screen, "markSelectedLinesAsRejectedToolStripMenuItem").PerformClick();
+            }
+            Assert.Equal("Too dear ", Sql("SELECT Internal_Notes FROM tblQuoteDetails WHERE Detail_ID = @p0", q[1]));
+        }
+
         [Fact]
         public void MarkingWithNoLineTickedChangesNothingAndSaysSo()
         {
