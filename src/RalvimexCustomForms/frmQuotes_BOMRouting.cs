@@ -257,7 +257,7 @@ namespace NORNEREN.RalvimexCustomForms
                     // ExecuteScalar returns null when no header row matches, and in that case the
                     // sales-order fill is skipped.
                     var soDID = session.ExecuteScalar("SELECT TOP 1 SO_Detail_ID FROM tblProductionOrderHeaders WHERE PRO_ID = " + originatingID.ToString());
-                    if (soDID != null)
+                    if (soDID != null && !(soDID is DBNull))
                     {
                         tblSalesOrderDetails sod = session.GetObjectByKey<tblSalesOrderDetails>((int)soDID);
                         if (sod != null)
