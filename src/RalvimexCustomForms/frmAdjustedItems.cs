@@ -43,7 +43,9 @@ namespace NORNEREN.RalvimexCustomForms
             // Lookup Customer
             if (e.ColumnIndex == dgvDespatchItems.Columns["OrderNo"].Index && dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value != null && dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value.ToString() != "")
             {
-                tblSalesOrderHeaders salesOrder = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(Convert.ToInt32(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value));
+                int soKey = 0;
+                int.TryParse(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value.ToString(), out soKey);
+                tblSalesOrderHeaders salesOrder = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(soKey);
 
                 if (salesOrder != null)
                 {
@@ -78,8 +80,10 @@ namespace NORNEREN.RalvimexCustomForms
                 if (itemNo != 0)
                 {
                     // This uses the OrderNo already on the row, so the order number needs to be
-                    // entered before the item number.
-                    XPCollection<tblSalesOrderDetails> li = new XPCollection<tblSalesOrderDetails> { Criteria = CriteriaOperator.Parse("SO_ID = ? AND Line_No = ?", Convert.ToInt32(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value), itemNo) };
+                    // entered before the item number. An invalid order number finds no line.
+                    int soID = 0;
+                    int.TryParse(Convert.ToString(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value), out soID);
+                    XPCollection<tblSalesOrderDetails> li = new XPCollection<tblSalesOrderDetails> { Criteria = CriteriaOperator.Parse("SO_ID = ? AND Line_No = ?", soID, itemNo) };
                     using (li)
                     {
                         li.Load();
@@ -148,7 +152,7 @@ namespace NORNEREN.RalvimexCustomForms
                 }
 
                 // Products are keyed by product code and issue level joined with "+".
-                tblProducts product = Session.DefaultSession.GetObjectByKey<tblProducts>(dgvDespatchItems.Rows[e.RowIndex].Cells["ProductCode"].Value.ToString() + "+" + dgvDespatchItems.Rows[e.RowIndex].Cells["IssueLevel"].Value.ToString(), true);
+                tblProducts product = Session.DefaultSession.GetObjectByKey<tblProducts>(Convert.ToString(dgvDespatchItems.Rows[e.RowIndex].Cells["ProductCode"].Value) + "+" + Convert.ToString(dgvDespatchItems.Rows[e.RowIndex].Cells["IssueLevel"].Value), true);
                 if (product != null)
                 {
                     if (product.Amount_In_Stock < valueToDispatch)
@@ -161,7 +165,7 @@ namespace NORNEREN.RalvimexCustomForms
                 if (error == 0)
                 {
                     double valueAvailable = 0;
-                    double.TryParse(dgvDespatchItems.Rows[e.RowIndex].Cells["OriginalQtyLeft"].Value.ToString(), out valueAvailable);
+                    double.TryParse(Convert.ToString(dgvDespatchItems.Rows[e.RowIndex].Cells["OriginalQtyLeft"].Value), out valueAvailable);
                     // Example: 10 left with 12 entered gives -2 and the over-despatch warning.
                     dgvDespatchItems.Rows[e.RowIndex].Cells["QtyLeft"].Value = valueAvailable - valueToDispatch;
                     if (valueAvailable - valueToDispatch < 0)
@@ -206,6 +210,17 @@ namespace NORNEREN.RalvimexCustomForms
             if (setting != null)
             {
                 invoiceHeaderNotes = setting.StringValue;
+            }
+
+            double checkQty;
+            foreach (DataGridViewRow row in this.dgvDespatchItems.Rows)
+            {
+                if (!row.IsNewRow && Convert.ToString(row.Cells["Despatched"].Value) != "True" && Convert.ToString(row.Cells["DespatchQty"].Value) != ""
+                    && !double.TryParse(Convert.ToString(row.Cells["DespatchQty"].Value), out checkQty))
+                {
+                    MessageBox.Show("Please enter a number only in the Adj. Qty field!");
+                    return;
+                }
             }
 
             // One invoice header is made for each row that still qualifies. The inner loop marks

@@ -72,7 +72,9 @@ namespace NORNEREN.RalvimexCustomForms
         {
             if (e.ColumnIndex == dgvDespatchItems.Columns["OrderNo"].Index && dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value != null && dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value.ToString() != "")
             {
-                tblSalesOrderHeaders SOH = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(Convert.ToInt32(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value));
+                int soKey = 0;
+                int.TryParse(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderNo"].Value.ToString(), out soKey);
+                tblSalesOrderHeaders SOH = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(soKey);
                 if (SOH != null)
                 {
                     dgvDespatchItems.Rows[e.RowIndex].Cells["PO_No"].Value = SOH.PO_No;
@@ -184,11 +186,10 @@ namespace NORNEREN.RalvimexCustomForms
                     calcNetTotal();
                 }
 
-                // OriginalQtyLeft and OrderQTY are read with ToString() and no null check, so this
-                // branch expects both to have been filled when the item number was entered or the
-                // row was loaded.
-                double.TryParse(dgvDespatchItems.Rows[e.RowIndex].Cells["OriginalQtyLeft"].Value.ToString(), out CalcOriginalDespatchQty);
-                double.TryParse(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderQTY"].Value.ToString(), out CalcQtyLeft);
+                // OriginalQtyLeft and OrderQTY count as zero until they have been filled when the
+                // item number was entered or the row was loaded.
+                double.TryParse(Convert.ToString(dgvDespatchItems.Rows[e.RowIndex].Cells["OriginalQtyLeft"].Value), out CalcOriginalDespatchQty);
+                double.TryParse(Convert.ToString(dgvDespatchItems.Rows[e.RowIndex].Cells["OrderQTY"].Value), out CalcQtyLeft);
 
                 double temp = CalcQtyLeft - CalcOriginalDespatchQty;
 
@@ -254,11 +255,22 @@ namespace NORNEREN.RalvimexCustomForms
             }
 
 
+            double checkQty;
             foreach (DataGridViewRow row in dgvDespatchItems.Rows)
             {
-                if (!row.IsNewRow && row.Cells["Despatched"] != null && row.Cells["Despatched"].Value.ToString() != "True"
-                    && row.Cells["DetailID"] != null && row.Cells["DetailID"].Value.ToString() != "" && row.Cells["OrderNo"].Value.ToString() != ""
-                    && row.Cells["ItemNo"].Value.ToString() != "" && row.Cells["DespatchQty"].Value != null && row.Cells["DespatchQty"].Value.ToString() != "0" && row.Cells["DespatchQty"].Value.ToString() != "")
+                if (!row.IsNewRow && Convert.ToString(row.Cells["Despatched"].Value) != "True" && Convert.ToString(row.Cells["DespatchQty"].Value) != ""
+                    && !double.TryParse(Convert.ToString(row.Cells["DespatchQty"].Value), out checkQty))
+                {
+                    MessageBox.Show("Please enter a number only in the Ret'd Qty field!");
+                    return;
+                }
+            }
+
+            foreach (DataGridViewRow row in dgvDespatchItems.Rows)
+            {
+                if (!row.IsNewRow && row.Cells["Despatched"] != null && Convert.ToString(row.Cells["Despatched"].Value) != "True"
+                    && row.Cells["DetailID"] != null && Convert.ToString(row.Cells["DetailID"].Value) != "" && Convert.ToString(row.Cells["OrderNo"].Value) != ""
+                    && Convert.ToString(row.Cells["ItemNo"].Value) != "" && row.Cells["DespatchQty"].Value != null && row.Cells["DespatchQty"].Value.ToString() != "0" && row.Cells["DespatchQty"].Value.ToString() != "")
                 {
                     string PONUmber = "";
                     string InvoiceToType = "";
@@ -356,9 +368,9 @@ namespace NORNEREN.RalvimexCustomForms
                         // These are the same pending-row checks as the outer loop, plus a match on
                         // the group key: PO number, invoice-to type and invoice-to ID.
                         if (!rw.IsNewRow && rw.Cells["Despatched"] != null && rw.Cells["DetailID"] != null
-                            && rw.Cells["Despatched"].Value.ToString() != "True" && rw.Cells["PO_No"].Value.ToString() == PONUmber &&
-                            rw.Cells["InvoiceTo_Type"].Value.ToString() == InvoiceToType && rw.Cells["InvoiceTo_ID"].Value.ToString() == InvoiceToID
-                            && rw.Cells["DetailID"].Value.ToString() != "" && rw.Cells["DespatchQty"].Value != null && rw.Cells["DespatchQty"].Value.ToString() != "0"
+                            && Convert.ToString(rw.Cells["Despatched"].Value) != "True" && Convert.ToString(rw.Cells["PO_No"].Value) == PONUmber &&
+                            Convert.ToString(rw.Cells["InvoiceTo_Type"].Value) == InvoiceToType && Convert.ToString(rw.Cells["InvoiceTo_ID"].Value) == InvoiceToID
+                            && Convert.ToString(rw.Cells["DetailID"].Value) != "" && rw.Cells["DespatchQty"].Value != null && rw.Cells["DespatchQty"].Value.ToString() != "0"
                             && rw.Cells["DespatchQty"].Value.ToString() != "")
                         {
                             lineCount++;
@@ -510,7 +522,7 @@ namespace NORNEREN.RalvimexCustomForms
                     row.Cells[7].Value = detail.Issue_Level;
                     row.Cells[19].Value = detail.Detail_ID;
                     // New rows start as "False" so that crediting picks them up. The button
-                    // handler calls ToString() on this cell without a null check.
+                    // handler reads this cell as text.
                     row.Cells[18].Value = "False";
                     row.Cells[0].Value = detail.SO_ID;
                     row.Cells[20].Value = (detail.Qty - detail.Despatched_Qty);

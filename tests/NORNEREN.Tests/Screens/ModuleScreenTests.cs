@@ -339,6 +339,29 @@ namespace NORNEREN.Tests
                 .Cast<DataRow>().Select(r => r[0] + "/" + r[1])));
         }
 
+        // INVOICING-6: an order number that is not a number is refused like an unknown one, and a Ret'd Qty that is not a
+        // number stops the crediting before any credit invoice is raised; the refused row is passed over afterwards.
+        [Fact]
+        public void ReturnedItemsRefuseWordsForNumbersBeforeCrediting()
+        {
+            int[] order = Order();
+            Sql("UPDATE tblSalesOrderDetails SET Despatched_Qty = 6, Status = 'P/Processed' WHERE Detail_ID = @p0", order[1]);
+            var screen = Open<RalvimexCustomForms.frmReturnedItems>("invoicingToolStripMenuItem", "returnedItemsToolStripMenuItem");
+            DataGridView grid = LoadedList(screen);
+            using (var watch = new DialogWatch())
+            {
+                Type(grid, grid.Rows.Add(), "OrderNo", "SO-" + order[0]);
+                Assert.StartsWith("This SO number does not exist!", Words(watch));
+                Type(grid, 0, "DespatchQty", "two");
+                Field<Button>(screen, "btnDespatchItems").PerformClick();
+                Assert.Contains("// Please enter a number only in the Ret'd Qty field!", Words(watch));
+            }
+            Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblSalesInvoiceHeaders"));
+            Type(grid, 0, "DespatchQty", "2");
+            Field<Button>(screen, "btnDespatchItems").PerformClick();
+            Assert.Equal(2.0, Sql("SELECT Qty FROM tblSalesInvoiceDetails"));
+        }
+
         // SELL-48..50
 
         private RalvimexCustomForms.frmPendingSalesOrders PendingScreen(out DataGridView grid)
