@@ -285,10 +285,25 @@ namespace NORNEREN
             purchaseOrderHeader = purchaseSession.GetObjectByKey<Database_Objects.tblPurchaseOrderHeaders>(Convert.ToInt32(poID));
             // A private order is withheld from users without the private-access permission. The
             // user picks another order, and the nested load does all the remaining work for it.
+            // Cancelling, or picking the same order, loads again the order shown before, if any.
             if (purchaseOrderHeader != null && purchaseOrderHeader.Private == true && AllowUserToAccessPrivate == false)
             {
                 MessageBox.Show("WARNING: Record not available, Level 2 Clearance is required! Administrators have been alerted to your attempted of access.");
+                if (searchPurchaseOrders == null || searchPurchaseOrders.IsDisposed)
+                {
+                    searchPurchaseOrders = new frmSearchPurchaseOrders(false, 0, false);
+                }
                 searchPurchaseOrders.ShowDialog();
+                if (string.IsNullOrEmpty(searchPurchaseOrders.PO_ID) || searchPurchaseOrders.PO_ID == poID)
+                {
+                    purchaseOrderHeader = null;
+                    DrawingControl.ResumeDrawing(this);
+                    if (currentPurchaseOrderHeader != null && currentPurchaseOrderHeader.PO_ID.ToString() != poID)
+                    {
+                        loadRecord(currentPurchaseOrderHeader.PO_ID.ToString());
+                    }
+                    return;
+                }
                 loadRecord(searchPurchaseOrders.PO_ID);
                 return;
             }

@@ -202,7 +202,8 @@ namespace NORNEREN.RalvimexCustomForms
 
             try
             {
-                if(saveHeader())
+                bool headerSaved = saveHeader();
+                if(headerSaved)
                     saveDetails();
 
                 if(searchSalesOrders == null || searchSalesOrders.IsDisposed)
@@ -210,7 +211,8 @@ namespace NORNEREN.RalvimexCustomForms
 
                 searchSalesOrders.refreshRecords();
 
-                changesMade = false;
+                if(headerSaved)
+                    changesMade = false;
             }
             catch(Exception exc)
             {
@@ -239,12 +241,25 @@ namespace NORNEREN.RalvimexCustomForms
 
             // A private order is not shown without the clearance flag. The user picks another
             // order from the search dialog, and that order is loaded by a recursive call, which
-            // does its own resume drawing and usage marking before this call returns.
+            // does its own resume drawing and usage marking before this call returns. Cancelling,
+            // or picking the same order, leaves the form cleared, holding no order and nothing to
+            // save.
             if(salesOrderHeaders != null && salesOrderHeaders.Private == true && allowPrivate == false)
             {
                 MessageBox.Show("WARNING: Record not available, Level 2 Clearance is required! ");
 
+                if(searchSalesOrders == null || searchSalesOrders.IsDisposed)
+                    searchSalesOrders = new frmSearchRalvimexSalesOrders(false);
+
                 searchSalesOrders.ShowDialog();
+                if(string.IsNullOrEmpty(searchSalesOrders.salesOrder_ID) || searchSalesOrders.salesOrder_ID == salesOrderID)
+                {
+                    salesOrderHeaders = null;
+                    currentSalesOrderHeader = null;
+                    changesMade = false;
+                    DrawingControl.ResumeDrawing(this);
+                    return;
+                }
                 loadRecord(searchSalesOrders.salesOrder_ID);
                 return;
             }

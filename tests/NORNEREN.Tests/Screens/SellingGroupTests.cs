@@ -98,6 +98,30 @@ namespace NORNEREN.Tests
             }
         }
 
+        // SELL-1, SELL-3: a private order stepped to is not shown without clearance; the search offered instead, cancelled,
+        // is not offered again and leaves the screen empty, and the screen then closes without asking for a PO No.
+        [Fact]
+        public void APrivateOrderWhoseSearchIsCancelledLeavesTheScreenEmpty()
+        {
+            int other = Order("PO-OPEN");
+            int so = Order("PO-PRIV");
+            int searches = 0;
+            Func<Form, string> pickOther = PickOrder(other);
+            using (DialogWatch watch = new DialogWatch(w => w is frmSearchRalvimexSalesOrders && ++searches > 1 ? pickOther(w) : null))
+            {
+                Form screen = OpenOrder(so);
+                Sql("UPDATE tblSalesOrderHeaders SET Private = 1 WHERE SO_ID = @p0", so);
+                Record("First").PerformClick();
+                Assert.Equal("PO-OPEN", Field<TextBox>(screen, "txtPONo").Text);
+                Record("Last").PerformClick();
+                Assert.Equal(1, searches);
+                Assert.Equal("", Field<TextBox>(screen, "txtSalesOrderNo").Text);
+                screen.Close();
+                Assert.True(screen.IsDisposed);
+                Assert.DoesNotContain(watch.Closed, c => c.Words.StartsWith("You must enter a PO No!"));
+            }
+        }
+
         private Form OpenOrder(int so)
         {
             Form screen = Open<Form>("sellingToolStripMenuItem", "salesOrdersToolStripMenuItem");
