@@ -198,10 +198,10 @@ namespace NORNEREN.RalvimexCustomForms
                     // The discount is the percentage change from the base price. Unit 90 on base
                     // 100 gives (90-100)/100 = -0.1, stored as -10. A zero base with a zero unit
                     // price gives NaN, which becomes 0. A zero base with a non-zero unit price
-                    // gives infinity, which is not caught by the NaN check.
+                    // gives infinity, which also becomes 0.
                     calcDiscount = (unitPrice - base_UnitPrice) / base_UnitPrice;
 
-                    if (Double.IsNaN(calcDiscount) == true)
+                    if (Double.IsNaN(calcDiscount) == true || Double.IsInfinity(calcDiscount) == true)
                     {
                         gridView1.SetRowCellValue(gridView1.FocusedRowHandle, itemsDiscount, 0);
                     }
@@ -295,7 +295,7 @@ namespace NORNEREN.RalvimexCustomForms
 
             calcDiscount = (unitPrice - base_UnitPrice) / base_UnitPrice;
 
-            if (Double.IsNaN(calcDiscount) == true)
+            if (Double.IsNaN(calcDiscount) == true || Double.IsInfinity(calcDiscount) == true)
             {
                 gridView1.SetRowCellValue(gridView1.FocusedRowHandle, itemsDiscount, 0);
             }
@@ -581,13 +581,13 @@ namespace NORNEREN.RalvimexCustomForms
 
                             try
                             {
-                                orderCardCount = (Int32)Session.DefaultSession.ExecuteScalar("SELECT Count(*) FROM tblSalesOrderRoutingRoutings WHERE SO_Detail_ID = " + Convert.ToInt32(dr["itemsItemID"]).ToString());
-                                bomCount = (Int32)Session.DefaultSession.ExecuteScalar("SELECT Count(*) FROM tblSalesOrderRoutingBOMs WHERE SO_Detail_ID = " + Convert.ToInt32(dr["itemsItemID"]).ToString());
+                                orderCardCount = Convert.ToInt32(Session.DefaultSession.ExecuteScalar("SELECT Count(*) FROM tblSalesOrderRoutingRoutings WHERE SO_Detail_ID = " + Convert.ToInt32(dr["itemsItemID"]).ToString()));
+                                bomCount = Convert.ToInt32(Session.DefaultSession.ExecuteScalar("SELECT Count(*) FROM tblSalesOrderRoutingBOMs WHERE SO_Detail_ID = " + Convert.ToInt32(dr["itemsItemID"]).ToString()));
 
                             }
                             catch
                             {
-
+                                continue;
                             }
 
 

@@ -191,10 +191,9 @@ namespace NORNEREN.RalvimexCustomForms
                         // The discount is the fractional change from base price, for example a
                         // base of 20 and a price of 18 gives -0.1.
                         SalesOrdersLineItem.Discount = (newPrice - SalesOrdersLineItem.Base_Price) / SalesOrdersLineItem.Base_Price;
-                        // With a zero base price this divides 0 by 0 and gives NaN, which is
-                        // replaced by 0; a non-zero price over a zero base gives infinity, which
-                        // is not caught here.
-                        SalesOrdersLineItem.Discount = Double.IsNaN(SalesOrdersLineItem.Discount) ? 0 : SalesOrdersLineItem.Discount;  //No base price??
+                        // With a zero base price this divides 0 by 0 and gives NaN, and a non-zero
+                        // price over a zero base gives infinity; both are replaced by 0.
+                        SalesOrdersLineItem.Discount = Double.IsNaN(SalesOrdersLineItem.Discount) || Double.IsInfinity(SalesOrdersLineItem.Discount) ? 0 : SalesOrdersLineItem.Discount;  //No base price??
                         SalesOrdersLineItem.Net_Price = (newPrice * newQty); //Qty is per code - so base total cost,
 
                         //Deal with VAT Amounts

@@ -1089,6 +1089,26 @@ namespace NORNEREN.Tests
             Assert.Equal("2", Rows("SELECT Line_No FROM tblSalesOrderDetails"));
         }
 
+        // SELL-9: a unit price typed on a line with no base price is kept, with a discount of 0 (not an infinite one).
+        [Fact]
+        public void UnitPriceTypedOnALineWithNoBasePriceGivesNoDiscount()
+        {
+            int so = Order("PO-U");
+            Sql("UPDATE tblSalesOrderDetails SET Base_Price = 0 WHERE Line_No = 1");
+            using (new DialogWatch())
+            {
+                Form screen = OpenOrder(so);
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                var price = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsUnitPrice");
+                view.FocusedRowHandle = 0;
+                view.FocusedColumn = price;
+                view.SetRowCellValue(0, price, 7);
+                CallOn(screen, "gridView1_HiddenEditor", view, EventArgs.Empty);
+                Assert.Equal(0.0, Convert.ToDouble(view.GetRowCellValue(0, "itemsDiscount")));
+            }
+            Assert.Equal("7 70", Rows("SELECT Unit_Price, Net_Price FROM tblSalesOrderDetails WHERE Line_No = 1"));
+        }
+
         // SELL-9: Insert in the line grid adds the next numbered line and saves it; an authorised order gets none.
         [Fact]
         public void InsertAddsTheNextLineUnlessAuthorised()
