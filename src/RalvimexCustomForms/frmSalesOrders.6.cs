@@ -120,8 +120,8 @@ namespace NORNEREN.RalvimexCustomForms
                             gridView1.SetRowCellValue(rowHandel, itemsNominalDescription, NORNEREN.CommonCode.Common.getNominalDescription(activeProduct.Sales_Nominal_Code, out nominalErrors));
                             gridView1.SetRowCellValue(rowHandel, itemsPDB, true);
 
-                            int itemID = 0;
-                            copyProductRouting(activeProduct.Product_Key, itemID, row, false);
+                            int itemID = Convert.ToInt32(gridView1.GetRowCellValue(rowHandel, itemsItemID));
+                            copyProductRouting(activeProduct.Product_Key, itemID, row, true);
                         }
                     }
                 }
@@ -283,8 +283,8 @@ namespace NORNEREN.RalvimexCustomForms
                     gridView1.SetRowCellValue(rowHandle, itemsNominalID, activeProduct.Sales_Nominal_Code);
                     bool nominalErrors;
                     gridView1.SetRowCellValue(rowHandle, itemsNominalDescription, NORNEREN.CommonCode.Common.getNominalDescription(activeProduct.Sales_Nominal_Code, out nominalErrors));
-                    int detailID = 0;
-                    copyProductRouting(activeProduct.Product_Key, detailID, gridView1.GetDataRow(rowHandle));
+                    // The routing is not copied here: loadProductInfo, which F12 calls next, copies
+                    // it onto this line.
                 }
             }
             // The dialog is disposed here because ShowDialog does not dispose it.

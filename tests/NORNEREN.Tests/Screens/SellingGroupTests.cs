@@ -1109,6 +1109,28 @@ namespace NORNEREN.Tests
             Assert.Equal("7 70", Rows("SELECT Unit_Price, Net_Price FROM tblSalesOrderDetails WHERE Line_No = 1"));
         }
 
+        // SELL-9: F12 on line 1's product code picks the product; its routing is copied onto that line, once and without
+        // asking, and onto no other.
+        [Fact]
+        public void PickingTheProductCopiesItsRoutingOntoTheLineOnly()
+        {
+            int so = Order("PO-F");
+            int line1 = Convert.ToInt32(Sql("SELECT Detail_ID FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 1", so));
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Sales_Price) VALUES ('PIN-3+A', 'PIN-3', 'A', 'Pin', 2)");
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Alternative) VALUES ('PIN-3+A', 10, 'PRESS', 0)");
+            using (DialogWatch watch = new DialogWatch(w => w is frmSearchRalvimexProducts ? "Select" : null))
+            {
+                Form screen = OpenOrder(so);
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+                view.FocusedRowHandle = 0;
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsProductCode");
+                CallOn(screen, "gridControl1_ProcessGridKey", Field<Control>(screen, "gridControl1"), new KeyEventArgs(Keys.F12));
+                Assert.Equal("PIN-3", view.GetRowCellValue(0, "itemsProductCode"));
+                Assert.DoesNotContain(watch.Closed, c => c.Words.StartsWith("Replace existing routing"));
+            }
+            Assert.Equal(line1 + " PRESS", Rows("SELECT SO_Detail_ID, Work_Center_ID FROM tblSalesOrderRoutingRoutings"));
+        }
+
         // SELL-9: Insert in the line grid adds the next numbered line and saves it; an authorised order gets none.
         [Fact]
         public void InsertAddsTheNextLineUnlessAuthorised()
