@@ -706,7 +706,7 @@ namespace NORNEREN.RalvimexCustomForms
                                     }
                                     else
                                     {
-                                        date.Qty_Sent = date.Qty_Sent + Convert.ToDouble(invoiceQty);
+                                        date.Qty_Sent = date.Qty_Sent + Convert.ToDouble(remainder);
                                         date.Date_Sent = invoice.SI_Date;
                                         date.SI_ID = invoice.SI_ID;
                                         date.SI_Line_No = ralvimexInvoice.Line_No;

@@ -574,6 +574,23 @@ namespace NORNEREN.Tests
             Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT r.Qty_Sent FROM tblSalesOrderRequiredDeliveries r JOIN tblSalesOrderDetails d ON d.Detail_ID = r.SOD_ID WHERE d.Line_No = 1")));
         }
 
+        // SELL-25: the invoiced qty fills the line's deliveries oldest first, each only up to its own qty.
+        [Fact]
+        public void DespatchFillsEachDeliveryOnlyUpToItsQty()
+        {
+            int so = Order("PO-DD", true);
+            Sql("UPDATE tblSalesOrderDetails SET Status = 'Ready For Despatch' WHERE Line_No = 1");
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, Date_Required) SELECT Detail_ID, 4, 0, 0, '2024-07-01' FROM tblSalesOrderDetails WHERE Line_No = 1");
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Qty, Qty_Sent, SI_ID, Date_Required) SELECT Detail_ID, 6, 0, 0, '2024-08-01' FROM tblSalesOrderDetails WHERE Line_No = 1");
+            using (new DialogWatch(f => "Yes"))
+            {
+                Form screen = OpenOrder(so);
+                Tick(screen, 0);
+                Field<Button>(screen, "btnDespatchOrder").PerformClick();
+            }
+            Assert.Equal("4 4|6 6", Rows("SELECT Qty, Qty_Sent FROM tblSalesOrderRequiredDeliveries ORDER BY Date_Required"));
+        }
+
         // SELL-25: the line menu sets the focused line despatched, its deliveries marked sent, and the ticked lines
         // routing complete.
         [Fact]
