@@ -306,7 +306,7 @@ namespace NORNEREN.RalvimexCustomForms
             // 
             // Inspection_Only
             // 
-            this.Inspection_Only.DataPropertyName = "Piece_Work";
+            this.Inspection_Only.DataPropertyName = "Inspection_Only";
             this.Inspection_Only.HeaderText = "IO";
             this.Inspection_Only.Name = "Inspection_Only";
             this.Inspection_Only.Resizable = System.Windows.Forms.DataGridViewTriState.True;

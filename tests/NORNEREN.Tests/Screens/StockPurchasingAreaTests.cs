@@ -101,6 +101,23 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "TURN", "MILL" }, Column(grid, "Code"));
         }
 
+        // The IO (inspection only) column is not the piece-work flag: it neither shows a centre's piece work nor sets it.
+        [Fact]
+        public void InspectionOnlyColumnLeavesPieceWorkAlone()
+        {
+            Sql("UPDATE tblWorkCentres SET Piece_Work = 1 WHERE WC_Code = 'MILL'");
+            var form = Open(new RalvimexCustomForms.frmWorkCentres());
+            DataGridView grid = (DataGridView)Field(form, "dgvWorkCenters");
+            Func<string, DataGridViewRow> row = code => grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["Code"].Value) == code);
+
+            Assert.NotEqual(true, row("MILL").Cells["Inspection_Only"].Value);
+            row("TURN").Cells["Inspection_Only"].Value = true;
+            form.Close();
+
+            Assert.Equal("MILL", Convert.ToString(Sql("SELECT WC_Code FROM tblWorkCentres WHERE Piece_Work = 1")));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblWorkCentres WHERE Piece_Work = 1")));
+        }
+
         // ------------------------------------------------------------------ COSTING-14 colours
 
         [Fact]
