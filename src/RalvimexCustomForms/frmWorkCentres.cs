@@ -72,6 +72,18 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void populateWorkCentresGrid()
         {
+            if (workCentres != null)
+            {
+                try
+                {
+                    sessionWorkCentres.Save(workCentres);
+                }
+                catch (Exception exp)
+                {
+                    MessageBox.Show("Unable to save changes!" + Environment.NewLine + exp.Message);
+                }
+            }
+
             workCentres = new XPCollection<Database_Objects.tblWorkCentres>(sessionWorkCentres);
 
             // Removing a row from the bound grid removes it from the collection, and with this
@@ -88,8 +100,8 @@ namespace NORNEREN.RalvimexCustomForms
 
             workCentres.Load();
 
-            // Rebinding replaces the previous collection; any unsaved edits in the old one stay in
-            // the session until the closing save.
+            // Rebinding replaces the previous collection; the old one is saved above before it is
+            // replaced, so its edits are not lost.
             dgvWorkCenters.DataSource = workCentres;
 
             sortAndColorLineItems();
