@@ -420,9 +420,9 @@ namespace NORNEREN.RalvimexCustomForms
         public static bool copyProductMasterRoutingForMFRSubRouting(string productID, int bom_id, UnitOfWork uow,
             HashSet<string> visitedProductIDs = null)
         {
-            // One visited set is shared by the whole walk. A product key already seen anywhere in
-            // it is reported and skipped, which stops an endless loop when a product requires
-            // itself.
+            // The visited set holds the product keys on the path from the top line down to here.
+            // A product key already on that path is reported and skipped, which stops an endless
+            // loop when a product requires itself.
             visitedProductIDs = visitedProductIDs ?? new HashSet<string>();
             if (!visitedProductIDs.Add(productID))
             {
@@ -540,9 +540,10 @@ namespace NORNEREN.RalvimexCustomForms
                 //copy routings for each nested MFR on the same uow
                 foreach (tblQuoteEstimationBOMs q in nestedMFRBOMs)
                 {
-                    // The recursive calls share the same UnitOfWork and visited set.
+                    // The recursive calls share the same UnitOfWork, and each gets its own copy of
+                    // the visited path.
                     copyProductMasterRoutingForMFRSubRouting($"{q.Req_Product_Code}+{q.Issue_Level}", q.BOM_ID,
-                        uow, visitedProductIDs);
+                        uow, new HashSet<string>(visitedProductIDs));
                 }
 
                 // The parent MFR line is tagged "PD-<productID>" and flagged as copied from a

@@ -1420,6 +1420,29 @@ namespace NORNEREN.Tests
             Assert.Equal("WC3", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[2]));
         }
 
+        // QUOT-9: the picked product's made part S1 needs the made part S2 on two lines; S2's master routing comes in
+        // under both, and nothing is called circular.
+        [Fact]
+        public void PickingTheProductCopiesASubPartsRoutingUnderEachLineThatNeedsIt()
+        {
+            int[] q = Quote();
+            Sql("INSERT INTO tblProducts (Product_Key, Product_Code, Issue_Level, Full_Description, Sales_Price, Internal_Manufacture, Master_Routing) VALUES ('P2+B', 'P2', 'B', 'Gadget mk2', 9, 1, 1), ('S1+A', 'S1', 'A', 'Frame', 0, 1, 1), ('S2+A', 'S2', 'A', 'Bracket', 0, 1, 1)");
+            Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty) VALUES ('P2+B', 5, 'MFR', 'S1', 'A', 1), ('S1+A', 5, 'MFR', 'S2', 'A', 1), ('S1+A', 15, 'MFR', 'S2', 'A', 2)");
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) VALUES ('S2+A', 10, 'WC2', 'Bend', 10, 1, 50, 0)");
+            var screen = Loaded(q[0]);
+            var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            DataGridView display = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1").Controls.OfType<DataGridView>().Single();
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetDataRow(h)["itemsItemNo"]) == 2);
+            view.FocusedColumn = view.Columns["itemsProductCode"];
+            Pump(100);
+            using (var watch = new DialogWatch(w => w is frmSearchRalvimexProducts ? "Select" : null))
+            {
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(display, new object[] { new KeyEventArgs(Keys.F12) });
+                Assert.DoesNotContain(watch.Closed, c => c.Window.Text == "Circular BOM Reference");
+            }
+            Assert.Equal(2, Sql("SELECT COUNT(*) FROM tblQuoteEstimationRoutings WHERE Sub_Level = 1 AND Description = 'Bend'"));
+        }
+
         // QUOT-18: only the ticked line 1 is loaded: 60 set + 6 x 10 run minutes are 2 hours on WC1, its material
         // 2.00 x 10 = 20, so the sales of 125 leave 105 (52.50 an hour).
         [Fact]
