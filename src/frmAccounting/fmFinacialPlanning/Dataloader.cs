@@ -132,7 +132,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
             XPCollection<tblFixedAssets> fixedAssets = new XPCollection<tblFixedAssets>(session);
             // The upper bound is the day after end, exclusive, so assets acquired at any time on
             // the end date are included.
-            fixedAssets.CriteriaString = "Fixed_Asset = 1 AND Date_Aquired >= '" + from.ToShortDateString() + "' AND Date_Aquired < '" + end.Date.AddDays(1).ToShortDateString() + "'";
+            fixedAssets.CriteriaString = "Fixed_Asset = 1 AND Date_Aquired >= '" + NORNEREN.Common_Code.SqlDate.For(from) + "' AND Date_Aquired < '" + NORNEREN.Common_Code.SqlDate.For(end.Date.AddDays(1)) + "'";
             using (fixedAssets)
             {
                 fixedAssets.Load();
@@ -157,7 +157,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                     row["Nominal_Value"] = 0;
                     // The nominal value is the ledger spend within the period posted against this
                     // asset's purchase-order lines.
-                    row["Nominal_Value"] = session.ExecuteScalar("SELECT ISNULL(SUM(Value),0) FROM tblNominalTransactions INNER JOIN tblPurchaseORderDetails ON tblPurchaseOrderDetails.Detail_ID = tblNominalTransactions.Purchase_Order_Detail_ID WHERE tblNominalTransactions.Date >= '" + from.ToShortDateString() + "' AND tblNominalTransactions.Date < '" + end.AddDays(1).ToShortDateString() + "' AND tblNominalTransactions.Account_ID = 'A122' AND tblPurchaseOrderDetails.Related_To_Asset_ID = " + asset.Asset_ID.ToString());
+                    row["Nominal_Value"] = session.ExecuteScalar("SELECT ISNULL(SUM(Value),0) FROM tblNominalTransactions INNER JOIN tblPurchaseORderDetails ON tblPurchaseOrderDetails.Detail_ID = tblNominalTransactions.Purchase_Order_Detail_ID WHERE tblNominalTransactions.Date >= '" + NORNEREN.Common_Code.SqlDate.For(from) + "' AND tblNominalTransactions.Date < '" + NORNEREN.Common_Code.SqlDate.For(end.AddDays(1)) + "' AND tblNominalTransactions.Account_ID = 'A122' AND tblPurchaseOrderDetails.Related_To_Asset_ID = " + asset.Asset_ID.ToString());
                     nominal += Convert.ToDouble(row["Nominal_Value"]);
                     double value = 0;
                     try
@@ -185,7 +185,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
         {
 
             XPCollection<tblFixedAssets> fixedAssets = new XPCollection<tblFixedAssets>(session);
-            fixedAssets.CriteriaString = "Fixed_Asset = 1 AND (Sold = 1 OR Scrapped = 1) AND (Invoice_Scrapped_Date >= '" + from.ToShortDateString() + "' AND Invoice_Scrapped_Date < '" + end.AddDays(1).ToShortDateString() + "')";
+            fixedAssets.CriteriaString = "Fixed_Asset = 1 AND (Sold = 1 OR Scrapped = 1) AND (Invoice_Scrapped_Date >= '" + NORNEREN.Common_Code.SqlDate.For(from) + "' AND Invoice_Scrapped_Date < '" + NORNEREN.Common_Code.SqlDate.For(end.AddDays(1)) + "')";
             using (fixedAssets)
             {
                 fixedAssets.Load();
@@ -314,7 +314,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                     if (middle_columns)
                     {
                         row["Period_Dep"] = dep * -1;
-                        row["Period_WDV"] = (over - dep);
+                        row["Period_WDV"] = over;
                     }
                     else if (end_date_columns)
                     {
@@ -352,7 +352,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                     if (middle_columns)
                     {
                         row["Period_Dep"] = dep * -1;
-                        row["Period_WDV"] = over - dep;
+                        row["Period_WDV"] = over;
                     }
                    else if (end_date_columns)
                     {
@@ -387,13 +387,14 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                 {
                     loadAdditions_Click(from, end);
                 });
-                Task tDisposals = Task.Run(() =>
+                Task tDisposals = tAdditions.ContinueWith(t =>
                 {
                     loadDisposals_Click(from, end);
                 });
+                ((IAsyncResult)tDisposals).AsyncWaitHandle.WaitOne();
                 XPCollection<tblFixedAssets> fixedAssets = new XPCollection<tblFixedAssets>(session);
-                fixedAssets.CriteriaString = "Fixed_Asset = 1 AND Date_Aquired < '" + end.AddDays(1).ToString() +"'" +
-                    "AND (Invoice_Scrapped_Date > '" + from.Date.ToString() + "' OR Invoice_Scrapped_Date IS NULL)";
+                fixedAssets.CriteriaString = "Fixed_Asset = 1 AND Date_Aquired < '" + NORNEREN.Common_Code.SqlDate.For(end.AddDays(1)) +"'" +
+                    "AND (Invoice_Scrapped_Date > '" + NORNEREN.Common_Code.SqlDate.For(from.Date) + "' OR Invoice_Scrapped_Date IS NULL)";
 
 
                 using (fixedAssets)
@@ -528,7 +529,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                         if (new_row)
                         {
                             dtSummarys.Rows.Add(row);
-                            row["NL_Value"] = session.ExecuteScalar("SELECT ISNULL(SUM(Value),0) FROM tblNominalTransactions WHERE tblNominalTransactions.Date >= '" + from.ToShortDateString() + "' AND tblNominalTransactions.Date < '" + end.AddDays(1).ToShortDateString() + "' AND tblNominalTransactions.Account_ID = '" + row["Nominal_ID"]?.ToString().Replace("'", "''") + "'");
+                            row["NL_Value"] = session.ExecuteScalar("SELECT ISNULL(SUM(Value),0) FROM tblNominalTransactions WHERE tblNominalTransactions.Date >= '" + NORNEREN.Common_Code.SqlDate.For(from) + "' AND tblNominalTransactions.Date < '" + NORNEREN.Common_Code.SqlDate.For(end.AddDays(1)) + "' AND tblNominalTransactions.Account_ID = '" + row["Nominal_ID"]?.ToString().Replace("'", "''") + "'");
 
                             nl += Convert.ToDouble(row["NL_Value"]);
                         }
@@ -536,7 +537,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
 
                     // This second pass collects cost still held at the end of the period: acquired
                     // by end and not disposed of by end.
-                    fixedAssets.CriteriaString = "Fixed_Asset = 1 AND Date_Aquired < '" + end.Date.AddDays(1).ToString() + "' AND (Invoice_Scrapped_Date > '" + end.Date.ToString() + "' OR Invoice_Scrapped_Date IS NULL)";
+                    fixedAssets.CriteriaString = "Fixed_Asset = 1 AND Date_Aquired < '" + NORNEREN.Common_Code.SqlDate.For(end.Date.AddDays(1)) + "' AND (Invoice_Scrapped_Date > '" + NORNEREN.Common_Code.SqlDate.For(end.Date) + "' OR Invoice_Scrapped_Date IS NULL)";
                     fixedAssets.Load();
                     foreach (tblFixedAssets asset in fixedAssets)
                     {
@@ -555,7 +556,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                         row["Total_Cost_End"] = (double)row["Total_Cost_End"] + asset.Purchase_Invoice_Value;
                         endtotal += asset.Purchase_Invoice_Value;
                     }
-                    while (!tAdditions.IsCompleted && !tDisposals.IsCompleted)
+                    while (!tAdditions.IsCompleted || !tDisposals.IsCompleted)
                     {
                         System.Threading.Thread.Sleep(100);
                     }
@@ -623,7 +624,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                         {
                             writing_link = false;
                             // get account information
-                            object val = dbSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE Account_ID = '" + argsOpenString.Replace("'", "''") + "' AND Date >= '" + dateLow.Date.ToString() + "' AND Date <= '" + dateHigh.Date.AddHours(24).AddSeconds(-1).ToString() + "'");
+                            object val = dbSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE Account_ID = '" + argsOpenString.Replace("'", "''") + "' AND Date >= '" + NORNEREN.Common_Code.SqlDate.For(dateLow.Date) + "' AND Date <= '" + NORNEREN.Common_Code.SqlDate.ForMoment(dateHigh.Date.AddHours(24).AddSeconds(-1)) + "'");
                             if (val != null)
                             {
                                 // Substituted values are wrapped in parentheses so that negative
