@@ -40,7 +40,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
 
                     Common.fillDataTable(dtOrderbook, @"SELECT tblSalesOrderHeaders.*, tblSalesOrderDetails.*, tblSalesOrderRequiredDeliveries.*, tblSalesOrderRequiredDeliveries.ID as RD_ID, tblSalesOrderRequiredDeliveries.Qty as Qty_Required, (Convert(varchar(100), tblSalesOrderHeaders.SO_ID) + '/' + Convert(varchar(100), tblSalesOrderDetails.Line_No)) as SOIDIN, tblCompanies.Company_Name, ProductionOrder.* FROM tblSalesOrderHeaders INNER JOIN tblSalesOrderDetails ON tblSalesOrderHeaders.SO_ID = tblSalesOrderDetails.SO_ID INNER JOIN tblSalesOrderRequiredDeliveries ON tblSalesOrderDetails.Detail_ID = tblSalesOrderRequiredDeliveries.SOD_ID OUTER APPLY (SELECT TOP 1 tblProductionOrderHeaders.PRO_ID, tblProductionOrderHeaders.sub_PRO_Detail_ID, tblProductionOrderHeaders.Non_Productive_Description as PRO_Description, tblProductionOrderHeaders.Product_Code as PRO_Product_Code, tblProductionOrderHeaders.Issue_Level as PRO_Issue_Level, SO_Detail_ID FROM tblProductionOrderHeaders WHERE ISNULL(tblProductionOrderHeaders.sub_PRO_ID, 0) = 0  AND SO_Detail_ID = tblSalesOrderDetails.Detail_ID) as ProductionOrder " +
                         " LEFT JOIN tblCompanies ON tblSalesOrderHeaders.InvoiceTo_ID = tblCompanies.Company_ID " +
-                        "WHERE tblSalesOrderHeaders.InvoiceTo_Type = 'Company' AND tblSalesOrderRequiredDeliveries.Date_Required >= '" + periodsMap[0].Period_Start.Date.ToShortDateString() + "' AND tblSalesOrderRequiredDeliveries.Date_Required < '" + periodsMap.Last().Period_End.Date.AddDays(1).ToShortDateString() + "' AND tblSalesOrderDetails.Nominal_ID = '" + defaultAccountID + "' ORDER BY tblSalesOrderRequiredDeliveries.Date_Required ASC");
+                        "WHERE tblSalesOrderHeaders.InvoiceTo_Type = 'Company' AND tblSalesOrderRequiredDeliveries.Date_Required >= '" + NORNEREN.Common_Code.SqlDate.For(periodsMap[0].Period_Start.Date) + "' AND tblSalesOrderRequiredDeliveries.Date_Required < '" + NORNEREN.Common_Code.SqlDate.For(periodsMap.Last().Period_End.Date.AddDays(1)) + "' AND tblSalesOrderDetails.Nominal_ID = '" + defaultAccountID + "' ORDER BY tblSalesOrderRequiredDeliveries.Date_Required ASC");
 
                     foreach (DataRow row in dtOrderbook.Rows) //update the subassembly line prices so it doesnt show in calcs
                     {                        
@@ -83,8 +83,8 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                             }
 
                             // When no production order or product estimate yields minutes, the
-                            // sales-order line routing is used instead.
-                            if (Total_Hours == 0)
+                            // sales-order line routing is used instead, except for subassembly lines.
+                            if (Total_Hours == 0 && subPRO_Detail_ID == 0)
                             {
                                 Total_Hours = TimeEngine.getTotalMinsOnSORoutingWithSpecificQty(Convert.ToInt32(row["Detail_ID"]), Convert.ToDouble(row["Qty_Required"]));
                             }

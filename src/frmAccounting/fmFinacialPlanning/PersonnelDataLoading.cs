@@ -89,7 +89,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                 {
                     // An event counts when its date falls within the period, inclusive at both
                     // ends. Its length is End_Time minus Start_Time.
-                    holidayEvents.CriteriaString = "Owner_ID = " + dataRow["Personnel_ID"].ToString() + " AND Bank_Holiday = 1 AND Date <= '" + period.Period_End.ToShortDateString() + "' AND Date >= '" + period.Period_Start.ToShortDateString() + "'";
+                    holidayEvents.CriteriaString = "Owner_ID = " + dataRow["Personnel_ID"].ToString() + " AND Bank_Holiday = 1 AND Date <= '" + NORNEREN.Common_Code.SqlDate.For(period.Period_End) + "' AND Date >= '" + NORNEREN.Common_Code.SqlDate.For(period.Period_Start) + "'";
                     holidayEvents.Load();
                     foreach (Database_Objects.tblEvents holidayEvent in holidayEvents)
                     {
@@ -106,7 +106,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                 hours = 0;
                 using (DevExpress.Xpo.XPCollection<Database_Objects.tblEvents> holidayEvents = new DevExpress.Xpo.XPCollection<Database_Objects.tblEvents>(session))
                 {
-                    holidayEvents.CriteriaString = "Owner_ID = " + dataRow["Personnel_ID"].ToString() + " AND Event_Type = 'Holiday - Annual' AND Date <= '" + period.Period_End.ToShortDateString() + "' AND Date >= '" + period.Period_Start.ToShortDateString() + "'";
+                    holidayEvents.CriteriaString = "Owner_ID = " + dataRow["Personnel_ID"].ToString() + " AND Event_Type = 'Holiday - Annual' AND Date <= '" + NORNEREN.Common_Code.SqlDate.For(period.Period_End) + "' AND Date >= '" + NORNEREN.Common_Code.SqlDate.For(period.Period_Start) + "'";
                     holidayEvents.Load();
                     foreach (Database_Objects.tblEvents holidayEvent in holidayEvents)
                     {

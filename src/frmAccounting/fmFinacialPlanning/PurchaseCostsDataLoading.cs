@@ -78,8 +78,8 @@ internal partial class PurchaseCostsDataLoading
                                                                             "FROM tblPurchaseOrderRequiredDeliveries " +
                                                                             "INNER JOIN tblPurchaseOrderDetails ON tblPurchaseOrderRequiredDeliveries.POD_ID = tblPurchaseOrderDetails.Detail_ID " +
                                                                             $"WHERE (tblPurchaseOrderDetails.Unit_Price * tblPurchaseOrderRequiredDeliveries.Qty) > 0 " +
-                                                                            $"AND tblPurchaseOrderRequiredDeliveries.Date_Required >= '{periodValues.First().Period_Start.ToShortDateString()}' " +
-                                                                            $"AND tblPurchaseOrderRequiredDeliveries.Date_Required < '{periodValues.Last().Period_End.AddDays(1).ToShortDateString()}' " +
+                                                                            $"AND tblPurchaseOrderRequiredDeliveries.Date_Required >= '{NORNEREN.Common_Code.SqlDate.For(periodValues.First().Period_Start)}' " +
+                                                                            $"AND tblPurchaseOrderRequiredDeliveries.Date_Required < '{NORNEREN.Common_Code.SqlDate.For(periodValues.Last().Period_End.AddDays(1))}' " +
                                                                             $"AND Works_Order_No = {proID} AND Routing_Stage = {item.Routing_Stage}");
 
                 if (results.ResultSet[0].Rows.Count() > 0)
