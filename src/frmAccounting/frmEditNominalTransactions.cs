@@ -401,7 +401,7 @@ namespace NORNEREN.frmAccounting
         }
         private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == dataGridView1.Columns["nlAC_ID"].Index) //if account field is clicked
+            if (e.ColumnIndex == dataGridView1.Columns["nlAC_ID"].Index && e.RowIndex >= 0) //if account field is clicked
             {
                 if (dataGridView1.Columns["nlAC_ID"].ReadOnly == false)
                 {

@@ -158,7 +158,7 @@ namespace NORNEREN.frmAccounting
 
         private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if(e.ColumnIndex == dataGridView1.Columns["nlAC_ID"].Index)
+            if(e.ColumnIndex == dataGridView1.Columns["nlAC_ID"].Index && e.RowIndex >= 0)
             {
                 //pop up a new form so the user can select from a list of values
                 frmNominalAccounts frmAccounts = new frmNominalAccounts("");
@@ -231,8 +231,8 @@ namespace NORNEREN.frmAccounting
             else if (e.ColumnIndex == dataGridView1.Columns["nlAC_ID"].Index)
             {
                 bool blnError;
-                // Value.ToString throws if the account cell has been left empty.
-                dataGridView1.Rows[e.RowIndex].Cells[NL_Description.Name].Value = NORNEREN.CommonCode.Common.getNominalDescription(dataGridView1.Rows[e.RowIndex].Cells[nlAC_ID.Name].Value.ToString(), out blnError);
+                // The description is left blank if the account cell has been left empty.
+                dataGridView1.Rows[e.RowIndex].Cells[NL_Description.Name].Value = dataGridView1.Rows[e.RowIndex].Cells[nlAC_ID.Name].Value != null ? NORNEREN.CommonCode.Common.getNominalDescription(dataGridView1.Rows[e.RowIndex].Cells[nlAC_ID.Name].Value.ToString(), out blnError) : "";
                 sess.Save(dataGridView1.DataSource);
             } 
             else if(e.ColumnIndex == dataGridView1.Columns[Original_Line_No.Name].Index)

@@ -1208,6 +1208,9 @@ namespace NORNEREN.Tests
                 return null;
             }))
             {
+                // The account column's heading is no line: no account is asked for.
+                CallOn(screen, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["nlAC_ID"].Index, -1));
+                Assert.Empty(watch.Closed);
                 CallOn(screen, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["nlAC_ID"].Index, 1));
                 Assert.Equal("4100", grid.Rows[1].Cells["nlAC_ID"].Value);
                 Assert.Equal("Other sales", grid.Rows[1].Cells["NL_Description"].Value);
