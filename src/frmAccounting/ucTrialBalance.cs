@@ -47,6 +47,7 @@ namespace NORNEREN.frmAccounting
 
         Session newSession;
         bool shown;
+        bool loading;
 
         DataTable dtNominalAccounts = new DataTable();
 
@@ -63,6 +64,11 @@ namespace NORNEREN.frmAccounting
 
         private void loadNominalRecords()
         {
+            if (loading)
+            {
+                return;
+            }
+            loading = true;
             lblLoading.Visible = true;
             lblLoading.Text = "Loading, Please Wait...";
             // DoEvents lets the loading label paint before the long per-account query loop starts.
@@ -91,8 +97,8 @@ namespace NORNEREN.frmAccounting
                 recordCount++;
 
                 // DoEvents is called on every record so the progress text updates. It also lets
-                // other UI events run mid-load, and the Load button is disabled until the end to
-                // prevent a nested reload.
+                // other UI events run mid-load, so any reload requested before the end is
+                // ignored to prevent a nested reload.
                 lblLoading.Text = $"Loading Record {recordCount}/{tblnominalaccounts1.Count}, Please Wait...";
                 Application.DoEvents();
 
@@ -116,7 +122,7 @@ namespace NORNEREN.frmAccounting
                     // no rows match, SUM returns NULL, the parse fails and the value stays 0; a
                     // failing query is swallowed and also leaves 0.
                     double.TryParse(Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE (Ignore = 0 OR Ignore IS NULL) AND Account_ID ='" 
-                        + tn.Nominal_ID.Replace("'", "''") + "' AND Date < '" + (DateTime)ps.dtpFrom.Value.Date + "'")
+                        + tn.Nominal_ID.Replace("'", "''") + "' AND Date < '" + SqlDate.For(ps.dtpFrom.Value.Date) + "'")
                             .ToString(), out openingMovement);
                 }
                 catch
@@ -160,7 +166,7 @@ namespace NORNEREN.frmAccounting
                     // Only the positive transactions in the period, with both dates inclusive, so
                     // a non-zero result always goes to the debit column.
                     double.TryParse(Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE (Ignore = 0 OR Ignore IS NULL) AND Account_ID ='" + tn.Nominal_ID.Replace("'", "''")
-                        + "' AND Date >= '" + (DateTime)ps.dtpFrom.Value.Date + "' AND Date <= '" + (DateTime)ps.dtpTo.Value.Date + "' AND Value > 0")
+                        + "' AND Date >= '" + SqlDate.For(ps.dtpFrom.Value.Date) + "' AND Date <= '" + SqlDate.For(ps.dtpTo.Value.Date) + "' AND Value > 0")
                         .ToString(), out movement);
                 }
                 catch
@@ -187,7 +193,7 @@ namespace NORNEREN.frmAccounting
                     // Only the negative transactions in the period. The sum is zero or negative
                     // and ends up negated in Credit_Movements, e.g. -40 + -60 gives Cr 100.00.
                     double.TryParse(Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE (Ignore = 0 OR Ignore IS NULL) AND Account_ID ='" + tn.Nominal_ID.Replace("'", "''")
-                        + "' AND Date >= '" + (DateTime)ps.dtpFrom.Value.Date + "' AND Date <= '" + (DateTime)ps.dtpTo.Value.Date + "' AND Value < 0")
+                        + "' AND Date >= '" + SqlDate.For(ps.dtpFrom.Value.Date) + "' AND Date <= '" + SqlDate.For(ps.dtpTo.Value.Date) + "' AND Value < 0")
                         .ToString(), out movement);
                 }
                 catch
@@ -211,7 +217,7 @@ namespace NORNEREN.frmAccounting
                     // Net movement over the same period, which is equal to debit movements minus
                     // credit movements. It is added to the opening balance to give the closing
                     // balance.
-                    double.TryParse(Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE (Ignore = 0 OR Ignore IS NULL) AND Account_ID ='" + tn.Nominal_ID.Replace("'", "''") + "' AND Date >= '" + (DateTime)ps.dtpFrom.Value.Date + "' AND Date <= '" + (DateTime)ps.dtpTo.Value.Date + "'")
+                    double.TryParse(Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE (Ignore = 0 OR Ignore IS NULL) AND Account_ID ='" + tn.Nominal_ID.Replace("'", "''") + "' AND Date >= '" + SqlDate.For(ps.dtpFrom.Value.Date) + "' AND Date <= '" + SqlDate.For(ps.dtpTo.Value.Date) + "'")
                         .ToString(), out movement);
                 }
                 catch
@@ -274,6 +280,7 @@ namespace NORNEREN.frmAccounting
             calcTotals();
 
             btnLoad.Enabled = true;
+            loading = false;
 
             lblLoading.Visible = false;
         }

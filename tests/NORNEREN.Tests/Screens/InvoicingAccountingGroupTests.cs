@@ -41,7 +41,7 @@ namespace NORNEREN.Tests
         public InvoicingAccountingGroupTests(SqlServerFixture server)
         {
             NewCompany(server, 1);
-            // The trial balance writes its dates in the short form, which the (British) server reads as day/month.
+            // The program runs in en-GB, as start.sh runs it.
             CultureInfo.CurrentCulture = new CultureInfo("en-GB");
             alpha = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Alpha Metals', 1, 1)");
             Sql("INSERT INTO tblVATCodes (No, Rate, Description) VALUES (1, 20, 'Standard')");
@@ -967,6 +967,29 @@ namespace NORNEREN.Tests
             Assert.Equal(120.0, Convert.ToDouble(sales.Cells["Credit_Closing_Balance"].Value));
             Assert.Equal(120.0.ToString("N2"), Field<TextBox>(tb, "txtDebitMovementsTotal").Text);
             Assert.Equal(0.0.ToString("N2"), Field<TextBox>(tb, "txtMovementsDifference").Text);
+        }
+
+        // Update pressed again while the accounts are loading starts no second load inside the first.
+        [Fact]
+        public void TrialBalanceUpdatePressedDuringALoadListsEachAccountOnce()
+        {
+            var tb = TrialBalance();
+            var ps = Field<Common_Code.ucPeriodSelector>(tb, "ps");
+            Label loading = Field<Label>(tb, "lblLoading");
+            bool pressed = false;
+            loading.TextChanged += (s, e) =>
+            {
+                if (!pressed && loading.Text.StartsWith("Loading Record 1/"))
+                {
+                    pressed = true;
+                    tb.BeginInvoke(new Action(() => ps.btnUpdate.PerformClick()));
+                }
+            };
+            ps.btnUpdate.PerformClick();
+            Assert.True(pressed);
+            DataGridView grid = Field<DataGridView>(tb, "dgvNominalAccounts");
+            Assert.Single(grid.Rows.Cast<DataGridViewRow>(), r => r.Cells["nNominal_ID"].Value.ToString() == "1100");
+            Assert.Equal(120.0.ToString("N2"), Field<TextBox>(tb, "txtDebitMovementsTotal").Text);
         }
 
         [Fact]
