@@ -21,12 +21,22 @@ namespace NORNEREN
         /// </summary>
         public string xpoFilterString = "";
         string typeFilter = "";
+        int enterRowIndex = -1;
 
         public frmAnalysisCodes(string TypeFilter = "")
         {
             InitializeComponent();
             dgvNominalAccounts.AutoGenerateColumns = false;
             typeFilter = TypeFilter;
+            dgvNominalAccounts.KeyDown += dgvNominalAccounts_KeyDown;
+        }
+
+        private void dgvNominalAccounts_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                enterRowIndex = dgvNominalAccounts.CurrentCell != null ? dgvNominalAccounts.CurrentCell.RowIndex : -1;
+            }
         }
 
         private void frmNominalAccounts_Load(object sender, EventArgs e)
@@ -74,9 +84,13 @@ namespace NORNEREN
         {
             if (e.KeyCode == Keys.Return)
             {
-                // RowIndex - 1 is passed because by KeyUp the Enter key has already moved the
+                // The row is recorded on KeyDown because by KeyUp the Enter key may already have moved the
                 // current cell down a row, so this points back at the row the user was on.
-                dgvNominalAccounts_CellDoubleClick(null, new DataGridViewCellEventArgs(dgvNominalAccounts.CurrentCell.ColumnIndex, dgvNominalAccounts.CurrentCell.RowIndex - 1));
+                if (enterRowIndex >= 0)
+                {
+                    dgvNominalAccounts_CellDoubleClick(null, new DataGridViewCellEventArgs(0, enterRowIndex));
+                }
+                enterRowIndex = -1;
             }
             else
             {

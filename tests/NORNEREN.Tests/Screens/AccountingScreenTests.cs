@@ -85,10 +85,11 @@ namespace NORNEREN.Tests
                 .Invoke(screen, new object[] { Grid(screen), new DataGridViewCellEventArgs(0, -1) });
         }
 
-        // The user presses a key in the grid: the grid handles it (Enter moves down a row), then KeyUp reaches the screen.
+        // The user presses a key in the grid: Mono's OnKeyDown raises KeyDown and then lets the grid handle the key (Enter
+        // moves down a row, but not from the last), then KeyUp reaches the screen.
         private static void Press(DataGridView grid, Keys key)
         {
-            Protected(grid, "ProcessDataGridViewKey", new KeyEventArgs(key));
+            Protected(grid, "OnKeyDown", new KeyEventArgs(key));
             Protected(grid, "OnKeyUp", new KeyEventArgs(key));
         }
 
@@ -293,6 +294,20 @@ namespace NORNEREN.Tests
             Assert.Equal("CS01", screen.nominalID);
             Assert.Equal("", screen.description);
             Assert.True(screen.IsDisposed);
+        }
+
+        // Enter on the last row, where the grid does not move down, picks that row and not the one above.
+        [Fact]
+        public void AnalysisCodesEnterOnTheLastRowPicksIt()
+        {
+            frmAnalysisCodes screen = Open<frmAnalysisCodes>("analysisCodesToolStripMenuItem");
+            DataGridView grid = Grid(screen);
+            grid.CurrentCell = grid.Rows[3].Cells[0];
+
+            Press(grid, Keys.Return);
+
+            Assert.Equal("PP02", screen.nominalID);
+            Assert.Equal("Tooling", screen.description);
         }
     }
 }
