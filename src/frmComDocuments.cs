@@ -129,6 +129,8 @@ namespace NORNEREN
         
         private void dgvCategories_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            // A header click on an empty category list has no current row.
+            if(dgvCategories.CurrentRow == null) return;
             if(dgvCategories.CurrentRow.IsNewRow)
             {
                 dgvCategories.BeginEdit(true);
@@ -556,7 +558,10 @@ namespace NORNEREN
         {
             int templateID = 0;
             // An ID that does not parse gives templateID 0, which loads an empty document list.
-            Int32.TryParse(dgvTypes.CurrentRow.Cells[Template_ID.Name].Value.ToString(), out templateID);
+            if (dgvTypes.CurrentRow != null)
+            {
+                Int32.TryParse(dgvTypes.CurrentRow.Cells[Template_ID.Name].Value.ToString(), out templateID);
+            }
             loadComDocuments(templateID);
         }
     }

@@ -126,6 +126,32 @@ namespace NORNEREN.Tests
             Assert.False(categories.Rows[0].Cells["Category"].ReadOnly);
         }
 
+        // MAIL-2: a header click on the empty category list, or on the empty template list of a category without
+        // templates, picks nothing and fails nothing.
+        [Fact]
+        public void CommonDocumentsHeaderClicksOnEmptyListsDoNothing()
+        {
+            int me = Person("Di", "Office");
+            frmShell.User_ID = me.ToString();
+            Grant(me, "comDocumentsToolStripMenuItem", "subMenuItemMap");
+
+            screen = new frmComDocuments(0, CCPTypes.None);
+            screen.Show();
+            Pump();
+            DataGridView categories = Field<DataGridView>(screen, "dgvCategories");
+            CallOn(screen, "dgvCategories_CellClick", categories, new DataGridViewCellEventArgs(0, -1));
+
+            Sql("INSERT INTO tblComDocumentCategories (Category) VALUES ('Empty')");
+            CallOn(screen, "loadCategories");
+            categories.CurrentCell = categories.Rows[0].Cells["Category"];
+            CallOn(screen, "dgvCategories_CellClick", categories, new DataGridViewCellEventArgs(0, 0));
+            DataGridView types = Field<DataGridView>(screen, "dgvTypes");
+            Assert.Empty(Shown(types, "Identifier"));
+            CallOn(screen, "dgvTypes_CellClick", types, new DataGridViewCellEventArgs(0, -1));
+
+            Assert.Empty(Shown(Field<DataGridView>(screen, "dgvDocuments"), "Filename"));
+        }
+
         // MAIL-7's record: a rendered personnel document is stored for the user, now, with the person as Personnel_ID.
         [Fact]
         public void RenderedDocumentIsRecordedForItsRecipientAndCreator()
