@@ -9,12 +9,23 @@ namespace NORNEREN
     {
         public String ccCode = "";
         public String description = "";
+        int enterRowIndex = -1;
 
         public frmCostCentres()
         {
             InitializeComponent();
             // Only the designer columns show, each bound through its DataPropertyName.
             dgvNominalAccounts.AutoGenerateColumns = false;
+            dgvNominalAccounts.KeyDown += dgvNominalAccounts_KeyDown;
+        }
+
+        private void dgvNominalAccounts_KeyDown(object sender, KeyEventArgs e)
+        {
+            // The row is noted before Enter moves the current cell down (or not, on the last row).
+            if (e.KeyCode == Keys.Return)
+            {
+                enterRowIndex = dgvNominalAccounts.CurrentCell != null ? dgvNominalAccounts.CurrentCell.RowIndex : -1;
+            }
         }
 
         private void frmNominalAccounts_Load(object sender, EventArgs e)
@@ -50,7 +61,11 @@ namespace NORNEREN
             {
                 // Enter goes through the double-click handler, so both paths share the same
                 // selection and close steps.
-                dgvNominalAccounts_CellDoubleClick(null, new DataGridViewCellEventArgs(dgvNominalAccounts.CurrentCell.ColumnIndex, dgvNominalAccounts.CurrentCell.RowIndex - 1));
+                if (enterRowIndex >= 0)
+                {
+                    dgvNominalAccounts_CellDoubleClick(null, new DataGridViewCellEventArgs(0, enterRowIndex));
+                }
+                enterRowIndex = -1;
             }
             else
             {

@@ -20,11 +20,14 @@ namespace NORNEREN
         /// Left as XPO's default when empty, so the whole table loads.
         /// </summary>
         public string searchCriteria = "";
+        int enterRowIndex = -1;
 
         public frmSearchWorkCentres(bool enableSelection = false)
         {
             InitializeComponent();
             dgvNominalAccounts.AutoGenerateColumns = false;
+            // Enter moves the current cell down after KeyDown (except on the last row), so the chosen row is noted here.
+            dgvNominalAccounts.KeyDown += (s, ke) => { if (ke.KeyCode == Keys.Return) enterRowIndex = dgvNominalAccounts.CurrentCell != null ? dgvNominalAccounts.CurrentCell.RowIndex : -1; };
             selectionEnabled = enableSelection;
             // The check-box column only shows in multi-select mode, where double-click no longer
             // picks and closes.
@@ -63,10 +66,12 @@ namespace NORNEREN
         {
             if (e.KeyCode == Keys.Return)
             {
-                // Enter moves the current cell down before KeyUp fires, so one is taken off to
-                // reach the row the user was on; on the first row this gives -1, which the handler
-                // ignores.
-                dgvNominalAccounts_CellDoubleClick(null, new DataGridViewCellEventArgs(dgvNominalAccounts.CurrentCell.ColumnIndex, dgvNominalAccounts.CurrentCell.RowIndex - 1));
+                // The row the user was on is the one noted on KeyDown.
+                if (enterRowIndex >= 0)
+                {
+                    dgvNominalAccounts_CellDoubleClick(null, new DataGridViewCellEventArgs(0, enterRowIndex));
+                }
+                enterRowIndex = -1;
             }
             else
             {

@@ -139,6 +139,20 @@ namespace NORNEREN.Tests
             Assert.True(screen.IsDisposed);
         }
 
+        // Enter on the last row, where the grid does not move down, picks that row and not the one above.
+        [Fact]
+        public void CostCentresEnterOnTheLastRowPicksIt()
+        {
+            frmCostCentres screen = Open<frmCostCentres>("costCentresToolStripMenuItem");
+            DataGridView grid = Grid(screen);
+            grid.CurrentCell = grid.Rows[2].Cells["CC_Code"];
+
+            Press(grid, Keys.Return);
+
+            Assert.Equal("NUL", screen.ccCode);
+            Assert.True(screen.IsDisposed);
+        }
+
         [Fact]
         public void CostCentresPickWithoutDescriptionKeepsItEmptyAndAHeaderDoubleClickPicksNothing()
         {
