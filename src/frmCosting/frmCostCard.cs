@@ -565,9 +565,8 @@ namespace NORNEREN.frmCosting
                 // The return per hour is the work-centre value, raised by the line discount
                 // percentage, divided by hours. Zero hours gives infinity or NaN.
                 lblActualWCReturn.Text = ((actWC + (actWC / 100 * discount)) / Convert.ToDouble(txtActTotalHours.Text)).ToString("N2");
-                // The estimate also adds the discount on the actual work-centre value, not on
-                // estLab.
-                lblEstimatedWCReturn.Text = ((estLab + (actWC / 100 * discount)) / Convert.ToDouble(txtEstTotalHours.Text)).ToString("N2");
+                // The estimate adds the discount on the estimated labour value, estLab.
+                lblEstimatedWCReturn.Text = ((estLab + (estLab / 100 * discount)) / Convert.ToDouble(txtEstTotalHours.Text)).ToString("N2");
                 // Recovery is used only when an invoice value is present and non-zero. A sub order
                 // or an MFR routing uses the unit value instead of the invoice total.
                 if (txtSI_Value_Total.Text != "" && txtSI_Value_Total.Text != "0.00")

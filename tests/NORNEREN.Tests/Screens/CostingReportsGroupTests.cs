@@ -166,6 +166,18 @@ namespace NORNEREN.Tests
             Assert.Equal("Tool worn", Field<DataGridView>(card, "dgvSFDCNotes").Rows[0].Cells["SFDC_Note"].Value);
         }
 
+        // COSTING-1: the line's discount raises each return on its own value: estimated (100 + 10) / 2.5 hours,
+        // actual (90 + 9) / 2 hours.
+        [Fact]
+        public void CostCardRaisesEachWorkCentreReturnByTheLinesDiscount()
+        {
+            int pro = Job();
+            Sql("UPDATE tblSalesOrderDetails SET Discount = 10");
+            var card = Card(pro);
+            Assert.Equal(N2(44), Text(card, "lblEstimatedWCReturn"));
+            Assert.Equal(N2(49.5), Text(card, "lblActualWCReturn"));
+        }
+
         // COSTING-1: the labour tab needs H.1; an unknown order is refused and the card closes.
         [Fact]
         public void CostCardHidesLabourWithoutPermissionAndRefusesAMissingOrder()
