@@ -40,11 +40,11 @@ namespace NORNEREN.frmDirectory
                 newContact.Tel_Number_Mobile = dr["Mobile_No"].ToString();
                 newContact.Email_Address_Private = dr["Email_Address"].ToString();
                 string wedNotes = "";
-                // Convert.ToDateTime("") throws, so a null Wedding_Date stops the whole run part
-                // way, with earlier rows already saved and marked.
-                if (Convert.ToDateTime(dr["Wedding_Date"].ToString()) > new DateTime(1, 1, 1))
+                // A null or unparseable Wedding_Date is skipped, so no date line is written for it.
+                DateTime wedDate;
+                if (DateTime.TryParse(dr["Wedding_Date"].ToString(), out wedDate) && wedDate > new DateTime(1, 1, 1))
                 {
-                    wedNotes = "Wedding Date: " + Convert.ToDateTime(dr["Wedding_Date"].ToString()).ToShortDateString() + Environment.NewLine;
+                    wedNotes = "Wedding Date: " + wedDate.ToShortDateString() + Environment.NewLine;
                 }
                 wedNotes = wedNotes + "No of Cars Needed: " + dr["Cars_Needed"].ToString() + Environment.NewLine;
                 wedNotes = wedNotes + "Potential Cars: " + dr["Potential_Cars"].ToString() + Environment.NewLine;

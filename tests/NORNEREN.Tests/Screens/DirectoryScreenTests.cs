@@ -331,6 +331,25 @@ namespace NORNEREN.Tests
             Assert.EndsWith("0 to convert..." + n + "0 / 0 converted." + n, Field<TextBox>(screen, "txtOutput").Text);
         }
 
+        // An enquiry without a wedding date is converted without a date line, and the run goes on past it.
+        [Fact]
+        public void AnEnquiryWithoutAWeddingDateIsConvertedWithoutADateLine()
+        {
+            string enquiries = WeddingDatabase();
+            using (SqlConnection connection = new SqlConnection(enquiries))
+            using (SqlCommand command = new SqlCommand("UPDATE tblContacts SET Wedding_Date = NULL WHERE Forename = 'Jane'", connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+            var screen = Open<frmDirectory.frmCopyContactsFromWeddingDB>("bespokeToolStripMenuItem", "copyContactsFromWeddingDBToolStripMenuItem");
+            Field<Button>(screen, "btCopy").PerformClick();
+
+            DataTable contacts = Rows(XpoDefault.ConnectionString, "SELECT * FROM tblContacts ORDER BY Contact_ID");
+            Assert.Equal(new[] { "Jane", "Tom" }, Column(contacts, "Fornames"));
+            Assert.StartsWith("No of Cars Needed: 2" + Environment.NewLine, Convert.ToString(contacts.Rows[0]["Notes"]));
+        }
+
         [Fact]
         public void AnEnquiryListThatCannotBeReadConvertsNothing()
         {
