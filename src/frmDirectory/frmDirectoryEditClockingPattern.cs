@@ -180,7 +180,7 @@ namespace NORNEREN.frmDirectory
 
                 // The update keys on the original code, so a rename moves every day row of the
                 // pattern at once. A limit that does not parse as an int is written as 0.
-                Session.DefaultSession.ExecuteNonQuery(@"UPDATE tblClockingPatterns SET CP_Code = '" + CP_Code.Replace("'", "''") + "', Description = '" + description.Replace("'", "''") + "', OT1_Hours_Limit = " + OT1 + ", OT2_Hours_Limit = " + OT2 + "WHERE CP_Code = '" + CP_Code_Original.Replace("'", "''") + "'");
+                Session.DefaultSession.ExecuteNonQuery(@"UPDATE tblClockingPatterns SET CP_Code = '" + CP_Code.Replace("'", "''") + "', Description = '" + description.Replace("'", "''") + "', OT1_Hours_Limit = " + OT1 + ", OT2_Hours_Limit = " + OT2 + " WHERE CP_Code = '" + CP_Code_Original.Replace("'", "''") + "'");
                 // This must run after the update. The next edit on this row has to match the code
                 // now stored, not the one first loaded.
                 dgvClockingPatterns.Rows[e.RowIndex].Cells["CP_Code_Original"].Value = dgvClockingPatterns.Rows[e.RowIndex].Cells["CP_Code"].Value;
