@@ -68,8 +68,8 @@ namespace NORNEREN.frmDirectory {
                 if (row["Type"].ToString() != "B") {
                     // Check to see if the email address already exists within our Contacts table
                     object count = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblContacts WHERE Email_Address_Private='" + row["Email"].ToString().Replace("'", "''") + "'");
-                    // If no match found for the email address we can add
-                    if (count != null && Convert.ToInt32(count) == 0) {
+                    // If the email address is blank or no match is found for it we can add
+                    if (row["Email"].ToString().Trim() == "" || (count != null && Convert.ToInt32(count) == 0)) {
                         // Variable for the new contact
                         tblContacts newContact = new tblContacts();
                             // Sage_Account_Ref is the key that the birthday and communication
