@@ -151,6 +151,7 @@ namespace NORNEREN
                 // address only points to the saved object once the save succeeds; on failure
                 // changesMade stays true, so the next save point tries again.
                 address = tblA;
+                addressID = tblA.Address_ID;
                 changesMade = false;
             }
             catch
@@ -318,7 +319,9 @@ namespace NORNEREN
             // Setting Text here raises TextChanged again, but the second pass finds the text
             // already upper case, so the assignment changes nothing and the recursion stops after
             // one extra call.
+            int caret = txtAddressPostcode.SelectionStart;
             txtAddressPostcode.Text = txtAddressPostcode.Text.ToUpper();
+            txtAddressPostcode.SelectionStart = caret;
             changesMade = true;
         }
 

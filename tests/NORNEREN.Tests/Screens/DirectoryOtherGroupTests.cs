@@ -365,6 +365,34 @@ namespace NORNEREN.Tests
             }
         }
 
+        // DIR-36: an address cloned and then edited is stored once, the edit going to the clone.
+        [Fact]
+        public void AClonedAddressEditedBeforeItIsChosenIsStoredOnce()
+        {
+            Person("Ann", "Executive", true);
+            int alpha = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Full_Name, Is_Customer, Is_Supplier, Account_Active) VALUES ('Alpha', 'Alpha Ltd', 1, 0, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            Sql("INSERT INTO tblAddresses (CCP, CCPID, Full_Name, Address_1, Town, Postcode) VALUES ('Company', @p0, 'Alpha Stores', 'Unit 9', 'Leeds', 'LS1 1AA')", alpha);
+            using (new DialogWatch(f =>
+            {
+                if (f is frmSearchCompanies) CallOn(f, "gridView1_DoubleClick", null, EventArgs.Empty);
+                if (f.Text != "Addresses") return null;
+                DataGridView grid = Field<DataGridView>(f, "dgvAddresses");
+                CallOn(f, "dgvAddresses_CellClick", grid, new DataGridViewCellEventArgs(0, 0));
+                CallOn(f, "btnCloneAddress_Click", null, EventArgs.Empty);
+                CallOn(f, "btnEditAddress_Click", null, EventArgs.Empty);
+                Field<TextBox>(f, "txtFullName").Text = "Alpha Yard";
+                return "Select Address For Use + Close Form";
+            }))
+            {
+                Form screen = OpenFromMenu("directoryToolStripMenuItem", "customersToolStripMenuItem");
+                Pump(() => Field<TextBox>(screen, "txtCompanyName").Text != "");
+                CallOn(screen, "btnSelectDeliveryAddress_Click", null, EventArgs.Empty);
+                Assert.Equal("Alpha Yard", Field<TextBox>(screen, "txtDeliveryAddressName").Text);
+            }
+            Assert.Equal(new[] { "Alpha Stores", "Alpha Yard" }, new[] { "MIN", "MAX" }.Select(m => Sql("SELECT Full_Name FROM tblAddresses WHERE Address_ID = (SELECT " + m + "(Address_ID) FROM tblAddresses)")).ToArray());
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblAddresses WHERE CCPID = @p0", alpha)));
+        }
+
         // DIR-19, DIR-40
         [Fact]
         public void ChoosingAnAlternativeWorkEmailSwapsItWithTheContactsWorkEmail()
