@@ -343,6 +343,7 @@ namespace NORNEREN
             // 
             this.US.Caption = "U.S";
             this.US.ColumnEdit = this.repositoryItemCheckEdit1;
+            this.US.FieldName = "Seller";
             this.US.Name = "US";
             this.US.Visible = true;
             this.US.VisibleIndex = 18;

@@ -170,6 +170,19 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT Main_Contact FROM tblCompanies WHERE Company_ID = @p0", id)));
         }
 
+        // DIR-6: the contacts grid's U.S column ticks the company's usual seller.
+        [Fact]
+        public void TheContactsGridTicksTheUsualSeller()
+        {
+            int id = Company("Alpha Metals");
+            int jo = Contact("Jo", "Smith", id);
+            Sql("UPDATE tblCompanies SET Usual_Seller = @p0 WHERE Company_ID = @p1", jo, id);
+            frmDirectoryCompanies form = OpenCompany(id);
+
+            DevExpress.XtraGrid.Views.Grid.GridView grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridView1");
+            Assert.Equal(true, grid.GetRowCellValue(0, Field<DevExpress.XtraGrid.Columns.GridColumn>(form, "US")));
+        }
+
         // DIR-6
         [Fact]
         public void RemovingAContactUnlinksItFromTheCompanyOnly()
