@@ -88,7 +88,7 @@ namespace NORNEREN
                 double Credit_Used = 0.00;
                 try
                 {
-                    object creditObject = Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE Company = " + company.Company_ID.ToString() + " AND (Type = 'SI' OR Type = 'SC' OR Type = 'SA' OR Type = 'SR') AND (Date_Paid_In_Full > '" + DateTime.Now.Date.ToShortDateString() + "' OR Date_Paid_In_Full IS NULL)");
+                    object creditObject = Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE Company = " + company.Company_ID.ToString() + " AND (Type = 'SI' OR Type = 'SC' OR Type = 'SA' OR Type = 'SR') AND (Date_Paid_In_Full > '" + NORNEREN.Common_Code.SqlDate.For(DateTime.Now.Date) + "' OR Date_Paid_In_Full IS NULL)");
                     if (creditObject != null)
                         Credit_Used = Convert.ToDouble(creditObject);
                 } catch (Exception)
