@@ -109,11 +109,14 @@ namespace NORNEREN
 
             }
             companyDO.Approved_By = approvedBy;
+            // A date that cannot be read leaves the stored date as it was.
+            DateTime enteredDate;
             // "  /  /" is what the masked date box holds when nothing has been typed; an empty box
             // is saved as 01/01/0001, which is DateTime.MinValue.
             if (txtDateApproved.Text != "  /  /")
             {
-                companyDO.Date_Approved = Convert.ToDateTime(txtDateApproved.Text);
+                if (DateTime.TryParse(txtDateApproved.Text, out enteredDate))
+                    companyDO.Date_Approved = enteredDate;
             }
             else
             {
@@ -124,7 +127,8 @@ namespace NORNEREN
             companyDO.Account_Active = cbAccountActive.Checked;
             if (txtDateActive.Text != "  /  /")
             {
-                companyDO.Date_Account_Active = Convert.ToDateTime(txtDateActive.Text);
+                if (DateTime.TryParse(txtDateActive.Text, out enteredDate))
+                    companyDO.Date_Account_Active = enteredDate;
             }
             else
             {
@@ -134,7 +138,8 @@ namespace NORNEREN
             companyDO.Ceased_Trading = cbAccountCeased.Checked;
             if (txtDateCeased.Text != "  /  /")
             {
-                companyDO.Date_Ceased_Trading = Convert.ToDateTime(txtDateCeased.Text);
+                if (DateTime.TryParse(txtDateCeased.Text, out enteredDate))
+                    companyDO.Date_Ceased_Trading = enteredDate;
             }
             else
             {

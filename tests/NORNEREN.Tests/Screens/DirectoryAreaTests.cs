@@ -116,6 +116,22 @@ namespace NORNEREN.Tests
             Assert.Equal("Alpha Metals Ltd", Sql("SELECT Company_Name FROM tblCompanies WHERE Company_ID = @p0", id));
         }
 
+        // DIR-3: a date box holding a date that cannot be read does not stop the save; the stored date stays as it was.
+        [Fact]
+        public void ClosingWithAnUnreadableApprovedDateSavesTheRestAndKeepsTheStoredDate()
+        {
+            int id = Company("Alpha Metals");
+            Sql("UPDATE tblCompanies SET Full_Name = 'Alpha Metals Accounts', Date_Approved = '2024-01-15' WHERE Company_ID = @p0", id);
+            frmDirectoryCompanies form = OpenCompany(id);
+            Field<TextBox>(form, "txtCompanyName").Text = "Alpha Metals Ltd";
+            Field<MaskedTextBox>(form, "txtDateApproved").Text = "31/02/2024";
+
+            form.Close();
+
+            Assert.Equal("Alpha Metals Ltd", Sql("SELECT Company_Name FROM tblCompanies WHERE Company_ID = @p0", id));
+            Assert.Equal(new DateTime(2024, 1, 15), Convert.ToDateTime(Sql("SELECT Date_Approved FROM tblCompanies WHERE Company_ID = @p0", id)));
+        }
+
         // DIR-3
         [Fact]
         public void ACompanyWithoutAnInvoiceNameIsNotSaved()
