@@ -639,7 +639,7 @@ namespace NORNEREN
                 // Audit dates are stored as short date strings in the current culture's format,
                 // not as DateTime values.
                 dbContact.Modified_On = DateTime.Now.ToShortDateString();
-                if(txtCustomDate.Text != "  /  /"){dbContact.Custom_Date = Convert.ToDateTime(txtCustomDate.Text);}
+                if(txtCustomDate.Text != "  /  /"){DateTime customTemp; if(DateTime.TryParse(txtCustomDate.Text, out customTemp)){dbContact.Custom_Date = customTemp;}}
                 else { dbContact.Custom_Date=new DateTime(1, 1, 1); }
                 // The custom checkbox is saved as shown, whatever caption the global setting gave
                 // it.

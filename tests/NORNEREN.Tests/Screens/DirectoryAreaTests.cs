@@ -360,6 +360,23 @@ namespace NORNEREN.Tests
             Assert.Equal("Buyer", Sql("SELECT Position FROM tblContacts WHERE Contact_ID = @p0", id));
         }
 
+        // DIR-17: a custom date that cannot be read does not stop the save; the stored date stays as it was.
+        [Fact]
+        public void ClosingWithAnUnreadableCustomDateSavesTheRestAndKeepsTheStoredDate()
+        {
+            int id = Contact("Jo", "Smith");
+            Sql("UPDATE tblContacts SET Custom_Date = '2024-01-15' WHERE Contact_ID = @p0", id);
+            frmDirectoryContacts form = OpenContacts();
+            form.loadContactRecord(id.ToString());
+            Field<TextBox>(form, "txtContactPosition").Text = "Buyer";
+            Field<MaskedTextBox>(form, "txtCustomDate").Text = "31/02/2024";
+
+            form.Close();
+
+            Assert.Equal("Buyer", Sql("SELECT Position FROM tblContacts WHERE Contact_ID = @p0", id));
+            Assert.Equal(new DateTime(2024, 1, 15), Convert.ToDateTime(Sql("SELECT Custom_Date FROM tblContacts WHERE Contact_ID = @p0", id)));
+        }
+
         // DIR-18
         [Fact]
         public void LookupSelectHandsBackTheChosenContact()
