@@ -162,10 +162,10 @@ namespace NORNEREN
                                 {
                                     string fileName = Application.UserAppDataPath + "\\temp\\" + System.IO.Path.GetFileName(cAttachment[0].Attachment_Filename);
                                     // Externally stored files are named "(Attachment_ID) filename"
-                                    // in the configured folder. Doubled backslashes are collapsed
-                                    // to one so that a folder ending in a backslash still joins
+                                    // in the configured folder. A trailing backslash on the folder
+                                    // is trimmed so that a folder ending in a backslash still joins
                                     // correctly.
-                                    System.IO.File.Copy(($"{externalDir}\\({cAttachment[0].Attachment_ID}) {cAttachment[0].Attachment_Filename}").Replace("\\\\", "\\"), fileName, true);
+                                    System.IO.File.Copy($"{externalDir.TrimEnd('\\')}\\({cAttachment[0].Attachment_ID}) {cAttachment[0].Attachment_Filename}", fileName, true);
                                     System.Diagnostics.Process.Start(fileName);    // Open the attachment
                                 }
                                 else
@@ -419,7 +419,7 @@ namespace NORNEREN
             }
             else
             {
-                lblClockingPatternsInfo.Text = "0 - None";
+                txtClockingPatternsInfo.Text = "0 - None";
                 dgvCP.DataSource = null;
             }
 
@@ -682,7 +682,7 @@ namespace NORNEREN
 
         private void dgvPayHistory_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == dgvPayHistory.Columns["Reason_For_Change"].Index)
+            if (e.RowIndex >= 0 && e.ColumnIndex == dgvPayHistory.Columns["Reason_For_Change"].Index)
             {
                 frmMultiLineTextPopup newForm = new frmMultiLineTextPopup(false);
 

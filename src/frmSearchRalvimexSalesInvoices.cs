@@ -153,6 +153,7 @@ namespace NORNEREN
 
         private void dgvContacts_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) return;
             salesInvoice_ID = dgvQuotes.Rows[e.RowIndex].Cells["SI_ID"].Value.ToString();
             row_ID = e.RowIndex;
             Close();

@@ -184,7 +184,8 @@ namespace NORNEREN
         #region Events
         private void dgvContacts_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            // A double-click on a column header gives RowIndex -1, and Rows[-1] throws.
+            // A double-click on a column header gives RowIndex -1, which picks nothing.
+            if (e.RowIndex < 0) return;
             salesOrder_ID = dgvQuotes.Rows[e.RowIndex].Cells["SO_ID"].Value.ToString();
             row_ID = e.RowIndex;
             this.Close();

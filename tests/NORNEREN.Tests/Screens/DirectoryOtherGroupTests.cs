@@ -317,6 +317,20 @@ namespace NORNEREN.Tests
             Assert.Equal(bob, Sql("SELECT Personnel_ID FROM tblPersonnelAnonymizationLog"));
         }
 
+        // A double-click on the pay history's Reason For Change header, which Windows raises with row -1, opens nothing.
+        [Fact]
+        public void ADoubleClickOnThePayHistoryReasonHeaderOpensNothing()
+        {
+            Person("Ann", "Executive", true);
+            using (DialogWatch watch = Choosing("Select"))
+            {
+                Form screen = OpenPersonnel(watch);
+                DataGridView history = Field<DataGridView>(screen, "dgvPayHistory");
+                CallOn(screen, "dgvPayHistory_CellDoubleClick", history, new DataGridViewCellEventArgs(history.Columns["Reason_For_Change"].Index, -1));
+                Assert.DoesNotContain(watch.Closed, s => s.Window is frmMultiLineTextPopup);
+            }
+        }
+
         // DIR-34
         [Fact]
         public void OnlyTeamLeadersAreOfferedAsTheTeamLeaderAndTheChoiceIsSavedOnClose()
