@@ -83,6 +83,7 @@ namespace NORNEREN
             if ((eventID == "NEW") || (eventID == null))
             {
 
+                eventID = "NEW";
                 cmbEventType.Text = Type;
                 dtpStartDate.Value = day;
 
@@ -101,7 +102,7 @@ namespace NORNEREN
 
             // "" or "NEW" means nothing is stored yet, so a new row is filled. Any other value
             // means currentEvent was loaded or saved earlier and is edited in place.
-            if ((eventID == "") || (eventID == "NEW"))
+            if ((eventID == "") || (eventID == "NEW") || (eventID == null))
             {
 
                 EventInstance.Date = dtpStartDate.Value.Date;
@@ -971,7 +972,10 @@ namespace NORNEREN
 
         private void btnAddAttachment_Click(object sender, EventArgs e)
         {
-            ofdAttachment.ShowDialog();
+            if (ofdAttachment.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             foreach (string filePath in ofdAttachment.FileNames)
             {
@@ -1113,7 +1117,7 @@ namespace NORNEREN
 
         private void copyPersonnelAttendeesToRecipients_Click(object sender, EventArgs e)
         {
-            XPCollection<tblEventsPersonnelAttendees> tblAttendees = new XPCollection<tblEventsPersonnelAttendees>();
+            XPCollection<tblEventsPersonnelAttendees> tblAttendees = new XPCollection<tblEventsPersonnelAttendees>(dkSession);
             tblAttendees.Criteria = new DevExpress.Data.Filtering.BinaryOperator("Event.Event_ID", eventID);
             tblAttendees.Load();
 
@@ -1515,8 +1519,13 @@ namespace NORNEREN
         {
             #region Event details
 
-            // txtOwner.Tag must hold an int here. The constructor, loadEventDetails and
-            // btnChangeOwner_Click all store it as one.
+            // txtOwner.Tag holds an int when an owner is set. An event without an owner has a
+            // null Tag and stops here.
+            if (txtOwner.Tag == null)
+            {
+                MessageBox.Show("An owner must be set before SFDC records can be created.");
+                return;
+            }
             Database_Objects.tblPersonnel ownerPersonnel = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblPersonnel>(((int)txtOwner.Tag));
 
             DateTime eventSd = new DateTime(dtpStartDate.Value.Year, dtpStartDate.Value.Month, dtpStartDate.Value.Day, dtpStartTime.Value.Hour, dtpStartTime.Value.Minute, 0);
@@ -1574,7 +1583,7 @@ namespace NORNEREN
 
                             proStage.PRO_ID = proHeader.PRO_ID;
                             proStage.Stage = 20;
-                            proStage.Run_Minutes = (dtpEndDate.Value - dtpStartDate.Value).TotalMinutes;
+                            proStage.Run_Minutes = (eventEd - eventSd).TotalMinutes;
                             proStage.Work_Center_ID = "DRI";
                             proStage.Hourly_Rate = 0.00;
                             proStage.Description = "Driving";
@@ -1594,7 +1603,7 @@ namespace NORNEREN
 
                             // The routing is looked up from the header found above. Both must load
                             // before a time entry is written.
-                            proStage = Session.DefaultSession.GetObjectByKey<Database_Objects.tblProductionOrderRoutingRoutings>((Int32)proChecked2);
+                            proStage = proChecked2 == null ? null : Session.DefaultSession.GetObjectByKey<Database_Objects.tblProductionOrderRoutingRoutings>((Int32)proChecked2);
 
                             #endregion
                         }

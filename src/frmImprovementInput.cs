@@ -892,7 +892,10 @@ namespace NORNEREN
 
         private void btnAddAttachment_Click(object sender, EventArgs e)
         {
-            ofdAttachment.ShowDialog();
+            if (ofdAttachment.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             foreach (string attachment in ofdAttachment.FileNames)
             {
