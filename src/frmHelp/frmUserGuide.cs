@@ -209,13 +209,16 @@ namespace NORNEREN.frmHelp
                 if (IsDisposed) return;
                 // Built on the worker thread so only the script calls run on the UI thread.
                 string body = UserGuideHtml.Body(text);
-                BeginInvoke(new Action(() =>
+                try { BeginInvoke(new Action(() =>
                 {
                     Article(body, null);
                     // Runs after the article so the busy indicator stays until the answer is on
                     // screen.
                     Call("window.__guide.asking(false)");
-                }));
+                })); }
+                // The form can still close between the check above and the post.
+                catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
             });
         }
 
