@@ -135,10 +135,10 @@ namespace NORNEREN.frmImport
                     dt.Columns.Add("Cell" + columncount.ToString());
                 }
 
-                // A repeat count of n adds n extra columns after the cell itself, so one declared
-                // cell stands for n+1 columns; e.g. a blank cell repeated 3 times at position 1
-                // gives Cell1 to Cell4.
-                while (repeatedcolumn > 0 && columncount <= 30)
+                // A repeat count of n adds n-1 extra columns after the cell itself, so one declared
+                // cell stands for n columns; e.g. a blank cell repeated 3 times at position 1
+                // gives Cell1 to Cell3.
+                while (repeatedcolumn > 1 && columncount <= 30)
                 {
                     columncount++;
                     dt.Columns.Add("Cell" + columncount.ToString());
@@ -186,6 +186,10 @@ namespace NORNEREN.frmImport
 
                 // Cell text is stored by zero-based position, matching the column order built from
                 // the header row.
+                if (columncount >= dRow.Table.Columns.Count - 1)
+                {
+                    break;
+                }
                 dRow[columncount] = tableCell.Value;
 
                 XAttribute styleAttr = tableCell.Attribute("{urn:oasis:names:tc:opendocument:xmlns:table:1.0}style-name");
@@ -206,11 +210,11 @@ namespace NORNEREN.frmImport
 
                 columncount++;
 
-                // The limit of 29 is lower than the header's 30 so the writes stay inside the data
-                // columns and do not reach Styles.
-                while (repeatedcolumn > 0 && columncount <= 29)
+                // The limit of 29 and the header's column count keep the writes inside the data
+                // columns so they do not reach Styles.
+                while (repeatedcolumn > 1 && columncount <= 29 && columncount < dRow.Table.Columns.Count - 1)
                 {
-                    dRow[columncount++] = DBNull.Value;
+                    dRow[columncount++] = tableCell.Value;
                     repeatedcolumn--;
                 }
                 if (columncount >= 29)

@@ -104,6 +104,25 @@ namespace NORNEREN.Tests
             Assert.Equal("B2", sheet.Rows[1]["Part"]);
             Assert.Equal(2, sheet.Rows.Count);
         }
+
+        // CORE-56: a cell stored once with a repeat count stands for that many columns, in the headings and in a row.
+        [Fact]
+        public void OdsRepeatedCellsFillAsManyColumns()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ods");
+            byte[] content = System.Text.Encoding.UTF8.GetBytes("<d xmlns:t='urn:oasis:names:tc:opendocument:xmlns:table:1.0'>"
+                + "<t:table-row><t:table-cell>Part</t:table-cell><t:table-cell t:number-columns-repeated='2'></t:table-cell></t:table-row>"
+                + "<t:table-row><t:table-cell>A1</t:table-cell><t:table-cell t:number-columns-repeated='2'>4</t:table-cell></t:table-row></d>");
+            using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(System.IO.File.Create(path)))
+            {
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("content.xml"));
+                zip.Write(content, 0, content.Length);
+            }
+            DataTable sheet = new ImportFileToDataTable().ImportToDataTable(path);
+            System.IO.File.Delete(path);
+            Assert.Equal(new[] { "Part", "Cell2", "Cell3", "Styles" }, sheet.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new object[] { "A1", "4", "4", DBNull.Value }, sheet.Rows[0].ItemArray);
+        }
     }
 
     [Collection("Database")]
