@@ -17,7 +17,9 @@ namespace NORNEREN.frmImport
         public DataTable GetDataTableFromFile(string filename)
         {
             DataTable dt = new DataTable();
-            GetDataTableFromXLS(filename, "Sheet1", ref dt);
+            string error = GetDataTableFromXLS(filename, "Sheet1", ref dt);
+            if (!string.IsNullOrEmpty(error))
+                throw new InvalidOperationException(error);
             return dt;
         }
 
