@@ -263,9 +263,9 @@ namespace NORNEREN
 						if (Directory.Exists(externalAttachmentLocation))
 						{
 							// External name is "(ID) filename" in the store folder. For ID 42 and
-							// "report.pdf" that is "(42) report.pdf". The replace collapses the
-							// doubled backslash produced when the folder path already ends in one.
-							File.Copy(text, (externalAttachmentLocation + "\\(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename).Replace("\\\\", "\\"), overwrite: true);
+							// "report.pdf" that is "(42) report.pdf". Path.Combine adds no second
+							// backslash when the folder path already ends in one.
+							File.Copy(text, Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename), overwrite: true);
 						}
 						else
 						{
@@ -340,7 +340,7 @@ namespace NORNEREN
 				{
 					if (Directory.Exists(externalAttachmentLocation))
 					{
-						File.Copy(file, (externalAttachmentLocation + "\\(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename).Replace("\\\\", "\\"), overwrite: true);
+						File.Copy(file, Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename), overwrite: true);
 					}
 					else
 					{
@@ -471,7 +471,7 @@ namespace NORNEREN
 					string text2 = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + DateTime.Now.ToString().Replace("/", "-").Replace(":", "-") + " " + tblAttachments2.Attachment_Filename;
 					// The stored file is copied to temp before opening, so edits made in the
 					// viewer do not change the store.
-					File.Copy((externalAttachmentLocation + "\\(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename).Replace("\\\\", "\\"), text2, overwrite: true);
+					File.Copy(Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename), text2, overwrite: true);
 					Process.Start(text2);
 				}
 				else
@@ -616,10 +616,10 @@ namespace NORNEREN
 				}
 				else if (Directory.Exists(externalAttachmentLocation))
 				{
-					FileInfo fileInfo = new FileInfo((externalAttachmentLocation + "\\(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename).Replace("\\\\", "\\"));
+					FileInfo fileInfo = new FileInfo(Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename));
 					tblAttachments2.Attachment_Size = Convert.ToInt32(fileInfo.Length);
 					tblAttachments2.Save();
-					Process.Start((externalAttachmentLocation + "\\(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename).Replace("\\\\", "\\"));
+					Process.Start(Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename));
 				}
 				else
 				{
@@ -687,7 +687,7 @@ namespace NORNEREN
 					MessageBox.Show("External file storage is in use, but the given directory path is not available. Attachment cannot be loaded!");
 					return null;
 				}
-				string text = (externalAttachmentLocation + "\\(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename).Replace("\\\\", "\\");
+				string text = Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename);
 				if (!File.Exists(text))
 				{
 					MessageBox.Show("That attachment is recorded here but the file is not in the store.");

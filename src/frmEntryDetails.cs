@@ -1014,10 +1014,10 @@ namespace NORNEREN
                     {
                         if (Directory.Exists(externalAttachmentLocation))
                         {
-                            // The Replace collapses the double backslash that appears when the
-                            // configured folder already ends in one. The open handler uses the
-                            // same naming rule, so both must change together.
-                            File.Copy(filePath, (externalAttachmentLocation + @"\(" + newAttachment.Attachment_ID.ToString() + ") " + newAttachment.Attachment_Filename).Replace(@"\\", @"\"), true);
+                            // A configured folder that already ends in "\" does not gain a
+                            // second one. The open handler uses the same naming rule, so both
+                            // must change together.
+                            File.Copy(filePath, Path.Combine(externalAttachmentLocation, "(" + newAttachment.Attachment_ID.ToString() + ") " + newAttachment.Attachment_Filename), true);
                         }
                         else
                         {
@@ -1086,7 +1086,7 @@ namespace NORNEREN
 
                                 // The source name follows the "(Attachment_ID) filename" rule used
                                 // when the file was added.
-                                File.Copy((externalAttachmentLocation + @"\(" + attachmentRecord.Attachment_ID.ToString() + ") " + attachmentRecord.Attachment_Filename).Replace(@"\\", @"\"), filePath, true);
+                                File.Copy(Path.Combine(externalAttachmentLocation, "(" + attachmentRecord.Attachment_ID.ToString() + ") " + attachmentRecord.Attachment_Filename), filePath, true);
 
                                 Process.Start(filePath);
                             }

@@ -935,9 +935,9 @@ namespace NORNEREN
                         if (Directory.Exists(externalAttachmentLocation))
                         {
                             // External files are named "(ID) original name" in the configured
-                            // folder, and an existing file with that name is overwritten. Doubled
-                            // backslashes from a folder path ending in "\" are collapsed to one.
-                            File.Copy(attachment, (externalAttachmentLocation + "\\(" + newAttachment.Attachment_ID.ToString() + ") " + newAttachment.Attachment_Filename).Replace("\\\\", "\\"), true);
+                            // folder, and an existing file with that name is overwritten. A
+                            // folder path ending in "\" does not gain a second one.
+                            File.Copy(attachment, Path.Combine(externalAttachmentLocation, "(" + newAttachment.Attachment_ID.ToString() + ") " + newAttachment.Attachment_Filename), true);
                         }
                         else
                         {
@@ -1004,7 +1004,7 @@ namespace NORNEREN
                                 string filePath = Application.UserAppDataPath + "\\temp\\" + attachment.Attachment_Filename;
                                 // The external copy is found by the same "(ID) name" rule used
                                 // when it was added.
-                                File.Copy((externalAttachmentLocation + "\\(" + attachment.Attachment_ID.ToString() + ") " + attachment.Attachment_Filename).Replace("\\\\", "\\"), filePath, true);
+                                File.Copy(Path.Combine(externalAttachmentLocation, "(" + attachment.Attachment_ID.ToString() + ") " + attachment.Attachment_Filename), filePath, true);
 
                                 System.Diagnostics.Process.Start(filePath);
                             }
