@@ -379,12 +379,12 @@ namespace NORNEREN.frmInvoicing
 
                     if (stop.HasCollection)
                     {
-                        // Collections take PO numbers if PO rows were ever copied into the grid,
-                        // since addColumns only adds columns and never removes them; otherwise PN
-                        // numbers are used.
-                        string collKey = dgvCollections.Columns.Contains("PO") ? "PO" : "PN";
+                        // Collections print PN rows by PN number and PO rows by PO number, for each
+                        // key column the grid has, since addColumns only adds columns and never
+                        // removes them.
                         var collRows = dgvCollections.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow && GetAddressKey(r) == stop.AddressKey);
-                        if (collRows.Any()) BuildPrintGroups(collRows, collKey, "COLLECTION");
+                        if (collRows.Any() && dgvCollections.Columns.Contains("PN")) BuildPrintGroups(collRows, "PN", "COLLECTION");
+                        if (collRows.Any() && dgvCollections.Columns.Contains("PO")) BuildPrintGroups(collRows, "PO", "COLLECTION");
                     }
 
                     if (!string.IsNullOrWhiteSpace(stop.Notes))
@@ -399,8 +399,8 @@ namespace NORNEREN.frmInvoicing
             {
                 BuildPrintGroups(dgvDeliveriesPN.Rows.Cast<DataGridViewRow>(), "PN", "DELIVERY");
                 BuildPrintGroups(dgvDeliveriesPO.Rows.Cast<DataGridViewRow>(), "PO", "DELIVERY");
-                string collKey = dgvCollections.Columns.Contains("PO") ? "PO" : "PN";
-                BuildPrintGroups(dgvCollections.Rows.Cast<DataGridViewRow>(), collKey, "COLLECTION");
+                if (dgvCollections.Columns.Contains("PN")) BuildPrintGroups(dgvCollections.Rows.Cast<DataGridViewRow>(), "PN", "COLLECTION");
+                if (dgvCollections.Columns.Contains("PO")) BuildPrintGroups(dgvCollections.Rows.Cast<DataGridViewRow>(), "PO", "COLLECTION");
             }
 
             return lines;
@@ -566,13 +566,11 @@ namespace NORNEREN.frmInvoicing
             if (keepNext) paragraphProps.Append(new KeepNext());
             if (keepLinesTogether) paragraphProps.Append(new KeepLines());
 
-            // The keep options sit in the second ParagraphProperties, placed after the run, while
-            // the first one is empty; the keepNext lookup in AppendGroupedDelivery reads only the
-            // first ParagraphProperties child.
+            // The keep options sit in the ParagraphProperties placed before the run; the keepNext
+            // lookup in AppendGroupedDelivery reads this first ParagraphProperties child.
             var paragraph = new Paragraph(
-                                new ParagraphProperties(),
-                                run,
-                                paragraphProps
+                                paragraphProps,
+                                run
                              );
 
             return paragraph;
@@ -807,10 +805,10 @@ namespace NORNEREN.frmInvoicing
                     AppendGroupedDelivery(body, deliveryGroupsPO, "PO", "P.O. No:", "DELIVERY");
 
                     // note: group collection rows by customer / address
-                    string collKeyField = dgvCollections.Columns.Contains("PO") ? "PO" : "PN";
-                    string collLabel = collKeyField == "PO" ? "P.O. No:" : "P/N No:";
-                    var collectionGroups = GroupRowsByAddress(dgvCollections.Rows.Cast<DataGridViewRow>(), collKeyField);
-                    AppendGroupedDelivery(body, collectionGroups, collKeyField, collLabel, "COLLECTION");
+                    if (dgvCollections.Columns.Contains("PN"))
+                        AppendGroupedDelivery(body, GroupRowsByAddress(dgvCollections.Rows.Cast<DataGridViewRow>(), "PN"), "PN", "P/N No:", "COLLECTION");
+                    if (dgvCollections.Columns.Contains("PO"))
+                        AppendGroupedDelivery(body, GroupRowsByAddress(dgvCollections.Rows.Cast<DataGridViewRow>(), "PO"), "PO", "P.O. No:", "COLLECTION");
                 }
 
                 // Finalize and Save the document
@@ -924,18 +922,27 @@ namespace NORNEREN.frmInvoicing
                     selected = (bool)row.Cells["selectColumn"].Value;
                 }
 
+                // A ticked row stays ticked, so it can also be delivered and collected; one that the
+                // target already holds, cell for cell, is not added to it again.
+                if (selected && targetGrid.Rows.Cast<DataGridViewRow>().Any(t => !t.IsNewRow && row.Cells.Cast<DataGridViewCell>()
+                    .All(c => c.OwningColumn.Name == "selectColumn" || Equals(t.Cells[c.OwningColumn.Name].Value, c.Value))))
+                {
+                    continue;
+                }
+
                 if (selected)
                 {
-                    // Clone copies the row template but not the values, so values are copied cell
-                    // by cell; this relies on the target having the source columns at the same
-                    // indexes.
-                    DataGridViewRow newRow = (DataGridViewRow)row.Clone();
+                    // The new row is built from the target's columns and values are copied cell by
+                    // cell into the target column of the same name.
+                    DataGridViewRow newRow = new DataGridViewRow();
+                    newRow.CreateCells(targetGrid);
 
                     //note: because we arent using a reference to our source dgv, we need to assign our values from here
                     foreach (DataGridViewCell cell in row.Cells)
                     {
-                        newRow.Cells[cell.ColumnIndex].Value = cell.Value;
+                        newRow.Cells[targetGrid.Columns[cell.OwningColumn.Name].Index].Value = cell.Value;
                     }
+                    newRow.Cells[targetGrid.Columns["selectColumn"].Index].Value = false;
 
                     // note: add new item to our target gridview
                     targetGrid.Rows.Add(newRow);

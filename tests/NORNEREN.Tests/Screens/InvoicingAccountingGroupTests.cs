@@ -1405,6 +1405,21 @@ namespace NORNEREN.Tests
             Field<ComboBox>(screen, "cmbSearchBy").SelectedIndex = 1;
             Assert.Equal(pos[0] + " Alpha Metals Bolts 5", string.Join(",", options.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                 .Select(r => r.Cells["PO"].Value + " " + r.Cells["Company_Name"].Value + " " + r.Cells["Description"].Value + " " + r.Cells["QTY"].Value)));
+            // A PO line collected (twice: it is added once) beside the PN line keeps its own columns, and the note lists both.
+            options.Rows[0].Cells["selectColumn"].Value = true;
+            Field<Button>(screen, "btnCollect").PerformClick();
+            Field<Button>(screen, "btnCollect").PerformClick();
+            Assert.Equal(older + "/ Widget 4,/" + pos[0] + " Bolts 5", string.Join(",", Field<DataGridView>(screen, "dgvCollections").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["PN"].Value + "/" + r.Cells["PO"].Value + " " + r.Cells["Description"].Value + " " + r.Cells["QTY"].Value)));
+            Field<Button>(screen, "btnExport").PerformClick();
+            note = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "DRIVER_NOTE_*.docx").OrderBy(File.GetLastWriteTimeUtc).Last();
+            using (var doc = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(note, false))
+            {
+                text = doc.MainDocumentPart.Document.Body.InnerText;
+            }
+            File.Delete(note);
+            Assert.Contains(older + "  | 4  |  P1", text);
+            Assert.Contains(pos[0] + "  |  5  |  Bolts", text);
         }
 
         // ------------------------------------------------------------------ ACCOUNTING-6/7 asset search
