@@ -226,6 +226,7 @@ namespace NORNEREN.frmInvoicing
                     (dgvPRO.DataSource as DataTable).DefaultView.RowFilter = "1 = 0"; // No match found, show no rows
                 }
             }
+            MarkLinkedRows(dgvPRO);
         }
 
         protected override void Dispose(bool disposing)
