@@ -166,7 +166,7 @@ namespace NORNEREN {
 
             // The upper bound is the day after dtpTo, compared with <. A "To" of 5 March therefore
             // gives SI_Date < 6 March and includes invoices timed any point on 5 March.
-            string sqlSIs = "SELECT *, CASE WHEN  "+ invoicePrintedSql + " > 0 THEN 1 ELSE 0 END AS InvoicePrinted FROM tblSalesInvoiceHeaders WHERE " + whereClause + " SI_Date >= '" + dtpFrom.Value.ToShortDateString() + "' AND SI_Date < '" + dtpTo.Value.Date.AddDays(1).ToShortDateString() + "'";
+            string sqlSIs = "SELECT *, CASE WHEN  "+ invoicePrintedSql + " > 0 THEN 1 ELSE 0 END AS InvoicePrinted FROM tblSalesInvoiceHeaders WHERE " + whereClause + " SI_Date >= '" + NORNEREN.Common_Code.SqlDate.For(dtpFrom.Value) + "' AND SI_Date < '" + NORNEREN.Common_Code.SqlDate.For(dtpTo.Value.Date.AddDays(1)) + "'";
             if (!cbDateRange.Checked) {
                 // With the date range off, a lower bound that every date passes keeps the trailing
                 // condition, so the WHERE clause stays valid after the " AND " left by the
@@ -286,10 +286,11 @@ namespace NORNEREN {
                     // added.
                     if (Convert.ToBoolean(dr["Carriage_Charged"].ToString())) {
                         newRow["Carriage"] = dr["Carriage_Cost"];
-                        allCarriage += (double)dr["Carriage_Cost"];
-                        siVAT = Math.Round((double)dr["Carriage_Cost"] * 0.2, 2, MidpointRounding.AwayFromZero);
-                        siNet = (double)dr["Carriage_Cost"];
-                        siGross = (double)dr["Carriage_Cost"] + siVAT;
+                        double carriageCost = dr["Carriage_Cost"] == DBNull.Value ? 0 : (double)dr["Carriage_Cost"];
+                        allCarriage += carriageCost;
+                        siVAT = Math.Round(carriageCost * 0.2, 2, MidpointRounding.AwayFromZero);
+                        siNet = carriageCost;
+                        siGross = carriageCost + siVAT;
                     }
                     newRow["Credit_Note"] = dr["Credit_Note"];
                     newRow["Delivery_Transport_Method"] = dr["Transport_Method"] == DBNull.Value ? "" : dr["Transport_Method"];

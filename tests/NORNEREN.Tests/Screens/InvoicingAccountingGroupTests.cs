@@ -463,8 +463,11 @@ namespace NORNEREN.Tests
             {
                 Field<Button>(screen, "btnSelectCustomer").PerformClick();
             }
+            // Carriage ticked with no cost given counts as none.
+            Sql("UPDATE tblSalesInvoiceHeaders SET Carriage_Charged = 1, Carriage_Cost = NULL WHERE SI_ID = @p0", betaInvoice);
             Field<Button>(screen, "btnRefreshFilter").PerformClick();
             Assert.Equal(new[] { betaInvoice }, listed());
+            Assert.Equal(7.0.ToString("N2"), Field<TextBox>(screen, "txtNetTotal").Text);
         }
 
         // ------------------------------------------------------------------ INVOICING-28 and -30
