@@ -38,7 +38,9 @@ namespace NORNEREN.frmMail
             Database_Objects.tblGlobalSettings setting = Common.getGlobalSetting("Com Documents Path");
 
             _Application wordApplication = new Microsoft.Office.Interop.Word.Application();
-            _Document wordDocument = new Microsoft.Office.Interop.Word.Document();
+            _Document wordDocument = null;
+            try
+            {
 
             // The folder comes from the "Com Documents Path" global setting and is trimmed each
             // time it is used, so a trailing space in the setting does not break the path.
@@ -189,6 +191,13 @@ namespace NORNEREN.frmMail
             }
             else
                 return null;
+            }
+            finally
+            {
+                wordApplication.Quit(WdSaveOptions.wdDoNotSaveChanges, Type.Missing, Type.Missing);
+                if (Marshal.IsComObject(wordApplication))
+                    Marshal.ReleaseComObject(wordApplication);
+            }
         }
     }
 }

@@ -15,6 +15,13 @@ namespace Microsoft.Office.Interop.Word
     {
         Documents Documents { get; }
         Selection Selection { get; }
+        void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument);
+        void Quit(object SaveChanges, object OriginalFormat, object RouteDocument);
+    }
+
+    public enum WdSaveOptions
+    {
+        wdDoNotSaveChanges = 0
     }
 
     public class Application : _Application
@@ -27,11 +34,27 @@ namespace Microsoft.Office.Interop.Word
 
         public Documents Documents { get; private set; }
         public Selection Selection { get; private set; }
+
+        public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+        {
+            Quit(SaveChanges, OriginalFormat, RouteDocument);
+        }
+
+        /// <summary>Closes every document still open, without saving it.</summary>
+        public void Quit(object SaveChanges, object OriginalFormat, object RouteDocument)
+        {
+            foreach (Document open in Documents.Open)
+            {
+                open.Close(SaveChanges, OriginalFormat, RouteDocument);
+            }
+            Documents.Open.Clear();
+        }
     }
 
     public class Documents
     {
         private readonly Application application;
+        internal readonly List<Document> Open = new List<Document>();
 
         internal Documents(Application application)
         {
@@ -49,7 +72,9 @@ namespace Microsoft.Office.Interop.Word
             {
                 package.ChangeDocumentType(WordprocessingDocumentType.Document);
             }
-            return new Document(application, package);
+            Document document = new Document(application, package);
+            Open.Add(document);
+            return document;
         }
     }
 
