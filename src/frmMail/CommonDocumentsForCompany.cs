@@ -34,7 +34,10 @@ namespace NORNEREN.frmMail
             Microsoft.Office.Interop.Word._Application oWord;
             Microsoft.Office.Interop.Word._Document oDoc;
             oWord = new Microsoft.Office.Interop.Word.Application();
-            oDoc = new Microsoft.Office.Interop.Word.Document();
+            oDoc = null;
+
+            try
+            {
 
             //find company
             tblCompanies supplier = _session.GetObjectByKey<tblCompanies>(companyID);
@@ -234,7 +237,6 @@ namespace NORNEREN.frmMail
 
                     //save rendered document
                     oDoc.SaveAs(ref fileLoca, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave, ref oMissingSave);
-                    // The document is closed, but oWord is never quit in this method.
                     oDoc.Close(ref oMissingSave, ref oMissingSave, ref oMissingSave);
 
                     // The record stores only the rendered file name, and OpenComDocument later
@@ -253,6 +255,15 @@ namespace NORNEREN.frmMail
             // Reached only when the template file does not exist; callers must handle a null
             // return.
             return null;
+            }
+            finally
+            {
+                object doNotSave = WdSaveOptions.wdDoNotSaveChanges;
+                object quitMissing = System.Reflection.Missing.Value;
+                oWord.Quit(ref doNotSave, ref quitMissing, ref quitMissing);
+                if (Marshal.IsComObject(oWord))
+                    Marshal.ReleaseComObject(oWord);
+            }
         }
     }
 }

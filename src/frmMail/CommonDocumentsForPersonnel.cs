@@ -35,7 +35,10 @@ namespace NORNEREN.frmMail
             Database_Objects.tblGlobalSettings setting = Common.getGlobalSetting("Com Documents Path");
 
             _Application wordApplication = new Application();
-            _Document wordDocument = new Document();
+            _Document wordDocument = null;
+
+            try
+            {
 
             // The folder comes from the "Com Documents Path" global setting and is trimmed each
             // time it is used, so a trailing space in the setting does not break the path.
@@ -180,6 +183,15 @@ namespace NORNEREN.frmMail
             }
             else
                 return null;
+            }
+            finally
+            {
+                object doNotSave = WdSaveOptions.wdDoNotSaveChanges;
+                object quitMissing = Missing.Value;
+                wordApplication.Quit(ref doNotSave, ref quitMissing, ref quitMissing);
+                if (Marshal.IsComObject(wordApplication))
+                    Marshal.ReleaseComObject(wordApplication);
+            }
         }
 
     }
