@@ -14,7 +14,7 @@ namespace NORNEREN.frmPlanning
 
         private static readonly string routingStagesBeforeSql = " (SELECT COUNT(*) FROM tblProductionOrderRoutingRoutings as tble1 WHERE ISNULL(tble1.Alternative,0) = 0 AND tble1.PRO_ID = tblProductionOrderRoutingRoutings.PRO_ID AND  ISNULL(tble1.Stage_Complete,0) = 0 AND tble1.Stage < tblProductionOrderRoutingRoutings.Stage) ";
         private static readonly string bomStagesBeforeSql = " (SELECT COUNT(*) FROM tblProductionOrderRoutingBoms as tble2 WHERE ISNULL(tble2.Alternative,0) = 0 AND tble2.PRO_ID = tblProductionOrderRoutingRoutings.PRO_ID AND  ISNULL(tble2.Complete,0) = 0 AND tble2.Routing_Stage < tblProductionOrderRoutingRoutings.Stage) ";
-        private static readonly string openSFDCRecordsCount = " (SELECT COUNT(*) FROM tblSFDCEntries as tble3 WHERE tble3.PRO_Routing_ID = tblProductionOrderRoutingRoutings.Stage AND tble3.End_Time IS NULL) ";
+        private static readonly string openSFDCRecordsCount = " (SELECT COUNT(*) FROM tblSFDCEntries as tble3 WHERE tble3.PRO_Routing_ID = tblProductionOrderRoutingRoutings.Routing_ID AND tble3.End_Time IS NULL) ";
         private static readonly string salesOrderDeliveryDate = " (SELECT TOP 1 Date_Required FROM tblSalesOrderRequiredDeliveries WHERE tblSalesOrderRequiredDeliveries.SOD_ID = tblProductionOrderHeaders.SO_Detail_ID) ";
 
         public static System.Data.DataTable GetRoutingsAsDatatableFromProId(List<int> proIDs)
@@ -90,7 +90,7 @@ namespace NORNEREN.frmPlanning
 
             if (frmDate1.selectedDate)
             {
-                Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = '" + frmDate1.autoDateTimePicker1.Value.Date.ToShortDateString() + "', SB_Due_Date = NULL WHERE PRO_ID = " + pro_id.ToString());
+                Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = '" + NORNEREN.Common_Code.SqlDate.For(frmDate1.autoDateTimePicker1.Value.Date) + "', SB_Due_Date = NULL WHERE PRO_ID = " + pro_id.ToString());
                 selPROkkk = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_id, true);
                 if (selPROkkk != null)
                 {
@@ -100,7 +100,7 @@ namespace NORNEREN.frmPlanning
             }
             else if (frmDate1.selectedDueDate)
             {
-                Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = NULL, SB_Due_Date = '" + frmDate1.autoDateTimePicker2.Value.Date.ToShortDateString() + "' WHERE PRO_ID = " + pro_id.ToString());
+                Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = NULL, SB_Due_Date = '" + NORNEREN.Common_Code.SqlDate.For(frmDate1.autoDateTimePicker2.Value.Date) + "' WHERE PRO_ID = " + pro_id.ToString());
                 selPROkkk = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_id, true);
                 if (selPROkkk != null)
                 {
@@ -147,8 +147,8 @@ namespace NORNEREN.frmPlanning
                 String currentWCCat = "";
                 String newWCCat = "";
 
-                currentWCCat = Session.DefaultSession.ExecuteScalar("SELECT Category FROM tblWorkCentres WHERE WC_Code = '" + sqlText(pOR1.Work_Center_ID) + "'").ToString();
-                newWCCat = Session.DefaultSession.ExecuteScalar("SELECT Category FROM tblWorkCentres WHERE WC_Code = '" + sqlText(newWC.ToString()) + "'").ToString();
+                currentWCCat = Convert.ToString(Session.DefaultSession.ExecuteScalar("SELECT Category FROM tblWorkCentres WHERE WC_Code = '" + sqlText(pOR1.Work_Center_ID) + "'"));
+                newWCCat = Convert.ToString(Session.DefaultSession.ExecuteScalar("SELECT Category FROM tblWorkCentres WHERE WC_Code = '" + sqlText(newWC.ToString()) + "'"));
 
                 //so only 3D print can go to another 3D work centre
                 if (currentWCCat == newWCCat)
@@ -168,7 +168,7 @@ namespace NORNEREN.frmPlanning
 
                     if (newStartDate != new DateTime(1900, 1, 1))
                     {
-                        Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Work_Center_ID = '" + sqlText(newWC) + "', Last_Calc_Start_Date = '" + newStartDate.ToString() + "' WHERE Routing_ID=" + routing_id.ToString());
+                        Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Work_Center_ID = '" + sqlText(newWC) + "', Last_Calc_Start_Date = '" + NORNEREN.Common_Code.SqlDate.ForMoment(newStartDate) + "' WHERE Routing_ID=" + routing_id.ToString());
 
                         //getting new end date
                         var frm = new frmProductionOrderRouting2(pro_id);
