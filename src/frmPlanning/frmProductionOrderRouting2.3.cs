@@ -43,7 +43,7 @@ namespace NORNEREN.frmPlanning
             {
                 saveRecord();
             }
-            if (proDeleted || headerDetail.Complete)
+            if (proDeleted || (headerDetail != null && headerDetail.Complete))
             {
                 if (f2 != null) f2.Close();
                 if (headerDetail != null)
@@ -85,7 +85,7 @@ namespace NORNEREN.frmPlanning
                         if (combiRow[UOM_Length.FieldName] == DBNull.Value || Convert.ToDouble(combiRow[UOM_Length.FieldName]) == 0)
                         {
                             hasNull = true;
-                            break;
+                            continue;
                         }
                     }
                 }
