@@ -296,10 +296,8 @@ namespace NORNEREN.frmPlanning
                     }
                     r["Start_Date"] = bom.Last_Calc_Start_Date;
                     r["System_Calc_Start_Date"] = bom.System_Calc_Start_Date;
-                    // A default DateTime means no start date has been calculated yet. The check
-                    // compares a formatted date, so it depends on the current culture's short date
-                    // pattern.
-                    if (bom.Last_Calc_Start_Date.ToShortDateString() == "01/01/0001")
+                    // A default DateTime means no start date has been calculated yet.
+                    if (bom.Last_Calc_Start_Date.Date == new DateTime(1, 1, 1))
                     {
                         nullDaysFound = true;
                     }
@@ -372,7 +370,7 @@ namespace NORNEREN.frmPlanning
                     r["Total_Cost"] = (routing.Prog_Minutes + routing.Set_Minutes + (routing.Run_Minutes) * (headerDetail.Man_Qty)) / 60 * routing.Hourly_Rate;
                     r["Start_Date"] = routing.Last_Calc_Start_Date;
                     r["System_Calc_Start_Date"] = routing.System_Calc_Start_Date;
-                    if (routing.Last_Calc_Start_Date.ToShortDateString() == "01/01/0001")
+                    if (routing.Last_Calc_Start_Date.Date == new DateTime(1, 1, 1))
                     {
                         nullDaysFound = true;
                     }

@@ -240,6 +240,11 @@ namespace NORNEREN.frmPlanning
                         issueLevel = txtIssueLevel.Text,
                         Description = txtDescription.Text
                     }.ShowDialog();
+                    obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @productKey", productKeyParamNames, productKeyParamValues);
+                    if (obj == null || (int)obj == 0)
+                    {
+                        return;
+                    }
                 }
                 // The existing routing and BOM are deleted before the copy so the product does not
                 // end up with duplicate stages.
@@ -386,7 +391,7 @@ namespace NORNEREN.frmPlanning
             {
                 // A stock build with no due date plans forwards from its start date, so flag marks
                 // forward mode.
-                if (headerDetail.SB_Due_Date.Date.ToShortDateString() != "01/01/0001")
+                if (headerDetail.SB_Due_Date.Date != new DateTime(1, 1, 1))
                 {
                     dateTime = headerDetail.SB_Due_Date.Date;
                 }
@@ -398,7 +403,7 @@ namespace NORNEREN.frmPlanning
             }
 
             // Only plan when a due date or start date was actually found.
-            if (dateTime.ToShortDateString() != "01/01/0001")
+            if (dateTime.Date != new DateTime(1, 1, 1))
             {
                 DataTable dataTable = new DataTable();
                 // Work centres are loaded once so each stage can take its standard start time of
@@ -451,9 +456,9 @@ namespace NORNEREN.frmPlanning
                             object obj2 = null;
                             try
                             {
-                                // The date is matched as a short-date string in the current
-                                // culture.
-                                obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + checkDate.ToShortDateString() + "'");
+                                // The date is matched as yyyyMMdd text, which the server reads
+                                // the same under any date format.
+                                obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(checkDate) + "'");
                             }
                             catch
                             {
@@ -493,11 +498,11 @@ namespace NORNEREN.frmPlanning
                                 // Both the last calculated date and the system calculated date are
                                 // set here. Any failure is ignored, so the grid can show a date
                                 // that was not stored.
-                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = '" + datetimeToUse.ToString() + "', System_Calc_Start_Date = '" + datetimeToUse.ToString() + "' WHERE Routing_ID = " + dataRow["ID"].ToString());
+                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE Routing_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                             }
                             else
                             {
-                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = '" + datetimeToUse.ToString() + "', System_Calc_Start_Date = '" + datetimeToUse.ToString() + "' WHERE BOM_ID = " + dataRow["ID"].ToString());
+                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE BOM_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                             }
                         }
                         catch (Exception)
@@ -551,7 +556,7 @@ namespace NORNEREN.frmPlanning
                         object obj3 = null;
                         try
                         {
-                            obj3 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + dateTime.ToShortDateString() + "'");
+                            obj3 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(dateTime) + "'");
                         }
                         catch
                         {
@@ -583,11 +588,11 @@ namespace NORNEREN.frmPlanning
                     {
                         if (dataRow2["combiCurrentType"] != DBNull.Value && dataRow2["combiCurrentType"].ToString() == "Routing")
                         {
-                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = '" + dateTime2.ToString() + "', System_Calc_Start_Date  = '" + dateTime2.ToString() + "' WHERE Routing_ID = " + dataRow2["ID"].ToString());
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date  = @sysCalc WHERE Routing_ID = " + dataRow2["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { dateTime2, dateTime2 });
                         }
                         else
                         {
-                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = '" + dateTime2.ToString() + "', System_Calc_Start_Date  = '" + dateTime2.ToString() + "' WHERE BOM_ID = " + dataRow2["ID"].ToString());
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date  = @sysCalc WHERE BOM_ID = " + dataRow2["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { dateTime2, dateTime2 });
                         }
                     }
                     catch (Exception)
@@ -638,7 +643,7 @@ namespace NORNEREN.frmPlanning
                     object obj = null;
                     try
                     {
-                        obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + startDate.ToShortDateString() + "'");
+                        obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(startDate) + "'");
                     }
                     catch
                     {
@@ -671,11 +676,11 @@ namespace NORNEREN.frmPlanning
                 {
                     if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
                     {
-                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = '" + datetimeToUse.ToString() + "', System_Calc_Start_Date = '" + datetimeToUse.ToString() + "' WHERE Routing_ID = " + dataRow["ID"].ToString());
+                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE Routing_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                     }
                     else
                     {
-                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = '" + datetimeToUse.ToString() + "', System_Calc_Start_Date = '" + datetimeToUse.ToString() + "' WHERE BOM_ID = " + dataRow["ID"].ToString());
+                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE BOM_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                     }
                 }
                 catch
@@ -733,7 +738,7 @@ namespace NORNEREN.frmPlanning
                         object obj = null;
                         try
                         {
-                            obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + dateTime.ToShortDateString() + "'");
+                            obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(dateTime) + "'");
                         }
                         catch
                         {
@@ -783,7 +788,7 @@ namespace NORNEREN.frmPlanning
                         object obj2 = null;
                         try
                         {
-                            obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + dateTime.ToShortDateString() + "'");
+                            obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(dateTime) + "'");
                         }
                         catch
                         {
@@ -815,11 +820,11 @@ namespace NORNEREN.frmPlanning
                         {
                             // Only Last_Calc_Start_Date is written here. System_Calc_Start_Date
                             // keeps the value from the full plan.
-                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = '" + value.ToString() + "' WHERE Routing_ID = " + dataRow["ID"].ToString());
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc WHERE Routing_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc" }, new object[] { value });
                         }
                         else
                         {
-                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = '" + value.ToString() + "' WHERE BOM_ID = " + dataRow["ID"].ToString());
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc WHERE BOM_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc" }, new object[] { value });
                         }
                     }
                     catch (Exception)

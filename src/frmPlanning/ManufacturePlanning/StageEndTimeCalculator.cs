@@ -78,7 +78,7 @@ namespace NORNEREN.frmPlanning.ManufacturePlanning
                 object objShutdownDay = null;
                 try
                 {
-                    objShutdownDay = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + day.ToShortDateString() + "'");
+                    objShutdownDay = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(day) + "'");
                     if (objShutdownDay != null && (int)objShutdownDay > 0)
                     {
                         return false;

@@ -87,8 +87,7 @@ namespace NORNEREN.Tests
         }
 
         // Item 2: Planning › Production Orders › Re-Calc Start Date For Selected plans order 201's two one-day stages
-        // back from its due date, Wednesday 13 January 2027, and writes their dates into the SQL text in the current
-        // culture; the SQL Server reads that text day first, so they are stored as 11 and 12 January only in en-GB.
+        // back from its due date, Wednesday 13 January 2027, and stores them as 11 and 12 January.
         [Fact]
         public void ReCalcStartDateStoresTheStagesOnTheirDays()
         {

@@ -753,6 +753,20 @@ namespace NORNEREN.Tests
             Assert.Equal("PRO - 301", Sql("SELECT Copied_From FROM tblProducts WHERE Product_Key = 'P2+A'"));
         }
 
+        // Issue 51: for a product not in the list, cancelling its creation copies no routing to the missing product.
+
+        [Fact]
+        public void UpdatingTheRoutingOfAProductNotCreatedCopiesNothing()
+        {
+            Sql("UPDATE tblProductionOrderHeaders SET Product_Code = 'P9' WHERE PRO_ID = 301");
+            Form routing = OpenRouting(OpenList(), 301);
+            using (new DialogWatch(f => f is frmStock.frmNewProductFromLineItem ? null : "Yes"))
+            {
+                Field<Button>(routing, "btnUpdateProductRouting").PerformClick();
+            }
+            Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblProductRoutings WHERE Product_ID = 'P9+A'"));
+        }
+
         // PLANNING-14: the list's menu is refused in read-only mode; Reset Grid Styles opens a fresh list in place of this one.
 
         [Fact]
