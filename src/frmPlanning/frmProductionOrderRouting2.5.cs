@@ -361,7 +361,7 @@ namespace NORNEREN.frmPlanning
                             details.Save();
                             // Set-up cost goes on its own one-off line, numbered straight after
                             // the main line.
-                            if (System.Convert.ToDouble(row["Set_Batch_Cost"].ToString()) > 0.0D)
+                            if ((row["Set_Batch_Cost"] != System.DBNull.Value) && System.Convert.ToDouble(row["Set_Batch_Cost"].ToString()) > 0.0D)
                             {
                                 tblPurchaseOrderDetails additionalDetails = new tblPurchaseOrderDetails();
                                 additionalDetails.PO_ID = header.PO_ID;
@@ -396,7 +396,7 @@ namespace NORNEREN.frmPlanning
                             }
                             // Other costs get their own one-off line in the same way as the set-up
                             // cost.
-                            if ((System.Convert.ToDouble(row["Other_Costs"].ToString()) > 0.0D))
+                            if (((row["Other_Costs"] != System.DBNull.Value) && (System.Convert.ToDouble(row["Other_Costs"].ToString()) > 0.0D)))
                             {
                                 tblPurchaseOrderDetails additionalDetails = new tblPurchaseOrderDetails();
                                 additionalDetails.PO_ID = header.PO_ID;
@@ -426,7 +426,7 @@ namespace NORNEREN.frmPlanning
                                 }
                                 additionalDel.Save();
                             }
-                            if ((System.Convert.ToDouble(row["Carriage_Price"].ToString()) > 0.0D))
+                            if (((row["Carriage_Price"] != System.DBNull.Value) && (System.Convert.ToDouble(row["Carriage_Price"].ToString()) > 0.0D)))
                             {
                                 // Only one carriage line exists per order, found by its exact
                                 // description. Later rows reuse it without changing its price, but
