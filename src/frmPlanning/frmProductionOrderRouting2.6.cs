@@ -455,7 +455,9 @@ namespace NORNEREN.frmPlanning
                             // MFR lines replace the sales price with a unit price built from the
                             // sub-product BOM for this quantity. This happens after the defaults,
                             // so it always wins.
-                            gridView1.SetRowCellValue(rowHandle, combiUnitCost, getCalculatedSubProductBOMUnitPrice(gridView1.GetRowCellValue(rowHandle, combiRequiredProductCode).ToString() + "+" + gridView1.GetRowCellValue(rowHandle, combiIssueLevel).ToString(), Convert.ToDouble(gridView1.GetRowCellValue(rowHandle, combiQty).ToString())));
+                            double qtyValue = 0;
+                            double.TryParse(gridView1.GetRowCellValue(rowHandle, combiQty).ToString(), out qtyValue);
+                            gridView1.SetRowCellValue(rowHandle, combiUnitCost, getCalculatedSubProductBOMUnitPrice(gridView1.GetRowCellValue(rowHandle, combiRequiredProductCode).ToString() + "+" + gridView1.GetRowCellValue(rowHandle, combiIssueLevel).ToString(), qtyValue));
                         }
 
                         //Ok so no we can populate the Product_Type_Abb - but why - it is already on the product 
