@@ -342,20 +342,20 @@ namespace NORNEREN.RalvimexCustomForms
                             // Hours are converted to minutes before totals are recalculated, so
                             // the totals use the new minutes. For example, 1.5 hours becomes 90
                             // minutes.
-                            gridView1.SetFocusedRowCellValue(combiProgMins, Convert.ToDouble(gridView1.GetFocusedRowCellValue(combiProgHours)) * 60.00);
+                            gridView1.SetFocusedRowCellValue(combiProgMins, (gridView1.GetFocusedRowCellValue(combiProgHours) == DBNull.Value ? 0 : Convert.ToDouble(gridView1.GetFocusedRowCellValue(combiProgHours))) * 60.00);
                             calcCombiTotals(gridView1.GetFocusedDataRow());
                             calcCombindTotal();
 
                         }
                         if (gridView1.FocusedColumn == combiRunHours)
                         {
-                            gridView1.SetFocusedRowCellValue(combiRunMins, Convert.ToDouble(gridView1.GetFocusedRowCellValue(combiRunHours)) * 60.00);
+                            gridView1.SetFocusedRowCellValue(combiRunMins, (gridView1.GetFocusedRowCellValue(combiRunHours) == DBNull.Value ? 0 : Convert.ToDouble(gridView1.GetFocusedRowCellValue(combiRunHours))) * 60.00);
                             calcCombiTotals(gridView1.GetFocusedDataRow());
                             calcCombindTotal();
                         }
                         if (gridView1.FocusedColumn == combiSetHours)
                         {
-                            gridView1.SetFocusedRowCellValue(combiSetMins, Convert.ToDouble(gridView1.GetFocusedRowCellValue(combiSetHours)) * 60.00);
+                            gridView1.SetFocusedRowCellValue(combiSetMins, (gridView1.GetFocusedRowCellValue(combiSetHours) == DBNull.Value ? 0 : Convert.ToDouble(gridView1.GetFocusedRowCellValue(combiSetHours))) * 60.00);
                             calcCombiTotals(gridView1.GetFocusedDataRow());
                             calcCombindTotal();
                         }

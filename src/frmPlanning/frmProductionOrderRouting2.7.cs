@@ -358,8 +358,11 @@ namespace NORNEREN.frmPlanning
                             if (this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre) != System.DBNull.Value)
                             {
                                 Database_Objects.tblWorkCentres objectByKey2 = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblWorkCentres>(this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre).ToString());
-                                this.gridView1.SetFocusedRowCellValue(this.combiDiscount, objectByKey2.Mark_Up);
-                                this.gridView1.SetFocusedRowCellValue(this.combiNominalID, objectByKey2.Nominal_Sales_ID);
+                                if (objectByKey2 != null)
+                                {
+                                    this.gridView1.SetFocusedRowCellValue(this.combiDiscount, objectByKey2.Mark_Up);
+                                    this.gridView1.SetFocusedRowCellValue(this.combiNominalID, objectByKey2.Nominal_Sales_ID);
+                                }
                             }
                             else
                             {
@@ -414,17 +417,17 @@ namespace NORNEREN.frmPlanning
                         {
                             // Hours are converted to minutes before the totals are worked out. For
                             // example, 1.5 hours becomes 90 minutes.
-                            this.gridView1.SetFocusedRowCellValue(this.combiProgMins, System.Convert.ToDouble(this.gridView1.GetFocusedRowCellValue(this.combiProgHours)) * 60.0);
+                            this.gridView1.SetFocusedRowCellValue(this.combiProgMins, this.hoursCellToDouble(this.gridView1.GetFocusedRowCellValue(this.combiProgHours)) * 60.0);
                             this.calcCombiTotals(this.gridView1.GetFocusedDataRow());
                         }
                         if (this.gridView1.FocusedColumn == this.combiRunHours)
                         {
-                            this.gridView1.SetFocusedRowCellValue(this.combiRunMins, System.Convert.ToDouble(this.gridView1.GetFocusedRowCellValue(this.combiRunHours)) * 60.0);
+                            this.gridView1.SetFocusedRowCellValue(this.combiRunMins, this.hoursCellToDouble(this.gridView1.GetFocusedRowCellValue(this.combiRunHours)) * 60.0);
                             this.calcCombiTotals(this.gridView1.GetFocusedDataRow());
                         }
                         if (this.gridView1.FocusedColumn == this.combiSetHours)
                         {
-                            this.gridView1.SetFocusedRowCellValue(this.combiSetMins, System.Convert.ToDouble(this.gridView1.GetFocusedRowCellValue(this.combiSetHours)) * 60.0);
+                            this.gridView1.SetFocusedRowCellValue(this.combiSetMins, this.hoursCellToDouble(this.gridView1.GetFocusedRowCellValue(this.combiSetHours)) * 60.0);
                             this.calcCombiTotals(this.gridView1.GetFocusedDataRow());
                         }
                         // Changing these columns affects time or cost, so the totals are worked
@@ -443,6 +446,11 @@ namespace NORNEREN.frmPlanning
             // Reached only when the handling above was skipped. Clearing the flag means only one
             // editor close is ignored.
             this.supressEndEdit = false;
+        }
+
+        private double hoursCellToDouble(object value)
+        {
+            return value == System.DBNull.Value ? 0.0 : System.Convert.ToDouble(value);
         }
         /// <summary>
         /// Numbers stages in steps of 10. RowCount already includes the new row, so RowCount - 2 is
