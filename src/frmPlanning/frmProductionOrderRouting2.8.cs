@@ -441,9 +441,9 @@ namespace NORNEREN.frmPlanning
             frmSimpleTextInput.Text = "Enter sub PRO ID:";
             frmSimpleTextInput.ShowDialog();
             // An empty entry means the dialog was cancelled, and nothing is linked.
-            if (!(frmSimpleTextInput.txtText.Text == ""))
+            if (!(frmSimpleTextInput.txtText.Text == "") && int.TryParse(frmSimpleTextInput.txtText.Text, out int subProID))
             {
-                tblProductionOrderHeaders objectByKey = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(Convert.ToInt32(frmSimpleTextInput.txtText.Text));
+                tblProductionOrderHeaders objectByKey = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(subProID);
                 if (objectByKey != null)
                 {
                     // The link is stored on the child: the BOM line's ID and this order's PRO ID.
