@@ -45,7 +45,7 @@ namespace NORNEREN.frmPlanning
                         // same contact's name.
                         if (soh.InvoiceTo_Type == "Company")
                         {
-                            invoiceName = NORNEREN.CommonCode.Common.getCompanyName(soh.DeliverTo_ID);
+                            invoiceName = NORNEREN.CommonCode.Common.getCompanyName(soh.InvoiceTo_ID);
                             dispatchName = NORNEREN.CommonCode.Common.getFormattedContactName(soh.DeliverToContact_ID, false, null, "");
                         }
                         else
