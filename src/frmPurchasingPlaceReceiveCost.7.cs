@@ -591,11 +591,12 @@ namespace NORNEREN
             tidInput.txtText.Focus();
             tidInput.ShowDialog();
 
-            // The entered text must be a whole number PO ID; an unknown ID is reported, a blank
-            // input does nothing.
+            // A PO ID that is unknown or not a whole number is reported, a blank input does
+            // nothing.
             if (tidInput.txtText.Text != "")
             {
-                var PO = purchaseSession.GetObjectByKey<tblPurchaseOrderHeaders>(Convert.ToInt32(tidInput.txtText.Text));
+                int poId;
+                var PO = int.TryParse(tidInput.txtText.Text, out poId) ? purchaseSession.GetObjectByKey<tblPurchaseOrderHeaders>(poId) : null;
 
                 if (PO != null)
                 {

@@ -38,10 +38,10 @@ namespace NORNEREN.RalvimexCustomForms {
             inputForm.txtText.Focus();
             inputForm.ShowDialog();
             if (inputForm.txtText.Text != "") {
-                // The text typed by the user is converted to an invoice key here. Text that is not
-                // a number throws at this point, and a key with no matching invoice leaves the
+                // Text that is not a whole number, like a key with no matching invoice, leaves the
                 // form unchanged.
-                tblSalesInvoiceHeaders siRecord = Session.DefaultSession.GetObjectByKey<tblSalesInvoiceHeaders>(Convert.ToInt32(inputForm.txtText.Text));
+                int siId;
+                tblSalesInvoiceHeaders siRecord = int.TryParse(inputForm.txtText.Text, out siId) ? Session.DefaultSession.GetObjectByKey<tblSalesInvoiceHeaders>(siId) : null;
                 if (siRecord != null) {
                     loadRecord(siRecord.SI_ID.ToString());
                 }

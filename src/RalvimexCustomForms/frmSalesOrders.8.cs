@@ -273,9 +273,9 @@ namespace NORNEREN.RalvimexCustomForms
 
             if (frmSimpleTextInput.txtText.Text != "")
             {
-                // Convert.ToInt32 throws on input that is not a whole number; only an empty entry
-                // is caught by the check above.
-                tblSalesOrderHeaders so = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(Convert.ToInt32(frmSimpleTextInput.txtText.Text));
+                // Input that is not a whole number finds no order.
+                int soId;
+                tblSalesOrderHeaders so = int.TryParse(frmSimpleTextInput.txtText.Text, out soId) ? Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(soId) : null;
                 if (so != null)
                 {
                     loadRecord(so.SO_ID.ToString());

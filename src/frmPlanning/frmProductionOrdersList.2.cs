@@ -60,6 +60,7 @@ namespace NORNEREN.frmPlanning
 
                 }
             }
+            uowRoutingsCorrect.Dispose();
         }
 
         private void correctRoutingsCompletionFlagAllShownRecordsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -231,10 +232,11 @@ namespace NORNEREN.frmPlanning
             Common_Code.frmSimpleTextInput frmText = new Common_Code.frmSimpleTextInput();
             frmText.txtText.Focus();
             frmText.ShowDialog();
-            // Non-empty input that is not a whole number makes Convert.ToInt32 throw.
+            // Non-empty input that is not a whole number is reported as not existing.
             if (frmText.txtText.Text != "")
             {
-                if (Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(Convert.ToInt32(frmText.txtText.Text)) != null)
+                int proId;
+                if (int.TryParse(frmText.txtText.Text, out proId) && Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(proId) != null)
                 {
                     frmProductionOrderRouting2 frmRouting = new frmProductionOrderRouting2(Convert.ToInt32(frmText.txtText.Text));
                     frmRouting.MdiParent = this.MdiParent;
@@ -270,7 +272,7 @@ namespace NORNEREN.frmPlanning
                 // The raw SQL clears SB_Due_Date, which the object save below does not do; the
                 // start date and the stock-build due date are kept mutually exclusive by these two
                 // branches.
-                Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = '" + frmStart.autoDateTimePicker1.Value.Date.ToShortDateString() + "', SB_Due_Date = NULL WHERE PRO_ID = " + gridView1.GetFocusedRowCellValue(PRO_ID).ToString());
+                Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = '" + NORNEREN.Common_Code.SqlDate.For(frmStart.autoDateTimePicker1.Value.Date) + "', SB_Due_Date = NULL WHERE PRO_ID = " + gridView1.GetFocusedRowCellValue(PRO_ID).ToString());
 
                 // Reloaded with the reload flag set so the cached object picks up the row written
                 // by the SQL above before Start_Date is saved again through XPO.
@@ -286,7 +288,7 @@ namespace NORNEREN.frmPlanning
             }
             else if(frmStart.selectedDueDate)
             {
-                Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = NULL, SB_Due_Date = '" + frmStart.autoDateTimePicker2.Value.Date.ToShortDateString() + "' WHERE PRO_ID = " + gridView1.GetFocusedRowCellValue(PRO_ID).ToString());
+                Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = NULL, SB_Due_Date = '" + NORNEREN.Common_Code.SqlDate.For(frmStart.autoDateTimePicker2.Value.Date) + "' WHERE PRO_ID = " + gridView1.GetFocusedRowCellValue(PRO_ID).ToString());
 
                 tblProductionOrderHeaders phd = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(Convert.ToInt32(gridView1.GetFocusedRowCellValue(PRO_ID)), true);
 

@@ -278,6 +278,13 @@ namespace NORNEREN.Tests
                 Pump(() => false, 300);
                 Assert.Contains("Production Order does not exist!", Words(watch));
             }
+            // Issue 51: a number typed with letters is reported as not existing.
+            using (DialogWatch watch = new DialogWatch(Once(Fill("frmSimpleTextInput", "txtText", "PRO-301", "OK"))))
+            {
+                Field<Button>(list, "btnGotoPO").PerformClick();
+                Pump(() => false, 300);
+                Assert.Contains("Production Order does not exist!", Words(watch));
+            }
             Assert.Single(shell.MdiChildren);
 
             using (new DialogWatch(Once(Fill("frmSimpleTextInput", "txtText", "301", "OK"))))
