@@ -847,13 +847,16 @@ namespace NORNEREN.frmPlanning
                                 tblProductionOrderHeaders productionOrder = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(routingBom.PRO_ID);
 
                                 // This takes the parent order's sales detail.
-                                row["SO_Detail_ID"] = productionOrder.SO_Detail_ID;
-                                if (!readOnly)
+                                if (productionOrder != null)
                                 {
-                                    RunParameterized(
-                                        "UPDATE tblProductionOrderHeaders SET SO_Detail_ID = @SoDetailId WHERE PRO_ID = @ProId",
-                                        new SqlParameter("@SoDetailId", SqlDbType.Int) { Value = productionOrder.SO_Detail_ID },
-                                        new SqlParameter("@ProId", SqlDbType.Int) { Value = Convert.ToInt32(row["PRO_ID"]) });
+                                    row["SO_Detail_ID"] = productionOrder.SO_Detail_ID;
+                                    if (!readOnly)
+                                    {
+                                        RunParameterized(
+                                            "UPDATE tblProductionOrderHeaders SET SO_Detail_ID = @SoDetailId WHERE PRO_ID = @ProId",
+                                            new SqlParameter("@SoDetailId", SqlDbType.Int) { Value = productionOrder.SO_Detail_ID },
+                                            new SqlParameter("@ProId", SqlDbType.Int) { Value = Convert.ToInt32(row["PRO_ID"]) });
+                                    }
                                 }
                             }
                         }
@@ -926,8 +929,12 @@ namespace NORNEREN.frmPlanning
 
         private void reCalcStartDateForSelectedToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // With no focused row this passes null.
-            recalcStartDate(gridView1.GetFocusedDataRow());
+            // With no focused row there is nothing to recalculate.
+            DataRow focusedRow = gridView1.GetFocusedDataRow();
+            if (focusedRow != null)
+            {
+                recalcStartDate(focusedRow);
+            }
         }
 
         private void reCalcStartDateForAllRecordsToolStripMenuItem_Click(object sender, EventArgs e)
