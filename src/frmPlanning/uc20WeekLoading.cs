@@ -661,15 +661,18 @@ namespace NORNEREN.frmPlanning
         }
 
         /// <summary>
-        /// Opens the detail popup for the chosen centre and week. Grid column names "Week_N" reduce
-        /// to N for the dtWeeks lookup. Names that do not reduce to a valid week number either
+        /// Opens the detail popup for the chosen centre and week. Grid column names "Week_N" and
+        /// "WeekN" reduce to N for the dtWeeks lookup. Names that do not reduce to a valid week number either
         /// match nothing or make Select throw, and both cases use the arrears range instead.
         /// </summary>
         private void dgvRecords_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex != dgvRecords.Columns["Total"].Index && e.ColumnIndex != dgvRecords.Columns["Work_Centre"].Index)
             {
-                string weekNumber = dgvRecords.Columns[e.ColumnIndex].Name.Replace("Week_", "");
+                string weekNumber = dgvRecords.Columns[e.ColumnIndex].Name.Replace("Week_", "").Replace("Week", "");
+
+                double cellValue = 0;
+                double.TryParse(dgvRecords.CurrentCell.Value.ToString(), out cellValue);
 
                 System.Data.DataRow[] weeks;
                 try
@@ -683,10 +686,10 @@ namespace NORNEREN.frmPlanning
 
                 if (weeks.Length > 0)
                 {
-                        // The detail range is the week's start date plus 7 days. The clicked
-                        // cell's value is passed as a number, so the cell must hold a value that
-                        // converts.
-                        frm20WeekLoadingDetailPopup addForm = new frm20WeekLoadingDetailPopup(Convert.ToDateTime(weeks[0]["StartDate"]), Convert.ToDateTime(weeks[0]["StartDate"]).AddDays(7), dgvRecords.CurrentRow.Cells["Work_Centre"].Value.ToString(), Convert.ToDouble(dgvRecords.CurrentCell.Value.ToString()));
+                        // The detail range is the week's start date plus 7 days, and for the
+                        // "Week 21+" bucket everything from its start date on. The clicked
+                        // cell's value is passed as a number, and an empty cell counts as zero.
+                        frm20WeekLoadingDetailPopup addForm = new frm20WeekLoadingDetailPopup(Convert.ToDateTime(weeks[0]["StartDate"]), (int)weeks[0]["Week"] == 21 ? DateTime.MaxValue.Date : Convert.ToDateTime(weeks[0]["StartDate"]).AddDays(7), dgvRecords.CurrentRow.Cells["Work_Centre"].Value.ToString(), cellValue);
 
                         addForm.MdiParent = this.ParentForm.MdiParent;
 
@@ -707,7 +710,7 @@ namespace NORNEREN.frmPlanning
 
                         // The range runs from 1900-01-01 up to the week 1 start date, covering
                         // everything before the window.
-                        frm20WeekLoadingDetailPopup addForm = new frm20WeekLoadingDetailPopup(new DateTime(1900, 1, 1), Convert.ToDateTime(weeks[0]["StartDate"]), dgvRecords.CurrentRow.Cells["Work_Centre"].Value.ToString(), Convert.ToDouble(dgvRecords.CurrentCell.Value.ToString()));
+                        frm20WeekLoadingDetailPopup addForm = new frm20WeekLoadingDetailPopup(new DateTime(1900, 1, 1), Convert.ToDateTime(weeks[0]["StartDate"]), dgvRecords.CurrentRow.Cells["Work_Centre"].Value.ToString(), cellValue);
 
                         addForm.MdiParent = this.ParentForm.MdiParent;
 

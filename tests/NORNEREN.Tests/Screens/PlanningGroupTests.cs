@@ -566,6 +566,30 @@ namespace NORNEREN.Tests
             Assert.Contains(shell.MdiChildren, f => f is frm20WeekLoadingDetailPopup);
         }
 
+        // Issue 51: an empty week cell opens its detail, and the Week 21+ cell lists the stages from week 21 on.
+
+        [Fact]
+        public void TwentyWeekLoadingOpensAnEmptyCellAndTheWeek21PlusStages()
+        {
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete, Last_Calc_Start_Date) VALUES (303, 2, 'MILL', 'Turn late', 0, 60, 0, 40, 1, 0, 0, @p0)", DateTime.Today.AddDays(300));
+            Form list = OpenList();
+            Field<TabControl>(list, "tabControl1").SelectedTab = Field<TabPage>(list, "tp20WeekLoading");
+            Pump(() => false, 300);
+            DataGridView grid = Field<DataGridView>(Field<TabPage>(list, "tp20WeekLoading").Controls.OfType<frmPlanning.uc20WeekLoading>().Single(), "dgvRecords");
+            DataGridViewRow mill = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["Work_Centre"].Value) == "MILL");
+            foreach (string week in new[] { "5", "21" })
+            {
+                grid.CurrentCell = mill.Cells[week == "21" ? "Week21" : "Week_" + week];
+                using (new DialogWatch())
+                {
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, mill.Index) });
+                    Pump(() => shell.MdiChildren.OfType<frm20WeekLoadingDetailPopup>().Any(f => f.Text.EndsWith("Week " + week)));
+                }
+            }
+            Form week21 = shell.MdiChildren.OfType<frm20WeekLoadingDetailPopup>().Single(f => f.Text.EndsWith("Week 21"));
+            Assert.Equal(new[] { "Turn late" }, ((DataTable)Field<DataGridView>(week21, "dgvOperations").DataSource).Rows.Cast<DataRow>().Select(r => r["Description"].ToString()));
+        }
+
         // PLANNING-16, PLANNING-25: marking the stages complete asks first; closing saves the header unless a material line lacks its nominal code.
 
         [Fact]
