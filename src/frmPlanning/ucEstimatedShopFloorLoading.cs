@@ -19,6 +19,7 @@ namespace NORNEREN.frmPlanning
 
         int[] estimation_ids;
         DataTable dtSFL = new DataTable();
+        HashSet<DataRow> subLevelRows = new HashSet<DataRow>();
      
         #endregion
 
@@ -67,6 +68,7 @@ namespace NORNEREN.frmPlanning
             }
            
             dtSFL.Rows.Clear();
+            subLevelRows.Clear();
 
             DataTable dtRoutings = new DataTable();
 
@@ -228,7 +230,7 @@ namespace NORNEREN.frmPlanning
 
                 foreach (DataRow drow in dtSFL.Rows)
                 {
-                    if (drow["Estimation ID"].ToString() == dr["Quote_Detail_ID"].ToString())
+                    if (!subLevelRows.Contains(drow) && drow["Estimation ID"].ToString() == dr["Quote_Detail_ID"].ToString())
                     {
                         selRow = drow;
                         break;
@@ -409,7 +411,7 @@ namespace NORNEREN.frmPlanning
 
                     foreach (DataRow drow in dtSFL.Rows)
                     {
-                        if (drow["Estimation ID"].ToString() == EstimationDetailID.ToString())
+                        if (subLevelRows.Contains(drow) && drow["Estimation ID"].ToString() == EstimationDetailID.ToString())
                         {
                             selRow = drow;
                         }
@@ -437,6 +439,7 @@ namespace NORNEREN.frmPlanning
                         selRow["Quote ID"] = dr["Quote_ID"];
                         selRow["Item No"] = dr["Line_No"];
                         selRow["Description"] = lineDescription;
+                        subLevelRows.Add(selRow);
                         selRow["Product"] = productCode;
 
                         double duration_val = 0;
@@ -506,7 +509,7 @@ namespace NORNEREN.frmPlanning
 
                     foreach (DataRow drow in dtSFL.Rows)
                     {
-                        if (drow["Estimation ID"].ToString() == EstimationDetailID.ToString())
+                        if (subLevelRows.Contains(drow) && drow["Estimation ID"].ToString() == EstimationDetailID.ToString())
                         {
                             selRow = drow;
                             break;
@@ -528,6 +531,7 @@ namespace NORNEREN.frmPlanning
                         selRow["Quote ID"] = dr["Quote_ID"];
                         selRow["Item No"] = dr["Line_No"];
                         selRow["Description"] = dr["Description"];
+                        subLevelRows.Add(selRow);
                         selRow["Product"] = dr["Product"];
 
                         selRow[dr["Work_Center_ID"].ToString() + " (£)"] = Math.Round(Convert.ToDouble(dr["Cost"]), 2);

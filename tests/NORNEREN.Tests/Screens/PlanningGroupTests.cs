@@ -1059,6 +1059,25 @@ namespace NORNEREN.Tests
             }
         }
 
+        // Issue 51: a made-in part whose estimate line ID equals the quote line's ID gets its own row: the line's 1.5 hours
+        // of milling, and the part's 60 minutes.
+
+        [Fact]
+        public void EstimatedShopFloorLoadingShowsAMadePartOnItsOwnRow()
+        {
+            object quote = Sql("INSERT INTO tblQuoteHeaders (Quote_Company, QuoteTo_Type, QuoteTo_ID, Reference, Quote_Date) VALUES (0, 'Company', 0, 'Q-1', @p0); SELECT CAST(SCOPE_IDENTITY() AS int)", DateTime.Today);
+            int line = Convert.ToInt32(Sql("INSERT INTO tblQuoteDetails (Quote_ID, Line_No, Product_Code, Issue_Level, Description, Qty, Net_Price) VALUES (@p0, 1, 'P2', 'A', 'Shaft', 20, 300); SELECT CAST(SCOPE_IDENTITY() AS int)", quote));
+            Sql("INSERT INTO tblQuoteEstimationRoutings (Quote_Detail_ID, Sub_Level, Alternative, Stage, Work_Center_ID, Set_Minutes, Run_Minutes) VALUES (@p0, 0, 0, 10, 'MILL', 30, 3), (@p0, 1, 0, 10, 'MILL', 60, 0)", line);
+            Sql("SET IDENTITY_INSERT tblQuoteEstimationBOMs ON; INSERT INTO tblQuoteEstimationBOMs (BOM_ID, Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Description, Req_Product_Qty) VALUES (@p0, @p0, 0, 0, 20, 'MFR', 'P3', 'B', 'Bracket', 1); SET IDENTITY_INSERT tblQuoteEstimationBOMs OFF", line);
+            using (Form window = new frmEstimatedProjectedShopFloorLoading(new[] { line }))
+            {
+                window.Show();
+                Pump(() => false, 300);
+                DataGridView grid = Field<DataGridView>(window.Controls["ucLoading"], "dgvProductRouting");
+                Assert.Equal(new[] { "Shaft 1.5", "Bracket 1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Description"].Value + " " + r.Cells["MILL"].Value));
+            }
+        }
+
         // Opens order 301's routing and double-clicks the Stage cell of its line on workCentre; each window that opens is
         // handed once to inWindow. Returns the routing's grid.
         private GridView OnStageAlternatives(string workCentre, Action<Form> inWindow)
