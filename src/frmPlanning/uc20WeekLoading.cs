@@ -667,7 +667,7 @@ namespace NORNEREN.frmPlanning
         /// </summary>
         private void dgvRecords_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex != dgvRecords.Columns["Total"].Index && e.ColumnIndex != dgvRecords.Columns["Work_Centre"].Index)
+            if (e.RowIndex >= 0 && e.ColumnIndex != dgvRecords.Columns["Total"].Index && e.ColumnIndex != dgvRecords.Columns["Work_Centre"].Index)
             {
                 string weekNumber = dgvRecords.Columns[e.ColumnIndex].Name.Replace("Week_", "").Replace("Week", "");
 

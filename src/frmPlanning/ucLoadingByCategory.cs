@@ -28,6 +28,7 @@ namespace NORNEREN.frmPlanning
     {
         ICollection<tblCMBWorkCentreCategories> routingWorkCentres;
         DataTable dtWorkCenters;
+        bool loadingLBWC = false;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.DataGridView dgvProductRouting;
@@ -606,7 +607,7 @@ namespace NORNEREN.frmPlanning
                         // date is before today count toward "hours available past start date".
                         if (drs["Status_Code"] != DBNull.Value && (int)drs["Status_Code"] == 1)
                         {
-                            if (Convert.ToDateTime(drs["Start_Date"]).Date < DateTime.Now.Date)
+                            if (drs["Start_Date"] != DBNull.Value && Convert.ToDateTime(drs["Start_Date"]).Date < DateTime.Now.Date)
                             {
                                 total_hours_available_overdue += Convert.ToDouble(drs["Total_Hours"]);
                             }
@@ -689,7 +690,19 @@ namespace NORNEREN.frmPlanning
 
         private void btnRefreshLBWC_Click(object sender, EventArgs e)
         {
-            loadLBWC();
+            if (loadingLBWC)
+            {
+                return;
+            }
+            loadingLBWC = true;
+            try
+            {
+                loadLBWC();
+            }
+            finally
+            {
+                loadingLBWC = false;
+            }
         }
         private void ucLoadingByWorkCentre_Load(object sender, EventArgs e)
         {
@@ -717,9 +730,9 @@ namespace NORNEREN.frmPlanning
         /// </summary>
         private void dgvProductRouting_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == dgvProductRouting.Columns["PRO_ID2"].Index)
+            if (e.RowIndex >= 0 && e.ColumnIndex == dgvProductRouting.Columns["PRO_ID2"].Index)
             {
-                frmProductionOrderRouting2 f = new frmProductionOrderRouting2(Convert.ToInt32(dgvProductRouting.CurrentRow.Cells["PRO_ID2"].Value.ToString()))
+                frmProductionOrderRouting2 f = new frmProductionOrderRouting2(Convert.ToInt32(dgvProductRouting.Rows[e.RowIndex].Cells["PRO_ID2"].Value.ToString()))
                 {
                     MdiParent = this.ParentForm.MdiParent,
                     Width = this.Width - 2,

@@ -266,6 +266,27 @@ namespace NORNEREN.Tests
             Assert.Equal("Turn 6", Sql("SELECT Description + ' ' + CAST(Man_Qty AS nvarchar) FROM tblLoadingByWorkCentrePrintData WHERE PRO_ID = 303 AND Work_Centre = 'MILL'"));
         }
 
+        // Issue 51: a stage after a complete one that has no calculated start date is listed with the current stages.
+
+        [Fact]
+        public void LoadingByCategoryListsAStageWithoutAStartDate()
+        {
+            Sql("UPDATE tblWorkCentres SET Category = 'Machining' WHERE WC_Code = 'MILL'");
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete, Qty_Complete) VALUES (303, 1, 'MILL', 'Turn', 0, 10, 5, 40, 1, 0, 1, 6), (303, 2, 'MILL', 'Drill', 0, 10, 5, 40, 1, 0, 0, 0)");
+            Form list = OpenList();
+            TabPage page = Field<TabPage>(list, "tpLBC");
+            Field<TabControl>(list, "tabControl1").SelectedTab = page;
+            Pump(() => false, 300);
+            UserControl byCategory = page.Controls.OfType<UserControl>().Single();
+            Field<Button>(byCategory, "btnSelectAllWorkCentres").PerformClick();
+            using (new DialogWatch())
+            {
+                Field<Button>(byCategory, "btnRefreshLBWC").PerformClick();
+                Pump(() => false, 300);
+            }
+            Assert.Equal(new[] { "Drill 1" }, Field<DataTable>(byCategory, "dtLBWCRouting").Rows.Cast<DataRow>().Select(r => r["Description"] + " " + r["Status_Code"]));
+        }
+
         // PLANNING-5, PLANNING-15, PLANNING-24
 
         [Fact]
