@@ -34,7 +34,7 @@ namespace NORNEREN
             {
                 if (Convert.ToBoolean(gridView3.GetFocusedRowCellValue(cSelected)))
                 {
-                    gridView3.SetFocusedRowCellValue(cSel_Qty, (Convert.ToDouble(gridView3.GetFocusedRowCellValue(cReceived_Qty)) - Convert.ToDouble(gridView3.GetFocusedRowCellValue(cInvoiced_Qty))));
+                    gridView3.SetFocusedRowCellValue(cSel_Qty, (Convert.ToDouble(gridView3.GetFocusedRowCellValue(cReceived_Qty)) - (gridView3.GetFocusedRowCellValue(cInvoiced_Qty) != DBNull.Value ? Convert.ToDouble(gridView3.GetFocusedRowCellValue(cInvoiced_Qty)) : 0)));
                     calcCostColumns(gridView3.GetFocusedDataRow());
                     calcCostingTotals();
                 }
@@ -91,7 +91,7 @@ namespace NORNEREN
             if (gridView2.FocusedColumn == rDescription)
             {
                 frmMultiLineTextPopup MultiLineTextPopup = new frmMultiLineTextPopup(false);
-                MultiLineTextPopup.textBox1.Text = gridView2.GetFocusedRowCellValue(cDescription).ToString();
+                MultiLineTextPopup.textBox1.Text = gridView2.GetFocusedRowCellValue(rDescription).ToString();
                 MultiLineTextPopup.textBox1.ReadOnly = true;
                 MultiLineTextPopup.ShowDialog();
                 MultiLineTextPopup.Dispose();
@@ -455,7 +455,7 @@ namespace NORNEREN
         {
             if (gridView2.FocusedColumn == rSelected)
             {
-                if (gridView2.GetFocusedRowCellValue(cSelected) != DBNull.Value && Convert.ToBoolean(gridView2.GetFocusedRowCellValue(cSelected)))
+                if (gridView2.GetFocusedRowCellValue(rSelected) != DBNull.Value && Convert.ToBoolean(gridView2.GetFocusedRowCellValue(rSelected)))
                 {
                     double recQty = 0;
 
