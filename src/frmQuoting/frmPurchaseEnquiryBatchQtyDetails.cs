@@ -155,6 +155,8 @@ namespace NORNEREN.frmQuoting
                     }
                 }
             }
+
+            maysession.Dispose();
         }
 
         private void saveRecords()
@@ -176,9 +178,9 @@ namespace NORNEREN.frmQuoting
                             (System.Convert.ToInt32(row.Cells["Detail_ID"].Value));
                     }
 
-                    // Every saved row is assigned this form's line ID, including rows that were
-                    // loaded under other lines in the all-lines view.
-                    batchEnquiryData.PE_Detail_ID = peDetailID;
+                    // Each saved row keeps its own line ID; rows without one get this form's line ID.
+                    batchEnquiryData.PE_Detail_ID = (row.Cells["PE_Detail_ID"].Value == null || row.Cells["PE_Detail_ID"].Value.ToString() == "")
+                        ? peDetailID : System.Convert.ToInt32(row.Cells["PE_Detail_ID"].Value);
 
                     double quantity = 0;
                     if (row.Cells["Batch_Qty"].Value != null)
@@ -226,10 +228,13 @@ namespace NORNEREN.frmQuoting
                 e.ColumnIndex != dgvBatchQtys.Columns["Unit_Price"].Index)
             {
                 // Uses the detail loaded in loadRecords, which is only set when a single line is
-                // shown; in the all-lines view it is null here.
-                dgvBatchQtys.Rows[e.RowIndex].Cells["Item_No"].Value = detail.Item_No;
-                dgvBatchQtys.Rows[e.RowIndex].Cells["Description"].Value = detail.Description;
-                dgvBatchQtys.Rows[e.RowIndex].Cells["PE_Detail_ID"].Value = detail.Detail_ID;
+                // shown; in the all-lines view it is null and the row keeps its own values.
+                if (detail != null)
+                {
+                    dgvBatchQtys.Rows[e.RowIndex].Cells["Item_No"].Value = detail.Item_No;
+                    dgvBatchQtys.Rows[e.RowIndex].Cells["Description"].Value = detail.Description;
+                    dgvBatchQtys.Rows[e.RowIndex].Cells["PE_Detail_ID"].Value = detail.Detail_ID;
+                }
 
                 double Quantity = 0;
                 if (dgvBatchQtys.Rows[e.RowIndex].Cells[e.ColumnIndex].Value != null)

@@ -1709,6 +1709,23 @@ namespace NORNEREN.Tests
             Assert.Equal(5.0, Convert.ToDouble(Sql("SELECT SUM(Batch_Qty) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", enquiry[1])));
         }
 
+        // Issue 51: a batch qty edited in the enquiry's all-lines view is saved, and every batch stays under its own line.
+        [Fact]
+        public void TheAllLinesBatchesKeepTheirLinesWhenOneIsEdited()
+        {
+            int[] q = Estimated();
+            int[] enquiry = Enquiry(q);
+            int tube = Id("INSERT INTO tblPurchaseEnquiryDetails (PE_ID, Item_No, Description, Product_Code) VALUES (@p0, 2, 'Tube', 'RM2')", enquiry[0]);
+            Sql("INSERT INTO tblPurchaseEnquiryBatchEnquiries (PE_Detail_ID, Batch_Qty) VALUES (@p0, 10), (@p1, 20)", enquiry[1], tube);
+            OnEnquiryBatches(q, new int[0], w =>
+            {
+                DataGridView grid = Field<DataGridView>(w, "dgvBatchQtys");
+                grid.Rows[1].Cells["Batch_Qty"].Value = 25.0;
+                CallOn(w, "dgvBatchQtys_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["Batch_Qty"].Index, 1));
+            });
+            Assert.Equal(new[] { enquiry[1] + " 10", tube + " 25" }, Rows("SELECT PE_Detail_ID, Batch_Qty FROM tblPurchaseEnquiryBatchEnquiries ORDER BY PE_Detail_ID").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));
+        }
+
         // Starts the edit of the new-row line's Batch_Qty with text typed into its editor.
         private static void TypeIntoTheNewRow(DataGridView grid, string text)
         {
@@ -1727,8 +1744,8 @@ namespace NORNEREN.Tests
             return new[] { pe, line };
         }
 
-        // Opens RM1's enquiry from its PE/IN cell and the Batch Qty Details of its lines at rows, each handed to inBatches
-        // and closed; what inBatches throws fails the test.
+        // Opens RM1's enquiry from its PE/IN cell and the Batch Qty Details of its lines at rows (of all its lines when rows
+        // is empty), each handed to inBatches and closed; what inBatches throws fails the test.
         private void OnEnquiryBatches(int[] q, int[] rows, Action<Form> inBatches)
         {
             Exception failed = null;
@@ -1750,6 +1767,10 @@ namespace NORNEREN.Tests
                     {
                         if (w is frmQuotingPurchaseEnquiries)
                         {
+                            if (rows.Length == 0)
+                            {
+                                CallOn(w, "btnAllBatchQtys_Click", null, EventArgs.Empty);
+                            }
                             foreach (int row in rows)
                             {
                                 CallOn(w, "dgvLines_CellDoubleClick", null, new DataGridViewCellEventArgs(0, row));
