@@ -107,15 +107,26 @@ namespace NORNEREN.frmQuoting
             using (var quoteEstimationRoutings = new XPCollection<tblQuoteEstimationRoutings>(session))
             {
                 // Only primary rows are used for headers. A null Alternative counts as primary
-                // here, although the costing query in calcRowValues matches only Alternative = 0.
+                // here, as in the costing query in calcRowValues.
                 quoteEstimationRoutings.CriteriaString = "Quote_Detail_ID = " + quoteDetailID.ToString() + " AND (Alternative = 0 OR Alternative IS NULL)";
                 quoteEstimationRoutings.Load();
 
                 foreach (tblQuoteEstimationRoutings QE in quoteEstimationRoutings)
                 {
-                    // Only Stage and WC are filled in; Color stays null. The same stage number can
-                    // appear twice if two routings share it.
-                    dtStages.Rows.Add(new object[] { QE.Stage, QE.Work_Center_ID });
+                    // Only Stage and WC are filled in; Color stays null. A stage number already
+                    // listed is not added again.
+                    bool stageListed = false;
+                    foreach (DataRow DR2 in dtStages.Rows)
+                    {
+                        if (Convert.ToInt32(DR2["Stage"]) == QE.Stage)
+                        {
+                            stageListed = true;
+                        }
+                    }
+                    if (!stageListed)
+                    {
+                        dtStages.Rows.Add(new object[] { QE.Stage, QE.Work_Center_ID });
+                    }
                 }
             }
 
@@ -125,15 +136,14 @@ namespace NORNEREN.frmQuoting
                 quoteEstimationBOMs.CriteriaString = "Quote_Detail_ID = " + quoteDetailID.ToString() + " AND (Alternative = 0 OR Alternative IS NULL)";
                 quoteEstimationBOMs.Load();
 
-                // BOM rows add a stage only when no row with the same stage number and work centre
-                // is already present. A BOM row on an existing stage under a different work centre
-                // therefore adds a second entry.
+                // BOM rows add a stage only when no row with the same stage number is already
+                // present, whatever its work centre.
                 foreach (tblQuoteEstimationBOMs QE in quoteEstimationBOMs)
                 {
                     bool found = false;
                     foreach (DataRow DR2 in dtStages.Rows)
                     {
-                        if (Convert.ToInt32(DR2["Stage"]) == QE.Routing_Stage && DR2["WC"].ToString() == QE.Work_Center_ID)
+                        if (Convert.ToInt32(DR2["Stage"]) == QE.Routing_Stage)
                         {
                             found = true;
                         }
@@ -154,8 +164,7 @@ namespace NORNEREN.frmQuoting
             foreach (DataRow DR2 in sortedDT.Rows)
             {
                 // The column name holds a newline so the header wraps to "Stage" over the number.
-                // Every lookup must build exactly the same string. If two entries share a stage
-                // number, adding the second column throws a duplicate-name exception.
+                // Every lookup must build exactly the same string.
                 dtBatchQtys.Columns.Add("Stage " + Environment.NewLine + DR2["Stage"].ToString(), typeof(double));
             }
 
@@ -223,7 +232,7 @@ namespace NORNEREN.frmQuoting
                             DR["Batch_Qty"] = newQBE.Batch_Qty;
                             DR["Calc_Price"] = newQBE.Calc_Price;
                             DR["Markup"] = newQBE.Markup;
-                            DR["Price_Fixed"] = qBE.Price_Fixed;
+                            DR["Price_Fixed"] = newQBE.Price_Fixed;
                             DR["Unit_Price"] = newQBE.Calc_Price + (newQBE.Calc_Price / 100 * newQBE.Markup);
                             DR["Selected"] = false;
                             this.dtBatchQtys.Rows.Add(DR);
@@ -486,8 +495,8 @@ namespace NORNEREN.frmQuoting
                 XPCollection<tblQuoteEstimationRoutings> colQER = new XPCollection<tblQuoteEstimationRoutings>(session);
                 XPCollection<tblQuoteEstimationBOMs> colQEB = new XPCollection<tblQuoteEstimationBOMs>(session);
                 
-                    colQER.CriteriaString = "Quote_Detail_ID = " + quoteDetailID.ToString() + " AND Stage = " + DR["Stage"].ToString() + " AND  Alternative = 0";
-                    colQEB.CriteriaString = "Quote_Detail_ID = " + quoteDetailID.ToString() + " AND Routing_Stage = " + DR["Stage"].ToString() + " AND Alternative = 0";
+                    colQER.CriteriaString = "Quote_Detail_ID = " + quoteDetailID.ToString() + " AND Stage = " + DR["Stage"].ToString() + " AND  (Alternative = 0 OR Alternative IS NULL)";
+                    colQEB.CriteriaString = "Quote_Detail_ID = " + quoteDetailID.ToString() + " AND Routing_Stage = " + DR["Stage"].ToString() + " AND (Alternative = 0 OR Alternative IS NULL)";
                     colQER.Load();
                     colQEB.Load();
 
@@ -630,9 +639,10 @@ namespace NORNEREN.frmQuoting
                                 reqqty = Batch_Qty * activeMaterial.Req_Product_Qty;
                                 if (activeMaterial.Work_Center_ID == "MFR")
                                 {
-                                    // When a manufactured alternative wins, no markup is added on
-                                    // top, unlike the single-match branches.
-                                    Base_Cost += getCalculatedSubProductBOMUnitPrice(activeMaterial.BOM_ID, reqqty);
+                                    // When a manufactured alternative wins, its markup is added on
+                                    // top, as in the single-match branches.
+                                    double submfrUnitPrice = getCalculatedSubProductBOMUnitPrice(activeMaterial.BOM_ID, reqqty);
+                                    Base_Cost += submfrUnitPrice + ((submfrUnitPrice) / 100 * activeMaterial.Percent_Mark_Up);
                                 }
                                 else
                                 {
@@ -777,7 +787,7 @@ namespace NORNEREN.frmQuoting
 
                                     // In this comparison carriage is marked up, unlike the
                                     // single-alternative branch. Other costs count toward the
-                                    // choice but are left out when the winner is added below.
+                                    // choice and are added for the winner below.
                                     testoption = (qerAlt.Cost_Price  * qerAlt.Req_Product_Qty + qerAlt.Cost_Price  / 100 * qerAlt.Percent_Mark_Up * qerAlt.Req_Product_Qty) * reqQty +
                                                                                 qerAlt.Other_Costs + (qerAlt.Other_Costs / 100 * qerAlt.Percent_Mark_Up) +
                                                                                 qerAlt.Set_Batch_Cost + (qerAlt.Set_Batch_Cost / 100 * qerAlt.Percent_Mark_Up) +
@@ -798,6 +808,7 @@ namespace NORNEREN.frmQuoting
                                 else
                                 {
                                     subMFRCost += ((smallestOption.Cost_Price  * smallestOption.Req_Product_Qty + smallestOption.Cost_Price  / 100 * smallestOption.Percent_Mark_Up * smallestOption.Req_Product_Qty) * reqQty +
+                                                                                   smallestOption.Other_Costs + (smallestOption.Other_Costs / 100 * smallestOption.Percent_Mark_Up) +
                                                                                    smallestOption.Set_Batch_Cost + (smallestOption.Set_Batch_Cost / 100 * smallestOption.Percent_Mark_Up) +
                                                                                    smallestOption.Carriage_Price) +
                                                                                    (smallestOption.Carriage_Price / 100 * smallestOption.Percent_Mark_Up);
@@ -933,6 +944,12 @@ namespace NORNEREN.frmQuoting
                         qebAltCollection.CriteriaString = "Quote_Detail_ID = " + quoteDetailID.ToString() + " AND Sub_Level = '" + subLevel.ToString() + "' AND Routing_Stage = " + qeb.Routing_Stage.ToString() +
                             " AND Alternative = 1 AND Eco_Qty_Low <= " + qty.ToString() + " AND Eco_Qty_High >= " + qty.ToString();
                         qebAltCollection.Load();
+
+                        if (qebAltCollection.Count == 0 && qeb.Work_Center_ID == "MFR")
+                        {
+                            // With no alternative here, the sub-level is still checked at the quantity needed there.
+                            checkAlternativesToSwitchTo(qty * qeb.Req_Product_Qty, qeb.BOM_ID, true);
+                        }
 
                         if (qebAltCollection.Count == 1)
                         {

@@ -436,7 +436,8 @@ namespace NORNEREN.frmQuoting
 							}
 							if (cheapestSource.Work_Center_ID == "MFR") // sub level
 							{
-								lineCost += getCalculatedSubProductBOMUnitPrice(cheapestSource.BOM_ID, reqQty);
+								double subLevelCost = getCalculatedSubProductBOMUnitPrice(cheapestSource.BOM_ID, reqQty);
+								lineCost += subLevelCost + subLevelCost / 100 * cheapestSource.Percent_Mark_Up;
 							}
 							else
 							{

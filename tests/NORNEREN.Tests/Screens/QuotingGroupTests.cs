@@ -1507,6 +1507,23 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "5", "10" }, shown);
         }
 
+        // Issue 51: a material on the routing's stage 10 under another work centre is costed in that stage's one column:
+        // batch 10 a part ((60 + 6 x 10) minutes at 30/h + 1 x 3 x 10) / 10 = 9.
+        [Fact]
+        public void TheBatchPanelCostsAMaterialOnARoutingsStageInItsColumn()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteBatchEnquiries (Quote_Detail_ID, Batch_Qty, Calc_Price, Markup, Price_Fixed) VALUES (@p0, 10, 0, 0, 0)", q[1]);
+            Sql("INSERT INTO tblQuoteEstimationBOMs (Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Qty, Cost_Price) VALUES (@p0, 0, 0, 10, 'BOM', 'RM2', 1, 3)", q[1]);
+            string[] shown = null;
+            OnEstimate(Loaded(q[0]), 1, estimate =>
+            {
+                DataGridView grid = Field<frmQuoting.frmQuoteBatchQtyDetails>(estimate, "f2").dgvBatchQtys;
+                shown = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Name.StartsWith("Stage")).Select(c => c.Name.Split('\n').Last() + " " + grid.Rows[0].Cells[c.Index].Value).ToArray();
+            });
+            Assert.Equal(new[] { "5 2", "10 9" }, shown);
+        }
+
         // QUOT-39: Print shows the estimate's grid in the print preview.
         [Fact]
         public void TheEstimateGridIsPrintedToThePreview()
