@@ -595,13 +595,13 @@ namespace NORNEREN.frmQuoting
                             else if (colAQEB.Count == 1)
                             {
                                 reqqty = Batch_Qty * colAQEB[0].Req_Product_Qty;
-                                if (colQEB[0].Work_Center_ID == "MFR")
+                                if (colAQEB[0].Work_Center_ID == "MFR")
                                 {
-                                    // Even when an alternative covers the quantity, the
-                                    // manufactured-part test and the BOM_ID come from the primary
-                                    // row. Only the quantity comes from the alternative.
-                                    double submfrUnitPrice = getCalculatedSubProductBOMUnitPrice(colQEB[0].BOM_ID, reqqty);
-                                    Base_Cost += submfrUnitPrice + ((submfrUnitPrice) / 100 * colQEB[0].Percent_Mark_Up);
+                                    // When an alternative covers the quantity, the
+                                    // manufactured-part test, the BOM_ID and the markup come from
+                                    // the alternative, as does the quantity.
+                                    double submfrUnitPrice = getCalculatedSubProductBOMUnitPrice(colAQEB[0].BOM_ID, reqqty);
+                                    Base_Cost += submfrUnitPrice + ((submfrUnitPrice) / 100 * colAQEB[0].Percent_Mark_Up);
                                 }
                                 else
                                 {

@@ -318,8 +318,8 @@ namespace NORNEREN.frmQuoting
 				// get routing stage
 				XPCollection<tblQuoteEstimationRoutings> quoteEstimationRoutings = new XPCollection<tblQuoteEstimationRoutings>(processingSession);
 				XPCollection<tblQuoteEstimationBOMs> quoteEstimationBOMs = new XPCollection<tblQuoteEstimationBOMs>(processingSession);
-				quoteEstimationRoutings.CriteriaString = "Quote_Detail_ID = " + row.Cells["Detail_ID"].Value.ToString() + " AND Stage = " + drDT["Stage"].ToString() + " AND  Alternative = 0";
-				quoteEstimationBOMs.CriteriaString = "Quote_Detail_ID = " + row.Cells["Detail_ID"].Value.ToString() + " AND Routing_Stage = " + drDT["Stage"].ToString() + " AND Alternative = 0";
+				quoteEstimationRoutings.Criteria = DevExpress.Data.Filtering.CriteriaOperator.Parse("Quote_Detail_ID = " + row.Cells["Detail_ID"].Value.ToString() + " AND Stage = " + drDT["Stage"].ToString() + " AND Work_Center_ID = ? AND (Alternative = 0 OR Alternative IS NULL)", drDT["WC"]);
+				quoteEstimationBOMs.Criteria = DevExpress.Data.Filtering.CriteriaOperator.Parse("Quote_Detail_ID = " + row.Cells["Detail_ID"].Value.ToString() + " AND Routing_Stage = " + drDT["Stage"].ToString() + " AND Work_Center_ID = ? AND (Alternative = 0 OR Alternative IS NULL)", drDT["WC"]);
 				quoteEstimationRoutings.Load();
 				quoteEstimationBOMs.Load();
 				// Alternatives are only looked at when exactly one primary routing exists for the
@@ -359,6 +359,7 @@ namespace NORNEREN.frmQuoting
 							foreach (tblQuoteEstimationRoutings quoteEstimationRoutingALT in quoteEstimationRoutingsALT)
 							{
 								// set cost
+								materials = quoteEstimationRoutingALT.Hourly_Rate / 60;
 								lineCost = (quoteEstimationRoutingALT.Prog_Minutes + quoteEstimationRoutingALT.Set_Minutes) * materials + quoteEstimationRoutingALT.Run_Minutes * materials * qty;
 								// assign to cheapest found so far
 								if (lineCost < lowestTotalCost)
@@ -367,6 +368,7 @@ namespace NORNEREN.frmQuoting
 									cheapestSource = quoteEstimationRoutingALT;
 								}
 							}
+							materials = cheapestSource.Hourly_Rate / 60;
 							lineCost = (cheapestSource.Prog_Minutes + cheapestSource.Set_Minutes) * materials + cheapestSource.Run_Minutes * materials * qty;
 						}
 					}
@@ -404,10 +406,10 @@ namespace NORNEREN.frmQuoting
 						if (quoteEstimationBOMsALT.Count == 1)
 						{
 							reqQty = qty * quoteEstimationBOMsALT[0].Req_Product_Qty;
-							if (quoteEstimationBOMs[0].Work_Center_ID == "MFR") // sub level
+							if (quoteEstimationBOMsALT[0].Work_Center_ID == "MFR") // sub level
 							{
-								double subLevelCost = getCalculatedSubProductBOMUnitPrice(quoteEstimationBOMs[0].BOM_ID, reqQty);
-								lineCost += subLevelCost + subLevelCost / 100 * quoteEstimationBOMs[0].Percent_Mark_Up;
+								double subLevelCost = getCalculatedSubProductBOMUnitPrice(quoteEstimationBOMsALT[0].BOM_ID, reqQty);
+								lineCost += subLevelCost + subLevelCost / 100 * quoteEstimationBOMsALT[0].Percent_Mark_Up;
 							}
 							else
 							{
@@ -423,17 +425,17 @@ namespace NORNEREN.frmQuoting
 							{
 								// set cost
 								reqQty = qty * quoteEstimationBOMALT.Req_Product_Qty;
-								// This loop adds each alternative's cost into lineCost, so the
-								// running total, and not each alternative on its own, is what gets
-								// compared against the lowest cost found so far.
-								lineCost += quoteEstimationBOMALT.Cost_Price * reqQty + quoteEstimationBOMALT.Cost_Price / 100 * quoteEstimationBOMALT.Percent_Mark_Up * reqQty + quoteEstimationBOMALT.Other_Costs + quoteEstimationBOMALT.Other_Costs / 100 * quoteEstimationBOMALT.Percent_Mark_Up + quoteEstimationBOMALT.Set_Batch_Cost + quoteEstimationBOMALT.Set_Batch_Cost / 100 * quoteEstimationBOMALT.Percent_Mark_Up + quoteEstimationBOMALT.Carriage_Price;
+								// Each alternative's own cost is compared against the lowest cost
+								// found so far.
+								double altCost = quoteEstimationBOMALT.Cost_Price * reqQty + quoteEstimationBOMALT.Cost_Price / 100 * quoteEstimationBOMALT.Percent_Mark_Up * reqQty + quoteEstimationBOMALT.Other_Costs + quoteEstimationBOMALT.Other_Costs / 100 * quoteEstimationBOMALT.Percent_Mark_Up + quoteEstimationBOMALT.Set_Batch_Cost + quoteEstimationBOMALT.Set_Batch_Cost / 100 * quoteEstimationBOMALT.Percent_Mark_Up + quoteEstimationBOMALT.Carriage_Price;
 								// assign to cheapest found so far
-								if (lineCost < lowestTotalCost)
+								if (altCost < lowestTotalCost)
 								{
-									lowestTotalCost = lineCost;
+									lowestTotalCost = altCost;
 									cheapestSource = quoteEstimationBOMALT;
 								}
 							}
+							reqQty = qty * cheapestSource.Req_Product_Qty;
 							if (cheapestSource.Work_Center_ID == "MFR") // sub level
 							{
 								double subLevelCost = getCalculatedSubProductBOMUnitPrice(cheapestSource.BOM_ID, reqQty);
@@ -588,10 +590,9 @@ namespace NORNEREN.frmQuoting
 								}
 								else
 								{
-									// In this branch Other_Costs is left out of the added amount,
-									// even though it is included when the cheapest alternative is
-									// chosen.
-									materialCost += (((cheapestSource.Cost_Price * cheapestSource.Req_Product_Qty) + (cheapestSource.Cost_Price / 100 * cheapestSource.Percent_Mark_Up * cheapestSource.Req_Product_Qty)) * orderQty + cheapestSource.Set_Batch_Cost + cheapestSource.Set_Batch_Cost / 100 * cheapestSource.Percent_Mark_Up + cheapestSource.Carriage_Price);
+									// Other_Costs is included in the added amount, as it is when
+									// the cheapest alternative is chosen.
+									materialCost += (((cheapestSource.Cost_Price * cheapestSource.Req_Product_Qty) + (cheapestSource.Cost_Price / 100 * cheapestSource.Percent_Mark_Up * cheapestSource.Req_Product_Qty)) * orderQty + cheapestSource.Other_Costs + cheapestSource.Other_Costs / 100 * cheapestSource.Percent_Mark_Up + cheapestSource.Set_Batch_Cost + cheapestSource.Set_Batch_Cost / 100 * cheapestSource.Percent_Mark_Up + cheapestSource.Carriage_Price);
 								}
 							}
 							else
