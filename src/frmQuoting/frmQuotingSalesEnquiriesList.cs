@@ -165,7 +165,7 @@ namespace NORNEREN.frmQuoting
             foreach (System.Data.DataRow dr in dtRecords.Rows)
             {
                 double discValue = (Convert.ToDouble(dr["Unit_Price"]) - Convert.ToDouble(dr["Base_Price"])) / Convert.ToDouble(dr["Base_Price"]);
-                dr["Discount"] = Double.IsNaN(discValue) == false ? discValue : 0;
+                dr["Discount"] = Double.IsNaN(discValue) == false && Double.IsInfinity(discValue) == false ? discValue : 0;
             }
             gridControl1.DataSource = dtRecords;
         }
