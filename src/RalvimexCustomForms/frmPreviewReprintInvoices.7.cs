@@ -478,10 +478,10 @@ namespace NORNEREN.RalvimexCustomForms
                     }
 
 
-                    // The date is written using the local short date format, so the database must
-                    // parse that format. Single quotes in the invoice-to type are doubled before
+                    // The date is written as yyyyMMdd, which the database reads the same under any
+                    // date format. Single quotes in the invoice-to type are doubled before
                     // they go into the SQL.
-                    Session.DefaultSession.ExecuteNonQuery("UPDATE tblNominalTransactions SET Due_Date = '" + dtpDueDate.Value.ToShortDateString() + "' WHERE Company_Contact_Personnel = '" + (currentSalesInvoiceHeader.InvoiceTo_Type ?? "").Replace("'", "''") + "' AND Company_Contact_Personnel_ID = " + currentSalesInvoiceHeader.InvoiceTo_ID.ToString() + " AND Type = '" + refType + "' AND Reference ='" + currentSalesInvoiceHeader.SI_ID.ToString() + "'");
+                    Session.DefaultSession.ExecuteNonQuery("UPDATE tblNominalTransactions SET Due_Date = '" + NORNEREN.Common_Code.SqlDate.For(dtpDueDate.Value) + "' WHERE Company_Contact_Personnel = '" + (currentSalesInvoiceHeader.InvoiceTo_Type ?? "").Replace("'", "''") + "' AND Company_Contact_Personnel_ID = " + currentSalesInvoiceHeader.InvoiceTo_ID.ToString() + " AND Type = '" + refType + "' AND Reference ='" + currentSalesInvoiceHeader.SI_ID.ToString() + "'");
                 }
             }
         }

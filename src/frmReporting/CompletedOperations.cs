@@ -22,8 +22,8 @@ namespace NORNEREN.frmReporting
 
         public CompletedOperations()
         {
-            // The defaults cover everything up to now. Both dates are written into SQL as short
-            // date strings in the current culture.
+            // The defaults cover everything up to now. Both dates are written into SQL as yyyyMMdd,
+            // which the server reads the same under any date format.
             StartDate = new DateTime(1900, 1, 1);
             EndDate = DateTime.Now;
         }
@@ -53,7 +53,7 @@ namespace NORNEREN.frmReporting
                " FROM tblProductionOrderRoutingRoutings" +
                " INNER JOIN tblProductionOrderHeaders ON tblProductionOrderHeaders.PRO_ID = tblProductionOrderRoutingRoutings.PRO_ID" +
                " WHERE ISNULL(Stage_Complete,0) = 1" +
-               " AND Last_Calc_Start_Date >= '" + StartDate.ToShortDateString() + "' AND Last_Calc_Start_Date < '" + EndDate.Date.AddDays(1).ToShortDateString() + "' AND " + WCSQL +
+               " AND Last_Calc_Start_Date >= '" + NORNEREN.Common_Code.SqlDate.For(StartDate) + "' AND Last_Calc_Start_Date < '" + NORNEREN.Common_Code.SqlDate.For(EndDate.Date.AddDays(1)) + "' AND " + WCSQL +
                "ORDER BY tblProductionOrderRoutingRoutings.PRO_ID";
 
             System.Data.DataTable temp = new System.Data.DataTable();

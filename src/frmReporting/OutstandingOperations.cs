@@ -44,7 +44,7 @@ namespace NORNEREN.frmReporting
 
             // Only shop-floor entries whose Stage_Complete flag is set are counted as actual
             // minutes.
-            string actualRunTimeSQLString = "(SELECT SUM(DATEDIFF(mi,Start_Time,End_Time)) FROM tblSFDCEntries WHERE PRO_Routing_ID = tblProductionOrderRoutingRoutings.Routing_ID AND ISNULL(Stage_Complete,0) = 1)";
+            string actualRunTimeSQLString = "(SELECT ISNULL(SUM(DATEDIFF(mi,Start_Time,End_Time)),0) FROM tblSFDCEntries WHERE PRO_Routing_ID = tblProductionOrderRoutingRoutings.Routing_ID AND ISNULL(Stage_Complete,0) = 1)";
             // Planned minutes are prog + set plus run per unit times the order's Man_Qty. For
             // example, 10 + 20 + 3 x 50 = 180.
             string totalRunTimeSQLString = "((tblProductionOrderRoutingRoutings.Prog_Minutes + tblProductionOrderRoutingRoutings.Set_Minutes) + (tblProductionOrderRoutingRoutings.Run_Minutes * tblProductionOrderHeaders.Man_Qty))";
@@ -55,7 +55,7 @@ namespace NORNEREN.frmReporting
                " FROM tblProductionOrderRoutingRoutings" +
                " INNER JOIN tblProductionOrderHeaders ON tblProductionOrderHeaders.PRO_ID = tblProductionOrderRoutingRoutings.PRO_ID" +
                " WHERE ISNULL(Stage_Complete,0) = 0" +
-               " AND Last_Calc_Start_Date >= '" + StartDate.ToShortDateString() + "' AND Last_Calc_Start_Date < '" + EndDate.Date.AddDays(1).ToShortDateString() + "' AND " + WCSQL +
+               " AND Last_Calc_Start_Date >= '" + NORNEREN.Common_Code.SqlDate.For(StartDate) + "' AND Last_Calc_Start_Date < '" + NORNEREN.Common_Code.SqlDate.For(EndDate.Date.AddDays(1)) + "' AND " + WCSQL +
                "ORDER BY tblProductionOrderRoutingRoutings.PRO_ID";
 
             System.Data.DataTable temp = new System.Data.DataTable();

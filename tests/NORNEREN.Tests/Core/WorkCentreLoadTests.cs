@@ -22,8 +22,7 @@ namespace NORNEREN.Tests
         public WorkCentreLoadTests(SqlServerFixture server)
         {
             SystemTestSupport.NewCompany(server);
-            // Completed and Outstanding write their dates in the short date form, which the (British) server reads
-            // as day/month.
+            // British, as start.sh runs the program.
             CultureInfo.CurrentCulture = new CultureInfo("en-GB");
         }
 
@@ -171,6 +170,21 @@ namespace NORNEREN.Tests
             }
             // No centres named: every centre's work in the period.
             Assert.Equal(new[] { complete[1], complete[2] }, Ids(new LateOperations(8.5).SetStartDate(from).SetEndDate(to).GetOperations(new string[0], WorkCenterGroupByOptions.WorkCenter)));
+        }
+
+        [Fact]
+        public void CompletedAndOutstandingTakeTheirDatesUnderAMonthFirstCulture()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            int order = Order(1);
+            int done = Operation(order, "MILL", Monday, true, 0, 0, 1);
+            int open = Operation(order, "MILL", Monday, false, 0, 0, 1);
+
+            Assert.Equal(new[] { done }, Ids(new CompletedOperations().SetStartDate(Monday).SetEndDate(Monday).GetOperations(null, WorkCenterGroupByOptions.WorkCenter)));
+            DataTable outstanding = new OutstandingOperations().SetStartDate(Monday).SetEndDate(Monday).GetOperations(null, WorkCenterGroupByOptions.WorkCenter);
+            Assert.Equal(new[] { open }, Ids(outstanding));
+            // Nothing booked yet: no actual minutes.
+            Assert.Equal(0.0, Convert.ToDouble(outstanding.Rows[0]["Actual_Run_Minutes"]));
         }
 
         [Fact]
