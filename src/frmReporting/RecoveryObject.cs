@@ -162,14 +162,15 @@ namespace NORNEREN.frmReporting
                     "INNER JOIN tblPurchaseOrderDetails ON tblPurchaseOrderRequiredDeliveries.POD_ID = tblPurchaseOrderDetails.Detail_ID " +
                     "WHERE tblPurchaseOrderRequiredDeliveries.Works_Order_No = " + dr["PRO_ID"].ToString() + " AND tblPurchaseOrderRequiredDeliveries.Routing_Stage = " + dr["Routing_Stage"].ToString());
 
+                    dr["Set_Batch_Cost"] = dr["Set_Batch_Cost"] == DBNull.Value ? 0 : dr["Set_Batch_Cost"];
+                    dr["Cost_Price"] = dr["Cost_Price"] == DBNull.Value ? 0 : dr["Cost_Price"];
+                    dr["Other_Costs"] = dr["Other_Costs"] == DBNull.Value ? 0 : dr["Other_Costs"];
+                    dr["Carriage_Price"] = dr["Carriage_Price"] == DBNull.Value ? 0 : dr["Carriage_Price"];
+
                     // These work centres never raise any of the not-costed flags.
                     if (dr["Work_Center_ID"].ToString() != "CAR" && dr["Work_Center_ID"].ToString() != "XS" && dr["Work_Center_ID"].ToString() != "FIM" && dr["Work_Center_ID"].ToString() != "MFR" && dr["Work_Center_ID"].ToString() != "REM")
                     {
-                        dr["Set_Batch_Cost"] = dr["Set_Batch_Cost"] == DBNull.Value ? 0 : dr["Set_Batch_Cost"];
-                        dr["Cost_Price"] = dr["Cost_Price"] == DBNull.Value ? 0 : dr["Cost_Price"];
-                        dr["Other_Costs"] = dr["Other_Costs"] == DBNull.Value ? 0 : dr["Other_Costs"];
-
-                        if (Convert.ToDouble(dr["Set_Batch_Cost"]) != 0 && Convert.ToDouble(dr["Cost_Price"]) != 0 && Convert.ToDouble(dr["Other_Costs"]) != 0 && dr2.Rows.Count == 0)
+                        if ((Convert.ToDouble(dr["Set_Batch_Cost"]) != 0 || Convert.ToDouble(dr["Cost_Price"]) != 0 || Convert.ToDouble(dr["Other_Costs"]) != 0) && dr2.Rows.Count == 0)
                         {
                             Not_Costed = true;
                             if (dr["Work_Center_ID"].ToString() == "BOM")
@@ -302,9 +303,9 @@ namespace NORNEREN.frmReporting
                         }
                         else
                         {
-                            // XS stock not yet allocated is costed for the whole Qty with the
+                            // XS stock not yet allocated is costed for the whole order with the
                             // line's own mark-up. Set and carriage are added once.
-                            double xsBomValue = Convert.ToDouble(dr["Set_Batch_Cost"]) + Convert.ToDouble(dr["Carriage_Price"]) + (Convert.ToDouble(dr["Cost_Price"]) * Convert.ToDouble(dr["Req_Product_Qty"]) * Qty);
+                            double xsBomValue = Convert.ToDouble(dr["Set_Batch_Cost"]) + Convert.ToDouble(dr["Carriage_Price"]) + (Convert.ToDouble(dr["Cost_Price"]) * Convert.ToDouble(dr["Req_Product_Qty"]) * theWorksOrder.Man_Qty);
 
                             xs_Base += xsBomValue;
 

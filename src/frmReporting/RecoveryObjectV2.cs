@@ -96,9 +96,9 @@ namespace NORNEREN.frmReporting
                         row["Cost_Price"] = row["Cost_Price"] == DBNull.Value ? 0 : row["Cost_Price"];
                         row["Other_Costs"] = row["Other_Costs"] == DBNull.Value ? 0 : row["Other_Costs"];
 
-                        // A line counts as not costed only when all three cost fields are non-zero
+                        // A line counts as not costed when any of the three cost fields is non-zero
                         // and no purchase exists for the stage.
-                        if (Convert.ToDouble(row["Set_Batch_Cost"]) != 0 && Convert.ToDouble(row["Cost_Price"]) != 0 && Convert.ToDouble(row["Other_Costs"]) != 0 && dtPurchases.Rows.Count == 0)
+                        if ((Convert.ToDouble(row["Set_Batch_Cost"]) != 0 || Convert.ToDouble(row["Cost_Price"]) != 0 || Convert.ToDouble(row["Other_Costs"]) != 0) && dtPurchases.Rows.Count == 0)
                         {
                             this.Not_Costed = true;
                             if (row["Work_Center_ID"].ToString() == "BOM")
@@ -215,8 +215,9 @@ namespace NORNEREN.frmReporting
                         else
                         {
                             // With no stock allocation, cost price times required quantity is
-                            // scaled by Qty and added to the XS totals with the line's markup.
-                            conversion = (decimal)Qty;
+                            // costed for the whole order (Man_Qty) and added to the XS totals with
+                            // the line's markup; the totals are pro-rated to Qty below.
+                            conversion = (decimal)poh.Man_Qty;
                             carriageSigned = Convert.ToDouble(row["Set_Batch_Cost"]) + Convert.ToDouble(row["Carriage_Price"]) + (Convert.ToDouble(row["Cost_Price"]) * Convert.ToDouble(row["Req_Product_Qty"]) * (double)conversion);
                             remValueBase += carriageSigned;
                             double markup = Convert.ToDouble(row["Percent_Mark_Up"]);

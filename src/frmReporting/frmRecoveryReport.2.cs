@@ -869,7 +869,7 @@ namespace NORNEREN.frmReporting
                             row["Set_Batch_Cost"] = (row["Set_Batch_Cost"] == DBNull.Value) ? 0 : row["Set_Batch_Cost"];
                             row["Cost_Price"] = (row["Cost_Price"] == DBNull.Value) ? 0 : row["Cost_Price"];
                             row["Other_Costs"] = (row["Other_Costs"] == DBNull.Value) ? 0 : row["Other_Costs"];
-                            if (Convert.ToDouble(row["Set_Batch_Cost"]) != 0 && Convert.ToDouble(row["Cost_Price"]) != 0 && Convert.ToDouble(row["Other_Costs"]) != 0)
+                            if (Convert.ToDouble(row["Set_Batch_Cost"]) != 0 || Convert.ToDouble(row["Cost_Price"]) != 0 || Convert.ToDouble(row["Other_Costs"]) != 0)
                             {
                                 if (lookforit.Rows.Count == 0)
                                 {
