@@ -190,6 +190,9 @@ namespace NORNEREN.frmReporting
                         }
                     }
                     //Subcontract Batch                                         
+                    row["Set_Batch_Cost"] = row["Set_Batch_Cost"] == DBNull.Value ? 0 : row["Set_Batch_Cost"];
+                    row["Carriage_Price"] = row["Carriage_Price"] == DBNull.Value ? 0 : row["Carriage_Price"];
+                    row["Cost_Price"] = row["Cost_Price"] == DBNull.Value ? 0 : row["Cost_Price"];
                     if (row["Work_Center_ID"].ToString() == "XS")
                     {
                         object obj = XpoDefault.Session.ExecuteScalar( "SELECT COUNT(*) FROM tblStockTransactions_tblAllocationObjects "+
