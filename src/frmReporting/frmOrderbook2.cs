@@ -124,7 +124,15 @@ namespace NORNEREN.frmReporting
 
         private void btnLoad_Click(object sender, EventArgs e)
         {
-            loadOrderbook();
+            btnLoad.Enabled = false;
+            try
+            {
+                loadOrderbook();
+            }
+            finally
+            {
+                btnLoad.Enabled = true;
+            }
         }
 
         private void loadOrderbook()
