@@ -48,7 +48,7 @@ namespace NORNEREN.frmReporting
             string sodlist = "989879879898";
             foreach (DataRow dr in reqs.Rows)
             {
-                if (!sodlist.Contains(dr["SOD_ID"].ToString() + ","))
+                if (!("," + sodlist).Contains("," + dr["SOD_ID"].ToString() + ","))
                 {
                     sodlist = dr["SOD_ID"].ToString() + "," + sodlist;
                 }
@@ -84,7 +84,7 @@ namespace NORNEREN.frmReporting
             string sttslist = "-12321";
             foreach (DataRow dr in dt.Rows)
             {
-                if (dr["Sending_Object_ID"].ToString() != "" && !sttslist.Contains(dr["Sending_Object_ID"].ToString() + ","))
+                if (dr["Sending_Object_ID"].ToString() != "" && !("," + sttslist).Contains("," + dr["Sending_Object_ID"].ToString() + ","))
                 {
                     sttslist = dr["Sending_Object_ID"].ToString() + "," + sttslist;
                 }
@@ -178,7 +178,7 @@ namespace NORNEREN.frmReporting
 
                     if (reworks.Select("Remake = 1 AND PRO_ID =" + dr["PRO_ID"].ToString()).Length != 0)
                     {
-                        dr["Rework"] = 1;
+                        dr["Remake"] = 1;
                     }
                     double soQty = Convert.ToDouble(reqs.Compute("SUM(Rec_Qty)", "SOD_ID = " + dr["SO_Detail_ID"].ToString()));
                     double manQty = Convert.ToDouble(dr["Man_Qty"]);
@@ -1001,6 +1001,13 @@ namespace NORNEREN.frmReporting
                         dr["Machining_Value"] = 0;
                     }
 
+                    dr["Not_Costed"] = sttr["Not_Costed"];
+                    dr["BOM_Not_Costed"] = sttr["BOM_Not_Costed"];
+                    dr["SCP_Not_Costed"] = sttr["SCP_Not_Costed"];
+                    dr["SCM_Not_Costed"] = sttr["SCM_Not_Costed"];
+                    dr["BOM_Not_Costed_No_Value"] = sttr["BOM_Not_Costed_No_Value"];
+                    dr["SCP_Not_Costed_No_Value"] = sttr["SCP_Not_Costed_No_Value"];
+                    dr["SCM_Not_Costed_No_Value"] = sttr["SCM_Not_Costed_No_Value"];
                     dtRecords.Rows.Add(dr);
                     continue;
                 }
