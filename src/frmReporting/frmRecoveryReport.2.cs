@@ -43,7 +43,7 @@ namespace NORNEREN.frmReporting
             };
 
             Common.fillDataTable(reqs, @"SELECT SOD_ID, tblSalesInvoiceHeaders.SI_ID,  tblSalesInvoiceHeaders.Credit_Note, tblSalesOrderRequiredDeliveries.SI_Line_No,  SUM(Qty) as Rec_Qty FROM tblSalesOrderRequiredDeliveries LEFT JOIN tblSalesInvoiceHeaders ON tblSalesOrderRequiredDeliveries.SI_ID = tblSalesInvoiceHeaders.SI_ID " +
-"WHERE (tblSalesOrderRequiredDeliveries.SI_ID IS NOT NULL AND tblSalesOrderRequiredDeliveries.SI_ID <> 0 AND tblSalesInvoiceHeaders.SI_Date >= '" + dtpFrom.Value.Date.ToShortDateString() + "' AND tblSalesInvoiceHeaders.SI_Date < '" + dtpTo.Value.Date.AddDays(1).ToShortDateString() + "') GROUP BY SOD_ID, tblSalesInvoiceHeaders.SI_ID,  tblSalesInvoiceHeaders.Credit_Note, tblSalesOrderRequiredDeliveries.SI_Line_No");
+"WHERE (tblSalesOrderRequiredDeliveries.SI_ID IS NOT NULL AND tblSalesOrderRequiredDeliveries.SI_ID <> 0 AND tblSalesInvoiceHeaders.SI_Date >= '" + NORNEREN.Common_Code.SqlDate.For(dtpFrom.Value.Date) + "' AND tblSalesInvoiceHeaders.SI_Date < '" + NORNEREN.Common_Code.SqlDate.For(dtpTo.Value.Date.AddDays(1)) + "') GROUP BY SOD_ID, tblSalesInvoiceHeaders.SI_ID,  tblSalesInvoiceHeaders.Credit_Note, tblSalesOrderRequiredDeliveries.SI_Line_No");
             //sodlist
             string sodlist = "989879879898";
             foreach (DataRow dr in reqs.Rows)
@@ -65,7 +65,7 @@ namespace NORNEREN.frmReporting
 "INNER JOIN tblSalesOrderDetails ON tblSalesOrderDetails.Detail_ID = tblSalesOrderRequiredDeliveries.SOD_ID " +
 "LEFT JOIN tblSalesInvoiceHeaders ON tblSalesOrderRequiredDeliveries.SI_ID = tblSalesInvoiceHeaders.SI_ID  " +
 "INNEr JOIN tblSalesOrderHeaders ON tblSalesOrderHeaders.SO_ID = tblSalesOrderDetails.SO_ID " +
-"LEFT JOIN tblCompanies ON tblSalesInvoiceHeaders.InvoiceTo_ID = tblCompanies.Company_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblSalesOrderRequiredDeliveries' AND tblStockTransactions.Sending_Object_Type='ProductionOrder' AND tblStockTransactions_tblAllocationObjects.Object_Table_Name <> 'tblProductionOrderRoutingBOMs' AND tblSalesOrderRequiredDeliveries.Take_From_Stock = 1 AND (tblSalesOrderRequiredDeliveries.SI_ID IS NOT NULL AND tblSalesOrderRequiredDeliveries.SI_ID <> 0 AND tblSalesInvoiceHeaders.SI_Date >= '" + dtpFrom.Value.Date.ToShortDateString() + "' AND tblSalesInvoiceHeaders.SI_Date < '" + dtpTo.Value.Date.AddDays(1).ToShortDateString() + "')";
+"LEFT JOIN tblCompanies ON tblSalesInvoiceHeaders.InvoiceTo_ID = tblCompanies.Company_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblSalesOrderRequiredDeliveries' AND tblStockTransactions.Sending_Object_Type='ProductionOrder' AND tblStockTransactions_tblAllocationObjects.Object_Table_Name <> 'tblProductionOrderRoutingBOMs' AND tblSalesOrderRequiredDeliveries.Take_From_Stock = 1 AND (tblSalesOrderRequiredDeliveries.SI_ID IS NOT NULL AND tblSalesOrderRequiredDeliveries.SI_ID <> 0 AND tblSalesInvoiceHeaders.SI_Date >= '" + NORNEREN.Common_Code.SqlDate.For(dtpFrom.Value.Date) + "' AND tblSalesInvoiceHeaders.SI_Date < '" + NORNEREN.Common_Code.SqlDate.For(dtpTo.Value.Date.AddDays(1)) + "')";
             if (easySQLSearchStringBuilder1.cbFilterResults.Checked)
             {
                 sttsql = @"SELECT tblStockTransactions.*, tblStockTransactions_tblAllocationObjects.Qty as Calc_Qty, tblProductionOrderHeaders.*, tblSalesOrderDetails.Detail_ID as SOD_ID, tblSalesOrderDetails.Unit_Price, tblSalesOrderDetails.SO_ID as SOID, tblSalesOrderDetails.Qty, tblSalesOrderDetails.Line_No, 0.00 as Sales, tblSalesOrderDetails.Status, tblSalesOrderRequiredDeliveries.Qty as Qty_Required, tblSalesOrderRequiredDeliveries.SI_Line_No, tblSalesInvoiceHeaders.SI_ID, tblSalesInvoiceHeaders.SI_Date, tblCompanies.Company_Name, 0.00 as Rec_Percent, 0.00 as Est_Hrs, 0.00 as Act_Hrs, 0.00 as Act_Cost, 0.00 as BOM, 0.00 as XS, 0.00 as SCM, 0.00 as SCP, tblSalesOrderHeaders.PO_No, (SELECT COUNT(*) FROM tblAttachments WHERE Attachment_Reference = tblProductionOrderHeaders.Product_Code + '/' + tblProductionOrderHeaders.Issue_Level AND Attachment_Type = 'Product') as Files " +
@@ -76,7 +76,7 @@ namespace NORNEREN.frmReporting
               "INNER JOIN tblSalesOrderDetails ON tblSalesOrderDetails.Detail_ID = tblSalesOrderRequiredDeliveries.SOD_ID " +
               "LEFT JOIN tblSalesInvoiceHeaders ON tblSalesOrderRequiredDeliveries.SI_ID = tblSalesInvoiceHeaders.SI_ID  " +
               "INNEr JOIN tblSalesOrderHeaders ON tblSalesOrderHeaders.SO_ID = tblSalesOrderDetails.SO_ID " +
-              "LEFT JOIN tblCompanies ON tblSalesInvoiceHeaders.InvoiceTo_ID = tblCompanies.Company_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblSalesOrderRequiredDeliveries' AND tblStockTransactions.Sending_Object_Type='ProductionOrder' AND tblStockTransactions_tblAllocationObjects.Object_Table_Name <> 'tblProductionOrderRoutingBOMs' AND tblSalesOrderRequiredDeliveries.Take_From_Stock = 1" + "  AND (tblSalesOrderRequiredDeliveries.SI_ID IS NOT NULL AND tblSalesOrderRequiredDeliveries.SI_ID <> 0 AND tblSalesInvoiceHeaders.SI_Date >= '" + dtpFrom.Value.Date.ToShortDateString() + "' AND tblSalesInvoiceHeaders.SI_Date < '" + dtpTo.Value.Date.AddDays(1).ToShortDateString() + "') AND " + easySQLSearchStringBuilder1.getString("", true);
+              "LEFT JOIN tblCompanies ON tblSalesInvoiceHeaders.InvoiceTo_ID = tblCompanies.Company_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblSalesOrderRequiredDeliveries' AND tblStockTransactions.Sending_Object_Type='ProductionOrder' AND tblStockTransactions_tblAllocationObjects.Object_Table_Name <> 'tblProductionOrderRoutingBOMs' AND tblSalesOrderRequiredDeliveries.Take_From_Stock = 1" + "  AND (tblSalesOrderRequiredDeliveries.SI_ID IS NOT NULL AND tblSalesOrderRequiredDeliveries.SI_ID <> 0 AND tblSalesInvoiceHeaders.SI_Date >= '" + NORNEREN.Common_Code.SqlDate.For(dtpFrom.Value.Date) + "' AND tblSalesInvoiceHeaders.SI_Date < '" + NORNEREN.Common_Code.SqlDate.For(dtpTo.Value.Date.AddDays(1)) + "') AND " + easySQLSearchStringBuilder1.getString("", true);
             }
             Common.fillDataTable(dt, sttsql);
             //stt
@@ -149,7 +149,7 @@ namespace NORNEREN.frmReporting
             DataTable sfdcs = new DataTable
             {
             };
-            Common.fillDataTable(sfdcs, "SELECT tblSFDCEntries.* FROM tblSFDCEntries WHERE End_Time IS NOT NULL AND End_Time > '01/01/1901' AND Start_Time <= '" + dtpTo.Value.Date.AddDays(1).ToShortDateString() + "' AND PRO_ID IN (" + routs + ")");
+            Common.fillDataTable(sfdcs, "SELECT tblSFDCEntries.* FROM tblSFDCEntries WHERE End_Time IS NOT NULL AND End_Time > '01/01/1901' AND Start_Time <= '" + NORNEREN.Common_Code.SqlDate.For(dtpTo.Value.Date.AddDays(1)) + "' AND PRO_ID IN (" + routs + ")");
             //get all pols
             DataTable pols = new DataTable
             {
@@ -829,7 +829,7 @@ namespace NORNEREN.frmReporting
                     double actcost = 0;
                     foreach (DataRow row in rounts.Select("PRO_ID = " + sttr["PRO_ID"].ToString()))
                     {
-                        IEnumerable<Database_Objects.tblSFDCEntries> entries = DevExpress.Xpo.Session.DefaultSession.GetObjectsFromQuery<Database_Objects.tblSFDCEntries>("select * from tblSFDCEntries WHERE (End_Time IS NOT NULL AND End_Time > '01/01/1901' AND End_Time <= '" + dtpTo.Value.Date.AddDays(1).ToShortDateString() + "') AND PRO_Routing_ID = " + row["Routing_ID"].ToString());
+                        IEnumerable<Database_Objects.tblSFDCEntries> entries = DevExpress.Xpo.Session.DefaultSession.GetObjectsFromQuery<Database_Objects.tblSFDCEntries>("select * from tblSFDCEntries WHERE (End_Time IS NOT NULL AND End_Time > '01/01/1901' AND End_Time <= '" + NORNEREN.Common_Code.SqlDate.For(dtpTo.Value.Date.AddDays(1)) + "') AND PRO_Routing_ID = " + row["Routing_ID"].ToString());
                         double minutes = 0;
                         double ccost = 0;
                         foreach (Database_Objects.tblSFDCEntries sfdc in entries)

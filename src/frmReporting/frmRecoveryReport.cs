@@ -273,7 +273,7 @@ namespace NORNEREN.frmReporting
 
             // This returns null when no period covers today's date. In that case the first entry
             // in the year list, which is the newest year, is used instead.
-            object SQL_Current_Period_Result = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 Accounting_Year FROM tblAccountingPeriods WHERE Period_Start <= '" + DateTime.Now.ToShortDateString() + "' AND Period_End >= '" + DateTime.Now.ToShortDateString() + "'");
+            object SQL_Current_Period_Result = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 Accounting_Year FROM tblAccountingPeriods WHERE Period_Start <= '" + SqlDate.For(DateTime.Now) + "' AND Period_End >= '" + SqlDate.For(DateTime.Now) + "'");
 
             if (SQL_Current_Period_Result != null)
             {
