@@ -506,7 +506,7 @@ namespace NORNEREN.frmReporting
         /// </summary>
         private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == dataGridView1.Columns["nlName"].Index && dataGridView1.Rows[e.RowIndex].Cells["nlCCP"].Value.ToString() == "Company")
+            if (e.RowIndex >= 0 && e.ColumnIndex == dataGridView1.Columns["nlName"].Index && dataGridView1.Rows[e.RowIndex].Cells["nlCCP"].Value.ToString() == "Company")
             {
                 frmDirectoryCompanies frm = new frmDirectoryCompanies("nosearch");
                 frm.loadCompanyRecord(dataGridView1.Rows[e.RowIndex].Cells["CCP_ID"].Value.ToString());
