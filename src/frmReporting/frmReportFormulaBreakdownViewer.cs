@@ -370,7 +370,7 @@ namespace NORNEREN.frmReporting
                 (nominalTransactions_Session);
             nominalTransaction_Collection.Criteria = CriteriaOperator.Parse(
                 "Account_ID = ? And Date >= ? AND Date <= ?",
-                nominalAccountID, fromDate.Date, toDate.Date);
+                nominalAccountID, fromDate.Date, toDate);
 
             using (nominalTransaction_Collection)
             {

@@ -435,6 +435,15 @@ namespace NORNEREN.Tests
                 Assert.Equal("", Postings(viewer, links[1]));
                 Assert.Equal("Cash 100 ", Postings(viewer, links[0]));
             }
+            // A posting made during the last day of the period is listed as well.
+            Sql(nt, "4000", new DateTime(2024, 4, 30, 12, 0, 0), 5.0);
+            using (new DialogWatch())
+            using (var viewer = new frmReporting.frmReportFormulaBreakdownViewer("'4000'", false) { fromDate = new DateTime(2024, 4, 1), toDate = new DateTime(2024, 4, 30) })
+            {
+                viewer.Show();
+                Assert.Equal("(5)", Text(viewer, "lblActualCalc"));
+                Assert.Equal("Cash 5 ", Postings(viewer, Field<GroupBox>(viewer, "groupBox1").Controls.OfType<LinkLabel>().Single()));
+            }
         }
 
         // Clicks the viewer's account link; the postings it lists as "name debit credit".
