@@ -149,8 +149,8 @@ namespace NORNEREN.frmReporting
                 "(SELECT SUM(Qty) FROM tblSalesOrderRequiredDeliveries as table2 WHERE table2.SI_ID <> 0 AND SOD_ID = tblSalesOrderRequiredDeliveries.SOD_ID) as FullQtyInvoiced " +
                 " FROM tblSalesOrderRequiredDeliveries INNER JOIN tblSalesOrderDetails ON tblSalesOrderRequiredDeliveries.SOD_ID = tblSalesOrderDetails.Detail_ID " +
                 "LEFT JOIN tblSalesInvoiceHeaders ON tblSalesOrderRequiredDeliveries.SI_ID = tblSalesInvoiceHeaders.SI_ID " +
-                "WHERE (tblSalesOrderRequiredDeliveries.SI_ID IS NOT NULL AND tblSalesOrderRequiredDeliveries.SI_ID <> 0 AND tblSalesInvoiceHeaders.SI_Date >= '" + this.ps.dtpFrom.Value.Date.ToShortDateString() + "' AND " +
-                "tblSalesInvoiceHeaders.SI_Date < '" + this.ps.dtpTo.Value.Date.AddDays(1).ToShortDateString() + "') " +
+                "WHERE (tblSalesOrderRequiredDeliveries.SI_ID IS NOT NULL AND tblSalesOrderRequiredDeliveries.SI_ID <> 0 AND tblSalesInvoiceHeaders.SI_Date >= '" + SqlDate.For(this.ps.dtpFrom.Value.Date) + "' AND " +
+                "tblSalesInvoiceHeaders.SI_Date < '" + SqlDate.For(this.ps.dtpTo.Value.Date.AddDays(1)) + "') " +
                 "GROUP BY tblSalesOrderRequiredDeliveries.SOD_ID, tblSalesInvoiceHeaders.SI_ID");
             // The list is seeded with one value so the IN clause below is never empty, even when
             // no line qualifies. New IDs are put in front, so the seed always stays last.
@@ -378,13 +378,18 @@ namespace NORNEREN.frmReporting
                     " tblProductionOrderHeaders.sub_PRO_Detail_ID = " + bom_id.ToString() + " " +
                     " ORDER BY PRO_ID, sub_PRO_Detail_ID ASC");
 
+                double needed = parent_qty;
                 foreach (DataRow nrow in dtProd.Rows)
                 {
                     label1.Text = label1.Text + Environment.NewLine + "MFR Sub Level Found, Getting Details, Please Wait...";
                     Application.DoEvents();
-                    // The sub-order's own Man_Qty is passed, so the modifier in the callee is 1.
-                    // The parent_qty argument is not used for scaling here.
-                    getActualValuesForPROID(Convert.ToInt32(nrow["PRO_ID"]), row, Convert.ToDouble(nrow["Man_Qty"]));
+                    // Each sub-order is passed the part of the needed quantity it covers, so the
+                    // callee scales its cost to the share the parent uses: one that made more than
+                    // needed counts only that share, and several that make the need together are
+                    // each counted once.
+                    double share = Math.Min(needed, Convert.ToDouble(nrow["Man_Qty"]));
+                    needed -= share;
+                    getActualValuesForPROID(Convert.ToInt32(nrow["PRO_ID"]), row, share);
                 }
             }
         }

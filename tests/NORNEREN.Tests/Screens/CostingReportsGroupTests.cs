@@ -896,6 +896,32 @@ namespace NORNEREN.Tests
             }
         }
 
+        // ACCOUNTING-9: an MFR line's sub-orders count for the quantity the order needs (10 x 0.5 = 5): 4 of the first
+        // (all its 40), 1 of the second's 20 (20 of its 400).
+        [Fact]
+        public void WipAuditCostsMfrSubOrdersForTheQuantityTheOrderNeeds()
+        {
+            int pro = Job();
+            Sql("INSERT INTO tblJournalCreationLogArchive (PRO_ID, Work_Centre, Value) VALUES (@p0, 'LAB1', 90)", pro);
+            int mfr = Id("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Qty, Alternative) VALUES (@p0, 3, 'MFR', 0.5, 0)", pro);
+            foreach (var made in new[] { Tuple.Create(4, 40.0), Tuple.Create(20, 400.0) })
+            {
+                int sub = Id("INSERT INTO tblProductionOrderHeaders (SO_ID, Man_Qty, sub_PRO_Detail_ID) VALUES (0, @p0, @p1)", made.Item1, mfr);
+                Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Alternative) VALUES (@p0, 1, 'BOM', 0)", sub);
+                int delivery = Id("INSERT INTO tblPurchaseOrderRequiredDeliveries (PRO_ID, Works_Order_No, Routing_Stage, Qty) VALUES (@p0, @p0, 1, 1)", sub);
+                int note = Id("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (NT_ID, PRO_ID, Qty_Received) VALUES (@p0, @p1, 1)", Id("INSERT INTO tblNominalTransactions (Type, Value) VALUES ('PI', @p0)", made.Item2), sub);
+                Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) VALUES (@p0, @p1)", note, delivery);
+            }
+
+            Grant(1, "frmWIPAudit", "frmWIPAudit");
+            var audit = Open<frmReporting.frmWIPAudit>("accountingToolStripMenuItem", "accountingUtilitiesToolStripMenuItem", "wipAuditToolStripMenuItem");
+            var period = Field<UserControl>(audit, "ps");
+            Field<DateTimePicker>(period, "dtpFrom").Value = new DateTime(2024, 5, 5);
+            Field<DateTimePicker>(period, "dtpTo").Value = new DateTime(2024, 5, 10);
+            Field<Button>(audit, "btnRefresh").PerformClick();
+            Assert.Equal(N2(60), Text(audit, "txtBOMPurchase"));
+        }
+
         // COSTING-16: the column chooser hides an unticked column at once, and the layout saved on close keeps it hidden.
         [Fact]
         public void WorkCentreColumnChooserHidesAColumnForNextTime()
