@@ -14,6 +14,7 @@ namespace NORNEREN {
 
             //Clear the default columns that we wish to search and add the ones we want
             easySQLSearchStringBuilder1.updateRequested += btnRefresh_Click; 
+            dgvFixedAssets.KeyDown += (s, ke) => { if (ke.KeyCode == Keys.Return) enterRowIndex = dgvFixedAssets.CurrentCell != null ? dgvFixedAssets.CurrentCell.RowIndex : -1; };
             easySQLSearchStringBuilder1.removeAllSearchColumns();
 			easySQLSearchStringBuilder1.addSearchColumn ("C of C No" , "CC_ID");
 			easySQLSearchStringBuilder1.addSearchColumn("SI ID", "SI_ID");
@@ -37,6 +38,7 @@ namespace NORNEREN {
 
         //We dont want the end user to change the current ID which is selected by the grid on this form. Make it private...  
         private int row_ID;
+        private int enterRowIndex = -1;
         public int CC_ID;
 
         private void frmSearchPersonnel_Load(object sender , EventArgs e) {
@@ -112,10 +114,12 @@ namespace NORNEREN {
 
             //If the enter button is pressed we do the same as a click, otherwise we search for the string typed.
             if (e.KeyCode == Keys.Return) {               
-                // By KeyUp the grid has already moved down a row in response to Enter, so
-                // subtracting one targets the row the user was on. On row 0 this gives -1, which
-                // the double-click handler ignores.
-                this.dgvPersonnel_CellContentDoubleClick(null , new DataGridViewCellEventArgs(dgvFixedAssets.CurrentCell.ColumnIndex , dgvFixedAssets.CurrentCell.RowIndex - 1));            
+                // The row the user was on is noted on KeyDown, before Enter moves the current cell
+                // down (or not, on the last row).
+                if (enterRowIndex >= 0) {
+                    this.dgvPersonnel_CellContentDoubleClick(null , new DataGridViewCellEventArgs(0 , enterRowIndex));
+                }
+                enterRowIndex = -1;
             }
             else {
                 DataGridViewFunctions.dgv_KeyUp_TextSearch(dgvFixedAssets , e);

@@ -25,10 +25,13 @@ namespace NORNEREN
         /// indexes rows in their current sorted order.
         /// </summary>
         int row_ID = 0;
+        int enterRowIndex = -1;
         string FormName = "";
         public frmSearchImports(string formName, bool suspendDefaultSelection = false)
         {
             InitializeComponent();
+            // Enter moves the current cell down after KeyDown (except on the last row), so the chosen row is noted here.
+            dgvFixedAssets.KeyDown += (s, ke) => { if (ke.KeyCode == Keys.Return) enterRowIndex = dgvFixedAssets.CurrentCell != null ? dgvFixedAssets.CurrentCell.RowIndex : -1; };
             FormName = formName;
             stopDefaultSelection = suspendDefaultSelection;
             // The grid must be filled and sorted before row 0 is read, so that the default pick is
@@ -135,7 +138,11 @@ namespace NORNEREN
         {
             if (e.KeyCode == Keys.Return)
             {
-                dgvPersonnel_CellContentDoubleClick(null, new DataGridViewCellEventArgs(dgvFixedAssets.CurrentCell.ColumnIndex, dgvFixedAssets.CurrentCell.RowIndex - 1));
+                if (enterRowIndex >= 0)
+                {
+                    dgvPersonnel_CellContentDoubleClick(null, new DataGridViewCellEventArgs(0, enterRowIndex));
+                }
+                enterRowIndex = -1;
             }
             else
             {

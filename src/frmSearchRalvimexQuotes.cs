@@ -18,6 +18,8 @@ namespace NORNEREN
         public frmSearchRalvimexQuotes(bool suspendDefaultSelection = false)
         {
             InitializeComponent();
+            // Enter moves the current cell down after KeyDown (except on the last row), so the chosen row is noted here.
+            dgvQuotes.KeyDown += (s, ke) => { if (ke.KeyCode == Keys.Enter) enterRowIndex = dgvQuotes.CurrentCell != null ? dgvQuotes.CurrentCell.RowIndex : -1; };
 
             Components.OrganisationFilter.Adopt(panel1, cbFilterCompany, comboBox1, txtCompany, btnLookupOrganisation);
 
@@ -38,6 +40,7 @@ namespace NORNEREN
 
         public string quote_ID;
         int row_ID;
+        int enterRowIndex = -1;
 
         public void getRecords(bool suspendDefaultSelection = false)
         {
@@ -219,10 +222,10 @@ namespace NORNEREN
             {
                 if (e.KeyCode == Keys.Enter)
                 {
-                    // RowIndex is passed one lower than the current row, so Enter acts on the row
-                    // above the current cell. On the first row this gives -1, which the
-                    // double-click handler treats as row 0.
-                    this.dgvContacts_CellDoubleClick(null, new DataGridViewCellEventArgs(dgvQuotes.CurrentCell.ColumnIndex, dgvQuotes.CurrentCell.RowIndex - 1));
+                    // Enter acts on the row noted on KeyDown, the one the user was on.
+                    if (enterRowIndex >= 0)
+                        this.dgvContacts_CellDoubleClick(null, new DataGridViewCellEventArgs(0, enterRowIndex));
+                    enterRowIndex = -1;
                 }
                 else DataGridViewFunctions.dgv_KeyUp_TextSearch(dgvQuotes, e);
             }
