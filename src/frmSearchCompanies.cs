@@ -248,12 +248,12 @@ namespace NORNEREN
             }
 
             // Default to the first (hard-capped) row.
-            if (dt.Rows.Count > 0 && !stopDefaultSelection)
+            if (gridView1.RowCount > 0 && !stopDefaultSelection)
             {
-                // The default is dt's first row, which is the first company by name in the
-                // hard-capped load.
+                // The default is the grid's first visible row, so it follows the saved sort
+                // and matches row_ID for the Next/Previous navigation.
                 row_ID = 0;
-                company_ID = dt.Rows[0]["Company_ID"].ToString();
+                SetCompanyIdFromRow(row_ID);
             }
         }
 
