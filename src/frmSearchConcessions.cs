@@ -18,11 +18,13 @@ namespace NORNEREN
         /// rows.
         /// </summary>
         int row_ID;
+        int enterRowIndex = -1;
 
         public frmSearchConcessions(bool suspendDefaultSelection = false)
         {
             InitializeComponent();
             easySQLSearchStringBuilder1.updateRequested += new EasySQLSearchControl.EasySQLSearchStringBuilder.UpdateRequested(btnRefresh_Click);
+            dgvFixedAssets.KeyDown += new KeyEventHandler(dgvFixedAssets_KeyDown);
             easySQLSearchStringBuilder1.removeAllSearchColumns();
             easySQLSearchStringBuilder1.addSearchColumn("Concession No", "No");
             easySQLSearchStringBuilder1.addSearchColumn("SO ID", "SO_ID");
@@ -124,13 +126,25 @@ namespace NORNEREN
             }
         }
 
+        private void dgvFixedAssets_KeyDown(object sender, KeyEventArgs e)
+        {
+            // Notes the chosen row before Enter moves the current cell down (or not, on the last row).
+            if (e.KeyCode == Keys.Return)
+            {
+                enterRowIndex = dgvFixedAssets.CurrentCell != null ? dgvFixedAssets.CurrentCell.RowIndex : -1;
+            }
+        }
+
         private void dgvPersonnel_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
-                // KeyUp fires after Enter has moved the current cell down, hence the one taken
-                // off.
-                dgvPersonnel_CellContentDoubleClick(null, new DataGridViewCellEventArgs(dgvFixedAssets.CurrentCell.ColumnIndex, dgvFixedAssets.CurrentCell.RowIndex - 1));
+                // The row noted on KeyDown is the chosen one; none is noted on an empty grid.
+                if (enterRowIndex >= 0)
+                {
+                    dgvPersonnel_CellContentDoubleClick(null, new DataGridViewCellEventArgs(0, enterRowIndex));
+                }
+                enterRowIndex = -1;
             }
             else
             {

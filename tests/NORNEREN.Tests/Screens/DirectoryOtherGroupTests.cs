@@ -1101,6 +1101,33 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Field<int>(search, "CC_ID"));
         }
 
+        // OTHER-12: Enter on a list the filter left empty picks nothing and fails nothing; Enter on the last row, where the
+        // grid does not move down, picks that row and not the one above.
+        [Fact]
+        public void TheConcessionSearchEnterPicksTheRowItIsPressedOn()
+        {
+            Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblConcessionHeaders (SO_ID) VALUES (10), (20), (21)");
+            Form search = (Form)New("NORNEREN.frmSearchConcessions", true);
+            opened.Add(search);
+            search.Show();
+            DataGridView grid = Field<DataGridView>(search, "dgvFixedAssets");
+            Action enter = () => { foreach (string step in new[] { "OnKeyDown", "OnKeyUp" }) CallOn(grid, step, new KeyEventArgs(Keys.Return)); };
+            EasySQLSearchControl.EasySQLSearchStringBuilder typed = Field<EasySQLSearchControl.EasySQLSearchStringBuilder>(search, "easySQLSearchStringBuilder1");
+            typed.cmbColumnList.SelectedItem = "SO ID";
+            typed.txtValue.Text = "9";
+            CallOn(search, "btnRefresh_Click", null, EventArgs.Empty);
+            Assert.Equal(0, grid.Rows.Count);
+            enter();
+            Assert.False(search.IsDisposed);
+
+            typed.txtValue.Text = "";
+            CallOn(search, "btnRefresh_Click", null, EventArgs.Empty);
+            grid.CurrentCell = grid.Rows[2].Cells["No"];
+            enter();
+            Assert.Equal(1, Field<int>(search, "CC_ID"));
+        }
+
         // OTHER-13: only the imports of the asking screen are listed, and a double-click hands back the one picked.
         [Fact]
         public void TheImportSearchListsOnlyTheScreensImportsAndHandsBackThePick()
