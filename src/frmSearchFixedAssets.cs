@@ -11,6 +11,7 @@ namespace NORNEREN
     {
         Boolean stopDefaultSelection, fixedAssets;
         public int asset_ID, assetNo;  int row_ID;
+        int enterRowIndex = -1;
         
         public frmSearchFixedAssets(Boolean Fixed_Assets, Boolean suspendDefaultSelection = false)
         {
@@ -19,6 +20,7 @@ namespace NORNEREN
             fixedAssets = Fixed_Assets;
 
             easySQLSearchStringBuilder1.updateRequested += btnRefresh_Click;
+            dgvFixedAssets.KeyDown += dgvFixedAssets_KeyDown;
 
             easySQLSearchStringBuilder1.removeAllSearchColumns();
             easySQLSearchStringBuilder1.addSearchColumn("No", "No");
@@ -136,11 +138,21 @@ namespace NORNEREN
         {
             if (e.KeyCode == Keys.Return)
             {
-                dgvPersonnel_CellContentDoubleClick(null, new DataGridViewCellEventArgs(dgvFixedAssets.CurrentCell.ColumnIndex, dgvFixedAssets.CurrentCell.RowIndex - 1));
+                // The row noted on KeyDown is the chosen one; none is noted on an empty grid.
+                if (enterRowIndex >= 0)
+                    dgvPersonnel_CellContentDoubleClick(null, new DataGridViewCellEventArgs(0, enterRowIndex));
+                enterRowIndex = -1;
             } else
             {
                 Common_Code.DataGridViewFunctions.dgv_KeyUp_TextSearch(dgvFixedAssets, e);
             }
+        }
+
+        private void dgvFixedAssets_KeyDown(object sender, KeyEventArgs e)
+        {
+            // Enter moves the current cell down after KeyDown (except on the last row), so the row is noted here.
+            if (e.KeyCode == Keys.Return)
+                enterRowIndex = dgvFixedAssets.CurrentCell != null ? dgvFixedAssets.CurrentCell.RowIndex : -1;
         }
 
         private void frmSearchPersonnel_FormClosing(object sender, FormClosingEventArgs e)
