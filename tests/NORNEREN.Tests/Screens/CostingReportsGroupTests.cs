@@ -839,6 +839,18 @@ namespace NORNEREN.Tests
             Directory.Delete(folder, true);
         }
 
+        // Accounting › Accounting Utilities › WIP Audit, refreshed for 5 to 10 May 2024.
+        private frmReporting.frmWIPAudit LoadWipAudit()
+        {
+            Grant(1, "frmWIPAudit", "frmWIPAudit");
+            var audit = Open<frmReporting.frmWIPAudit>("accountingToolStripMenuItem", "accountingUtilitiesToolStripMenuItem", "wipAuditToolStripMenuItem");
+            var period = Field<UserControl>(audit, "ps");
+            Field<DateTimePicker>(period, "dtpFrom").Value = new DateTime(2024, 5, 5);
+            Field<DateTimePicker>(period, "dtpTo").Value = new DateTime(2024, 5, 10);
+            Field<Button>(audit, "btnRefresh").PerformClick();
+            return audit;
+        }
+
         // ACCOUNTING-9/10: WIP audit: per fully invoiced order, the journal's positive postings (sold) against the delivered purchase
         // costs of its BOM stages; a line not yet fully invoiced is left out.
         [Fact]
@@ -857,12 +869,7 @@ namespace NORNEREN.Tests
             int note = Id("INSERT INTO tblPurchaseOrderDeliveryNoteDetails (NT_ID, PRO_ID, Qty_Received) VALUES (@p0, @p1, 20)", nominal, pro);
             Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) SELECT @p0, ID FROM tblPurchaseOrderRequiredDeliveries WHERE PRO_ID = @p1", note, pro);
 
-            Grant(1, "frmWIPAudit", "frmWIPAudit");
-            var audit = Open<frmReporting.frmWIPAudit>("accountingToolStripMenuItem", "accountingUtilitiesToolStripMenuItem", "wipAuditToolStripMenuItem");
-            var period = Field<UserControl>(audit, "ps");
-            Field<DateTimePicker>(period, "dtpFrom").Value = new DateTime(2024, 5, 5);
-            Field<DateTimePicker>(period, "dtpTo").Value = new DateTime(2024, 5, 10);
-            Field<Button>(audit, "btnRefresh").PerformClick();
+            var audit = LoadWipAudit();
             GridView view = Field<GridView>(audit, "gridView1");
             Assert.Equal(1, view.DataRowCount);
             Assert.Equal(pro, view.GetDataRow(0)["PRO_ID"]);
@@ -913,12 +920,7 @@ namespace NORNEREN.Tests
                 Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails (DeliveryNote, RequieredDelivery) VALUES (@p0, @p1)", note, delivery);
             }
 
-            Grant(1, "frmWIPAudit", "frmWIPAudit");
-            var audit = Open<frmReporting.frmWIPAudit>("accountingToolStripMenuItem", "accountingUtilitiesToolStripMenuItem", "wipAuditToolStripMenuItem");
-            var period = Field<UserControl>(audit, "ps");
-            Field<DateTimePicker>(period, "dtpFrom").Value = new DateTime(2024, 5, 5);
-            Field<DateTimePicker>(period, "dtpTo").Value = new DateTime(2024, 5, 10);
-            Field<Button>(audit, "btnRefresh").PerformClick();
+            var audit = LoadWipAudit();
             Assert.Equal(N2(60), Text(audit, "txtBOMPurchase"));
         }
 

@@ -354,29 +354,23 @@ namespace NORNEREN.Tests
         public void AnotherAddressOfTheCompanyPickedFromItsAddressesBecomesTheDeliveryAddress()
         {
             Person("Ann", "Executive", true);
-            int alpha = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Full_Name, Is_Customer, Is_Supplier, Account_Active) VALUES ('Alpha', 'Alpha Ltd', 1, 0, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int alpha = Alpha();
             string add = "INSERT INTO tblAddresses (CCP, CCPID, Full_Name, Address_1, Town, Postcode) VALUES ('Company', @p0, @p1, @p2, 'Leeds', 'LS1 1AA')";
             Sql(add, alpha, "Alpha Goods In", "Unit 4");
             Sql(add, alpha, "Alpha Stores", "Unit 9");
             Sql(add, alpha + 1, "Someone else", "Elsewhere");
             int listed = 0;
-            using (new DialogWatch(f =>
+            Form screen = OpenCompany();
+            SelectDeliveryAddress(screen, f =>
             {
-                if (f is frmSearchCompanies) CallOn(f, "gridView1_DoubleClick", null, EventArgs.Empty);
-                if (f.Text != "Addresses") return null;
                 DataGridView grid = Field<DataGridView>(f, "dgvAddresses");
                 listed = grid.Rows.Count;
                 int row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Full_Name"].Value) == "Alpha Stores").Index;
                 CallOn(f, "dgvAddresses_CellClick", grid, new DataGridViewCellEventArgs(0, row));
                 return "Select Address For Use + Close Form";
-            }))
-            {
-                Form screen = OpenFromMenu("directoryToolStripMenuItem", "customersToolStripMenuItem");
-                Pump(() => Field<TextBox>(screen, "txtCompanyName").Text != "");
-                CallOn(screen, "btnSelectDeliveryAddress_Click", null, EventArgs.Empty);
-                Assert.Equal(2, listed);
-                Assert.Equal(new[] { "Alpha Stores", "Unit 9", "LS1 1AA" }, new[] { "txtDeliveryAddressName", "txtDeliveryAddressLine1", "txtDeliveryAddressPostcode" }.Select(n => Field<TextBox>(screen, n).Text).ToArray());
-            }
+            });
+            Assert.Equal(2, listed);
+            Assert.Equal(new[] { "Alpha Stores", "Unit 9", "LS1 1AA" }, new[] { "txtDeliveryAddressName", "txtDeliveryAddressLine1", "txtDeliveryAddressPostcode" }.Select(n => Field<TextBox>(screen, n).Text).ToArray());
         }
 
         // DIR-36: an address cloned and then edited is stored once, the edit going to the clone.
@@ -384,25 +378,19 @@ namespace NORNEREN.Tests
         public void AClonedAddressEditedBeforeItIsChosenIsStoredOnce()
         {
             Person("Ann", "Executive", true);
-            int alpha = Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Full_Name, Is_Customer, Is_Supplier, Account_Active) VALUES ('Alpha', 'Alpha Ltd', 1, 0, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
+            int alpha = Alpha();
             Sql("INSERT INTO tblAddresses (CCP, CCPID, Full_Name, Address_1, Town, Postcode) VALUES ('Company', @p0, 'Alpha Stores', 'Unit 9', 'Leeds', 'LS1 1AA')", alpha);
-            using (new DialogWatch(f =>
+            Form screen = OpenCompany();
+            SelectDeliveryAddress(screen, f =>
             {
-                if (f is frmSearchCompanies) CallOn(f, "gridView1_DoubleClick", null, EventArgs.Empty);
-                if (f.Text != "Addresses") return null;
                 DataGridView grid = Field<DataGridView>(f, "dgvAddresses");
                 CallOn(f, "dgvAddresses_CellClick", grid, new DataGridViewCellEventArgs(0, 0));
                 CallOn(f, "btnCloneAddress_Click", null, EventArgs.Empty);
                 CallOn(f, "btnEditAddress_Click", null, EventArgs.Empty);
                 Field<TextBox>(f, "txtFullName").Text = "Alpha Yard";
                 return "Select Address For Use + Close Form";
-            }))
-            {
-                Form screen = OpenFromMenu("directoryToolStripMenuItem", "customersToolStripMenuItem");
-                Pump(() => Field<TextBox>(screen, "txtCompanyName").Text != "");
-                CallOn(screen, "btnSelectDeliveryAddress_Click", null, EventArgs.Empty);
-                Assert.Equal("Alpha Yard", Field<TextBox>(screen, "txtDeliveryAddressName").Text);
-            }
+            });
+            Assert.Equal("Alpha Yard", Field<TextBox>(screen, "txtDeliveryAddressName").Text);
             Assert.Equal(new[] { "Alpha Stores", "Alpha Yard" }, new[] { "MIN", "MAX" }.Select(m => Sql("SELECT Full_Name FROM tblAddresses WHERE Address_ID = (SELECT " + m + "(Address_ID) FROM tblAddresses)")).ToArray());
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblAddresses WHERE CCPID = @p0", alpha)));
         }
@@ -805,6 +793,16 @@ namespace NORNEREN.Tests
             }
         }
 
+        // Presses the company screen's delivery address button; inAddresses acts on the Addresses window that opens and
+        // names the button to press there.
+        private static void SelectDeliveryAddress(Form screen, Func<Form, string> inAddresses)
+        {
+            using (new DialogWatch(f => f.Text == "Addresses" ? inAddresses(f) : null))
+            {
+                CallOn(screen, "btnSelectDeliveryAddress_Click", null, EventArgs.Empty);
+            }
+        }
+
         private static int Alpha()
         {
             return Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Full_Name, Is_Customer, Is_Supplier, Account_Active) VALUES ('Alpha', 'Alpha Ltd', 1, 0, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
@@ -1080,15 +1078,22 @@ namespace NORNEREN.Tests
             Assert.Equal("Quote froze", Field<TextBox>(raise, "txtTitle").Text);
         }
 
+        // Ann signed in, with concessions 1, 2 and 3 on orders 10, 20 and 21 listed by a concession search of its own.
+        private Form ConcessionSearch(bool suspendDefaultSelection)
+        {
+            Person("Ann", "Executive", true);
+            Sql("INSERT INTO tblConcessionHeaders (SO_ID) VALUES (10), (20), (21)");
+            Form search = (Form)New("NORNEREN.frmSearchConcessions", suspendDefaultSelection);
+            opened.Add(search);
+            search.Show();
+            return search;
+        }
+
         // OTHER-12: concessions are listed newest first, a typed SO ID filters them, and a double-click hands back the No.
         [Fact]
         public void TheConcessionSearchListsNewestFirstFiltersOnTheOrderAndHandsBackThePick()
         {
-            Person("Ann", "Executive", true);
-            Sql("INSERT INTO tblConcessionHeaders (SO_ID) VALUES (10), (20), (21)");
-            Form search = (Form)New("NORNEREN.frmSearchConcessions", false);
-            opened.Add(search);
-            search.Show();
+            Form search = ConcessionSearch(false);
             DataGridView grid = Field<DataGridView>(search, "dgvFixedAssets");
             Func<int[]> listed = () => grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["No"].Value)).ToArray();
             Assert.Equal(new[] { 3, 2, 1 }, listed());
@@ -1106,11 +1111,7 @@ namespace NORNEREN.Tests
         [Fact]
         public void TheConcessionSearchEnterPicksTheRowItIsPressedOn()
         {
-            Person("Ann", "Executive", true);
-            Sql("INSERT INTO tblConcessionHeaders (SO_ID) VALUES (10), (20), (21)");
-            Form search = (Form)New("NORNEREN.frmSearchConcessions", true);
-            opened.Add(search);
-            search.Show();
+            Form search = ConcessionSearch(true);
             DataGridView grid = Field<DataGridView>(search, "dgvFixedAssets");
             Action enter = () => { foreach (string step in new[] { "OnKeyDown", "OnKeyUp" }) CallOn(grid, step, new KeyEventArgs(Keys.Return)); };
             EasySQLSearchControl.EasySQLSearchStringBuilder typed = Field<EasySQLSearchControl.EasySQLSearchStringBuilder>(search, "easySQLSearchStringBuilder1");

@@ -233,16 +233,7 @@ namespace NORNEREN.Tests
             Sql("UPDATE tblWorkCentres SET Category = 'Machining' WHERE WC_Code = 'MILL'");
             Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete, Qty_Complete) VALUES (303, 1, 'MILL', 'Turn', 0, 10, 5, 40, 1, 0, 0, 0)");
             Form list = OpenList();
-            TabPage page = Field<TabPage>(list, "tpLBC");
-            Field<TabControl>(list, "tabControl1").SelectedTab = page;
-            Pump(() => false, 300);
-            UserControl byCategory = page.Controls.OfType<UserControl>().Single();
-            Field<Button>(byCategory, "btnSelectAllWorkCentres").PerformClick();
-            using (new DialogWatch())
-            {
-                Field<Button>(byCategory, "btnRefreshLBWC").PerformClick();
-                Pump(() => false, 300);
-            }
+            UserControl byCategory = LoadingByCategory(list);
             DataTable rows = Field<DataTable>(byCategory, "dtLBWCRouting");
             Assert.Equal(new[] { 303 }, rows.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["PRO_ID"])).Distinct().ToArray());
 
@@ -273,17 +264,7 @@ namespace NORNEREN.Tests
         {
             Sql("UPDATE tblWorkCentres SET Category = 'Machining' WHERE WC_Code = 'MILL'");
             Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete, Qty_Complete) VALUES (303, 1, 'MILL', 'Turn', 0, 10, 5, 40, 1, 0, 1, 6), (303, 2, 'MILL', 'Drill', 0, 10, 5, 40, 1, 0, 0, 0)");
-            Form list = OpenList();
-            TabPage page = Field<TabPage>(list, "tpLBC");
-            Field<TabControl>(list, "tabControl1").SelectedTab = page;
-            Pump(() => false, 300);
-            UserControl byCategory = page.Controls.OfType<UserControl>().Single();
-            Field<Button>(byCategory, "btnSelectAllWorkCentres").PerformClick();
-            using (new DialogWatch())
-            {
-                Field<Button>(byCategory, "btnRefreshLBWC").PerformClick();
-                Pump(() => false, 300);
-            }
+            UserControl byCategory = LoadingByCategory(OpenList());
             Assert.Equal(new[] { "Drill 1" }, Field<DataTable>(byCategory, "dtLBWCRouting").Rows.Cast<DataRow>().Select(r => r["Description"] + " " + r["Status_Code"]));
         }
 
@@ -1097,6 +1078,22 @@ namespace NORNEREN.Tests
                 DataGridView grid = Field<DataGridView>(window.Controls["ucLoading"], "dgvProductRouting");
                 Assert.Equal(new[] { "Shaft 1.5", "Bracket 1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Description"].Value + " " + r.Cells["MILL"].Value));
             }
+        }
+
+        // The list's Loading By Category tab with all work centres ticked and refreshed.
+        private static UserControl LoadingByCategory(Form list)
+        {
+            TabPage page = Field<TabPage>(list, "tpLBC");
+            Field<TabControl>(list, "tabControl1").SelectedTab = page;
+            Pump(() => false, 300);
+            UserControl byCategory = page.Controls.OfType<UserControl>().Single();
+            Field<Button>(byCategory, "btnSelectAllWorkCentres").PerformClick();
+            using (new DialogWatch())
+            {
+                Field<Button>(byCategory, "btnRefreshLBWC").PerformClick();
+                Pump(() => false, 300);
+            }
+            return byCategory;
         }
 
         // Opens order 301's routing and double-clicks the Stage cell of its line on workCentre; each window that opens is

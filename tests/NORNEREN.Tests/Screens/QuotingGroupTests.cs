@@ -1371,15 +1371,8 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Req_Product_Code, Req_Product_Qty, Cost_Price) VALUES ('P2+B', 5, 'RM2', 3, 1.5)");
             var screen = Loaded(q[0]);
             var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
-            DataGridView display = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1").Controls.OfType<DataGridView>().Single();
             int handle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetDataRow(h)["itemsItemNo"]) == 2);
-            view.FocusedRowHandle = handle;
-            view.FocusedColumn = view.Columns["itemsProductCode"];
-            Pump(100);
-            using (new DialogWatch(w => w is frmSearchRalvimexProducts ? "Select" : null))
-            {
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(display, new object[] { new KeyEventArgs(Keys.F12) });
-            }
+            F12OnProductCode(screen, 2, w => w is frmSearchRalvimexProducts ? "Select" : null);
             Assert.Equal("Gadget mk2", view.GetRowCellValue(handle, "itemsDescription"));
             Assert.Equal(9.0, Convert.ToDouble(view.GetRowCellValue(handle, "itemsUnitPrice")));
             Assert.Equal("WC2", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[2]));
@@ -1396,13 +1389,8 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Alternative) VALUES ('P2+B', 10, 'WC2', 'Mill', 0), ('P2+C', 10, 'WC3', 'Turn', 0)");
             Sql("UPDATE tblQuoteDetails SET Issue_Level = '' WHERE Detail_ID = @p0", q[2]);
             var screen = Loaded(q[0]);
-            var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
-            DataGridView display = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1").Controls.OfType<DataGridView>().Single();
-            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetDataRow(h)["itemsItemNo"]) == 2);
-            view.FocusedColumn = view.Columns["itemsProductCode"];
-            Pump(100);
             int pickers = 0;
-            using (new DialogWatch(w =>
+            F12OnProductCode(screen, 2, w =>
             {
                 // The F12 picker is closed without a choice; the issue-level picker then gets issue C.
                 if (w is frmSearchRalvimexProducts search && pickers++ == 1)
@@ -1412,10 +1400,7 @@ namespace NORNEREN.Tests
                     return "Select";
                 }
                 return null;
-            }))
-            {
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(display, new object[] { new KeyEventArgs(Keys.F12) });
-            }
+            });
             Assert.Equal(2, pickers);
             Assert.Equal("WC3", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[2]));
         }
@@ -1430,17 +1415,25 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty) VALUES ('P2+B', 5, 'MFR', 'S1', 'A', 1), ('S1+A', 5, 'MFR', 'S2', 'A', 1), ('S1+A', 15, 'MFR', 'S2', 'A', 2)");
             Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) VALUES ('S2+A', 10, 'WC2', 'Bend', 10, 1, 50, 0)");
             var screen = Loaded(q[0]);
+            DialogWatch watch = F12OnProductCode(screen, 2, w => w is frmSearchRalvimexProducts ? "Select" : null);
+            Assert.DoesNotContain(watch.Closed, c => c.Window.Text == "Circular BOM Reference");
+            Assert.Equal(2, Sql("SELECT COUNT(*) FROM tblQuoteEstimationRoutings WHERE Sub_Level = 1 AND Description = 'Bend'"));
+        }
+
+        // Presses F12 on the product code of the quote's line (its item number), the windows raised answered by press;
+        // returns the watch that closed them.
+        private static DialogWatch F12OnProductCode(Form screen, int line, Func<Form, string> press)
+        {
             var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
             DataGridView display = Field<DevExpress.XtraGrid.GridControl>(screen, "gridControl1").Controls.OfType<DataGridView>().Single();
-            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetDataRow(h)["itemsItemNo"]) == 2);
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetDataRow(h)["itemsItemNo"]) == line);
             view.FocusedColumn = view.Columns["itemsProductCode"];
             Pump(100);
-            using (var watch = new DialogWatch(w => w is frmSearchRalvimexProducts ? "Select" : null))
+            using (var watch = new DialogWatch(press))
             {
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(display, new object[] { new KeyEventArgs(Keys.F12) });
-                Assert.DoesNotContain(watch.Closed, c => c.Window.Text == "Circular BOM Reference");
+                return watch;
             }
-            Assert.Equal(2, Sql("SELECT COUNT(*) FROM tblQuoteEstimationRoutings WHERE Sub_Level = 1 AND Description = 'Bend'"));
         }
 
         // QUOT-18: only the ticked line 1 is loaded: 60 set + 6 x 10 run minutes are 2 hours on WC1, its material

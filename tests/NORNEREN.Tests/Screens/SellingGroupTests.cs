@@ -129,6 +129,18 @@ namespace NORNEREN.Tests
             return screen;
         }
 
+        // Sets value in the column of the line grid's first line, as its editor does on leaving; returns the line grid.
+        private static DevExpress.XtraGrid.Views.Grid.GridView TypeOnTheFirstLine(Form screen, string column, object value)
+        {
+            var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            var typed = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, column);
+            view.FocusedRowHandle = 0;
+            view.FocusedColumn = typed;
+            view.SetRowCellValue(0, typed, value);
+            CallOn(screen, "gridView1_HiddenEditor", view, EventArgs.Empty);
+            return view;
+        }
+
         private static void Tick(Form screen, int line)
         {
             Field<DataTable>(screen, "dt").Rows[line]["Selected"] = true;
@@ -1088,12 +1100,7 @@ namespace NORNEREN.Tests
             using (DialogWatch watch = new DialogWatch())
             {
                 Form screen = OpenOrder(so);
-                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
-                var qty = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsQty");
-                view.FocusedRowHandle = 0;
-                view.FocusedColumn = qty;
-                view.SetRowCellValue(0, qty, 20);
-                CallOn(screen, "gridView1_HiddenEditor", view, EventArgs.Empty);
+                var view = TypeOnTheFirstLine(screen, "itemsQty", 20);
                 Assert.Contains(watch.Closed, c => c.Window is frmSelling.frmSalesOrdersRequiredDeliveryDates);
                 Assert.Equal("20 100 20 120", Rows("SELECT Qty, Net_Price, VAT_Amount, Gross_Value FROM tblSalesOrderDetails WHERE Line_No = 1"));
                 foreach (int line in new[] { 1, 0 })
@@ -1115,12 +1122,7 @@ namespace NORNEREN.Tests
             using (new DialogWatch())
             {
                 Form screen = OpenOrder(so);
-                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
-                var price = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "itemsUnitPrice");
-                view.FocusedRowHandle = 0;
-                view.FocusedColumn = price;
-                view.SetRowCellValue(0, price, 7);
-                CallOn(screen, "gridView1_HiddenEditor", view, EventArgs.Empty);
+                var view = TypeOnTheFirstLine(screen, "itemsUnitPrice", 7);
                 Assert.Equal(0.0, Convert.ToDouble(view.GetRowCellValue(0, "itemsDiscount")));
             }
             Assert.Equal("7 70", Rows("SELECT Unit_Price, Net_Price FROM tblSalesOrderDetails WHERE Line_No = 1"));

@@ -60,6 +60,27 @@ namespace NORNEREN.Tests
             return shell.MdiChildren.Single();
         }
 
+        // Shows the loaded product's Manufacture Process tab and double-clicks the Stage cell of its line on workCentre;
+        // each window that opens is handed to inWindow and closed. Returns the watch that closed them.
+        private static DialogWatch OnStageAlternatives(Form screen, string workCentre, Action<Form> inWindow)
+        {
+            DataTable combi = Field<DataTable>(screen, "dtCombi");
+            var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
+            Pump(() => false, 200);
+            grid.FocusedRowHandle = grid.GetRowHandle(combi.Rows.IndexOf(combi.Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == workCentre)));
+            grid.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "combiStage");
+            using (DialogWatch watch = new DialogWatch(f =>
+            {
+                inWindow(f);
+                return null;
+            }))
+            {
+                CallOn(screen, "gridView1_DoubleClick", grid, EventArgs.Empty);
+                return watch;
+            }
+        }
+
         private static string Text(Form screen, string control)
         {
             return Field<Control>(screen, control).Text;
@@ -196,21 +217,12 @@ namespace NORNEREN.Tests
             DataTable combi = Field<DataTable>(screen, "dtCombi");
             Assert.All(combi.Rows.Cast<DataRow>(), r => Assert.True((bool)r["AE"]));
 
-            var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
-            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
-            Pump(() => false, 200);
-            grid.FocusedRowHandle = grid.GetRowHandle(combi.Rows.IndexOf(combi.Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "BOM")));
-            grid.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "combiStage");
             int alternatives = -1;
-            using (DialogWatch watch = new DialogWatch(f =>
+            DialogWatch watch = OnStageAlternatives(screen, "BOM", f =>
             {
                 alternatives = Field<DataGridView>(f, "dgvProductBOM").Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
-                return null;
-            }))
-            {
-                CallOn(screen, "gridView1_DoubleClick", grid, EventArgs.Empty);
-                Assert.Contains(watch.Closed, w => w.Window.GetType().Name == "frmProductAlternativeBOMs");
-            }
+            });
+            Assert.Contains(watch.Closed, w => w.Window.GetType().Name == "frmProductAlternativeBOMs");
             Assert.Equal(1, alternatives);
         }
 
@@ -222,20 +234,10 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblProductsBOMs (Product_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Issue_Level, Req_Product_Qty, Cost_Price, Alternative, Type) VALUES ('P2+A', 2, 'BOM', 'P7', 'A', 2, 4, 1, 'Bar')");
             Form screen = OpenProducts();
             CallOn(screen, "loadRecord", "P2+A");
-            DataTable combi = Field<DataTable>(screen, "dtCombi");
-            var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
-            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
-            Pump(() => false, 200);
-            grid.FocusedRowHandle = grid.GetRowHandle(combi.Rows.IndexOf(combi.Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "BOM")));
-            grid.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "combiStage");
-            using (new DialogWatch(f =>
+            OnStageAlternatives(screen, "BOM", f =>
             {
                 Field<DataGridView>(f, "dgvProductBOM").Rows[0].Cells["Notes"].Value = "Saw to length";
-                return null;
-            }))
-            {
-                CallOn(screen, "gridView1_DoubleClick", grid, EventArgs.Empty);
-            }
+            });
             Assert.Equal("Saw to length/Bar", Sql("SELECT Notes + '/' + Type FROM tblProductsBOMs WHERE Req_Product_Code = 'P7'"));
         }
 
@@ -575,23 +577,13 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Alternative) VALUES ('P2+A', 1, 'MILL', 'Mill on the other machine', 0, 10, 3, 40, 1)");
             Form screen = OpenProducts();
             CallOn(screen, "loadRecord", "P2+A");
-            DataTable combi = Field<DataTable>(screen, "dtCombi");
-            var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
-            Field<TabControl>(screen, "tabControl1").SelectedTab = Field<TabPage>(screen, "tpManufactureProcess");
-            Pump(() => false, 200);
-            grid.FocusedRowHandle = grid.GetRowHandle(combi.Rows.IndexOf(combi.Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "MILL")));
-            grid.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "combiStage");
-            using (new DialogWatch(f =>
+            OnStageAlternatives(screen, "MILL", f =>
             {
                 if (f is RalvimexCustomForms.frmProductAlternativeRoutings)
                 {
                     Field<DataGridView>(f, "dgvProductRouting").Rows[0].Cells["Set_Mins"].Value = 20;
                 }
-                return null;
-            }))
-            {
-                CallOn(screen, "gridView1_DoubleClick", grid, EventArgs.Empty);
-            }
+            });
             Assert.Equal(20, Convert.ToInt32(Sql("SELECT Set_Minutes FROM tblProductRoutings WHERE Product_ID = 'P2+A' AND Alternative = 1")));
             Assert.Equal(30, Convert.ToInt32(Sql("SELECT Set_Minutes FROM tblProductRoutings WHERE Product_ID = 'P2+A' AND Alternative = 0")));
         }
