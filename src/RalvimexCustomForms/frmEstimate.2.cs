@@ -322,21 +322,7 @@ WHERE Quote_Detail_ID = " + quoteDetail.Detail_ID)) > 0)
                         prod_code = txtSubLevelProductCode.Text;
                     }
 
-                    int quoteDetailID = 0;
-
-                    // For a sub-level, the parent quote detail is found through the BOM line whose
-                    // key is detailID.
-                    if (subLevel)
-                    {
-                        tblQuoteEstimationBOMs bom = Session.DefaultSession.GetObjectByKey<tblQuoteEstimationBOMs>(detailID);
-
-                        if (bom != null)
-                        {
-                            quoteDetailID = bom.Quote_Detail_ID;
-                        }
-                    }
-
-                    f2 = new frmQuoting.frmQuoteBatchQtyDetails(detailID, prod_code, subLevel, quoteDetailID);
+                    f2 = new frmQuoting.frmQuoteBatchQtyDetails(detailID, prod_code, subLevel, parentQuoteDetailID());
 
                     f2.TopLevel = false;
                     f2.Location = new Point(5, 5);
@@ -690,6 +676,24 @@ WHERE Quote_Detail_ID = @p0 AND Sub_Level = @p1  AND Routing_Stage = @p2 AND Alt
             }
         }
 
+        /// <summary>
+        /// For a sub-level, the parent quote detail, found through the BOM line whose key is
+        /// detailID; 0 otherwise.
+        /// </summary>
+        private int parentQuoteDetailID()
+        {
+            if (subLevel)
+            {
+                tblQuoteEstimationBOMs bom = Session.DefaultSession.GetObjectByKey<tblQuoteEstimationBOMs>(detailID);
+
+                if (bom != null)
+                {
+                    return bom.Quote_Detail_ID;
+                }
+            }
+            return 0;
+        }
+
         private void btnRefreshBatchQty_Click(object sender, EventArgs e)
         {
             if (changesMade)
@@ -709,21 +713,9 @@ WHERE Quote_Detail_ID = @p0 AND Sub_Level = @p1  AND Routing_Stage = @p2 AND Alt
                 prod_code = txtSubLevelProductCode.Text;
             }
 
-            int quoteDetailID = 0;
-
             // The sub-level flag and parent ID are passed the same way as in
             // checkBatchQtyExists.
-            if (subLevel)
-            {
-                tblQuoteEstimationBOMs bom = Session.DefaultSession.GetObjectByKey<tblQuoteEstimationBOMs>(detailID);
-
-                if (bom != null)
-                {
-                    quoteDetailID = bom.Quote_Detail_ID;
-                }
-            }
-
-            f2 = new frmQuoting.frmQuoteBatchQtyDetails(detailID, prod_code, subLevel, quoteDetailID);
+            f2 = new frmQuoting.frmQuoteBatchQtyDetails(detailID, prod_code, subLevel, parentQuoteDetailID());
 
             f2.TopLevel = false;
             f2.Location = new Point(5, 5);
