@@ -60,7 +60,7 @@ namespace NORNEREN
             // row_ID is kept only while it still points inside the reloaded grid. Otherwise it
             // falls back to row 0. When newRecord is true, row 0 is the newest quote, because of
             // the descending sort.
-            if (dgvQuotes.Rows.Count > row_ID)
+            if (row_ID >= 0 && dgvQuotes.Rows.Count > row_ID)
             {
                 if (newRecord == true)
                 {
