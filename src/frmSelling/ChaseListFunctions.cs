@@ -119,7 +119,9 @@ namespace NORNEREN.frmSelling
                             total += minsOut;
                             // Several stages on the same work centre add up in one cell; a DBNull
                             // cell starts from this stage's hours.
-                            dr2[dr["Work_Center_ID"].ToString()] = (dr2[dr["Work_Center_ID"].ToString()] == DBNull.Value) ? minsOut : (Double)dr2[dr["Work_Center_ID"].ToString()] + minsOut;
+                            if (dr["Work_Center_ID"] != DBNull.Value) {
+                                dr2[dr["Work_Center_ID"].ToString()] = (dr2[dr["Work_Center_ID"].ToString()] == DBNull.Value) ? minsOut : (Double)dr2[dr["Work_Center_ID"].ToString()] + minsOut;
+                            }
                         }
                         dr2["Total_Hrs"] = total;
                     }

@@ -695,6 +695,11 @@ namespace NORNEREN.Tests
                 Assert.Equal("P1/A", Field<ListView>(files, "lvAttachments").Items.Cast<ListViewItem>().Single().Text);
                 files.Close();
             }
+
+            // An unfinished stage with no work centre counts in the total only.
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Run_Minutes, Alternative, Stage_Complete) VALUES (301, 3, 6, 0, 0)");
+            Field<Button>(book, "btnLoadOutstandingStages").PerformClick();
+            Assert.Equal(3.5, Convert.ToDouble(view.GetDataRow(0)["Total_Hrs"]));
         }
 
         // REPORTS-15: "Reopen with Simplified Layout" opens a fresh order book that skips the saved layout, then closes.
