@@ -522,7 +522,7 @@ namespace NORNEREN.frmSelling
             this.button2.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
             this.button2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.button2.Image = global::NORNEREN.Properties.Resources.refresh_icon2;
-            this.button2.Location = new System.Drawing.Point(920, 6);
+            this.button2.Location = new System.Drawing.Point(1297, 6);
             this.button2.Name = "button2";
             this.button2.Size = new System.Drawing.Size(72, 137);
             this.button2.TabIndex = 9;

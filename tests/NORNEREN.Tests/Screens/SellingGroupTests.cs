@@ -1281,7 +1281,9 @@ namespace NORNEREN.Tests
                 Form screen = Open<Form>("sellingToolStripMenuItem", "salesOrderListToolStripMenuItem");
                 Field<Button>(screen, "btnSelectCustomer").PerformClick();
                 Field<RadioButton>(screen, "rbAuthorised").Checked = true;
-                Field<Button>(screen, "button2").PerformClick();
+                Button refresh = Field<Button>(screen, "button2");
+                Assert.Same(refresh, refresh.Parent.GetChildAtPoint(new Point(refresh.Left + 10, refresh.Top + 10)));
+                refresh.PerformClick();
                 var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
                 Assert.Equal(new[] { so + " BRKT-1" }, Enumerable.Range(0, view.RowCount).Select(h => view.GetRowCellValue(h, "SO_ID") + " " + view.GetRowCellValue(h, "Product_Code")));
             }
