@@ -1255,13 +1255,16 @@ namespace NORNEREN.Tests
         public void SalesOrderListListsTheOrderLines()
         {
             Order("PO-L1");
-            Order("PO-L2");
+            int so = Order("PO-L2");
+            // A line with no base price is listed without one; the lines after it are still worked out.
+            Sql("UPDATE tblSalesOrderDetails SET Base_Price = NULL WHERE SO_ID = @p0", so);
             using (new DialogWatch())
             {
                 Form screen = Open<Form>("sellingToolStripMenuItem", "salesOrderListToolStripMenuItem");
                 Shot(screen, "list");
                 var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
                 Assert.Equal(4, view.RowCount);
+                Assert.Equal(2, Enumerable.Range(0, view.RowCount).Count(h => view.GetRowCellValue(h, "itemsBaseOrigin") is double));
             }
         }
 
