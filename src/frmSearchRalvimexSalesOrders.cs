@@ -73,7 +73,7 @@ namespace NORNEREN
             // Keeps the same row index after a reload. If the list has shrunk, it moves to the
             // last row. If the list is empty, row_ID becomes -1 and salesOrder_ID is left as it
             // was.
-            if (dgvQuotes.Rows.Count > row_ID)
+            if (row_ID >= 0 && dgvQuotes.Rows.Count > row_ID)
             {
                 salesOrder_ID = dgvQuotes.Rows[row_ID].Cells["SO_ID"].Value.ToString();
             }
