@@ -234,10 +234,9 @@ namespace NORNEREN
         public void applyCCPFilter(string CCP, int CCP_ID)
         {
             cbFilterCompany.Checked = true;
-            comboBox1.Text = "Company";
-            // The lookup dialog sets txtCompany and then reloads through getRecords. The CCP and
-            // CCP_ID arguments are not read here.
-            btnLookupOrganisation_Click(null, null); // populate grid
+            // The given organisation is the chosen one, and the grid is reloaded.
+            Components.OrganisationFilter.Choose(comboBox1, txtCompany, CCP, CCP_ID);
+            getRecords(); // populate grid
 
             if (dgvQuotes.Rows.Count > 0)
             {

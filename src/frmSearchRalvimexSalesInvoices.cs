@@ -124,8 +124,8 @@ namespace NORNEREN
         public void applyCCPFilter(string CCP, int CCP_ID)
         {
             cbFilterCompany.Checked = true;
-            comboBox1.Text = "Company";
-            btnLookupOrganisation_Click(null, null);
+            NORNEREN.Components.OrganisationFilter.Choose(comboBox1, txtCompany, CCP, CCP_ID);
+            getRecords();
             if (dgvQuotes.Rows.Count > 0)
             {
                 row_ID = 0;

@@ -45,6 +45,22 @@ namespace NORNEREN.Components
             host.Visible = true;
         }
 
+        /// <summary>Chooses the given organisation, as the lookup button does: its kind, its name and (in Tag) its ID.</summary>
+        public static void Choose(ComboBox kind, TextBox chosen, string type, int id)
+        {
+            kind.Text = type;
+            if (type == "Company")
+            {
+                Database_Objects.tblCompanies company = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblCompanies>(id);
+                chosen.Text = company != null ? company.Company_Name : "";
+            }
+            else
+            {
+                chosen.Text = NORNEREN.CommonCode.Common.getFormattedContactName(id);
+            }
+            chosen.Tag = id;
+        }
+
         /// <summary>The chosen organisation's ID, or null when none is chosen.</summary>
         public static int? ChosenId(TextBox chosen)
         {

@@ -334,6 +334,18 @@ namespace NORNEREN.Tests
                 Field<Button>(screen, "btnSearch").PerformClick();
             }
             Assert.Equal(creditB.ToString(), number.Text);
+
+            // The funnel narrows the list to this invoice's recipient, and a second press lifts it.
+            int beta = Id("INSERT INTO tblCompanies (Company_Name, Account_Active) VALUES ('Beta plc', 1)");
+            Id("INSERT INTO tblSalesInvoiceHeaders (SI_Date, InvoiceTo_Type, InvoiceTo_ID, SI_Company, Private) VALUES (@p0, 'Company', @p1, @p1, 0)", new DateTime(2024, 5, 11), beta);
+            DataGridView list = Field<DataGridView>(Field<frmSearchRalvimexSalesInvoices>(screen, "searchSalesInvoices"), "dgvQuotes");
+            using (new DialogWatch())
+            {
+                Field<Button>(screen, "btnLookupSalesInvoiceRecipient").PerformClick();
+                Assert.Equal(new[] { creditB, invoiceA }, list.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["SI_ID"].Value)));
+                Field<Button>(screen, "btnLookupSalesInvoiceRecipient").PerformClick();
+                Assert.Equal(3, list.Rows.Count);
+            }
         }
 
         // ------------------------------------------------------------------ INVOICING-19 packing notes

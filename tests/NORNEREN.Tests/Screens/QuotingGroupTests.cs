@@ -769,7 +769,7 @@ namespace NORNEREN.Tests
         }
 
         // QUOT-5, QUOT-47: the quote-to button opens the company's record; the contact button picks one of its
-        // contacts; the funnel limits the quote search to the quotes of a chosen company and loads the first.
+        // contacts; the funnel limits the quote search to the quotes of this quote's company and loads the first.
         [Fact]
         public void TheQuoteToButtonsOpenTheCompanyPickAContactAndFilterTheSearch()
         {
@@ -778,7 +778,7 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblContacts_Companies (Company_ID, Contact_ID) VALUES (@p0, @p1)", q[3], contact);
             int beta = Id("INSERT INTO tblCompanies (Company_Name, Is_Customer, Account_Active) VALUES ('Beta Plastics', 1, 1)");
             int theirs = Id("INSERT INTO tblQuoteHeaders (Quote_Company, QuoteTo_Type, QuoteTo_ID, DeliverTo_Type, DeliverTo_ID, Reference, Quote_Date, Currency, Quote_Authorised) VALUES (@p0, 'Company', @p0, 'Company', @p0, 'B-1', @p1, 'GBP', 0)", beta, DateTime.Today);
-            Id("INSERT INTO tblQuoteHeaders (Quote_Company, QuoteTo_Type, QuoteTo_ID, DeliverTo_Type, DeliverTo_ID, Reference, Quote_Date, Currency, Quote_Authorised) VALUES (@p0, 'Company', @p0, 'Company', @p0, 'R-9', @p1, 'GBP', 0)", q[3], DateTime.Today);
+            int ours = Id("INSERT INTO tblQuoteHeaders (Quote_Company, QuoteTo_Type, QuoteTo_ID, DeliverTo_Type, DeliverTo_ID, Reference, Quote_Date, Currency, Quote_Authorised) VALUES (@p0, 'Company', @p0, 'Company', @p0, 'R-9', @p1, 'GBP', 0)", q[3], DateTime.Today);
             var screen = Loaded(q[0]);
             using (new DialogWatch())
             {
@@ -795,22 +795,13 @@ namespace NORNEREN.Tests
             }
             Assert.Equal(contact.ToString(), Convert.ToString(Field<ComboBox>(screen, "cmbQuoteToContact").SelectedValue));
 
-            using (new DialogWatch(w =>
-            {
-                if (w is frmSearchCompanies companies)
-                {
-                    var grid = Field<DevExpress.XtraGrid.Views.Grid.GridView>(companies, "gridView1");
-                    grid.FocusedRowHandle = Enumerable.Range(0, grid.RowCount).Single(h => Convert.ToString(grid.GetRowCellValue(h, "Company_Name")) == "Beta Plastics");
-                    CallOn(companies, "gridView1_DoubleClick", null, EventArgs.Empty);
-                }
-                return null;
-            }))
+            using (new DialogWatch())
             {
                 Field<Button>(screen, "btnFilterInvoiceAddress").PerformClick();
             }
-            Assert.Equal(theirs.ToString(), Field<TextBox>(screen, "txtQuoteNo").Text);
+            Assert.Equal(ours.ToString(), Field<TextBox>(screen, "txtQuoteNo").Text);
             var search = Field<frmSearchRalvimexQuotes>(screen, "searchQuotes");
-            Assert.Equal(new[] { theirs.ToString() }, Field<DataGridView>(search, "dgvQuotes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["QuoteID"].Value.ToString()));
+            Assert.Equal(new[] { ours.ToString(), q[0].ToString() }, Field<DataGridView>(search, "dgvQuotes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["QuoteID"].Value.ToString()));
             Field<Button>(screen, "btnFilterInvoiceAddress").PerformClick();
             Assert.Equal(3, Field<DataGridView>(search, "dgvQuotes").Rows.Count);
         }
