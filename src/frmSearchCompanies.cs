@@ -199,7 +199,7 @@ namespace NORNEREN
             // The RowCount guard also keeps an empty grid from running a lookup.
             if (gridView1.RowCount > 0 && row_ID > 0)
             {
-                row_ID--;
+                row_ID = Math.Min(row_ID, gridView1.RowCount) - 1;
                 SetCompanyIdFromRow(row_ID);
             }
         }

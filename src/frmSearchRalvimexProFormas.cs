@@ -148,7 +148,7 @@ namespace NORNEREN
         {
             if ((dgvQuotes.Rows.Count > 0) && (row_ID > 0))
             {
-                row_ID--;
+                row_ID = Math.Min(row_ID, dgvQuotes.Rows.Count) - 1;
                 proForma_ID = dgvQuotes.Rows[row_ID].Cells["PF_ID"].Value.ToString();
             }
         }

@@ -177,7 +177,7 @@ namespace NORNEREN
         {
             if (dgvQuotes.Rows.Count > 0 && row_ID > 0)
             {
-                row_ID = row_ID - 1;
+                row_ID = Math.Min(row_ID, dgvQuotes.Rows.Count) - 1;
                 quote_ID = dgvQuotes.Rows[row_ID].Cells["QuoteID"].Value.ToString();
             }
         }

@@ -170,7 +170,7 @@ namespace NORNEREN
             {
                 if (row_ID > 0)
                 {
-                    row_ID--;
+                    row_ID = Math.Min(row_ID, dgvQuotes.Rows.Count) - 1;
                     salesInvoice_ID = dgvQuotes.Rows[row_ID].Cells["SI_ID"].Value.ToString();
                 }
             }

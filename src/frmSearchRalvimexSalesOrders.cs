@@ -148,10 +148,9 @@ namespace NORNEREN
         public void applyCCPFilter(string CCP, int CCP_ID)
         {
             cbFilterCompany.Checked = true;
-            comboBox1.Text = "Company";
-            // Opens the lookup dialog and reloads the grid. The CCP and CCP_ID arguments are not
-            // used here; the organisation comes from what the user picks.
-            btnLookupOrganisation_Click(null, null);
+            // The given organisation is the chosen one, and the grid is reloaded.
+            NORNEREN.Components.OrganisationFilter.Choose(comboBox1, txtCompany, CCP, CCP_ID);
+            getRecords(suspendDefaultSelection);
 
             if (dgvQuotes.Rows.Count > 0)
             {
@@ -216,7 +215,7 @@ namespace NORNEREN
         {
             if ((dgvQuotes.Rows.Count > 0) && (row_ID > 0))
             {
-                row_ID = row_ID - 1;
+                row_ID = Math.Min(row_ID, dgvQuotes.Rows.Count) - 1;
                 salesOrder_ID = dgvQuotes.Rows[row_ID].Cells["SO_ID"].Value.ToString();
             }
         }

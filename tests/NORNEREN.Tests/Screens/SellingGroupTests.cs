@@ -984,26 +984,26 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-35: the delivery-recipient filter shows only the orders of the company picked, and a second press
+        // SELL-35: the delivery-recipient filter shows only the orders of this order's recipient, and a second press
         // lifts it.
         [Fact]
-        public void RecipientFilterStepsOnlyThroughThePickedCompanysOrders()
+        public void RecipientFilterStepsOnlyThroughTheRecipientsOrders()
         {
-            int a1 = Order("PO-A1");
             int b1 = Order("PO-B1");
+            int a1 = Order("PO-A1");
             int a2 = Order("PO-A2");
-            Sql("UPDATE tblCompanies SET Company_Name = 'Beta plc', Is_Customer = 1 WHERE Company_ID = (SELECT SO_Company FROM tblSalesOrderHeaders WHERE SO_ID = @p0)", b1);
-            using (new DialogWatch(PickCompany("Beta plc")))
+            Sql("UPDATE tblSalesOrderHeaders SET InvoiceTo_ID = (SELECT SO_Company FROM tblSalesOrderHeaders WHERE SO_ID = @p0), DeliverTo_ID = (SELECT SO_Company FROM tblSalesOrderHeaders WHERE SO_ID = @p0) WHERE SO_ID = @p1", a1, a2);
+            using (new DialogWatch())
             {
                 Form screen = OpenOrder(a2);
                 TextBox no = Field<TextBox>(screen, "txtSalesOrderNo");
                 Field<Button>(screen, "btnLookupDeliveryRecipient").PerformClick();
-                Assert.Equal(b1.ToString(), no.Text);
-                Record("First").PerformClick();
-                Assert.Equal(b1.ToString(), no.Text);
-                Field<Button>(screen, "btnLookupDeliveryRecipient").PerformClick();
+                Assert.Equal(a2.ToString(), no.Text);
                 Record("First").PerformClick();
                 Assert.Equal(a1.ToString(), no.Text);
+                Field<Button>(screen, "btnLookupDeliveryRecipient").PerformClick();
+                Record("First").PerformClick();
+                Assert.Equal(b1.ToString(), no.Text);
             }
         }
 
