@@ -49,15 +49,7 @@ namespace NORNEREN.Components
         public static void Choose(ComboBox kind, TextBox chosen, string type, int id)
         {
             kind.Text = type;
-            if (type == "Company")
-            {
-                Database_Objects.tblCompanies company = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblCompanies>(id);
-                chosen.Text = company != null ? company.Company_Name : "";
-            }
-            else
-            {
-                chosen.Text = NORNEREN.CommonCode.Common.getFormattedContactName(id);
-            }
+            chosen.Text = type == "Company" ? NORNEREN.CommonCode.Common.getCompanyName(id) : NORNEREN.CommonCode.Common.getFormattedContactName(id);
             chosen.Tag = id;
         }
 
