@@ -308,7 +308,7 @@ namespace NORNEREN.Common_Code
             // A value of 1 is the standard-module component type in the VBA extensibility model.
             const int vbextStdModule = 1;
             dynamic module = project.VBComponents.Add(vbextStdModule);
-            // The name matches the Attribute VB_Name line inside the module text.
+            // AddFromString takes no Attribute lines, so the module is named here.
             module.Name = "GridColours";
             module.CodeModule.AddFromString(GridColoursModuleCode());
         }
@@ -329,7 +329,6 @@ namespace NORNEREN.Common_Code
         static string GridColoursModuleCode()
         {
             var sb = new StringBuilder();
-            sb.AppendLine("Attribute VB_Name = \"GridColours\"");
             sb.AppendLine("' Re-applies the colours DevExpress rendered when this was exported.");
             sb.AppendLine("'");
             sb.AppendLine("' Runs automatically on open. To re-run over an edited copy: Developer ->");
