@@ -330,6 +330,7 @@ namespace NORNEREN.Common_Code {
             var personHours = new Dictionary<int, double>();
             var personValue = new Dictionary<int, double>();
             var workCentreHours = new Dictionary<string, double>();
+            var workCentreValue = new Dictionary<string, double>();
 
             foreach (var personWeek in personWeeks ?? Enumerable.Empty<PersonWeek>()) {
                 if (personWeek == null) continue;
@@ -354,7 +355,7 @@ namespace NORNEREN.Common_Code {
                     NoteHoursNothingCanCost(result, personWeek, split);
                     // Hours and values are counted for every half, so deductions see the person's
                     // full pay even in a single-half run.
-                    Count(personWeek, split, rate, bands, personHours, personValue, workCentreHours);
+                    Count(personWeek, split, rate, bands, personHours, personValue, workCentreHours, workCentreValue);
 
                     if (half != Half.NonProductive) {
                         AddProductive(result, tallies, personWeek, split, rate, bands, categoryOf);
@@ -374,7 +375,7 @@ namespace NORNEREN.Common_Code {
             Emit(result, destinations, tallies);
 
             AddLoansAndDeductions(result, destinations, extras,
-                personHours, personValue, workCentreHours);
+                personHours, personValue, workCentreHours, workCentreValue);
 
             return result;
         }
@@ -390,7 +391,8 @@ namespace NORNEREN.Common_Code {
             PayrollJournal.Bands bands,
             Dictionary<int, double> personHours,
             Dictionary<int, double> personValue,
-            Dictionary<string, double> workCentreHours) {
+            Dictionary<string, double> workCentreHours,
+            Dictionary<string, double> workCentreValue) {
 
             var entryType = (split.Booking.EntryType ?? "").Trim().ToUpperInvariant();
             double paidHours, paidValue;
@@ -418,10 +420,11 @@ namespace NORNEREN.Common_Code {
             Add(personValue, personWeek.PersonnelId, paidValue);
 
             var workCentre = (split.Booking.WorkCentre ?? "").Trim();
-            // Work-centre hours are keyed "personnelId|CENTRE" in upper case, which must match the
-            // key built in AddDeduction.
+            // Work-centre hours and value are keyed "personnelId|CENTRE" in upper case, which must
+            // match the key built in AddDeduction.
             if (workCentre.Length > 0 && PayrollJournal.IsWorked(entryType)) {
                 Add(workCentreHours, personWeek.PersonnelId + "|" + workCentre.ToUpperInvariant(), paidHours);
+                Add(workCentreValue, personWeek.PersonnelId + "|" + workCentre.ToUpperInvariant(), paidValue);
             }
         }
 
@@ -438,7 +441,8 @@ namespace NORNEREN.Common_Code {
             Extras extras,
             Dictionary<int, double> personHours,
             Dictionary<int, double> personValue,
-            Dictionary<string, double> workCentreHours) {
+            Dictionary<string, double> workCentreHours,
+            Dictionary<string, double> workCentreValue) {
 
             // The control accounts are brought in at 0.00 where the
             // template has a line for them. With no line they are skipped
@@ -463,7 +467,7 @@ namespace NORNEREN.Common_Code {
             }
 
             foreach (var addDed in extras.AdditionsDeductions ?? new List<AdditionDeduction>()) {
-                AddDeduction(result, addDed, periodWeeks, personHours, personValue, workCentreHours);
+                AddDeduction(result, addDed, periodWeeks, personHours, personValue, workCentreHours, workCentreValue);
             }
         }
 
@@ -505,7 +509,8 @@ namespace NORNEREN.Common_Code {
             int weeksInPeriod,
             Dictionary<int, double> personHours,
             Dictionary<int, double> personValue,
-            Dictionary<string, double> workCentreHours) {
+            Dictionary<string, double> workCentreHours,
+            Dictionary<string, double> workCentreValue) {
 
             if (item == null) return;
 
@@ -520,12 +525,15 @@ namespace NORNEREN.Common_Code {
                 // Holiday, sickness and absence never count towards a centre, so they cannot make
                 // it run.
                 if (!workCentreHours.TryGetValue(key, out hours) || hours <= 0) return;
+                double centreValue;
+                workCentreValue.TryGetValue(key, out centreValue);
 
-                // In a locked line the percentage is applied to hours rather than to value. For
-                // example, 10 hours at Fixed 0.50 and 5 percent gives 10*0.50 + 10*5/100 = 5.50.
+                // In a locked line the percentage is applied to the value of the time in that
+                // centre. For example, 10 hours worth 100.00 at Fixed 0.50 and 5 percent gives
+                // 10*0.50 + 100*5/100 = 10.00.
                 value = item.IsPerHour
-                    ? hours * item.FixedValue + hours * item.PercentValue / 100.0
-                    : item.FixedValue * weeksInPeriod + hours * item.PercentValue / 100.0;
+                    ? hours * item.FixedValue + centreValue * item.PercentValue / 100.0
+                    : item.FixedValue * weeksInPeriod + centreValue * item.PercentValue / 100.0;
             } else {
                 double h;
                 personHours.TryGetValue(item.PersonnelId, out h);
@@ -773,6 +781,7 @@ namespace NORNEREN.Common_Code {
                 .ThenBy(t => t.Label, StringComparer.OrdinalIgnoreCase)) {
 
                 var source = Sources(tally);
+                if (tally.HasPlain || tally.HasElements) result.NominalsWritten.Add(tally.Nominal);
 
                 // Premium and paid time off only ever fill the plain totals, and wages only the
                 // elements, so a tally normally takes just one of these branches.

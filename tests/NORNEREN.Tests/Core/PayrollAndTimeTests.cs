@@ -134,6 +134,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Posted(result, 7).Value);
             Assert.True(result.CanBeWritten);
             Assert.Equal(375 + 25 + 20 + 22.5 + 75 + 20, result.Total);
+            Assert.Equal(new[] { "E430", "F228", "P220", "T100", "T103", "T105" }, result.NominalsWritten.OrderBy(n => n));
             string report = PayrollJournalCosts.Report(period, result, destinations);
             Assert.Contains("Weeks 5 to 8", report);
             Assert.Contains("WENT TO GEN", report);
@@ -210,11 +211,11 @@ namespace NORNEREN.Tests
         }
 
         [Theory]
-        [InlineData("cnc ", "Hour", 0.5, 5, 10 * 0.5 + 10 * 5 / 100.0)]
-        [InlineData("CNC", "Week", 3, 10, 3 * 2 + 10 * 10 / 100.0)]
+        [InlineData("cnc ", "Hour", 0.5, 5, 10 * 0.5 + 100 * 5 / 100.0)]
+        [InlineData("CNC", "Week", 3, 10, 3 * 2 + 100 * 10 / 100.0)]
         [InlineData("", "Hour", 0.5, 5, 12 * 0.5 + 120 * 5 / 100.0)]
         [InlineData("", "Week", 3, 10, 3 * 2 + 120 * 10 / 100.0)]
-        [InlineData("MILL", "Hour", 0.5, 5, 2 * 0.5 + 2 * 5 / 100.0)]
+        [InlineData("MILL", "Hour", 0.5, 5, 2 * 0.5 + 20 * 5 / 100.0)]
         [InlineData("WELD", "Week", 3, 10, 0)]
         public void AdditionsAndDeductionsRunOverTheirPersonsTime(string workCentre, string frequency, double fixedValue, double percent, double value)
         {
@@ -229,7 +230,7 @@ namespace NORNEREN.Tests
                 PersonnelId = 4, Reference = "R1", Nominal = "E500", WorkCentre = workCentre, Frequency = frequency,
                 FixedValue = fixedValue, PercentValue = percent,
             });
-            // A locked line counts the worked hours in its own centre only; the non-productive half is not run,
+            // A locked line counts the worked hours and their value in its own centre only; the non-productive half is not run,
             // yet its hours still count towards the person's time.
             PayrollJournalCosts.Result result = PayrollJournalCosts.Build(new[] { week },
                 new PayrollJournal.Destinations(new[] { Line(1, "E500", "R1"), Line(2, "P220", ""), Line(3, "T100", "") }),
