@@ -91,7 +91,7 @@ internal partial class PurchaseCostsDataLoading
                     dr["Customer_Name"] = "";
                     dr["Supplier_Name"] = "";
                     // The Value column holds the stage's total across every delivery in the
-                    // window. Each period column receives a single delivery amount.
+                    // window. Each period column sums the deliveries that fall in it.
                     double d_costs = (double)results.ResultSet[0].Rows.Select(v => Convert.ToDouble(v.Values[0])).Sum();
                     dr["Value"] = d_costs;
                     dtPurchases.Rows.Add(dr);
@@ -102,7 +102,7 @@ internal partial class PurchaseCostsDataLoading
                         // Deliveries dated outside every known period are left out of the period
                         // columns but still counted in Value. Columns named after each period must
                         // already exist in dtPurchases.
-                        if (correctPeriod != null) dr[correctPeriod.Period.ToString()] = row.Values[0];
+                        if (correctPeriod != null) dr[correctPeriod.Period.ToString()] = (dr[correctPeriod.Period.ToString()] as double? ?? 0) + Convert.ToDouble(row.Values[0]);
                     }
                 }
                 else

@@ -1166,6 +1166,25 @@ namespace NORNEREN.Tests
             Assert.Equal("- Not Yet Raised -", row["Supplier_Name"]);
         }
 
+        [Fact]
+        public void PurchaseCostsOfAnOrderStageAddUpTheDeliveriesOfAPeriod()
+        {
+            int order = Id("INSERT INTO tblProductionOrderHeaders (Man_Qty) VALUES (1)");
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Alternative) VALUES (@p0, 10, 'SCM', 0)", order);
+            int line = Id("INSERT INTO tblPurchaseOrderDetails (Unit_Price) VALUES (5)");
+            Sql("INSERT INTO tblPurchaseOrderRequiredDeliveries (POD_ID, Qty, Date_Required, Works_Order_No, Routing_Stage) VALUES (@p0, 2, @p1, @p2, 10), (@p0, 4, @p3, @p2, 10)",
+                line, new DateTime(2024, 5, 3), order, new DateTime(2024, 5, 20));
+            object loader = New("NORNEREN.frmAccounting.fmFinacialPlanning.PurchaseCostsDataLoading");
+            loader.GetType().GetProperty("periodValues").SetValue(loader, new[] { new frmAccounting.fmFinacialPlanning.Models.PeriodValues
+                { Period = 7, Period_Start = new DateTime(2024, 5, 1), Period_End = new DateTime(2024, 5, 31) } });
+            DataTable purchases = (DataTable)loader.GetType().GetProperty("dtPurchases").GetValue(loader);
+            purchases.Columns.Add("7", typeof(double));
+            CallOn(loader, "Load", order, 1.0);
+            DataRow row = purchases.Rows.Cast<DataRow>().Single();
+            Assert.Equal(30.0, (double)row["Value"]);
+            Assert.Equal(30.0, (double)row["7"]);
+        }
+
         // ------------------------------------------------------------------ ACCOUNTING-22/26/37/38 exports
 
         // Runs an export that writes a page in the user's application data folder and then opens it (no browser here:
