@@ -204,7 +204,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                     var tblProductionOrderHeaders = session.GetObjectByKey<tblProductionOrderHeaders>(Sending_Object_ID);
                     // Skipping an order that issues to itself stops the recursion from looping on
                     // that one record.
-                    if (tblProductionOrderHeaders != null && tblProductionOrderHeaders.PRO_ID != Sending_Object_ID)
+                    if (tblProductionOrderHeaders != null && tblProductionOrderHeaders.PRO_ID != pro_id)
                     {
                         double Minutes = TimeEngine.getTotalEstimatedMinsOnPROID(Sending_Object_ID);
                         // Minutes per unit times the quantity issued: 300 minutes over a made

@@ -1185,6 +1185,20 @@ namespace NORNEREN.Tests
             Assert.Equal(30.0, (double)row["7"]);
         }
 
+        [Fact]
+        public void OrderBookCountsTheTimeOfSubassembliesAllocatedFromAnotherOrder()
+        {
+            int order = Id("INSERT INTO tblProductionOrderHeaders (Man_Qty) VALUES (1)");
+            int sub = Id("INSERT INTO tblProductionOrderHeaders (Man_Qty) VALUES (10)");
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Run_Minutes, Alternative) VALUES (@p0, 10, 30, 0)", sub);
+            int bom = Id("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Work_Center_ID, Alternative) VALUES (@p0, 'XS', 0)", order);
+            int made = Id("INSERT INTO tblStockTransactions (Sending_Object_Type, Sending_Object_ID) VALUES ('ProductionOrder', @p0)", sub);
+            Sql("INSERT INTO tblStockTransactions_tblAllocationObjects (Object_ID, Object_Table_Name, Qty, Transaction_ID) VALUES (@p0, 'tblProductionOrderRoutingBOMs', 4, @p1)", bom, made);
+            // 300 minutes make 10, and 4 of them go to the order's XS line.
+            foreach (string loader in new[] { "LoadOrderBookValues" })
+                Assert.Equal(120.0, (double)Call("NORNEREN.frmAccounting.fmFinacialPlanning." + loader, "getSAandSubMFRProductionOrderHoursForPROID", order, Session.DefaultSession));
+        }
+
         // ------------------------------------------------------------------ ACCOUNTING-22/26/37/38 exports
 
         // Runs an export that writes a page in the user's application data folder and then opens it (no browser here:
