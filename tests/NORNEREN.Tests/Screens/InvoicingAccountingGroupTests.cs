@@ -1195,8 +1195,34 @@ namespace NORNEREN.Tests
             int made = Id("INSERT INTO tblStockTransactions (Sending_Object_Type, Sending_Object_ID) VALUES ('ProductionOrder', @p0)", sub);
             Sql("INSERT INTO tblStockTransactions_tblAllocationObjects (Object_ID, Object_Table_Name, Qty, Transaction_ID) VALUES (@p0, 'tblProductionOrderRoutingBOMs', 4, @p1)", bom, made);
             // 300 minutes make 10, and 4 of them go to the order's XS line.
-            foreach (string loader in new[] { "LoadOrderBookValues" })
+            foreach (string loader in new[] { "LoadOrderBookValues", "LoadOrderbookValuesWithPurchaseDataTables" })
                 Assert.Equal(120.0, (double)Call("NORNEREN.frmAccounting.fmFinacialPlanning." + loader, "getSAandSubMFRProductionOrderHoursForPROID", order, Session.DefaultSession));
+        }
+
+        [Fact]
+        public void OrderBookWithPurchasesFindsEachSalesLinesOwnProductionOrder()
+        {
+            int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID) VALUES ('Company', @p0)", alpha);
+            var orders = new List<int>();
+            foreach (int lineNo in new[] { 1, 2 })
+            {
+                int detail = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Unit_Price, Nominal_ID) VALUES (@p0, @p1, 10, '')", so, lineNo);
+                Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Date_Required, Qty) VALUES (@p0, @p1, 1)", detail, new DateTime(2024, 5, 3));
+                orders.Add(Id("INSERT INTO tblProductionOrderHeaders (SO_Detail_ID, Man_Qty) VALUES (@p0, 1)", detail));
+            }
+            object loader = New("NORNEREN.frmAccounting.fmFinacialPlanning.LoadOrderbookValuesWithPurchaseDataTables");
+            using (var watch = new DialogWatch())
+            {
+                CallOn(loader, "GetOrderbookAsDataTable", new[] { new frmAccounting.fmFinacialPlanning.Models.PeriodValues
+                    { Period = 7, Period_Start = new DateTime(2024, 5, 1), Period_End = new DateTime(2024, 5, 31) } }, false);
+                Assert.Empty(watch.Closed);
+            }
+            DataTable purchases = (DataTable)loader.GetType().GetProperty("dtPurchases").GetValue(loader);
+            Assert.Equal(orders, purchases.Rows.Cast<DataRow>().Select(r => (int)r["PRO_ID"]).OrderBy(id => id));
+            // A period with no deliveries gives an empty order book.
+            CallOn(loader, "GetOrderbookAsDataTable", new[] { new frmAccounting.fmFinacialPlanning.Models.PeriodValues
+                { Period = 8, Period_Start = new DateTime(2024, 6, 1), Period_End = new DateTime(2024, 6, 30) } }, false);
+            Assert.Equal(0, ((DataTable)loader.GetType().GetProperty("dtOrderbook").GetValue(loader)).Rows.Count);
         }
 
         // ------------------------------------------------------------------ ACCOUNTING-22/26/37/38 exports
