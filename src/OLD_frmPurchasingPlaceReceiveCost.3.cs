@@ -539,7 +539,8 @@ namespace NORNEREN {
 
             thisForm.ShowDialog();
 
-            if (MessageBox.Show("Are you sure you want to COPY the selected lines to Purchase Order " + thisForm.PO_ID + "?", "Copy items to PO?", MessageBoxButtons.YesNo) ==
+            // A blank PO_ID means the search was closed without a choice: nothing is copied.
+            if (thisForm.PO_ID != "" && MessageBox.Show("Are you sure you want to COPY the selected lines to Purchase Order " + thisForm.PO_ID + "?", "Copy items to PO?", MessageBoxButtons.YesNo) ==
                 DialogResult.Yes) {
                 // This uses a separate session on the default connection string, which keeps the
                 // copy lookups apart from Session.DefaultSession.
