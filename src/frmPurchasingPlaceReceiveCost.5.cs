@@ -297,7 +297,8 @@ namespace NORNEREN
 			frmSearchPurchaseOrders frmSearchPurchaseOrders = new frmSearchPurchaseOrders(false, 0, false);
 			frmSearchPurchaseOrders.ShowDialog();
 
-			if (MessageBox.Show("Are you sure you want to COPY the selected lines to Purchase Order " + frmSearchPurchaseOrders.PO_ID +"?", "Copy items to PO?", MessageBoxButtons.YesNo) == DialogResult.Yes)
+			// A blank PO_ID means the search was closed without a choice: nothing is copied.
+			if (frmSearchPurchaseOrders.PO_ID != "" && MessageBox.Show("Are you sure you want to COPY the selected lines to Purchase Order " + frmSearchPurchaseOrders.PO_ID +"?", "Copy items to PO?", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				// A separate session is used, so the copies are written independently of the
 				// default session used by the screen.

@@ -429,6 +429,16 @@ namespace NORNEREN.Tests
             Assert.Equal(3, Field<DataTable>(screen, "dtLineItems").Rows.Count);
         }
 
+        // PURCHASING-25: copying lines with the order search closed without a choice copies nothing.
+        [Fact]
+        public void CopyingLinesToNoChosenOrderCopiesNothing()
+        {
+            Form screen = OpenOrder();
+            Row(screen, 1)["Selected"] = true;
+            Click(screen, "btnClone", f => f is frmSearchPurchaseOrders ? null : "Yes");
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDetails")));
+        }
+
         // PURCHASING-16: ticking Acknowledged stamps who and when and marks every delivery as able to supply.
         [Fact]
         public void AcknowledgingStampsTheOrderAndMarksTheDeliveriesSuppliable()
