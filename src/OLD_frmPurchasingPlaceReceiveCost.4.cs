@@ -123,6 +123,7 @@ namespace NORNEREN
                 if ((rRow.Cells["rDetail_ID"].Value == null) || (rRow.Cells["rDetail_ID"].Value.ToString() == ""))
                 {
                     this.saveLineItem(dgvPlace.Rows[rRow.Index]);
+                    rRow.Cells["rDetail_ID"].Value = dgvPlace.Rows[rRow.Index].Cells["Detail_ID"].Value;
                 }
 
 
@@ -132,8 +133,7 @@ namespace NORNEREN
                     // Received on zero
                     tblPurchaseOrderDeliveryNoteDetails objDN = new tblPurchaseOrderDeliveryNoteDetails();
 
-                    // Throws if the row is still blank here; the earlier saveLineItem call does
-                    // not refresh this cell before the conversion.
+                    // The ID of a line saved above was copied into this cell from dgvPlace.
                     objDN.POD_ID = Convert.ToInt32(rRow.Cells["rDetail_ID"].Value.ToString());
 
                     double dQty = 0;
