@@ -698,9 +698,9 @@ namespace NORNEREN
                             dtContacts.Rows.Add(row1);
                         }
                     }
-                    cmbToContact.DataSource = dtContacts;
                     cmbToContact.ValueMember = "contactID";
                     cmbToContact.DisplayMember = "contactName";
+                    cmbToContact.DataSource = dtContacts;
                     cmbToContact.Update();
                     cmbToContact.Enabled = true;
                     // The supplier's main contact is preselected. This fires
