@@ -733,6 +733,8 @@ namespace NORNEREN
             row["contactID"] = 0;
             row["contactName"] = "None";
             dtContacts.Rows.Add(row);
+            cmbToContact.ValueMember = "contactID";
+            cmbToContact.DisplayMember = "contactName";
             cmbToContact.DataSource = dtContacts;
             cmbToContact.Update();
 

@@ -330,6 +330,20 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Field<DataTable>(screen, "dtLineItems").Rows.Count);
         }
 
+        // PURCHASING-2: New on a screen that has shown no order yet, the supplier search closed, saves the order with no contact.
+        [Fact]
+        public void ANewOrderOnAFreshScreenIsSavedWithNoContact()
+        {
+            using (new DialogWatch())
+            {
+                MenuItem("purchasingPlaceReceiveCostToolStripMenuItem").PerformClick();
+                Pump(() => false, 300);
+                CallOn(shell.MdiChildren.Single(), "startNewRecord");
+            }
+            int newPO = int.Parse(Text(shell.MdiChildren.Single(), "txtNo"));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT Contact_No FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", newPO)));
+        }
+
         // PURCHASING-10: a new line takes the supplier's nominal and VAT code, quantity 1, "Each" and the next item
         // number; closing its editor stores it.
         [Fact]
