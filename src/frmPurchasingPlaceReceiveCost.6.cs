@@ -185,13 +185,14 @@ namespace NORNEREN {
 			if (gridView1.FocusedColumn != null) {
 				// Shift+Delete removes the line only when both Received_Qty and Invoiced_Qty read
 				// as "0" or empty. The row is deleted in the database first and then from the
-				// grid. The suppress flag stops the next HiddenEditor run from re-saving the row.
+				// grid. With an editor open, the suppress flag stops the HiddenEditor run that
+				// closing it raises from re-saving the deleted row.
 				if (e.Shift && e.KeyCode == Keys.Delete) {
-					supressEndEdit = true;
 					if (gridView1.GetFocusedRowCellValue(Received_Qty) != null) {
 						if (gridView1.GetFocusedRowCellValue(Received_Qty).ToString() == "0" || gridView1.GetFocusedRowCellValue(Received_Qty).ToString() == "") {
 							if (gridView1.GetFocusedRowCellValue(Invoiced_Qty).ToString() == "0" || gridView1.GetFocusedRowCellValue(Invoiced_Qty).ToString() == "") {
 								Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblPurchaseOrderDetails WHERE Detail_ID = " + Convert.ToInt32(gridView1.GetFocusedRowCellValue(Detail_ID)).ToString());
+								supressEndEdit = gridView1.IsEditing;
 								gridView1.DeleteRow(gridView1.FocusedRowHandle);
 							} else {
 								MessageBox.Show("Line can not be deleted due to items being received or costed.");

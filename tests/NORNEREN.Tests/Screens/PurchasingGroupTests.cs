@@ -384,6 +384,24 @@ namespace NORNEREN.Tests
             Assert.Equal(55.0, Convert.ToDouble(Sql("SELECT Unit_Price FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine)), 4);
         }
 
+        // PURCHASING-10: Shift+Delete refused on a line with quantities received leaves the next edit recalculated and saved.
+        [Fact]
+        public void AnEditAfterARefusedShiftDeleteIsSaved()
+        {
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            using (new DialogWatch())
+            {
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToInt32(view.GetRowCellValue(h, "Item_No")) == 1);
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Description");
+                view.SetFocusedRowCellValue(Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Received_Qty"), 4.0);
+                CallOn(screen, "gridControl1_ProcessGridKey", Field<object>(screen, "gridControl1"), new KeyEventArgs(Keys.Shift | Keys.Delete));
+                view.SetFocusedRowCellValue(view.FocusedColumn, "Bar 25mm");
+                CallOn(screen, "gridView1_HiddenEditor", view, EventArgs.Empty);
+            }
+            Assert.Equal("Bar 25mm", Sql("SELECT Non_Stock_Part_Description FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine));
+        }
+
         // PURCHASING-27: a ticked standard extra line becomes one new line with its nominal and unit; a non-goods line
         // is also received at once by its NGR note against its own delivery.
         [Fact]
