@@ -319,6 +319,7 @@ namespace NORNEREN.RalvimexCustomForms
                             soDetail.Free_Issue_Material = testBool;
                             testBool = false;
                             bool.TryParse(row["itemsFAIR"].ToString(), out testBool);
+                            soDetail.FAIR = testBool;
                             soDetail.PO_Item_No = nLineNo.ToString();
                             // This back-reference lets later routing and status updates find the
                             // quote line. It throws if itemsItemID is empty.

@@ -659,6 +659,7 @@ namespace NORNEREN.Tests
         {
             int[] q = Quote();
             Sql("UPDATE tblQuoteHeaders SET Quote_Authorised = 1 WHERE Quote_ID = @p0", q[0]);
+            Sql("UPDATE tblQuoteDetails SET FAIR = 1 WHERE Detail_ID = @p0", q[1]);
             int open = Id("INSERT INTO tblSalesOrderHeaders (SO_Company, InvoiceTo_Type, InvoiceTo_ID, SO_Authorised, PO_No) VALUES (@p0, 'Company', @p0, 0, 'PO-7')", q[3]);
             Id("INSERT INTO tblSalesOrderHeaders (SO_Company, InvoiceTo_Type, InvoiceTo_ID, SO_Authorised, PO_No) VALUES (@p0, 'Company', @p0, 1, 'PO-8')", q[3]);
             var screen = Loaded(q[0]);
@@ -685,6 +686,7 @@ namespace NORNEREN.Tests
             Assert.Equal(open, Sql("SELECT SO_ID FROM tblSalesOrderDetails WHERE Quote_Detail_ID = @p0", q[1]));
             Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblSalesOrderDetails WHERE Quote_Detail_ID = @p0", q[2]));
             Assert.Equal("SC", Sql("SELECT Status FROM tblQuoteDetails WHERE Detail_ID = @p0", q[1]));
+            Assert.True(Convert.ToBoolean(Sql("SELECT FAIR FROM tblSalesOrderDetails WHERE Quote_Detail_ID = @p0", q[1])));
         }
 
         private static string Said(DialogWatch watch)
