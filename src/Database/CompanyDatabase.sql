@@ -1136,7 +1136,7 @@ CREATE TABLE [dbo].[tblProFormaDetails] (
     [Detail_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Base_Price] float NULL,
     [Description] nvarchar(max) NULL,
-    [Discount] int NULL,
+    [Discount] float NULL,
     [External_Reference] nvarchar(255) NULL,
     [Gross_Value] float NULL,
     [Issue_Level] nvarchar(255) NULL,

@@ -22,7 +22,7 @@ namespace Database_Objects
         [Size(SizeAttribute.Unlimited)]
         public string Description { get; set; }
 
-        public int Discount { get; set; }
+        public double Discount { get; set; }
 
         public string External_Reference { get; set; }
 

@@ -222,10 +222,10 @@ namespace NORNEREN.RalvimexCustomForms {
                     if (row.Cells["itemsSectionHeader"].Value.ToString() != "")
                         line_item.Section_Header = row.Cells["itemsSectionHeader"].Value.ToString();
 
-                    // Convert.ToInt32 rounds a fractional discount to the nearest whole number,
-                    // using banker's rounding. For example, a displayed 0.25 is stored as 0.
+                    // The discount is stored as the fraction the grid holds, so a displayed 0.25
+                    // is stored as 0.25.
                     if (row.Cells["itemsDiscount"].Value.ToString() != "")
-                        line_item.Discount = Convert.ToInt32(row.Cells["itemsDiscount"].Value);
+                        line_item.Discount = Convert.ToDouble(row.Cells["itemsDiscount"].Value);
 
                     Session.DefaultSession.Save(line_item);
 
@@ -474,7 +474,7 @@ namespace NORNEREN.RalvimexCustomForms {
                             // This runs after the derived discount above, so a stored Discount
                             // overwrites the value worked out from the prices.
                             if (item.Discount != null)
-                                newRow["itemsDiscount"] = Convert.ToInt32(item.Discount);
+                                newRow["itemsDiscount"] = item.Discount;
                             
                             this.dt.Rows.Add(newRow);
                         }

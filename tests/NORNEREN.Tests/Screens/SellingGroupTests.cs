@@ -962,7 +962,7 @@ namespace NORNEREN.Tests
                 Pump(() => screen.IsDisposed, 1000);
             }
             Assert.Equal(beta + " " + beta, Rows("SELECT PF_Company, PFTo_ID FROM tblProFormaHeaders"));
-            Assert.Equal("6 4.5 27 5.4", Rows("SELECT Qty, Unit_Price, Net_Price, VAT_Amount FROM tblProFormaDetails"));
+            Assert.Equal("6 4.5 27 5.4 -0.1", Rows("SELECT Qty, Unit_Price, Net_Price, VAT_Amount, Discount FROM tblProFormaDetails"));
         }
 
         // SELL-23: credit and adjust open the returned / adjusted items dialogs on the ticked lines only.
