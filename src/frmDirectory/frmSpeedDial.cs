@@ -100,11 +100,11 @@ namespace NORNEREN.frmDirectory
             buttons.Controls.Add(remove);
             buttons.Controls.Add(done);
             buttons.Controls.Add(call);
-            Controls.Add(buttons);
             Controls.Add(empty);
-            // The grid is added last so it sits at the front of the z-order and fills whatever
-            // space the bottom button panel leaves.
             Controls.Add(grid);
+            // Docking runs from the last control added to the first, so the button panel is added
+            // last to take the bottom first; the grid and the note then fill the space it leaves.
+            Controls.Add(buttons);
             AcceptButton = call;
         }
 

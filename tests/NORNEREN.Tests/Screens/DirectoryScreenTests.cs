@@ -129,6 +129,8 @@ namespace NORNEREN.Tests
             Assert.False(Field<Label>(screen, "empty").Visible);
             Button close = Field<Button>(screen, "remove").Parent.Controls.Cast<Button>().Single(b => b.Text == "Close");
             Assert.Equal(new[] { "Call", "▲", "▼", "Remove", "Close" }, close.Parent.Controls.Cast<Button>().OrderBy(b => b.Left).Select(b => b.Text).ToArray());
+            // The grid ends where the button panel begins, so the panel hides none of its rows.
+            Assert.Equal(close.Parent.Top, grid.Bottom);
         }
 
         [Fact]
