@@ -301,8 +301,9 @@ namespace NORNEREN.Components
             Unlock(screen);
 
             bool wasVisible = screen.Visible;
-            // The screen is hidden while its TopLevel and border change, and it is shown again
-            // only if it was visible, so a screen on a tab that was not in front stays hidden.
+            // The screen is hidden while its TopLevel and border change, and then shown again as a
+            // window, also when its tab was not in front; only a screen that was in front is
+            // activated.
             screen.Visible = false;
 
             instance.page.Controls.Remove(screen);
@@ -313,11 +314,8 @@ namespace NORNEREN.Components
             screen.FormBorderStyle = FormBorderStyle.Sizable;
             screen.Dock = DockStyle.None;
             screen.MdiParent = shell;
-            if (wasVisible)
-            {
-                screen.Show();
-                screen.Activate();
-            }
+            screen.Show();
+            if (wasVisible) screen.Activate();
 
             // Releasing the last tab closes the host.
             instance.CloseIfEmpty();
