@@ -353,13 +353,13 @@ namespace NORNEREN.frmPlanning
 
         #region Tools
         /// <summary>
-        /// Joins every Tool_No from tblTools_PRORoutings with "/", for example tools 12 and 40 give
-        /// "12/40". An empty table sets an empty string.
+        /// Joins the row's routing's Tool_No values from tblTools_PRORoutings with "/", for example
+        /// tools 12 and 40 give "12/40". A routing with no tools sets an empty string.
         /// </summary>
         private void getToolInfo(DataRow row)
         {
             System.Data.DataTable dtTools = new System.Data.DataTable();
-            Common.fillDataTable(dtTools, "SELECT tblTools_PRORoutings.* FROM tblTools_PRORoutings");
+            Common.fillDataTable(dtTools, "SELECT tblTools_PRORoutings.* FROM tblTools_PRORoutings WHERE Routing_ID = @routingId", new SqlParameter("@routingId", row["ID"]));
 
             string toolNos = "";
             foreach (DataRow dr in dtTools.Rows)

@@ -342,6 +342,8 @@ namespace NORNEREN.Tests
         [Fact]
         public void ToolsChosenForAnOperationAreSavedAndShownOnTheLine()
         {
+            // A tool of another order's routing, which is not shown on this line.
+            Sql("INSERT INTO tblTools_PRORoutings (Routing_ID, Tool_No) VALUES (-1, 'X9')");
             Form list = OpenList();
             using (new DialogWatch(Once(Fill("frmSimpleTextInput", "txtText", "301", "OK"))))
             {
