@@ -438,9 +438,10 @@ namespace NORNEREN.frmPlanning
                                 routingStage = 0;
                             }
 
-                            if (routingStage > bomStage)
+                            // With no stage two back at all, only the stage just before is waited on.
+                            if (routingStage > bomStage || bomStage == 0)
                             {
-                                if (previous.Rows[1]["Stage_Complete"].ToString().ToUpper() == "TRUE")
+                                if (routingStage == 0 || previous.Rows[1]["Stage_Complete"].ToString().ToUpper() == "TRUE")
                                 {
                                     //Yes Two Back
                                     drs["Status_Code"] = 2;

@@ -268,6 +268,17 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Drill 1" }, Field<DataTable>(byCategory, "dtLBWCRouting").Rows.Cast<DataRow>().Select(r => r["Description"] + " " + r["Status_Code"]));
         }
 
+        // A stage after an incomplete first stage, with no BOM stage before it, waits on the stage just before (status 2).
+
+        [Fact]
+        public void LoadingByCategoryListsAStageAfterAnIncompleteFirstStageAsAwaitingIt()
+        {
+            Sql("UPDATE tblWorkCentres SET Category = 'Machining' WHERE WC_Code = 'MILL'");
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete, Qty_Complete) VALUES (303, 1, 'MILL', 'Turn', 0, 10, 5, 40, 1, 0, 0, 0), (303, 2, 'MILL', 'Drill', 0, 10, 5, 40, 1, 0, 0, 0)");
+            UserControl byCategory = LoadingByCategory(OpenList());
+            Assert.Contains("Drill 2", Field<DataTable>(byCategory, "dtLBWCRouting").Rows.Cast<DataRow>().Select(r => r["Description"] + " " + r["Status_Code"]));
+        }
+
         // PLANNING-5, PLANNING-15, PLANNING-24
 
         [Fact]
