@@ -411,7 +411,8 @@ namespace NORNEREN.frmPlanning
                     
 
                     //BOM or PRO One Before
-                    if (routingStage > bomStage)
+                    // A routing stage and a BOM stage with the same number count as that routing stage.
+                    if (routingStage >= bomStage && routingStage != 0)
                     {
                         drs["Previous_Stage_Delivery_Date"] = previous.Rows[0]["Last_Calc_Start_Date"];
 
@@ -439,7 +440,7 @@ namespace NORNEREN.frmPlanning
                             }
 
                             // With no stage two back at all, only the stage just before is waited on.
-                            if (routingStage > bomStage || bomStage == 0)
+                            if (routingStage >= bomStage || bomStage == 0)
                             {
                                 if (routingStage == 0 || previous.Rows[1]["Stage_Complete"].ToString().ToUpper() == "TRUE")
                                 {

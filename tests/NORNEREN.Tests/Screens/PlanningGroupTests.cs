@@ -279,6 +279,20 @@ namespace NORNEREN.Tests
             Assert.Contains("Drill 2", Field<DataTable>(byCategory, "dtLBWCRouting").Rows.Cast<DataRow>().Select(r => r["Description"] + " " + r["Status_Code"]));
         }
 
+        // A BOM stage with the same number as the routing stage before (or two before) counts as that routing stage.
+
+        [Fact]
+        public void LoadingByCategoryCountsABomOnTheSameStageAsTheRoutingStage()
+        {
+            Sql("UPDATE tblWorkCentres SET Category = 'Machining' WHERE WC_Code = 'MILL'");
+            Sql("INSERT INTO tblProductionOrderRoutingRoutings (PRO_ID, Stage, Work_Center_ID, Description, Prog_Minutes, Set_Minutes, Run_Minutes, Hourly_Rate, Use_Routing, Alternative, Stage_Complete, Qty_Complete) VALUES (303, 1, 'MILL', 'Turn', 0, 10, 5, 40, 1, 0, 0, 0), (303, 2, 'MILL', 'Drill', 0, 10, 5, 40, 1, 0, 0, 0), (303, 3, 'MILL', 'Tap', 0, 10, 5, 40, 1, 0, 0, 0)");
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Description, Req_Product_Qty, Alternative, Complete) VALUES (303, 1, 'BOM', 'BAR', 'Bar', 1, 0, 1)");
+            UserControl byCategory = LoadingByCategory(OpenList());
+            var shown = Field<DataTable>(byCategory, "dtLBWCRouting").Rows.Cast<DataRow>().Select(r => r["Description"] + " " + r["Status_Code"]).ToList();
+            Assert.Contains("Drill 2", shown);
+            Assert.Contains("Tap 3", shown);
+        }
+
         // PLANNING-5, PLANNING-15, PLANNING-24
 
         [Fact]
