@@ -89,6 +89,8 @@ namespace NORNEREN.frmAccounting
             dtNominalAccounts.Rows.Clear();
 
             double plValue = 0;
+            // The last failed balance query, reported once the load ends.
+            string queryError = null;
 
             int recordCount = 0;
 
@@ -120,13 +122,14 @@ namespace NORNEREN.frmAccounting
                 {
                     // Sums every non-ignored transaction dated strictly before the From date. When
                     // no rows match, SUM returns NULL, the parse fails and the value stays 0; a
-                    // failing query is swallowed and also leaves 0.
+                    // failing query also leaves 0 and is reported once the load ends.
                     double.TryParse(Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE (Ignore = 0 OR Ignore IS NULL) AND Account_ID ='" 
                         + tn.Nominal_ID.Replace("'", "''") + "' AND Date < '" + SqlDate.For(ps.dtpFrom.Value.Date) + "'")
-                            .ToString(), out openingMovement);
+                            ?.ToString(), out openingMovement);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    queryError = ex.Message;
                 }
 
                 // Accounts of type "P" never carry an opening balance of their own. Their earlier
@@ -167,10 +170,11 @@ namespace NORNEREN.frmAccounting
                     // a non-zero result always goes to the debit column.
                     double.TryParse(Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE (Ignore = 0 OR Ignore IS NULL) AND Account_ID ='" + tn.Nominal_ID.Replace("'", "''")
                         + "' AND Date >= '" + SqlDate.For(ps.dtpFrom.Value.Date) + "' AND Date <= '" + SqlDate.For(ps.dtpTo.Value.Date) + "' AND Value > 0")
-                        .ToString(), out movement);
+                        ?.ToString(), out movement);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    queryError = ex.Message;
                 }
 
                 // When there are no positive rows, this else branch writes 0 to Credit_Movements.
@@ -194,10 +198,11 @@ namespace NORNEREN.frmAccounting
                     // and ends up negated in Credit_Movements, e.g. -40 + -60 gives Cr 100.00.
                     double.TryParse(Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE (Ignore = 0 OR Ignore IS NULL) AND Account_ID ='" + tn.Nominal_ID.Replace("'", "''")
                         + "' AND Date >= '" + SqlDate.For(ps.dtpFrom.Value.Date) + "' AND Date <= '" + SqlDate.For(ps.dtpTo.Value.Date) + "' AND Value < 0")
-                        .ToString(), out movement);
+                        ?.ToString(), out movement);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    queryError = ex.Message;
                 }
 
                 if (movement > 0)
@@ -218,10 +223,11 @@ namespace NORNEREN.frmAccounting
                     // credit movements. It is added to the opening balance to give the closing
                     // balance.
                     double.TryParse(Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE (Ignore = 0 OR Ignore IS NULL) AND Account_ID ='" + tn.Nominal_ID.Replace("'", "''") + "' AND Date >= '" + SqlDate.For(ps.dtpFrom.Value.Date) + "' AND Date <= '" + SqlDate.For(ps.dtpTo.Value.Date) + "'")
-                        .ToString(), out movement);
+                        ?.ToString(), out movement);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    queryError = ex.Message;
                 }
 
                 // Closing balance is the opening balance plus the net movement. For example,
@@ -283,6 +289,11 @@ namespace NORNEREN.frmAccounting
             loading = false;
 
             lblLoading.Visible = false;
+
+            if (queryError != null)
+            {
+                MessageBox.Show("Some balances could not be read, so this trial balance is not complete." + Environment.NewLine + Environment.NewLine + queryError, "Trial Balance");
+            }
         }
 
         /// <summary>

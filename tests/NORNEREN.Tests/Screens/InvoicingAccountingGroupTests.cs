@@ -984,6 +984,19 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0.ToString("N2"), Field<TextBox>(tb, "txtMovementsDifference").Text);
         }
 
+        // A balance query that fails (here on a transactions table without its Ignore column) is reported, not shown as a zero balance.
+        [Fact]
+        public void TrialBalanceReportsABalanceQueryThatFails()
+        {
+            var tb = TrialBalance();
+            Sql("ALTER TABLE tblNominalTransactions DROP COLUMN Ignore");
+            using (var watch = new DialogWatch())
+            {
+                Field<Common_Code.ucPeriodSelector>(tb, "ps").btnUpdate.PerformClick();
+                Assert.Contains("Some balances could not be read", Words(watch));
+            }
+        }
+
         // Update pressed again while the accounts are loading starts no second load inside the first.
         [Fact]
         public void TrialBalanceUpdatePressedDuringALoadListsEachAccountOnce()
