@@ -100,7 +100,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                         }
                         else
                         {
-                            totalHours = TimeEngine.getTotalEstimatedMinsOnProductKey(row["Product_Code"].ToString() + "+" + row["Issue_Level"].ToString(), Convert.ToDouble(row["Qty"].ToString()));
+                            totalHours = TimeEngine.getTotalEstimatedMinsOnProductKey(row["Product_Code"].ToString() + "+" + row["Issue_Level"].ToString(), Convert.ToDouble(row["Qty_Required"].ToString()));
                         }
 
                         // If both sources give zero, the sales order routing is the last fallback, except for

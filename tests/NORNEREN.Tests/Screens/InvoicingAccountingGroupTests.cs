@@ -1238,6 +1238,21 @@ namespace NORNEREN.Tests
             Assert.Equal(0, ((DataTable)loader.GetType().GetProperty("dtOrderbook").GetValue(loader)).Rows.Count);
         }
 
+        [Fact]
+        public void OrderBookWithPurchasesEstimatesHoursForEachDeliverysQty()
+        {
+            int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID) VALUES ('Company', @p0)", alpha);
+            int detail = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Unit_Price, Qty, Product_Code, Issue_Level, Nominal_ID) VALUES (@p0, 1, 10, 10, 'W1', 'A', '')", so);
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Date_Required, Qty) VALUES (@p0, @p1, 5)", detail, new DateTime(2024, 5, 3));
+            Sql("INSERT INTO tblProductRoutings (Product_ID, Stage, Run_Minutes, Alternative) VALUES ('W1+A', 10, 6, 0)");
+            object loader = New("NORNEREN.frmAccounting.fmFinacialPlanning.LoadOrderbookValuesWithPurchaseDataTables");
+            CallOn(loader, "GetOrderbookAsDataTable", new[] { new frmAccounting.fmFinacialPlanning.Models.PeriodValues
+                { Period = 7, Period_Start = new DateTime(2024, 5, 1), Period_End = new DateTime(2024, 5, 31) } }, true);
+            // The delivery of 5 takes 5 x 6 minutes, not the whole line of 10.
+            DataRow row = ((DataTable)loader.GetType().GetProperty("dtOrderbook").GetValue(loader)).Rows.Cast<DataRow>().Single();
+            Assert.Equal(0.5, (double)row["7"]);
+        }
+
         // ------------------------------------------------------------------ ACCOUNTING-22/26/37/38 exports
 
         // Runs an export that writes a page in the user's application data folder and then opens it (no browser here:
