@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using Database_Objects;
 using NORNEREN.Common_Code;
@@ -17,7 +18,8 @@ namespace NORNEREN
         public string nominalID = "";
         public string description = "";
         /// <summary>
-        /// XPO criteria text applied before loading; an empty string loads every analysis code.
+        /// XPO criteria text applied before loading; an empty string with no type filter loads every
+        /// analysis code.
         /// </summary>
         public string xpoFilterString = "";
         string typeFilter = "";
@@ -46,6 +48,11 @@ namespace NORNEREN
             XPCollection<tblAnalysisCodes> xpCollection = new XPCollection<tblAnalysisCodes>(ses);
 
             xpCollection.CriteriaString = xpoFilterString;
+            // A type filter keeps only the codes of that Category, on top of any criteria text.
+            if (!string.IsNullOrEmpty(typeFilter))
+            {
+                xpCollection.Criteria = CriteriaOperator.Parse((string.IsNullOrEmpty(xpoFilterString) ? "" : "(" + xpoFilterString + ") AND ") + "Category = ?", typeFilter);
+            }
             xpCollection.Load();
             dgvNominalAccounts.DataSource = xpCollection;
 

@@ -294,6 +294,17 @@ namespace NORNEREN.Tests
         }
 
         [Fact]
+        public void AnalysisCodesPickerShowsOnlyTheTypeItIsOpenedWith()
+        {
+            using (frmAnalysisCodes picker = new frmAnalysisCodes("PP"))
+            {
+                picker.Show();
+
+                Assert.Equal(new[] { "PP01/Raw material", "PP02/Tooling" }, Shown(Grid(picker), "Analysis_Code", "acDescription"));
+            }
+        }
+
+        [Fact]
         public void AnalysisCodesEnterPicksTheRowAndAHeaderDoubleClickPicksNothing()
         {
             frmAnalysisCodes screen = Open<frmAnalysisCodes>("analysisCodesToolStripMenuItem");
