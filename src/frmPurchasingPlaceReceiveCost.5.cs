@@ -405,9 +405,9 @@ namespace NORNEREN
 						{
 							if (row["Selected"].ToString() == "True")
 							{
-								// Lines that have no saved record are skipped, as the lookup
-								// returns null for them.
-								tblPurchaseOrderDetails thisPurchaseOrderDetailsLine = Session.DefaultSession.GetObjectByKey<tblPurchaseOrderDetails>(Convert.ToInt32(row["Detail_ID"].ToString()));
+								// Lines that have no saved record are skipped: an unsaved line has no
+								// Detail_ID, and the lookup returns null for an ID with no record.
+								tblPurchaseOrderDetails thisPurchaseOrderDetailsLine = row["Detail_ID"] == System.DBNull.Value ? null : Session.DefaultSession.GetObjectByKey<tblPurchaseOrderDetails>(Convert.ToInt32(row["Detail_ID"].ToString()));
 								if (thisPurchaseOrderDetailsLine != null)
 								{
 									thisPurchaseOrderDetailsLine.PO_ID = Convert.ToInt32(frmSearchPurchaseOrders.PO_ID);
@@ -596,9 +596,9 @@ namespace NORNEREN
 						newDeliveryNote.POD_ID = (int)row["Detail_ID"];
 						newDeliveryNote.Qty_Received = totalReceiveQty;
 						newDeliveryNote.Delivery_Note_No = "NGR/" + currentPurchaseOrderHeader.PO_ID.ToString() + "/" + currentPurchaseOrderHeader.Supplier_Reference;
-						// This indexes the first required delivery, so it throws when the line has
-						// no required deliveries at all.
-						newDeliveryNote.Date_Received = requiredDeliveryLinesAvailable[0].Date_Required.Date;
+						// The earliest required delivery gives the date; a line with none takes the
+						// order's required date.
+						newDeliveryNote.Date_Received = requiredDeliveryLinesAvailable.Count > 0 ? requiredDeliveryLinesAvailable[0].Date_Required.Date : currentPurchaseOrderHeader.Date_Required.Date;
 						newDeliveryNote.Save();
 						MessageBox.Show("Line " + row["Item_No"].ToString() + " didn't have an available delivery line to receive against, so the delivery note is not linked! This needs to be correct/manually linked from the required deliveries popup.");
 					}

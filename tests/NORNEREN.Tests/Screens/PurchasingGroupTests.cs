@@ -445,6 +445,23 @@ namespace NORNEREN.Tests
             Assert.Equal(1.0, Convert.ToDouble(Row(screen, 2)["Received_Qty"]));
         }
 
+        // PURCHASING-34: a non-goods line with no required delivery is still received, by an unlinked NGR note on the
+        // order's required date, and the user is told.
+        [Fact]
+        public void NonGoodsReceiptWithoutADeliveryBooksAnUnlinkedNote()
+        {
+            Sql("DELETE FROM tblPurchaseOrderRequiredDeliveries WHERE POD_ID <> @p0", barLine);
+            Form screen = OpenOrder();
+            Field<TabControl>(screen, "tcPlaceReceiveCost").SelectedIndex = 1;
+            Pump(() => false, 200);
+            Row(screen, 2)["Selected"] = true;
+            Row(screen, 2)["Sel_Qty"] = 1.0;
+            DialogWatch watch = Click(screen, "btnReceiveNGR", f => null);
+            Assert.Contains(watch.Closed, d => d.Words.Contains("didn't have an available delivery line"));
+            Assert.Equal(new DateTime(2024, 5, 10), Convert.ToDateTime(Sql("SELECT Date_Received FROM tblPurchaseOrderDeliveryNoteDetails WHERE Qty_Received = 1")));
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails")));
+        }
+
         // PURCHASING-25: selected lines are copied to the end of the same order; answering No copies nothing.
         [Fact]
         public void CopyLinesHereAddsTheSelectedLinesAfterTheLastItem()
@@ -459,6 +476,22 @@ namespace NORNEREN.Tests
             Assert.Equal("BAR", Sql("SELECT Product_ID FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 3", po));
             Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT Order_Qty FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 3", po)));
             Assert.Equal(3, Field<DataTable>(screen, "dtLineItems").Rows.Count);
+        }
+
+        // PURCHASING-25: moving the selected lines skips a selected line that is not saved yet.
+        [Fact]
+        public void MovingLinesSkipsAnUnsavedLine()
+        {
+            Form screen = OpenOrder();
+            DataTable lines = Field<DataTable>(screen, "dtLineItems");
+            DataRow unsaved = lines.NewRow();
+            unsaved["Item_No"] = 3;
+            unsaved["Selected"] = true;
+            lines.Rows.Add(unsaved);
+            Row(screen, 1)["Selected"] = true;
+            Click(screen, "btnMove", f => f is frmSearchPurchaseOrders ? "Select" : "Yes");
+            Assert.Equal(3, Convert.ToInt32(Sql("SELECT Item_No FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine)));
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDetails")));
         }
 
         // PURCHASING-25: copying lines with the order search closed without a choice copies nothing.
