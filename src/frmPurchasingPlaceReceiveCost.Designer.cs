@@ -411,6 +411,9 @@ namespace NORNEREN
 
         private void dgvTransmissions_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            // A header double-click has no row (RowIndex -1), so there is nothing to open.
+            if (e.RowIndex < 0)
+                return;
             if (e.ColumnIndex == dgvTransmissions.Columns["transNotes"].Index)
             {
                 NORNEREN.Common_Code.frmEditTransmissionHistoryNotes transmissionHistoryNotes = new NORNEREN.Common_Code.frmEditTransmissionHistoryNotes(Convert.ToInt32((dgvTransmissions.Rows[e.RowIndex].DataBoundItem as DataRowView)["ID"]));

@@ -646,7 +646,8 @@ namespace NORNEREN.Tests
             Assert.Equal(3, Field<DataTable>(screen, "dtLineItems").Rows.Count);
         }
 
-        // PURCHASING-39: double-clicking a transmission's notes edits them and the history shows the new notes.
+        // PURCHASING-39: double-clicking a transmission's notes edits them and the history shows the new notes; a
+        // double-click on the notes header opens nothing.
         [Fact]
         public void ATransmissionsNotesAreEditedFromTheHistory()
         {
@@ -663,6 +664,7 @@ namespace NORNEREN.Tests
                 return "Save";
             }))
             {
+                CallOn(screen, "dgvTransmissions_CellDoubleClick", history, new DataGridViewCellEventArgs(history.Columns["transNotes"].Index, -1));
                 CallOn(screen, "dgvTransmissions_CellDoubleClick", history, new DataGridViewCellEventArgs(history.Columns["transNotes"].Index, 0));
             }
             Assert.Equal("Sent by post", Sql("SELECT Transaction_Notes FROM tblTransmissionTransactions"));
