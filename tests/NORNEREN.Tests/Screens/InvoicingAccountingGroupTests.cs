@@ -1081,6 +1081,17 @@ namespace NORNEREN.Tests
                 CallOn(popup, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["Net"].Index, 0));
                 Assert.Contains("Total: 77.00", Words(watch));
             }
+
+            // Purchase credit notes open the related purchase invoice postings too.
+            Sql("INSERT INTO tblNominalTransactions (Account_ID, Date, Value, Reference, Type, Company_Contact_Personnel, Company_Contact_Personnel_ID, Checked) VALUES "
+                + "('F410', @p0, -60, 'PC1', 'PC', 'Company', @p1, 0), ('5000', @p0, 50, 'PC1', 'PI', 'Company', @p1, 0)", new DateTime(2024, 5, 3), alpha);
+            var purchases = Show(new frmAccounting.frmControlAccountsCreditNotesPopup(true) { fromDate = "01/05/2024", toDate = "31/05/2024 23:59:59" });
+            grid = Field<DataGridView>(purchases, "dataGridView1");
+            using (var watch = new DialogWatch())
+            {
+                CallOn(purchases, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["Net"].Index, 0));
+                Assert.Contains("Total: 50.00", Words(watch));
+            }
         }
 
         [Fact]
