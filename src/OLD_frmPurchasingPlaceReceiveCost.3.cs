@@ -612,9 +612,9 @@ namespace NORNEREN {
                     DialogResult.Yes) {
                     foreach (DataGridViewRow dr in dgvPlace.Rows) {
                         if (dr.Cells["Selected"].Value != null && dr.Cells["Selected"].Value.ToString() == "True") {
-                            // Moving only changes the line's PO_ID. Rows whose Detail_ID has no
-                            // stored line are skipped.
-                            tblPurchaseOrderDetails tempPO_D = Session.DefaultSession.GetObjectByKey<tblPurchaseOrderDetails>
+                            // Moving only changes the line's PO_ID. Rows with a blank Detail_ID, or
+                            // whose Detail_ID has no stored line, are skipped.
+                            tblPurchaseOrderDetails tempPO_D = dr.Cells["Detail_ID"].Value == null || dr.Cells["Detail_ID"].Value.ToString() == "" ? null : Session.DefaultSession.GetObjectByKey<tblPurchaseOrderDetails>
                                 (Convert.ToInt32(dr.Cells["Detail_ID"].Value.ToString()));
                             if (tempPO_D != null) {
                                 tempPO_D.PO_ID = Convert.ToInt32(thisForm.PO_ID);
