@@ -83,8 +83,8 @@ namespace NORNEREN.Common_Code {
             // nominal.
             var n = (nominal ?? "").Trim().ToUpperInvariant();
 
-            // Premium belongs to both halves, so a run of either half owns it and may clear it.
-            if (n == PremiumNominal) return true;
+            // Premium belongs to both halves, so only a Both run owns it and may clear it.
+            if (n == PremiumNominal) return half == Half.Both;
 
             // Productive and Both own the productive wages nominal; only a NonProductive run
             // leaves it alone.

@@ -251,7 +251,9 @@ namespace NORNEREN.Tests
         }
 
         [Theory]
-        [InlineData(" t103", PayrollJournalCosts.Half.Productive, true)]
+        [InlineData(" t103", PayrollJournalCosts.Half.Both, true)]
+        [InlineData("T103", PayrollJournalCosts.Half.Productive, false)]
+        [InlineData("T103", PayrollJournalCosts.Half.NonProductive, false)]
         [InlineData("P220", PayrollJournalCosts.Half.Productive, true)]
         [InlineData("P220", PayrollJournalCosts.Half.NonProductive, false)]
         [InlineData("T105", PayrollJournalCosts.Half.Productive, false)]
