@@ -678,7 +678,10 @@ namespace NORNEREN.RalvimexCustomForms
                     newLine.Save();
 
                     //delete old line
-                    Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblProductionOrderRoutingBOMs WHERE BOM_ID = " + highestStage.ToString());
+                    if (highestStage != null && highestStage != DBNull.Value)
+                    {
+                        Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblProductionOrderRoutingBOMs WHERE BOM_ID = " + highestStage.ToString());
+                    }
                 }
                 // The form closes whether or not a line was promoted. FormClosing may still save
                 // pending edits.

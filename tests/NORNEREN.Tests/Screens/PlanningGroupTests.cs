@@ -1045,6 +1045,25 @@ namespace NORNEREN.Tests
             Assert.Equal("BAR25", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM"), "Req_Product_Code"));
         }
 
+        // PLANNING-28: with the stage's material gone meanwhile, "Use" still makes the alternative the stage's material.
+
+        [Fact]
+        public void UsingAnAlternativeMaterialOfAStageWithoutMaterialMakesItTheStagesMaterial()
+        {
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Description, Req_Product_Qty, Alternative) VALUES (301, 2, 'BOM', 'BAR20', 'Bar 20mm', 1, 0), (301, 2, 'BOM', 'BAR25', 'Bar 25mm', 1, 1)");
+            GridView view = OnStageAlternatives("BOM", f =>
+            {
+                if (f is RalvimexCustomForms.frmAlternativeBOMs)
+                {
+                    Sql("DELETE FROM tblProductionOrderRoutingBOMs WHERE Alternative = 0");
+                    DataGridView grid = Field<DataGridView>(f, "dgvProductBOM");
+                    typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 0) });
+                }
+            });
+            Assert.Equal("BAR25", Sql("SELECT Req_Product_Code FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = 301 AND Routing_Stage = 2 AND Alternative = 0"));
+            Assert.Equal("BAR25", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM"), "Req_Product_Code"));
+        }
+
         // PLANNING-23: the BOM list, assembly list and travel document each open their report for this order.
 
         [Fact]
