@@ -777,6 +777,7 @@ namespace NORNEREN.RalvimexCustomForms {
             }
         }
         private void dgvLineItems_CellValueChanged(object sender, DataGridViewCellEventArgs e) {
+            if (e.ColumnIndex == dgvLineItems.Columns["itemsDiscount"].Index) discountChanged = true;
             setChangesMade(null, null);
         }
         /// <summary>

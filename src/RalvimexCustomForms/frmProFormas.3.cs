@@ -436,11 +436,12 @@ namespace NORNEREN.RalvimexCustomForms
                 {
                     double.TryParse(dgvLineItems.Rows[e.RowIndex].Cells["itemsDiscount"].Value.ToString(),
                         out discount);
-                    if (e.ColumnIndex == dgvLineItems.Columns["itemsDiscount"].Index)
+                    if (e.ColumnIndex == dgvLineItems.Columns["itemsDiscount"].Index && discountChanged)
                     {
-                        // Only when the discount column itself was just edited is the typed figure
-                        // treated as a percentage and scaled, so typing -15 stores -0.15; edits to
-                        // other columns reuse the stored fraction unchanged.
+                        // Only when the discount column itself was just given a new value is the
+                        // typed figure treated as a percentage and scaled, so typing -15 stores
+                        // -0.15; edits to other columns, and an edit of the discount that ends
+                        // without a new value, reuse the stored fraction unchanged.
                         discount = discount / 100;
                         dgvLineItems.Rows[e.RowIndex].Cells["itemsDiscount"].Value = discount;
                     }
@@ -522,6 +523,8 @@ namespace NORNEREN.RalvimexCustomForms
             calculatedNetTotal();
             calculateVATTotal();
             calculatedGrossTotal();
+            // The discount written above is a stored fraction, not a newly entered one.
+            discountChanged = false;
         }
 
 

@@ -27,6 +27,9 @@ namespace NORNEREN.RalvimexCustomForms
 
         int defaultVATCode = 0;
         double defaultVATRate = 0;
+        // Set when a line's discount cell takes a new value, so that only a newly entered discount is scaled
+        // from a percentage when its edit ends.
+        bool discountChanged = false;
 
         Session session = new Session();
         frmSearchRalvimexProFormas searchProFormas;

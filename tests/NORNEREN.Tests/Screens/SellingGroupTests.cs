@@ -957,6 +957,8 @@ namespace NORNEREN.Tests
                     lines.Rows[0].Cells[edit.Item1].Value = edit.Item2;
                     CallOn(screen, "dgvLineItems_CellEndEdit", lines, new DataGridViewCellEventArgs(lines.Columns[edit.Item1].Index, 0));
                 }
+                // The discount cell's edit ends once more with no new value: its -10 % stays.
+                CallOn(screen, "dgvLineItems_CellEndEdit", lines, new DataGridViewCellEventArgs(lines.Columns["itemsDiscount"].Index, 0));
                 Assert.Equal("32.4", lines.Rows[0].Cells["itemsGrossValue"].Value.ToString());
                 screen.Close();
                 Pump(() => screen.IsDisposed, 1000);
