@@ -123,6 +123,8 @@ namespace NORNEREN.RalvimexCustomForms
                 gridView1.SetFocusedRowCellValue(combiSupplierID, 0);
                 gridView1.SetFocusedRowCellValue(combiSupplierName, "");
                 changesMade = true;
+                // Saved straight away, as grid edits are, so a reload of the grid or the close keeps it.
+                saveLineItem(gridView1.GetFocusedDataRow(), detailID);
             }
         }
 
@@ -162,6 +164,7 @@ namespace NORNEREN.RalvimexCustomForms
                     gridView1.SetFocusedRowCellValue(combiUOM, f.UOM);
                     gridView1.SetFocusedRowCellValue(Product_Type_Abb, Common.getProductTypeAbbriviation(f.productCode, f.issueLevel));
                     gridView1.SetFocusedRowCellValue(combiPDB, true);
+                    saveLineItem(gridView1.GetFocusedDataRow(), detailID);
                     f.Dispose();
                 }
             }

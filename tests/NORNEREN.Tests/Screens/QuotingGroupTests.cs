@@ -1076,6 +1076,25 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { 11.0, 50.0 }, new[] { Convert.ToDouble(row["itemsBasePrice"]), Convert.ToDouble(row["itemsDiscount"]) });
         }
 
+        // The material line's supplier removed from the grid's menu stays removed through the rate update's reload and
+        // the close.
+        [Fact]
+        public void ASupplierRemovedFromAMaterialLineStaysRemoved()
+        {
+            int[] q = Estimated();
+            object shown = null;
+            OnEstimate(Loaded(q[0]), 1, estimate =>
+            {
+                var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(estimate, "gridView1");
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(h => Convert.ToString(view.GetRowCellValue(h, "Req_Product_Code")) == "RM1");
+                CallOn(estimate, "removeSupplierNonRoutingLinesOnlyToolStripMenuItem_Click", null, EventArgs.Empty);
+                Field<Button>(estimate, "btnUpdateWCRates").PerformClick();
+                shown = Combi(estimate, "RM1")["Supplier_ID"];
+            }, w => "OK");
+            Assert.Equal("", Convert.ToString(shown));
+            Assert.Equal(0, Sql("SELECT Supplier_ID FROM tblQuoteEstimationBOMs WHERE BOM_ID = @p0", q[5]));
+        }
+
         // QUOT-31: for batches of 10 and 50 the ticked material gets the alternatives 50-50 and 10-49.
         [Fact]
         public void BatchAlternativesAreGeneratedForTheTickedLine()
