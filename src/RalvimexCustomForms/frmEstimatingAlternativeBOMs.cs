@@ -725,7 +725,10 @@ namespace NORNEREN.RalvimexCustomForms
 
                     // The old main line is removed after the copy is saved, so the stage is never
                     // left without a main line if the save fails.
-                    DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblQuoteEstimationBOMs WHERE BOM_ID = " + result.ToString());
+                    if (result != null && result != DBNull.Value)
+                    {
+                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblQuoteEstimationBOMs WHERE BOM_ID = " + result.ToString());
+                    }
                 }
 
                 // The form closes after promoting so the caller can reload the main bill of

@@ -1372,6 +1372,24 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblQuoteEstimationBOMs WHERE Alternative = 0"));
         }
 
+        // QUOT-46: with the stage's material gone meanwhile, "Use" still makes the alternative the material line.
+        [Fact]
+        public void UsingAnAlternativeOfAStageWithoutMaterialMakesItTheMaterialLine()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteEstimationBOMs (Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Req_Product_Code, Req_Product_Qty, Cost_Price, Eco_Qty_Low, Eco_Qty_High) VALUES (@p0, 0, 1, 5, 'RM1', 1, 1.8, 10, 49)", q[1]);
+            var screen = Loaded(q[0]);
+            Exception thrown = null;
+            OnStageAlternatives<RalvimexCustomForms.frmEstimatingAlternativeBOMs>(screen, "Req_Product_Code", "RM1", alternatives =>
+            {
+                Sql("DELETE FROM tblQuoteEstimationBOMs WHERE Alternative = 0");
+                DataGridView grid = Field<DataGridView>(alternatives, "dgvProductBOM");
+                thrown = Record.Exception(() => CallOn(alternatives, "dgvProductBOM_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["Use"].Index, 0)));
+            });
+            Assert.Null(thrown);
+            Assert.Equal(1.8, Convert.ToDouble(Sql("SELECT Cost_Price FROM tblQuoteEstimationBOMs WHERE Alternative = 0 AND Quote_Detail_ID = @p0", q[1])));
+        }
+
         // QUOT-9: F12 on line 2's product code picks the product; its price and description come onto the line and
         // its routing and BOM are copied into the line's estimate.
         [Fact]
