@@ -574,8 +574,9 @@ namespace NORNEREN.RalvimexCustomForms
 
                 foreach (DataRow row in dt.Rows)
                 {
-                    // Only add selected lines that are ready for despatch
-                    if (row["Selected"] != DBNull.Value && row["Selected"].ToString().ToUpper() == "TRUE" && row["itemsStatus"] != DBNull.Value && row["itemsStatus"].ToString() == "Ready For Despatch")
+                    // Only add selected lines that are ready for despatch and not yet fully despatched
+                    if (row["Selected"] != DBNull.Value && row["Selected"].ToString().ToUpper() == "TRUE" && row["itemsStatus"] != DBNull.Value && row["itemsStatus"].ToString() == "Ready For Despatch"
+                        && Convert.ToDouble(row["itemsQty"].ToString()) > Convert.ToDouble(row["Despatched_Qty"].ToString()))
                     {
                         newLineCount++;
                         tblSalesInvoiceDetails ralvimexInvoice = new tblSalesInvoiceDetails();
@@ -589,10 +590,10 @@ namespace NORNEREN.RalvimexCustomForms
                         ralvimexInvoice.Description = orderLine.Description;
                         ralvimexInvoice.Base_Price = orderLine.Base_Price;
                         ralvimexInvoice.Unit_Price = orderLine.Unit_Price;
-                        // The full order Qty is invoiced, not the quantity still outstanding. The
-                        // pre-check compares Qty with Despatched_Qty, but this loop does not.
-                        ralvimexInvoice.Qty = orderLine.Qty;
-                        ralvimexInvoice.Net_Price = orderLine.Net_Price;
+                        // Only the quantity still outstanding is invoiced, priced as the despatch
+                        // screen prices it.
+                        ralvimexInvoice.Qty = orderLine.Qty - orderLine.Despatched_Qty;
+                        ralvimexInvoice.Net_Price = Math.Round(orderLine.Unit_Price * ralvimexInvoice.Qty, 2, MidpointRounding.AwayFromZero);
                         ralvimexInvoice.Nominal_Code = orderLine.Nominal_ID;
                         ralvimexInvoice.Product_Code = orderLine.Product_Code;
                         ralvimexInvoice.Issue_Level = orderLine.Issue_Level;
@@ -618,11 +619,11 @@ namespace NORNEREN.RalvimexCustomForms
                             vatCode = new tblVATCodes();
                         }
 
-                        ralvimexInvoice.VAT_Amount = orderLine.VAT_Amount;
+                        ralvimexInvoice.VAT_Amount = (ralvimexInvoice.Net_Price / 100) * vatCode.Rate;
                         ralvimexInvoice.Unit_Price = orderLine.Unit_Price;
 
                         ralvimexInvoice.UOM = orderLine.UOM;
-                        ralvimexInvoice.Gross_Value = orderLine.Gross_Value;
+                        ralvimexInvoice.Gross_Value = ralvimexInvoice.Net_Price + ralvimexInvoice.VAT_Amount;
 
                         DevExpress.Xpo.Session.DefaultSession.Save(ralvimexInvoice);
 

@@ -603,6 +603,23 @@ namespace NORNEREN.Tests
             Assert.Equal("4 4|6 6", Rows("SELECT Qty, Qty_Sent FROM tblSalesOrderRequiredDeliveries ORDER BY Date_Required"));
         }
 
+        // SELL-25: a line despatched in part before is invoiced only for what is left; one despatched in full is not invoiced.
+        [Fact]
+        public void DespatchInvoicesOnlyTheQtyNotYetDespatched()
+        {
+            int so = Order("PO-PD", true);
+            Sql("UPDATE tblSalesOrderDetails SET Status = 'Ready For Despatch', Despatched_Qty = 4");
+            using (new DialogWatch(f => "Yes"))
+            {
+                Form screen = OpenOrder(so);
+                Tick(screen, 0);
+                Tick(screen, 1);
+                Field<Button>(screen, "btnDespatchOrder").PerformClick();
+            }
+            Assert.Equal("1 6 30 6 36", Rows("SELECT Line_No, Qty, Net_Price, VAT_Amount, Gross_Value FROM tblSalesInvoiceDetails"));
+            Assert.Equal("10|4", Rows("SELECT Despatched_Qty FROM tblSalesOrderDetails ORDER BY Line_No"));
+        }
+
         // SELL-25: the line menu sets the focused line despatched, its deliveries marked sent, and the ticked lines
         // routing complete.
         [Fact]
