@@ -360,8 +360,8 @@ namespace NORNEREN.RalvimexCustomForms
                         ntVAT.Date_Entered = DateTime.Now;
                         ntVAT.Input_By = System.Convert.ToInt32(frmShell.User_ID);
                         ntVAT.Invoice_Qty = qty;
-                        ntNominal.Sales_Invoice_Detail_ID = System.Convert.ToInt32(r["itemsItemID"]);
-                        ntNominal.Analysis_Code = r["itemsPONo"].ToString();
+                        ntVAT.Sales_Invoice_Detail_ID = System.Convert.ToInt32(r["itemsItemID"]);
+                        ntVAT.Analysis_Code = r["itemsPONo"].ToString();
                         ntVAT.Save();
 
                     }

@@ -160,6 +160,9 @@ namespace NORNEREN.Tests
             // A credit note posts with the invoice's own sign: net to the line's nominal, VAT to the control account.
             Assert.Equal(5.0, Number("SELECT SUM(Value) FROM tblNominalTransactions WHERE Reference = @p0 AND Account_ID = '4000' AND Type = 'SC'", creditB.ToString()));
             Assert.Equal(1.0, Number("SELECT SUM(Value) FROM tblNominalTransactions WHERE Reference = @p0 AND Account_ID = 'E500'", creditB.ToString()));
+            // The VAT entry names the invoice line and its analysis code, as the net entry does.
+            Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblNominalTransactions n JOIN tblSalesInvoiceDetails d ON d.Detail_ID = n.Sales_Invoice_Detail_ID "
+                + "WHERE n.Reference = @p0 AND n.Account_ID = 'E500' AND d.SI_ID = @p1 AND n.Analysis_Code IS NOT NULL", creditB.ToString(), creditB));
         }
 
         // A carriage cost kept on an invoice whose carriage is not charged is not posted, nor added to the ledger entry.
