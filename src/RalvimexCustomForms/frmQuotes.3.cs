@@ -163,7 +163,7 @@ namespace NORNEREN.RalvimexCustomForms
 
 
                 //check for attachments
-                if (Common.getAttachmentCount("(Q-" + quoteHeaders.Quote_ID.ToString() + "%", true, false, false, "Quote") > 0)
+                if (Common.getAttachmentCount("(Q-" + quoteHeaders.Quote_ID.ToString() + "-%", true, false, false, "Quote") > 0)
                 {
                     btnAttachments.BackColor = Color.Yellow;
                 }

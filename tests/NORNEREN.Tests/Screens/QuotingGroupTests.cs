@@ -808,6 +808,16 @@ namespace NORNEREN.Tests
             Assert.Equal(3, Field<DataGridView>(search, "dgvQuotes").Rows.Count);
         }
 
+        // QUOT-17: a quote's files are not those of a quote whose number starts with its own.
+        [Fact]
+        public void FilesOfALongerQuoteNumberAreNotTheQuotesOwn()
+        {
+            int[] q = Quote();
+            Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Filename) VALUES (@p0, 'Quote', 'a.pdf')", "(Q-" + q[0] + "0-)");
+            var screen = Loaded(q[0]);
+            Assert.NotEqual(Color.Yellow, Field<Button>(screen, "btnAttachments").BackColor);
+        }
+
         // QUOT-17, QUOT-18, QUOT-19: files and events added in their dialogs turn the buttons yellow; the projected
         // loading needs a ticked line; the import tool works on this quote and the quote is reloaded after it.
         [Fact]
@@ -819,7 +829,7 @@ namespace NORNEREN.Tests
             {
                 if (w is frmAttachments)
                 {
-                    Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type) VALUES (@p0, 'Quote')", "(Q-" + q[0] + ") drawing");
+                    Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type) VALUES (@p0, 'Quote')", "(Q-" + q[0] + "-)");
                 }
                 return null;
             }))
