@@ -295,8 +295,8 @@ namespace NORNEREN.RalvimexCustomForms
         }
 
         /// <summary>
-        /// Attachments are filed under the pattern "(Q-&lt;id&gt;%". For quote 57 that is "(Q-57%",
-        /// which also matches 570 or 5701.
+        /// Attachments are filed under the pattern "(Q-&lt;id&gt;-%". For quote 57 that is "(Q-57-%",
+        /// which does not match 570 or 5701.
         /// </summary>
         private void btnAttachments_Click(object sender, EventArgs e)
         {
@@ -309,11 +309,11 @@ namespace NORNEREN.RalvimexCustomForms
             // set, and the attachment dialog does not open.
             if (!changesMade)
             {
-                frmAttachments frmAttachments = new frmAttachments("(Q-" + currentQuoteHeader.Quote_ID.ToString() + "%", true, "Quote", "Quote Attachment", false);
+                frmAttachments frmAttachments = new frmAttachments("(Q-" + currentQuoteHeader.Quote_ID.ToString() + "-%", true, "Quote", "Quote Attachment", false);
                 frmAttachments.ShowDialog();
                 frmAttachments.Dispose();
 
-                if (Common.getAttachmentCount("(Q-" + currentQuoteHeader.Quote_ID.ToString() + "%", true, false, false, "Quote") > 0)
+                if (Common.getAttachmentCount("(Q-" + currentQuoteHeader.Quote_ID.ToString() + "-%", true, false, false, "Quote") > 0)
                 {
                     btnAttachments.BackColor = Color.Yellow;
                 }

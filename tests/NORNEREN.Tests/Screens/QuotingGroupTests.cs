@@ -816,6 +816,13 @@ namespace NORNEREN.Tests
             Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Filename) VALUES (@p0, 'Quote', 'a.pdf')", "(Q-" + q[0] + "0-)");
             var screen = Loaded(q[0]);
             Assert.NotEqual(Color.Yellow, Field<Button>(screen, "btnAttachments").BackColor);
+            int listed = -1;
+            using (new DialogWatch(w => { if (w is frmAttachments files) listed = files.lvAttachments.Items.Count; return null; }))
+            {
+                Field<Button>(screen, "btnAttachments").PerformClick();
+            }
+            Assert.Equal(0, listed);
+            Assert.NotEqual(Color.Yellow, Field<Button>(screen, "btnAttachments").BackColor);
         }
 
         // QUOT-17, QUOT-18, QUOT-19: files and events added in their dialogs turn the buttons yellow; the projected
