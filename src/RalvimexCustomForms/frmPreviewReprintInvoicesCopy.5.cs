@@ -544,9 +544,9 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void btnDDSalesInvoiceToContact_Click(object sender, EventArgs e)
         {
-            // Index 0 is treated as the "no contact" entry, so only index 0 is excluded from
-            // opening the directory.
-            if (cmbInvoiceToContact.SelectedIndex != 0)
+            // Index 0 is treated as the "no contact" entry, and -1 means nothing is selected, so
+            // only a contact from index 1 on opens the directory.
+            if (cmbInvoiceToContact.SelectedIndex > 0)
             {
                 frmDirectoryContacts directory = new frmDirectoryContacts(null, false, 0);
                 directory.loadContactRecord(cmbInvoiceToContact.SelectedValue.ToString());
@@ -767,13 +767,13 @@ namespace NORNEREN.RalvimexCustomForms
             NORNEREN.Common_Code.frmSimpleTextInput input = new NORNEREN.Common_Code.frmSimpleTextInput();
             input.txtText.Focus();
             input.ShowDialog();
-            // The typed text must be a whole number; anything else makes Convert.ToInt32 throw. An
-            // unknown number does nothing. The "does not exist" message appears only when the
-            // input is empty.
+            // Text that is not a whole number, like an unknown number, does nothing. The "does not
+            // exist" message appears only when the input is empty.
             if (input.txtText.Text != "")
             {
                 tblSalesInvoiceHeaders purchaseOrder;
-                purchaseOrder = (tblSalesInvoiceHeaders)DevExpress.Xpo.Session.DefaultSession.GetObjectByKey(typeof(tblSalesInvoiceHeaders), Convert.ToInt32(input.txtText.Text));
+                int siId;
+                purchaseOrder = int.TryParse(input.txtText.Text, out siId) ? (tblSalesInvoiceHeaders)DevExpress.Xpo.Session.DefaultSession.GetObjectByKey(typeof(tblSalesInvoiceHeaders), siId) : null;
 
                 if (purchaseOrder != null)
                 {
