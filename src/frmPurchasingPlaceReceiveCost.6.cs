@@ -80,7 +80,11 @@ namespace NORNEREN {
 						string val = gridView1.GetFocusedRowCellValue(UOM).ToString().Remove(0, 1);
 						double dval = 0;
 						if (double.TryParse(val, out dval)) {
-							gridView1.SetFocusedRowCellValue(Unit_Price, Convert.ToDouble(gridView1.GetFocusedRowCellValue(Base_Price)) / dval);
+							double discountAmount = 0;
+							double.TryParse(gridView1.GetFocusedRowCellValue(Discount_Percent).ToString(), out discountAmount);
+							double objVal = Convert.ToDouble(gridView1.GetFocusedRowCellValue(Base_Price)) / dval;
+							gridView1.SetFocusedRowCellValue(Unit_Price, objVal + (objVal / 100 * discountAmount));
+							gridView1.SetFocusedRowCellValue(Unit_Origin, Convert.ToDouble(gridView1.GetFocusedRowCellValue(Unit_Price)) * Convert.ToDouble(txtConversionRate.Text));
 						}
 					}
 				}
@@ -208,8 +212,9 @@ namespace NORNEREN {
 				// F11 copies values from the row above into the focused row.
 				if (e.KeyCode == Keys.F11) {
 					// On Date_Required, the delivery schedules of the row above are duplicated
-					// onto this row's Detail_ID and saved through purchaseSession.
-					if (gridView1.FocusedColumn == Date_Required) {
+					// onto this row's Detail_ID and saved through purchaseSession. The first row
+					// has no row above to copy from.
+					if (gridView1.FocusedColumn == Date_Required && gridView1.FocusedRowHandle > 0) {
 						XPCollection<Database_Objects.tblPurchaseOrderRequiredDeliveries> deliveryDates = new XPCollection<Database_Objects.tblPurchaseOrderRequiredDeliveries>(purchaseSession) {
 							CriteriaString = "POD_ID=" + gridView1.GetRowCellValue(gridView1.FocusedRowHandle - 1, Detail_ID)?.ToString()
 						};
@@ -276,7 +281,7 @@ namespace NORNEREN {
 		/// <summary>
 		/// Double-click opens the lookup or detail dialog that belongs to the focused column. It
 		/// always finishes by running the edit handler, so any value picked is recalculated and
-		/// saved.
+		/// saved; after a nominal is picked the line is saved directly and that run is suppressed.
 		/// </summary>
 		private void gridView1_DoubleClick(object sender, EventArgs e) {
 			if (gridView1.FocusedColumn == Date_Required) {
@@ -327,6 +332,7 @@ namespace NORNEREN {
 					if (frm.nominalID == defaultPrepaymentNLID) {
 						frmPurchasing.frmPrePaymentDetails frm2 = new frmPurchasing.frmPrePaymentDetails(Convert.ToInt32(gridView1.GetFocusedRowCellValue(Detail_ID))) { StartPosition = FormStartPosition.CenterParent };
 						frm2.ShowDialog();
+						gridView1.SetFocusedRowCellValue(Analysis_Code, frm2.txtAnalysisCode.Text);
 						if (gridView1.GetFocusedRowCellValue(Analysis_Code).ToString() == "") {
 							MessageBox.Show("Please select an Analysis Code from the following list...");
 
@@ -348,6 +354,10 @@ namespace NORNEREN {
 							gridView1.SetFocusedRowCellValue(Analysis_Code, frm2.nominalID);
 						}
 					}
+					// The line is saved here and the closing run of the edit handler is skipped,
+					// so the nominal's dialogs are not asked a second time.
+					saveLineItem(gridView1.GetFocusedDataRow());
+					supressEndEdit = true;
 				}
 			}
 

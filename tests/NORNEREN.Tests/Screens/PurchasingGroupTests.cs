@@ -384,6 +384,30 @@ namespace NORNEREN.Tests
             Assert.Equal(55.0, Convert.ToDouble(Sql("SELECT Unit_Price FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine)), 4);
         }
 
+        // PURCHASING-10: a new unit divisor on a line with a percentage divides the base price and adds the
+        // percentage: 2.5 per "/5" at 10 percent gives 0.55, in the origin price too. F11 on the first line's
+        // required date, with no line above, copies nothing.
+        [Fact]
+        public void AUnitDivisorOnALineWithAPercentageKeepsThePercentage()
+        {
+            Form screen = OpenOrder();
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            using (new DialogWatch())
+            {
+                view.FocusedRowHandle = 0;
+                view.SetFocusedRowCellValue(Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Discount_Percent"), 10.0);
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "UOM");
+                view.SetFocusedRowCellValue(view.FocusedColumn, "/5");
+                CallOn(screen, "gridView1_HiddenEditor", view, EventArgs.Empty);
+                view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Date_Required");
+                CallOn(screen, "gridControl1_ProcessGridKey", Field<object>(screen, "gridControl1"), new KeyEventArgs(Keys.F11));
+            }
+            int line = Convert.ToInt32(view.GetFocusedRowCellValue("Detail_ID"));
+            Assert.Equal(0.55, Convert.ToDouble(Sql("SELECT Unit_Price FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", line)), 4);
+            Assert.Equal(0.55, Convert.ToDouble(view.GetFocusedRowCellValue("Unit_Origin")), 4);
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries WHERE POD_ID = @p0", line)));
+        }
+
         // PURCHASING-10: Shift+Delete refused on a line with quantities received leaves the next edit recalculated and saved.
         [Fact]
         public void AnEditAfterARefusedShiftDeleteIsSaved()
@@ -794,6 +818,30 @@ namespace NORNEREN.Tests
                 Assert.StartsWith("1 records deleted.", watch.Closed.Single().Words);
             }
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderPrePayments")));
+
+            // A double-click on the nominal picking the prepayment nominal asks for its details once, and stores it with
+            // their analysis code.
+            Sql("INSERT INTO tblNominalAccounts (Nominal_ID, Description) VALUES ('Z999', 'Prepayments')");
+            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(screen, "Nominal_ID");
+            using (DialogWatch watch = new DialogWatch(f =>
+            {
+                if (f is frmNominalAccounts accounts)
+                {
+                    accounts.txtSearch.Text = "Z999";
+                    return "Select";
+                }
+                if (f.GetType().Name != "frmPrePaymentDetails")
+                {
+                    return null;
+                }
+                Field<TextBox>(f, "txtAnalysisCode").Text = "PP2";
+                return "Save";
+            }))
+            {
+                CallOn(screen, "gridView1_DoubleClick", view, EventArgs.Empty);
+                Assert.Single(watch.Closed, c => c.Window.GetType().Name == "frmPrePaymentDetails");
+            }
+            Assert.Equal("Z999 PP2", Sql("SELECT Nominal_ID + ' ' + Analysis_Code FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 2", po));
         }
 
         // PURCHASING-12: a line bought for a production order shows the order and a click on it opens its routing.
