@@ -551,10 +551,10 @@ namespace NORNEREN
             if (MessageBox.Show("Are you sure you want to unlink the Asset for the current line?", "", MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
             DataRow focusedDataRow = gridView1.GetFocusedDataRow();
+            int num = Convert.ToInt32(gridView1.GetFocusedRowCellValue(Related_Asset_ID));
             focusedDataRow["Related_Asset_ID"] = (object)0;
             saveLineItem(focusedDataRow);
             gridView1.SetFocusedRowCellValue(Related_Asset_No, (object)null);
-            int num = Convert.ToInt32(gridView1.GetFocusedRowCellValue(Related_Asset_ID));
             reCalculateCostPrices(num, 0.0);
         }
 
@@ -563,7 +563,7 @@ namespace NORNEREN
             if (gridView1.FocusedRowHandle >= 0)
             {
                 DataRow focusedDataRow = gridView1.GetFocusedDataRow();
-                if (DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblProducts>(focusedDataRow["Supplier_Part_No"].ToString() + "+") == null && focusedDataRow["Product_Code"].ToString() != "")
+                if (DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblProducts>(focusedDataRow["Supplier_Part_No"].ToString() + "+") == null && focusedDataRow["Supplier_Part_No"].ToString() != "")
                 {
                     Database_Objects.tblProducts prod = new Database_Objects.tblProducts();
                     prod.Product_Key = focusedDataRow["Supplier_Part_No"].ToString() + "+";
@@ -578,7 +578,7 @@ namespace NORNEREN
                     int num = purchaseOrderHeader.Company_No;
                 }
                 else
-                    MessageBox.Show(focusedDataRow["Product_Code"].ToString() + " Iss." + focusedDataRow["Issue_Level"].ToString() + " is already in the database!");
+                    MessageBox.Show(focusedDataRow["Supplier_Part_No"].ToString() + " is already in the database!");
             }
         }
 

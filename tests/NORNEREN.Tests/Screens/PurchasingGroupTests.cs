@@ -624,7 +624,8 @@ namespace NORNEREN.Tests
             Assert.Equal(new DateTime(2024, 6, 3), Convert.ToDateTime(Sql("SELECT Date FROM tblStockTransactions WHERE Product_Key = 'BAR+A' AND State = 'On Order'")));
         }
 
-        // PURCHASING-29: a selected line becomes the next fixed asset and the line is linked to it.
+        // PURCHASING-29: a selected line becomes the next fixed asset and the line is linked to it; removing the link
+        // takes the line's cost off that asset.
         [Fact]
         public void CreateAssetsMakesTheNextFixedAssetFromASelectedLine()
         {
@@ -635,6 +636,17 @@ namespace NORNEREN.Tests
             int asset = Convert.ToInt32(Sql("SELECT Asset_ID FROM tblFixedAssets WHERE No = 42 AND Description = 'Carriage'"));
             Assert.Equal(asset, Convert.ToInt32(Sql("SELECT Related_To_Asset_ID FROM tblPurchaseOrderDetails WHERE Item_No = 2 AND PO_ID = @p0", po)));
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblFixedAssets")));
+
+            Sql("UPDATE tblFixedAssets SET Purchase_Invoice_Value = 15 WHERE Asset_ID = @p0", asset);
+            DevExpress.XtraGrid.Views.Grid.GridView view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToInt32(view.GetDataRow(i)["Item_No"]) == 2);
+            using (new DialogWatch(f => "Yes"))
+            {
+                Field<ToolStripMenuItem>(screen, "removeRelatedAssetLinkToolStripMenuItem").PerformClick();
+                Pump(() => false, 200);
+            }
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT Related_To_Asset_ID FROM tblPurchaseOrderDetails WHERE Item_No = 2 AND PO_ID = @p0", po)));
+            Assert.Equal(0.0, Convert.ToDouble(Sql("SELECT Purchase_Invoice_Value FROM tblFixedAssets WHERE Asset_ID = @p0", asset)));
         }
 
         // PURCHASING-40: closing the screen saves a pending header edit.
@@ -863,7 +875,8 @@ namespace NORNEREN.Tests
         }
 
         // PURCHASING-28: the selected lines' new product codes are added to the products with the line's description,
-        // nominal and price; a code already there is reported and left.
+        // nominal and price; a code already there is reported and left. A line without a supplier part number adds no
+        // product from it.
         [Fact]
         public void SavingProductsAddsOnlyTheSelectedLinesNewCodes()
         {
@@ -876,6 +889,14 @@ namespace NORNEREN.Tests
             Assert.Contains(watch.Closed, c => c.Words.Contains("1 Products Added!"));
             Assert.Equal("Rod 10mm 5000", Sql("SELECT Full_Description + ' ' + Purchase_Nominal_Code FROM tblProducts WHERE Product_Key = 'ROD+A'"));
             Assert.Equal(1.2m, Convert.ToDecimal(Sql("SELECT Last_Cost_Price FROM tblProducts WHERE Product_Key = 'ROD+A'")));
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts")));
+
+            Field<DevExpress.XtraGrid.Views.Grid.GridView>(screen, "gridView1").FocusedRowHandle = 0;
+            using (new DialogWatch())
+            {
+                Field<ToolStripMenuItem>(screen, "addSupplierProductCodeAsProductToolStripMenuItem1").PerformClick();
+                Pump(() => false, 200);
+            }
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts")));
         }
 
