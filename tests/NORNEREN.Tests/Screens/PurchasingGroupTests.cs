@@ -603,6 +603,7 @@ namespace NORNEREN.Tests
             DialogWatch unknown = Click(screen, "btnGotoPO", type("999"));
             Assert.Contains(unknown.Closed, c => c.Words.Contains("PO does not exist"));
             Assert.Equal(po.ToString(), Text(screen, "txtNo"));
+            Assert.Contains(Click(screen, "btnGotoPO", type("PO-12")).Closed, c => c.Words.Contains("PO does not exist"));
 
             Click(screen, "btnGotoPO", type(other.ToString()));
             Assert.Equal(other.ToString(), Text(screen, "txtNo"));
