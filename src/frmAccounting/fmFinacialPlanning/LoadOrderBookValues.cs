@@ -163,11 +163,11 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                         return newRow;
                     });
 
-                // Any failure returns the ungrouped detail table instead of per-customer totals,
-                // and when no rows match the ungrouped table is returned as well.
+                // When no rows match, CopyToDataTable throws and the empty detail table is
+                // returned instead. Any other failure reaches the caller.
                 return orderbookWithTotalPerCustomer.CopyToDataTable();
             }
-            catch (Exception) {
+            catch (InvalidOperationException) when (dtOrderbook.Rows.Count == 0) {
             }
 
             return dtOrderbook;

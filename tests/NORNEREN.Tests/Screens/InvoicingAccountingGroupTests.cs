@@ -1267,6 +1267,21 @@ namespace NORNEREN.Tests
             Assert.Equal(0.5, (double)row["7"]);
         }
 
+        [Fact]
+        public void OrderBookReportsALineItCannotValue()
+        {
+            var periods = new[] { new frmAccounting.fmFinacialPlanning.Models.PeriodValues
+                { Period = 7, Period_Start = new DateTime(2024, 5, 1), Period_End = new DateTime(2024, 5, 31) } };
+            // With no deliveries in the period the order book is empty.
+            Assert.Equal(0, ((DataTable)Call("NORNEREN.frmAccounting.fmFinacialPlanning.LoadOrderBookValues", "GetOrderbookAsDataTable", periods, false, null)).Rows.Count);
+            int so = Id("INSERT INTO tblSalesOrderHeaders (InvoiceTo_Type, InvoiceTo_ID) VALUES ('Company', @p0)", alpha);
+            int detail = Id("INSERT INTO tblSalesOrderDetails (SO_ID, Line_No, Nominal_ID) VALUES (@p0, 1, '')", so);
+            Sql("INSERT INTO tblSalesOrderRequiredDeliveries (SOD_ID, Date_Required, Qty) VALUES (@p0, @p1, 1)", detail, new DateTime(2024, 5, 3));
+            // A line with no unit price cannot be valued: the error reaches the caller, not a detail table in place of
+            // the per-customer totals.
+            Assert.Throws<InvalidCastException>(() => Call("NORNEREN.frmAccounting.fmFinacialPlanning.LoadOrderBookValues", "GetOrderbookAsDataTable", periods, false, null));
+        }
+
         // ------------------------------------------------------------------ ACCOUNTING-22/26/37/38 exports
 
         // Runs an export that writes a page in the user's application data folder and then opens it (no browser here:
