@@ -278,8 +278,9 @@ namespace NORNEREN.RalvimexCustomForms
                 string tmpCCP = "";
                 int tmpCCPID = 0;
                 // For a typed address the postings are filed against the invoice's own company.
-                // Every other invoice-to type is used as the party name exactly as it stands,
-                // together with its ID.
+                // "Select Other Company (Use button >)" names a company by its ID, so it is filed
+                // as "Company". Every other invoice-to type is used as the party name exactly as
+                // it stands, together with its ID.
                 if (currentSalesInvoiceHeader.InvoiceTo_Type == "Use Typed Address")
                 {
                     tmpCCP = "Company";
@@ -287,7 +288,7 @@ namespace NORNEREN.RalvimexCustomForms
                 }
                 else
                 {
-                    tmpCCP = currentSalesInvoiceHeader.InvoiceTo_Type;
+                    tmpCCP = currentSalesInvoiceHeader.InvoiceTo_Type == "Select Other Company (Use button >)" ? "Company" : currentSalesInvoiceHeader.InvoiceTo_Type;
                     tmpCCPID = currentSalesInvoiceHeader.InvoiceTo_ID;
                 }
                 //check if invoice already posted and bail if so

@@ -146,6 +146,8 @@ namespace NORNEREN.Tests
         [Fact]
         public void PreviewReprintOpensTheNewestInvoiceAndPostsItToTheLedger()
         {
+            // B was made out to another company picked with the button.
+            Sql("UPDATE tblSalesInvoiceHeaders SET InvoiceTo_Type = 'Select Other Company (Use button >)' WHERE SI_ID = @p0", creditB);
             var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
             Assert.Equal("ralvimexViewAmendInvoices", screen.Tag);
             Assert.Equal(creditB.ToString(), Field<TextBox>(screen, "txtSalesInvoiceNo").Text);
@@ -163,6 +165,9 @@ namespace NORNEREN.Tests
             // The VAT entry names the invoice line and its analysis code, as the net entry does.
             Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblNominalTransactions n JOIN tblSalesInvoiceDetails d ON d.Detail_ID = n.Sales_Invoice_Detail_ID "
                 + "WHERE n.Reference = @p0 AND n.Account_ID = 'E500' AND d.SI_ID = @p1 AND n.Analysis_Code IS NOT NULL", creditB.ToString(), creditB));
+            // Every entry is filed under that company.
+            Assert.Equal(Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString()),
+                Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0 AND Company_Contact_Personnel = 'Company' AND Company_Contact_Personnel_ID = @p1", creditB.ToString(), alpha));
         }
 
         // A carriage cost kept on an invoice whose carriage is not charged is not posted, nor added to the ledger entry.
