@@ -62,12 +62,16 @@ namespace NORNEREN.RalvimexCustomForms {
             }
             // The ledger entry is matched on recipient type, recipient ID, transaction type and
             // the invoice number stored as text in Reference. A credit note is posted as "SC" and
-            // an invoice as "SI", so the type must follow Credit_Note.
-            int recordsDeleted = Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblNominalTransactions WHERE Company_Contact_Personnel = '" + sqlText(currentSalesInvoiceHeader.InvoiceTo_Type) + "' AND Company_Contact_Personnel_ID = " + currentSalesInvoiceHeader.InvoiceTo_ID.ToString() + " AND Type = '" + transType + "' AND Reference ='" + currentSalesInvoiceHeader.SI_ID.ToString() + "'");
+            // an invoice as "SI", so the type must follow Credit_Note. The recipient is the one
+            // posting files under: a typed address posts against the invoice's own company, and
+            // "Select Other Company (Use button >)" as "Company".
+            string ccp = currentSalesInvoiceHeader.InvoiceTo_Type == "Use Typed Address" || currentSalesInvoiceHeader.InvoiceTo_Type == "Select Other Company (Use button >)" ? "Company" : currentSalesInvoiceHeader.InvoiceTo_Type;
+            int ccpID = currentSalesInvoiceHeader.InvoiceTo_Type == "Use Typed Address" ? currentSalesInvoiceHeader.SI_Company.Company_ID : currentSalesInvoiceHeader.InvoiceTo_ID;
+            int recordsDeleted = Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblNominalTransactions WHERE Company_Contact_Personnel = '" + sqlText(ccp) + "' AND Company_Contact_Personnel_ID = " + ccpID.ToString() + " AND Type = '" + transType + "' AND Reference ='" + currentSalesInvoiceHeader.SI_ID.ToString() + "'");
             // Clears "paid in full" on transactions whose Payment_Receipt_Ref names this invoice,
             // and leaves those rows in place. This runs after the delete, and the two filters
             // select different rows.
-            int recordsUpdated = Session.DefaultSession.ExecuteNonQuery("UPDATE tblNominalTransactions SET Date_Paid_In_Full = NULL, Payment_Receipt_Ref = ''  WHERE Company_Contact_Personnel = '" + sqlText(currentSalesInvoiceHeader.InvoiceTo_Type) + "' AND Company_Contact_Personnel_ID = " + currentSalesInvoiceHeader.InvoiceTo_ID.ToString() + " AND Payment_Receipt_Ref ='" + currentSalesInvoiceHeader.SI_ID.ToString() + "'");
+            int recordsUpdated = Session.DefaultSession.ExecuteNonQuery("UPDATE tblNominalTransactions SET Date_Paid_In_Full = NULL, Payment_Receipt_Ref = ''  WHERE Company_Contact_Personnel = '" + sqlText(ccp) + "' AND Company_Contact_Personnel_ID = " + ccpID.ToString() + " AND Payment_Receipt_Ref ='" + currentSalesInvoiceHeader.SI_ID.ToString() + "'");
             currentSalesInvoiceHeader.Posted_To_Sales_Ledger = false;
             currentSalesInvoiceHeader.Save();
             System.Windows.Forms.MessageBox.Show(recordsDeleted.ToString() + " record(s) have been deleted from the Nominal Ledger, and " + recordsUpdated.ToString() + " payment records have been unset as 'Paid In Full'");

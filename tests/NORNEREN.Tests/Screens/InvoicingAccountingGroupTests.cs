@@ -168,6 +168,33 @@ namespace NORNEREN.Tests
             // Every entry is filed under that company.
             Assert.Equal(Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString()),
                 Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0 AND Company_Contact_Personnel = 'Company' AND Company_Contact_Personnel_ID = @p1", creditB.ToString(), alpha));
+            // Un-posting takes them back.
+            using (new DialogWatch())
+            {
+                Field<Button>(screen, "btnUnpostToSL").PerformClick();
+                Pump(300);
+            }
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString()));
+        }
+
+        // A credit note to a typed address posts against its own company, and un-posting takes those entries back.
+        [Fact]
+        public void UnpostingACreditNoteToATypedAddressTakesBackItsPostings()
+        {
+            Sql("UPDATE tblSalesInvoiceHeaders SET InvoiceTo_Type = 'Use Typed Address', InvoiceTo_ID = 0, Typed_Address_Invoice = 'Unit 4' WHERE SI_ID = @p0", creditB);
+            var screen = Open<RalvimexCustomForms.frmPreviewReprintInvoices>("invoicingToolStripMenuItem", "previewReprintInvoicesToolStripMenuItem");
+            using (new DialogWatch())
+            {
+                Field<Button>(screen, "btnPostToSL").PerformClick();
+                Pump(300);
+            }
+            Assert.Equal(2.0, Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0 AND Company_Contact_Personnel = 'Company' AND Company_Contact_Personnel_ID = @p1", creditB.ToString(), alpha));
+            using (new DialogWatch())
+            {
+                Field<Button>(screen, "btnUnpostToSL").PerformClick();
+                Pump(300);
+            }
+            Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString()));
         }
 
         // A carriage cost kept on an invoice whose carriage is not charged is not posted, nor added to the ledger entry.
