@@ -480,8 +480,12 @@ namespace NORNEREN.RalvimexCustomForms
 
                     // The date is written as yyyyMMdd, which the database reads the same under any
                     // date format. Single quotes in the invoice-to type are doubled before
-                    // they go into the SQL.
-                    Session.DefaultSession.ExecuteNonQuery("UPDATE tblNominalTransactions SET Due_Date = '" + NORNEREN.Common_Code.SqlDate.For(dtpDueDate.Value) + "' WHERE Company_Contact_Personnel = '" + (currentSalesInvoiceHeader.InvoiceTo_Type ?? "").Replace("'", "''") + "' AND Company_Contact_Personnel_ID = " + currentSalesInvoiceHeader.InvoiceTo_ID.ToString() + " AND Type = '" + refType + "' AND Reference ='" + currentSalesInvoiceHeader.SI_ID.ToString() + "'");
+                    // they go into the SQL. The entries are found under the party posting filed
+                    // them under: a typed address under the invoice's own company, and "Select
+                    // Other Company (Use button >)" as "Company".
+                    string ccp = currentSalesInvoiceHeader.InvoiceTo_Type == "Use Typed Address" || currentSalesInvoiceHeader.InvoiceTo_Type == "Select Other Company (Use button >)" ? "Company" : currentSalesInvoiceHeader.InvoiceTo_Type;
+                    int ccpID = currentSalesInvoiceHeader.InvoiceTo_Type == "Use Typed Address" ? currentSalesInvoiceHeader.SI_Company.Company_ID : currentSalesInvoiceHeader.InvoiceTo_ID;
+                    Session.DefaultSession.ExecuteNonQuery("UPDATE tblNominalTransactions SET Due_Date = '" + NORNEREN.Common_Code.SqlDate.For(dtpDueDate.Value) + "' WHERE Company_Contact_Personnel = '" + (ccp ?? "").Replace("'", "''") + "' AND Company_Contact_Personnel_ID = " + ccpID.ToString() + " AND Type = '" + refType + "' AND Reference ='" + currentSalesInvoiceHeader.SI_ID.ToString() + "'");
                 }
             }
         }

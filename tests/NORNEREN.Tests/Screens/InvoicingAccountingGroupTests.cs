@@ -792,6 +792,16 @@ namespace NORNEREN.Tests
             CallOn(screen, "dtpDueDate_Leave", due, EventArgs.Empty);
             Assert.Equal(new DateTime(2024, 6, 30), Convert.ToDateTime(Sql("SELECT Due_Date FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString())));
             Assert.Equal(DBNull.Value, Sql("SELECT Due_Date FROM tblNominalTransactions WHERE Reference = @p0", invoiceA.ToString()));
+            // A credit note to another company picked with the button, or to a typed address, is posted against that
+            // company as well.
+            foreach (var (type, id) in new[] { ("Select Other Company (Use button >)", alpha), ("Use Typed Address", 0) })
+            {
+                Sql("UPDATE tblSalesInvoiceHeaders SET InvoiceTo_Type = @p0, InvoiceTo_ID = @p1 WHERE SI_ID = @p2", type, id, creditB);
+                CallOn(screen, "loadRecord", creditB.ToString());
+                due.Value = due.Value.AddDays(1);
+                CallOn(screen, "dtpDueDate_Leave", due, EventArgs.Empty);
+                Assert.Equal(due.Value.Date, Convert.ToDateTime(Sql("SELECT Due_Date FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString())));
+            }
         }
 
         // ------------------------------------------------------------------ INVOICING-20 advice note
