@@ -828,8 +828,9 @@ namespace NORNEREN.RalvimexCustomForms
                 foreach (DataGridViewRow row in this.dgvLineItems.SelectedRows)
                 {
                     // Each selected row is looked up by its detail ID. Rows whose detail no longer
-                    // exists are skipped and are not counted in recordsMoved.
-                    tblSalesInvoiceDetails detail = (tblSalesInvoiceDetails)DevExpress.Xpo.Session.DefaultSession.GetObjectByKey(typeof(tblSalesInvoiceDetails), Convert.ToInt32(row.Cells["itemsItemID"].Value.ToString()));
+                    // exists, and new lines with no ID yet, are skipped and are not counted in
+                    // recordsMoved.
+                    tblSalesInvoiceDetails detail = (tblSalesInvoiceDetails)DevExpress.Xpo.Session.DefaultSession.GetObjectByKey(typeof(tblSalesInvoiceDetails), (row.Cells["itemsItemID"].Value as int?) ?? 0);
                     if (detail != null)
                     {
                         //Update any Required delivery if any
