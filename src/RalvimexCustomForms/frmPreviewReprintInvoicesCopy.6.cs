@@ -24,9 +24,9 @@ namespace NORNEREN.RalvimexCustomForms
             var noLinesUnInvoiced = 0;
             foreach (DataGridViewRow dvR in dgvLineItems.SelectedRows)
             {
-                // Rows whose line no longer exists are skipped, and the count then covers only
-                // lines actually removed.
-                var SIDetail = Session.DefaultSession.GetObjectByKey<tblSalesInvoiceDetails>(Convert.ToInt32(dvR.Cells["itemsItemID"].Value.ToString()));
+                // Rows whose line no longer exists, and new lines with no ID yet, are skipped,
+                // and the count then covers only lines actually removed.
+                var SIDetail = Session.DefaultSession.GetObjectByKey<tblSalesInvoiceDetails>((dvR.Cells["itemsItemID"].Value as int?) ?? 0);
                 if (SIDetail != null)
                 {
                     // The delivery row is matched on invoice ID plus line number and its sent
