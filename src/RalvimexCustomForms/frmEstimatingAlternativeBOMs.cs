@@ -503,8 +503,9 @@ namespace NORNEREN.RalvimexCustomForms
                 // record.
                 saveBOMLineItem(dgvProductBOM.Rows[e.RowIndex]);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Can't save BOM line!" + Environment.NewLine + ex.Message);
             }
 
             // This runs outside the try, so totals refresh even if the save step above threw.

@@ -884,8 +884,8 @@ namespace NORNEREN.Tests
         // up and closes it. The windows raised meanwhile are answered with the caption press gives (none: closed;
         // "": left alone). All is posted, so the timer stays free while a step waits on a window.
         // On line 1's estimate, double-clicks the Stage of the row whose column holds value; look runs on the alternatives
-        // window of type T that opens, which is then closed.
-        private static void OnStageAlternatives<T>(Form screen, string column, string value, Action<T> look) where T : Form
+        // window of type T that opens, which is then closed; other windows are answered by press, as OnEstimate does.
+        private static void OnStageAlternatives<T>(Form screen, string column, string value, Action<T> look, Func<Form, string> press = null) where T : Form
         {
             OnEstimate(screen, 1, estimate =>
             {
@@ -897,7 +897,7 @@ namespace NORNEREN.Tests
             {
                 if (!(w is T alternatives))
                 {
-                    return null;
+                    return press == null ? null : press(w);
                 }
                 w.BeginInvoke(new Action(() =>
                 {
@@ -1405,6 +1405,30 @@ namespace NORNEREN.Tests
             });
             Assert.Null(thrown);
             Assert.Equal(1.8, Convert.ToDouble(Sql("SELECT Cost_Price FROM tblQuoteEstimationBOMs WHERE Alternative = 0 AND Quote_Detail_ID = @p0", q[1])));
+        }
+
+        // QUOT-46: an edit of an alternative that cannot be saved (here to a BOM table without its Notes column) is
+        // reported, not dropped.
+        [Fact]
+        public void AnAlternativesEditThatCannotBeSavedIsReported()
+        {
+            int[] q = Estimated();
+            Sql("INSERT INTO tblQuoteEstimationBOMs (Quote_Detail_ID, Sub_Level, Alternative, Routing_Stage, Req_Product_Code, Req_Product_Qty, Cost_Price, Eco_Qty_Low, Eco_Qty_High) VALUES (@p0, 0, 1, 5, 'RM1', 1, 1.8, 10, 49)", q[1]);
+            var screen = Loaded(q[0]);
+            string said = "";
+            OnStageAlternatives<RalvimexCustomForms.frmEstimatingAlternativeBOMs>(screen, "Req_Product_Code", "RM1", alternatives =>
+            {
+                Sql("ALTER TABLE tblQuoteEstimationBOMs DROP COLUMN Notes");
+                DataGridView grid = Field<DataGridView>(alternatives, "dgvProductBOM");
+                grid.Rows[0].Cells["Notes"].Value = "deburr";
+                CallOn(alternatives, "dgvProductBOM_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["Notes"].Index, 0));
+                Sql("ALTER TABLE tblQuoteEstimationBOMs ADD Notes nvarchar(max) NULL");
+            }, w =>
+            {
+                said += DialogWatch.WordsOf(w);
+                return null;
+            });
+            Assert.Contains("Can't save BOM line!", said);
         }
 
         // QUOT-9: F12 on line 2's product code picks the product; its price and description come onto the line and
