@@ -848,10 +848,9 @@ namespace NORNEREN.RalvimexCustomForms
 
             if (e.KeyCode == Keys.Down)
             {
-                // Pressing Down on the last displayed row appends a row and seeds it like a
-                // user-added row. KeyDown does the same, so a single key press can reach both
-                // handlers.
-                if (dgvProductBOM.Rows.Count == 0 || dgvProductBOM.CurrentRow.Index == dgvProductBOM.Rows.GetLastRow(DataGridViewElementStates.Displayed))
+                // Pressing Down in an empty grid appends a row and seeds it like a user-added
+                // row. On the last displayed row KeyDown does that, so it is not done twice here.
+                if (dgvProductBOM.Rows.Count == 0)
                 {
                     DataGridViewFunctions.insertDataGridViewRow(dgvProductBOM);
                     dgvProductBOM_UserAddedRow(null, new DataGridViewRowEventArgs(dgvProductBOM.Rows[dgvProductBOM.Rows.Count - 1]));

@@ -1064,6 +1064,27 @@ namespace NORNEREN.Tests
             Assert.Equal("BAR25", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM"), "Req_Product_Code"));
         }
 
+        // PLANNING-28: Down on the last alternative material adds one alternative line, and one only.
+
+        [Fact]
+        public void DownOnTheLastAlternativeMaterialAddsOneLine()
+        {
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Req_Product_Code, Req_Product_Description, Req_Product_Qty, Alternative) VALUES (301, 2, 'BOM', 'BAR20', 'Bar 20mm', 1, 0), (301, 2, 'BOM', 'BAR25', 'Bar 25mm', 1, 1)");
+            OnStageAlternatives("BOM", f =>
+            {
+                if (f is RalvimexCustomForms.frmAlternativeBOMs)
+                {
+                    DataGridView grid = Field<DataGridView>(f, "dgvProductBOM");
+                    grid.CurrentCell = grid.Rows[0].Cells["Req_Product_Code"];
+                    foreach (string key in new[] { "OnKeyDown", "OnKeyUp" })
+                    {
+                        typeof(Control).GetMethod(key, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
+                    }
+                }
+            });
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = 301 AND Alternative = 1")));
+        }
+
         // PLANNING-23: the BOM list, assembly list and travel document each open their report for this order.
 
         [Fact]
