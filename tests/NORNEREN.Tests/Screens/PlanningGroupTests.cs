@@ -702,6 +702,30 @@ namespace NORNEREN.Tests
             }
         }
 
+        // PLANNING-26 (product code): a product chosen on an MFR line whose quantity is still empty fills the line.
+
+        [Fact]
+        public void AProductChosenOnAnMfrLineWithoutAQuantityFillsTheLine()
+        {
+            Sql("INSERT INTO tblProductionOrderRoutingBOMs (PRO_ID, Routing_Stage, Work_Center_ID, Alternative) VALUES (301, 2, 'MFR', 0)");
+            Form routing = OpenRouting(OpenList(), 301);
+            GridView view = Field<GridView>(routing, "gridView1");
+            view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MFR");
+            // The quantity cell emptied.
+            view.SetFocusedRowCellValue("Req_Product_Qty", DBNull.Value);
+            view.FocusedColumn = Field<DevExpress.XtraGrid.Columns.GridColumn>(routing, "combiRequiredProductCode");
+            using (new DialogWatch(Once(f =>
+            {
+                frmSearchRalvimexProducts search = (frmSearchRalvimexProducts)f;
+                search.dgvRecords.CurrentCell = search.dgvRecords.Rows[0].Cells["Product_Key"];
+                return "Select";
+            })))
+            {
+                CallOn(routing, "gridView1_DoubleClick", view, EventArgs.Empty);
+            }
+            Assert.Equal("Shaft", view.GetFocusedRowCellValue("Description"));
+        }
+
         // PLANNING-26 (add product to DB): a material line's product not yet in the products is added once.
 
         [Fact]
