@@ -6,7 +6,7 @@ namespace NORNEREN.frmPlanning
 
         // Written in its plainest form: the list with its search bar and bottom strip on the first tab,
         // the loading controls on the other tabs (filled by Load), and the handlers the code defines
-        // wired to the events their names imply. Dispose is in frmProductionOrdersList.3.cs.
+        // wired to the events their names imply. Dispose is in frmProductionOrdersList.OrderStatusActions.cs.
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
