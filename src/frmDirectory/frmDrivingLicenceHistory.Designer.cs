@@ -1,164 +1,138 @@
-using System;
-using System.Data;
-using System.Linq;
+using System.Drawing;
 using System.Windows.Forms;
-using Database_Objects;
-using DevExpress.Xpo;
-using NORNEREN.CommonCode;
-using static NORNEREN.CommonCode.Common;
 
 namespace NORNEREN.frmDirectory
 {
-    public partial class frmDrivingLicenceHistory : Form
+    partial class frmDrivingLicenceHistory
     {
-        int personnelID;
-        DataTable dtRecords = new DataTable();
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
 
-        public frmDrivingLicenceHistory(int Personnel_ID)
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
         {
-            InitializeComponent();
-            this.personnelID = Personnel_ID;
-        }
-        public frmDrivingLicenceHistory(string Personnel_ID)
-        {
-            InitializeComponent();
-            int tempID = 0;
-            int.TryParse(Personnel_ID, out tempID);
-            this.personnelID = tempID;
-        }
-
-        private void frmDrivingLicenceHistory_Load(object sender, EventArgs e)
-        {
-            dtRecords.Columns.Add("Detail_ID", typeof(int));
-            dtRecords.Columns.Add("Date_Checked", typeof(DateTime));
-            dtRecords.Columns.Add("Checked_By_ID", typeof(int));
-            dtRecords.Columns.Add("Checked_By", typeof(string));
-            dtRecords.Columns.Add("Licence_Clean", typeof(bool));
-            dtRecords.Columns.Add("Currently_Banned", typeof(bool));
-            dtRecords.Columns.Add("Notes", typeof(string));
-            loadRecords();
-        }
-        private void loadRecords()
-        {
-            Session sess = new Session();
-            sess.ConnectionString = XpoDefault.ConnectionString;
-            using (XPCollection<tblPersonnelDrivingLicenceHistory> records = new XPCollection<tblPersonnelDrivingLicenceHistory>(sess))
+            if (disposing && (components != null))
             {
-                records.CriteriaString = "Personnel_ID = " + personnelID.ToString();
-                records.Load();
-                foreach (tblPersonnelDrivingLicenceHistory record in records)
-                {
-                    DataRow rw = dtRecords.NewRow();
-                    rw["Detail_ID"] = record.Detail_ID;
-                    rw["Date_Checked"] = record.Date_Checked.Date.ToShortDateString();
-                    rw["Checked_By_ID"] = record.Checked_By;
-                    rw["Checked_By"] = getFormattedPersonnelName(record.Checked_By, false);
-                    rw["Licence_Clean"] = record.Licence_Clean;
-                    rw["Currently_Banned"] = record.Currently_Banned;
-                    rw["Notes"] = record.Notes;
-                    dtRecords.Rows.Add(rw);
-                }
+                components.Dispose();
             }
-            sess.Dispose();
-            dgvHistory.DataSource = dtRecords;
+            base.Dispose(disposing);
         }
 
-        private void saveRow(DataGridViewRow row)
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
         {
-
-            int record_ID = 0;
-            if (row.Cells["Detail_ID"].Value != null)
-            {
-                int.TryParse(row.Cells["Detail_ID"].Value.ToString(), out record_ID);
-            }
-            tblPersonnelDrivingLicenceHistory record =
-                        (tblPersonnelDrivingLicenceHistory)Session.DefaultSession.GetObjectByKey<tblPersonnelDrivingLicenceHistory>(record_ID);
-            if (record == null)
-            {
-                record = new tblPersonnelDrivingLicenceHistory();
-            }
-            DateTime date_checked = new DateTime();
-            int checked_by_id = 0;
-            bool licence_clean = true;
-            bool banned = false;
-
-            if (DateTime.TryParse(row.Cells["Date_Checked"].Value.ToString(), out date_checked))
-            {
-                record.Date_Checked = date_checked;
-            }
-
-            if (int.TryParse(row.Cells["Checked_By_ID"].Value.ToString(), out checked_by_id))
-            {
-                record.Checked_By = (checked_by_id == 0 ? Convert.ToInt32(frmShell.User_ID) : checked_by_id);
-            }
-
-            if (bool.TryParse(row.Cells["Licence_Clean"].Value.ToString(), out licence_clean))
-            {
-                record.Licence_Clean = licence_clean;
-            }
-            if (bool.TryParse(row.Cells["Currently_Banned"].Value.ToString(), out banned))
-            {
-                record.Currently_Banned = banned;
-            }
-            record.Notes = row.Cells["Notes"].Value.ToString();
-
-            record.Personnel_ID = personnelID;
-
-            record.Save();
-            row.Cells["Detail_ID"].Value = record.Detail_ID;
-
-
-
+            DataGridViewCellStyle dataGridViewCellStyle4 = new DataGridViewCellStyle();
+            dgvHistory = new NORNEREN.Common_Code.BoundDataGridView();
+            Detail_ID = new DataGridViewTextBoxColumn();
+            Date_Checked = new DataGridViewTextBoxColumn();
+            Checked_By = new DataGridViewTextBoxColumn();
+            Checked_By_ID = new DataGridViewTextBoxColumn();
+            Licence_Clean = new DataGridViewCheckBoxColumn();
+            Currently_Banned = new DataGridViewCheckBoxColumn();
+            Notes = new DataGridViewTextBoxColumn();
+            ((System.ComponentModel.ISupportInitialize)dgvHistory).BeginInit();
+            SuspendLayout();
+            // 
+            // dgvHistory
+            // 
+            dgvHistory.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            dgvHistory.Columns.AddRange(new DataGridViewColumn[] { Detail_ID, Date_Checked, Checked_By, Checked_By_ID, Licence_Clean, Currently_Banned, Notes });
+            dgvHistory.Dock = DockStyle.Fill;
+            dgvHistory.Location = new Point(0, 0);
+            dgvHistory.Name = "dgvHistory";
+            dgvHistory.Size = new Size(1014, 261);
+            dgvHistory.TabIndex = 0;
+            dgvHistory.CellDoubleClick += dgvHistory_CellDoubleClick;
+            dgvHistory.CellEndEdit += dgvHistory_CellEndEdit;
+            dgvHistory.UserAddedRow += dgvHistory_UserAddedRow;
+            dgvHistory.UserDeletingRow += dgvHistory_UserDeletingRow;
+            // 
+            // Detail_ID
+            // 
+            Detail_ID.DataPropertyName = "Detail_ID";
+            Detail_ID.HeaderText = "Detail_ID";
+            Detail_ID.Name = "Detail_ID";
+            Detail_ID.Visible = false;
+            // 
+            // Date_Checked
+            // 
+            Date_Checked.DataPropertyName = "Date_Checked";
+            Date_Checked.HeaderText = "Date Checked";
+            Date_Checked.Name = "Date_Checked";
+            // 
+            // Checked_By
+            // 
+            Checked_By.DataPropertyName = "Checked_By";
+            dataGridViewCellStyle4.BackColor = Color.FromArgb(255, 255, 192);
+            Checked_By.DefaultCellStyle = dataGridViewCellStyle4;
+            Checked_By.HeaderText = "Checked By";
+            Checked_By.Name = "Checked_By";
+            Checked_By.ReadOnly = true;
+            // 
+            // Checked_By_ID
+            // 
+            Checked_By_ID.DataPropertyName = "Checked_By_ID";
+            Checked_By_ID.HeaderText = "Checked_By_ID";
+            Checked_By_ID.Name = "Checked_By_ID";
+            Checked_By_ID.ToolTipText = "Hidden";
+            Checked_By_ID.Visible = false;
+            // 
+            // Licence_Clean
+            // 
+            Licence_Clean.DataPropertyName = "Licence_Clean";
+            Licence_Clean.HeaderText = "Clean";
+            Licence_Clean.Name = "Licence_Clean";
+            Licence_Clean.ToolTipText = "Indicates if the person has points or convictions on their licence. Please pu tthe detail in the notes column.";
+            Licence_Clean.Width = 46;
+            // 
+            // Currently_Banned
+            // 
+            Currently_Banned.DataPropertyName = "Currently_Banned";
+            Currently_Banned.HeaderText = "Banned";
+            Currently_Banned.Name = "Currently_Banned";
+            Currently_Banned.ToolTipText = "Indicates if person is currently banned from driving.";
+            Currently_Banned.Width = 46;
+            // 
+            // Notes
+            // 
+            Notes.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            Notes.DataPropertyName = "Notes";
+            Notes.HeaderText = "Notes";
+            Notes.Name = "Notes";
+            // 
+            // frmDrivingLicenceHistory
+            // 
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(1014, 261);
+            Controls.Add(dgvHistory);
+            Name = "frmDrivingLicenceHistory";
+            Text = "Driving Licence History";
+            FormClosing += frmDrivingLicenceHistory_FormClosing;
+            Load += frmDrivingLicenceHistory_Load;
+            ((System.ComponentModel.ISupportInitialize)dgvHistory).EndInit();
+            ResumeLayout(false);
         }
 
-        private void dgvHistory_CellEndEdit(object sender, DataGridViewCellEventArgs e)
-        {
-            if (dgvHistory.Rows[e.RowIndex].Cells["Checked_By_ID"].Value == null ||
-                dgvHistory.Rows[e.RowIndex].Cells["Checked_By_ID"].Value.ToString() == "" ||
-                dgvHistory.Rows[e.RowIndex].Cells["Checked_By_ID"].Value.ToString() == "0")
-            {
-                dgvHistory.Rows[e.RowIndex].Cells["Checked_By_ID"].Value = Convert.ToInt32(frmShell.User_ID);
-                dgvHistory.Rows[e.RowIndex].Cells["Checked_By"].Value = frmShell.Username;
-            }
+        #endregion
 
-            saveRow(dgvHistory.Rows[e.RowIndex]);
-        }
-
-        private void dgvHistory_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
-        {
-            int record_ID = 0;
-            if (int.TryParse(e.Row.Cells["Detail_ID"].Value.ToString(), out record_ID))
-            {
-                Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblPersonnelDrivingLicenceHistory WHERE Detail_ID = " + record_ID.ToString());
-            }
-
-        }
-
-        private void dgvHistory_UserAddedRow(object sender, DataGridViewRowEventArgs e)
-        {
-
-        }
-
-
-
-        private void frmDrivingLicenceHistory_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            dgvHistory.EndEdit();
-        }
-
-        private void dgvHistory_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
-        {
-            if (e.RowIndex >= 0 && e.ColumnIndex == dgvHistory.Columns["Checked_By"].Index)
-            {
-                frmSearchPersonnel searchPers = new frmSearchPersonnel(true, true);
-                searchPers.ShowDialog();
-                if (searchPers.personnel_ID != "")
-                {
-                    dgvHistory.Rows[e.RowIndex].Cells["Checked_By_ID"].Value = Convert.ToInt32(searchPers.personnel_ID);
-                    dgvHistory.Rows[e.RowIndex].Cells["Checked_By"].Value = getFormattedPersonnelName(Convert.ToInt32(searchPers.personnel_ID), false);
-                    saveRow(dgvHistory.Rows[e.RowIndex]);
-                }
-            }
-        }
+        private DataGridView dgvHistory;
+        private DataGridViewTextBoxColumn Detail_ID;
+        private DataGridViewTextBoxColumn Date_Checked;
+        private DataGridViewTextBoxColumn Checked_By;
+        private DataGridViewTextBoxColumn Checked_By_ID;
+        private DataGridViewCheckBoxColumn Licence_Clean;
+        private DataGridViewCheckBoxColumn Currently_Banned;
+        private DataGridViewTextBoxColumn Notes;
     }
 }
