@@ -313,29 +313,29 @@ namespace NORNEREN.RalvimexCustomForms
                 // renaming a grid column silently stops that total from being realigned.
                 if (dgvLineItems.Columns["itemsNetValue"] != null)
                 {
-                    int qwer = dgvLineItems.Columns["itemsNetValue"].Index;
+                    int columnID = dgvLineItems.Columns["itemsNetValue"].Index;
                     // With cutOverflow set to true, the rectangle is clipped to the visible grid
                     // area. A column that is scrolled partly out of view gives a left edge at the
                     // visible start, not at the real column start.
-                    Rectangle qwer2 = dgvLineItems.GetCellDisplayRectangle(qwer, 0, true);
-                    txtNetTotal.Location = new Point(qwer2.Left, txtNetTotal.Location.Y);
-                    txtNetTotal.Width = dgvLineItems.Columns[qwer].Width;
+                    Rectangle rect = dgvLineItems.GetCellDisplayRectangle(columnID, 0, true);
+                    txtNetTotal.Location = new Point(rect.Left, txtNetTotal.Location.Y);
+                    txtNetTotal.Width = dgvLineItems.Columns[columnID].Width;
                 }
 
                 if (dgvLineItems.Columns["itemsVATAmount"] != null)
                 {
-                    int qwer = dgvLineItems.Columns["itemsVATAmount"].Index;
-                    Rectangle qwer2 = dgvLineItems.GetCellDisplayRectangle(qwer, 0, true);
-                    txtVATTotal.Location = new Point(qwer2.Left, txtVATTotal.Location.Y);
-                    txtVATTotal.Width = dgvLineItems.Columns[qwer].Width;
+                    int columnID = dgvLineItems.Columns["itemsVATAmount"].Index;
+                    Rectangle rect = dgvLineItems.GetCellDisplayRectangle(columnID, 0, true);
+                    txtVATTotal.Location = new Point(rect.Left, txtVATTotal.Location.Y);
+                    txtVATTotal.Width = dgvLineItems.Columns[columnID].Width;
                 }
 
                 if (dgvLineItems.Columns["itemsGrossValue"] != null)
                 {
-                    int qwer = dgvLineItems.Columns["itemsGrossValue"].Index;
-                    Rectangle qwer2 = dgvLineItems.GetCellDisplayRectangle(qwer, 0, true);
-                    txtGrossTotal.Location = new Point(qwer2.Left, txtGrossTotal.Location.Y);
-                    txtGrossTotal.Width = dgvLineItems.Columns[qwer].Width;
+                    int columnID = dgvLineItems.Columns["itemsGrossValue"].Index;
+                    Rectangle rect = dgvLineItems.GetCellDisplayRectangle(columnID, 0, true);
+                    txtGrossTotal.Location = new Point(rect.Left, txtGrossTotal.Location.Y);
+                    txtGrossTotal.Width = dgvLineItems.Columns[columnID].Width;
                 }
             }
         }
