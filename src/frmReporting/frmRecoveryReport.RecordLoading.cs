@@ -307,12 +307,12 @@ namespace NORNEREN.frmReporting
                                 DataRow[] plines = pols.Select("Works_Order_No = " + row["PRO_ID"].ToString() + " AND Routing_Stage = " + row["Routing_Stage"].ToString());
                                 if (row["Work_Center_ID"].ToString() != "CAR" && row["Work_Center_ID"].ToString() != "XS" && row["Work_Center_ID"].ToString() != "FIM" && row["Work_Center_ID"].ToString() != "MFR" && row["Work_Center_ID"].ToString() != "REM" && row["FOC"].ToString() != "True")
                                 {
-                                    bool foundnono = false;
+                                    bool foundLineWithoutNominal = false;
                                     foreach (DataRow po in plines)
                                     {
                                         if (po["NT_ID"] == DBNull.Value || (int)po["NT_ID"] == 0)
                                         {
-                                            foundnono = true;
+                                            foundLineWithoutNominal = true;
                                             break;
                                         }
                                     }
@@ -321,9 +321,9 @@ namespace NORNEREN.frmReporting
                                     row["Other_Costs"] = (row["Other_Costs"] == DBNull.Value) ? 0 : row["Other_Costs"];
                                     if (Convert.ToDouble(row["Set_Batch_Cost"]) != 0 || Convert.ToDouble(row["Cost_Price"]) != 0 || Convert.ToDouble(row["Other_Costs"]) != 0)
                                     {
-                                        if (plines.Length == 0 | foundnono)
+                                        if (plines.Length == 0 | foundLineWithoutNominal)
                                         {
-                                            if ((int)DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries WHERE Works_Order_No = " + row["PRO_ID"].ToString()) == 0 | foundnono)
+                                            if ((int)DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries WHERE Works_Order_No = " + row["PRO_ID"].ToString()) == 0 | foundLineWithoutNominal)
                                             {
                                                 dr["Not_Costed"] = true;
                                                 if (row["Work_Center_ID"].ToString() == "BOM" || row["Work_Center_ID"].ToString() == "BOP")
@@ -491,7 +491,7 @@ namespace NORNEREN.frmReporting
                     frm2.sod_allocation_qty = Convert.ToDouble(dr["Man_Qty"]);
                     frm2.loadRecords();
 
-                    double tot, base_manager, base_xscost, subBOM, subSCP, subSCM, subXS, base_scp, base_scm, unitPrice;
+                    double tot, base_bom, base_xscost, subBOM, subSCP, subSCM, subXS, base_scp, base_scm, unitPrice;
                     double perc2;
 
                     double.TryParse(frm2.txtRecSales.Text, out tot);
@@ -502,7 +502,7 @@ namespace NORNEREN.frmReporting
                     double.TryParse(frm2.txtSCMBaseTotal.Text, out base_scm);
                     double.TryParse(frm2.txtSCPBaseTotal.Text, out base_scp);
                     double.TryParse(frm2.txtXSBaseTotal.Text, out base_xscost);
-                    double.TryParse(frm2.txtBOMBaseTotal.Text, out base_manager);
+                    double.TryParse(frm2.txtBOMBaseTotal.Text, out base_bom);
 
                     //worker costs
                     double actcost22, estcost, labourCost;
@@ -518,7 +518,7 @@ namespace NORNEREN.frmReporting
                     subXS = subXS / frm2.soDetail.Qty * frm2.sod_allocation_qty;
                     base_scm = base_scm / frm2.soDetail.Qty * frm2.sod_allocation_qty;
                     base_scp = base_scp / frm2.soDetail.Qty * frm2.sod_allocation_qty;
-                    base_manager = base_manager / frm2.soDetail.Qty * frm2.sod_allocation_qty;
+                    base_bom = base_bom / frm2.soDetail.Qty * frm2.sod_allocation_qty;
                     base_xscost = base_xscost / frm2.soDetail.Qty * frm2.sod_allocation_qty;
 
                     actcost22 = actcost22 / frm2.soDetail.Qty * frm2.sod_allocation_qty;
@@ -533,7 +533,7 @@ namespace NORNEREN.frmReporting
                     drow3["Stage"] = 0;
                     drow3["Work_Centre_ID"] = "BOM";
                     drow3["Value"] = subBOM;
-                    drow3["Base_Value"] = base_manager;
+                    drow3["Base_Value"] = base_bom;
                     dtDetailRecords.Rows.Add(drow3);
                     DataRow drow4 = dtDetailRecords.NewRow();
                     drow4["PRO_ID"] = dr["PRO_ID"];
@@ -568,7 +568,7 @@ namespace NORNEREN.frmReporting
                     dr["SCP"] = (Double.IsNaN(subSCP) ? 0 : subSCP);
                     dr["SCM"] = (Double.IsNaN(subSCM) ? 0 : subSCM);
                     dr["XS"] = (Double.IsNaN(subXS) ? 0 : subXS);
-                    dr["BOM_Base"] = (Double.IsNaN(base_manager) ? 0 : base_manager);
+                    dr["BOM_Base"] = (Double.IsNaN(base_bom) ? 0 : base_bom);
                     dr["SCP_Base"] = (Double.IsNaN(base_scp) ? 0 : base_scp);
                     dr["SCM_Base"] = (Double.IsNaN(base_scm) ? 0 : base_scm);
                     dr["XS_Base"] = (Double.IsNaN(base_xscost) ? 0 : base_xscost);
@@ -862,8 +862,8 @@ namespace NORNEREN.frmReporting
                         double cost = 0;
                         double bcost3 = 0;
 
-                        DataTable lookforit = new DataTable();
-                        Common.fillDataTable(lookforit, "SELECT tblPurchaseOrderRequiredDeliveries.*, tblPurchaseOrderDetails.Unit_Price FROM tblPurchaseOrderRequiredDeliveries INNER JOIN tblPurchaseOrderDetails ON tblPurchaseOrderRequiredDeliveries.POD_ID = tblPurchaseOrderDetails.Detail_ID WHERE tblPurchaseOrderRequiredDeliveries.Works_Order_No = " + row["PRO_ID"].ToString() + " AND tblPurchaseOrderRequiredDeliveries.Routing_Stage = " + row["Routing_Stage"].ToString());
+                        DataTable stagePODeliveries = new DataTable();
+                        Common.fillDataTable(stagePODeliveries, "SELECT tblPurchaseOrderRequiredDeliveries.*, tblPurchaseOrderDetails.Unit_Price FROM tblPurchaseOrderRequiredDeliveries INNER JOIN tblPurchaseOrderDetails ON tblPurchaseOrderRequiredDeliveries.POD_ID = tblPurchaseOrderDetails.Detail_ID WHERE tblPurchaseOrderRequiredDeliveries.Works_Order_No = " + row["PRO_ID"].ToString() + " AND tblPurchaseOrderRequiredDeliveries.Routing_Stage = " + row["Routing_Stage"].ToString());
                         if (row["Work_Center_ID"].ToString() != "CAR" && row["Work_Center_ID"].ToString() != "XS" && row["Work_Center_ID"].ToString() != "FIM" && row["Work_Center_ID"].ToString() != "MFR" && row["Work_Center_ID"].ToString() != "REM")
                         {
                             row["Set_Batch_Cost"] = (row["Set_Batch_Cost"] == DBNull.Value) ? 0 : row["Set_Batch_Cost"];
@@ -871,7 +871,7 @@ namespace NORNEREN.frmReporting
                             row["Other_Costs"] = (row["Other_Costs"] == DBNull.Value) ? 0 : row["Other_Costs"];
                             if (Convert.ToDouble(row["Set_Batch_Cost"]) != 0 || Convert.ToDouble(row["Cost_Price"]) != 0 || Convert.ToDouble(row["Other_Costs"]) != 0)
                             {
-                                if (lookforit.Rows.Count == 0)
+                                if (stagePODeliveries.Rows.Count == 0)
                                 {
                                     sttr["Not_Costed"] = true;
                                     if (row["Work_Center_ID"].ToString() == "BOM")
@@ -892,7 +892,7 @@ namespace NORNEREN.frmReporting
                             }
                             else if (Convert.ToDouble(row["Set_Batch_Cost"]) == 0 && Convert.ToDouble(row["Cost_Price"]) == 0 && Convert.ToDouble(row["Other_Costs"]) == 0)
                             {
-                                if (lookforit.Rows.Count == 0)
+                                if (stagePODeliveries.Rows.Count == 0)
                                 {
                                     if (row["Work_Center_ID"].ToString() == "BOM")
                                     {
@@ -914,7 +914,7 @@ namespace NORNEREN.frmReporting
 
                         if (row["Work_Center_ID"].ToString() != "FIM" && row["Work_Center_ID"].ToString() != "MFR")
                         {
-                            foreach (DataRow fr in lookforit.Rows)
+                            foreach (DataRow fr in stagePODeliveries.Rows)
                             {
                                 double UPrice = 0;
                                 double.TryParse(fr["Unit_Price"].ToString(), out UPrice);
