@@ -76,11 +76,11 @@ namespace NORNEREN.RalvimexCustomForms
                 }
                 if (gridView1.FocusedColumn == combiExternalNotes)
                 {
-                    frmMultiLineTextPopup fmll = new frmMultiLineTextPopup(false);
-                    fmll.textBox1.Text = gridView1.GetFocusedRowCellValue(gridView1.FocusedColumn).ToString();
-                    fmll.ShowDialog();
-                    gridView1.SetFocusedRowCellValue(gridView1.FocusedColumn, fmll.textBox1.Text);
-                    fmll.Dispose();
+                    frmMultiLineTextPopup textPopup = new frmMultiLineTextPopup(false);
+                    textPopup.textBox1.Text = gridView1.GetFocusedRowCellValue(gridView1.FocusedColumn).ToString();
+                    textPopup.ShowDialog();
+                    gridView1.SetFocusedRowCellValue(gridView1.FocusedColumn, textPopup.textBox1.Text);
+                    textPopup.Dispose();
                 }
                 if (gridView1.FocusedColumn == combiSupplierName)
                 {
@@ -188,22 +188,22 @@ namespace NORNEREN.RalvimexCustomForms
                 {
                    // Description and internal notes follow the global uppercase setting. External
                    // notes use a popup with it switched off.
-                   frmMultiLineTextPopup fmll = new frmMultiLineTextPopup(Common.getGlobalSetting("Force To UPPERCASE").BoolValue);
-                   fmll.textBox1.Text = gridView1.GetFocusedRowCellValue(gridView1.FocusedColumn).ToString();
-                   fmll.ShowDialog();
-                   gridView1.SetFocusedRowCellValue(gridView1.FocusedColumn, fmll.textBox1.Text);
-                   fmll.Dispose();
+                   frmMultiLineTextPopup textPopup = new frmMultiLineTextPopup(Common.getGlobalSetting("Force To UPPERCASE").BoolValue);
+                   textPopup.textBox1.Text = gridView1.GetFocusedRowCellValue(gridView1.FocusedColumn).ToString();
+                   textPopup.ShowDialog();
+                   gridView1.SetFocusedRowCellValue(gridView1.FocusedColumn, textPopup.textBox1.Text);
+                   textPopup.Dispose();
                 }
             }
             else
             {
                 if (gridView1.FocusedColumn == combiDescription || gridView1.FocusedColumn == combiInternalNotes)
                 {
-                    frmMultiLineTextPopup fmll = new frmMultiLineTextPopup(Common.getGlobalSetting("Force To UPPERCASE").BoolValue);
-                    fmll.textBox1.Text = gridView1.GetFocusedRowCellValue(gridView1.FocusedColumn).ToString();
-                    fmll.ShowDialog();
-                    gridView1.SetFocusedRowCellValue(gridView1.FocusedColumn, fmll.textBox1.Text);
-                    fmll.Dispose();
+                    frmMultiLineTextPopup textPopup = new frmMultiLineTextPopup(Common.getGlobalSetting("Force To UPPERCASE").BoolValue);
+                    textPopup.textBox1.Text = gridView1.GetFocusedRowCellValue(gridView1.FocusedColumn).ToString();
+                    textPopup.ShowDialog();
+                    gridView1.SetFocusedRowCellValue(gridView1.FocusedColumn, textPopup.textBox1.Text);
+                    textPopup.Dispose();
                 }
                 // On routing lines, the Stage column opens the routing alternatives form, and then
                 // reloads and recalculates in the same way as the material branch.

@@ -475,23 +475,23 @@ namespace NORNEREN.RalvimexCustomForms
                                         if (tempRow["Issue_Level"] != null) { newPEItem.Issue_Level = tempRow["Issue_Level"].ToString(); }
                                         if (tempRow["Notes"] != null) { newPEItem.Internal_Notes= tempRow["Notes"].ToString(); }
                                         if (tempRow["External_Notes"] != null) { newPEItem.External_Notes= tempRow["External_Notes"].ToString(); }
-                                        Int32 temppp = 0;
-                                        Int32.TryParse(tempRow["ID"].ToString(), out temppp);
-                                        newPEItem.Estimation_BOM_ID = temppp;
+                                        Int32 estimationBomId = 0;
+                                        Int32.TryParse(tempRow["ID"].ToString(), out estimationBomId);
+                                        newPEItem.Estimation_BOM_ID = estimationBomId;
                                         newPEItem.Sub_Level = subLevel;
                                         newPEItem.Estimation_Detail_ID = detailID;
-                                        bool bo = false;
-                                        bool bc = false;
-                                        bool bb = false;
-                                        bool c1 = false;
-                                        bool.TryParse(tempRow["CofC"].ToString(), out bo);
-                                        bool.TryParse(tempRow["CofA"].ToString(), out bc);
-                                        bool.TryParse(tempRow["Testing"].ToString(), out bb);
-                                        bool.TryParse(tempRow["CofCMP"].ToString(), out c1);
-                                        newPEItem.C_of_C_Required = bo;
-                                        newPEItem.C_of_A_Required = bc;
-                                        newPEItem.Testing_Required = bb;
-                                        newPEItem.C_of_C_MP_Required = c1;
+                                        bool cofcRequired = false;
+                                        bool cofaRequired = false;
+                                        bool testingRequired = false;
+                                        bool cofcMPRequired = false;
+                                        bool.TryParse(tempRow["CofC"].ToString(), out cofcRequired);
+                                        bool.TryParse(tempRow["CofA"].ToString(), out cofaRequired);
+                                        bool.TryParse(tempRow["Testing"].ToString(), out testingRequired);
+                                        bool.TryParse(tempRow["CofCMP"].ToString(), out cofcMPRequired);
+                                        newPEItem.C_of_C_Required = cofcRequired;
+                                        newPEItem.C_of_A_Required = cofaRequired;
+                                        newPEItem.Testing_Required = testingRequired;
+                                        newPEItem.C_of_C_MP_Required = cofcMPRequired;
                                         // The detail is saved before the batches so that Detail_ID
                                         // is available to link each batch to it.
                                         newPEItem.Save();
