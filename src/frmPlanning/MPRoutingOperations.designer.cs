@@ -86,26 +86,26 @@ namespace NORNEREN.frmPlanning
             NORNEREN.frmStock.frmEnterNewStartDate frmDate1 = new NORNEREN.frmStock.frmEnterNewStartDate();
             frmDate1.ShowDialog();
 
-            tblProductionOrderHeaders selPROkkk;
+            tblProductionOrderHeaders productionOrder;
 
             if (frmDate1.selectedDate)
             {
                 Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = '" + NORNEREN.Common_Code.SqlDate.For(frmDate1.autoDateTimePicker1.Value.Date) + "', SB_Due_Date = NULL WHERE PRO_ID = " + pro_id.ToString());
-                selPROkkk = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_id, true);
-                if (selPROkkk != null)
+                productionOrder = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_id, true);
+                if (productionOrder != null)
                 {
-                    selPROkkk.Start_Date = frmDate1.autoDateTimePicker1.Value.Date;
-                    selPROkkk.Save();
+                    productionOrder.Start_Date = frmDate1.autoDateTimePicker1.Value.Date;
+                    productionOrder.Save();
                 }
             }
             else if (frmDate1.selectedDueDate)
             {
                 Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderHeaders SET Start_Date = NULL, SB_Due_Date = '" + NORNEREN.Common_Code.SqlDate.For(frmDate1.autoDateTimePicker2.Value.Date) + "' WHERE PRO_ID = " + pro_id.ToString());
-                selPROkkk = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_id, true);
-                if (selPROkkk != null)
+                productionOrder = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_id, true);
+                if (productionOrder != null)
                 {
-                    selPROkkk.SB_Due_Date = frmDate1.autoDateTimePicker2.Value.Date;
-                    selPROkkk.Save();
+                    productionOrder.SB_Due_Date = frmDate1.autoDateTimePicker2.Value.Date;
+                    productionOrder.Save();
                 }
             }
 
