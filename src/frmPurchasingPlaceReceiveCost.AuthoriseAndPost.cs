@@ -748,7 +748,7 @@ namespace NORNEREN
                         temp_record.Input_By = System.Convert.ToInt32(NORNEREN.frmShell.User_ID);
                         temp_record.Invoice_On_Hold = popup.on_hold;
                         temp_record.Reason_On_Hold = popup.reason_on_hold;
-                        temp_record.Payable_By_SO = popup.sooddo;
+                        temp_record.Payable_By_SO = popup.payableBySO;
                         // The gross due date is worked out from the supplier and the posting date,
                         // not taken from the popup's due date that the net rows use.
                         temp_record.Due_Date = NORNEREN.CommonCode.Common.getPurchaseInvoiceDueDate(this.currentPurchaseOrderHeader.Company_No, popup.date.Date);

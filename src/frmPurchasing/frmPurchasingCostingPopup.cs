@@ -26,7 +26,7 @@ namespace NORNEREN.frmPurchasing
         public bool creditNote = false;
         public bool on_hold = false;
         public string reason_on_hold = "";
-        public bool sooddo = false;
+        public bool payableBySO = false;
 
         public frmPurchasingCostingPopup(int PO_ID)
         {
@@ -146,7 +146,7 @@ namespace NORNEREN.frmPurchasing
             creditNote = cbCreditNote.Checked;
             on_hold = cbOnHold.Checked;
             reason_on_hold = txtReasonOnHold.Text;
-            sooddo = cbSOODDO.Checked;
+            payableBySO = cbSOODDO.Checked;
             posted = true;
             Close();
         }
