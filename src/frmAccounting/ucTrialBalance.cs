@@ -648,27 +648,27 @@ namespace NORNEREN.frmAccounting
                                 + " AND Nominal_Code = '" + dr["Nominal_ID"].ToString().Replace("'", "''") + "'");
                             if (obj != null)
                             {
-                                Database_Objects.tblYearEndFileDetails yefd = newSession.GetObjectByKey<Database_Objects.tblYearEndFileDetails>((int)obj);
+                                Database_Objects.tblYearEndFileDetails yearEndDetail = newSession.GetObjectByKey<Database_Objects.tblYearEndFileDetails>((int)obj);
                                 // If either rounded balance has changed, the check fields are
                                 // cleared and Updated is set. An unchanged row has Updated reset
                                 // to false, so Updated reflects only this run.
-                                if (yefd.Opening_Balance != Math.Round(openingBalance, 2, MidpointRounding.AwayFromZero) ||
-                                    yefd.Closing_Balance != Math.Round(closingBalance, 2, MidpointRounding.AwayFromZero))
+                                if (yearEndDetail.Opening_Balance != Math.Round(openingBalance, 2, MidpointRounding.AwayFromZero) ||
+                                    yearEndDetail.Closing_Balance != Math.Round(closingBalance, 2, MidpointRounding.AwayFromZero))
                                 {
-                                    yefd.Opening_Balance = Math.Round(openingBalance, 2, MidpointRounding.AwayFromZero);
-                                    yefd.Closing_Balance = Math.Round(closingBalance, 2, MidpointRounding.AwayFromZero);
-                                    yefd.Account_Group = dr["Type"].ToString();
-                                    yefd.Checked_By = 0;
-                                    yefd.Checked_On = new DateTime(1900, 1, 1);
-                                    yefd.Updated = true;
-                                    yefd.Save();
+                                    yearEndDetail.Opening_Balance = Math.Round(openingBalance, 2, MidpointRounding.AwayFromZero);
+                                    yearEndDetail.Closing_Balance = Math.Round(closingBalance, 2, MidpointRounding.AwayFromZero);
+                                    yearEndDetail.Account_Group = dr["Type"].ToString();
+                                    yearEndDetail.Checked_By = 0;
+                                    yearEndDetail.Checked_On = new DateTime(1900, 1, 1);
+                                    yearEndDetail.Updated = true;
+                                    yearEndDetail.Save();
                                 }
 
                                 else
                                 {
-                                    yefd.Account_Group = dr["Type"].ToString();
-                                    yefd.Updated = false;
-                                    yefd.Save();
+                                    yearEndDetail.Account_Group = dr["Type"].ToString();
+                                    yearEndDetail.Updated = false;
+                                    yearEndDetail.Save();
                                 }
                             }
                             else
