@@ -149,7 +149,7 @@ namespace NORNEREN
                 int nextItemNo = 1;
                 if (highestIN != null) { nextItemNo = Convert.ToInt32(highestIN) + 1; }
 
-                int epression = 0;
+                int copiedCount = 0;
 
                 foreach (DataRow row in dtLineItems.Rows)
                 {
@@ -200,11 +200,11 @@ namespace NORNEREN
                         pod.Save();
                         // This counts only lines actually saved as copies, and that count is what
                         // the message reports.
-                        epression += 1;
+                        copiedCount += 1;
                         nextItemNo += 1;
                     }
                 }
-                MessageBox.Show(epression.ToString() + " lines have been copied. Purchase Order will now reload and the lines should be on the end.");
+                MessageBox.Show(copiedCount.ToString() + " lines have been copied. Purchase Order will now reload and the lines should be on the end.");
             }
             // The reload runs even when the user answers No, and saveHeader above has already run
             // before the question.
