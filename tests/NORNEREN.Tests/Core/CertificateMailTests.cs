@@ -1,5 +1,5 @@
-// CORE-33 certificate chase (CertificateChaser queues tblEmails) and the quarantine rule it rests on
-// (CertificateQuarantine); CORE-24 installing a waiting update as DataHub closes (UpdateOnClose).
+// Certificate chase (CertificateChaser queues tblEmails) and the quarantine rule it rests on
+// (CertificateQuarantine); installing a waiting update as DataHub closes (UpdateOnClose).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -173,7 +173,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", CertificateChaser.SharedDeliveryNote(lines));
         }
 
-        // ------------------------------------------------------------------ CORE-24 install on close (SHELL-73)
+        // ------------------------------------------------------------------ install on close
 
         private const string OnClose = "NORNEREN.Common_Code.UpdateOnClose";
 

@@ -1,4 +1,4 @@
-// CORE-51 delegated tasks (DelegatedTasks) and who may delegate where (DelegationContext), at home and
+// Delegated tasks (DelegatedTasks) and who may delegate where (DelegationContext), at home and
 // across two company databases on the SQL Server stand-in.
 using System;
 using System.Collections.Generic;

@@ -84,7 +84,7 @@ namespace NORNEREN.Tests
             Assert.Throws<FormatException>(() => frmImportTool.ConvertValue("maybe", typeof(bool)));
         }
 
-        // CORE-56 file import: an .ods sheet is read with its first row as the headings and empty rows left out.
+        // File import: an .ods sheet is read with its first row as the headings and empty rows left out.
         [Fact]
         public void OdsSheetIsReadUnderItsFirstRowSkippingEmptyRows()
         {
@@ -105,7 +105,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, sheet.Rows.Count);
         }
 
-        // CORE-56: a cell stored once with a repeat count stands for that many columns, in the headings and in a row.
+        // A cell stored once with a repeat count stands for that many columns, in the headings and in a row.
         [Fact]
         public void OdsRepeatedCellsFillAsManyColumns()
         {

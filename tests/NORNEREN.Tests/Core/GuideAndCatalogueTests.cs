@@ -1,5 +1,4 @@
-// CORE-57 chart pages (GoogleChartsGenerationCode), CORE-58 user guide (UserGuide, SHELL-48), CORE-60 screen catalogue
-// (ScreenCatalogue).
+// Chart pages (GoogleChartsGenerationCode), user guide (UserGuide), screen catalogue (ScreenCatalogue).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -154,7 +153,7 @@ namespace NORNEREN.Tests
             Assert.Equal(plain, UserGuide.Strip(line));
         }
 
-        // ------------------------------------------------------------------ CORE-60 screen catalogue
+        // ------------------------------------------------------------------ screen catalogue
 
         private static ToolStripMenuItem Item(string text, params ToolStripItem[] children)
         {

@@ -1,4 +1,4 @@
-// CORE-52 list export: a DataGridView through DataGridViewXlsxExporter and, through Factory.GetGridControlExporter as GridExport
+// List export: a DataGridView through DataGridViewXlsxExporter and, through Factory.GetGridControlExporter as GridExport
 // does, of a GridControl; DataGridViewXlsxExporter and XlsxSheet, read back with DocumentFormat.OpenXml.
 using System;
 using System.Collections.Generic;
@@ -209,7 +209,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "O'Brien, \"Ltd\"|2", "12.5|6", "|3" }, rows[1]);
             Assert.Equal(new[] { "Acme|2", "5|6", Oa(new DateTime(2024, 5, 1)) + "|3" }, rows[2]);
         }
-            // CORE-55 column pinning: the column header menu gains Fixed None/Left/Right, the one in force ticked.
+            // Column pinning: the column header menu gains Fixed None/Left/Right, the one in force ticked.
         [Fact]
         public void ColumnMenuPinsTheColumnToTheChosenEdge()
         {

@@ -1,4 +1,4 @@
-// Jobs that ended wrongly under Mono because of the runtime around the program (issue 27): settings saved by a login
+// Jobs that ended wrongly under Mono because of the runtime around the program: settings saved by a login
 // keep SQL_Mode for the next start; dates written into SQL text in the run's culture (en-GB, tests/run.sh as start.sh)
 // are read day first by the SQL Server; an OleDb import tells the user and leaves the program up (App.config).
 using System;

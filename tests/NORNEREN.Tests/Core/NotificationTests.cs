@@ -1,4 +1,4 @@
-// CORE-28 notifications, CORE-30 stuck mail (SHELL-65), CORE-31 mail queue cancel, CORE-32 alert recipients.
+// Notifications, stuck mail, mail queue cancel, alert recipients.
 using System;
 using System.Collections.Generic;
 using System.Linq;

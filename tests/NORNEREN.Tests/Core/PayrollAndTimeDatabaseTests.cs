@@ -1,4 +1,4 @@
-// Payroll and time jobs (core.md §3.2, CORE-37..47) that read the company database, on the SQL Server stand-in.
+// Payroll and time jobs that read the company database, on the SQL Server stand-in.
 using System;
 using System.Collections.Generic;
 using System.Data;

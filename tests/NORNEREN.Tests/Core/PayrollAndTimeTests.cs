@@ -1,4 +1,4 @@
-// Payroll and time jobs (core.md §3.2, CORE-37..47): the rules that need no database.
+// Payroll and time jobs: the rules that need no database.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,7 +19,7 @@ namespace NORNEREN.Tests
             return DateTime.ParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
-        // ---------------------------------------------------------------- CORE-37 payroll weeks
+        // ---------------------------------------------------------------- payroll weeks
 
         [Theory]
         [InlineData("2024-04-07", "2024-04-07", 1)]
@@ -75,7 +75,7 @@ namespace NORNEREN.Tests
             Assert.False(PayrollWeeks.PeriodContaining(weekOne.AddDays(-7), weekOne, 2).WeekNumbersLookRight);
         }
 
-        // ---------------------------------------------------------------- CORE-38 payroll journal
+        // ---------------------------------------------------------------- payroll journal
 
         private static PayrollJournal.TemplateLine Line(int number, string nominal, string code, string narrative = "")
         {
@@ -264,7 +264,7 @@ namespace NORNEREN.Tests
             Assert.Equal(owns, PayrollJournalCosts.Owns(nominal, half));
         }
 
-        // ---------------------------------------------------------------- CORE-39 payroll additions (internal class)
+        // ---------------------------------------------------------------- payroll additions (internal class)
 
         private static readonly Type Additions = typeof(HolidayRate).Assembly.GetType("NORNEREN.Common_Code.PayrollAdditions", true);
 
@@ -326,7 +326,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", CallAdditions("Summarise", additions, on));
         }
 
-        // ---------------------------------------------------------------- CORE-40 payroll basis / tax code
+        // ---------------------------------------------------------------- payroll basis / tax code
 
         [Fact]
         public void PayrollTabIsCheckedAndTheTaxCodeStoredAsTheScreenDoes()
@@ -418,7 +418,7 @@ namespace NORNEREN.Tests
             Assert.Contains("enhanced rate", Assert.Single(PayrollBasis.Check(enhancedUnpaid).Problems));
         }
 
-        // ---------------------------------------------------------------- CORE-41 timesheet week
+        // ---------------------------------------------------------------- timesheet week
 
         [Theory]
         [InlineData(37.5, 45, 43, false, 100000, 100000, 35.5, 0, 7.5, 0, 0)]
@@ -491,7 +491,7 @@ namespace NORNEREN.Tests
             Assert.Null(TimesheetAnalysisWeek.RecordedDate("2020-01-06"));
         }
 
-        // ---------------------------------------------------------------- CORE-43 timesheet decline
+        // ---------------------------------------------------------------- timesheet decline
 
         [Theory]
         [InlineData(false, false, false, false, true, "")]
@@ -537,7 +537,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", TimesheetDecline.DeclinedByCaption("", D("2026-01-07")));
         }
 
-        // ---------------------------------------------------------------- CORE-44 average hours
+        // ---------------------------------------------------------------- average hours
 
         [Theory]
         [InlineData(new[] { 40.0, 0, 35 }, 3, true, 37.5)]
@@ -559,7 +559,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { 1, 52 }, new[] { window.FirstWeek, window.LastWeek });
         }
 
-        // ---------------------------------------------------------------- CORE-45 holiday-pay extract
+        // ---------------------------------------------------------------- holiday-pay extract
 
         private static HolidayRate.Week Week(string ending, double basicRate, double hours, double overtime = 0, double contracted = 0, double holidayPay = 0, double holidayHours = 0)
         {
@@ -702,7 +702,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", HolidayPayExtractBuilder.Describe(null));
         }
 
-        // ---------------------------------------------------------------- CORE-46 holiday pay / enhancement
+        // ---------------------------------------------------------------- holiday pay / enhancement
 
         [Fact]
         public void AverageWeeklyEarningsLeavesOutEmptyWeeks()
@@ -725,7 +725,7 @@ namespace NORNEREN.Tests
             Assert.Equal(enhancement, HolidayPayEnhancementRate.Enhancement(gross, hours, basic));
         }
 
-        // ---------------------------------------------------------------- CORE-47 attendance
+        // ---------------------------------------------------------------- attendance
 
         [Theory]
         [InlineData(8.0, 1, 7.5, 30.0, 7.5)]

@@ -1,4 +1,4 @@
-// CORE-10 permissions, CORE-11 permission areas and visibility (SHELL-67), CORE-12 roles (SHELL-46, 64), CORE-50 personnel visibility.
+// Permissions, permission areas and visibility, roles, personnel visibility.
 using System;
 using System.Reflection;
 using NORNEREN.Common_Code;

@@ -1,4 +1,4 @@
-// CORE-48 subject-access pack (PersonalDataExport), CORE-49 my details and data completeness
+// Subject-access pack (PersonalDataExport), my details and data completeness
 // (MyPersonnelDetails, PersonnelDataCompleteness).
 using System;
 using System.Collections.Generic;
@@ -33,7 +33,7 @@ namespace NORNEREN.Tests
             return Convert.ToInt32(Sql(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", values));
         }
 
-        // ------------------------------------------------------------------ CORE-48 subject-access pack
+        // ------------------------------------------------------------------ subject-access pack
 
         [Fact]
         public void PackHoldsThePersonsOwnRecordsWithLongHeadingsInAFile()
@@ -124,7 +124,7 @@ namespace NORNEREN.Tests
             Assert.False(Directory.Exists(folder));
         }
 
-        // ------------------------------------------------------------------ CORE-49 my details
+        // ------------------------------------------------------------------ my details
 
         [Fact]
         public void MyDetailsAsksOnlyWhatIsMissingAndSavesTheAnswers()

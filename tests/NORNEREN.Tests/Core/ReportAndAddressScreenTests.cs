@@ -1,4 +1,4 @@
-// CORE-1 report viewer Load, CORE-2 report export, CORE-3 address find, CORE-4 use address.
+// Report viewer Load, report export, address find, use address.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// CORE-26 schema drift (SchemaBaseline.Compare, SchemaModel/SchemaComparison) and CORE-27 the schema update runner's
+// Schema drift (SchemaBaseline.Compare, SchemaModel/SchemaComparison) and the schema update runner's
 // safety checks and a dry run.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// CORE-36 speed dial (SpeedDial on tblSpeedDialFavourites) and the communication method rules (CommunicationMethods).
+// Speed dial (SpeedDial on tblSpeedDialFavourites) and the communication method rules (CommunicationMethods).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
-// CORE-34 supplier quality (SupplierQuality), CORE-35 carriage check (CarriageAlreadyCharged),
-// CORE-64 the paid/unpaid word beside an invoice number (InvoicePaidStatus).
+// Supplier quality (SupplierQuality), carriage check (CarriageAlreadyCharged),
+// the paid/unpaid word beside an invoice number (InvoicePaidStatus).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -29,7 +29,7 @@ namespace NORNEREN.Tests
             return Convert.ToInt32(Sql(sql + "; SELECT CAST(SCOPE_IDENTITY() AS int)", values));
         }
 
-        // ------------------------------------------------------------------ CORE-34 supplier quality
+        // ------------------------------------------------------------------ supplier quality
 
         [Fact]
         public void PurchaseOrderLineCarriesTheSuppliersGeneralRequirements()
@@ -92,7 +92,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", Quality.WhyTheseAreSet("Acme", Quality.ForAPurchaseOrderLine(new Quality.Requirements { FirstArticleInspectionReport = true, ExternalReference = true })));
         }
 
-        // ------------------------------------------------------------------ CORE-35 carriage check
+        // ------------------------------------------------------------------ carriage check
 
         private static int Invoice(int salesOrder, bool charged, double cost, bool cancelled, bool creditNote)
         {
@@ -144,7 +144,7 @@ namespace NORNEREN.Tests
             Assert.Null(CarriageAlreadyCharged.On(0, 0));
         }
 
-        // ------------------------------------------------------------------ CORE-64 invoice paid status
+        // ------------------------------------------------------------------ invoice paid status
 
         [Fact]
         public void PaidWordFollowsTheNewestLiveE410Posting()

@@ -1,4 +1,4 @@
-// CORE-36 telephone dialling, CORE-64 helpers for other areas (LoadingCapacity, PaperworkLines, StockColorScheme,
+// Telephone dialling, helpers for other areas (LoadingCapacity, PaperworkLines, StockColorScheme,
 // RoutingLineColours).
 using System;
 using System.Drawing;

@@ -1,5 +1,5 @@
-// CORE-15 company list, CORE-16 company naming, CORE-17 per-user settings, CORE-18 global settings writer,
-// CORE-19 grid layouts, CORE-20 settings upgrade (SHELL-57).
+// Company list, company naming, per-user settings, global settings writer,
+// grid layouts, settings upgrade.
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -1,5 +1,5 @@
-// CORE-5 tabbed host, CORE-6 update dialog, CORE-7 install notice, CORE-8 what's new (SHELL-70), CORE-9 update harness
-// (SHELL-47; its last step runs the CORE-22 check).
+// Tabbed host, update dialog, install notice, what's new, update harness
+// (its last step runs the update check).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,5 +1,5 @@
-// CORE-21 relaunch verdicts (SHELL-58, 59), CORE-23 check schedule (SHELL-71), CORE-24 install-on-close reasons (SHELL-73),
-// CORE-25 release notes window.
+// Relaunch verdicts, check schedule, install-on-close reasons,
+// release notes window.
 using System;
 using System.Collections.Generic;
 using System.Linq;

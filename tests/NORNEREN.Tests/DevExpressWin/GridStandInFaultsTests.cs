@@ -1,5 +1,5 @@
 // The grid stand-in (stubs/DevExpress.Win) as the program's screens use it, opened from the shell behind the licence
-// check (issue 28, grid items 1-6): one key press acts once, the new item row keeps its data row after InitNewRow,
+// check: one key press acts once, the new item row keeps its data row after InitNewRow,
 // loading another record drops a pending new row, a lookup cell stores its value member, a filtered grid's rows
 // are stepped through by their places, and a print preview shows its pages without a printer.
 using System;

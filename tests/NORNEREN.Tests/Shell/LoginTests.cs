@@ -61,7 +61,6 @@ namespace NORNEREN.Tests
             return frmShell.companyLists.Rows.Cast<DataRow>().Single(r => (string)r["Company_Name"] == name);
         }
 
-        // SHELL-L1, CORE-16.
         [Fact]
         public void PickerListsTheVisibleCompaniesInOrderWithDisplayNamesAndTheLastOneChosen()
         {
@@ -76,7 +75,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SHELL-L2.
         [Fact]
         public void ChoosingACompanySetsTheShellAndTheConnection()
         {
@@ -90,7 +88,8 @@ namespace NORNEREN.Tests
             Assert.Equal(companyDatabase, Session.DefaultSession.ExecuteScalar("SELECT DB_NAME()"));
         }
 
-        // SHELL-L3 (CORE-13), SHELL-L4 (CORE-14: the licence server is out of reach here, so it refuses).
+        // Wrong or missing user details are refused, and so is a licence that cannot be confirmed (the licence server is
+        // out of reach here, so it refuses).
         [Theory]
         [InlineData("jsmith", "secret1", "The user name or password is not right.")]
         [InlineData("nobody", "Secret1", "The user name or password is not right.")]
@@ -112,7 +111,7 @@ namespace NORNEREN.Tests
             Assert.Equal(connection, XpoDefault.ConnectionString);
         }
 
-        // SHELL-63 caption and banner, SHELL-68 menus, SHELL-72 notification count, CORE-60 catalogue.
+        // Caption and banner, menus, notification count, catalogue.
         [Fact]
         public void BehindTheLicenceCheckTheShellOpensItsMenusForTheUser()
         {
@@ -158,7 +157,7 @@ namespace NORNEREN.Tests
             return (ToolStripMenuItem)((ToolStripMenuItem)shell.MainMenuStrip.Items[menu]).DropDownItems[item];
         }
 
-        // SHELL-3..6, 9..12, 15, 18, 24..27, 29, 30, 33, 35..37, 43, 44; CORE-60 menu trails.
+        // Each menu item opens its screen; menu trails.
         [Theory]
         [InlineData("directoryToolStripMenuItem", "customersToolStripMenuItem", "frmDirectoryCompanies")]
         [InlineData("directoryToolStripMenuItem", "suppliersToolStripMenuItem", "frmDirectoryCompanies")]
@@ -198,7 +197,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SHELL-68, CORE-10.
         [Fact]
         public void MenuItemsAreRegisteredAsPermissionsAndFollowTheUsersValue()
         {
@@ -214,7 +212,6 @@ namespace NORNEREN.Tests
             Assert.Equal(41, Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPermissions WHERE Object_Map = 'subMenuItemMap'"));
         }
 
-        // SHELL-50, SHELL-51.
         [Theory]
         [InlineData("raiseAnIssueToolStripMenuItem", "Raise an issue")]
         [InlineData("requestSomethingNewToolStripMenuItem", "Request something new")]
@@ -240,7 +237,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SHELL-45 (dark mode).
         [Fact]
         public void OptionsDarkModeSwitchesTheShellThemeAndKeepsIt()
         {
@@ -260,7 +256,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SHELL-1 log in again (cancelled: nothing changes), SHELL-53 check for updates, SHELL-54 About, SHELL-2 Exit.
+        // Log in again (cancelled: nothing changes), check for updates, About, Exit.
         [Fact]
         public void FileAndHelpItemsShowTheLoginTheUpdateAnswerAndTheVersionAndExitCloses()
         {
@@ -281,7 +277,7 @@ namespace NORNEREN.Tests
             Assert.True(shell.IsDisposed);
         }
 
-        // SHELL-64 administrator bootstrap, SHELL-46 keep administrator for a day, SHELL-62 overrun trigger.
+        // Administrator bootstrap, keep administrator for a day, overrun trigger.
         [Fact]
         public void WithoutAnAdministratorTheUserMayTakeTheRightsAndKeepThemForADay()
         {
@@ -308,7 +304,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SHELL-45 / CORE-63 Options › Early access › theme: the chosen theme is used and kept.
+        // Options › Early access › theme: the chosen theme is used and kept.
         [Fact]
         public void EarlyAccessThemeItemChoosesTheThemeAndKeepsIt()
         {
@@ -323,7 +319,7 @@ namespace NORNEREN.Tests
             }
             NORNEREN.Components.CogPalette.UseTheme(before);
         }
-            // SHELL-65 stuck mail and SHELL-66 schema drift are told to the administrator who logs in.
+            // Stuck mail and schema drift are told to the administrator who logs in.
         [Fact]
         public void StuckMailAndSchemaDriftAreNotifiedToTheAdministratorAtLogin()
         {
@@ -340,7 +336,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SHELL-69 / CORE-53: each list opened in the shell gains the standard right-click block.
+        // Each list opened in the shell gains the standard right-click block.
         [Fact]
         public void ListsOpenedInTheShellGainTheStandardRightClickMenu()
         {

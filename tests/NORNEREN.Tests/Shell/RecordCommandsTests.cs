@@ -1,4 +1,4 @@
-// The shell's record commands (QUOT-2 and the other record screens' verbs): the window in front says by its Tag
+// The shell's record commands (the quote screen's and the other record screens' verbs): the window in front says by its Tag
 // which commands it takes, and the shell's buttons run them on it.
 using System;
 using System.Linq;

@@ -32,7 +32,7 @@ namespace NORNEREN.Tests
         }
     }
 
-    // The shell's window handling with a screen open on a company, behind the licence check (issue 22, items 3 and 6).
+    // The shell's window handling with a screen open on a company, behind the licence check.
     [Collection("Database")]
     public class ShellWindowTests : IDisposable
     {
@@ -85,7 +85,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SHELL-45, SHELL-69, CORE-5: Options › Early access › Tabbed screen puts the screen in front into a tab of the host, where it follows
+        // Options › Early access › Tabbed screen puts the screen in front into a tab of the host, where it follows
         // the host's size; clicked again, it puts the screen back as a window of the shell.
         [Fact]
         public void TabbedScreenMovesTheScreenIntoATabAndBack()
@@ -104,7 +104,7 @@ namespace NORNEREN.Tests
             Assert.True(screen.Visible && host.IsDisposed);
         }
 
-        // SHELL-69, CORE-61: dragging the window area's scroll bar moves the (wider and taller) screen under a held button; that is no
+        // Dragging the window area's scroll bar moves the (wider and taller) screen under a held button; that is no
         // title-bar drag, so no snap preview is shown or left over the shell.
         [Fact]
         public void ScrollingTheWindowAreaLeavesNoSnapPreview()

@@ -1,5 +1,4 @@
-// Grids bound to an XPCollection, driven from the shell behind the login as the user types into them (issue 28,
-// XPO items 7 and 8): what is typed into a bound row is stored, and Mono's DataGridView adds rows typed into its
+// Grids bound to an XPCollection, driven from the shell behind the login as the user types into them: what is typed into a bound row is stored, and Mono's DataGridView adds rows typed into its
 // new-row line.
 using System;
 using System.Diagnostics;
@@ -113,7 +112,7 @@ namespace NORNEREN.Tests
                 Rows("SELECT CP_Code, Description, OT1_Hours_Limit, Clock_In_Time, Clock_Out_Time, Notes FROM tblClockingPatterns ORDER BY CP_ID"));
         }
 
-        // Issue 48: a day's Start Of Day ticked in the details grid is stored as a flag, and each day is stored with its
+        // A day's Start Of Day ticked in the details grid is stored as a flag, and each day is stored with its
         // hours (clock-out less clock-in, over midnight too, less its breaks), which the personnel Day Totals add up.
         [Fact]
         public void ClockingPatternDayFlagsAndHoursAreStoredAndTotalled()
