@@ -1,5 +1,5 @@
-// Screens of the Accounting menu, opened from the shell's menus on a company database: ACCOUNTING-1/2 cost centres,
-// ACCOUNTING-3 VAT codes, ACCOUNTING-4/5 analysis codes (also the picker other screens open with a category filter).
+// Screens of the Accounting menu, opened from the shell's menus on a company database: cost centres,
+// VAT codes, analysis codes (also the picker other screens open with a category filter).
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -99,7 +99,7 @@ namespace NORNEREN.Tests
                 .Select(r => string.Join("/", r.Values.Select(v => Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)))).ToArray();
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-1/2 cost centres
+        // ------------------------------------------------------------------ cost centres
 
         [Fact]
         public void CostCentresListsEveryCostCentre()
@@ -167,7 +167,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", screen.description);
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-3 VAT codes
+        // ------------------------------------------------------------------ VAT codes
 
         [Fact]
         public void VatCodesAreEditedAddedAndDeletedInTheGridAndSavedOnClose()
@@ -198,7 +198,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "2/7.5/Reduced", "3/0/Zero", "4/17.5/Special" }, VatRows());
         }
 
-        // A row typed into the grid's new-row line, Tab from cell to cell, is saved as typed on close (issue 22 item 7).
+        // A row typed into the grid's new-row line, Tab from cell to cell, is saved as typed on close.
         [Fact]
         public void VatCodeTypedIntoTheNewRowLineIsSavedAsTyped()
         {
@@ -218,7 +218,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "1/20/Standard", "2/5/Reduced", "3/0/Zero", "4/17.5/Special" }, VatRows());
         }
 
-        // Issue 42: Escape in the new-row line, whose value was typed but not committed, drops the collection's new item, so
+        // Escape in the new-row line, whose value was typed but not committed, drops the collection's new item, so
         // no blank code is left in the grid or saved on close.
         [Fact]
         public void VatCodeTypedIntoTheNewRowLineAndEscapedIsDropped()
@@ -256,7 +256,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "1/20/Standard", "2/5/Reduced", "3/0/Zero" }, VatRows());
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-4/5 analysis codes
+        // ------------------------------------------------------------------ analysis codes
 
         [Fact]
         public void AnalysisCodesListsEveryCodeSortedByCode()

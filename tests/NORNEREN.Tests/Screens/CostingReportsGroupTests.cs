@@ -1,6 +1,6 @@
 // The cost card and the reports of the Costing and Reports areas, on a company database:
-// COSTING-1..9 (frmCostCard), COSTING-16 (column chooser), COSTING-17, 18 (work-centre search), REPORTS-1..9 (recovery),
-// REPORTS-10..15 (orderbook), REPORTS-16, 17 (payroll), REPORTS-22, 23 (formula breakdown), and the Accounting menu's
+// frmCostCard, column chooser, work-centre search, recovery,
+// orderbook, payroll, formula breakdown, and the Accounting menu's
 // WIP audit and remittances screens.
 using System;
 using System.Collections.Generic;
@@ -142,7 +142,6 @@ namespace NORNEREN.Tests
             return Field<Control>(screen, control).Text;
         }
 
-        // COSTING-1
 
         [Fact]
         public void CostCardComparesEstimatedWithActualAndWorksOutRecovery()
@@ -166,7 +165,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Tool worn", Field<DataGridView>(card, "dgvSFDCNotes").Rows[0].Cells["SFDC_Note"].Value);
         }
 
-        // COSTING-1: the line's discount raises each return on its own value: estimated (100 + 10) / 2.5 hours,
+        // The line's discount raises each return on its own value: estimated (100 + 10) / 2.5 hours,
         // actual (90 + 9) / 2 hours.
         [Fact]
         public void CostCardRaisesEachWorkCentreReturnByTheLinesDiscount()
@@ -178,7 +177,7 @@ namespace NORNEREN.Tests
             Assert.Equal(N2(49.5), Text(card, "lblActualWCReturn"));
         }
 
-        // COSTING-1: the labour tab needs H.1; an unknown order is refused and the card closes.
+        // The labour tab needs H.1; an unknown order is refused and the card closes.
         [Fact]
         public void CostCardHidesLabourWithoutPermissionAndRefusesAMissingOrder()
         {
@@ -222,7 +221,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0, second["Value"]);
         }
 
-        // COSTING-5, COSTING-4: an estimated row opens that stage's bookings; a history row opens that order's card.
+        // An estimated row opens that stage's bookings; a history row opens that order's card.
         [Fact]
         public void CostCardOpensTheStageBookingsAndAnEarlierOrdersCard()
         {
@@ -240,7 +239,7 @@ namespace NORNEREN.Tests
             Assert.Contains(shell.MdiChildren.OfType<frmCosting.frmCostCard>(), c => c.Text == "Cost Card for Production Order " + first);
         }
 
-        // COSTING-2, COSTING-3: the figures of an order costed unseen, as the recovery report and the history take them.
+        // The figures of an order costed unseen, as the recovery report and the history take them.
         [Fact]
         public void HiddenCostCardGivesTheRecoveryAndHistoryListsEarlierOrders()
         {
@@ -258,7 +257,7 @@ namespace NORNEREN.Tests
             Assert.Equal(N2(((500 - 88) / 24.0 - 1) * 100), N2(Convert.ToDouble(history.Rows[0].Cells["History_Recovery"].Value)));
         }
 
-        // COSTING-8, COSTING-9: printing stores one snapshot under one Print_ID; HTML writes a page with the figures.
+        // Printing stores one snapshot under one Print_ID; HTML writes a page with the figures.
         [Fact]
         public void CostCardPrintsItsSnapshotAndWritesHtml()
         {
@@ -292,7 +291,7 @@ namespace NORNEREN.Tests
             Pump(500);
         }
 
-        // COSTING-6, COSTING-7: a bought-in cost line opens its purchase order, an invoice line its invoice.
+        // A bought-in cost line opens its purchase order, an invoice line its invoice.
         [Fact]
         public void CostCardOpensThePurchaseOrderAndTheInvoiceOfALine()
         {
@@ -311,7 +310,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // COSTING-17, 18: an event's work-centre search lists the centres; a double-clicked row gives its code and description.
+        // An event's work-centre search lists the centres; a double-clicked row gives its code and description.
         [Fact]
         public void WorkCentreSearchGivesTheChosenCentreToTheEvent()
         {
@@ -341,7 +340,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // REPORTS-1..3, 6: the recovery report of the lines invoiced in a period, from the menu.
+        // The recovery report of the lines invoiced in a period, from the menu.
         [Fact]
         public void RecoveryReportTotalsTheOrdersInvoicedInTheRange()
         {
@@ -363,13 +362,13 @@ namespace NORNEREN.Tests
             Assert.Equal(N2(40), Text(report, "txtTotalLabour"));
             Assert.True(Field<Button>(report, "btnRecoveryPerCustomer").Enabled);
 
-            // REPORTS-6: the mark-up button swaps the marked-up costs for the base ones.
+            // The mark-up button swaps the marked-up costs for the base ones.
             Field<Button>(report, "button2").PerformClick();
             Assert.False(Field<DevExpress.XtraGrid.Columns.GridColumn>(report, "BOM").Visible);
             Assert.True(Field<DevExpress.XtraGrid.Columns.GridColumn>(report, "BOM_Base").Visible);
         }
 
-        // REPORTS-2: a specific period fills the range from that period, the arrows step across years (back to the older
+        // A specific period fills the range from that period, the arrows step across years (back to the older
         // year's last period), and year to date takes the year's first start to its last end.
         [Fact]
         public void RecoveryReportPeriodsStepAcrossYears()
@@ -401,7 +400,7 @@ namespace NORNEREN.Tests
             Assert.Equal("2024-01-01 00:00:00 2024-12-31 23:59:50", range());
         }
 
-        // REPORTS-22, 23: nothing in the program opens the formula breakdown yet, so it is opened as a caller would. An @criteria@
+        // Nothing in the program opens the formula breakdown yet, so it is opened as a caller would. An @criteria@
         // part becomes its accounts' balances as at the date, a #...# part 0; an account's link lists its postings to that date.
         // The P&L view sums each account over fromDate..toDate instead, and its link lists that period's postings.
         [Fact]
@@ -477,7 +476,7 @@ namespace NORNEREN.Tests
             return report;
         }
 
-        // REPORTS-7, 5, 9, 4: a column filter re-totals the shown rows; per customer groups all rows by company; the
+        // A column filter re-totals the shown rows; per customer groups all rows by company; the
         // recovery cell opens that order's cost card, the notes cell edits its internal notes.
         [Fact]
         public void RecoveryReportRetotalsAFilterGroupsPerCustomerAndOpensTheCostCard()
@@ -515,7 +514,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Chased O'Neil", Sql("SELECT Internal_Notes FROM tblProductionOrderHeaders WHERE PRO_ID = @p0", second));
         }
 
-        // REPORTS-4: the other cells of a row open the order's routing, its sales order, the product's files, each
+        // The other cells of a row open the order's routing, its sales order, the product's files, each
         // invoice listed, and the BOM stage costs behind the figure.
         [Fact]
         public void RecoveryReportCellsOpenTheRoutingSalesOrderFilesInvoicesAndBomDrillDown()
@@ -551,7 +550,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // REPORTS-8: "reset grid styles" reopens the report modally with the reduced layout and closes this one.
+        // "reset grid styles" reopens the report modally with the reduced layout and closes this one.
         [Fact]
         public void RecoveryReportReopensWithResetGridStyles()
         {
@@ -566,7 +565,7 @@ namespace NORNEREN.Tests
             Assert.True(report.IsDisposed);
         }
 
-        // REPORTS-1: without L.4.2 the report opened from the menu says so and closes; the shell goes on.
+        // Without L.4.2 the report opened from the menu says so and closes; the shell goes on.
         [Fact]
         public void RecoveryReportIsRefusedWithoutPermission()
         {
@@ -582,7 +581,7 @@ namespace NORNEREN.Tests
             Assert.Same(first, shell);
         }
 
-        // REPORTS-10: the order book needs six future periods, then buckets outstanding value by period.
+        // The order book needs six future periods, then buckets outstanding value by period.
         [Fact]
         public void OrderbookNeedsSixPeriodsThenBucketsTheOutstandingValue()
         {
@@ -612,7 +611,7 @@ namespace NORNEREN.Tests
             Assert.Equal(N2(0), Text(book, "txtP1"));
         }
 
-        // REPORTS-12, 13, 11: a filter re-totals the order book; printing previews the grid; the order cell opens
+        // A filter re-totals the order book; printing previews the grid; the order cell opens
         // its sales order.
         [Fact]
         public void OrderbookRetotalsAFilterPrintsAndOpensTheSalesOrder()
@@ -655,7 +654,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // REPORTS-14: outstanding stages adds a column per work centre with the hours still to do on unfinished stages.
+        // Outstanding stages adds a column per work centre with the hours still to do on unfinished stages.
         [Fact]
         public void OrderbookAddsTheOutstandingHoursPerWorkCentreAndOpensTheRoutingAndFiles()
         {
@@ -683,7 +682,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2.5, Convert.ToDouble(view.GetDataRow(0)["CNC"]));
             Assert.Equal(2.5, Convert.ToDouble(view.GetDataRow(0)["Total_Hrs"]));
 
-            // REPORTS-11: the order's PRO cell opens its routing, the files cell the product's attachments.
+            // The order's PRO cell opens its routing, the files cell the product's attachments.
             Sql("INSERT INTO tblWorkCentres (WC_Code, Currently_Available) VALUES ('CNC', 1), ('MILL', 1)");
             Sql("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Filename, Date_Added) VALUES ('P1/A', 'Product', 'drawing.pdf', @p0)", new DateTime(2024, 1, 1));
             using (var watch = new DialogWatch())
@@ -702,7 +701,7 @@ namespace NORNEREN.Tests
             Assert.Equal(3.5, Convert.ToDouble(view.GetDataRow(0)["Total_Hrs"]));
         }
 
-        // REPORTS-15: "Reopen with Simplified Layout" opens a fresh order book that skips the saved layout, then closes.
+        // "Reopen with Simplified Layout" opens a fresh order book that skips the saved layout, then closes.
         [Fact]
         public void OrderbookReopensWithTheSimplifiedLayout()
         {
@@ -715,7 +714,7 @@ namespace NORNEREN.Tests
             Assert.True(book.IsDisposed);
         }
 
-        // REPORTS-16: payroll details are for executives and administrators only, and list current staff by clock number.
+        // Payroll details are for executives and administrators only, and list current staff by clock number.
         [Fact]
         public void PayrollDetailsAreGatedAndListCurrentStaff()
         {
@@ -738,7 +737,7 @@ namespace NORNEREN.Tests
             GridView view = Field<GridView>(payroll, "gridView1");
             Assert.Equal(new[] { "1257L", "BR" }, Enumerable.Range(0, view.DataRowCount).Select(i => view.GetDataRow(i)["Tax_Code"].ToString()).OrderBy(t => t));
 
-            // REPORTS-17: a row opens that person's record; the list is read again once it is closed.
+            // A row opens that person's record; the list is read again once it is closed.
             int row = Enumerable.Range(0, view.DataRowCount).Single(i => view.GetDataRow(i)["Tax_Code"].ToString() == "BR");
             string shown = null;
             using (new DialogWatch(f =>
@@ -754,7 +753,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "1257L", "K100" }, Enumerable.Range(0, view.DataRowCount).Select(i => view.GetDataRow(i)["Tax_Code"].ToString()).OrderBy(t => t));
         }
 
-        // ACCOUNTING-12/17/18: remittances list the supplier payments by reference (email for a company whose recipient has an address,
+        // Remittances list the supplier payments by reference (email for a company whose recipient has an address,
         // print otherwise); marking one sent stores its payment date, and "hide sent" then leaves it out.
         [Fact]
         public void RemittancesListPaymentsAndMarkThemSent()
@@ -794,7 +793,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "ELO1" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["nlReference"].Value.ToString()));
         }
 
-        // ACCOUNTING-15: sending remittances: a Print row shows the advice in the report viewer and is marked sent once confirmed; an
+        // Sending remittances: a Print row shows the advice in the report viewer and is marked sent once confirmed; an
         // Email row's advice is exported and queued to the recipient with the file attached, and marked sent.
         [Fact]
         public void RemittancesPrintOrEmailTheAdviceAndMarkItSent()
@@ -856,7 +855,7 @@ namespace NORNEREN.Tests
             return audit;
         }
 
-        // ACCOUNTING-9/10: WIP audit: per fully invoiced order, the journal's positive postings (sold) against the delivered purchase
+        // WIP audit: per fully invoiced order, the journal's positive postings (sold) against the delivered purchase
         // costs of its BOM stages; a line not yet fully invoiced is left out.
         [Fact]
         public void WipAuditSetsJournalValuesAgainstPurchaseCosts()
@@ -908,7 +907,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // ACCOUNTING-9: an MFR line's sub-orders count for the quantity the order needs (10 x 0.5 = 5): 4 of the first
+        // An MFR line's sub-orders count for the quantity the order needs (10 x 0.5 = 5): 4 of the first
         // (all its 40), 1 of the second's 20 (20 of its 400).
         [Fact]
         public void WipAuditCostsMfrSubOrdersForTheQuantityTheOrderNeeds()
@@ -929,7 +928,7 @@ namespace NORNEREN.Tests
             Assert.Equal(N2(60), Text(audit, "txtBOMPurchase"));
         }
 
-        // COSTING-16: the column chooser hides an unticked column at once, and the layout saved on close keeps it hidden.
+        // The column chooser hides an unticked column at once, and the layout saved on close keeps it hidden.
         [Fact]
         public void WorkCentreColumnChooserHidesAColumnForNextTime()
         {
@@ -974,7 +973,7 @@ namespace NORNEREN.Tests
         }
 
         // Costing › Work Centres: a row typed into the new-row line (Tab between cells, Enter to leave it) is saved
-        // once, as typed, on close; the new-row line itself adds no blank row (issue 22 item 7).
+        // once, as typed, on close; the new-row line itself adds no blank row.
         [Fact]
         public void WorkCentreTypedIntoTheNewRowLineIsSavedOnce()
         {
@@ -988,7 +987,7 @@ namespace NORNEREN.Tests
                 .ResultSet[0].Rows.Select(r => r.Values[0] + "/" + r.Values[1])));
         }
 
-        // Issue 45: a row begun in the first column, Sort Code, before its key, Code, is typed: the work centre is saved once,
+        // A row begun in the first column, Sort Code, before its key, Code, is typed: the work centre is saved once,
         // with all its values, as the row is left (not as its first value is set, without its key). A row left without its
         // Code is not saved, and the screen's own save on close reports it.
         [Fact]
@@ -1013,7 +1012,7 @@ namespace NORNEREN.Tests
         }
 
         // Costing › Payroll Week Settings: the date picker's drop-down draws its day numbers, so a day can be seen and
-        // picked (issue 22 item 8: in Mono's default face the calendar's cells are too short and no day is drawn).
+        // picked (in Mono's default face the calendar's cells are too short and no day is drawn).
         [Fact]
         public void PayrollWeekPickerDropDownDrawsTheDays()
         {

@@ -1,6 +1,6 @@
-// The directory record screens on a company database: DIR-1..8, DIR-10, DIR-14 (frmDirectoryCompanies) and
-// DIR-15..19 (frmDirectoryContacts), driven through the screens' own handlers; then the DateKeeper events' pickers,
-// linked sales orders and SFDC bookings (other.md OTHER-24, 32, 35).
+// The directory record screens on a company database: frmDirectoryCompanies and
+// frmDirectoryContacts, driven through the screens' own handlers; then the DateKeeper events' pickers,
+// linked sales orders and SFDC bookings.
 using System;
 using System.Data;
 using System.Diagnostics;
@@ -85,7 +85,6 @@ namespace NORNEREN.Tests
 
         // ------------------------------------------------------------------ frmDirectoryCompanies
 
-        // DIR-1
         [Fact]
         public void MenuCompaniesScreenOpensTheSearchAndShowsThePickedCompany()
         {
@@ -98,7 +97,6 @@ namespace NORNEREN.Tests
             Assert.Contains(dialogs.Closed, s => s.Window is frmSearchCompanies);
         }
 
-        // DIR-2, DIR-3
         [Fact]
         public void LoadingACompanyFillsTheFormAndClosingSavesAnEdit()
         {
@@ -116,7 +114,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Alpha Metals Ltd", Sql("SELECT Company_Name FROM tblCompanies WHERE Company_ID = @p0", id));
         }
 
-        // DIR-3: a date box holding a date that cannot be read does not stop the save; the stored date stays as it was.
+        // A date box holding a date that cannot be read does not stop the save; the stored date stays as it was.
         [Fact]
         public void ClosingWithAnUnreadableApprovedDateSavesTheRestAndKeepsTheStoredDate()
         {
@@ -132,7 +130,6 @@ namespace NORNEREN.Tests
             Assert.Equal(new DateTime(2024, 1, 15), Convert.ToDateTime(Sql("SELECT Date_Approved FROM tblCompanies WHERE Company_ID = @p0", id)));
         }
 
-        // DIR-3
         [Fact]
         public void ACompanyWithoutAnInvoiceNameIsNotSaved()
         {
@@ -144,7 +141,6 @@ namespace NORNEREN.Tests
             Assert.Contains(dialogs.Closed, d => d.Words.StartsWith("Record Not Updated!!!"));
         }
 
-        // DIR-4
         [Fact]
         public void AddingAContactMethodKeepsTheCompanysSingleValuesAndShowsTheSaveDate()
         {
@@ -160,7 +156,6 @@ namespace NORNEREN.Tests
             Assert.Equal("a@alpha.com/0222", Sql("SELECT Main_Email_Address + '/' + Alt_Telephone_No FROM tblCompanies WHERE Company_ID = @p0", id));
         }
 
-        // DIR-6
         [Fact]
         public void TickingContactRolesWritesTheCompanyAndTheLinkTables()
         {
@@ -186,7 +181,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT Main_Contact FROM tblCompanies WHERE Company_ID = @p0", id)));
         }
 
-        // DIR-6: the contacts grid's U.S column ticks the company's usual seller.
+        // The contacts grid's U.S column ticks the company's usual seller.
         [Fact]
         public void TheContactsGridTicksTheUsualSeller()
         {
@@ -199,7 +194,6 @@ namespace NORNEREN.Tests
             Assert.Equal(true, grid.GetRowCellValue(0, Field<DevExpress.XtraGrid.Columns.GridColumn>(form, "US")));
         }
 
-        // DIR-6
         [Fact]
         public void RemovingAContactUnlinksItFromTheCompanyOnly()
         {
@@ -214,7 +208,6 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Field<DataTable>(form, "dtContacts").Rows.Count);
         }
 
-        // DIR-7
         [Fact]
         public void HistoryTabsLoadOncePerCompanyWhenOpened()
         {
@@ -234,7 +227,6 @@ namespace NORNEREN.Tests
             Assert.Equal(id.ToString(), quotes.Tag);
         }
 
-        // DIR-10
         [Fact]
         public void CopyingTheInvoiceAddressFillsTheDeliveryAddress()
         {
@@ -247,7 +239,6 @@ namespace NORNEREN.Tests
             Assert.Equal("LS1 1AA", Field<TextBox>(form, "txtDeliveryAddressPostcode").Text);
         }
 
-        // DIR-14
         [Fact]
         public void GoingOnStopOpensAHistoryPeriodAndComingOffClosesIt()
         {
@@ -263,7 +254,6 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblCompanyOnStopHistory WHERE Company_ID = @p0 AND Date_Off_Stop IS NULL", id)));
         }
 
-        // DIR-5
         [Fact]
         public void AFlowDownQualitySectionAppliesOnlyOnceItsCustomerIsKnown()
         {
@@ -278,7 +268,6 @@ namespace NORNEREN.Tests
             Assert.True((bool)applies.GetValue(flowDown));
         }
 
-        // DIR-8
         [Fact]
         public void GridCsvQuotesFieldsWithCommasAndQuotes()
         {
@@ -303,7 +292,6 @@ namespace NORNEREN.Tests
             return form;
         }
 
-        // DIR-15, DIR-16, DIR-17
         [Fact]
         public void ContactsRefreshListsUnarchivedContactsUnlessArchivedAreAsked()
         {
@@ -327,7 +315,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts")));
         }
 
-        // DIR-16, DIR-17: Directory › Contacts from the shell; binding the refreshed list focuses its first row, which is shown.
+        // Directory › Contacts from the shell; binding the refreshed list focuses its first row, which is shown.
         [Fact]
         public void RefreshShowsALoneContactAtOnce()
         {
@@ -342,7 +330,6 @@ namespace NORNEREN.Tests
             Assert.Equal("Smith", Field<TextBox>(form, "txtContactSurname").Text);
         }
 
-        // DIR-17
         [Fact]
         public void PickingAContactShowsItAndAnEditIsSavedWhenTheScreenCloses()
         {
@@ -360,7 +347,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Buyer", Sql("SELECT Position FROM tblContacts WHERE Contact_ID = @p0", id));
         }
 
-        // DIR-17: a custom date that cannot be read does not stop the save; the stored date stays as it was.
+        // A custom date that cannot be read does not stop the save; the stored date stays as it was.
         [Fact]
         public void ClosingWithAnUnreadableCustomDateSavesTheRestAndKeepsTheStoredDate()
         {
@@ -377,7 +364,6 @@ namespace NORNEREN.Tests
             Assert.Equal(new DateTime(2024, 1, 15), Convert.ToDateTime(Sql("SELECT Custom_Date FROM tblContacts WHERE Contact_ID = @p0", id)));
         }
 
-        // DIR-18
         [Fact]
         public void LookupSelectHandsBackTheChosenContact()
         {
@@ -394,7 +380,6 @@ namespace NORNEREN.Tests
             Assert.Equal(id, form.contact.Contact_ID);
         }
 
-        // DIR-17, DIR-19
         [Fact]
         public void ANewContactUnderACompanyFilterIsLinkedToThatCompany()
         {
@@ -411,7 +396,6 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts_Companies l JOIN tblContacts c ON c.Contact_ID = l.Contact_ID WHERE c.Surname = 'Brown' AND l.Company_ID = @p0", company)));
         }
 
-        // DIR-19
         [Fact]
         public void RemovingARelatedCompanyDropsOnlyThatLink()
         {
@@ -431,7 +415,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts_Companies WHERE Contact_ID = @p0", id)));
         }
 
-        // ------------------------------------------------------------------ DateKeeper events (other.md OTHER-24, 32, 35)
+        // ------------------------------------------------------------------ DateKeeper events
 
         private int Login()
         {
@@ -456,7 +440,6 @@ namespace NORNEREN.Tests
             return so;
         }
 
-        // OTHER-24
         [Fact]
         public void ImprovementKeepsThePickedWorkCentreAndAssetAndOpensItsLinkedRecords()
         {
@@ -482,7 +465,6 @@ namespace NORNEREN.Tests
             Assert.Contains(dialogs.Closed, d => d.Window.Text == "Linked Records - Event " + id);
         }
 
-        // OTHER-32
         [Fact]
         public void LinkedRecordsLinkTheSalesOrderPickedInTheSearch()
         {
@@ -518,7 +500,6 @@ namespace NORNEREN.Tests
             Assert.Equal(so, Sql("SELECT SO_ID FROM tblEvents_SalesOrders WHERE Event = @p0", id));
         }
 
-        // OTHER-35
         [Fact]
         public void SfdcRecordsBookTheEventAgainstADrivingOrderForThePickedLine()
         {

@@ -1,8 +1,8 @@
-// Directory › Personnel (DIR-20..34, its absence/discipline/custom-field tabs), company addresses (DIR-36) and contacts'
-// alternative e-mails (DIR-40) opened from the shell's menu on a company database, and the "other" area: improvement
-// input and the maintenance list (OTHER-14..23), the spell-checking details box, entry details' alarm, companies,
-// attendees, recipients and trips (OTHER-27..29, 34), the C of C search (OTHER-11), a record's linked events, and
-// Bespoke › Multi-Week Payroll Tools' journal combining (OTHER-9, 10).
+// Directory › Personnel (with its absence/discipline/custom-field tabs), company addresses and contacts'
+// alternative e-mails opened from the shell's menu on a company database, and the "other" area: improvement
+// input and the maintenance list, the spell-checking details box, entry details' alarm, companies,
+// attendees, recipients and trips, the C of C search, a record's linked events, and
+// Bespoke › Multi-Week Payroll Tools' journal combining.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -67,7 +67,6 @@ namespace NORNEREN.Tests
             return new DialogWatch(f => f.Text == "Search Personnel" ? button : null);
         }
 
-        // DIR-20, DIR-22, DIR-23
         [Fact]
         public void PersonnelOpensTheChosenPersonSavesEditsOnCloseAndRefusesABlankSurname()
         {
@@ -96,7 +95,6 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT Modified_By FROM tblPersonnel WHERE Personnel_ID = @p0", ann)));
         }
 
-        // DIR-20
         [Fact]
         public void ShopFloorIsRefusedThePersonnelScreen()
         {
@@ -110,7 +108,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // DIR-21
         [Fact]
         public void AddNewFromTheSearchCreatesThePersonAndShowsIt()
         {
@@ -132,7 +129,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // DIR-24
         [Fact]
         public void APermissionSetOnThePersonIsStoredShownInForceAndClearedAgain()
         {
@@ -155,7 +151,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // DIR-25
         [Fact]
         public void HolidayYearsChainTheirBalanceForwardAndANewYearKeepsTheChain()
         {
@@ -182,7 +177,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // DIR-26
         [Fact]
         public void ANewPayHistoryRowStartsFromTheLastRowOfThePerson()
         {
@@ -214,7 +208,6 @@ namespace NORNEREN.Tests
             Assert.Equal(true, Sql("SELECT Completed FROM tblDateKeeperEvents WHERE Event_ID = @p0", eventId));
         }
 
-        // DIR-27, DIR-37
         [Fact]
         public void AClockingPatternChosenFromThePatternsListIsSavedOnThePersonAndShown()
         {
@@ -241,7 +234,6 @@ namespace NORNEREN.Tests
             Assert.Equal("NIGHTS", Sql("SELECT Current_Clocking_Code FROM tblPersonnel WHERE Personnel_ID = @p0", ann));
         }
 
-        // DIR-32, DIR-39
         [Fact]
         public void ANonProductiveCodeTickedForThePersonIsStoredAndUntickingRemovesIt()
         {
@@ -269,7 +261,6 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { 1, 0 }, stored);
         }
 
-        // DIR-29, DIR-38
         [Fact]
         public void ALicenceCheckEnteredInTheHistoryIsStoredAsCheckedByTheUser()
         {
@@ -296,7 +287,6 @@ namespace NORNEREN.Tests
                 new[] { "Checked_By", "Licence_Clean", "Date_Checked" }.Select(c => Sql("SELECT " + c + " FROM tblPersonnelDrivingLicenceHistory WHERE Notes = 'Three points' AND Personnel_ID = @p0", ann)).ToArray());
         }
 
-        // DIR-33
         [Fact]
         public void OnlyALeaverIsAnonymisedAndTheAnonymisingIsLogged()
         {
@@ -331,7 +321,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // DIR-34
         [Fact]
         public void OnlyTeamLeadersAreOfferedAsTheTeamLeaderAndTheChoiceIsSavedOnClose()
         {
@@ -349,7 +338,6 @@ namespace NORNEREN.Tests
             Assert.Equal(bob, Convert.ToInt32(Sql("SELECT Team_Leader_ID FROM tblPersonnel WHERE Personnel_ID = @p0", ann)));
         }
 
-        // DIR-10, DIR-35, DIR-36
         [Fact]
         public void AnotherAddressOfTheCompanyPickedFromItsAddressesBecomesTheDeliveryAddress()
         {
@@ -373,7 +361,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Alpha Stores", "Unit 9", "LS1 1AA" }, new[] { "txtDeliveryAddressName", "txtDeliveryAddressLine1", "txtDeliveryAddressPostcode" }.Select(n => Field<TextBox>(screen, n).Text).ToArray());
         }
 
-        // DIR-36: an address cloned and then edited is stored once, the edit going to the clone.
+        // An address cloned and then edited is stored once, the edit going to the clone.
         [Fact]
         public void AClonedAddressEditedBeforeItIsChosenIsStoredOnce()
         {
@@ -395,7 +383,6 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblAddresses WHERE CCPID = @p0", alpha)));
         }
 
-        // DIR-19, DIR-40
         [Fact]
         public void ChoosingAnAlternativeWorkEmailSwapsItWithTheContactsWorkEmail()
         {
@@ -422,7 +409,6 @@ namespace NORNEREN.Tests
             Assert.Equal("jo.smith@group.test", Sql("SELECT Email_Address_Work FROM tblContacts WHERE Contact_ID = @p0", jo));
         }
 
-        // DIR-30
         [Fact]
         public void ACommunicationNoteAddedToThePersonIsListedWithItsFirstLineAsSubject()
         {
@@ -444,7 +430,6 @@ namespace NORNEREN.Tests
             Assert.Equal("Note", Sql("SELECT Communication_Type FROM tblCommunications WHERE Sending_Object_Type = 'Personnel' AND Sending_Object_ID = @p0", ann));
         }
 
-        // OTHER-11
         [Fact]
         public void TheCofCSearchFiltersOnTheTypedInvoiceAndHandsBackThePickedCertificate()
         {
@@ -477,7 +462,6 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblUserGridSettings WHERE Grid = 'frmSearchCofCsGRIDdgvFixedAssets'")));
         }
 
-        // OTHER-9, OTHER-10
         [Fact]
         public void CombiningJournalTemplatesSumsMatchingLinesIntoTheOutputAndRefusesMismatchedOnes()
         {
@@ -509,7 +493,6 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblJournalTemplateDetails WHERE JT_ID = @p0", jt[2])));
         }
 
-        // OTHER-14, OTHER-17, OTHER-18
         [Fact]
         public void MaintenanceSavedFromImprovementInputIsNumberedListedAndHiddenOnceCompleted()
         {
@@ -532,7 +515,6 @@ namespace NORNEREN.Tests
             Assert.Equal("2", Field<Label>(list, "lblRecordCount").Text);
         }
 
-        // OTHER-20, OTHER-23
         [Fact]
         public void ARecipientIsAddedOnceAndAFollowUpCopiesItIntoANewEventOpenedInEntryDetails()
         {
@@ -558,7 +540,6 @@ namespace NORNEREN.Tests
             Assert.Equal(followUp.ToString(), Field<string>(entry, "eventID"));
         }
 
-        // OTHER-20, OTHER-21
         [Fact]
         public void AttendeesCopiedToRecipientsCanBeRemovedAsRecipientsAlone()
         {
@@ -580,7 +561,6 @@ namespace NORNEREN.Tests
             Assert.Equal(ann, Sql("SELECT Attendee FROM tblEventsPersonnelAttendees WHERE Event = @p0", eventId));
         }
 
-        // OTHER-17
         [Fact]
         public void TheImprovementDetailsBoxFindsTheMisspeltWords()
         {
@@ -592,7 +572,6 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "pmup" }, details.MisspeltWords);
         }
 
-        // OTHER-34
         [Fact]
         public void ANewTripStartsWhereTheLastOneEndedAndTheTripsAreTotalled()
         {
@@ -616,7 +595,6 @@ namespace NORNEREN.Tests
             Assert.Equal(25.0, double.Parse(Field<TextBox>(entry, "txtTotalDistance").Text));
         }
 
-        // OTHER-26, OTHER-27
         [Fact]
         public void AnAlarmSetOnANewEventSavesItAndFallsDueBeforeTheStartUntilCleared()
         {
@@ -638,7 +616,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // DIR-35, OTHER-28, OTHER-29
         [Fact]
         public void ACompanyAndAnAttendeeAddedToAnEventAreListedAndRemovedAgainFromTheirLists()
         {
@@ -678,7 +655,6 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT (SELECT COUNT(*) FROM tblEventsCompanies) + (SELECT COUNT(*) FROM tblEventsPersonnelAttendees)")));
         }
 
-        // OTHER-28
         [Fact]
         public void AGroupChosenOnEntryDetailsBecomesTheEventsRecipients()
         {
@@ -701,7 +677,6 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { bob, cy }, recipients.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["Recipient"])).ToArray());
         }
 
-        // DIR-16, DIR-17
         [Fact]
         public void ALoneContactIsShownOnceTheListIsRefreshed()
         {
@@ -713,7 +688,6 @@ namespace NORNEREN.Tests
             Assert.Equal("Lone", Field<TextBox>(screen, "txtContactSurname").Text);
         }
 
-        // DIR-31
         [Fact]
         public void APersonsDocumentIsListedAndItsEditedDescriptionStored()
         {
@@ -732,7 +706,6 @@ namespace NORNEREN.Tests
             Assert.Equal("Contract 2026", Sql("SELECT Description FROM tblComDocuments WHERE CCP = 'Personnel' AND Personnel_ID = @p0", ann));
         }
 
-        // OTHER-33
         [Fact]
         public void PrintingAnEventOpensTheEventDetailsReportSelectingThatEvent()
         {
@@ -759,7 +732,6 @@ namespace NORNEREN.Tests
             Assert.Equal("{tblDateKeeperEvents.Event_ID} = " + eventId, shown.DataDefinition.RecordSelectionFormula);
         }
 
-        // OTHER-26, OTHER-32
         [Fact]
         public void AWorkCentrePickedForAnEventIsShownWithItsDescriptionAndSaved()
         {
@@ -808,7 +780,7 @@ namespace NORNEREN.Tests
             return Convert.ToInt32(Sql("INSERT INTO tblCompanies (Company_Name, Full_Name, Is_Customer, Is_Supplier, Account_Active) VALUES ('Alpha', 'Alpha Ltd', 1, 0, 1); SELECT CAST(SCOPE_IDENTITY() AS int)"));
         }
 
-        // DIR-5: a supplier quality requirement ticked on the company is summarised at once and stored when the screen closes.
+        // A supplier quality requirement ticked on the company is summarised at once and stored when the screen closes.
         [Fact]
         public void ASupplierQualityRequirementTickedIsSummarisedAndStoredOnClose()
         {
@@ -828,7 +800,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new object[] { true, 0 }, new[] { "C_of_C_Required", "For_Company_ID" }.Select(c => Sql("SELECT " + c + " FROM tblSupplierQualityRequirements WHERE Company_ID = @p0", alpha)).ToArray());
         }
 
-        // DIR-8: a quote double-clicked on the company's Quotes tab opens in the quotes screen.
+        // A quote double-clicked on the company's Quotes tab opens in the quotes screen.
         [Fact]
         public void AQuoteDoubleClickedOnTheCompanysQuotesTabOpensInTheQuotesScreen()
         {
@@ -846,7 +818,7 @@ namespace NORNEREN.Tests
             Assert.Equal(quote.ToString(), Field<TextBox>(shell.MdiChildren.OfType<RalvimexCustomForms.frmQuotes>().Single(), "txtQuoteNo").Text);
         }
 
-        // DIR-9: Add Reminder on a company opens a diary entry already linked to the company.
+        // Add Reminder on a company opens a diary entry already linked to the company.
         [Fact]
         public void AReminderAddedOnACompanyIsADiaryEntryLinkedToTheCompany()
         {
@@ -862,7 +834,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Reminder", Sql("SELECT e.Event_Type FROM tblEventsCompanies c JOIN tblDateKeeperEvents e ON e.Event_ID = c.Event WHERE c.Company = @p0", alpha));
         }
 
-        // DIR-11: an invoice e-mail that is no address is pointed out when the box is left; a valid one is not.
+        // An invoice e-mail that is no address is pointed out when the box is left; a valid one is not.
         [Fact]
         public void AnInvoiceEmailThatIsNoAddressIsPointedOutOnLeavingTheBox()
         {
@@ -881,7 +853,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // DIR-12: the customer's nominal code and estimator picked on the accounting tabs are saved when the screen closes.
+        // The customer's nominal code and estimator picked on the accounting tabs are saved when the screen closes.
         [Fact]
         public void ANominalCodeAndEstimatorPickedForACustomerAreSavedOnClose()
         {
@@ -900,7 +872,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new object[] { "4000", ann }, new[] { "Default_Nominal_Sales_ID", "Our_Usual_Estimator_ID" }.Select(c => Sql("SELECT " + c + " FROM tblCompanies WHERE Company_ID = @p0", alpha)).ToArray());
         }
 
-        // DIR-13: a new supplier approval number typed in is stored for the company and shown as its latest.
+        // A new supplier approval number typed in is stored for the company and shown as its latest.
         [Fact]
         public void ANewSupplierApprovalNumberIsStoredAndShownAsTheLatest()
         {
@@ -930,7 +902,7 @@ namespace NORNEREN.Tests
             });
         }
 
-        // DIR-9, DIR-13: the company's Attach Document and supplier ISO documents each list only their own attachments.
+        // The company's Attach Document and supplier ISO documents each list only their own attachments.
         [Fact]
         public void TheCompanysDocumentsAndItsIsoDocumentsAreListedApart()
         {
@@ -957,7 +929,7 @@ namespace NORNEREN.Tests
             return screen;
         }
 
-        // DIR-19: each diary button on a contact opens a new diary entry of its type with the contact as attendee.
+        // Each diary button on a contact opens a new diary entry of its type with the contact as attendee.
         [Fact]
         public void TheContactsDiaryButtonsOpenEntriesOfTheirTypeWithTheContactAsAttendee()
         {
@@ -973,7 +945,7 @@ namespace NORNEREN.Tests
                 "WHERE a.Attendee = @p0 AND e.Event_Type = @p1", jo, t.Replace("Apointment", "Appointment"))).ToArray());
         }
 
-        // DIR-19: a contact's Attach Document lists the contact's attachments, and a sales order double-clicked opens.
+        // A contact's Attach Document lists the contact's attachments, and a sales order double-clicked opens.
         [Fact]
         public void AContactsAttachmentsAreListedAndItsSalesOrderOpensOnADoubleClick()
         {
@@ -1011,7 +983,7 @@ namespace NORNEREN.Tests
                 "VALUES (@p0, @p1, @p2, 'Price query', 'Asked for prices', @p3); SELECT CAST(SCOPE_IDENTITY() AS int)", company, contact, type, DateTime.Now));
         }
 
-        // DIR-8: on the company's communications a Comm-In double-clicked opens, Edit rewrites its text and Delete removes it.
+        // On the company's communications a Comm-In double-clicked opens, Edit rewrites its text and Delete removes it.
         [Fact]
         public void ACompanyCommunicationOpensIsEditedAndDeletedFromItsTab()
         {
@@ -1034,7 +1006,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, grid.Rows.Count);
         }
 
-        // DIR-19: on a contact's communications Change Subject stores the new subject and Delete Communication removes it.
+        // On a contact's communications Change Subject stores the new subject and Delete Communication removes it.
         [Fact]
         public void AContactsCommunicationTakesANewSubjectAndIsDeleted()
         {
@@ -1055,7 +1027,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblCommunications"));
         }
 
-        // OTHER-5: Send refuses a short title or description; with no issue service set up sending fails with its
+        // Send refuses a short title or description; with no issue service set up sending fails with its
         // reason and the dialog keeps what was typed.
         [Fact]
         public void RaisingAnIssueNeedsATitleAndDescriptionAndKeepsThemWhenSendingFails()
@@ -1089,7 +1061,7 @@ namespace NORNEREN.Tests
             return search;
         }
 
-        // OTHER-12: concessions are listed newest first, a typed SO ID filters them, and a double-click hands back the No.
+        // Concessions are listed newest first, a typed SO ID filters them, and a double-click hands back the No.
         [Fact]
         public void TheConcessionSearchListsNewestFirstFiltersOnTheOrderAndHandsBackThePick()
         {
@@ -1106,7 +1078,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Field<int>(search, "CC_ID"));
         }
 
-        // OTHER-12: Enter on a list the filter left empty picks nothing and fails nothing; Enter on the last row, where the
+        // Enter on a list the filter left empty picks nothing and fails nothing; Enter on the last row, where the
         // grid does not move down, picks that row and not the one above.
         [Fact]
         public void TheConcessionSearchEnterPicksTheRowItIsPressedOn()
@@ -1129,7 +1101,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Field<int>(search, "CC_ID"));
         }
 
-        // OTHER-13: only the imports of the asking screen are listed, and a double-click hands back the one picked.
+        // Only the imports of the asking screen are listed, and a double-click hands back the one picked.
         [Fact]
         public void TheImportSearchListsOnlyTheScreensImportsAndHandsBackThePick()
         {
@@ -1170,7 +1142,7 @@ namespace NORNEREN.Tests
             return list;
         }
 
-        // OTHER-15: a maintenance event double-clicked in the list opens in improvement input; the saved edit is listed.
+        // A maintenance event double-clicked in the list opens in improvement input; the saved edit is listed.
         [Fact]
         public void AMaintenanceEventEditedFromTheListIsListedWithTheEditOnceSaved()
         {
@@ -1216,7 +1188,7 @@ namespace NORNEREN.Tests
             return new[] { visit, alpha, jo };
         }
 
-        // OTHER-25: a saved event opens with its companies, contact attendees and trips listed, and the owner and
+        // A saved event opens with its companies, contact attendees and trips listed, and the owner and
         // location labels named as the global settings say.
         [Fact]
         public void ASavedEventOpensWithItsListsAndTheRenamedOwnerAndLocationLabels()
@@ -1227,7 +1199,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Engineer", "Site" }, new[] { "lblOwner", "lblWC" }.Select(n => Field<Label>(entry, n).Text).ToArray());
         }
 
-        // OTHER-31: a follow-up copies the event with its company and contact attendee into a new event shown in a new window.
+        // A follow-up copies the event with its company and contact attendee into a new event shown in a new window.
         [Fact]
         public void AFollowUpCopiesTheEventWithItsCompanyAndAttendeeIntoANewEventInANewWindow()
         {
@@ -1244,7 +1216,7 @@ namespace NORNEREN.Tests
             Assert.Equal(followUp.ToString(), Field<string>(shown, "eventID"));
         }
 
-        // OTHER-7: saving an unchanged report is a cancel; a changed one goes to the issue service, which is not set up
+        // Saving an unchanged report is a cancel; a changed one goes to the issue service, which is not set up
         // here, so the dialog says it could not be saved and stays open.
         [Fact]
         public void EditingAReportCancelsWhenNothingChangedAndStaysOpenWhenSavingFails()
@@ -1269,7 +1241,7 @@ namespace NORNEREN.Tests
             Assert.False(changed.IsDisposed);
         }
 
-        // OTHER-19: an alarm set on a new improvement saves the event first and is shown as active.
+        // An alarm set on a new improvement saves the event first and is shown as active.
         [Fact]
         public void AnAlarmSetOnANewImprovementSavesItFirstAndShowsItActive()
         {
@@ -1284,7 +1256,7 @@ namespace NORNEREN.Tests
             Assert.True(Field<Label>(input, "lblAlarmActive").Visible);
         }
 
-        // OTHER-1, OTHER-3: without the WebView2 runtime (as under Mono) Help › User Guide and Walkthroughs open with a
+        // Without the WebView2 runtime (as under Mono) Help › User Guide and Walkthroughs open with a
         // message in place of their pages.
         [Fact]
         public void TheGuideAndWalkthroughsSayTheyNeedTheWebViewRuntimeWhereItIsMissing()
@@ -1303,7 +1275,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, saying());
         }
 
-        // OTHER-26: for LanviVio (and EvvoRix) saving an event dated off its linked sales order's required date warns.
+        // For LanviVio (and EvvoRix) saving an event dated off its linked sales order's required date warns.
         [Fact]
         public void ForLanviVioSavingAnEventOffItsSalesOrdersRequiredDateWarns()
         {

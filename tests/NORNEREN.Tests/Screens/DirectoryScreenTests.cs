@@ -1,5 +1,5 @@
 // Screens of the Directory and Bespoke menus, opened from the shell's menus on a company database:
-// DIR-41 speed dial, DIR-42 copy contacts to another company database, DIR-43 wedding-enquiry conversion and the
+// speed dial, copy contacts to another company database, wedding-enquiry conversion and the
 // contact imports (text files and Paradox through OleDb/Jet; Mono has no OleDb, so only the checks before it and the
 // Paradox rows' import are reached here).
 using System;
@@ -88,7 +88,7 @@ namespace NORNEREN.Tests
             return table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[column])).ToArray();
         }
 
-        // ------------------------------------------------------------------ DIR-41 speed dial
+        // ------------------------------------------------------------------ speed dial
 
         // A company with one number, starred by the person at the position given; returns the Method_ID.
         private static int Starred(int person, int position, string company, string type, string number, string department = null, string extension = null)
@@ -199,7 +199,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // ------------------------------------------------------------------ DIR-42 copy contacts to another company
+        // ------------------------------------------------------------------ copy contacts to another company
 
         // The shell's company list: this company first, then the target database.
         private string Target(bool withSchema = true)
@@ -279,7 +279,7 @@ namespace NORNEREN.Tests
             Assert.Equal("2 contacts records found...." + n + n + message + n + n + message + n + "Done.", Field<TextBox>(screen, "txtOutput").Text);
         }
 
-        // ------------------------------------------------------------------ DIR-43 wedding enquiries
+        // ------------------------------------------------------------------ wedding enquiries
 
         private const string Enquiries = "RegisterInterestDB";
 
@@ -362,7 +362,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblContacts")));
         }
 
-        // ------------------------------------------------------------------ DIR-43 contact imports
+        // ------------------------------------------------------------------ contact imports
 
         private frmDirectory.frmImportContactsFromCSV ImportScreen()
         {

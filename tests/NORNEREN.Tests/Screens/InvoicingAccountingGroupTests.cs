@@ -1,12 +1,10 @@
 // Invoicing and accounting screens, opened from the shell's menus (or, for the orphans, as their implied host would)
-// on a company database: INVOICING-7..26 the invoice record (open, navigate through the shell's record buttons, search,
+// on a company database: the invoice record (open, navigate through the shell's record buttons, search,
 // contacts and due date, organisation lookup, line edits, un-invoice and blank lines, carriage, save, delete, authorise,
 // post, print, e-mail, advice note, labels, C of C, attachments and linked events, transmission notes, production-order
-// links, line export), INVOICING-27..31 the view/amend list, INVOICING-38 the invoice search, INVOICING-1..4 despatch
-// items, INVOICING-32..36 the delivery note; ACCOUNTING-6..20 asset search, WIP audit, remittances, petty cash search,
-// ACCOUNTING-27..31 editing postings; ACCOUNTING-21..26 the
-// control-account popups, ACCOUNTING-32..35 journal details, ACCOUNTING-36..41 the trial balance, and the
-// financial-planning loaders (product purchase costs, formula lines).
+// links, line export), the view/amend list, the invoice search, despatch items, the delivery note; asset search, WIP
+// audit, remittances, petty cash search, editing postings; the control-account popups, journal details, the trial
+// balance, and the financial-planning loaders (product purchase costs, formula lines).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -141,7 +139,7 @@ namespace NORNEREN.Tests
             return o == null || o == DBNull.Value ? 0 : Convert.ToDouble(o);
         }
 
-        // ------------------------------------------------------------------ INVOICING-7 and -16
+        // ------------------------------------------------------------------ opening and posting
 
         [Fact]
         public void PreviewReprintOpensTheNewestInvoiceAndPostsItToTheLedger()
@@ -227,7 +225,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblNominalTransactions"));
         }
 
-        // ------------------------------------------------------------------ INVOICING-8 and -9
+        // ------------------------------------------------------------------ record buttons
 
         [Fact]
         public void ShellRecordButtonsStepThroughTheInvoicesAndSaveAnEditedHeaderOnTheWay()
@@ -250,7 +248,7 @@ namespace NORNEREN.Tests
             Assert.Equal("PO-7", Field<TextBox>(screen, "txtPONo").Text);
         }
 
-        // ------------------------------------------------------------------ INVOICING-9 delete
+        // ------------------------------------------------------------------ delete
 
         [Theory]
         [InlineData("Cancel", 1)]
@@ -268,7 +266,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", invoiceA)));
         }
 
-        // ------------------------------------------------------------------ INVOICING-15
+        // ------------------------------------------------------------------ authorise
 
         [Fact]
         public void AuthoriseTogglesWithAHistoryRowAndATbaLinePutsTheInvoiceOnHold()
@@ -293,7 +291,7 @@ namespace NORNEREN.Tests
             Assert.True(Convert.ToBoolean(Sql("SELECT Invoice_On_Hold FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
         }
 
-        // ------------------------------------------------------------------ INVOICING-17
+        // ------------------------------------------------------------------ print
 
         [Fact]
         public void PrintingShowsTheCreditNoteReportAndRecordsItAsPrintedWhenConfirmed()
@@ -310,7 +308,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblTransmissionTransactions WHERE Transmission_Object_ID = @p0", creditB));
         }
 
-        // ------------------------------------------------------------------ INVOICING-18
+        // ------------------------------------------------------------------ e-mail
 
         [Fact]
         public void ShellEmailAttachesTheCreditNoteAndRefusesAnInvoiceNotAbleToPrint()
@@ -329,7 +327,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // ------------------------------------------------------------------ INVOICING-8 search and typed number
+        // ------------------------------------------------------------------ search and typed number
 
         [Fact]
         public void TypedNumberAndSearchLoadTheChosenInvoiceAndAnEmptyNumberIsRefused()
@@ -383,7 +381,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // ------------------------------------------------------------------ INVOICING-19 packing notes
+        // ------------------------------------------------------------------ packing notes
 
         [Fact]
         public void PackingNotePrintsForTheDeliveryContactAndIsRefusedWithoutOne()
@@ -409,7 +407,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblTransmissionTransactions WHERE Transmission_Object_ID = @p0", creditB));
         }
 
-        // ------------------------------------------------------------------ INVOICING-21 labels
+        // ------------------------------------------------------------------ labels
 
         [Fact]
         public void LabelsAreSavedForEachLineNotInvoiceOnlyUnderOnePrintId()
@@ -428,7 +426,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Alpha Metals", Sql("SELECT Customer_Name FROM tblSalesInvoiceLabelPrintData"));
         }
 
-        // ------------------------------------------------------------------ INVOICING-22 C of C
+        // ------------------------------------------------------------------ C of C
 
         [Fact]
         public void CertificateOfConformityIsRaisedOnceAndOpenedForThatRecord()
@@ -443,7 +441,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { cc, cc }, shell.MdiChildren.OfType<frmInvoicing.frmSalesInvoiceCCDetails>().Select(f => Field<int>(f, "ccID")).ToArray());
         }
 
-        // ------------------------------------------------------------------ INVOICING-25 and -37
+        // ------------------------------------------------------------------ linked production orders
 
         [Fact]
         public void ProductionOrdersOfTheLastSixMonthsLinkToTheInvoiceLineAndAreListedAsLinked()
@@ -484,7 +482,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { recent }, shown);
         }
 
-        // ------------------------------------------------------------------ INVOICING-27 and -31
+        // ------------------------------------------------------------------ view/amend list
 
         // Filters: the date range (its last day included), and the customer picked through the lookup.
         [Fact]
@@ -517,7 +515,7 @@ namespace NORNEREN.Tests
             Assert.Equal(7.0.ToString("N2"), Field<TextBox>(screen, "txtNetTotal").Text);
         }
 
-        // ------------------------------------------------------------------ INVOICING-28 and -30
+        // ------------------------------------------------------------------ view/amend authorise and post
 
         [Fact]
         public void ViewAmendAuthorisesAndPostsOnlyTheTickedInvoices()
@@ -551,7 +549,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblNominalTransactions WHERE Reference = @p0", creditB.ToString()));
         }
 
-        // ------------------------------------------------------------------ INVOICING-29 transmit
+        // ------------------------------------------------------------------ transmit
 
         [Fact]
         public void TransmitSendsTheTickedInvoicesOfOneCustomerInOneEmail()
@@ -577,7 +575,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblSalesInvoiceHeaders WHERE Invoice_Printed = 1 AND SI_ID = @p0", other));
         }
 
-        // ------------------------------------------------------------------ INVOICING-10 contacts and due date
+        // ------------------------------------------------------------------ contacts and due date
 
         [Fact]
         public void StoredContactsAreShownAPickedOneIsSavedAndTheDateSetsTheDueDateFromTheTerms()
@@ -615,7 +613,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new DateTime(2024, 7, 1), Convert.ToDateTime(Sql("SELECT Due_Date FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
         }
 
-        // ------------------------------------------------------------------ INVOICING-11 organisation lookup
+        // ------------------------------------------------------------------ organisation lookup
 
         // A watch that picks the given company in the company search (frmSearchCompanies) as a double-click does.
         private static DialogWatch PickingCompany(int company)
@@ -648,7 +646,7 @@ namespace NORNEREN.Tests
             Assert.Equal(beta, Convert.ToInt32(Sql("SELECT InvoiceTo_ID FROM tblSalesInvoiceHeaders WHERE SI_ID = @p0", creditB)));
         }
 
-        // ------------------------------------------------------------------ INVOICING-12 line edits
+        // ------------------------------------------------------------------ line edits
 
         [Fact]
         public void AnEditedQuantityRecomputesTheLineAndTotalsOnceTheGridIsUnlocked()
@@ -690,7 +688,7 @@ namespace NORNEREN.Tests
             Assert.Equal("4100", Sql("SELECT Nominal_Code FROM tblSalesInvoiceDetails WHERE SI_ID = @p0", creditB));
         }
 
-        // ------------------------------------------------------------------ INVOICING-13 un-invoice and blank line
+        // ------------------------------------------------------------------ un-invoice and blank line
 
         [Fact]
         public void UnInvoicingALineGivesItBackToItsOrderAndABlankLineCanBeAdded()
@@ -755,7 +753,7 @@ namespace NORNEREN.Tests
             Assert.Equal(invoiceA.ToString(), Field<TextBox>(screen, "txtSalesInvoiceNo").Text);
         }
 
-        // ------------------------------------------------------------------ INVOICING-14 carriage
+        // ------------------------------------------------------------------ carriage
 
         [Fact]
         public void CarriageNeedsAnAmountToPrintAndAddsItsVatToTheGoodsTotals()
@@ -804,7 +802,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // ------------------------------------------------------------------ INVOICING-20 advice note
+        // ------------------------------------------------------------------ advice note
 
         [Fact]
         public void AdviceNoteMailsTheCreditNoteWithItsSummaryAndMarksNothingWhenNotSent()
@@ -831,7 +829,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblTransmissionTransactions"));
         }
 
-        // ------------------------------------------------------------------ INVOICING-23 attachments and linked events
+        // ------------------------------------------------------------------ attachments and linked events
 
         [Fact]
         public void AttachmentsAndLinkedEventsOpenForTheInvoiceAndMarkTheirButtons()
@@ -865,7 +863,7 @@ namespace NORNEREN.Tests
             Assert.Equal(System.Drawing.Color.Yellow, Field<Button>(screen, "btnLinkedEvents").BackColor);
         }
 
-        // ------------------------------------------------------------------ INVOICING-24 transmission history
+        // ------------------------------------------------------------------ transmission history
 
         [Fact]
         public void TransmissionNotesAreEditedAndDeletingNeedsThePermission()
@@ -905,7 +903,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0, Number("SELECT COUNT(*) FROM tblTransmissionTransactions"));
         }
 
-        // ------------------------------------------------------------------ INVOICING-26 and -31 exports
+        // ------------------------------------------------------------------ invoice line and view/amend list exports
 
         // Runs an export that writes a spreadsheet on the desktop and then tries to open it (no program here to open
         // it with); returns the texts of the cells of the file it wrote, and removes the file.
@@ -966,7 +964,7 @@ namespace NORNEREN.Tests
             Assert.DoesNotContain("secret note", cells);
         }
 
-        // ------------------------------------------------------------------ INVOICING-38
+        // ------------------------------------------------------------------ invoice search
 
         // The company filter: ticked, the looked-up company's invoices only (newest first).
         [Fact]
@@ -988,7 +986,7 @@ namespace NORNEREN.Tests
             Assert.Equal(invoiceA.ToString(), search.salesInvoice_ID);
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-36..41
+        // ------------------------------------------------------------------ trial balance
 
         // Accounts 1100 (balance sheet, opening 30) and 4000 (P&L); postings: 1100 +50 before the period, in the period
         // 1100 +120 and 4000 -100 and -20, and an ignored 1100 +999.
@@ -1108,7 +1106,7 @@ namespace NORNEREN.Tests
             Assert.Equal(200.0, Number("SELECT Debit_Closing_Balance FROM tblPrintDataTrialBalanceReport WHERE Account_ID = '1100'"));
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-21..26
+        // ------------------------------------------------------------------ control-account popups
 
         [Fact]
         public void CreditNotesPopupSplitsVatAndOpensTheRelatedPostings()
@@ -1169,7 +1167,7 @@ namespace NORNEREN.Tests
             Assert.Contains("Alpha Metals", only.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-32..35
+        // ------------------------------------------------------------------ journal details
 
         [Fact]
         public void JournalDetailsSplitDebitsAndCreditsAndRefuseToCloseUnbalanced()
@@ -1324,7 +1322,7 @@ namespace NORNEREN.Tests
             Assert.Throws<InvalidCastException>(() => Call("NORNEREN.frmAccounting.fmFinacialPlanning.LoadOrderBookValues", "GetOrderbookAsDataTable", periods, false, null));
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-22/26/37/38 exports
+        // ------------------------------------------------------------------ control-account popup and trial balance exports
 
         // Runs an export that writes a page in the user's application data folder and then opens it (no browser here:
         // the start may fail); returns the page.
@@ -1383,7 +1381,7 @@ namespace NORNEREN.Tests
             Assert.Equal(rows, grid.Rows.Count);
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-34
+        // ------------------------------------------------------------------ journal details' account picker and creation log
 
         [Fact]
         public void JournalDetailsPickAnAccountAndShowTheCreationLog()
@@ -1416,7 +1414,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // ------------------------------------------------------------------ INVOICING-1..4 despatch items
+        // ------------------------------------------------------------------ despatch items
 
         [Fact]
         public void DespatchItemsInvoicesTheQuantityLeftOfTheLinesReadyForDespatch()
@@ -1451,7 +1449,7 @@ namespace NORNEREN.Tests
             Assert.Equal(6.0, Number("SELECT Qty_Sent FROM tblSalesOrderRequiredDeliveries WHERE SOD_ID = @p0 AND SI_ID = @p1", ready, si));
         }
 
-        // INVOICING-2: a typed order and line fill the row (a line still in production is warned about); an over-despatch
+        // A typed order and line fill the row (a line still in production is warned about); an over-despatch
         // is warned about and blocks despatching until corrected; the net total follows the quantity.
         [Fact]
         public void TypedDespatchLinesAreFilledAndAnOverDespatchBlocksDespatching()
@@ -1488,7 +1486,7 @@ namespace NORNEREN.Tests
             Assert.Equal(12.0.ToString("N2"), Field<TextBox>(screen, "txtNetTotal").Text);
         }
 
-        // INVOICING-2: a typed line of an order invoiced to a typed address goes onto an invoice to that address.
+        // A typed line of an order invoiced to a typed address goes onto an invoice to that address.
         [Fact]
         public void ATypedLineOfATypedAddressOrderIsDespatchedOntoItsInvoice()
         {
@@ -1515,7 +1513,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesInvoiceHeaders h WHERE NOT EXISTS (SELECT 1 FROM tblSalesInvoiceDetails d WHERE d.SI_ID = h.SI_ID)")));
         }
 
-        // ------------------------------------------------------------------ INVOICING-32..34 and -36 delivery note
+        // ------------------------------------------------------------------ delivery note
 
         [Fact]
         public void DeliveryNoteListsRecentInvoiceLinesAndBuildsTheDeliveryAndCollectionLists()
@@ -1539,7 +1537,7 @@ namespace NORNEREN.Tests
             Field<Button>(screen, "btnCollect").PerformClick();
             Assert.Equal(older + " Alpha Metals", pns("dgvDeliveriesPN"));
             Assert.Equal(older + " Alpha Metals", pns("dgvCollections"));
-            // INVOICING-36: the export writes the driver's note to the documents folder (printing it needs LibreOffice).
+            // The export writes the driver's note to the documents folder (printing it needs LibreOffice).
             Field<Button>(screen, "btnExport").PerformClick();
             string note = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "DRIVER_NOTE_*.docx").OrderBy(File.GetLastWriteTimeUtc).Last();
             string text;
@@ -1556,7 +1554,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", pns("dgvDeliveriesPN"));
             Assert.Equal(older + " Alpha Metals", pns("dgvCollections"));
 
-            // INVOICING-33 forward: a month on at a time drops the older invoice again; the cutoff stops at today.
+            // Forward: a month on at a time drops the older invoice again; the cutoff stops at today.
             Field<TextBox>(screen, "txtSearch").Text = "";
             using (var watch = new DialogWatch())
             {
@@ -1571,7 +1569,7 @@ namespace NORNEREN.Tests
             Assert.True(cutoff <= DateTime.Today && cutoff.AddMonths(1) > DateTime.Today, cutoff.ToString("o"));
             Assert.Equal(recent + " Alpha Metals", pns("dgvOptions"));
 
-            // INVOICING-32/33: searched by PO, the purchase order lines of the period (re-read a month back) are the candidates.
+            // Searched by PO, the purchase order lines of the period (re-read a month back) are the candidates.
             int[] pos = new[] { DateTime.Today, DateTime.Today.AddYears(-1) }.Select(d => Id("INSERT INTO tblPurchaseOrderHeaders (Purchase_Order_Date, Company_No) VALUES (@p0, @p1)", d, alpha)).ToArray();
             Sql("INSERT INTO tblPurchaseOrderDetails (PO_ID, Item_No, Order_Qty, Non_Stock_Part_Description) VALUES (@p0, 1, 5, 'Bolts'), (@p1, 1, 6, 'Nuts')", pos[0], pos[1]);
             Field<Button>(screen, "btnBackMonth").PerformClick();
@@ -1595,7 +1593,7 @@ namespace NORNEREN.Tests
             Assert.Contains(pos[0] + "  |  5  |  Bolts", text);
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-6/7 asset search
+        // ------------------------------------------------------------------ asset search
 
         [Fact]
         public void AssetSearchListsTheAskedKindNewestFirstAndReturnsTheDoubleClickedAsset()
@@ -1625,7 +1623,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Lathe", Field<TextBox>(input, "txtAsset").Text);
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-8 and -11 WIP audit
+        // ------------------------------------------------------------------ WIP audit
 
         [Fact]
         public void WipAuditClosesWithoutThePermissionAndOtherwiseShowsItsLoadingLog()
@@ -1658,7 +1656,7 @@ namespace NORNEREN.Tests
             Assert.Contains("Loading Fully Invoiced Items in Date Range, Please Wait...", log);
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-13 and -14 remittances
+        // ------------------------------------------------------------------ remittances
 
         [Fact]
         public void RemittanceMethodChosenInTheGridIsKeptAndTransmitAllCountsOnlyTheUnsent()
@@ -1684,7 +1682,7 @@ namespace NORNEREN.Tests
             Assert.Equal("ELO1 Print", grid.Rows[0].Cells["nlReference"].Value + " " + grid.Rows[0].Cells["Trans_Method"].Value);
         }
 
-        // ACCOUNTING-16: each ticked e-mail remittance is shown before it goes; only the one sent is marked sent.
+        // Each ticked e-mail remittance is shown before it goes; only the one sent is marked sent.
         [Fact]
         public void RemittancesWithPreviewMarkOnlyTheEmailsSentFromThePreview()
         {
@@ -1720,7 +1718,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1.0, Number("SELECT COUNT(*) FROM tblEmails WHERE Subject = 'Remittance Attached'"));
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-19/20 petty cash search (no host)
+        // ------------------------------------------------------------------ petty cash search (no host)
 
         [Fact]
         public void PettyCashSearchGroupsThePersonsClaimsAndReturnsTheDoubleClickedOne()
@@ -1739,7 +1737,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new DateTime(2024, 5, 1), search.claimDate);
         }
 
-        // ------------------------------------------------------------------ ACCOUNTING-27..31 edit postings (no host)
+        // ------------------------------------------------------------------ edit postings (no host)
 
         [Fact]
         public void EditPostingsAppliesTickedFieldsSavesGridEditsSyncsTheInvoiceLineAndRefusesToCloseUnbalanced()
@@ -1791,7 +1789,7 @@ namespace NORNEREN.Tests
             Assert.True(screen.IsDisposed);
         }
 
-        // ACCOUNTING-29 pickers: with grid editing on, a double-click on the account cell picks from frmNominalAccounts and
+        // Pickers: with grid editing on, a double-click on the account cell picks from frmNominalAccounts and
         // on the analysis cell from frmAnalysisCodes; the picked code is shown and written to the posting at once.
         [Fact]
         public void EditPostingsPickersWriteThePickedAccountAndAnalysisCode()

@@ -1,4 +1,4 @@
-// Issue 29 items 4 to 11, each tried from the shell behind the licence check: the record commands on the company
+// Jobs tried from the shell behind the licence check: the record commands on the company
 // screen, a purchase receipt's source opened from the product's stock, the stock notes dialog's buttons, the routing's
 // Checked box, a contact's common document, the routing tool's Save, the estimate's deleted routings and the company
 // screens on a database with a currency and a VAT code.
@@ -93,7 +93,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Beta Castings", Field<TextBox>(screen, "txtCompanyName").Text);
         }
 
-        // Issue 33 item 4: Common Documents, opened from the company screen and closed by its Close button or Ctrl+F4,
+        // Common Documents, opened from the company screen and closed by its Close button or Ctrl+F4,
         // leaves the company screen in front with First / Previous / Next / Last that step on (Next at the last company
         // stays there); with the last window closed they go.
         [Fact]
@@ -134,7 +134,7 @@ namespace NORNEREN.Tests
             Assert.False(commands.Visible);
         }
 
-        // Issue 36 item 2: a window brought to the front by a real click, on its title bar or inside it, takes the record
+        // A window brought to the front by a real click, on its title bar or inside it, takes the record
         // commands (Mono raises no MdiChildActivate for it).
         [Fact]
         public void TheRecordCommandsFollowTheWindowClickedToTheFront()

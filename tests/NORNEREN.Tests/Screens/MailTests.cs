@@ -1,5 +1,5 @@
-// Mail area, second round: the common documents' lists, rendering, deletes, privacy and opening (MAIL-3/4/6/7/8/9/10/11)
-// and the attachments window's list, add, open, delete and amend (MAIL-13 to 17), driven through the screens' own handlers.
+// Mail area: the common documents' lists, rendering, deletes, privacy and opening
+// and the attachments window's list, add, open, delete and amend, driven through the screens' own handlers.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -93,7 +93,7 @@ namespace NORNEREN.Tests
             return Id("INSERT INTO tblComDocumentTemplates (Category_ID, Template_Type, Identifier, Filename) VALUES (@p0, 'Welcome', @p1, @p2)", category, identifier, (object)file ?? DBNull.Value);
         }
 
-        // MAIL-3 and MAIL-9: a template's documents are listed oldest first with creator and recipient; Delete removes
+        // A template's documents are listed oldest first with creator and recipient; Delete removes
         // the chosen row and its rendered file.
         [Fact]
         public void TemplateDocumentsAreListedAndDeleted()
@@ -119,7 +119,7 @@ namespace NORNEREN.Tests
             Assert.Single(documents.Rows.Cast<DataGridViewRow>());
         }
 
-        // MAIL-6: Delete (after Yes) removes the selected template rows; No keeps them.
+        // Delete (after Yes) removes the selected template rows; No keeps them.
         [Fact]
         public void SelectedTemplatesAreDeletedOnlyAfterYes()
         {
@@ -139,7 +139,7 @@ namespace NORNEREN.Tests
             Assert.Single(types.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow));
         }
 
-        // MAIL-10, MAIL-11 and MAIL-8: a document made private moves from the Rendered folder into the row, only its
+        // A document made private moves from the Rendered folder into the row, only its
         // creator may open it, and removing it from private puts the same bytes back.
         [Fact]
         public void PrivateDocumentsMoveIntoTheRowAndOpenOnlyForTheirCreator()
@@ -176,7 +176,7 @@ namespace NORNEREN.Tests
             Assert.Equal(DBNull.Value, Sql("SELECT Private_File FROM tblComDocuments"));
         }
 
-        // MAIL-4: double-clicking a template whose file is not in the Com Documents Path says so.
+        // Double-clicking a template whose file is not in the Com Documents Path says so.
         [Fact]
         public void TemplateWithoutItsFileSaysWhereItLooked()
         {
@@ -204,7 +204,7 @@ namespace NORNEREN.Tests
             return Id("INSERT INTO tblAttachments (Attachment_Reference, Attachment_Type, Attachment_Description, Attachment_Filename, Attachment_Size, Date_Added, Attached_By) VALUES (@p0, @p1, @p2, 'a.pdf', 3, GETDATE(), 0)", reference, type, description);
         }
 
-        // MAIL-13: the list holds the record's attachments of the type, by exact reference or by its start, or of
+        // The list holds the record's attachments of the type, by exact reference or by its start, or of
         // any type; the External_Attachments setting is made on first open (off).
         [Fact]
         public void AttachmentsAreListedByReferenceAndType()
@@ -222,7 +222,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { ".pdf", ".pdf" }, wild.lvAttachments.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text));
         }
 
-        // MAIL-16: Delete (after Yes) removes every selected attachment, not the first one twice.
+        // Delete (after Yes) removes every selected attachment, not the first one twice.
         [Fact]
         public void SelectedAttachmentsAreDeleted()
         {
@@ -240,7 +240,7 @@ namespace NORNEREN.Tests
             Assert.Single(window.lvAttachments.Items.Cast<ListViewItem>());
         }
 
-        // MAIL-17: Change Reference saves the popup's text on each selected attachment and lists again.
+        // Change Reference saves the popup's text on each selected attachment and lists again.
         [Fact]
         public void ChangeReferenceSavesThePopupsText()
         {
@@ -253,8 +253,8 @@ namespace NORNEREN.Tests
             Assert.Equal(0, window.attachmentCount);
         }
 
-        // MAIL-14: Add takes the picked file into the row (bytes, name, size), adds the description's reference suffix
-        // inside the bracket and deletes the original; MAIL-15: opening it writes the bytes to a temp copy.
+        // Add takes the picked file into the row (bytes, name, size), adds the description's reference suffix
+        // inside the bracket and deletes the original; opening it writes the bytes to a temp copy.
         [Fact]
         public void PickedFileIsAttachedAndOpensFromATempCopy()
         {
@@ -285,7 +285,7 @@ namespace NORNEREN.Tests
             File.Delete(copy);
         }
 
-        // MAIL-7: New on a template opened for a person fills the template's merge fields with the person's data,
+        // New on a template opened for a person fills the template's merge fields with the person's data,
         // saves the letter under Rendered and records it for the person.
         [Fact]
         public void NewDocumentIsRenderedFromTheTemplateForThePerson()

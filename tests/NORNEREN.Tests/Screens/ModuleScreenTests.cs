@@ -1,6 +1,5 @@
 // Screens of the Costing, Invoicing, Selling and Quoting menus, opened from the shell's menus on a company database:
-// COSTING-20 payroll week settings, REPORTS-18..21 average pay, INVOICING-5 price adjustment, INVOICING-6 returned
-// items, SELL-48..50 pending sales orders, QUOT-47 purchase enquiries list.
+// payroll week settings, average pay, price adjustment, returned items, pending sales orders, purchase enquiries list.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -108,7 +107,6 @@ namespace NORNEREN.Tests
             return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[column].Value).ToArray();
         }
 
-        // COSTING-20, 21
 
         [Fact]
         public void PayrollWeekSettingsSnapToSundayDescribeTheWeekAndSave()
@@ -164,7 +162,6 @@ namespace NORNEREN.Tests
             Assert.False(screen.SettingsSaved);
         }
 
-        // REPORTS-18..21
 
         // Week 1 ten weeks back; Smith works 50 hours and Brown 20 in week 2, so does a leaver.
         private void Timesheets()
@@ -239,7 +236,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // INVOICING-33: on a 1280-pixel screen Print and Export can be reached, and the arrow buttons show what they do.
+        // On a 1280-pixel screen Print and Export can be reached, and the arrow buttons show what they do.
         [Fact]
         public void DeliveryNoticeButtonsCanBeReachedAndShowTheirArrows()
         {
@@ -253,7 +250,6 @@ namespace NORNEREN.Tests
             Assert.Contains(Enumerable.Range(0, arrow.Width * arrow.Height), i => arrow.GetPixel(i % arrow.Width, i / arrow.Width).A > 0);
         }
 
-        // INVOICING-5
 
         [Fact]
         public void PriceAdjustmentListsOpenLinesAndCreditsTheAdjustment()
@@ -310,7 +306,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // INVOICING-6
 
         [Fact]
         public void ReturnedItemsAreCreditedBackIntoStockAndReopenTheLine()
@@ -339,7 +334,7 @@ namespace NORNEREN.Tests
                 .Cast<DataRow>().Select(r => r[0] + "/" + r[1])));
         }
 
-        // INVOICING-6: an order number that is not a number is refused like an unknown one, and a Ret'd Qty that is not a
+        // An order number that is not a number is refused like an unknown one, and a Ret'd Qty that is not a
         // number stops the crediting before any credit invoice is raised; the refused row is passed over afterwards.
         [Fact]
         public void ReturnedItemsRefuseWordsForNumbersBeforeCrediting()
@@ -362,7 +357,6 @@ namespace NORNEREN.Tests
             Assert.Equal(2.0, Sql("SELECT Qty FROM tblSalesInvoiceDetails"));
         }
 
-        // SELL-48..50
 
         private RalvimexCustomForms.frmPendingSalesOrders PendingScreen(out DataGridView grid)
         {
@@ -473,7 +467,6 @@ namespace NORNEREN.Tests
             Assert.Equal(new object[] { other }, Column(grid, "DetailID"));
         }
 
-        // QUOT-47
 
         [Fact]
         public void PurchaseEnquiriesListShowsWhatEachLineIsForWithItsSupplierPricesAndSearches()

@@ -1,4 +1,4 @@
-// Issue 27 items 4b, 4d and 4f: grids of the program's screens (BoundDataGridView) under Mono, driven from the shell's
+// Grids of the program's screens (BoundDataGridView) under Mono, driven from the shell's
 // menus on a company database as the user drives them: the Delete key on a pro forma line, a personnel permission
 // chosen in its combo, and Insert in the empty line grid of a pro forma.
 using System;
@@ -68,7 +68,7 @@ namespace NORNEREN.Tests
             Application.DoEvents();
         }
 
-        // 4b: a line picked by its row header and deleted with the Delete key goes from the database too.
+        // A line picked by its row header and deleted with the Delete key goes from the database too.
         [Fact]
         public void DeleteKeyOnAProFormaLineDeletesItsStoredLine()
         {
@@ -92,7 +92,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProFormaDetails")));
         }
 
-        // 4d: Enabled chosen in a permission's Setting combo is stored as E and shown as Enabled.
+        // Enabled chosen in a permission's Setting combo is stored as E and shown as Enabled.
         [Fact]
         public void APermissionChosenInItsComboIsStoredAsItsCode()
         {
@@ -123,7 +123,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // 4f: Insert in the empty line grid of a pro forma gives the new line its number, the company's VAT code and a
+        // Insert in the empty line grid of a pro forma gives the new line its number, the company's VAT code and a
         // quantity of 1, and the line is saved with them.
         [Fact]
         public void InsertInTheEmptyLineGridOfAProFormaAddsANumberedLine()
@@ -144,7 +144,7 @@ namespace NORNEREN.Tests
             Assert.Equal("1|1|1", Sql("SELECT CAST(Line_No AS nvarchar) + '|' + CAST(VAT_Code AS nvarchar) + '|' + CAST(Qty AS nvarchar) FROM tblProFormaDetails WHERE PF_ID = @p0", pf));
         }
 
-        // Issue 28 item 8: a group typed into the new row of Manage Groups and left with Up, then another left with
+        // A group typed into the new row of Manage Groups and left with Up, then another left with
         // Enter, are both stored.
         [Fact]
         public void GroupsTypedIntoManageGroupsAreStored()

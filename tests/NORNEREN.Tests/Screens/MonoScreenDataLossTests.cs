@@ -1,9 +1,9 @@
-// Issue 27 item 4: jobs whose data Mono lost, tried from the shell behind the login on a company database.
-// a. Purchasing › Place: the contact chosen on an order comes back with it and is saved again.
-// c. Purchasing › Place › Add Extra Lines: a standard line typed into the dialog is kept; a ticked one joins the order
-//    and the order repaints.
-// e. Invoicing › Despatch Items: an order and line typed into the new row are filled in and despatched.
-// g. Selling › Sales Orders › Transmissions: the history is still listed after a note is edited.
+// Jobs whose data Mono lost, tried from the shell behind the login on a company database.
+// - Purchasing › Place: the contact chosen on an order comes back with it and is saved again.
+// - Purchasing › Place › Add Extra Lines: a standard line typed into the dialog is kept; a ticked one joins the order
+//   and the order repaints.
+// - Invoicing › Despatch Items: an order and line typed into the new row are filled in and despatched.
+// - Selling › Sales Orders › Transmissions: the history is still listed after a note is edited.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -86,7 +86,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // 4a (PURCHASING-4, -7): the contact picked on an order is shown when Go To PO loads it again, and the next save
+        // The contact picked on an order is shown when Go To PO loads it again, and the next save
         // keeps it.
         [Fact]
         public void TheContactChosenOnAnOrderComesBackWithItAndIsSavedAgain()
@@ -120,7 +120,7 @@ namespace NORNEREN.Tests
             Assert.Equal(baker, Convert.ToInt32(Sql("SELECT Contact_No FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", po)));
         }
 
-        // 4c (PURCHASING-27): a standard line typed into Add Extra Lines is kept for next time when Add Lines is pressed;
+        // A standard line typed into Add Extra Lines is kept for next time when Add Lines is pressed;
         // the ticked stored line joins the order, which repaints without a fault.
         [Fact]
         public void AStandardLineTypedIntoAddExtraLinesIsKeptAndTheTickedOneJoinsTheOrder()
@@ -163,7 +163,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Test certificate", Field<DataTable>(screen, "dtLineItems").Rows.Cast<DataRow>().Single()["Description"]);
         }
 
-        // 4e (INVOICING-2): an order number, line and quantity typed into the empty new row fill the row and are
+        // An order number, line and quantity typed into the empty new row fill the row and are
         // despatched on a new invoice.
         [Fact]
         public void AnOrderTypedIntoTheNewRowIsFilledInAndDespatched()
@@ -205,7 +205,7 @@ namespace NORNEREN.Tests
             Assert.Equal(5.0, Convert.ToDouble(Sql("SELECT Despatched_Qty FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line)));
         }
 
-        // 4g (SELL-17): a transmission's note edited from the history (a double-click on its notes cell, Save) is shown
+        // A transmission's note edited from the history (a double-click on its notes cell, Save) is shown
         // with the other transmissions, and the history is listed again when the order is loaded again.
         [Fact]
         public void TheTransmissionsStayListedAfterANoteIsEdited()

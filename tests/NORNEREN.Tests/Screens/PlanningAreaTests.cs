@@ -9,7 +9,7 @@ namespace NORNEREN.Tests
     // list wait on frmEstimate, frmQuotes, frmSalesOrders, frmProducts and frmPurchasingPlaceReceiveCost).
     public class PlanningAreaTests
     {
-        // PLANNING-9: the new start / due date dialog says which of the two dates was chosen.
+        // The new start / due date dialog says which of the two dates was chosen.
         [Theory]
         [InlineData("btnStartDate", true, false)]
         [InlineData("btnDueDate", false, true)]

@@ -1,11 +1,9 @@
 // Planning › Production Orders (frmProductionOrdersList) opened from the shell behind the login on a company database:
-// PLANNING-1..3 list, loading tabs, search and filters; PLANNING-5/15 go to an order's routing; PLANNING-7 complete;
-// PLANNING-8 manufacture qty; PLANNING-11 on hold / cancel; PLANNING-12 delete; PLANNING-13 split; PLANNING-14 menu
-// and reset; PLANNING-16/17 routing closing and quantity; PLANNING-18 tools of an operation; PLANNING-21 product
-// routing; PLANNING-22/23 route card and documents; PLANNING-24 summary and source; PLANNING-25 stages complete;
-// PLANNING-26 delete from the routing; PLANNING-29 alternative routing; PLANNING-30..33 loading tabs; the shell's
-// notification centre opening the order a notification is about; PLANNING-6 cost card; 19/20 enquiries and orders;
-// 25 Calc Sub Prices; 26 MFR link, add product, products by type; 27 rework; 28 alternative materials; 33 print.
+// list, loading tabs, search and filters; go to an order's routing; complete; manufacture qty; on hold / cancel;
+// delete; split; menu and reset; routing closing and quantity; tools of an operation; product routing; route card and
+// documents; summary and source; stages complete; delete from the routing; alternative routing; loading tabs; the
+// shell's notification centre opening the order a notification is about; cost card; enquiries and orders; Calc Sub
+// Prices; MFR link, add product, products by type; rework; alternative materials; print.
 using System;
 using System.Data;
 using System.Drawing;
@@ -168,7 +166,6 @@ namespace NORNEREN.Tests
             return string.Join(" / ", watch.Closed.Select(c => c.Words));
         }
 
-        // PLANNING-1, PLANNING-2, PLANNING-3
 
         [Fact]
         public void ListShowsOpenOrdersNewestFirstAndSearchesAndFilters()
@@ -225,7 +222,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1.5, Convert.ToDouble(mill["Hours"]), 3);
         }
 
-        // PLANNING-32: loading by category lists the issued orders' open stages of the ticked categories.
+        // Loading by category lists the issued orders' open stages of the ticked categories.
 
         [Fact]
         public void LoadingByCategoryListsIssuedOrdersOfTheTickedCategories()
@@ -237,7 +234,7 @@ namespace NORNEREN.Tests
             DataTable rows = Field<DataTable>(byCategory, "dtLBWCRouting");
             Assert.Equal(new[] { 303 }, rows.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["PRO_ID"])).Distinct().ToArray());
 
-            // PLANNING-33: double-clicking the order number opens its routing.
+            // Double-clicking the order number opens its routing.
             DataGridView grid = Field<DataGridView>(byCategory, "dgvProductRouting");
             grid.CurrentCell = grid.Rows[0].Cells["PRO_ID2"];
             using (new DialogWatch())
@@ -247,7 +244,7 @@ namespace NORNEREN.Tests
             }
             Assert.Equal(303, Field<int>(shell.MdiChildren.Single(f => f != list), "headerID"));
 
-            // PLANNING-33: Print writes the listed stages under one print id and shows the report of that print.
+            // Print writes the listed stages under one print id and shows the report of that print.
             using (DialogWatch watch = new DialogWatch())
             {
                 Field<Button>(byCategory, "btnPrint").PerformClick();
@@ -257,7 +254,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Turn 6", Sql("SELECT Description + ' ' + CAST(Man_Qty AS nvarchar) FROM tblLoadingByWorkCentrePrintData WHERE PRO_ID = 303 AND Work_Centre = 'MILL'"));
         }
 
-        // Issue 51: a stage after a complete one that has no calculated start date is listed with the current stages.
+        // A stage after a complete one that has no calculated start date is listed with the current stages.
 
         [Fact]
         public void LoadingByCategoryListsAStageWithoutAStartDate()
@@ -293,7 +290,6 @@ namespace NORNEREN.Tests
             Assert.Contains("Tap 3", shown);
         }
 
-        // PLANNING-5, PLANNING-15, PLANNING-24
 
         [Fact]
         public void GoToOrderOpensItsRoutingWhoseSummaryTotalsTheStages()
@@ -305,7 +301,7 @@ namespace NORNEREN.Tests
                 Pump(() => false, 300);
                 Assert.Contains("Production Order does not exist!", Words(watch));
             }
-            // Issue 51: a number typed with letters is reported as not existing.
+            // A number typed with letters is reported as not existing.
             using (DialogWatch watch = new DialogWatch(Once(Fill("frmSimpleTextInput", "txtText", "PRO-301", "OK"))))
             {
                 Field<Button>(list, "btnGotoPO").PerformClick();
@@ -332,7 +328,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // Issue 33 item 1: the route card summary shows each line's hours and cost as the routing screen has them.
+        // The route card summary shows each line's hours and cost as the routing screen has them.
 
         [Fact]
         public void RouteCardSummaryShowsTheRoutingScreensFiguresOfEachLine()
@@ -362,7 +358,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // PLANNING-18: the tools of an operation are kept and shown on its line.
+        // The tools of an operation are kept and shown on its line.
 
         [Fact]
         public void ToolsChosenForAnOperationAreSavedAndShownOnTheLine()
@@ -400,7 +396,6 @@ namespace NORNEREN.Tests
             Assert.Equal("T12/T40", Sql("SELECT Tool_No FROM tblProductionOrderRoutingRoutings WHERE Routing_ID = @p0", routingId));
         }
 
-        // PLANNING-4, PLANNING-10
 
         [Fact]
         public void HeaderEditsChangeTheOrderAndDoubleClickOpensItsRouting()
@@ -431,7 +426,6 @@ namespace NORNEREN.Tests
             Assert.Equal(303, Field<int>(shell.MdiChildren.Single(f => f != list), "headerID"));
         }
 
-        // PLANNING-9
 
         [Fact]
         public void ANewStartDateIsSavedAndTheStagesReplannedFromIt()
@@ -454,7 +448,6 @@ namespace NORNEREN.Tests
             Assert.NotEqual(DBNull.Value, Sql("SELECT Last_Calc_Start_Date FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301"));
         }
 
-        // PLANNING-7
 
         [Fact]
         public void CompletingAnOrderAsksTheQuantityMarksItAndBooksTheStock()
@@ -472,7 +465,6 @@ namespace NORNEREN.Tests
             Assert.Contains("already marked as complete", Words(Menu(list, "markSelectedProductionOrdersAsCompleteToolStripMenuItem")));
         }
 
-        // PLANNING-8
 
         [Fact]
         public void ChangingTheManufactureQtyRefusesZeroAndSavesTheNewQty()
@@ -489,7 +481,6 @@ namespace NORNEREN.Tests
             Assert.Equal(12.0, Convert.ToDouble(Field<GridView>(list, "gridView1").GetFocusedRowCellValue("Man_Qty")));
         }
 
-        // PLANNING-11
 
         [Fact]
         public void OnHoldAndCancelledToggleButACompleteOrderCannotBeCancelled()
@@ -508,7 +499,6 @@ namespace NORNEREN.Tests
             Assert.Equal(false, Sql("SELECT Cancelled FROM tblProductionOrderHeaders WHERE PRO_ID = 302"));
         }
 
-        // PLANNING-12
 
         [Fact]
         public void DeletingOrdersNeedsThePermission()
@@ -525,7 +515,6 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderHeaders WHERE PRO_ID = 301")));
         }
 
-        // PLANNING-13
 
         [Fact]
         public void SplittingMovesPartOfTheQuantityToACopyOfTheOrder()
@@ -571,7 +560,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Notifications (0)", centre.Text);
         }
 
-        // PLANNING-30, PLANNING-31: the 20-week loading puts the open stage's hours under its work centre (BOM, with no
+        // The 20-week loading puts the open stage's hours under its work centre (BOM, with no
         // capacity set, counts as none); a cell opens its detail.
 
         [Fact]
@@ -595,7 +584,7 @@ namespace NORNEREN.Tests
             Assert.Contains(shell.MdiChildren, f => f is frm20WeekLoadingDetailPopup);
         }
 
-        // Issue 51: an empty week cell opens its detail, and the Week 21+ cell lists the stages from week 21 on.
+        // An empty week cell opens its detail, and the Week 21+ cell lists the stages from week 21 on.
 
         [Fact]
         public void TwentyWeekLoadingOpensAnEmptyCellAndTheWeek21PlusStages()
@@ -619,7 +608,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Turn late" }, ((DataTable)Field<DataGridView>(week21, "dgvOperations").DataSource).Rows.Cast<DataRow>().Select(r => r["Description"].ToString()));
         }
 
-        // PLANNING-16, PLANNING-25: marking the stages complete asks first; closing saves the header unless a material line lacks its nominal code.
+        // Marking the stages complete asks first; closing saves the header unless a material line lacks its nominal code.
 
         [Fact]
         public void StagesAreMarkedCompleteAndClosingSavesTheHeaderOnlyWithNominalCodes()
@@ -656,7 +645,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Deburr all edges", Sql("SELECT External_Notes FROM tblProductionOrderHeaders WHERE PRO_ID = 301"));
         }
 
-        // PLANNING-25 (Calc Sub Prices): an MFR material line takes its sub-order's cost per unit.
+        // Calc Sub Prices: an MFR material line takes its sub-order's cost per unit.
 
         [Fact]
         public void CalcSubPricesGivesTheMfrLineItsSubOrdersUnitCost()
@@ -673,7 +662,7 @@ namespace NORNEREN.Tests
             Assert.Equal(10.0, Convert.ToDouble(Field<DataTable>(routing, "dtCombi").Rows.Cast<DataRow>().Single(r => r["Work_Centre"].ToString() == "MFR")["Cost_Price"]), 4);
         }
 
-        // PLANNING-26 (link an MFR line): only an unlinked MFR line can be made the parent of the order typed in.
+        // Link an MFR line: only an unlinked MFR line can be made the parent of the order typed in.
 
         [Fact]
         public void AnMfrLineBecomesTheParentOfTheOrderTypedInOnce()
@@ -702,7 +691,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // PLANNING-26 (product code): a product chosen on an MFR line whose quantity is still empty fills the line.
+        // Product code: a product chosen on an MFR line whose quantity is still empty fills the line.
 
         [Fact]
         public void AProductChosenOnAnMfrLineWithoutAQuantityFillsTheLine()
@@ -726,7 +715,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Shaft", view.GetFocusedRowCellValue("Description"));
         }
 
-        // PLANNING-26 (add product to DB): a material line's product not yet in the products is added once.
+        // Add product to DB: a material line's product not yet in the products is added once.
 
         [Fact]
         public void AMaterialLinesProductIsAddedToTheProductsOnce()
@@ -748,7 +737,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // PLANNING-26 (products by type): a product picked from the type's list becomes the focused material line and is
+        // Products by type: a product picked from the type's list becomes the focused material line and is
         // saved; answering No keeps the line's own description.
 
         [Fact]
@@ -775,7 +764,7 @@ namespace NORNEREN.Tests
             Assert.Equal("ROD B Bar 20mm", Sql("SELECT Req_Product_Code + ' ' + Issue_Level + ' ' + Req_Product_Description FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = 301"));
         }
 
-        // PLANNING-17: a new manufacture quantity recosts the stages and is saved on closing.
+        // A new manufacture quantity recosts the stages and is saved on closing.
 
         [Fact]
         public void ANewQuantityOnTheRoutingRecostsTheStagesAndIsSaved()
@@ -792,7 +781,7 @@ namespace NORNEREN.Tests
             Assert.Equal(20.0, Convert.ToDouble(Sql("SELECT Man_Qty FROM tblProductionOrderHeaders WHERE PRO_ID = 301")));
         }
 
-        // PLANNING-26: deleting the order from its routing asks only when the shop floor has booked time on it.
+        // Deleting the order from its routing asks only when the shop floor has booked time on it.
 
         [Fact]
         public void DeletingTheOrderFromItsRoutingAsksWhenTheShopFloorBookedIt()
@@ -815,7 +804,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingRoutings WHERE PRO_ID = 301")));
         }
 
-        // PLANNING-21: the routing replaces the product's own stages and, when asked, becomes its master.
+        // The routing replaces the product's own stages and, when asked, becomes its master.
 
         [Fact]
         public void UpdatingTheProductRoutingReplacesItsStagesWithTheOrders()
@@ -837,7 +826,7 @@ namespace NORNEREN.Tests
             Assert.Equal("PRO - 301", Sql("SELECT Copied_From FROM tblProducts WHERE Product_Key = 'P2+A'"));
         }
 
-        // Issue 51: for a product not in the list, cancelling its creation copies no routing to the missing product.
+        // For a product not in the list, cancelling its creation copies no routing to the missing product.
 
         [Fact]
         public void UpdatingTheRoutingOfAProductNotCreatedCopiesNothing()
@@ -851,7 +840,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblProductRoutings WHERE Product_ID = 'P9+A'"));
         }
 
-        // PLANNING-14: the list's menu is refused in read-only mode; Reset Grid Styles opens a fresh list in place of this one.
+        // The list's menu is refused in read-only mode; Reset Grid Styles opens a fresh list in place of this one.
 
         [Fact]
         public void TheListMenuIsRefusedReadOnlyAndResetReopensTheList()
@@ -871,7 +860,7 @@ namespace NORNEREN.Tests
             Assert.True(list.IsDisposed);
         }
 
-        // PLANNING-22: the route card prints only once the routing is checked; its lines go to the print table and the card can be marked issued.
+        // The route card prints only once the routing is checked; its lines go to the print table and the card can be marked issued.
 
         [Fact]
         public void TheRouteCardPrintsOnceCheckedAndMarksTheOrderIssued()
@@ -892,7 +881,7 @@ namespace NORNEREN.Tests
             Assert.True(Convert.ToBoolean(Sql("SELECT Issued FROM tblProductionOrderHeaders WHERE PRO_ID = 301")));
         }
 
-        // PLANNING-24: an order copied from another opens that order's routing.
+        // An order copied from another opens that order's routing.
 
         [Fact]
         public void TheCopiedFromButtonOpensTheSourceOrder()
@@ -906,7 +895,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // PLANNING-29: using an alternative operation of a stage makes it the stage's operation.
+        // Using an alternative operation of a stage makes it the stage's operation.
 
         [Fact]
         public void UsingAnAlternativeRoutingReplacesTheStagesOperation()
@@ -926,7 +915,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Mill on the second machine", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "MILL"), "Description"));
         }
 
-        // PLANNING-29: the cost grid under a stage's alternatives has a column a band, each quantity up to the highest
+        // The cost grid under a stage's alternatives has a column a band, each quantity up to the highest
         // band's (4) costing (prog + set) x rate / 60 + run x rate / 60 x qty there (10 + 4 x qty on MILL, 20 + qty on
         // LASR), the cheaper of each row green.
 
@@ -946,7 +935,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Qty | 1 - 2 (MILL) | 3 - 4 (LASR)", "1 14.00* 21.00", "2 18.00* 22.00", "3 22.00* 23.00", "4 26.00 24.00*" }, shown);
         }
 
-        // PLANNING-6: the focused order's cost card opens (warning that the order is still open), and so does its
+        // The focused order's cost card opens (warning that the order is still open), and so does its
         // recovery per assembly.
 
         [Fact]
@@ -963,7 +952,7 @@ namespace NORNEREN.Tests
             Assert.Contains(shell.MdiChildren, f => f.Text == "Recovery Per Assembly - PRO 301");
         }
 
-        // PLANNING-27: an order's rework record takes the person responsible picked from the personnel search;
+        // An order's rework record takes the person responsible picked from the personnel search;
         // Shift+Delete removes the record.
 
         [Fact]
@@ -995,7 +984,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionReworkRemake")));
         }
 
-        // PLANNING-19: ticked material lines with a supplier go on a new purchase enquiry to that supplier (qty per part x
+        // Ticked material lines with a supplier go on a new purchase enquiry to that supplier (qty per part x
         // order qty); a line without a supplier is reported and left.
 
         [Fact]
@@ -1019,7 +1008,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseEnquiryDetails")));
         }
 
-        // PLANNING-20: a ticked material line is raised on a new purchase order for its supplier (qty per part x order
+        // A ticked material line is raised on a new purchase order for its supplier (qty per part x order
         // qty, delivery for the order); raising it again is asked first.
 
         [Fact]
@@ -1047,7 +1036,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDetails")));
         }
 
-        // PLANNING-28: a material stage lists its alternative materials; "Use" makes the alternative the stage's material.
+        // A material stage lists its alternative materials; "Use" makes the alternative the stage's material.
 
         [Fact]
         public void UsingAnAlternativeMaterialReplacesTheStagesMaterial()
@@ -1069,7 +1058,7 @@ namespace NORNEREN.Tests
             Assert.Equal("BAR25", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM"), "Req_Product_Code"));
         }
 
-        // PLANNING-28: with the stage's material gone meanwhile, "Use" still makes the alternative the stage's material.
+        // With the stage's material gone meanwhile, "Use" still makes the alternative the stage's material.
 
         [Fact]
         public void UsingAnAlternativeMaterialOfAStageWithoutMaterialMakesItTheStagesMaterial()
@@ -1088,7 +1077,7 @@ namespace NORNEREN.Tests
             Assert.Equal("BAR25", view.GetRowCellValue(Enumerable.Range(0, view.RowCount).Single(i => Convert.ToString(view.GetRowCellValue(i, "Work_Centre")) == "BOM"), "Req_Product_Code"));
         }
 
-        // PLANNING-28: Down on the last alternative material adds one alternative line, and one only.
+        // Down on the last alternative material adds one alternative line, and one only.
 
         [Fact]
         public void DownOnTheLastAlternativeMaterialAddsOneLine()
@@ -1109,7 +1098,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = 301 AND Alternative = 1")));
         }
 
-        // PLANNING-23: the BOM list, assembly list and travel document each open their report for this order.
+        // The BOM list, assembly list and travel document each open their report for this order.
 
         [Fact]
         public void TheOrdersDocumentsOpenTheirReports()
@@ -1127,7 +1116,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // PLANNING-34: line 1's 30 set + 3 x 20 run minutes are 1.5 hours on MILL, sold at 300 (200 an hour); the unused
+        // Line 1's 30 set + 3 x 20 run minutes are 1.5 hours on MILL, sold at 300 (200 an hour); the unused
         // BOM centre keeps a hidden column; Refresh rebuilds the same columns and values.
         [Fact]
         public void EstimatedShopFloorLoadingShowsTheLinesHoursPerWorkCentre()
@@ -1152,7 +1141,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // Issue 51: a made-in part whose estimate line ID equals the quote line's ID gets its own row: the line's 1.5 hours
+        // A made-in part whose estimate line ID equals the quote line's ID gets its own row: the line's 1.5 hours
         // of milling, and the part's 60 minutes.
 
         [Fact]

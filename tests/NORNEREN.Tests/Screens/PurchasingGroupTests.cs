@@ -1,10 +1,9 @@
 // Purchasing › Place / Receive / Cost and Received - Not Invoiced, opened from the shell behind the login on a
-// company database: PURCHASING-1/3 open and pick an order (tabs by E.1.1-E.1.3), 2 new order, 4 go to PO,
-// 10 a new line, 13 set dates, 14 authorise, 16 acknowledge, 25 copy lines, 29 assets, 40 close, 33 receive (delivery note, link,
-// stock), 34 non-goods receipt, 36 supplier non-conformance, 37/38 cost and post the invoice, 42/45 the
-// received-not-invoiced list; 8 directory; 11/12 line double-click and PRO link; 21/22 attachments and events;
-// 26 insert line; 28 products; 30 prepayments; 31 nominal records; 32 history/allocation; 39 transmission notes;
-// 43 accruals journal; 44 chase-up; 19/20 e-mail; 23 dial; 24 import; 41 grid layouts.
+// company database: open and pick an order (tabs by E.1.1-E.1.3), new order, go to PO, a new line, set dates,
+// authorise, acknowledge, copy lines, assets, close, receive (delivery note, link, stock), non-goods receipt, supplier
+// non-conformance, cost and post the invoice, the received-not-invoiced list; directory; line double-click and PRO
+// link; attachments and events; insert line; products; prepayments; nominal records; history/allocation; transmission
+// notes; accruals journal; chase-up; e-mail; dial; import; grid layouts.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -184,7 +183,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // PURCHASING-1, PURCHASING-3
         [Fact]
         public void SearchLoadsTheOrderWithItsLinesTotalsAndTheTabsTheUserMaySee()
         {
@@ -207,7 +205,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "tpPlace", "tpReceive" }, Field<TabControl>(screen, "tcPlaceReceiveCost").TabPages.Cast<TabPage>().Select(t => t.Name));
         }
 
-        // PURCHASING-14: on hold is refused; taken off hold, the order is authorised and the record written.
+        // On hold is refused; taken off hold, the order is authorised and the record written.
         [Fact]
         public void AuthoriseRefusesAnOrderOnHoldAndAuthorisesItOnceTakenOff()
         {
@@ -224,7 +222,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Unauthorise", Text(screen, "btnAuthorise"));
         }
 
-        // Issue 33 item 2: as the screen opens (not resized), the Authorisation box is half the panel wide and the
+        // As the screen opens (not resized), the Authorisation box is half the panel wide and the
         // Authorise button shows within it and the screen's window.
         [Fact]
         public void TheAuthorisationBoxHasItsWidthWhenTheScreenOpens()
@@ -248,7 +246,7 @@ namespace NORNEREN.Tests
             Assert.True(button.Visible && shown.Width > 0 && shown.Height > 0, shown.ToString());
         }
 
-        // PURCHASING-33: without a delivery note number nothing is booked; with one, the note is linked to the
+        // Without a delivery note number nothing is booked; with one, the note is linked to the
         // required delivery and the on-order stock becomes actual stock.
         [Fact]
         public void ReceivingBooksTheDeliveryNoteAndTurnsOnOrderStockIntoStock()
@@ -274,7 +272,6 @@ namespace NORNEREN.Tests
             Shot(shell, "receive");
         }
 
-        // PURCHASING-37, PURCHASING-38, PURCHASING-42
         [Fact]
         public void PostingTheInvoiceWritesBalancedPostingsAndTakesTheLineOffTheNotInvoicedList()
         {
@@ -313,7 +310,7 @@ namespace NORNEREN.Tests
             Assert.True(Convert.ToBoolean(Sql("SELECT Invoiced FROM tblPurchaseOrderDeliveryNoteDetails WHERE ID = 1")));
         }
 
-        // PURCHASING-2: a new order is stored at once, on hold, due the set number of days ahead.
+        // A new order is stored at once, on hold, due the set number of days ahead.
         [Fact]
         public void ANewOrderIsSavedOnHoldWithTheDefaultRequiredDate()
         {
@@ -330,7 +327,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Field<DataTable>(screen, "dtLineItems").Rows.Count);
         }
 
-        // PURCHASING-2: New on a screen that has shown no order yet, the supplier search closed, saves the order with no contact.
+        // New on a screen that has shown no order yet, the supplier search closed, saves the order with no contact.
         [Fact]
         public void ANewOrderOnAFreshScreenIsSavedWithNoContact()
         {
@@ -344,7 +341,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT Contact_No FROM tblPurchaseOrderHeaders WHERE PO_ID = @p0", newPO)));
         }
 
-        // PURCHASING-10: a new line takes the supplier's nominal and VAT code, quantity 1, "Each" and the next item
+        // A new line takes the supplier's nominal and VAT code, quantity 1, "Each" and the next item
         // number; closing its editor stores it.
         [Fact]
         public void ANewLineTakesTheSuppliersDefaultsAndIsStoredWhenEdited()
@@ -365,7 +362,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT VAT_Code FROM tblPurchaseOrderDetails WHERE Non_Stock_Part_Description = 'Saw blade'")));
         }
 
-        // PURCHASING-10: an origin-currency price on a line with a percentage stores the base price the percentage
+        // An origin-currency price on a line with a percentage stores the base price the percentage
         // was added to: 55 at 10 percent gives 50.
         [Fact]
         public void AnOriginPriceOnALineWithAPercentageStoresItsBasePrice()
@@ -384,7 +381,7 @@ namespace NORNEREN.Tests
             Assert.Equal(55.0, Convert.ToDouble(Sql("SELECT Unit_Price FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine)), 4);
         }
 
-        // PURCHASING-10: a new unit divisor on a line with a percentage divides the base price and adds the
+        // A new unit divisor on a line with a percentage divides the base price and adds the
         // percentage: 2.5 per "/5" at 10 percent gives 0.55, in the origin price too. F11 on the first line's
         // required date, with no line above, copies nothing.
         [Fact]
@@ -408,7 +405,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries WHERE POD_ID = @p0", line)));
         }
 
-        // PURCHASING-10: Shift+Delete refused on a line with quantities received leaves the next edit recalculated and saved.
+        // Shift+Delete refused on a line with quantities received leaves the next edit recalculated and saved.
         [Fact]
         public void AnEditAfterARefusedShiftDeleteIsSaved()
         {
@@ -426,7 +423,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Bar 25mm", Sql("SELECT Non_Stock_Part_Description FROM tblPurchaseOrderDetails WHERE Detail_ID = @p0", barLine));
         }
 
-        // PURCHASING-27: a ticked standard extra line becomes one new line with its nominal and unit; a non-goods line
+        // A ticked standard extra line becomes one new line with its nominal and unit; a non-goods line
         // is also received at once by its NGR note against its own delivery.
         [Fact]
         public void AnExtraLineIsAddedOnceAndANonGoodsOneIsReceivedByItsNote()
@@ -449,7 +446,7 @@ namespace NORNEREN.Tests
             Assert.DoesNotContain(watch.Closed, d => d.Words.Contains("not yet saved"));
         }
 
-        // PURCHASING-34: a non-goods line is received by its NGR note against its required delivery; a goods line
+        // A non-goods line is received by its NGR note against its required delivery; a goods line
         // ticked with it is left alone.
         [Fact]
         public void NonGoodsReceiptBooksAnNgrNoteForTheNonGoodsLineOnly()
@@ -469,7 +466,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1.0, Convert.ToDouble(Row(screen, 2)["Received_Qty"]));
         }
 
-        // PURCHASING-34: a non-goods line with no required delivery is still received, by an unlinked NGR note on the
+        // A non-goods line with no required delivery is still received, by an unlinked NGR note on the
         // order's required date, and the user is told.
         [Fact]
         public void NonGoodsReceiptWithoutADeliveryBooksAnUnlinkedNote()
@@ -486,7 +483,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries_DeliveryNoteDetails")));
         }
 
-        // PURCHASING-25: selected lines are copied to the end of the same order; answering No copies nothing.
+        // Selected lines are copied to the end of the same order; answering No copies nothing.
         [Fact]
         public void CopyLinesHereAddsTheSelectedLinesAfterTheLastItem()
         {
@@ -502,7 +499,7 @@ namespace NORNEREN.Tests
             Assert.Equal(3, Field<DataTable>(screen, "dtLineItems").Rows.Count);
         }
 
-        // PURCHASING-25: moving the selected lines skips a selected line that is not saved yet.
+        // Moving the selected lines skips a selected line that is not saved yet.
         [Fact]
         public void MovingLinesSkipsAnUnsavedLine()
         {
@@ -518,7 +515,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDetails")));
         }
 
-        // PURCHASING-25: copying lines with the order search closed without a choice copies nothing.
+        // Copying lines with the order search closed without a choice copies nothing.
         [Fact]
         public void CopyingLinesToNoChosenOrderCopiesNothing()
         {
@@ -528,7 +525,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderDetails")));
         }
 
-        // PURCHASING-16: ticking Acknowledged stamps who and when and marks every delivery as able to supply.
+        // Ticking Acknowledged stamps who and when and marks every delivery as able to supply.
         [Fact]
         public void AcknowledgingStampsTheOrderAndMarksTheDeliveriesSuppliable()
         {
@@ -542,7 +539,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderRequiredDeliveries WHERE Can_Supply = 0")));
         }
 
-        // PURCHASING-36: with no line ticked nothing is raised; a ticked line with a rejected quantity raises an SNC,
+        // With no line ticked nothing is raised; a ticked line with a rejected quantity raises an SNC,
         // books the rejection back out and opens the SNC.
         [Fact]
         public void RaisingAnSncRecordsTheRejectedQuantityAndOpensIt()
@@ -564,7 +561,7 @@ namespace NORNEREN.Tests
             Assert.Equal(3.0, Convert.ToDouble(Row(screen, 1)["Received_Qty"]));
         }
 
-        // PURCHASING-45: double-clicking an order number on the received-not-invoiced list opens that order.
+        // Double-clicking an order number on the received-not-invoiced list opens that order.
         [Fact]
         public void DoubleClickingTheOrderNumberOpensTheOrder()
         {
@@ -585,7 +582,7 @@ namespace NORNEREN.Tests
             Assert.Equal(po.ToString(), Text(shell.MdiChildren.Single(f => f is frmPurchasingPlaceReceiveCost), "txtNo"));
         }
 
-        // PURCHASING-4: Go To PO loads the order typed in; an unknown number is reported and nothing changes.
+        // Go To PO loads the order typed in; an unknown number is reported and nothing changes.
         [Fact]
         public void GoToPoLoadsTheTypedOrderAndReportsAnUnknownOne()
         {
@@ -610,7 +607,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Q-78", Text(screen, "txtSupplierRef"));
         }
 
-        // PURCHASING-13: "Yes" moves every required delivery (and the line's on-order stock) to the header's date;
+        // "Yes" moves every required delivery (and the line's on-order stock) to the header's date;
         // Cancel changes nothing.
         [Fact]
         public void SetDateOnAllLinesMovesTheDeliveriesAndTheirOnOrderStock()
@@ -625,7 +622,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new DateTime(2024, 6, 3), Convert.ToDateTime(Sql("SELECT Date FROM tblStockTransactions WHERE Product_Key = 'BAR+A' AND State = 'On Order'")));
         }
 
-        // PURCHASING-29: a selected line becomes the next fixed asset and the line is linked to it; removing the link
+        // A selected line becomes the next fixed asset and the line is linked to it; removing the link
         // takes the line's cost off that asset.
         [Fact]
         public void CreateAssetsMakesTheNextFixedAssetFromASelectedLine()
@@ -650,7 +647,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0.0, Convert.ToDouble(Sql("SELECT Purchase_Invoice_Value FROM tblFixedAssets WHERE Asset_ID = @p0", asset)));
         }
 
-        // PURCHASING-40: closing the screen saves a pending header edit.
+        // Closing the screen saves a pending header edit.
         [Fact]
         public void ClosingTheScreenSavesAPendingEdit()
         {
@@ -665,7 +662,7 @@ namespace NORNEREN.Tests
             Assert.Empty(shell.MdiChildren);
         }
 
-        // PURCHASING-26: a blank line goes in above the focused line and the lines from there on move down one.
+        // A blank line goes in above the focused line and the lines from there on move down one.
         [Fact]
         public void InsertLineAboveAddsABlankLineAndRenumbersTheLinesBelow()
         {
@@ -683,7 +680,7 @@ namespace NORNEREN.Tests
             Assert.Equal(3, Field<DataTable>(screen, "dtLineItems").Rows.Count);
         }
 
-        // PURCHASING-39: double-clicking a transmission's notes edits them and the history shows the new notes; a
+        // Double-clicking a transmission's notes edits them and the history shows the new notes; a
         // double-click on the notes header opens nothing.
         [Fact]
         public void ATransmissionsNotesAreEditedFromTheHistory()
@@ -708,7 +705,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Sent by post", history.Rows[0].Cells["transNotes"].Value);
         }
 
-        // PURCHASING-43: the accruals journal replaces the default template's lines with a credit to the accruals
+        // The accruals journal replaces the default template's lines with a credit to the accruals
         // account (Z999 when none is set) and a debit to the line's nominal for each received, uninvoiced line.
         [Fact]
         public void TheAccrualsJournalFillsTheDefaultTemplateWithBalancedLines()
@@ -735,7 +732,7 @@ namespace NORNEREN.Tests
             Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT Debit FROM tblJournalTemplateDetails WHERE JT_ID = @p0 AND Line_No = 2 AND Nominal_Account_ID = '5000'", accruals)));
         }
 
-        // PURCHASING-7: choosing one of the supplier's contacts shows its phone and e-mail; "None" puts back the supplier's.
+        // Choosing one of the supplier's contacts shows its phone and e-mail; "None" puts back the supplier's.
         [Fact]
         public void TheChosenContactsPhoneAndEmailReplaceTheSuppliersUntilNone()
         {
@@ -751,7 +748,7 @@ namespace NORNEREN.Tests
             Assert.Equal("0113 1 sales@acme.test", Text(screen, "txtCompanysTel") + " " + Text(screen, "txtCompanysEmail"));
         }
 
-        // PURCHASING-8: the supplier and purchase-address buttons open the order's supplier in the company directory.
+        // The supplier and purchase-address buttons open the order's supplier in the company directory.
         [Fact]
         public void TheAddressButtonsOpenTheSupplierInTheDirectory()
         {
@@ -768,7 +765,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // PURCHASING-32: a stocked line opens its product on the purchase history and its stock allocation; a line
+        // A stocked line opens its product on the purchase history and its stock allocation; a line
         // without a product is refused for both.
         [Fact]
         public void AStockedLineOpensItsProductsPurchaseHistoryAndAllocation()
@@ -797,7 +794,7 @@ namespace NORNEREN.Tests
             Assert.Equal(po, Convert.ToInt32(Field<DataGridView>(product, "dgvPurchaseHistory").Rows[0].Cells["PO_ID"].Value));
         }
 
-        // PURCHASING-30: prepayment details are refused for a line off the prepayment nominal; on it they are saved,
+        // Prepayment details are refused for a line off the prepayment nominal; on it they are saved,
         // and deleting removes them.
         [Fact]
         public void PrepaymentDetailsAreKeptOnlyForAPrepaymentLineAndCanBeDeleted()
@@ -857,7 +854,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Z999 PP2", Sql("SELECT Nominal_ID + ' ' + Analysis_Code FROM tblPurchaseOrderDetails WHERE PO_ID = @p0 AND Item_No = 2", po));
         }
 
-        // PURCHASING-12: a line bought for a production order shows the order and a click on it opens its routing.
+        // A line bought for a production order shows the order and a click on it opens its routing.
         [Fact]
         public void ALineForAProductionOrderOpensItsRouting()
         {
@@ -875,7 +872,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // PURCHASING-28: the selected lines' new product codes are added to the products with the line's description,
+        // The selected lines' new product codes are added to the products with the line's description,
         // nominal and price; a code already there is reported and left. A line without a supplier part number adds no
         // product from it.
         [Fact]
@@ -901,7 +898,7 @@ namespace NORNEREN.Tests
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts")));
         }
 
-        // PURCHASING-21, PURCHASING-22: the attachments button is yellow while the order has attachments and lists them;
+        // The attachments button is yellow while the order has attachments and lists them;
         // an event added from Linked Events is linked to the order and its supplier and turns that button yellow.
         [Fact]
         public void AttachmentsAndLinkedEventsOfTheOrderAreListedAndFlagged()
@@ -933,7 +930,7 @@ namespace NORNEREN.Tests
             Assert.Equal(Color.Yellow, Field<Button>(screen, "btnLinkedEvents").BackColor);
         }
 
-        // PURCHASING-35: the packing note shows the report of this order; the print is logged only when confirmed.
+        // The packing note shows the report of this order; the print is logged only when confirmed.
         [Fact]
         public void ThePackingNotePrintIsLoggedOnlyWhenConfirmed()
         {
@@ -957,7 +954,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Field<DataTable>(screen, "dtTrans").Rows.Count);
         }
 
-        // PURCHASING-11: double-clicking a line's description edits it in the text popup (Cancel keeps it) and the
+        // Double-clicking a line's description edits it in the text popup (Cancel keeps it) and the
         // line is saved.
         [Fact]
         public void DoubleClickingTheDescriptionEditsItInThePopup()
@@ -984,7 +981,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // PURCHASING-31: the line's posted descriptions follow the line; a new nominal moves its deliveries and its own
+        // The line's posted descriptions follow the line; a new nominal moves its deliveries and its own
         // postings, not the VAT or purchase-ledger control postings.
         [Fact]
         public void UpdatingTheNominalRecordsRepointsTheLinesOwnPostingsOnly()
@@ -1010,7 +1007,7 @@ namespace NORNEREN.Tests
             Assert.Equal("5100", Sql("SELECT NL_ID FROM tblPurchaseOrderRequiredDeliveries WHERE ID = @p0", barDelivery));
         }
 
-        // PURCHASING-44: chasing up the ticked received lines writes one e-mail per supplier listing each of its lines once.
+        // Chasing up the ticked received lines writes one e-mail per supplier listing each of its lines once.
         [Fact]
         public void ChaseUpWritesOneEmailPerSupplierListingItsTickedLines()
         {
@@ -1046,7 +1043,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, body.Split(new[] { ">" + po + "/2<" }, StringSplitOptions.None).Length - 1);
         }
 
-        // PURCHASING-1/2 and the print and e-mail jobs from the shell's record commands: the list runs newest first;
+        // Open, new order, and the print and e-mail jobs from the shell's record commands: the list runs newest first;
         // a print is logged only when confirmed; an order not authorised is not e-mailed.
         [Fact]
         public void TheShellsRecordCommandsStepPrintAndRefuseToEmailAnUnauthorisedOrder()
@@ -1093,7 +1090,7 @@ namespace NORNEREN.Tests
             Assert.True(int.Parse(Text(screen, "txtNo")) > newer);
         }
 
-        // PURCHASING-6, PURCHASING-9: a supplier picked from the search takes its address and is saved on the order
+        // A supplier picked from the search takes its address and is saved on the order
         // at once (a search closed without a pick changes nothing); Revert puts back the company's own address.
         [Fact]
         public void ASupplierPickedFromTheSearchIsSavedWithItsAddressAndTheDeliveryAddressReverts()
@@ -1124,7 +1121,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Our Works, Hull", Text(screen, "txtDeliveryAddress"));
         }
 
-        // PURCHASING-5: the funnel keeps the record commands on this supplier's orders; pressed again, all orders.
+        // The funnel keeps the record commands on this supplier's orders; pressed again, all orders.
         [Fact]
         public void FilterBySupplierStepsOnlyThroughTheSuppliersOrders()
         {
@@ -1147,7 +1144,7 @@ namespace NORNEREN.Tests
             Assert.Equal(other.ToString(), Text(screen, "txtNo"));
         }
 
-        // PURCHASING-15: deleting an authorisation row needs E.X; with it the user is asked first: Cancel keeps the
+        // Deleting an authorisation row needs E.X; with it the user is asked first: Cancel keeps the
         // record, OK deletes it.
         [Fact]
         public void DeletingAnAuthorisationRowRemovesTheRecordOnlyWhenConfirmed()
@@ -1180,7 +1177,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblAuthorisationTransactions")));
         }
 
-        // PURCHASING-19/20: no address, no e-mail; an e-mail sent to the supplier is linked to the order and listed.
+        // No address, no e-mail; an e-mail sent to the supplier is linked to the order and listed.
         [Fact]
         public void AnEmailSentToTheSupplierIsLinkedToTheOrderAndListed()
         {
@@ -1197,7 +1194,7 @@ namespace NORNEREN.Tests
             Assert.Contains(Click(screen, "btnEmailQuoteEmail", f => null).Closed, c => c.Words.Contains("No email address present"));
         }
 
-        // PURCHASING-23: a telephone box without a number to dial says so; an empty one does nothing.
+        // A telephone box without a number to dial says so; an empty one does nothing.
         [Fact]
         public void DialingTheSupplierRefusesATelephoneBoxWithoutANumber()
         {
@@ -1208,7 +1205,7 @@ namespace NORNEREN.Tests
             Assert.Empty(Click(screen, "btnDialQuoteNumber", f => null).Closed);
         }
 
-        // PURCHASING-24: the import tool opens on this order; the lines are reloaded when it closes.
+        // The import tool opens on this order; the lines are reloaded when it closes.
         [Fact]
         public void ImportOpensOnTheOrderAndReloadsItsLines()
         {
@@ -1227,7 +1224,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Imported", Row(screen, 3)["Description"]);
         }
 
-        // PURCHASING-41: the three grid layouts are saved for the user; Reset Grid Style opens the screen anew.
+        // The three grid layouts are saved for the user; Reset Grid Style opens the screen anew.
         [Fact]
         public void GridLayoutsAreSavedForTheUserAndTheStyleResetReopensTheScreen()
         {
@@ -1249,7 +1246,7 @@ namespace NORNEREN.Tests
             reopened.Close();
         }
 
-        // PURCHASING-41: Reset Grid Layouts puts each grid back as the default layouts beside the program have it.
+        // Reset Grid Layouts puts each grid back as the default layouts beside the program have it.
         [Fact]
         public void ResetGridLayoutsBringsBackTheDefaultColumns()
         {

@@ -1,5 +1,5 @@
-// Quoting screens opened from the shell's Quoting menu on a company database: QUOT-1 load a quote, QUOT-2 new
-// record, search and go-to, QUOT-13 print/e-mail, QUOT-21 reject/DTQ, QUOT-41..43 sales enquiries list, and the
+// Quoting screens opened from the shell's Quoting menu on a company database: load a quote, new
+// record, search and go-to, print/e-mail, reject/DTQ, sales enquiries list, and the
 // quoting dialogs.
 using System;
 using System.Data;
@@ -94,7 +94,6 @@ namespace NORNEREN.Tests
             return new[] { quote, first, second, alpha };
         }
 
-        // QUOT-1
 
         [Fact]
         public void QuotesOpensFromTheMenuAndLoadsAQuoteWithItsLines()
@@ -156,7 +155,7 @@ namespace NORNEREN.Tests
             return ((ToolStrip)shell.Controls["recordToolStrip"]).Items[name];
         }
 
-        // QUOT-2: Last steps to the newest quote; Search picks an older one; Go To loads a typed number or says it
+        // Last steps to the newest quote; Search picks an older one; Go To loads a typed number or says it
         // does not exist; New asks the organisation and saves a quote in the organisation's currency (over the default
 // one), due in 3 days.
         [Fact]
@@ -220,7 +219,7 @@ namespace NORNEREN.Tests
             Assert.Equal(DateTime.Today.AddDays(3), Sql("SELECT Return_By_Date FROM tblQuoteHeaders WHERE Quote_ID = @p0", made));
         }
 
-        // QUOT-13: a company quote needs its contact before printing; printed and confirmed, it is logged; e-mail
+        // A company quote needs its contact before printing; printed and confirmed, it is logged; e-mail
         // needs authorisation, then offers the exported quote to the quote-to address.
         [Fact]
         public void PrintingAndEmailingTheQuoteCheckContactAndAuthorisation()
@@ -274,7 +273,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblEmails_Objects"));
         }
 
-        // QUOT-14: only an authorised quote converts (the button is off before); its ticked line becomes line 1 of a new pro forma for the
+        // Only an authorised quote converts (the button is off before); its ticked line becomes line 1 of a new pro forma for the
         // same company, linked back from the quote; a line set U or DTQ stops the conversion.
         [Fact]
         public void ConvertingTickedLinesMakesAProFormaOfTheAuthorisedQuote()
@@ -305,7 +304,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblProFormaHeaders"));
         }
 
-        // QUOT-10: VAT code 0 on line 1 is only warned of; line 2, without a nominal code, still stops the authorisation.
+        // VAT code 0 on line 1 is only warned of; line 2, without a nominal code, still stops the authorisation.
         [Fact]
         public void VATCodeZeroWarningStillChecksTheLinesAfterIt()
         {
@@ -322,7 +321,7 @@ namespace NORNEREN.Tests
             Assert.False(Convert.ToBoolean(Sql("SELECT Quote_Authorised FROM tblQuoteHeaders WHERE Quote_ID = @p0", q[0])));
         }
 
-        // QUOT-3, QUOT-7: a quote to a contact gives a new line VAT code 1 while the business is VAT registered.
+        // A quote to a contact gives a new line VAT code 1 while the business is VAT registered.
         [Fact]
         public void ANewLineOfAQuoteToAContactGetsVATWhileRegistered()
         {
@@ -338,7 +337,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Sql("SELECT VAT_Code FROM tblQuoteDetails WHERE Detail_ID > @p0", q[2]));
         }
 
-        // QUOT-7, QUOT-8: a margin typed into line 1 reprices it (base 10 + 20% = 12.00, 10 of them 120 net, 24 VAT)
+        // A margin typed into line 1 reprices it (base 10 + 20% = 12.00, 10 of them 120 net, 24 VAT)
         // and saves it; Shift+Delete on line 2 deletes it, but not while the quote is authorised.
         [Fact]
         public void EditingALineRepricesAndSavesItAndShiftDeleteRemovesIt()
@@ -377,7 +376,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, view.RowCount);
         }
 
-        // QUOT-3, QUOT-4, QUOT-6: the quote-to company gives address, phone and e-mail; its contact's e-mail replaces
+        // The quote-to company gives address, phone and e-mail; its contact's e-mail replaces
         // the company's, is copied to the delivery side and addresses the e-mail form; choosing an organisation on
         // stop shows the on-stop marker, and with no e-mail address there is nothing to write to.
         [Fact]
@@ -434,7 +433,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // QUOT-43: a double-click on a line's quote number opens that quote beside the list; on its description it
+        // A double-click on a line's quote number opens that quote beside the list; on its description it
         // shows the text in the pop-up.
         [Fact]
         public void DoubleClickingAnEnquiryLineOpensItsQuoteOrItsText()
@@ -469,7 +468,6 @@ namespace NORNEREN.Tests
             Assert.Equal(q[0].ToString(), Field<TextBox>(quote, "txtQuoteNo").Text);
         }
 
-        // QUOT-21
 
         [Fact]
         public void TickedLinesAreMarkedUnsuccessfulOrDeclinedWithTheReasonInFront()
@@ -494,7 +492,7 @@ namespace NORNEREN.Tests
             Assert.Equal("No capacity ", Sql("SELECT External_Notes FROM tblQuoteDetails WHERE Detail_ID = @p0", q[2]));
         }
 
-        // QUOT-21: a cancelled reason box marks nothing, and a reason goes in front of notes that were never set.
+        // A cancelled reason box marks nothing, and a reason goes in front of notes that were never set.
         [Fact]
         public void ACancelledReasonMarksNothingAndAReasonIsKeptOverUnsetNotes()
         {
@@ -528,7 +526,6 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblQuoteDetails WHERE Status <> ''"));
         }
 
-        // QUOT-16
 
         [Fact]
         public void BatchQtysEnteredOnceAreCostedAndStoredForEachTickedLine()
@@ -563,7 +560,6 @@ namespace NORNEREN.Tests
             return table;
         }
 
-        // QUOT-41, QUOT-42
 
         [Fact]
         public void SalesEnquiriesListShowsQuoteLinesAndSetsTheStatusOfTheSelectedOne()
@@ -582,7 +578,6 @@ namespace NORNEREN.Tests
             Assert.Equal("OH", grid.GetRowCellValue(handle, "Status"));
         }
 
-        // QUOT-22
 
         [Fact]
         public void NotQuotedEstimatedListsOnlyTheTickedLinesStillToEstimate()
@@ -612,7 +607,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "P2" }, listed);
         }
 
-        // QUOT-9, QUOT-26, QUOT-40: line 1 is made on WC1 (30/hour, 60 set minutes, 6 run minutes a part) from one RM1
+        // Line 1 is made on WC1 (30/hour, 60 set minutes, 6 run minutes a part) from one RM1
         // at 2.00 a part, so 10 parts cost 60 + 20 and the base price is 8; the material line has no nominal code.
         [Fact]
         public void TheLinesEstimateCostsRoutingAndMaterialAndGivesTheBasePriceBack()
@@ -653,7 +648,7 @@ namespace NORNEREN.Tests
             Assert.Contains(notices, n => n.Contains("make sure all non-routing lines have a Nominal Code"));
         }
 
-        // QUOT-15: line 1 of the authorised quote goes onto Alpha's open order; line 2 is not ticked.
+        // Line 1 of the authorised quote goes onto Alpha's open order; line 2 is not ticked.
         [Fact]
         public void ConvertingTickedLinesAppendsThemToTheChosenSalesOrder()
         {
@@ -694,7 +689,7 @@ namespace NORNEREN.Tests
             return string.Join(" ", watch.Closed.Select(d => d.Words));
         }
 
-        // QUOT-10, QUOT-11: authorising needs the company's QA check and every line estimated (or on hold); it is
+        // Authorising needs the company's QA check and every line estimated (or on hold); it is
         // then recorded and the button turns to Unauthorise. The record's notes are edited in place; deleting it
         // needs the permission.
         [Fact]
@@ -746,7 +741,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Sql("SELECT COUNT(*) FROM tblAuthorisationTransactions"));
         }
 
-        // QUOT-12: a double-click on a transmission's notes edits them and the list shows the new notes.
+        // A double-click on a transmission's notes edits them and the list shows the new notes.
         [Fact]
         public void TransmissionNotesAreEditedFromTheHistory()
         {
@@ -770,7 +765,7 @@ namespace NORNEREN.Tests
             Assert.Equal("sent twice", history.Rows[0].Cells["transNotes"].Value);
         }
 
-        // QUOT-5, QUOT-47: the quote-to button opens the company's record; the contact button picks one of its
+        // The quote-to button opens the company's record; the contact button picks one of its
         // contacts; the funnel limits the quote search to the quotes of this quote's company and loads the first.
         [Fact]
         public void TheQuoteToButtonsOpenTheCompanyPickAContactAndFilterTheSearch()
@@ -808,7 +803,7 @@ namespace NORNEREN.Tests
             Assert.Equal(3, Field<DataGridView>(search, "dgvQuotes").Rows.Count);
         }
 
-        // QUOT-17: a quote's files are not those of a quote whose number starts with its own.
+        // A quote's files are not those of a quote whose number starts with its own.
         [Fact]
         public void FilesOfALongerQuoteNumberAreNotTheQuotesOwn()
         {
@@ -825,7 +820,7 @@ namespace NORNEREN.Tests
             Assert.NotEqual(Color.Yellow, Field<Button>(screen, "btnAttachments").BackColor);
         }
 
-        // QUOT-17, QUOT-18, QUOT-19: files and events added in their dialogs turn the buttons yellow; the projected
+        // Files and events added in their dialogs turn the buttons yellow; the projected
         // loading needs a ticked line; the import tool works on this quote and the quote is reloaded after it.
         [Fact]
         public void FilesEventsLoadingAndImportWorkOnTheQuoteInFront()
@@ -984,7 +979,7 @@ namespace NORNEREN.Tests
             return q.Concat(new[] { gamma, bom }).ToArray();
         }
 
-        // QUOT-32, QUOT-30: Add Final puts the FINAL operation after the last stage and Add Free Issue a FIM line
+        // Add Final puts the FINAL operation after the last stage and Add Free Issue a FIM line
         // supplied by the quote's customer; the ticked material line raises a new enquiry to its supplier for 1 a
         // part x 10, and the line keeps the enquiry.
         [Fact]
@@ -1008,7 +1003,7 @@ namespace NORNEREN.Tests
             Assert.Equal(pe, Sql("SELECT PE_ID FROM tblQuoteEstimationBOMs WHERE BOM_ID = @p0", q[5]));
         }
 
-        // QUOT-33, QUOT-34: the empty estimate of line 2 offers its product's routing, which is copied in; line 1's
+        // The empty estimate of line 2 offers its product's routing, which is copied in; line 1's
         // estimate, written back, replaces its product's routing and BOM and is made the master routing.
         [Fact]
         public void AnEmptyEstimateCopiesTheProductRoutingAndAnEstimateReplacesIt()
@@ -1038,7 +1033,7 @@ namespace NORNEREN.Tests
             Assert.Equal(true, Sql("SELECT Master_Routing FROM tblProducts WHERE Product_Key = 'P1+A'"));
         }
 
-        // QUOT-34: writing the estimate back to a product that is not there yet, and cancelling its creation, writes
+        // Writing the estimate back to a product that is not there yet, and cancelling its creation, writes
         // no routing or BOM rows for it.
         [Fact]
         public void CancellingTheNewProductWritesNoRoutingBack()
@@ -1067,7 +1062,7 @@ namespace NORNEREN.Tests
             Assert.Equal("1 1 0", Sql("SELECT CAST(C_of_C AS nvarchar) + ' ' + CAST(C_of_A AS nvarchar) + ' ' + CAST(C_of_C_MP AS nvarchar) FROM tblQuoteEstimationBOMs WHERE Work_Center_ID = 'BOM' AND Quote_Detail_ID = @p0", q[1]));
         }
 
-        // QUOT-35, QUOT-36, QUOT-40: the new WC1 rate (60) is taken into the routing; 20 made cost 60 + 120 minutes
+        // The new WC1 rate (60) is taken into the routing; 20 made cost 60 + 120 minutes
         // at 60/hour and 40 of material, so the base is 11 and a 50 % markup sells at 16.50; ticked complete, the
         // quote line gets status C, the quantity and the price back.
         [Fact]
@@ -1112,7 +1107,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Sql("SELECT Supplier_ID FROM tblQuoteEstimationBOMs WHERE BOM_ID = @p0", q[5]));
         }
 
-        // QUOT-31: for batches of 10 and 50 the ticked material gets the alternatives 50-50 and 10-49.
+        // For batches of 10 and 50 the ticked material gets the alternatives 50-50 and 10-49.
         [Fact]
         public void BatchAlternativesAreGeneratedForTheTickedLine()
         {
@@ -1128,7 +1123,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "10-49", "50-50" }, bands.Rows.Cast<DataRow>().Select(r => r[0] + "-" + r[1]));
         }
 
-        // QUOT-20, QUOT-25: the ticked line goes with its routing and material into the quote picked; an edit left
+        // The ticked line goes with its routing and material into the quote picked; an edit left
         // unsaved is saved when the quote is closed.
         [Fact]
         public void CopiedLinesTakeTheirEstimateAndClosingSavesTheEdits()
@@ -1164,7 +1159,7 @@ namespace NORNEREN.Tests
             Assert.Equal("R-1 rev B", Sql("SELECT Reference FROM tblQuoteHeaders WHERE Quote_ID = @p0", q[0]));
         }
 
-        // QUOT-44: the quantity of line 1 opens its batch prices; "Use" on the 50 batch puts that quantity and its
+        // The quantity of line 1 opens its batch prices; "Use" on the 50 batch puts that quantity and its
         // price on the line and switches in the cheaper material that covers 50.
         [Fact]
         public void UsingABatchPriceSetsTheLineAndSwitchesInTheAlternative()
@@ -1206,7 +1201,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1.5, Convert.ToDouble(Sql("SELECT Cost_Price FROM tblQuoteEstimationBOMs WHERE Alternative = 0 AND Quote_Detail_ID = @p0", q[1])));
         }
 
-        // QUOT-45: comparing the ticked lines costs each one by stage: line 1 at 8.00 a part as in its estimate,
+        // Comparing the ticked lines costs each one by stage: line 1 at 8.00 a part as in its estimate,
         // line 2 (no estimate) at nothing.
         [Fact]
         public void ComparingTickedLinesCostsEachByStage()
@@ -1234,7 +1229,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "1:8.00", "2:0.00" }, costs);
         }
 
-        // QUOT-37, QUOT-47: the estimate's menu lists the deleted routings of its own line; the ticked one is put
+        // The estimate's menu lists the deleted routings of its own line; the ticked one is put
         // back onto the estimate.
         [Fact]
         public void DeletedRoutingsOfTheLineAreRestoredFromTheEstimate()
@@ -1267,7 +1262,7 @@ namespace NORNEREN.Tests
             Assert.Equal("WC1", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0 AND Stage = 20", q[1]));
         }
 
-        // QUOT-23: the BOM report lists line 1's bought-in material (1 a part x 10) and that of its MFR sub-level
+        // The BOM report lists line 1's bought-in material (1 a part x 10) and that of its MFR sub-level
         // (3 a part); the sub-level's rows are keyed by the MFR line, whose id is that of line 2 here, and are not
         // taken for line 2.
         [Fact]
@@ -1286,7 +1281,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "1 RM-S 30", "1 RM1 10" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]));
         }
 
-        // QUOT-24: the line's order button lists the sales-order lines made from it; the header notes are edited
+        // The line's order button lists the sales-order lines made from it; the header notes are edited
         // in the pop-up and saved with the quote.
         [Fact]
         public void TheLinesOrdersAreListedAndTheNotesEditedInThePopup()
@@ -1322,7 +1317,7 @@ namespace NORNEREN.Tests
             Assert.Equal("call Ann after 3", Sql("SELECT Internal_Notes FROM tblQuoteHeaders WHERE Quote_ID = @p0", q[0]));
         }
 
-        // QUOT-28: a double-click on the material's supplier picks another supplier, saved with the line.
+        // A double-click on the material's supplier picks another supplier, saved with the line.
         [Fact]
         public void TheMaterialsSupplierIsPickedFromTheEstimateGrid()
         {
@@ -1349,7 +1344,7 @@ namespace NORNEREN.Tests
             Assert.Equal(delta, Sql("SELECT Supplier_ID FROM tblQuoteEstimationBOMs WHERE BOM_ID = @p0", q[5]));
         }
 
-        // QUOT-27: Shift+Delete on the material deletes it with the alternatives of its stage; the routing stays.
+        // Shift+Delete on the material deletes it with the alternatives of its stage; the routing stays.
         [Fact]
         public void ShiftDeleteRemovesAnEstimateLineWithItsAlternatives()
         {
@@ -1370,7 +1365,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[1]));
         }
 
-        // QUOT-46: the material's stage opens its alternatives (bands 10-49, 50-99); "Use" on 10-49 makes it the line.
+        // The material's stage opens its alternatives (bands 10-49, 50-99); "Use" on 10-49 makes it the line.
         [Fact]
         public void UsingAnAlternativeMakesItTheMaterialLine()
         {
@@ -1389,7 +1384,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Sql("SELECT COUNT(*) FROM tblQuoteEstimationBOMs WHERE Alternative = 0"));
         }
 
-        // QUOT-46: with the stage's material gone meanwhile, "Use" still makes the alternative the material line.
+        // With the stage's material gone meanwhile, "Use" still makes the alternative the material line.
         [Fact]
         public void UsingAnAlternativeOfAStageWithoutMaterialMakesItTheMaterialLine()
         {
@@ -1407,7 +1402,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1.8, Convert.ToDouble(Sql("SELECT Cost_Price FROM tblQuoteEstimationBOMs WHERE Alternative = 0 AND Quote_Detail_ID = @p0", q[1])));
         }
 
-        // QUOT-46: an edit of an alternative that cannot be saved (here to a BOM table without its Notes column) is
+        // An edit of an alternative that cannot be saved (here to a BOM table without its Notes column) is
         // reported, not dropped.
         [Fact]
         public void AnAlternativesEditThatCannotBeSavedIsReported()
@@ -1431,7 +1426,7 @@ namespace NORNEREN.Tests
             Assert.Contains("Can't save BOM line!", said);
         }
 
-        // QUOT-9: F12 on line 2's product code picks the product; its price and description come onto the line and
+        // F12 on line 2's product code picks the product; its price and description come onto the line and
         // its routing and BOM are copied into the line's estimate.
         [Fact]
         public void PickingTheProductCopiesItsRoutingIntoTheLine()
@@ -1450,7 +1445,7 @@ namespace NORNEREN.Tests
             Assert.Equal("RM2", Sql("SELECT Req_Product_Code FROM tblQuoteEstimationBOMs WHERE Quote_Detail_ID = @p0", q[2]));
         }
 
-        // QUOT-9: a code with two issue levels asks which one; the routing of the issue picked is copied into the line's
+        // A code with two issue levels asks which one; the routing of the issue picked is copied into the line's
         // estimate.
         [Fact]
         public void PickingAnIssueLevelCopiesThatIssuesRoutingIntoTheLine()
@@ -1476,7 +1471,7 @@ namespace NORNEREN.Tests
             Assert.Equal("WC3", Sql("SELECT Work_Center_ID FROM tblQuoteEstimationRoutings WHERE Quote_Detail_ID = @p0", q[2]));
         }
 
-        // QUOT-9: the picked product's made part S1 needs the made part S2 on two lines; S2's master routing comes in
+        // The picked product's made part S1 needs the made part S2 on two lines; S2's master routing comes in
         // under both, and nothing is called circular.
         [Fact]
         public void PickingTheProductCopiesASubPartsRoutingUnderEachLineThatNeedsIt()
@@ -1507,7 +1502,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // QUOT-18: only the ticked line 1 is loaded: 60 set + 6 x 10 run minutes are 2 hours on WC1, its material
+        // Only the ticked line 1 is loaded: 60 set + 6 x 10 run minutes are 2 hours on WC1, its material
         // 2.00 x 10 = 20, so the sales of 125 leave 105 (52.50 an hour).
         [Fact]
         public void TheTickedLinesShowTheirEstimatedShopFloorLoading()
@@ -1532,7 +1527,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { new[] { q[1], 2.0, 20, 105, 52.5 } }, shown);
         }
 
-        // QUOT-37: the estimate's batch panel costs batches 10 and 50 a part ((60 + 6 x 10) minutes at 30/h / 10 + 2.00,
+        // The estimate's batch panel costs batches 10 and 50 a part ((60 + 6 x 10) minutes at 30/h / 10 + 2.00,
         // (60 + 6 x 50) at 30/h / 50 + 2.00); refreshing it stores those costs and builds it again.
         [Fact]
         public void TheEstimatesBatchPanelCostsEachBatchAndRefreshingStoresThem()
@@ -1552,7 +1547,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { 8.0, 5.6 }, Rows("SELECT Calc_Price FROM tblQuoteBatchEnquiries ORDER BY Batch_Qty").Rows.Cast<DataRow>().Select(r => Math.Round(Convert.ToDouble(r[0]), 2)));
         }
 
-        // Issue 36: the batch panel heads each stage column "Stage" over its number, in a header row tall enough for both
+        // The batch panel heads each stage column "Stage" over its number, in a header row tall enough for both
         // lines as the grid draws them (2 px short of the row's height).
         [Fact]
         public void TheBatchPanelsStageHeadersShowTheirNumbers()
@@ -1571,7 +1566,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "5", "10" }, shown);
         }
 
-        // Issue 51: a material on the routing's stage 10 under another work centre is costed in that stage's one column:
+        // A material on the routing's stage 10 under another work centre is costed in that stage's one column:
         // batch 10 a part ((60 + 6 x 10) minutes at 30/h + 1 x 3 x 10) / 10 = 9.
         [Fact]
         public void TheBatchPanelCostsAMaterialOnARoutingsStageInItsColumn()
@@ -1588,7 +1583,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "5 2", "10 9" }, shown);
         }
 
-        // QUOT-39: Print shows the estimate's grid in the print preview.
+        // Print shows the estimate's grid in the print preview.
         [Fact]
         public void TheEstimateGridIsPrintedToThePreview()
         {
@@ -1612,7 +1607,7 @@ namespace NORNEREN.Tests
             Assert.NotNull(preview.Document);
         }
 
-        // QUOT-39: Export writes the estimate's grid, routing and material rows, to a spreadsheet on the desktop named
+        // Export writes the estimate's grid, routing and material rows, to a spreadsheet on the desktop named
         // after the line (nothing here opens it).
         [Fact]
         public void TheEstimateGridIsExportedToASpreadsheet()
@@ -1699,7 +1694,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Qty | 1 - 2 (WC1) | 1 - 2 (WC1)*", "1 33.00 18.00", "2 36.00 21.00" }, shown);
         }
 
-        // QUOT-29, QUOT-38, QUOT-39: the material row takes a product of the type picked from the raw-material menu;
+        // The material row takes a product of the type picked from the raw-material menu;
         // the files button opens the line product's attachments; "remove supplier" clears the material's supplier.
         [Fact]
         public void TheMaterialTakesAProductOfTheTypeAndLosesItsSupplier()
@@ -1747,7 +1742,7 @@ namespace NORNEREN.Tests
             Assert.Equal(70.0, Convert.ToDouble(Sql("SELECT SUM(Batch_Qty) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", enquiry[1])));
         }
 
-        // Issue 36 item 3: a batch qty typed into the new-row line of each enquiry line's batches raises no message
+        // A batch qty typed into the new-row line of each enquiry line's batches raises no message
         // (the new-row handler writes the line's PE_Detail_ID into the new-row line) and is saved under that line.
         [Fact]
         public void ABatchQtyTypedIntoTheNewRowOfEachEnquiryLineIsSavedUnderIt()
@@ -1764,7 +1759,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { enquiry[1], tube }, Rows("SELECT PE_Detail_ID FROM tblPurchaseEnquiryBatchEnquiries WHERE Batch_Qty = 2 ORDER BY PE_Detail_ID").Rows.Cast<DataRow>().Select(r => (int)r[0]));
         }
 
-        // Issue 39: letters entered into the new-row line's batch qty keep the cell in edit (no exception, no row), Escape
+        // Letters entered into the new-row line's batch qty keep the cell in edit (no exception, no row), Escape
         // then drops the new row, and 5 entered after it is saved as the line's only batch.
         [Fact]
         public void LettersEnteredAsANewBatchQtyStayInEditAndEscapeDropsTheRow()
@@ -1790,7 +1785,7 @@ namespace NORNEREN.Tests
             Assert.Equal(5.0, Convert.ToDouble(Sql("SELECT SUM(Batch_Qty) FROM tblPurchaseEnquiryBatchEnquiries WHERE PE_Detail_ID = @p0", enquiry[1])));
         }
 
-        // Issue 51: a batch qty edited in the enquiry's all-lines view is saved, and every batch stays under its own line.
+        // A batch qty edited in the enquiry's all-lines view is saved, and every batch stays under its own line.
         [Fact]
         public void TheAllLinesBatchesKeepTheirLinesWhenOneIsEdited()
         {

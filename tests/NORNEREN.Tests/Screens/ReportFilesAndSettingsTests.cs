@@ -1,4 +1,4 @@
-// Issue 29: what start.sh's demo company needs for its jobs. The company database is made as start.sh makes it
+// What start.sh's demo company needs for its jobs. The company database is made as start.sh makes it
 // (CompanyDatabase.sql, CompanyDemoData.sql, and "Reports Path" naming the blank report files beside the
 // program); the demo administrator is logged in behind the licence check and works from the shell's menus.
 using System;

@@ -1,5 +1,5 @@
 // Reports, accounting, quoting and mail area: the screens brought into the build and the classes written for them.
-// MAIL-1/2/5 common documents (frmComDocuments), the common-document record and day ordinal, the period selector
+// Common documents (frmComDocuments), the common-document record and day ordinal, the period selector
 // that frmWIPAudit and ucTrialBalance host, the attachment sorter and type picker, the WIP drill-downs and the
 // issue service client's refusal when it is not set up.
 using System;
@@ -64,7 +64,7 @@ namespace NORNEREN.Tests
             return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
         }
 
-        // MAIL-1: the menu's admin mode (0, None) lists the categories alphabetically for a user with the permission.
+        // The menu's admin mode (0, None) lists the categories alphabetically for a user with the permission.
         [Fact]
         public void CommonDocumentsListCategoriesForAPermittedUser()
         {
@@ -81,7 +81,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Contracts", "Letters" }, Shown(Field<DataGridView>(screen, "dgvCategories"), "Category"));
         }
 
-        // MAIL-1: without the permission the screen says so and closes.
+        // Without the permission the screen says so and closes.
         [Fact]
         public void CommonDocumentsRefuseAUserWithoutThePermission()
         {
@@ -96,7 +96,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // MAIL-2 and MAIL-5: clicking a category lists its templates; New adds an empty template to it.
+        // Clicking a category lists its templates; New adds an empty template to it.
         [Fact]
         public void CommonDocumentsListAndAddTemplatesOfTheChosenCategory()
         {
@@ -119,14 +119,14 @@ namespace NORNEREN.Tests
             CallOn(screen, "btnNewTemplateDirectory_Click", null, EventArgs.Empty);
             Assert.Equal(3, Shown(types, "Identifier").Length);
             Assert.Equal(3, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblComDocumentTemplates WHERE Category_ID = @p0", letters)));
-            // MAIL-12: F2 turns on editing, and the templates' cells can then be typed in.
+            // F2 turns on editing, and the templates' cells can then be typed in.
             using (new DialogWatch())
                 CallOn(screen, "dgvTypes_KeyDown", types, new KeyEventArgs(Keys.F2));
             Assert.False(types.Rows[0].Cells["Identifier"].ReadOnly);
             Assert.False(categories.Rows[0].Cells["Category"].ReadOnly);
         }
 
-        // MAIL-2: a header click on the empty category list, or on the empty template list of a category without
+        // A header click on the empty category list, or on the empty template list of a category without
         // templates, picks nothing and fails nothing.
         [Fact]
         public void CommonDocumentsHeaderClicksOnEmptyListsDoNothing()
@@ -152,7 +152,7 @@ namespace NORNEREN.Tests
             Assert.Empty(Shown(Field<DataGridView>(screen, "dgvDocuments"), "Filename"));
         }
 
-        // MAIL-7's record: a rendered personnel document is stored for the user, now, with the person as Personnel_ID.
+        // The rendered document's record: a rendered personnel document is stored for the user, now, with the person as Personnel_ID.
         [Fact]
         public void RenderedDocumentIsRecordedForItsRecipientAndCreator()
         {
@@ -223,7 +223,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, asked);
         }
 
-        // ACCOUNTING-10: the drill-downs behind the WIP audit's sold and produced figures.
+        // The drill-downs behind the WIP audit's sold and produced figures.
         [Fact]
         public void WipDrilldownsListTheLinesBehindAFigure()
         {

@@ -1,7 +1,7 @@
-// Selling and invoicing: the pieces of the area now in the build. INVOICING-25 (linked production orders of an
-// invoice line), INVOICING-35 (reordering a delivery run before printing), the driver picker of the delivery
+// Selling and invoicing: the pieces of the area now in the build. Linked production orders of an
+// invoice line, reordering a delivery run before printing, the driver picker of the delivery
 // screens, the label-type picker's selection of one print's rows, and the invoice header made from a sales order
-// when it is despatched (SELL-22).
+// when it is despatched.
 using System;
 using System.Collections.Generic;
 using System.Linq;

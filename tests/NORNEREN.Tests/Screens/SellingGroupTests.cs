@@ -1,5 +1,5 @@
 // Selling screens opened from the shell's menus on a company database with orders entered for the test:
-// SELL-1..39 sales orders, SELL-40..47 pro formas, SELL-51/52 sales order list, despatch items, and the chase-list
+// sales orders, pro formas, sales order list, despatch items, and the chase-list
 // import (two small files of our own).
 using System;
 using System.Collections.Generic;
@@ -80,7 +80,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-1
         [Fact]
         public void SalesOrdersOpensTheOrderPickedInTheSearch()
         {
@@ -98,7 +97,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-1, SELL-3: a private order stepped to is not shown without clearance; the search offered instead, cancelled,
+        // A private order stepped to is not shown without clearance; the search offered instead, cancelled,
         // is not offered again and leaves the screen empty, and the screen then closes without asking for a PO No.
         [Fact]
         public void APrivateOrderWhoseSearchIsCancelledLeavesTheScreenEmpty()
@@ -146,7 +145,7 @@ namespace NORNEREN.Tests
             Field<DataTable>(screen, "dt").Rows[line]["Selected"] = true;
         }
 
-        // SELL-2: search saves the edit on screen first, then loads the order picked.
+        // Search saves the edit on screen first, then loads the order picked.
         [Fact]
         public void SearchSavesTheEditThenLoadsThePickedOrder()
         {
@@ -166,7 +165,6 @@ namespace NORNEREN.Tests
             Assert.Equal("Ref changed", Sql("SELECT Reference FROM tblSalesOrderHeaders WHERE SO_ID = @p0", so));
         }
 
-        // SELL-13
         [Fact]
         public void AuthoriseNeedsPONominalAndDeliveriesThenLogsIt()
         {
@@ -193,7 +191,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Authorised", Sql("SELECT Transaction_Type FROM tblAuthorisationTransactions WHERE Authorised_Object = 'SalesOrder' AND Authorised_Object_ID = @p0", so));
         }
 
-        // SELL-13: VAT code 0 on line 1 is only warned of; line 2, without a delivery date, still stops the authorisation.
+        // VAT code 0 on line 1 is only warned of; line 2, without a delivery date, still stops the authorisation.
         [Fact]
         public void VATCodeZeroWarningStillChecksTheLinesAfterIt()
         {
@@ -211,7 +209,6 @@ namespace NORNEREN.Tests
             Assert.False(Convert.ToBoolean(Sql("SELECT SO_Authorised FROM tblSalesOrderHeaders WHERE SO_ID = @p0", so)));
         }
 
-        // SELL-34
         [Fact]
         public void PONoAlreadyUsedForTheSameRecipientIsWarnedOf()
         {
@@ -231,7 +228,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-24
         [Fact]
         public void CancelItemsCancelsOnlyTickedLinesWithHistory()
         {
@@ -248,7 +244,6 @@ namespace NORNEREN.Tests
             Assert.Equal(80.0, Convert.ToDouble(Sql("SELECT Net_Price FROM tblSalesOrderDetails WHERE SO_ID = @p0 AND Line_No = 2 AND Cancelled = 0", so)));
         }
 
-        // SELL-27
         [Fact]
         public void AdjustQtyRecalculatesTheLineAndRefusesAWrongNumber()
         {
@@ -276,7 +271,6 @@ namespace NORNEREN.Tests
             Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT Old_Qty FROM tblSalesOrderChanges WHERE New_Qty = 12 AND SOD_ID = @p0", line1)));
         }
 
-        // SELL-12
         [Fact]
         public void RoutingOfALinePricesItFromTimesAndMaterials()
         {
@@ -297,7 +291,7 @@ namespace NORNEREN.Tests
             Assert.Equal(8.0, Convert.ToDouble(Sql("SELECT Base_Price FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line1)));
         }
 
-        // SELL-12: double-clicking a line's nominal picks the account and its description opens the text popup;
+        // Double-clicking a line's nominal picks the account and its description opens the text popup;
         // both are saved on the line.
         [Fact]
         public void NominalAndDescriptionDoubleClicksSaveTheLine()
@@ -331,7 +325,6 @@ namespace NORNEREN.Tests
             Assert.Equal("2 4100 Bracket, zinc", Rows("SELECT Line_No, Nominal_ID, Description FROM tblSalesOrderDetails WHERE SO_ID = " + so + " AND Nominal_ID IS NOT NULL"));
         }
 
-        // SELL-19
         [Fact]
         public void DueDateSetGivesEveryLineOneDeliveryForItsQty()
         {
@@ -353,7 +346,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-33
         [Fact]
         public void CustomerConcessionNeedsATickedLineAndOpensTheConcession()
         {
@@ -372,7 +364,6 @@ namespace NORNEREN.Tests
             Assert.Equal(4.0, Convert.ToDouble(Sql("SELECT d.Qty FROM tblConcessionDetails d JOIN tblConcessionHeaders h ON h.No = d.Concession_No WHERE h.SO_ID = @p0", so)));
         }
 
-        // SELL-40/44/45
         [Fact]
         public void ProFormaIsAuthorisedThenConvertedToASalesOrder()
         {
@@ -412,7 +403,7 @@ namespace NORNEREN.Tests
             return Field<ToolStrip>(shell, "recordToolStrip").Items["record" + verb + "Button"];
         }
 
-        // SELL-3/4/41: the shell's record commands step through the orders (oldest first) and start a new one.
+        // The shell's record commands step through the orders (oldest first) and start a new one.
         [Fact]
         public void RecordCommandsStepThroughOrdersAndStartANewOne()
         {
@@ -436,7 +427,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-41/46: pro formas step, print (logged when printed), e-mail the PDF and start a new one.
+        // Pro formas step, print (logged when printed), e-mail the PDF and start a new one.
         [Fact]
         public void ProFormaRecordCommandsStepPrintEmailAndStartANewOne()
         {
@@ -465,7 +456,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-44 (unauthorise): an authorised pro forma is unauthorised, logged and its lines unlocked.
+        // An authorised pro forma is unauthorised, logged and its lines unlocked.
         [Fact]
         public void ProFormaUnauthoriseLogsItAndUnlocksTheLines()
         {
@@ -484,7 +475,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Unauthorised", Sql("SELECT Transaction_Type FROM tblAuthorisationTransactions WHERE Authorised_Object = 'ProForma' AND Authorised_Object_ID = @p0", pf));
         }
 
-        // SELL-41 (search): Search lists only the pro formas of the organisation chosen in its filter and loads the
+        // Search lists only the pro formas of the organisation chosen in its filter and loads the
         // one picked.
         [Fact]
         public void ProFormaSearchFiltersOnTheOrganisationAndLoadsThePickedOne()
@@ -520,7 +511,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-46: each e-mail button of a pro forma writes to the address beside it.
+        // Each e-mail button of a pro forma writes to the address beside it.
         [Fact]
         public void ProFormaEmailButtonsWriteToTheAddressBesideThem()
         {
@@ -536,7 +527,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-16/17: print asks whether it printed (only Yes logs it and acknowledges the lines); e-mail needs an
+        // Print asks whether it printed (only Yes logs it and acknowledges the lines); e-mail needs an
         // authorised order, then offers the confirmation with its PDF.
         [Fact]
         public void PrintLogsOnlyAConfirmedPrintAndEmailNeedsAuthorisation()
@@ -562,7 +553,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Sales Order " + so + " Printed", Sql("SELECT Communication_Subject FROM tblCommunications WHERE Sending_Object_Type = 'SalesOrder'"));
         }
 
-        // SELL-25/22: a line set "Ready For Despatch" from the line menu and ticked is invoiced and despatched, its
+        // A line set "Ready For Despatch" from the line menu and ticked is invoiced and despatched, its
         // delivery row marked sent; a ticked line of another status is refused and left alone.
         [Fact]
         public void DespatchInvoicesOnlyTickedLinesReadyForDespatch()
@@ -586,7 +577,7 @@ namespace NORNEREN.Tests
             Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT r.Qty_Sent FROM tblSalesOrderRequiredDeliveries r JOIN tblSalesOrderDetails d ON d.Detail_ID = r.SOD_ID WHERE d.Line_No = 1")));
         }
 
-        // SELL-25: the invoiced qty fills the line's deliveries oldest first, each only up to its own qty.
+        // The invoiced qty fills the line's deliveries oldest first, each only up to its own qty.
         [Fact]
         public void DespatchFillsEachDeliveryOnlyUpToItsQty()
         {
@@ -603,7 +594,7 @@ namespace NORNEREN.Tests
             Assert.Equal("4 4|6 6", Rows("SELECT Qty, Qty_Sent FROM tblSalesOrderRequiredDeliveries ORDER BY Date_Required"));
         }
 
-        // SELL-25: a line despatched in part before is invoiced only for what is left; one despatched in full is not invoiced.
+        // A line despatched in part before is invoiced only for what is left; one despatched in full is not invoiced.
         [Fact]
         public void DespatchInvoicesOnlyTheQtyNotYetDespatched()
         {
@@ -620,7 +611,7 @@ namespace NORNEREN.Tests
             Assert.Equal("10|4", Rows("SELECT Despatched_Qty FROM tblSalesOrderDetails ORDER BY Line_No"));
         }
 
-        // SELL-25: the line menu sets the focused line despatched, its deliveries marked sent, and the ticked lines
+        // The line menu sets the focused line despatched, its deliveries marked sent, and the ticked lines
         // routing complete.
         [Fact]
         public void LineMenuSetsDespatchedWithDeliveriesSentAndTickedLinesRoutingComplete()
@@ -707,7 +698,7 @@ namespace NORNEREN.Tests
             };
         }
 
-        // SELL-5/6/7/39: the organisation looked up refills the "Use Company" addresses, the invoice contact comes
+        // The organisation looked up refills the "Use Company" addresses, the invoice contact comes
         // preselected with its phone and e-mail, the delivery contact is picked with the contact button, the record
         // button opens the company; closing the screen saves the header.
         [Fact]
@@ -739,7 +730,7 @@ namespace NORNEREN.Tests
             Assert.Equal(string.Join("|", beta, beta, jo, beta, al), Sql("SELECT CONCAT(SO_Company, '|', InvoiceTo_ID, '|', InvoiceToContact_ID, '|', DeliverTo_ID, '|', DeliverToContact_ID) FROM tblSalesOrderHeaders WHERE SO_ID = @p0", so));
         }
 
-        // SELL-5/6: with "Use Client" the client looked up fills the invoice address, home phone and private e-mail,
+        // With "Use Client" the client looked up fills the invoice address, home phone and private e-mail,
         // and the order is saved to that contact.
         [Fact]
         public void ClientLookupFillsAnInvoiceToClientAddress()
@@ -769,7 +760,7 @@ namespace NORNEREN.Tests
             Assert.Equal($"Contact {client} {client}", Rows("SELECT InvoiceTo_Type, InvoiceTo_ID, SO_Client FROM tblSalesOrderHeaders WHERE SO_ID = " + so));
         }
 
-        // SELL-8: the e-mail button writes to the address shown (refused without one); the dial button refuses a
+        // The e-mail button writes to the address shown (refused without one); the dial button refuses a
         // number too short to dial.
         [Fact]
         public void EmailButtonsWriteToTheAddressShownAndDialRefusesAShortNumber()
@@ -789,7 +780,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-20: posting forward an order never sent asks first (No leaves it); then a "Routing Complete" line
+        // Posting forward an order never sent asks first (No leaves it); then a "Routing Complete" line
         // with routing goes to "Pending", a plain line to "Ready For Despatch".
         [Fact]
         public void PostingForwardSendsRoutedLinesToPendingAndOthersToDespatch()
@@ -836,7 +827,7 @@ namespace NORNEREN.Tests
             };
         }
 
-        // SELL-32/30/31: go to an order by its number (an unknown one refused); copy a ticked line into another order
+        // Go to an order by its number (an unknown one refused); copy a ticked line into another order
         // after its last line (with its routing), then move a ticked line there.
         [Fact]
         public void GoToCopyAndMoveLinesBetweenOrders()
@@ -877,7 +868,7 @@ namespace NORNEREN.Tests
             return w => w is Common_Code.frmSimpleTextInput input ? ((input.txtText.Text = typed()) == null ? null : "OK") : otherwise;
         }
 
-        // SELL-29/26: a production order typed in is linked to the focused line and unlinked again; a cancelled line
+        // A production order typed in is linked to the focused line and unlinked again; a cancelled line
         // is logged and, answered Yes, cancels its production order and deletes that order's routing.
         [Fact]
         public void ProductionOrderLinksToALineAndIsCancelledWithIt()
@@ -903,7 +894,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", Rows("SELECT Routing_ID FROM tblProductionOrderRoutingRoutings"));
         }
 
-        // SELL-28: the focused line's code and issue are changed in their dialog; its change history lists its
+        // The focused line's code and issue are changed in their dialog; its change history lists its
         // changes; sales history is refused for a product not in the database.
         [Fact]
         public void LineCodeChangeHistoryAndProductHistory()
@@ -931,7 +922,7 @@ namespace NORNEREN.Tests
             Assert.Equal("PLATE-3 C", Rows("SELECT Product_Code, Issue_Level FROM tblSalesOrderDetails WHERE Detail_ID = " + line2));
         }
 
-        // SELL-38: the order's checklist shows each requirement; ticking one records who ticked it, unticking
+        // The order's checklist shows each requirement; ticking one records who ticked it, unticking
         // removes the record.
         [Fact]
         public void ChecklistTickIsRecordedAndUntickRemovesIt()
@@ -953,7 +944,7 @@ namespace NORNEREN.Tests
             Assert.Equal("", Rows("SELECT OID FROM tblSalesOrderCustomChecks_SalesOrderHeaders"));
         }
 
-        // SELL-42/43/47: on a pro forma the organisation looked up refills the address, a line's qty and discount
+        // On a pro forma the organisation looked up refills the address, a line's qty and discount
         // edits reprice it, and closing the screen saves both.
         [Fact]
         public void ProFormaLookupAndLineEditsAreSavedOnClose()
@@ -984,7 +975,7 @@ namespace NORNEREN.Tests
             Assert.Equal("6 4.5 27 5.4 -0.1", Rows("SELECT Qty, Unit_Price, Net_Price, VAT_Amount, Discount FROM tblProFormaDetails"));
         }
 
-        // SELL-23: credit and adjust open the returned / adjusted items dialogs on the ticked lines only.
+        // Credit and adjust open the returned / adjusted items dialogs on the ticked lines only.
         [Fact]
         public void CreditAndAdjustOpenOnTheTickedLines()
         {
@@ -1003,7 +994,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-35: the delivery-recipient filter shows only the orders of this order's recipient, and a second press
+        // The delivery-recipient filter shows only the orders of this order's recipient, and a second press
         // lifts it.
         [Fact]
         public void RecipientFilterStepsOnlyThroughTheRecipientsOrders()
@@ -1026,7 +1017,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-37: the check of deliveries against invoices lists each mismatch on the clipboard.
+        // The check of deliveries against invoices lists each mismatch on the clipboard.
         [Fact]
         public void InvoiceCheckListsDeliveryMismatches()
         {
@@ -1045,7 +1036,7 @@ namespace NORNEREN.Tests
                 Clipboard.GetText().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
         }
 
-        // SELL-21: raising production orders refuses a ticked line without deliveries; a ticked "Routing Complete"
+        // Raising production orders refuses a ticked line without deliveries; a ticked "Routing Complete"
         // line with its deliveries gets a production order with its routing and goes "In Production".
         [Fact]
         public void RaiseProductionOrdersNeedsDeliveriesThenRaisesTheRoutedLine()
@@ -1069,7 +1060,7 @@ namespace NORNEREN.Tests
             Assert.Equal("In Production", Sql("SELECT Status FROM tblSalesOrderDetails WHERE Detail_ID = @p0", line1));
         }
 
-        // SELL-52: on the sales order list the line menu changes the focused line's price; the C of C item says when
+        // On the sales order list the line menu changes the focused line's price; the C of C item says when
         // the line has no invoice.
         [Fact]
         public void SalesOrderListMenuChangesPriceAndFindsNoInvoice()
@@ -1093,7 +1084,7 @@ namespace NORNEREN.Tests
             Assert.Equal("7 28", Rows("SELECT Unit_Price, Net_Price FROM tblSalesOrderDetails WHERE Line_No = 2 AND SO_ID = " + so));
         }
 
-        // SELL-36: the quality labels report is filtered on the order shown.
+        // The quality labels report is filtered on the order shown.
         [Fact]
         public void QualityLabelsAreFilteredOnTheOrderShown()
         {
@@ -1108,7 +1099,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-9/11: a qty typed on a line reprices and saves it, and opens the delivery dates when they no longer add
+        // A qty typed on a line reprices and saves it, and opens the delivery dates when they no longer add
         // up; Shift+Delete removes a line, but not one gone forward to despatch.
         [Fact]
         public void QtyEditRepricesTheLineAndShiftDeleteRemovesOnlyOpenLines()
@@ -1132,7 +1123,7 @@ namespace NORNEREN.Tests
             Assert.Equal("2", Rows("SELECT Line_No FROM tblSalesOrderDetails"));
         }
 
-        // SELL-9: a unit price typed on a line with no base price is kept, with a discount of 0 (not an infinite one).
+        // A unit price typed on a line with no base price is kept, with a discount of 0 (not an infinite one).
         [Fact]
         public void UnitPriceTypedOnALineWithNoBasePriceGivesNoDiscount()
         {
@@ -1147,7 +1138,7 @@ namespace NORNEREN.Tests
             Assert.Equal("7 70", Rows("SELECT Unit_Price, Net_Price FROM tblSalesOrderDetails WHERE Line_No = 1"));
         }
 
-        // SELL-9: F12 on line 1's product code picks the product; its routing is copied onto that line, once and without
+        // F12 on line 1's product code picks the product; its routing is copied onto that line, once and without
         // asking, and onto no other.
         [Fact]
         public void PickingTheProductCopiesItsRoutingOntoTheLineOnly()
@@ -1169,7 +1160,7 @@ namespace NORNEREN.Tests
             Assert.Equal(line1 + " PRESS", Rows("SELECT SO_Detail_ID, Work_Center_ID FROM tblSalesOrderRoutingRoutings"));
         }
 
-        // SELL-9: Insert in the line grid adds the next numbered line and saves it; an authorised order gets none.
+        // Insert in the line grid adds the next numbered line and saves it; an authorised order gets none.
         [Fact]
         public void InsertAddsTheNextLineUnlessAuthorised()
         {
@@ -1187,7 +1178,7 @@ namespace NORNEREN.Tests
             Assert.Equal($"{so} 3 1 Each", Rows("SELECT SO_ID, Line_No, Qty, UOM FROM tblSalesOrderDetails WHERE Line_No > 2"));
         }
 
-        // SELL-14/15: an authorisation's notes are edited in their popup and its deletion is asked first (Cancel keeps
+        // An authorisation's notes are edited in their popup and its deletion is asked first (Cancel keeps
         // it); an e-mail transmission row opens its linked e-mail, or says it has none.
         [Fact]
         public void AuthorisationNotesAndDeletionAndTransmissionEmail()
@@ -1222,7 +1213,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-18: the attachments, linked events and linked e-mails open on this order; the first two buttons turn
+        // The attachments, linked events and linked e-mails open on this order; the first two buttons turn
         // yellow when the order has some.
         [Fact]
         public void AttachmentsEventsAndEmailsOpenOnTheOrder()
@@ -1244,7 +1235,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-10: a line's qty can't be edited once it is in production; on an authorised order only the tick can.
+        // A line's qty can't be edited once it is in production; on an authorised order only the tick can.
         [Fact]
         public void EditingIsLockedForLinesInProductionAndAuthorisedOrders()
         {
@@ -1269,7 +1260,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-51
         [Fact]
         public void SalesOrderListListsTheOrderLines()
         {
@@ -1287,7 +1277,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // SELL-51: the filter panel narrows the list to the customer picked and its authorised orders, despatched
+        // The filter panel narrows the list to the customer picked and its authorised orders, despatched
         // lines hidden.
         [Fact]
         public void SalesOrderListFiltersOnCustomerAndAuthorisation()
@@ -1311,7 +1301,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // INVOICING-1 (opening)
         [Fact]
         public void DespatchItemsOpensFromTheInvoicingMenu()
         {
@@ -1367,7 +1356,7 @@ namespace NORNEREN.Tests
             File.Delete(rallelix);
         }
 
-        // SELL-48/49/50: the pending list shows the "Pending" lines with their customer, banded by the grouping; the
+        // The pending list shows the "Pending" lines with their customer, banded by the grouping; the
         // ticked line raises a production order (only it), another ticked line is marked produced.
         [Fact]
         public void PendingSalesOrdersRaiseOrMarkProducedTheTickedLines()
@@ -1396,7 +1385,7 @@ namespace NORNEREN.Tests
             Assert.Equal("In Production|Pending|Ready For Despatch|Not Yet Raised", Rows("SELECT Status FROM tblSalesOrderDetails ORDER BY SO_ID, Line_No"));
         }
 
-        // SELL-49: with the "Use Stock" setting on and the line's product on file, the raised production order is
+        // With the "Use Stock" setting on and the line's product on file, the raised production order is
         // still stored, and the line's routing goes onto it.
         [Fact]
         public void PendingLineRaisedWithUseStockOnKeepsItsProductionOrder()

@@ -1,8 +1,7 @@
-// Stock › Products (frmProducts) opened from the shell behind the login on a company database: STOCK-1..5 open,
-// search, step and save; STOCK-10 manufacture tab; STOCK-12 combi grid; STOCK-18/19 clone and change code;
-// STOCK-21 adjust stock; STOCK-22 produce stock; STOCK-24/25 the stock-transaction grid; STOCK-29 all routings;
-// STOCK-6 material by type; STOCK-15/16 enquiries and orders; STOCK-17 change history; STOCK-27 purchase history;
-// STOCK-28 standard costs; STOCK-30 attachments; STOCK-26 stock rebuild.
+// Stock › Products (frmProducts) opened from the shell behind the login on a company database: open,
+// search, step and save; manufacture tab; combi grid; clone and change code; adjust stock; produce stock; the
+// stock-transaction grid; all routings; material by type; enquiries and orders; change history; purchase history;
+// standard costs; attachments; stock rebuild.
 using System;
 using System.Data;
 using System.Drawing;
@@ -135,7 +134,6 @@ namespace NORNEREN.Tests
             }
         }
 
-        // STOCK-1, STOCK-2, STOCK-3
 
         [Fact]
         public void ProductsOpensTheChosenProductWithItsStockAndStepsThroughTheList()
@@ -159,7 +157,6 @@ namespace NORNEREN.Tests
             Assert.Equal("P1", Text(screen, "txtProductCode"));
         }
 
-        // STOCK-4, STOCK-5
 
         [Fact]
         public void ANewProductIsSavedUnderCodeAndIssueButNotWithoutACode()
@@ -185,7 +182,6 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblProducts WHERE Full_Description = 'No code'")));
         }
 
-        // STOCK-10, STOCK-12
 
         [Fact]
         public void InternalManufactureShowsTheManufactureTabWithRoutingAndMaterials()
@@ -205,7 +201,6 @@ namespace NORNEREN.Tests
             Assert.DoesNotContain(manufacture, tabs.TabPages.Cast<TabPage>());
         }
 
-        // STOCK-13, STOCK-31
 
         [Fact]
         public void StagesWithAlternativesAreFlaggedAndTheStageOpensItsAlternativeMaterials()
@@ -226,7 +221,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, alternatives);
         }
 
-        // STOCK-31: a note typed on an alternative material is saved as its note when the window closes.
+        // A note typed on an alternative material is saved as its note when the window closes.
 
         [Fact]
         public void AnAlternativeMaterialsNoteIsSavedOnClosing()
@@ -241,7 +236,6 @@ namespace NORNEREN.Tests
             Assert.Equal("Saw to length/Bar", Sql("SELECT Notes + '/' + Type FROM tblProductsBOMs WHERE Req_Product_Code = 'P7'"));
         }
 
-        // STOCK-21
 
         [Fact]
         public void AdjustingStockWritesAnAdjustmentAndRefusesANonNumber()
@@ -262,7 +256,6 @@ namespace NORNEREN.Tests
             Assert.Equal(7.ToString("N2"), Text(screen, "txtStockTotal"));
         }
 
-        // STOCK-11, STOCK-23
 
         [Fact]
         public void TheAllocatedQtyAndTheTopLevelCheckAreStampedOnTheProduct()
@@ -282,7 +275,6 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT TLA_Checked_By FROM tblProducts WHERE Product_Key = 'P1+A' AND TLA_Checked = 0")));
         }
 
-        // STOCK-22
 
         [Fact]
         public void ProducingStockRaisesAStockBuildOrderOnlyForInternalManufacture()
@@ -301,7 +293,6 @@ namespace NORNEREN.Tests
             Assert.Equal(pro, Convert.ToInt32(transactions.Rows[0].Cells["Sending_Object_ID"].Value));
         }
 
-        // STOCK-18, STOCK-20
 
         [Fact]
         public void CloningCopiesTheProductWithItsLinesAndRefusesATakenCode()
@@ -328,7 +319,6 @@ namespace NORNEREN.Tests
             Assert.Equal("P2", Text(screen, "txtProductCode"));
         }
 
-        // STOCK-19
 
         [Fact]
         public void ChangingTheProductCodeNeedsEnablingAndRenamesItsRecords()
@@ -344,7 +334,6 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions WHERE Product_Key = 'P1X+A'")));
         }
 
-        // STOCK-24, STOCK-25
 
         [Fact]
         public void TheStockTransactionGridEditsNotesShowsAllocationsAndDeletesRows()
@@ -379,7 +368,6 @@ namespace NORNEREN.Tests
             Assert.Empty(Field<DataGridView>(screen, "dgvStockTransactions").Rows.Cast<DataGridViewRow>());
         }
 
-        // STOCK-29
 
         [Fact]
         public void AllRoutingsForTheProductCodeListProductAndOrderRoutings()
@@ -402,7 +390,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "Production Order Mill on order", "Product Mill flats" }, sources);
         }
 
-        // STOCK-6: a product type of the material menu lists only products of that type; the one picked becomes the
+        // A product type of the material menu lists only products of that type; the one picked becomes the
         // focused material line and is saved.
 
         [Fact]
@@ -436,7 +424,7 @@ namespace NORNEREN.Tests
             Assert.Equal("P3 B Bar 25mm", Sql("SELECT Req_Product_Code + ' ' + Issue_Level + ' ' + Req_Product_Description FROM tblProductsBOMs WHERE Product_ID = 'P2+A'"));
         }
 
-        // STOCK-30: the attachments button is yellow while the product has attachments and opens them.
+        // The attachments button is yellow while the product has attachments and opens them.
 
         [Fact]
         public void TheAttachmentsButtonShowsAndOpensTheProductsAttachments()
@@ -452,7 +440,7 @@ namespace NORNEREN.Tests
             Assert.NotEqual(Color.Yellow, Field<Button>(screen, "btnAttachments").BackColor);
         }
 
-        // STOCK-17: a material description edited in its text popup is saved with a change record, which View Change
+        // A material description edited in its text popup is saved with a change record, which View Change
         // History lists.
 
         [Fact]
@@ -490,7 +478,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new[] { "2 > Bar 20mm bright" }, change);
         }
 
-        // STOCK-14: Calc Sub Prices costs an MFR material line at its sub-product's own manufacture total.
+        // Calc Sub Prices costs an MFR material line at its sub-product's own manufacture total.
 
         [Fact]
         public void CalcSubPricesCostsAnMfrLineAtItsSubProductsTotal()
@@ -507,7 +495,7 @@ namespace NORNEREN.Tests
             Assert.Equal(subTotal, Convert.ToDouble(Field<DataTable>(screen, "dtCombi").Rows.Cast<DataRow>().Single()["Cost_Price"]), 4);
         }
 
-        // STOCK-15: a ticked material line goes on the supplier's enquiry picked from the list as its next item, with the
+        // A ticked material line goes on the supplier's enquiry picked from the list as its next item, with the
         // line's product code and qty per unit x build qty; the grid shows the enquiry item.
 
         [Fact]
@@ -543,7 +531,7 @@ namespace NORNEREN.Tests
             Assert.Equal(pe + "/2", material["PEIN"]);
         }
 
-        // STOCK-16: answered Yes, a ticked material line is added to its supplier's open, unauthorised order (qty per
+        // Answered Yes, a ticked material line is added to its supplier's open, unauthorised order (qty per
         // unit x build qty) with a delivery; No raises nothing.
 
         [Fact]
@@ -569,7 +557,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblPurchaseOrderHeaders")));
         }
 
-        // STOCK-32: an alternative operation edited in the stage's alternative routings is saved when they close.
+        // An alternative operation edited in the stage's alternative routings is saved when they close.
 
         [Fact]
         public void AnAlternativeOperationEditedIsSavedOnClosing()
@@ -588,7 +576,7 @@ namespace NORNEREN.Tests
             Assert.Equal(30, Convert.ToInt32(Sql("SELECT Set_Minutes FROM tblProductRoutings WHERE Product_ID = 'P2+A' AND Alternative = 0")));
         }
 
-        // STOCK-27: the purchase history shows the product's order lines with supplier and net; double-clicking one
+        // The purchase history shows the product's order lines with supplier and net; double-clicking one
         // opens that purchase order.
 
         [Fact]
@@ -613,7 +601,7 @@ namespace NORNEREN.Tests
             Assert.Equal(po.ToString(), Text(shell.MdiChildren.OfType<frmPurchasingPlaceReceiveCost>().Single(), "txtNo"));
         }
 
-        // STOCK-28: selected standard costs are copied a year on; Shift+Delete removes a cost line.
+        // Selected standard costs are copied a year on; Shift+Delete removes a cost line.
 
         [Fact]
         public void StandardCostsAreCopiedAYearOnAndShiftDeleteRemovesOne()
@@ -635,7 +623,7 @@ namespace NORNEREN.Tests
             Assert.Equal(new DateTime(2024, 1, 1), Convert.ToDateTime(Sql("SELECT Start_Date FROM tblProductsStandardCosts")));
         }
 
-        // STOCK-3, STOCK-4 from the shell's record commands; Delete (STOCK-7, deleteProduct) asks first (No keeps the
+        // Stepping from the shell's record commands; Delete (deleteProduct) asks first (No keeps the
         // product), then moves to the first product.
 
         [Fact]
@@ -668,7 +656,7 @@ namespace NORNEREN.Tests
             Assert.False(Field<TextBox>(screen, "txtProductCode").ReadOnly);
         }
 
-        // STOCK-9: the sales lookup offers only P/S accounts, the purchase lookup every account; Cancel keeps the code;
+        // The sales lookup offers only P/S accounts, the purchase lookup every account; Cancel keeps the code;
         // the chosen codes are saved with the product.
 
         [Fact]
@@ -687,7 +675,7 @@ namespace NORNEREN.Tests
             Assert.Equal("4000/1200", Sql("SELECT Sales_Nominal_Code + '/' + Purchase_Nominal_Code FROM tblProducts WHERE Product_Key = 'P1+A'"));
         }
 
-        // STOCK-26: Create Stock Movements refuses a locked product; unlocked, it replaces P1's transactions by the
+        // Create Stock Movements refuses a locked product; unlocked, it replaces P1's transactions by the
         // ones its purchase deliveries give (4 received on a delivery note).
 
         [Fact]
@@ -717,7 +705,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions WHERE Sending_Object_Type = 'PurchaseOrder'")));
         }
 
-        // STOCK-26: Create Theoretical Stock Movement Only books the purchase line and the invoiced qty listed in P1's
+        // Create Theoretical Stock Movement Only books the purchase line and the invoiced qty listed in P1's
         // history tabs (looked at first: a grid fills when shown) as received and gone out, beside its transactions.
 
         [Fact]
@@ -743,7 +731,7 @@ namespace NORNEREN.Tests
             Assert.Equal(3, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblStockTransactions")));
         }
 
-        // STOCK-26: Add XS Allocations gives an MFR line of an order (2 each x 3 complete) the stock its sub order made.
+        // Add XS Allocations gives an MFR line of an order (2 each x 3 complete) the stock its sub order made.
 
         [Fact]
         public void XsAllocationsGiveAnMfrLineTheStockOfItsSubOrder()
@@ -761,7 +749,7 @@ namespace NORNEREN.Tests
             Assert.Equal(6.0, Convert.ToDouble(Sql("SELECT Qty FROM tblStockTransactions_tblAllocationObjects WHERE Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND Object_ID = @p0 AND Transaction_ID = @p1", bom, made)));
         }
 
-        // STOCK-26: Best Guess Allocations takes a completed order's XS line (1 x 3) and a sales line without an order (4)
+        // Best Guess Allocations takes a completed order's XS line (1 x 3) and a sales line without an order (4)
         // from P1's free stock, and flags the sales delivery fully allocated from stock.
 
         [Fact]
@@ -784,7 +772,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblSalesOrderRequiredDeliveries WHERE Stock_Fully_Allocated = 1 AND Take_From_Stock = 1")));
         }
 
-        // STOCK-26: Best Guess Allocations gives a completed order's material line (1 x 3) the purchase delivery of 2.75
+        // Best Guess Allocations gives a completed order's material line (1 x 3) the purchase delivery of 2.75
         // bought for it, as a whole 3.
 
         [Fact]
@@ -804,7 +792,7 @@ namespace NORNEREN.Tests
             Assert.Equal(3.0, Convert.ToDouble(Sql("SELECT Qty FROM tblStockTransactions_tblAllocationObjects WHERE Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND Object_ID = @p0 AND Transaction_ID = @p1", bom, stock)));
         }
 
-        // STOCK-26: Run Full Stock Updates logs the old figures in each product's notes and rebuilds it, product after
+        // Run Full Stock Updates logs the old figures in each product's notes and rebuilds it, product after
         // product; Ctrl stops it after the product in hand.
 
         [Fact]
@@ -831,7 +819,7 @@ namespace NORNEREN.Tests
             Assert.Equal("P2", Text(screen, "txtProductCode"));
         }
 
-        // STOCK-8: the stored picture is shown, double-clicked it opens large in the shell; cleared, it is removed
+        // The stored picture is shown, double-clicked it opens large in the shell; cleared, it is removed
         // when the product is saved on closing with another edit.
 
         [Fact]

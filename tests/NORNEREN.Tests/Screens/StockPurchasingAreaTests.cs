@@ -1,6 +1,6 @@
-// Screens of the stock, purchasing and costing area on a company database: COSTING-10..16 work centres and their
-// rate history, COSTING-19 non-productive analysis, and the pickers the purchasing screens step through
-// (purchase-order list, journal template) and the required-delivery / delivery-note links of PURCHASING-34.
+// Screens of the stock, purchasing and costing area on a company database: work centres and their
+// rate history, non-productive analysis, and the pickers the purchasing screens step through
+// (purchase-order list, journal template) and the required-delivery / delivery-note links.
 // The shell has no menu items for these screens yet, so each test opens the screen as its menu item would.
 using System;
 using System.Data;
@@ -74,7 +74,7 @@ namespace NORNEREN.Tests
             return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
         }
 
-        // ------------------------------------------------------------------ COSTING-10/11 work centres
+        // ------------------------------------------------------------------ work centres
 
         [Fact]
         public void WorkCentresListTheCurrentCentresByCodeAndEveryCentreWhenUnticked()
@@ -118,7 +118,7 @@ namespace NORNEREN.Tests
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM tblWorkCentres WHERE Piece_Work = 1")));
         }
 
-        // ------------------------------------------------------------------ COSTING-14 colours
+        // ------------------------------------------------------------------ colours
 
         [Fact]
         public void SetAllInSameCategoryCopiesTheRowsColourToItsCategoryOnly()
@@ -137,7 +137,7 @@ namespace NORNEREN.Tests
             Assert.Equal("200,200,255", Convert.ToString(Sql("SELECT Color_RGB FROM tblWorkCentres WHERE WC_Code = 'TURN'")));
         }
 
-        // ------------------------------------------------------------------ COSTING-12/13/15 rates
+        // ------------------------------------------------------------------ rates
 
         [Fact]
         public void ChangingARateAsksTheReasonAndWritesARateHistoryRowAndClosingSavesTheRate()
@@ -209,7 +209,7 @@ namespace NORNEREN.Tests
             Assert.Equal(10.0, Convert.ToDouble(Sql("SELECT SUM(Hourly_Rate) FROM tblProductRoutings WHERE Work_Center_ID = 'TURN'")));
         }
 
-        // ------------------------------------------------------------------ COSTING-19 non-productive analysis
+        // ------------------------------------------------------------------ non-productive analysis
 
         [Fact]
         public void NonProductiveAnalysisTotalsTheBookingsOnNonProductiveCodesInTheDateRange()
@@ -235,7 +235,7 @@ namespace NORNEREN.Tests
             Assert.Equal("Total: 3.00 hours, cost 30.00", analysis.lblTotal.Text);
         }
 
-        // ------------------------------------------------------------------ PURCHASING-3/5 purchase-order list
+        // ------------------------------------------------------------------ purchase-order list
 
         [Fact]
         public void PurchaseOrderListStepsNewestFirstAndNarrowsToOneCompany()
@@ -267,7 +267,7 @@ namespace NORNEREN.Tests
             }
         }
 
-        // ------------------------------------------------------------------ PURCHASING-43 journal template picker
+        // ------------------------------------------------------------------ journal template picker
 
         [Fact]
         public void JournalTemplatePickerStartsOnTheDefaultTemplateAndCancelChoosesNone()
@@ -290,7 +290,7 @@ namespace NORNEREN.Tests
             Assert.Equal(0, cancelled.templateID);
         }
 
-        // ------------------------------------------------------------------ PURCHASING-34 delivery-note links
+        // ------------------------------------------------------------------ delivery-note links
 
         [Fact]
         public void ADeliveryNoteLinkIsCountedForItsRequiredDeliveryOnly()
