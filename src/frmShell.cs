@@ -480,7 +480,7 @@ namespace NORNEREN
 
         private void userGuideToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            new frmUserGuide(ActiveMdiChild ?? (Form)this).Show(this);
+            new frmUserGuide(ActiveMdiChild ?? this).Show(this);
         }
 
         private void walkthroughsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -39,7 +39,7 @@ namespace NORNEREN.Common_Code
                     // A personnel id only identifies someone inside the delegator's own database,
                     // so it is stored only there. The logon, company and name fields identify them
                     // everywhere else.
-                    Value = home && by.PersonnelId > 0 ? (object)by.PersonnelId : DBNull.Value
+                    Value = home && by.PersonnelId > 0 ? by.PersonnelId : DBNull.Value
                 },
                 Text("@ByCompany", by.CompanyName, 100),
                 Text("@ByLogon", by.Logon, 50),
@@ -49,7 +49,7 @@ namespace NORNEREN.Common_Code
                 Long("@Detail", detail),
                 new SqlParameter("@Due", SqlDbType.Date)
                 {
-                    Value = dueOn.HasValue ? (object)dueOn.Value.Date : DBNull.Value
+                    Value = dueOn.HasValue ? dueOn.Value.Date : DBNull.Value
                 },
                 Text("@Priority", KnownPriority(priority), 20)
             };
@@ -212,7 +212,7 @@ namespace NORNEREN.Common_Code
             // canceller's id would mean someone else, so NULL is stored there.
             p.Add(new SqlParameter("@CancelledBy", SqlDbType.Int)
             {
-                Value = home && by.PersonnelId > 0 ? (object)by.PersonnelId : DBNull.Value
+                Value = home && by.PersonnelId > 0 ? by.PersonnelId : DBNull.Value
             });
 
             try
@@ -1060,7 +1060,7 @@ namespace NORNEREN.Common_Code
 
         private static DateTime? When(object value)
         {
-            return value == null || value == DBNull.Value ? (DateTime?) null : Convert.ToDateTime(value);
+            return value == null || value == DBNull.Value ? null : Convert.ToDateTime(value);
         }
 
         private static int Number(object value)
@@ -1087,14 +1087,14 @@ namespace NORNEREN.Common_Code
             if (text.Length > size)
                 text = text.Substring(0, size);
 
-            return new SqlParameter(name, SqlDbType.NVarChar, size) {Value = text.Length == 0 ? (object) DBNull.Value : text};
+            return new SqlParameter(name, SqlDbType.NVarChar, size) {Value = text.Length == 0 ? DBNull.Value : text};
         }
 
         private static SqlParameter Long(string name, string value)
         {
             return new SqlParameter(name, SqlDbType.NVarChar, -1)
             {
-                Value = string.IsNullOrWhiteSpace(value) ? (object) DBNull.Value : value.Trim()
+                Value = string.IsNullOrWhiteSpace(value) ? DBNull.Value : value.Trim()
             };
         }
 

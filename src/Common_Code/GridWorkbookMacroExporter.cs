@@ -217,8 +217,8 @@ namespace NORNEREN.Common_Code
             var cells = new List<ColoredCell>();
             // UsedRange need not start at A1. If it starts at row 3, then r = 1 maps back to sheet
             // row 3 in the colour map.
-            int firstRow = (int)used.Row;
-            int firstCol = (int)used.Column;
+            int firstRow = used.Row;
+            int firstCol = used.Column;
 
             for (int r = 1; r <= rows; r++)
             {

@@ -233,7 +233,7 @@ namespace NORNEREN.Common_Code
             {
                 // This divides by paid weeks only. For example, 5200.00 over 40 paid weeks gives
                 // 130.00.
-                get { return PaidWeeks > 0 ? PayTotal / PaidWeeks : (double?)null; }
+                get { return PaidWeeks > 0 ? PayTotal / PaidWeeks : null; }
             }
 
             /// <summary>How many weeks were looked back at in all, pay bearing or not.</summary>

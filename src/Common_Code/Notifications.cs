@@ -111,7 +111,7 @@ namespace NORNEREN.Common_Code
                     Text("@Reference", reference, 100),
                     new SqlParameter("@RaisedBy", System.Data.SqlDbType.Int)
                     {
-                        Value = raisedBy > 0 ? (object)raisedBy : DBNull.Value
+                        Value = raisedBy > 0 ? raisedBy : DBNull.Value
                     });
 
                 int id = scalar == null || scalar == DBNull.Value ? 0 : Convert.ToInt32(scalar);
@@ -423,7 +423,7 @@ namespace NORNEREN.Common_Code
 
             return new SqlParameter(name, System.Data.SqlDbType.NVarChar, size)
             {
-                Value = clean.Length == 0 ? (object)DBNull.Value : clean
+                Value = clean.Length == 0 ? DBNull.Value : clean
             };
         }
 
@@ -434,7 +434,7 @@ namespace NORNEREN.Common_Code
             // detail is trimmed but never shortened.
             return new SqlParameter(name, System.Data.SqlDbType.NVarChar, -1)
             {
-                Value = String.IsNullOrWhiteSpace(value) ? (object)DBNull.Value : value.Trim()
+                Value = String.IsNullOrWhiteSpace(value) ? DBNull.Value : value.Trim()
             };
         }
 

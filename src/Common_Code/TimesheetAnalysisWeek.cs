@@ -252,7 +252,7 @@ namespace NORNEREN.Common_Code
         {
             if (!(value is DateTime)) { return null; }
             DateTime date = (DateTime)value;
-            return date.Year >= 1900 ? date : (DateTime?)null;
+            return date.Year >= 1900 ? date : null;
         }
 
 
@@ -616,7 +616,7 @@ namespace NORNEREN.Common_Code
             {
                 // People without a basic rate get no gross pay or holiday values, and those cells
                 // stay empty.
-                double? rate = row["Basic_Rate"] == DBNull.Value ? null : (double?)Convert.ToDouble(row["Basic_Rate"]);
+                double? rate = row["Basic_Rate"] == DBNull.Value ? null : Convert.ToDouble(row["Basic_Rate"]);
                 if (rate == null) { continue; }
                 GrossPay.Hours hours = new GrossPay.Hours
                 {

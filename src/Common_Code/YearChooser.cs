@@ -46,7 +46,7 @@ namespace NORNEREN.Common_Code {
             if (!int.TryParse(box.Text, out year)) return null;
             // The range check is a plausibility check only. The year need not be one of the filled
             // items.
-            return year >= 1900 && year <= 2999 ? year : (int?)null;
+            return year >= 1900 && year <= 2999 ? year : null;
         }
     }
 }

@@ -95,7 +95,7 @@ namespace NORNEREN.Components
                     "SELECT COUNT(*) FROM ( " + innerSelect + " ) displayed", parameters);
 
                 // The count is returned boxed, so it compares by value like Fingerprint's tuple.
-                return (t.Rows.Count == 0 || t.Rows[0][0] == DBNull.Value) ? null : (object)Convert.ToInt32(t.Rows[0][0]);
+                return (t.Rows.Count == 0 || t.Rows[0][0] == DBNull.Value) ? null : Convert.ToInt32(t.Rows[0][0]);
             }
             catch (Exception)
             {

@@ -285,7 +285,7 @@ namespace NORNEREN.Components
                 attached.Remove(form);
                 snapped.Remove(form);
                 HidePreview();
-                if (divider != null && ((object)dividerLeft == form || (object)dividerRight == form))
+                if (divider != null && (dividerLeft == form || dividerRight == form))
                 {
                     HideDivider();
                 }
@@ -529,7 +529,7 @@ namespace NORNEREN.Components
 
             foreach (Form candidate in main.MdiChildren)
             {
-                if ((object)candidate == moving || candidate.IsDisposed || !candidate.Visible)
+                if (candidate == moving || candidate.IsDisposed || !candidate.Visible)
                 {
                     continue;
                 }
@@ -575,7 +575,7 @@ namespace NORNEREN.Components
             // zone, which one pairs is not fixed.
             foreach (global::System.Collections.Generic.KeyValuePair<Form, SnapZone> record in snapped)
             {
-                if (record.Value == facing && (object)record.Key != moving)
+                if (record.Value == facing && record.Key != moving)
                 {
                     Form window = record.Key;
                     if (!window.IsDisposed && window.Visible && window.WindowState == FormWindowState.Normal)

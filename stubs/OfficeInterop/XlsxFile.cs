@@ -133,7 +133,7 @@ namespace Microsoft.Office.Interop.Excel
             if (cell.DataType == null || cell.DataType.Value == CellValues.Number)
             {
                 double number;
-                return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? (object)number : text;
+                return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number : text;
             }
             if (cell.DataType.Value == CellValues.SharedString)
             {
