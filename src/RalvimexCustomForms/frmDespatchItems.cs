@@ -664,7 +664,7 @@ namespace NORNEREN.RalvimexCustomForms
                                     row2.Cells["PO_IN"].Value = "";
 
                                     row2.Cells["SO_Reference"].Value = (tblSalesOrderDetail.SO_ID.ToString() + "/" + tblSalesOrderDetail.Line_No.ToString());
-                                    row2.Cells["PO_IN"].Value = tblSalesOrderDetail.PO_Item_No == null ? "" : (String)tblSalesOrderDetail.PO_Item_No;
+                                    row2.Cells["PO_IN"].Value = tblSalesOrderDetail.PO_Item_No == null ? "" : tblSalesOrderDetail.PO_Item_No;
 
                                     
                                     if (tblSalesOrderDetail.C_of_C) cofcRequired = true;
@@ -755,8 +755,8 @@ namespace NORNEREN.RalvimexCustomForms
 
                                             if (reqItem.Qty_Sent < reqItem.Qty && reqItem.SI_ID == 0)
                                             {
-                                                tblSalesInvoiceDetail.PO_IN = (String)reqItem.PO_Item_No;
-                                                row2.Cells["PO_IN"].Value = reqItem.PO_Item_No == null ? "" : (String)reqItem.PO_Item_No;
+                                                tblSalesInvoiceDetail.PO_IN = reqItem.PO_Item_No;
+                                                row2.Cells["PO_IN"].Value = reqItem.PO_Item_No == null ? "" : reqItem.PO_Item_No;
                                                 tblSalesInvoiceDetail.Save();
 
 
@@ -797,7 +797,7 @@ namespace NORNEREN.RalvimexCustomForms
                                                 else
                                                 {
                                                     
-                                                    tblSalesInvoiceDetail.PO_IN = (String)reqItem.PO_Item_No;
+                                                    tblSalesInvoiceDetail.PO_IN = reqItem.PO_Item_No;
                                                     tblSalesInvoiceDetail.Save();
                                                     reqItem.Qty_Sent = reqItem.Qty_Sent + remaining;
                                                     reqItem.Date_Sent = tblSalesInvoiceHeader.SI_Date;
@@ -927,7 +927,7 @@ namespace NORNEREN.RalvimexCustomForms
                             row.Cells["PO_IN"].Value = "";
 
                             row.Cells["SO_Reference"].Value = (tblSalesOrderDetail.SO_ID.ToString() + "/" + tblSalesOrderDetail.Line_No.ToString());
-                            row.Cells["PO_IN"].Value = tblSalesOrderDetail.PO_Item_No == null ? "" : (String)tblSalesOrderDetail.PO_Item_No;
+                            row.Cells["PO_IN"].Value = tblSalesOrderDetail.PO_Item_No == null ? "" : tblSalesOrderDetail.PO_Item_No;
 
                             row.Cells["Despatched"].Value = "True";
 
@@ -990,12 +990,12 @@ namespace NORNEREN.RalvimexCustomForms
                                         // the invoice line as they are passed.
                                         if (reqItem.Qty_Sent >= reqItem.Qty || reqItem.SI_ID != 0)
                                         {
-                                            tblSalesInvoiceDetail.PO_IN = (String)reqItem.PO_Item_No;
+                                            tblSalesInvoiceDetail.PO_IN = reqItem.PO_Item_No;
                                         }
                                         else
                                         {
-                                            tblSalesInvoiceDetail.PO_IN = (String)reqItem.PO_Item_No;
-                                            row.Cells["PO_IN"].Value = reqItem.PO_Item_No == null ? "" : (String)reqItem.PO_Item_No;
+                                            tblSalesInvoiceDetail.PO_IN = reqItem.PO_Item_No;
+                                            row.Cells["PO_IN"].Value = reqItem.PO_Item_No == null ? "" : reqItem.PO_Item_No;
 
 
 
@@ -1419,7 +1419,7 @@ namespace NORNEREN.RalvimexCustomForms
                     // Shown in the despatch e-mail as "Our Ref.". Format is SO_ID/Line_No, e.g.
                     // 1204/3.
                     row2.Cells["SO_Reference"].Value = (forOortDetail.SO_ID.ToString() + "/" + forOortDetail.Line_No.ToString());
-                    row2.Cells["PO_IN"].Value = forOortDetail.PO_Item_No == null ? "" : (String)forOortDetail.PO_Item_No;
+                    row2.Cells["PO_IN"].Value = forOortDetail.PO_Item_No == null ? "" : forOortDetail.PO_Item_No;
 
 
                     if (forOortDetail.C_of_C) ccRequired = true;
@@ -1601,8 +1601,8 @@ namespace NORNEREN.RalvimexCustomForms
                         // The invoice line takes the PO item number of the schedule row it is
                         // filling. It is saved here so the grid, the invoice line and the schedule
                         // agree even if the loop breaks straight after.
-                        newSIDetail.PO_IN = (String)reqItem.PO_Item_No;
-                        dgvRow.Cells["PO_IN"].Value = reqItem.PO_Item_No == null ? "" : ((String)reqItem.PO_Item_No);
+                        newSIDetail.PO_IN = reqItem.PO_Item_No;
+                        dgvRow.Cells["PO_IN"].Value = reqItem.PO_Item_No == null ? "" : reqItem.PO_Item_No;
 
                         newSIDetail.Save();
 
@@ -1655,7 +1655,7 @@ namespace NORNEREN.RalvimexCustomForms
 
                             // Full fill. The whole outstanding amount of this schedule row is
                             // marked as sent on this invoice line.
-                            newSIDetail.PO_IN = (String)reqItem.PO_Item_No;
+                            newSIDetail.PO_IN = reqItem.PO_Item_No;
                             newSIDetail.Save();
 
                             reqItem.Qty_Sent = reqItem.Qty_Sent + remaining;

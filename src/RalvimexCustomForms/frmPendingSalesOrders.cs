@@ -315,7 +315,7 @@ namespace NORNEREN.RalvimexCustomForms
                     // A row is raised only while Processed is 0, so a row already handled earlier
                     // in this click (including by the same-SO pass below) never gets a second
                     // production order.
-                    if (Convert.ToBoolean(dr.Cells["Selected"].Value) && Convert.ToInt32(dr.Cells["Processed"].Value) == (int)0)
+                    if (Convert.ToBoolean(dr.Cells["Selected"].Value) && Convert.ToInt32(dr.Cells["Processed"].Value) == 0)
                     {
 
                         Database_Objects.tblProductionOrderHeaders newPOH = new Database_Objects.tblProductionOrderHeaders();
@@ -337,7 +337,7 @@ namespace NORNEREN.RalvimexCustomForms
                         newPOH.Internal_Notes = soiDetail.Internal_Notes;
                         newPOH.External_Notes = soiDetail.External_Notes;
                         newPOH.QA_Notes = soiDetail.QA_Notes;
-                        newPOH.Qty_Complete = (double)0;
+                        newPOH.Qty_Complete = 0;
                         newPOH.Started = false;
                         newPOH.Complete = false;
                         newPOH.Copied_From = soiDetail.Copied_From;
@@ -419,7 +419,7 @@ namespace NORNEREN.RalvimexCustomForms
                         // skips those rows because their Processed flag is already 1.
                         foreach (DataGridViewRow dr2 in dgvPendingSalesOrders.Rows)
                         {
-                            if (Convert.ToBoolean(dr2.Cells["Selected"].Value) && Convert.ToInt32(dr2.Cells["Processed"].Value) == (int)0 && Convert.ToInt32(dr2.Cells["SO_ID"].Value) == newPOH.SO_ID)
+                            if (Convert.ToBoolean(dr2.Cells["Selected"].Value) && Convert.ToInt32(dr2.Cells["Processed"].Value) == 0 && Convert.ToInt32(dr2.Cells["SO_ID"].Value) == newPOH.SO_ID)
                             {
                                 Database_Objects.tblProductionOrderHeaders newPOH2 = new Database_Objects.tblProductionOrderHeaders();
                                 newPOH2.Created_On = DateTime.Now;
@@ -437,7 +437,7 @@ namespace NORNEREN.RalvimexCustomForms
                                 newPOH2.Non_Productive_Description = soiDetail2.Description;
                                 newPOH2.SO_Detail_ID = soiDetail2.Detail_ID;
                                 newPOH2.Man_Qty = soiDetail2.Qty;
-                                newPOH2.Qty_Complete = (double)0;
+                                newPOH2.Qty_Complete = 0;
                                 newPOH2.Internal_Notes = soiDetail2.Internal_Notes;
                                 newPOH2.External_Notes = soiDetail2.External_Notes;
                                 newPOH2.QA_Notes = soiDetail2.QA_Notes;
@@ -489,7 +489,7 @@ namespace NORNEREN.RalvimexCustomForms
                                     soiDetail2.Status = "In Production";
                                     Session.DefaultSession.Save (soiDetail2);
                                 }
-                                dr2.Cells["Processed"].Value = (int)1;
+                                dr2.Cells["Processed"].Value = 1;
                                 if (stkTrans2 == true)
                                 {
                                     //To add Production Stages
@@ -526,7 +526,7 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 foreach (DataGridViewRow dr in dgvPendingSalesOrders.Rows)
                 {
-                    if (Convert.ToBoolean(dr.Cells["Selected"].Value) && Convert.ToInt32(dr.Cells["Processed"].Value) == (int)0)
+                    if (Convert.ToBoolean(dr.Cells["Selected"].Value) && Convert.ToInt32(dr.Cells["Processed"].Value) == 0)
                     {
                         Database_Objects.tblProductionOrderHeaders newPOH = new Database_Objects.tblProductionOrderHeaders();
                         newPOH.Created_On = DateTime.Now;
@@ -553,7 +553,7 @@ namespace NORNEREN.RalvimexCustomForms
                         newPOH.Internal_Notes = soiDetail.Internal_Notes;
                         newPOH.External_Notes = soiDetail.External_Notes;
                         newPOH.QA_Notes = soiDetail.QA_Notes;
-                        newPOH.Qty_Complete = (double)0;
+                        newPOH.Qty_Complete = 0;
                         newPOH.Started = false;
                         newPOH.Complete = false;
                         newPOH.Copied_From = soiDetail.Copied_From;
@@ -591,7 +591,7 @@ namespace NORNEREN.RalvimexCustomForms
                             soiDetail.Status = "In Production";
                             Session.DefaultSession.Save(soiDetail);
                         }
-                        dr.Cells["Processed"].Value = (int)1;
+                        dr.Cells["Processed"].Value = 1;
                         if (stkTrans != 0)
                         {
                             //To add Production Stages
@@ -976,7 +976,7 @@ namespace NORNEREN.RalvimexCustomForms
             newPOH.Group_ID = 1;
             newPOH.sub_PRO_Detail_ID = POD_ID;
             newPOH.Man_Qty = qty;
-            newPOH.Qty_Complete = (double)0;
+            newPOH.Qty_Complete = 0;
             newPOH.Started = false;
             newPOH.Complete = false;
             newPOH.Product_Code = product.Product_Code;

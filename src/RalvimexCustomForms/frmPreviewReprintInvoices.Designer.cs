@@ -390,7 +390,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.label33.TabIndex = 1915;
 		this.label33.Text = "On Hold";
 		this.btnGotoPO.ForeColor = System.Drawing.SystemColors.ControlText;
-		this.btnGotoPO.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.target__arrow;
+		this.btnGotoPO.Image = NORNEREN.Properties.Resources.target__arrow;
 		this.btnGotoPO.Location = new System.Drawing.Point(176, 16);
 		this.btnGotoPO.Name = "btnGotoPO";
 		this.btnGotoPO.Size = new System.Drawing.Size(26, 24);
@@ -435,7 +435,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.txtReference.Visible = false;
 		this.txtReference.TextChanged += new System.EventHandler(setChangesMade);
 		this.btnSearch.ForeColor = System.Drawing.Color.Black;
-		this.btnSearch.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.magnifier_left;
+		this.btnSearch.Image = NORNEREN.Properties.Resources.magnifier_left;
 		this.btnSearch.Location = new System.Drawing.Point(147, 16);
 		this.btnSearch.Name = "btnSearch";
 		this.btnSearch.Size = new System.Drawing.Size(26, 24);
@@ -525,7 +525,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.gbContactDetails.TabStop = false;
 		this.gbContactDetails.Text = "Contact Details";
 		this.btnClearInternal.ForeColor = System.Drawing.Color.Black;
-		this.btnClearInternal.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.cross;
+		this.btnClearInternal.Image = NORNEREN.Properties.Resources.cross;
 		this.btnClearInternal.Location = new System.Drawing.Point(316, 78);
 		this.btnClearInternal.Name = "btnClearInternal";
 		this.btnClearInternal.Size = new System.Drawing.Size(29, 23);
@@ -533,7 +533,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.btnClearInternal.UseVisualStyleBackColor = true;
 		this.btnClearInternal.Click += new System.EventHandler(btnClearInternal_Click);
 		this.btnClearRep.ForeColor = System.Drawing.Color.Black;
-		this.btnClearRep.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.cross;
+		this.btnClearRep.Image = NORNEREN.Properties.Resources.cross;
 		this.btnClearRep.Location = new System.Drawing.Point(316, 106);
 		this.btnClearRep.Name = "btnClearRep";
 		this.btnClearRep.Size = new System.Drawing.Size(29, 23);
@@ -541,7 +541,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.btnClearRep.UseVisualStyleBackColor = true;
 		this.btnClearRep.Click += new System.EventHandler(btnClearRep_Click);
 		this.tbnClearClient.ForeColor = System.Drawing.Color.Black;
-		this.tbnClearClient.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.cross;
+		this.tbnClearClient.Image = NORNEREN.Properties.Resources.cross;
 		this.tbnClearClient.Location = new System.Drawing.Point(316, 50);
 		this.tbnClearClient.Name = "tbnClearClient";
 		this.tbnClearClient.Size = new System.Drawing.Size(29, 23);
@@ -549,7 +549,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.tbnClearClient.UseVisualStyleBackColor = true;
 		this.tbnClearClient.Click += new System.EventHandler(tbnClearClient_Click);
 		this.btnClearOT.ForeColor = System.Drawing.Color.Black;
-		this.btnClearOT.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.cross;
+		this.btnClearOT.Image = NORNEREN.Properties.Resources.cross;
 		this.btnClearOT.Location = new System.Drawing.Point(316, 134);
 		this.btnClearOT.Name = "btnClearOT";
 		this.btnClearOT.Size = new System.Drawing.Size(29, 23);
@@ -557,7 +557,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.btnClearOT.UseVisualStyleBackColor = true;
 		this.btnClearOT.Click += new System.EventHandler(btnClearOT_Click);
 		this.tbnClearOrg.ForeColor = System.Drawing.Color.Black;
-		this.tbnClearOrg.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.cross;
+		this.tbnClearOrg.Image = NORNEREN.Properties.Resources.cross;
 		this.tbnClearOrg.Location = new System.Drawing.Point(316, 22);
 		this.tbnClearOrg.Name = "tbnClearOrg";
 		this.tbnClearOrg.Size = new System.Drawing.Size(29, 23);
@@ -1140,7 +1140,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.toolTip1.SetToolTip(this.btnAddItem, "Add SO line to SI");
 		this.btnAddItem.UseVisualStyleBackColor = true;
 		this.btnAddItem.Click += new System.EventHandler(btnAddItem_Click);
-		this.btnUnInvoice.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.cross;
+		this.btnUnInvoice.Image = NORNEREN.Properties.Resources.cross;
 		this.btnUnInvoice.Location = new System.Drawing.Point(102, 1);
 		this.btnUnInvoice.Name = "btnUnInvoice";
 		this.btnUnInvoice.Size = new System.Drawing.Size(32, 26);
@@ -1156,7 +1156,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.toolTip1.SetToolTip(this.btnMoveToOtherInvoice, "Move highlighted lines to another Invoice");
 		this.btnMoveToOtherInvoice.UseVisualStyleBackColor = true;
 		this.btnMoveToOtherInvoice.Click += new System.EventHandler(btnMoveToOtherInvoice_Click);
-		this.btnhideshowPnlBottom.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.arrow_expand_19x19;
+		this.btnhideshowPnlBottom.Image = NORNEREN.Properties.Resources.arrow_expand_19x19;
 		this.btnhideshowPnlBottom.Location = new System.Drawing.Point(0, 1);
 		this.btnhideshowPnlBottom.Name = "btnhideshowPnlBottom";
 		this.btnhideshowPnlBottom.Size = new System.Drawing.Size(32, 26);
@@ -1405,7 +1405,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.txtDeliveryToEmail.TabStop = false;
 		this.btnEmailDeliveryEmail.Dock = System.Windows.Forms.DockStyle.Right;
 		this.btnEmailDeliveryEmail.ForeColor = System.Drawing.Color.Black;
-		this.btnEmailDeliveryEmail.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.mail_send1;
+		this.btnEmailDeliveryEmail.Image = NORNEREN.Properties.Resources.mail_send1;
 		this.btnEmailDeliveryEmail.Location = new System.Drawing.Point(184, 0);
 		this.btnEmailDeliveryEmail.Name = "btnEmailDeliveryEmail";
 		this.btnEmailDeliveryEmail.Size = new System.Drawing.Size(29, 22);
@@ -1431,7 +1431,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.btnDialDeliveryNumber.Dock = System.Windows.Forms.DockStyle.Right;
 		this.btnDialDeliveryNumber.Enabled = false;
 		this.btnDialDeliveryNumber.ForeColor = System.Drawing.Color.Black;
-		this.btnDialDeliveryNumber.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.mobile_phone__arrow;
+		this.btnDialDeliveryNumber.Image = NORNEREN.Properties.Resources.mobile_phone__arrow;
 		this.btnDialDeliveryNumber.Location = new System.Drawing.Point(184, 0);
 		this.btnDialDeliveryNumber.Name = "btnDialDeliveryNumber";
 		this.btnDialDeliveryNumber.Size = new System.Drawing.Size(29, 22);
@@ -1516,7 +1516,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.btnDDDeliverTo.Dock = System.Windows.Forms.DockStyle.Right;
 		this.btnDDDeliverTo.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		this.btnDDDeliverTo.ForeColor = System.Drawing.Color.Black;
-		this.btnDDDeliverTo.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.drill__arrow;
+		this.btnDDDeliverTo.Image = NORNEREN.Properties.Resources.drill__arrow;
 		this.btnDDDeliverTo.Location = new System.Drawing.Point(210, 2);
 		this.btnDDDeliverTo.Name = "btnDDDeliverTo";
 		this.btnDDDeliverTo.Size = new System.Drawing.Size(29, 22);
@@ -1614,7 +1614,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.txtSalesInvoiceToEmail.TabStop = false;
 		this.btnEmailSalesInvoiceEmail.Dock = System.Windows.Forms.DockStyle.Right;
 		this.btnEmailSalesInvoiceEmail.ForeColor = System.Drawing.Color.Black;
-		this.btnEmailSalesInvoiceEmail.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.mail_send1;
+		this.btnEmailSalesInvoiceEmail.Image = NORNEREN.Properties.Resources.mail_send1;
 		this.btnEmailSalesInvoiceEmail.Location = new System.Drawing.Point(144, 0);
 		this.btnEmailSalesInvoiceEmail.Name = "btnEmailSalesInvoiceEmail";
 		this.btnEmailSalesInvoiceEmail.Size = new System.Drawing.Size(29, 22);
@@ -1640,7 +1640,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.btnDialSalesInvoiceNumber.Dock = System.Windows.Forms.DockStyle.Right;
 		this.btnDialSalesInvoiceNumber.Enabled = false;
 		this.btnDialSalesInvoiceNumber.ForeColor = System.Drawing.Color.Black;
-		this.btnDialSalesInvoiceNumber.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.mobile_phone__arrow;
+		this.btnDialSalesInvoiceNumber.Image = NORNEREN.Properties.Resources.mobile_phone__arrow;
 		this.btnDialSalesInvoiceNumber.Location = new System.Drawing.Point(144, 0);
 		this.btnDialSalesInvoiceNumber.Name = "btnDialSalesInvoiceNumber";
 		this.btnDialSalesInvoiceNumber.Size = new System.Drawing.Size(29, 22);
@@ -1725,7 +1725,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.btnDDSalesInvoiceTo.Dock = System.Windows.Forms.DockStyle.Right;
 		this.btnDDSalesInvoiceTo.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 		this.btnDDSalesInvoiceTo.ForeColor = System.Drawing.Color.Black;
-		this.btnDDSalesInvoiceTo.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.drill__arrow;
+		this.btnDDSalesInvoiceTo.Image = NORNEREN.Properties.Resources.drill__arrow;
 		this.btnDDSalesInvoiceTo.Location = new System.Drawing.Point(170, 2);
 		this.btnDDSalesInvoiceTo.Name = "btnDDSalesInvoiceTo";
 		this.btnDDSalesInvoiceTo.Size = new System.Drawing.Size(29, 23);
@@ -1734,7 +1734,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.btnDDSalesInvoiceTo.Click += new System.EventHandler(btnDDSalesInvoiceTo_Click);
 		this.btnLookupSalesInvoiceRecipient.Dock = System.Windows.Forms.DockStyle.Right;
 		this.btnLookupSalesInvoiceRecipient.ForeColor = System.Drawing.Color.Black;
-		this.btnLookupSalesInvoiceRecipient.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.Funnel_icon;
+		this.btnLookupSalesInvoiceRecipient.Image = NORNEREN.Properties.Resources.Funnel_icon;
 		this.btnLookupSalesInvoiceRecipient.Location = new System.Drawing.Point(199, 2);
 		this.btnLookupSalesInvoiceRecipient.Name = "btnLookupSalesInvoiceRecipient";
 		this.btnLookupSalesInvoiceRecipient.Size = new System.Drawing.Size(29, 23);
@@ -1996,7 +1996,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.groupBox3.TabStop = false;
 		this.groupBox3.Text = "Other Details / Options";
 		this.btnAdviceNote.ForeColor = System.Drawing.Color.Black;
-		this.btnAdviceNote.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.Printer;
+		this.btnAdviceNote.Image = NORNEREN.Properties.Resources.Printer;
 		this.btnAdviceNote.Location = new System.Drawing.Point(137, 18);
 		this.btnAdviceNote.Name = "btnAdviceNote";
 		this.btnAdviceNote.Size = new System.Drawing.Size(102, 24);
@@ -2343,7 +2343,7 @@ public partial class frmPreviewReprintInvoices : Form
 		this.authNotes.ReadOnly = true;
 		this.btnAuthorise.Dock = System.Windows.Forms.DockStyle.Left;
 		this.btnAuthorise.ForeColor = System.Drawing.Color.Black;
-		this.btnAuthorise.Image = (System.Drawing.Image)NORNEREN.Properties.Resources.tick_shield;
+		this.btnAuthorise.Image = NORNEREN.Properties.Resources.tick_shield;
 		this.btnAuthorise.Location = new System.Drawing.Point(6, 20);
 		this.btnAuthorise.Name = "btnAuthorise";
 		this.btnAuthorise.Size = new System.Drawing.Size(85, 74);

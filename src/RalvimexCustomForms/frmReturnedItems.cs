@@ -813,7 +813,7 @@ namespace NORNEREN.RalvimexCustomForms
             // 
             headerStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             headerStyle.BackColor = SystemColors.Control;
-            headerStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            headerStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             headerStyle.ForeColor = SystemColors.WindowText;
             headerStyle.SelectionBackColor = SystemColors.Highlight;
             headerStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -844,7 +844,7 @@ namespace NORNEREN.RalvimexCustomForms
             this.OriginalQtyLeft});
             gridStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             gridStyle.BackColor = Color.Gainsboro;
-            gridStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            gridStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             gridStyle.ForeColor = SystemColors.ControlText;
             gridStyle.SelectionBackColor = SystemColors.Highlight;
             gridStyle.SelectionForeColor = SystemColors.HighlightText;
