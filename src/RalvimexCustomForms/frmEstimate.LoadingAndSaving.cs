@@ -991,7 +991,7 @@ WHERE Product_ID = '" + product_id.Replace("'", "''") + "' AND (Alternative = 0 
 
                 // Writing the key back makes the next save update this record rather than insert a
                 // new one.
-                row["ID"] = (object)qeRouting.Routing_ID;
+                row["ID"] = qeRouting.Routing_ID;
             }
             else
             {

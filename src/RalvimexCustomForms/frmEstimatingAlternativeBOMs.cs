@@ -847,7 +847,7 @@ namespace NORNEREN.RalvimexCustomForms
                                     // the enquiry, or 1 if the enquiry has no items.
                                     if (PELineItems.Count > 0)
                                     {
-                                        itemNumber = (PELineItems[0] as tblPurchaseEnquiryDetails).Item_No + 1;
+                                        itemNumber = PELineItems[0].Item_No + 1;
                                     }
                                 }
 

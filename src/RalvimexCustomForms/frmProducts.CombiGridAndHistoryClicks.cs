@@ -59,14 +59,14 @@ namespace NORNEREN.RalvimexCustomForms
                                 baseObject.PE_Date = DateTime.Now.Date;
                                 baseObject.Our_Contact_No = Convert.ToInt32(frmShell.User_ID);
                                 //Header notes
-                                tblGlobalSettings settings1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>((object)"Default_PE_Header_Notes");
+                                tblGlobalSettings settings1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Header_Notes");
                                 if (settings1 != null)
                                     baseObject.Header_Notes = settings1.StringValue;
                                 //Footer Notes
-                                tblGlobalSettings settings2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>((object)"Default_PE_Footer_Notes");
+                                tblGlobalSettings settings2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Footer_Notes");
                                 if (settings2 != null)
                                     baseObject.Footer_Notes = settings2.StringValue;
-                                ((XPBaseObject)baseObject).Save();
+                                baseObject.Save();
                                 peId = baseObject.PE_ID;
                                 // The supplier link row is only added when the line's Supplier_ID
                                 // parsed to a non-zero number. Its contact defaults to the
@@ -76,10 +76,10 @@ namespace NORNEREN.RalvimexCustomForms
                                     tblPurchaseEnquirySuppliers purchaseEnquirySuppliers = new tblPurchaseEnquirySuppliers();
                                     purchaseEnquirySuppliers.PE_ID = peId;
                                     purchaseEnquirySuppliers.Company = result1;
-                                    tblCompanies objectByKey1 = session.GetObjectByKey<tblCompanies>((object)(int)result1);
+                                    tblCompanies objectByKey1 = session.GetObjectByKey<tblCompanies>(result1);
                                     if (objectByKey1 != null)
                                         purchaseEnquirySuppliers.Contact_No = objectByKey1.Main_Contact;
-                                    ((XPBaseObject)purchaseEnquirySuppliers).Save();
+                                    purchaseEnquirySuppliers.Save();
                                 }
                             }
                             else
@@ -90,24 +90,24 @@ namespace NORNEREN.RalvimexCustomForms
                                 baseObject.PE_Date = DateTime.Now.Date;
                                 baseObject.Our_Contact_No = Convert.ToInt32(frmShell.User_ID);
                                 //Header notes
-                                tblGlobalSettings settings1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>((object)"Default_PE_Header_Notes");
+                                tblGlobalSettings settings1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Header_Notes");
                                 if (settings1 != null)
                                     baseObject.Header_Notes = settings1.StringValue;
                                 //Footer Notes
-                                tblGlobalSettings settings2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>((object)"Default_PE_Footer_Notes");
+                                tblGlobalSettings settings2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Footer_Notes");
                                 if (settings2 != null)
                                     baseObject.Footer_Notes = settings2.StringValue;
-                                ((XPBaseObject)baseObject).Save();
+                                baseObject.Save();
                                 peId = baseObject.PE_ID;
                                 if (result1 != 0)
                                 {
                                     tblPurchaseEnquirySuppliers purchaseEnquirySuppliers = new tblPurchaseEnquirySuppliers();
                                     purchaseEnquirySuppliers.PE_ID = peId;
                                     purchaseEnquirySuppliers.Company = result1;
-                                    tblCompanies objectByKey1 = session.GetObjectByKey<tblCompanies>((object)(int)result1);
+                                    tblCompanies objectByKey1 = session.GetObjectByKey<tblCompanies>(result1);
                                     if (objectByKey1 != null)
                                         purchaseEnquirySuppliers.Contact_No = objectByKey1.Main_Contact;
-                                    ((XPBaseObject)purchaseEnquirySuppliers).Save();
+                                    purchaseEnquirySuppliers.Save();
                                 }
                             }
                             if (peId != 0)
@@ -153,7 +153,7 @@ namespace NORNEREN.RalvimexCustomForms
                                 purchaseEnquiryDetails.C_of_C_Required = result3;
                                 purchaseEnquiryDetails.C_of_A_Required = result4;
                                 purchaseEnquiryDetails.Testing_Required = result5;
-                                ((XPBaseObject)purchaseEnquiryDetails).Save();
+                                purchaseEnquiryDetails.Save();
                                 tblPurchaseEnquiryBatchEnquiries enquiryBatchEnquiries = new tblPurchaseEnquiryBatchEnquiries();
                                 enquiryBatchEnquiries.PE_Detail_ID = purchaseEnquiryDetails.Detail_ID;
                                 double result6 = 0.0;
@@ -164,12 +164,12 @@ namespace NORNEREN.RalvimexCustomForms
                                 // quantity typed in txtQty. For example, 2.5 per unit × 40 gives
                                 // 100. Text that does not parse counts as 0.
                                 enquiryBatchEnquiries.Batch_Qty = result6 * result7;
-                                ((XPBaseObject)enquiryBatchEnquiries).Save();
+                                enquiryBatchEnquiries.Save();
                                 // PEIN is written as "header/item". For example, PE 57, item 3
                                 // gives "57/3". The row is then saved through saveLineItem, which
                                 // also stamps the routing-updated date.
-                                row["PEIN"] = (object)(peId.ToString() + "/" + purchaseEnquiryDetails.Item_No.ToString());
-                                row["PE_ID"] = (object)peId;
+                                row["PEIN"] = peId.ToString() + "/" + purchaseEnquiryDetails.Item_No.ToString();
+                                row["PE_ID"] = peId;
                                 this.saveLineItem(row);
                             }
                             session.Dispose();

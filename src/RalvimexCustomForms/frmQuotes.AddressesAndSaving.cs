@@ -122,7 +122,7 @@ namespace NORNEREN.RalvimexCustomForms
                         // column header is made bold and the checkbox is highlighted yellow, so
                         // the requirement stands out on the line items. When the flag is off, both
                         // go back to the plain style taken from itemsExternalNotes and label17.
-                        cbrCoCRequiredOMAP.Checked = (bool)company.C_of_C_Reqd_Mach_Proc;
+                        cbrCoCRequiredOMAP.Checked = company.C_of_C_Reqd_Mach_Proc;
                         if (company.C_of_C_Reqd_Mach_Proc == true)
                         {
                             itemsCCMP.AppearanceHeader.Font = new Font(itemsCCMP.AppearanceHeader.Font, FontStyle.Bold);
@@ -138,7 +138,7 @@ namespace NORNEREN.RalvimexCustomForms
                             cbrCoCRequiredOMAP.Font = new Font(label17.Font, FontStyle.Regular);//This is just to return the label back to the default style and colour...
                         }
 
-                        cbrCofCRequiredMat.Checked = (bool)company.C_of_C_Reqd_Mat;
+                        cbrCofCRequiredMat.Checked = company.C_of_C_Reqd_Mat;
                         if (company.C_of_C_Reqd_Mat == true)
                         {
                             itemsCCM.AppearanceHeader.Font = new Font(itemsCCM.AppearanceHeader.Font, FontStyle.Bold);
@@ -154,7 +154,7 @@ namespace NORNEREN.RalvimexCustomForms
                             cbrCofCRequiredMat.Font = new Font(label17.Font, FontStyle.Regular);//This is just to return the label back to the default style and colour...
                         }
 
-                        cbrCofARequired.Checked = (bool)company.C_of_A_Reqd_Mat;
+                        cbrCofARequired.Checked = company.C_of_A_Reqd_Mat;
                         if (company.C_of_A_Reqd_Mat == true)
                         {
                             itemsCA.AppearanceHeader.Font = new Font(itemsCA.AppearanceHeader.Font, FontStyle.Bold);
@@ -170,7 +170,7 @@ namespace NORNEREN.RalvimexCustomForms
                             cbrCofARequired.Font = new Font(label17.Font, FontStyle.Regular);//This is just to return the label back to the default style and colour...
                         }
 
-                        cbrCofCRequired.Checked = (bool)company.C_of_C_Required;
+                        cbrCofCRequired.Checked = company.C_of_C_Required;
                         if (company.C_of_C_Required == true)
                         {
                             itemsCC.AppearanceHeader.Font = new Font(itemsCC.AppearanceHeader.Font, FontStyle.Bold);
@@ -186,7 +186,7 @@ namespace NORNEREN.RalvimexCustomForms
                             cbrCofCRequired.Font = new Font(label17.Font, FontStyle.Regular);//This is just to return the label back to the default style and colour...
                         }
 
-                        cbrExternalRefRequired.Checked = (bool)company.External_Ref_Required;
+                        cbrExternalRefRequired.Checked = company.External_Ref_Required;
                         if (company.External_Ref_Required == true)
                         {
                             itemsExternalReference.AppearanceHeader.Font = new Font(itemsExternalReference.AppearanceHeader.Font, FontStyle.Bold);
@@ -202,7 +202,7 @@ namespace NORNEREN.RalvimexCustomForms
                             cbrExternalRefRequired.Font = new Font(label17.Font, FontStyle.Regular);//This is just to return the label back to the default style and colour...
                         }
 
-                        cbrFairRequired.Checked = (bool)company.FAIR_Reqd;
+                        cbrFairRequired.Checked = company.FAIR_Reqd;
                         if (company.FAIR_Reqd == true)
                         {
                             itemsFAIR.AppearanceHeader.Font = new Font(itemsFAIR.AppearanceHeader.Font, FontStyle.Bold);
@@ -218,7 +218,7 @@ namespace NORNEREN.RalvimexCustomForms
                             cbrFairRequired.Font = new Font(label17.Font, FontStyle.Regular);//This is just to return the label back to the default style and colour...
                         }
 
-                        cbrTestingReq.Checked = (bool)company.Testing_Required;
+                        cbrTestingReq.Checked = company.Testing_Required;
                         if (company.Testing_Required == true)
                         {
                             itemsT.AppearanceHeader.Font = new Font(itemsT.AppearanceHeader.Font, FontStyle.Bold);
@@ -341,7 +341,7 @@ namespace NORNEREN.RalvimexCustomForms
 
                     //Update Contacts Combobox
 
-                    if ((ComboBox)cmbContact == cmbQuoteToContact)
+                    if (cmbContact == cmbQuoteToContact)
                     {
                         loadContactsIntoComboBox(cmbContact, dtContacts);
                     }
@@ -479,7 +479,7 @@ namespace NORNEREN.RalvimexCustomForms
 
                     //Update Contacts Combobox
 
-                    if ((ComboBox)cmbContact == cmbQuoteToContact)
+                    if (cmbContact == cmbQuoteToContact)
                     {
                         // The contact is the addressee here, so the list holds only "None" and is
                         // disabled. A saved contact ID is therefore 0.

@@ -49,9 +49,9 @@ namespace NORNEREN.RalvimexCustomForms
 
                 // The null check comes first because Convert.ToInt32 would otherwise be applied to
                 // an empty selection.
-                if ((cmbQuoteToContact.SelectedValue != (object)null) && (Convert.ToInt32(cmbQuoteToContact.SelectedValue) != 0))
+                if ((cmbQuoteToContact.SelectedValue != null) && (Convert.ToInt32(cmbQuoteToContact.SelectedValue) != 0))
                 {
-                    fsm.relatedContact = (int)Convert.ToInt32(cmbQuoteToContact.SelectedValue);
+                    fsm.relatedContact = Convert.ToInt32(cmbQuoteToContact.SelectedValue);
                 }
                 fsm.ShowDialog();
                 if (fsm.emailSent)
@@ -86,9 +86,9 @@ namespace NORNEREN.RalvimexCustomForms
                     fsm.relatedCompany = currentQuoteHeader.DeliverTo_ID;
                 }
 
-                if ((cmbDeliveryContact.SelectedValue != (object)null) && (Convert.ToInt32(cmbDeliveryContact.SelectedValue) != 0))
+                if ((cmbDeliveryContact.SelectedValue != null) && (Convert.ToInt32(cmbDeliveryContact.SelectedValue) != 0))
                 {
-                    fsm.relatedContact = (int)Convert.ToInt32(cmbDeliveryContact.SelectedValue);
+                    fsm.relatedContact = Convert.ToInt32(cmbDeliveryContact.SelectedValue);
                 }
                 fsm.ShowDialog();
                 if (fsm.emailSent)
@@ -114,7 +114,7 @@ namespace NORNEREN.RalvimexCustomForms
         /// </summary>
         private void btnDDQuoteToContact_Click(object sender, EventArgs e)
         {
-            if (txtOrganisation.Tag != (object)null)
+            if (txtOrganisation.Tag != null)
             {
                 NORNEREN.frmDirectory.frmSimpleContactLookup scl = new NORNEREN.frmDirectory.frmSimpleContactLookup(Convert.ToInt32(txtOrganisation.Tag));
                 scl.ShowDialog();
@@ -128,7 +128,7 @@ namespace NORNEREN.RalvimexCustomForms
 
         private void btnDDDeliverToContact_Click(object sender, EventArgs e)
         {
-            if (txtOrganisation.Tag != (object)null)
+            if (txtOrganisation.Tag != null)
             {
                 NORNEREN.frmDirectory.frmSimpleContactLookup scl = new NORNEREN.frmDirectory.frmSimpleContactLookup(Convert.ToInt32(txtOrganisation.Tag));
                 scl.ShowDialog();
@@ -150,7 +150,7 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 if (cmbQuoteTo.Text == "Use Company" || cmbQuoteTo.Text == "Select Other Company (Use button >)")
                 {
-                    if (txtQuoteToAddress.Tag != (object)null)
+                    if (txtQuoteToAddress.Tag != null)
                     {
                         frmDirectoryCompanies fdc = new frmDirectoryCompanies("nosearch");
                         fdc.loadCompanyRecord(txtQuoteToAddress.Tag.ToString());
@@ -160,7 +160,7 @@ namespace NORNEREN.RalvimexCustomForms
                 }
                 else
                 {
-                    if (txtQuoteToAddress.Tag != (object)null)
+                    if (txtQuoteToAddress.Tag != null)
                     {
                         frmDirectoryContacts fdc = new frmDirectoryContacts(null, false, 0);
                         fdc.loadContactRecord(txtQuoteToAddress.Tag.ToString());
@@ -180,7 +180,7 @@ namespace NORNEREN.RalvimexCustomForms
             {
                 if (cmbDeliverTo.Text == "Use Company" || cmbDeliverTo.Text == "Select Other Company (Use button >)")
                 {
-                    if (txtDeliverToAddress.Tag != (object)null)
+                    if (txtDeliverToAddress.Tag != null)
                     {
                         frmDirectoryCompanies fdc = new frmDirectoryCompanies("nosearch");
                         fdc.loadCompanyRecord(txtDeliverToAddress.Tag.ToString());
@@ -190,7 +190,7 @@ namespace NORNEREN.RalvimexCustomForms
                 }
                 else
                 {
-                    if (txtDeliverToAddress.Tag != (object)null)
+                    if (txtDeliverToAddress.Tag != null)
                     {
                         frmDirectoryContacts fdc = new frmDirectoryContacts(null, false, 0);
                         fdc.loadContactRecord(txtDeliverToAddress.Tag.ToString());

@@ -98,7 +98,7 @@ if (gridView1.FocusedColumn == itemsFER)
 {
 NORNEREN.frmQuoting.frmFrontEndReviews f = new NORNEREN.frmQuoting.frmFrontEndReviews(Convert.ToInt32(row["itemsItemID"]));
 f.ShowDialog();
-row["itemsFER"] = (object)checkForFers(Convert.ToInt32(row["itemsItemID"]), session);
+row["itemsFER"] = checkForFers(Convert.ToInt32(row["itemsItemID"]), session);
 }
 if (gridView1.FocusedColumn == itemsNominalID)
 {
@@ -170,8 +170,8 @@ row["itemsBasePrice"] = 0;
 }
 else
 {
-row["itemsBaseOrigin"] = Convert.ToDouble(txtConversionRate.Text) * (double)fE.baseTotal;
-row["itemsBasePrice"] = (double)fE.baseTotal;
+row["itemsBaseOrigin"] = Convert.ToDouble(txtConversionRate.Text) * fE.baseTotal;
+row["itemsBasePrice"] = fE.baseTotal;
 }
 if (double.IsNaN(fE.markup))
 {

@@ -174,7 +174,7 @@ namespace NORNEREN.RalvimexCustomForms
                     {
                         // The master key is built from the product code, a "+" and the issue
                         // level. For example, "ABC" at issue "2" becomes "ABC+2".
-                        frmEstimate.copyProductMasterRoutingForMFRSubRouting(mfrBom.Req_Product_Code + "+" + mfrBom.Issue_Level, mfrBom.BOM_ID, unitOfWork, (HashSet<string>)null);
+                        frmEstimate.copyProductMasterRoutingForMFRSubRouting(mfrBom.Req_Product_Code + "+" + mfrBom.Issue_Level, mfrBom.BOM_ID, unitOfWork, null);
                     }
                     // Single quotes are doubled so the ID can sit inside a SQL literal; for
                     // example, O'Neil becomes O''Neil. A null ID concatenates as empty, which
