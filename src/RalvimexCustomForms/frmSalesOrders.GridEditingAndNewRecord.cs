@@ -149,7 +149,7 @@ namespace NORNEREN.RalvimexCustomForms
 
                         gridView1.SetFocusedRowCellValue(itemsPDB, NORNEREN.CommonCode.Common.checkProductIsInDB(gridView1.GetFocusedRowCellValue(itemsProductCode).ToString(), gridView1.GetFocusedRowCellValue(itemsIssueLevel).ToString()));
 
-                        getAttachmentsCount(gridView1.FocusedRowHandle, (DataRow)gridView1.GetFocusedDataRow());
+                        getAttachmentsCount(gridView1.FocusedRowHandle, gridView1.GetFocusedDataRow());
                     }
 
                 }

@@ -115,7 +115,7 @@ namespace NORNEREN.RalvimexCustomForms
             DataRow row = null;
             if (Row == null)
             {
-                row = (DataRow)gridView1.GetDataRow(rowHandle);
+                row = gridView1.GetDataRow(rowHandle);
             }
             else
             {
@@ -234,13 +234,13 @@ namespace NORNEREN.RalvimexCustomForms
         private void setLineAsDesptachedToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int rowHandle = gridView1.FocusedRowHandle;
-            DataRow row = (DataRow)gridView1.GetFocusedDataRow();
+            DataRow row = gridView1.GetFocusedDataRow();
 
             // The status is written to the grid row before saving, so the save picks up the new
             // value.
             row["itemsStatus"] = "Despatched";
 
-            saveLineItem((DataRow)row);
+            saveLineItem(row);
 
             // Change the Required Delivery dates Qty_Sent
             XPCollection<Database_Objects.tblSalesOrderRequiredDeliveries> dates = new XPCollection<tblSalesOrderRequiredDeliveries>();
@@ -514,11 +514,11 @@ namespace NORNEREN.RalvimexCustomForms
         private void setLineAsReadyToDespatchToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int rowHandle = gridView1.FocusedRowHandle;
-            DataRow row = (DataRow)gridView1.GetFocusedDataRow();
+            DataRow row = gridView1.GetFocusedDataRow();
 
             row["itemsStatus"] = "Ready For Despatch";
 
-            saveLineItem((DataRow)row);
+            saveLineItem(row);
         }
 
         private void btnDespatchOrder_Click(object sender, EventArgs e)

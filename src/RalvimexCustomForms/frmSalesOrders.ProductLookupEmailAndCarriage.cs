@@ -84,7 +84,7 @@ namespace NORNEREN.RalvimexCustomForms
                     gridView1.SetRowCellValue(rowHandel, itemsDiscount, products[0].Default_Markup);
                     // This overwrites the unit price set above with the price plus the default
                     // markup percent, e.g. 50 + (50 / 100) × 20 = 60.
-                    gridView1.SetRowCellValue(rowHandel, itemsUnitPrice, products[0].Sales_Price + ((products[0].Sales_Price / 100) * (decimal)products[0].Default_Markup));
+                    gridView1.SetRowCellValue(rowHandel, itemsUnitPrice, products[0].Sales_Price + ((products[0].Sales_Price / 100) * products[0].Default_Markup));
                     gridView1.SetRowCellValue(rowHandel, itemsUOM, products[0].Sales_UOM);
                     gridView1.SetRowCellValue(rowHandel, itemsNominalID, products[0].Sales_Nominal_Code);
                     bool nominalErrors;
@@ -278,7 +278,7 @@ namespace NORNEREN.RalvimexCustomForms
                     // and the unit price adds the default markup percent.
                     gridView1.SetRowCellValue(rowHandle, itemsBaseOrigin, Convert.ToDouble(activeProduct.Sales_Price) * Convert.ToDouble(txtConversionRate.Text));
                     gridView1.SetRowCellValue(rowHandle, itemsDiscount, activeProduct.Default_Markup);
-                    gridView1.SetRowCellValue(rowHandle, itemsUnitPrice, activeProduct.Sales_Price + ((activeProduct.Sales_Price / 100) * (decimal)activeProduct.Default_Markup));
+                    gridView1.SetRowCellValue(rowHandle, itemsUnitPrice, activeProduct.Sales_Price + ((activeProduct.Sales_Price / 100) * activeProduct.Default_Markup));
                     gridView1.SetRowCellValue(rowHandle, itemsUOM, activeProduct.Sales_UOM);
                     gridView1.SetRowCellValue(rowHandle, itemsNominalID, activeProduct.Sales_Nominal_Code);
                     bool nominalErrors;

@@ -313,7 +313,7 @@ namespace NORNEREN.frmSelling
                 getContactNames(row);
                 // Base in the order currency is Base_Price × Conversion_Rate, for example 10.00 ×
                 // 1.17 = 11.70. If either column is NULL, the value is left empty.
-                row["itemsBaseOrigin"] = row["Base_Price"] == DBNull.Value || row["Conversion_Rate"] == DBNull.Value ? (object)DBNull.Value : (double)row["Base_Price"] * (double)row["Conversion_Rate"];
+                row["itemsBaseOrigin"] = row["Base_Price"] == DBNull.Value || row["Conversion_Rate"] == DBNull.Value ? DBNull.Value : (double)row["Base_Price"] * (double)row["Conversion_Rate"];
                 // This is the mark-up shown as "M/U (%)": (Unit − Base) / Base, for example (12 −
                 // 10) / 10 = 0.20, shown as 20.00%. With Base 0 and Unit 0 the result is NaN and
                 // becomes 0. With Base 0 and a nonzero Unit it is ±Infinity, which passes through
