@@ -100,46 +100,46 @@ namespace NORNEREN.frmAccounting
                 foreach (tblNominalTransactions nominalTransactions in (IEnumerable<tblNominalTransactions>)xpCollection1)
                 {
                     DataRow row = this.dtRecords.NewRow();
-                    row["ID"] = (object)nominalTransactions.ID;
+                    row["ID"] = nominalTransactions.ID;
                     if (nominalTransactions.Company_Contact_Personnel == "Company")
                     {
-                        tblCompanies company = Session.DefaultSession.GetObjectByKey<tblCompanies>((object)nominalTransactions.Company_Contact_Personnel_ID, true);
+                        tblCompanies company = Session.DefaultSession.GetObjectByKey<tblCompanies>(nominalTransactions.Company_Contact_Personnel_ID, true);
                         if (company != null)
-                            row["Customer"] = (object)company.Company_Name;
+                            row["Customer"] = company.Company_Name;
                     }
                     else if (nominalTransactions.Company_Contact_Personnel == "Contact")
-                        row["Customer"] = (object)Common.getFormattedContactName(nominalTransactions.Company_Contact_Personnel_ID, false, null, "");
+                        row["Customer"] = Common.getFormattedContactName(nominalTransactions.Company_Contact_Personnel_ID, false, null, "");
                     else if (nominalTransactions.Company_Contact_Personnel == "Personnel")
-                        row["Customer"] = (object)Common.getFormattedPersonnelName(nominalTransactions.Company_Contact_Personnel_ID, false);
-                    row["Entered_On"] = (object)nominalTransactions.Date_Entered.ToShortDateString();
-                    row["Entered_By"] = (object)Common.getFormattedPersonnelName(nominalTransactions.Input_By, false);
-                    row["Reference"] = (object)nominalTransactions.Reference;
-                    row["Date"] = (object)nominalTransactions.Date.ToShortDateString();
-                    row["Value"] = (object)nominalTransactions.Value;
-                    row["Checked"] = (object)nominalTransactions.Checked;
-                    row["PON"] = (object)nominalTransactions.Purchase_Order_ID;
+                        row["Customer"] = Common.getFormattedPersonnelName(nominalTransactions.Company_Contact_Personnel_ID, false);
+                    row["Entered_On"] = nominalTransactions.Date_Entered.ToShortDateString();
+                    row["Entered_By"] = Common.getFormattedPersonnelName(nominalTransactions.Input_By, false);
+                    row["Reference"] = nominalTransactions.Reference;
+                    row["Date"] = nominalTransactions.Date.ToShortDateString();
+                    row["Value"] = nominalTransactions.Value;
+                    row["Checked"] = nominalTransactions.Checked;
+                    row["PON"] = nominalTransactions.Purchase_Order_ID;
                     // CCP and CCP_ID are not shown in the grid, but the Net double-click passes
                     // them to frmRelatedTransactions.
-                    row["CCP"] = (object)nominalTransactions.Company_Contact_Personnel;
-                    row["CCP_ID"] = (object)nominalTransactions.Company_Contact_Personnel_ID;
+                    row["CCP"] = nominalTransactions.Company_Contact_Personnel;
+                    row["CCP_ID"] = nominalTransactions.Company_Contact_Personnel_ID;
                     // With no reference, VAT and Net stay DBNull, and calcTotals counts them as 0.
                     if (nominalTransactions.Reference != null)
                     {
                         double result = 0.0;
                         // VAT is the sum of the VAT-account postings that share this credit note's
                         // reference. A null or unparsable result counts as 0.
-                        object obj = (object)Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE " + str + "Reference = '" + nominalTransactions.Reference.Replace("'", "''") + "'");
+                        object obj = Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE " + str + "Reference = '" + nominalTransactions.Reference.Replace("'", "''") + "'");
                         if (obj != null)
                             double.TryParse(obj.ToString(), out result);
                         // Sales credit notes are posted with the opposite sign, so the sum is
                         // negated. For example, Value 120 and a sum of -20 give VAT 20 and Net 120
                         // - 20 = 100.
-                        row["VAT"] = (object)(result * -1.0);
-                        row["Net"] = (object)(nominalTransactions.Value - result * -1.0);
+                        row["VAT"] = result * -1.0;
+                        row["Net"] = nominalTransactions.Value - result * -1.0;
                     }
                     this.dtRecords.Rows.Add(row);
                 }
-                this.dataGridView1.DataSource = (object)this.dtRecords;
+                this.dataGridView1.DataSource = this.dtRecords;
             }
             else
             {
@@ -158,42 +158,42 @@ namespace NORNEREN.frmAccounting
                 foreach (tblNominalTransactions nominalTransactions in (IEnumerable<tblNominalTransactions>)xpCollection1)
                 {
                     DataRow row = this.dtRecords.NewRow();
-                    row["ID"] = (object)nominalTransactions.ID;
+                    row["ID"] = nominalTransactions.ID;
                     if (nominalTransactions.Company_Contact_Personnel == "Company")
                     {
-                        tblCompanies company = Session.DefaultSession.GetObjectByKey<tblCompanies>((object)nominalTransactions.Company_Contact_Personnel_ID, true);
+                        tblCompanies company = Session.DefaultSession.GetObjectByKey<tblCompanies>(nominalTransactions.Company_Contact_Personnel_ID, true);
                         if (company != null)
-                            row["Customer"] = (object)company.Company_Name;
+                            row["Customer"] = company.Company_Name;
                     }
                     else if (nominalTransactions.Company_Contact_Personnel == "Contact")
-                        row["Customer"] = (object)Common.getFormattedContactName(nominalTransactions.Company_Contact_Personnel_ID, false, null, "");
+                        row["Customer"] = Common.getFormattedContactName(nominalTransactions.Company_Contact_Personnel_ID, false, null, "");
                     else if (nominalTransactions.Company_Contact_Personnel == "Personnel")
-                        row["Customer"] = (object)Common.getFormattedPersonnelName(nominalTransactions.Company_Contact_Personnel_ID, false);
-                    row["Entered_On"] = (object)nominalTransactions.Date_Entered.ToShortDateString();
-                    row["Entered_By"] = (object)Common.getFormattedPersonnelName(nominalTransactions.Input_By, false);
-                    row["Reference"] = (object)nominalTransactions.Reference;
-                    row["Date"] = (object)nominalTransactions.Date.ToShortDateString();
+                        row["Customer"] = Common.getFormattedPersonnelName(nominalTransactions.Company_Contact_Personnel_ID, false);
+                    row["Entered_On"] = nominalTransactions.Date_Entered.ToShortDateString();
+                    row["Entered_By"] = Common.getFormattedPersonnelName(nominalTransactions.Input_By, false);
+                    row["Reference"] = nominalTransactions.Reference;
+                    row["Date"] = nominalTransactions.Date.ToShortDateString();
                     // Purchase credit notes are stored with the opposite sign, so Value is flipped
                     // for display.
-                    row["Value"] = (object)(nominalTransactions.Value * -1.0);
-                    row["Checked"] = (object)nominalTransactions.Checked;
-                    row["PON"] = (object)nominalTransactions.Purchase_Order_ID;
-                    row["CCP"] = (object)nominalTransactions.Company_Contact_Personnel;
-                    row["CCP_ID"] = (object)nominalTransactions.Company_Contact_Personnel_ID;
+                    row["Value"] = nominalTransactions.Value * -1.0;
+                    row["Checked"] = nominalTransactions.Checked;
+                    row["PON"] = nominalTransactions.Purchase_Order_ID;
+                    row["CCP"] = nominalTransactions.Company_Contact_Personnel;
+                    row["CCP_ID"] = nominalTransactions.Company_Contact_Personnel_ID;
                     if (nominalTransactions.Reference != null)
                     {
                         double result = 0.0;
-                        object obj = (object)Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE " + str + " Reference = '" + nominalTransactions.Reference.Replace("'", "''") + "'");
+                        object obj = Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE " + str + " Reference = '" + nominalTransactions.Reference.Replace("'", "''") + "'");
                         if (obj != null)
                             double.TryParse(obj.ToString(), out result);
                         // Here the VAT sum is used as it is. For example, a stored Value of -120
                         // and a sum of 20 give Gross 120, VAT 20 and Net 120 - 20 = 100.
-                        row["VAT"] = (object)result;
-                        row["Net"] = (object)(nominalTransactions.Value * -1.0 - result);
+                        row["VAT"] = result;
+                        row["Net"] = nominalTransactions.Value * -1.0 - result;
                     }
                     this.dtRecords.Rows.Add(row);
                 }
-                this.dataGridView1.DataSource = (object)this.dtRecords;
+                this.dataGridView1.DataSource = this.dtRecords;
             }
             this.calcTotals();
         }
@@ -209,7 +209,7 @@ namespace NORNEREN.frmAccounting
             double d3 = 0.0;
             // The total tick is set only when every row is ticked. An empty list leaves it ticked.
             bool flag = true;
-            foreach (DataGridViewRow row in (IEnumerable)this.dataGridView1.Rows)
+            foreach (DataGridViewRow row in this.dataGridView1.Rows)
             {
                 double result1 = 0.0;
                 if (row.Cells["Net"].Value != null)
@@ -233,11 +233,11 @@ namespace NORNEREN.frmAccounting
             // first call and reused afterwards.
             if (this.dataGridView2.Rows.Count == 0)
                 this.dataGridView2.Rows.Add();
-            this.dataGridView2.Rows[0].Cells[0].Value = (object)"Total";
-            this.dataGridView2.Rows[0].Cells["Net_Total"].Value = (object)d1;
-            this.dataGridView2.Rows[0].Cells["VAT_Total"].Value = (object)d2;
-            this.dataGridView2.Rows[0].Cells["Gross_Total"].Value = (object)d3;
-            this.dataGridView2.Rows[0].Cells["Checked_Total"].Value = (object)flag;
+            this.dataGridView2.Rows[0].Cells[0].Value = "Total";
+            this.dataGridView2.Rows[0].Cells["Net_Total"].Value = d1;
+            this.dataGridView2.Rows[0].Cells["VAT_Total"].Value = d2;
+            this.dataGridView2.Rows[0].Cells["Gross_Total"].Value = d3;
+            this.dataGridView2.Rows[0].Cells["Checked_Total"].Value = flag;
         }
 
         /// <summary>
@@ -255,7 +255,7 @@ namespace NORNEREN.frmAccounting
                         // numeric.
                         recordToLoad = Convert.ToInt32(this.dataGridView1.Rows[e.RowIndex].Cells["Invoice"].Value),
                         MdiParent = Form.ActiveForm.MdiParent,
-                        Tag = (object)""
+                        Tag = ""
                     }.Show();
                 else
                 {
@@ -275,20 +275,20 @@ namespace NORNEREN.frmAccounting
                 if (this.Purchase)
                 {
                     additionalFilter = "Type = 'PI'";
-                    tblGlobalSettings objByKey1 = (tblGlobalSettings)Session.DefaultSession.GetObjectByKey<tblGlobalSettings>((object)"Purchase Ledger Control Account");
+                    tblGlobalSettings objByKey1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Purchase Ledger Control Account");
                     if (objByKey1 != null)
                         additionalFilter = additionalFilter + " AND Account_ID <> '" + (objByKey1.StringValue ?? "").Replace("'", "''") + "'";
-                    tblGlobalSettings objByKey2 = (tblGlobalSettings)Session.DefaultSession.GetObjectByKey<tblGlobalSettings>((object)"VAT Input Control Account");
+                    tblGlobalSettings objByKey2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Input Control Account");
                     if (objByKey2 != null)
                         additionalFilter = additionalFilter + " AND Account_ID <> '" + (objByKey2.StringValue ?? "").Replace("'", "''") + "'";
                 }
                 else
                 {
                     additionalFilter = "Type = 'SI'";
-                    tblGlobalSettings objByKey1 = (tblGlobalSettings)Session.DefaultSession.GetObjectByKey<tblGlobalSettings>((object)"Sales Ledger Control Account", true);
+                    tblGlobalSettings objByKey1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Sales Ledger Control Account", true);
                     if (objByKey1 != null)
                         additionalFilter = additionalFilter + " AND Account_ID <> '" + (objByKey1.StringValue ?? "").Replace("'", "''") + "'";
-                    tblGlobalSettings objByKey2 = (tblGlobalSettings)Session.DefaultSession.GetObjectByKey<tblGlobalSettings>((object)"VAT Output Control Account");
+                    tblGlobalSettings objByKey2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Output Control Account");
                     if (objByKey2 != null)
                         additionalFilter = additionalFilter + " AND Account_ID <> '" + (objByKey2.StringValue ?? "").Replace("'", "''") + "'";
                 }
@@ -305,7 +305,7 @@ namespace NORNEREN.frmAccounting
         {
             // The same file is overwritten on every export, in UTF-16, so the tick and £
             // characters survive.
-            TextWriter textWriter = (TextWriter)new StreamWriter(Application.LocalUserAppDataPath + "\\Output1.html", false, System.Text.Encoding.Unicode);
+            TextWriter textWriter = new StreamWriter(Application.LocalUserAppDataPath + "\\Output1.html", false, System.Text.Encoding.Unicode);
             textWriter.WriteLine("<HEAD>");
             textWriter.WriteLine("</HEAD>");
             textWriter.WriteLine("<BODY>");
@@ -325,7 +325,7 @@ namespace NORNEREN.frmAccounting
                     textWriter.WriteLine("<th style='border:1px solid #000'>" + column.HeaderText.Replace(Environment.NewLine, "</br>").Replace(" (£)", "</br>(£)") + "</th>");
             }
             textWriter.WriteLine("</tr>");
-            foreach (DataGridViewRow row in (IEnumerable)this.dataGridView1.Rows)
+            foreach (DataGridViewRow row in this.dataGridView1.Rows)
             {
                 if (!row.IsNewRow)
                 {
@@ -365,7 +365,7 @@ namespace NORNEREN.frmAccounting
                     textWriter.WriteLine("<td></td>");
             }
             textWriter.WriteLine("</tr>");
-            foreach (DataGridViewRow row in (IEnumerable)this.dataGridView2.Rows)
+            foreach (DataGridViewRow row in this.dataGridView2.Rows)
             {
                 if (!row.IsNewRow)
                 {
@@ -462,7 +462,7 @@ namespace NORNEREN.frmAccounting
             int num = this.dataGridView1.CommitEdit(DataGridViewDataErrorContexts.Commit) ? 1 : 0;
             // The edited cell may not be in the tick column, but CellEndEdit checks that itself
             // and does nothing otherwise.
-            this.dataGridView1_CellEndEdit((object)null, new DataGridViewCellEventArgs(this.dataGridView1.CurrentCell.ColumnIndex, this.dataGridView1.CurrentRow.Index));
+            this.dataGridView1_CellEndEdit(null, new DataGridViewCellEventArgs(this.dataGridView1.CurrentCell.ColumnIndex, this.dataGridView1.CurrentRow.Index));
         }
 
         protected override void Dispose(bool disposing)
@@ -515,7 +515,7 @@ namespace NORNEREN.frmAccounting
             this.dataGridView1.AllowUserToAddRows = false;
             this.dataGridView1.AllowUserToDeleteRows = false;
             this.dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dataGridView1.Columns.AddRange((DataGridViewColumn)this.Customer, (DataGridViewColumn)this.Invoice, (DataGridViewColumn)this.Date, (DataGridViewColumn)this.Entered_By, (DataGridViewColumn)this.Net, (DataGridViewColumn)this.VAT, (DataGridViewColumn)this.Value, (DataGridViewColumn)this.Checked, (DataGridViewColumn)this.Entered_On, (DataGridViewColumn)this.PON, (DataGridViewColumn)this.ID, (DataGridViewColumn)this.CCP, (DataGridViewColumn)this.CCP_ID);
+            this.dataGridView1.Columns.AddRange(this.Customer, this.Invoice, this.Date, this.Entered_By, this.Net, this.VAT, this.Value, this.Checked, this.Entered_On, this.PON, this.ID, this.CCP, this.CCP_ID);
             this.dataGridView1.Dock = DockStyle.Fill;
             this.dataGridView1.Location = new Point(0, 0);
             this.dataGridView1.Name = "dataGridView1";
@@ -527,10 +527,10 @@ namespace NORNEREN.frmAccounting
             this.dataGridView2.AllowUserToDeleteRows = false;
             this.dataGridView2.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView2.ColumnHeadersVisible = false;
-            this.dataGridView2.Columns.AddRange((DataGridViewColumn)this.dataGridViewTextBoxColumn1, (DataGridViewColumn)this.dataGridViewTextBoxColumn2, (DataGridViewColumn)this.dataGridViewTextBoxColumn3, (DataGridViewColumn)this.eb1, (DataGridViewColumn)this.Net_Total, (DataGridViewColumn)this.VAT_Total, (DataGridViewColumn)this.Gross_Total, (DataGridViewColumn)this.Checked_Total, (DataGridViewColumn)this.eo1);
+            this.dataGridView2.Columns.AddRange(this.dataGridViewTextBoxColumn1, this.dataGridViewTextBoxColumn2, this.dataGridViewTextBoxColumn3, this.eb1, this.Net_Total, this.VAT_Total, this.Gross_Total, this.Checked_Total, this.eo1);
             dataGridViewCellStyle1.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = SystemColors.Window;
-            dataGridViewCellStyle1.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            dataGridViewCellStyle1.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle1.ForeColor = SystemColors.ControlText;
             dataGridViewCellStyle1.SelectionBackColor = SystemColors.HighlightText;
             dataGridViewCellStyle1.SelectionForeColor = SystemColors.HighlightText;
@@ -542,13 +542,13 @@ namespace NORNEREN.frmAccounting
             this.dataGridView2.ReadOnly = true;
             this.dataGridView2.Size = new Size(962, 26);
             this.dataGridView2.TabIndex = 1;
-            this.panel1.Controls.Add((Control)this.btnHTML);
+            this.panel1.Controls.Add(this.btnHTML);
             this.panel1.Dock = DockStyle.Bottom;
             this.panel1.Location = new Point(0, 517);
             this.panel1.Name = "panel1";
             this.panel1.Size = new Size(962, 32);
             this.panel1.TabIndex = 2;
-            this.btnHTML.Image = (Image)Resources.arrow;
+            this.btnHTML.Image = Resources.arrow;
             this.btnHTML.Location = new Point(12, 4);
             this.btnHTML.Name = "btnHTML";
             this.btnHTML.Size = new Size(75, 23);
@@ -560,7 +560,7 @@ namespace NORNEREN.frmAccounting
             this.btnHTML.Click += new EventHandler(this.btnHTML_Click);
             this.dataGridViewTextBoxColumn1.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             this.dataGridViewTextBoxColumn1.DataPropertyName = "Customer";
-            dataGridViewCellStyle2.NullValue = (object)"Total";
+            dataGridViewCellStyle2.NullValue = "Total";
             this.dataGridViewTextBoxColumn1.DefaultCellStyle = dataGridViewCellStyle2;
             this.dataGridViewTextBoxColumn1.HeaderText = "Customer";
             this.dataGridViewTextBoxColumn1.Name = "dataGridViewTextBoxColumn1";
@@ -601,11 +601,11 @@ namespace NORNEREN.frmAccounting
             this.Gross_Total.Name = "Gross_Total";
             this.Gross_Total.ReadOnly = true;
             this.Checked_Total.DataPropertyName = "Checked";
-            this.Checked_Total.FalseValue = (object)"False";
+            this.Checked_Total.FalseValue = "False";
             this.Checked_Total.HeaderText = "Checked";
             this.Checked_Total.Name = "Checked_Total";
             this.Checked_Total.ReadOnly = true;
-            this.Checked_Total.TrueValue = (object)"True";
+            this.Checked_Total.TrueValue = "True";
             this.Checked_Total.Width = 30;
             this.eo1.HeaderText = "eo";
             this.eo1.Name = "eo1";
@@ -653,11 +653,11 @@ namespace NORNEREN.frmAccounting
             this.Value.Name = "Value";
             this.Value.ReadOnly = true;
             this.Checked.DataPropertyName = "Checked";
-            this.Checked.FalseValue = (object)"False";
+            this.Checked.FalseValue = "False";
             this.Checked.HeaderText = "C";
             this.Checked.Name = "Checked";
             this.Checked.ToolTipText = "Checked";
-            this.Checked.TrueValue = (object)"True";
+            this.Checked.TrueValue = "True";
             this.Checked.Width = 30;
             this.Entered_On.DataPropertyName = "Entered_On";
             this.Entered_On.HeaderText = "Entered On";
@@ -683,9 +683,9 @@ namespace NORNEREN.frmAccounting
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(962, 549);
-            this.Controls.Add((Control)this.dataGridView1);
-            this.Controls.Add((Control)this.dataGridView2);
-            this.Controls.Add((Control)this.panel1);
+            this.Controls.Add(this.dataGridView1);
+            this.Controls.Add(this.dataGridView2);
+            this.Controls.Add(this.panel1);
             this.Name = "frmControlAccountsCreditNotesPopup";
             this.Text = "Credit Notes";
             this.FormClosing += new FormClosingEventHandler(this.frmControlAccountsInvoicesPopup_FormClosing);

@@ -96,7 +96,7 @@ namespace NORNEREN.frmAccounting
         {
             dgvLines.EndEdit();
             Common.executeNonQuery("UPDATE tblJournalTemplateHeaders SET No = @No, Type = @Type, Posting_Date = @Date, Narrative = @Narrative WHERE ID = @ID",
-                new SqlParameter("@No", int.TryParse(txtNo.Text, out int no) ? (object)no : DBNull.Value),
+                new SqlParameter("@No", int.TryParse(txtNo.Text, out int no) ? no : DBNull.Value),
                 new SqlParameter("@Type", txtType.Text),
                 new SqlParameter("@Date", dtpPostingDate.Value.Date),
                 new SqlParameter("@Narrative", txtNarrative.Text),

@@ -93,7 +93,7 @@ namespace NORNEREN.frmInvoicing
             Common.executeNonQuery("UPDATE tblSalesInvoiceCCDetails SET Numbering = @Numbering, Condition = @Condition, Inspected_By = @Inspector WHERE CC_ID = @CC",
                 new SqlParameter("@Numbering", cmbNumbering.Text),
                 new SqlParameter("@Condition", cmbCondition.Text),
-                new SqlParameter("@Inspector", cmbInspectedBy.SelectedValue ?? (object)DBNull.Value),
+                new SqlParameter("@Inspector", cmbInspectedBy.SelectedValue ?? DBNull.Value),
                 new SqlParameter("@CC", ccID));
             loadRecord();
         }

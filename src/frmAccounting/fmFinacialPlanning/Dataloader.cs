@@ -645,7 +645,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                             TemplateDetails retLine = templateDetails.Cast<TemplateDetails>().Where(
                                  line =>
                                  {
-                                     TemplateDetails line2 = (TemplateDetails)line;
+                                     TemplateDetails line2 = line;
                                      return line2.Line_No.ToString() == argsOpenString;
                                  }
                                 ).FirstOrDefault();
