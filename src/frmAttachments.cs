@@ -941,7 +941,7 @@ namespace NORNEREN
 			// 
 			// label1
 			// 
-			this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.label1.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
 			this.label1.AutoSize = true;
 			this.label1.ForeColor = System.Drawing.Color.White;
 			this.label1.Location = new System.Drawing.Point(3, 32);
@@ -952,7 +952,7 @@ namespace NORNEREN
 			// 
 			// btnDeleteSelected
 			// 
-			this.btnDeleteSelected.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnDeleteSelected.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			this.btnDeleteSelected.Location = new System.Drawing.Point(700, 6);
 			this.btnDeleteSelected.Margin = new System.Windows.Forms.Padding(0);
 			this.btnDeleteSelected.Name = "btnDeleteSelected";

@@ -141,7 +141,7 @@ namespace NORNEREN
             lblLoadingComms.Anchor = AnchorStyles.None;
             lblLoadingComms.AutoSize = true;
             lblLoadingComms.BackColor = Color.FromArgb(64, 64, 64);
-            lblLoadingComms.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            lblLoadingComms.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
             lblLoadingComms.ForeColor = Color.White;
             lblLoadingComms.Location = new Point(468, 263);
             lblLoadingComms.Margin = new Padding(2, 0, 2, 0);
@@ -157,7 +157,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle11 = new DataGridViewCellStyle();
             dataGridViewCellStyle11.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle11.BackColor = SystemColors.Control;
-            dataGridViewCellStyle11.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle11.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle11.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle11.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle11.SelectionForeColor = SystemColors.HighlightText;
@@ -169,7 +169,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle12 = new DataGridViewCellStyle();
             dataGridViewCellStyle12.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle12.BackColor = SystemColors.Window;
-            dataGridViewCellStyle12.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle12.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle12.ForeColor = SystemColors.ControlText;
             dataGridViewCellStyle12.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle12.SelectionForeColor = SystemColors.HighlightText;
@@ -182,7 +182,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle13 = new DataGridViewCellStyle();
             dataGridViewCellStyle13.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle13.BackColor = SystemColors.Control;
-            dataGridViewCellStyle13.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle13.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle13.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle13.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle13.SelectionForeColor = SystemColors.HighlightText;
@@ -351,7 +351,7 @@ namespace NORNEREN
             this.lblQuotes.Anchor = AnchorStyles.None;
             this.lblQuotes.AutoSize = true;
             this.lblQuotes.BackColor = Color.FromArgb(64, 64, 64);
-            this.lblQuotes.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.lblQuotes.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lblQuotes.ForeColor = Color.White;
             this.lblQuotes.Location = new System.Drawing.Point(465, 260);
             this.lblQuotes.Margin = new Padding(2, 0, 2, 0);
@@ -379,7 +379,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle21 = new DataGridViewCellStyle();
             dataGridViewCellStyle21.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle21.BackColor = SystemColors.Control;
-            dataGridViewCellStyle21.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle21.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle21.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle21.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle21.SelectionForeColor = SystemColors.HighlightText;
@@ -392,7 +392,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle22 = new DataGridViewCellStyle();
             dataGridViewCellStyle22.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle22.BackColor = SystemColors.Window;
-            dataGridViewCellStyle22.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle22.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle22.ForeColor = SystemColors.ControlText;
             dataGridViewCellStyle22.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle22.SelectionForeColor = SystemColors.HighlightText;
@@ -405,7 +405,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle23 = new DataGridViewCellStyle();
             dataGridViewCellStyle23.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle23.BackColor = SystemColors.Control;
-            dataGridViewCellStyle23.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle23.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle23.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle23.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle23.SelectionForeColor = SystemColors.HighlightText;
@@ -420,7 +420,7 @@ namespace NORNEREN
             //
             this.QQuote_ID.DataPropertyName = "Quote_ID";
             DataGridViewCellStyle dataGridViewCellStyle24 = new DataGridViewCellStyle();
-            dataGridViewCellStyle24.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle24.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             dataGridViewCellStyle24.ForeColor = Color.Blue;
             this.QQuote_ID.DefaultCellStyle = dataGridViewCellStyle24;
             this.QQuote_ID.HeaderText = "Quote ID";
@@ -687,7 +687,7 @@ namespace NORNEREN
             this.lblSalesOrders.Anchor = AnchorStyles.None;
             this.lblSalesOrders.AutoSize = true;
             this.lblSalesOrders.BackColor = Color.FromArgb(64, 64, 64);
-            this.lblSalesOrders.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.lblSalesOrders.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lblSalesOrders.ForeColor = Color.White;
             this.lblSalesOrders.Location = new System.Drawing.Point(465, 260);
             this.lblSalesOrders.Margin = new Padding(2, 0, 2, 0);
@@ -716,7 +716,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle35 = new DataGridViewCellStyle();
             dataGridViewCellStyle35.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle35.BackColor = SystemColors.Control;
-            dataGridViewCellStyle35.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle35.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle35.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle35.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle35.SelectionForeColor = SystemColors.HighlightText;
@@ -729,7 +729,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle36 = new DataGridViewCellStyle();
             dataGridViewCellStyle36.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle36.BackColor = SystemColors.Window;
-            dataGridViewCellStyle36.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle36.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle36.ForeColor = SystemColors.ControlText;
             dataGridViewCellStyle36.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle36.SelectionForeColor = SystemColors.HighlightText;
@@ -742,7 +742,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle37 = new DataGridViewCellStyle();
             dataGridViewCellStyle37.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle37.BackColor = SystemColors.Control;
-            dataGridViewCellStyle37.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle37.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle37.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle37.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle37.SelectionForeColor = SystemColors.HighlightText;
@@ -757,7 +757,7 @@ namespace NORNEREN
             //
             this.SOSO_ID.DataPropertyName = "SO_ID";
             DataGridViewCellStyle dataGridViewCellStyle38 = new DataGridViewCellStyle();
-            dataGridViewCellStyle38.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle38.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             dataGridViewCellStyle38.ForeColor = Color.Blue;
             this.SOSO_ID.DefaultCellStyle = dataGridViewCellStyle38;
             this.SOSO_ID.HeaderText = "SO ID";
@@ -1047,7 +1047,7 @@ namespace NORNEREN
             this.lblPurchaseOrders.Anchor = AnchorStyles.None;
             this.lblPurchaseOrders.AutoSize = true;
             this.lblPurchaseOrders.BackColor = Color.FromArgb(64, 64, 64);
-            this.lblPurchaseOrders.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.lblPurchaseOrders.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lblPurchaseOrders.ForeColor = Color.White;
             this.lblPurchaseOrders.Location = new System.Drawing.Point(468, 263);
             this.lblPurchaseOrders.Margin = new Padding(2, 0, 2, 0);
@@ -1064,7 +1064,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle53 = new DataGridViewCellStyle();
             dataGridViewCellStyle53.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle53.BackColor = SystemColors.Control;
-            dataGridViewCellStyle53.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle53.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle53.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle53.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle53.SelectionForeColor = SystemColors.HighlightText;
@@ -1077,7 +1077,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle54 = new DataGridViewCellStyle();
             dataGridViewCellStyle54.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle54.BackColor = SystemColors.Window;
-            dataGridViewCellStyle54.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle54.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle54.ForeColor = SystemColors.ControlText;
             dataGridViewCellStyle54.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle54.SelectionForeColor = SystemColors.HighlightText;
@@ -1090,7 +1090,7 @@ namespace NORNEREN
             DataGridViewCellStyle dataGridViewCellStyle55 = new DataGridViewCellStyle();
             dataGridViewCellStyle55.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle55.BackColor = SystemColors.Control;
-            dataGridViewCellStyle55.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle55.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle55.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle55.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle55.SelectionForeColor = SystemColors.HighlightText;
@@ -1104,7 +1104,7 @@ namespace NORNEREN
             //
             this.PO_ID.DataPropertyName = "PO_ID";
             DataGridViewCellStyle dataGridViewCellStyle56 = new DataGridViewCellStyle();
-            dataGridViewCellStyle56.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle56.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             dataGridViewCellStyle56.ForeColor = Color.Blue;
             this.PO_ID.DefaultCellStyle = dataGridViewCellStyle56;
             this.PO_ID.HeaderText = "PO ID";

@@ -273,7 +273,7 @@ public partial class frmDirectoryCompanies : Form
 		label93.TabIndex = 33;
 		label93.Text = "Company ID";
 		txtCompanyID.BorderStyle = BorderStyle.FixedSingle;
-		txtCompanyID.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+		txtCompanyID.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 		txtCompanyID.Location = new Point(96, 48);
 		txtCompanyID.Name = "txtCompanyID";
 		txtCompanyID.ReadOnly = true;
@@ -894,7 +894,7 @@ public partial class frmDirectoryCompanies : Form
 		label18.TabIndex = 15;
 		label18.Text = "Alt. Fax #";
 		label17.AutoSize = true;
-		label17.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+		label17.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 		label17.ForeColor = Color.Black;
 		label17.Location = new Point(323, 23);
 		label17.Name = "label17";

@@ -318,7 +318,7 @@ namespace NORNEREN
 
         private void ShowTeamLeader(int teamLeaderId)
         {
-            txtTeamLeaderName.Tag = teamLeaderId > 0 ? (object)teamLeaderId : null;
+            txtTeamLeaderName.Tag = teamLeaderId > 0 ? teamLeaderId : null;
             txtTeamLeaderName.Text = PersonName(teamLeaderId);
         }
 

@@ -408,7 +408,7 @@ namespace NORNEREN
                 | NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign
                 | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowCurrencySymbol,
                 CultureInfo.CurrentCulture, out figure)
-                ? (double?)figure : null;
+                ? figure : null;
         }
 
         private static DateTime? ReadDate(System.Windows.Forms.MaskedTextBox box)
@@ -417,7 +417,7 @@ namespace NORNEREN
             DateTime day;
             // The mask leaves its literals when empty ("  /  /"), which fails to parse and gives
             // null. The day is read in the current culture and any time part is dropped.
-            return DateTime.TryParse(box.Text, out day) ? (DateTime?)day.Date : null;
+            return DateTime.TryParse(box.Text, out day) ? day.Date : null;
         }
 
         // Money and identifiers off a read-only view.

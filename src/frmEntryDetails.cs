@@ -289,7 +289,7 @@ namespace NORNEREN
             tblEvents.Load();
 
             // One row is expected for eventID. The first match becomes the event this form edits.
-            currentEvent = (tblEvents)tblEvents[0];
+            currentEvent = tblEvents[0];
 
             cmbEventType.Text = currentEvent.Event_Type;
             dtpStartDate.Value = currentEvent.Date;
