@@ -188,7 +188,7 @@ namespace NORNEREN.frmCosting
                 // A stock build has no customer line, so the product's list sales price is used.
                 // The key is the product code and issue level joined with "+". When the product is
                 // missing the price is 0.00.
-                if ((bool)productionOrder.Stock_Build)
+                if (productionOrder.Stock_Build)
                 {
                     tblProducts prod = Session.DefaultSession.GetObjectByKey<tblProducts>(productionOrder.Product_Code + "+" + productionOrder.Issue_Level);
                     if (prod != null)
@@ -233,7 +233,7 @@ namespace NORNEREN.frmCosting
                         }
                         lblRecovery.Text = (((recPrice / Convert.ToDouble(txtTotalValue.Text)) - 1) * 100).ToString("N2");
                     }
-                    else if ((bool)productionOrder.Stock_Build)
+                    else if (productionOrder.Stock_Build)
                     {
                         double recPrice = Convert.ToDouble(E6.Text) - estXS - actBOM - actSCP - actSCM;
                         if (productionOrder.sub_PRO_ID != 0)
@@ -583,7 +583,7 @@ namespace NORNEREN.frmCosting
                     }
                     lblRecovery.Text = (((recPrice / Convert.ToDouble(txtTotalValue.Text)) - 1) * 100).ToString("N2");
                 }
-                else if ((bool)productionOrder.Stock_Build)
+                else if (productionOrder.Stock_Build)
                 {
                     double recPrice = Convert.ToDouble(E6.Text) - actXS - actBOM - actSCP - actSCM;
                     if (productionOrder.sub_PRO_ID != 0)

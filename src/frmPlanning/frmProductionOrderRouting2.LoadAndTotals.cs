@@ -110,7 +110,7 @@ namespace NORNEREN.frmPlanning
 
             try
             {
-                combiWorkCentres = (ICollection<tblCMBWorkCentres>)workSession.GetObjectsFromQuery<tblCMBWorkCentres>("SELECT WC_Code, (WC_Code + ' - ' + Description) AS 'CodeDescription' FROM tblWorkCentres WHERE Currently_Available = 1");
+                combiWorkCentres = workSession.GetObjectsFromQuery<tblCMBWorkCentres>("SELECT WC_Code, (WC_Code + ' - ' + Description) AS 'CodeDescription' FROM tblWorkCentres WHERE Currently_Available = 1");
             }
             catch (Exception ex)
             {

@@ -241,13 +241,13 @@ namespace NORNEREN.frmPlanning
                         object scalar = cmd.ExecuteScalar();
                         // A null or DBNull scalar becomes null, which the continuation below
                         // treats like a failure.
-                        return scalar == null || scalar == DBNull.Value ? (int?)null : Convert.ToInt32(scalar);
+                        return scalar == null || scalar == DBNull.Value ? null : Convert.ToInt32(scalar);
                     }
                 }
                 catch
                 {
                     // The total is best effort, so a failed count leaves the status line alone.
-                    return (int?)null;
+                    return null;
                 }
             }).ContinueWith(counted =>
             {
