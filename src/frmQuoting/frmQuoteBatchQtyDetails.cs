@@ -1177,7 +1177,7 @@ namespace NORNEREN.frmQuoting
             this.dgvBatchQtys.AllowUserToAddRows = false;
             dataGridViewCellStyle1.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle1.BackColor = SystemColors.Control;
-            dataGridViewCellStyle1.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle1.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle1.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle1.SelectionBackColor = SystemColors.Highlight;
             dataGridViewCellStyle1.SelectionForeColor = SystemColors.HighlightText;
@@ -1293,7 +1293,7 @@ namespace NORNEREN.frmQuoting
             this.lblStatus.Anchor = AnchorStyles.None;
             this.lblStatus.AutoSize = true;
             this.lblStatus.BackColor = Color.FromArgb(64, 64, 64);
-            this.lblStatus.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.lblStatus.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lblStatus.ForeColor = Color.White;
             this.lblStatus.Location = new System.Drawing.Point(255, 108);
             this.lblStatus.Margin = new Padding(2, 0, 2, 0);

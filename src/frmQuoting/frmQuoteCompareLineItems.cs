@@ -669,7 +669,7 @@ namespace NORNEREN.frmQuoting
 			this.dgvBatchQtys.AllowUserToDeleteRows = false;
 			headerCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 			headerCellStyle.BackColor = SystemColors.Control;
-			headerCellStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			headerCellStyle.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			headerCellStyle.ForeColor = SystemColors.WindowText;
 			headerCellStyle.SelectionBackColor = SystemColors.Highlight;
 			headerCellStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -705,7 +705,7 @@ namespace NORNEREN.frmQuoting
 			this.lblStatus.Anchor = AnchorStyles.None;
 			this.lblStatus.AutoSize = true;
 			this.lblStatus.BackColor = Color.FromArgb(64, 64, 64);
-			this.lblStatus.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+			this.lblStatus.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
 			this.lblStatus.ForeColor = Color.White;
 			this.lblStatus.Location = new Point(255, 108);
 			this.lblStatus.Margin = new Padding(2, 0, 2, 0);

@@ -1005,7 +1005,7 @@ namespace NORNEREN.frmQuoting
             // 
             this.btnRefresh.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnRefresh.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btnRefresh.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnRefresh.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.btnRefresh.Image = global::NORNEREN.Properties.Resources.refresh_icon2;
             this.btnRefresh.Location = new System.Drawing.Point(0, 23);
             this.btnRefresh.Name = "btnRefresh";
@@ -1764,8 +1764,8 @@ namespace NORNEREN.frmQuoting
             // 
             this.lblLoading.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.lblLoading.AutoSize = true;
-            this.lblLoading.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
-            this.lblLoading.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblLoading.BackColor = System.Drawing.Color.FromArgb(64, 64, 64);
+            this.lblLoading.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblLoading.ForeColor = System.Drawing.Color.White;
             this.lblLoading.Location = new System.Drawing.Point(533, 332);
             this.lblLoading.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
