@@ -245,13 +245,13 @@ namespace NORNEREN.frmReporting
                                     dr4["PRO_ID"] = dr["PRO_ID"];
                                     dr4["Stage"] = dr["Routing_Stage"];
                                     dr4["Work_Centre_ID"] = dr["Work_Center_ID"];
-                                    dr4["PO_Qty"] = (object)orderQty;
-                                    dr4["PO_Unit"] = (object)poUnitPrice;
-                                    dr4["PO_Description"] = (object)dr3["PO_Description"];
-                                    dr4["PO_ID"] = (object)dr3["PO_ID"];
-                                    dr4["Description"] = (object)dr["Req_Product_Description"];
-                                    dr4["Value"] = (object)stageBOMValue;
-                                    dr4["Base_Value"] = (object)stageBOM_ValueBase;
+                                    dr4["PO_Qty"] = orderQty;
+                                    dr4["PO_Unit"] = poUnitPrice;
+                                    dr4["PO_Description"] = dr3["PO_Description"];
+                                    dr4["PO_ID"] = dr3["PO_ID"];
+                                    dr4["Description"] = dr["Req_Product_Description"];
+                                    dr4["Value"] = stageBOMValue;
+                                    dr4["Base_Value"] = stageBOM_ValueBase;
 
                                     dtFullDetailRecords.Rows.Add(dr4);
                                 }

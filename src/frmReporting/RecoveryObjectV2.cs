@@ -58,8 +58,8 @@ namespace NORNEREN.frmReporting
                     // Programming and setup minutes are charged once per operation and run minutes
                     // once per unit. For example, prog 30 + set 30 + run 6 x Qty 10 = 120 minutes
                     // = 2 hours at the routing's hourly rate.
-                    cost += rate * (((progHours + setHours) + (runHours * (double)Qty)) / 60);
-                    hrs += (((progHours + setHours) + (runHours * (double)Qty)) / 60);
+                    cost += rate * (((progHours + setHours) + (runHours * Qty)) / 60);
+                    hrs += (((progHours + setHours) + (runHours * Qty)) / 60);
                 }
                 // Actual hours are booked against the whole order, so they are scaled to a
                 // per-unit figure and then to Qty. For example, 40 hours on Man_Qty 20 with Qty 5
@@ -212,8 +212,8 @@ namespace NORNEREN.frmReporting
                             // The unit and sales figures lose the cost plus the top-level markup
                             // percentage on it, while the base figures lose the cost alone.
                             Unit = Unit - carriageSigned - ((carriageSigned / 100) * this.TLA_MU);
-                            Base_Sales_Total = Base_Sales_Total - (carriageSigned * (double)Qty);
-                            Sales_Total = Sales_Total - (carriageSigned * (double)Qty) - (((carriageSigned * (double)Qty) / 100) * this.TLA_MU);
+                            Base_Sales_Total = Base_Sales_Total - (carriageSigned * Qty);
+                            Sales_Total = Sales_Total - (carriageSigned * Qty) - (((carriageSigned * Qty) / 100) * this.TLA_MU);
                         }
                         else
                         {
@@ -237,8 +237,8 @@ namespace NORNEREN.frmReporting
 
                         Base_Unit = Base_Unit - val;
                         Unit = Unit - val - ((val / 100) * TLA_MU);
-                        Base_Sales_Total = Base_Sales_Total - (val * (double)Qty);
-                        Sales_Total = Sales_Total - (val * (double)Qty) - (((val * (double)Qty) / 100) * TLA_MU);
+                        Base_Sales_Total = Base_Sales_Total - (val * Qty);
+                        Sales_Total = Sales_Total - (val * Qty) - (((val * Qty) / 100) * TLA_MU);
                     }
                 }
 

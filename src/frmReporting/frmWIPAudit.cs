@@ -637,7 +637,7 @@ namespace NORNEREN.frmReporting
             // 
             // gridControl1
             // 
-            this.gridControl1.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.gridControl1.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
             this.gridControl1.EmbeddedNavigator.Buttons.Append.Enabled = false;
             this.gridControl1.EmbeddedNavigator.Buttons.CancelEdit.Enabled = false;
             this.gridControl1.EmbeddedNavigator.Buttons.Edit.Enabled = false;
@@ -897,7 +897,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtWIPProd
             // 
-            this.txtWIPProd.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtWIPProd.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtWIPProd.Location = new Point(34, 714);
             this.txtWIPProd.Name = "txtWIPProd";
             this.txtWIPProd.ReadOnly = true;
@@ -907,7 +907,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtWIPSold
             // 
-            this.txtWIPSold.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtWIPSold.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtWIPSold.Location = new Point(94, 714);
             this.txtWIPSold.Name = "txtWIPSold";
             this.txtWIPSold.ReadOnly = true;
@@ -917,7 +917,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtBOMPurchase
             // 
-            this.txtBOMPurchase.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtBOMPurchase.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtBOMPurchase.Location = new Point(214, 714);
             this.txtBOMPurchase.Name = "txtBOMPurchase";
             this.txtBOMPurchase.ReadOnly = true;
@@ -927,7 +927,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtWIPDiff
             // 
-            this.txtWIPDiff.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtWIPDiff.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtWIPDiff.Location = new Point(154, 714);
             this.txtWIPDiff.Name = "txtWIPDiff";
             this.txtWIPDiff.ReadOnly = true;
@@ -937,7 +937,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtBOMDiff
             // 
-            this.txtBOMDiff.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtBOMDiff.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtBOMDiff.Location = new Point(334, 714);
             this.txtBOMDiff.Name = "txtBOMDiff";
             this.txtBOMDiff.ReadOnly = true;
@@ -947,7 +947,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtBOMSold
             // 
-            this.txtBOMSold.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtBOMSold.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtBOMSold.Location = new Point(274, 714);
             this.txtBOMSold.Name = "txtBOMSold";
             this.txtBOMSold.ReadOnly = true;
@@ -957,7 +957,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtSCPSold
             // 
-            this.txtSCPSold.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtSCPSold.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtSCPSold.Location = new Point(454, 714);
             this.txtSCPSold.Name = "txtSCPSold";
             this.txtSCPSold.ReadOnly = true;
@@ -967,7 +967,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtSCPPurchase
             // 
-            this.txtSCPPurchase.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtSCPPurchase.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtSCPPurchase.Location = new Point(394, 714);
             this.txtSCPPurchase.Name = "txtSCPPurchase";
             this.txtSCPPurchase.ReadOnly = true;
@@ -977,7 +977,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtSCMPurchase
             // 
-            this.txtSCMPurchase.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtSCMPurchase.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtSCMPurchase.Location = new Point(574, 714);
             this.txtSCMPurchase.Name = "txtSCMPurchase";
             this.txtSCMPurchase.ReadOnly = true;
@@ -987,7 +987,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtSCPDiff
             // 
-            this.txtSCPDiff.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtSCPDiff.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtSCPDiff.Location = new Point(514, 714);
             this.txtSCPDiff.Name = "txtSCPDiff";
             this.txtSCPDiff.ReadOnly = true;
@@ -997,7 +997,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtSCMDiff
             // 
-            this.txtSCMDiff.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtSCMDiff.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtSCMDiff.Location = new Point(694, 714);
             this.txtSCMDiff.Name = "txtSCMDiff";
             this.txtSCMDiff.ReadOnly = true;
@@ -1007,7 +1007,7 @@ namespace NORNEREN.frmReporting
             // 
             // txtSCMSold
             // 
-            this.txtSCMSold.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.txtSCMSold.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtSCMSold.Location = new Point(634, 714);
             this.txtSCMSold.Name = "txtSCMSold";
             this.txtSCMSold.ReadOnly = true;
@@ -1020,7 +1020,7 @@ namespace NORNEREN.frmReporting
             this.label1.Anchor = AnchorStyles.None;
             this.label1.AutoSize = true;
             this.label1.BackColor = Color.FromArgb(64, 64, 64);
-            this.label1.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.label1.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.label1.ForeColor = Color.White;
             this.label1.Location = new Point(423, 217);
             this.label1.Margin = new Padding(2, 0, 2, 0);
@@ -1034,7 +1034,7 @@ namespace NORNEREN.frmReporting
             // 
             // btnShowLoadingLog
             // 
-            this.btnShowLoadingLog.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+            this.btnShowLoadingLog.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.btnShowLoadingLog.ForeColor = Color.Black;
             this.btnShowLoadingLog.ImageAlign = ContentAlignment.MiddleLeft;
             this.btnShowLoadingLog.Location = new Point(1001, 19);
