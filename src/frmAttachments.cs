@@ -112,19 +112,19 @@ namespace NORNEREN
 			StartPosition = FormStartPosition.CenterParent;
 			// If the External_Attachments setting row is missing, it is created with storage off
 			// and an empty path, so later opens find it and this window uses database storage.
-			tblGlobalSettings tblGlobalSettings2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("External_Attachments");
-			if (tblGlobalSettings2 != null)
+			tblGlobalSettings externalStorageSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("External_Attachments");
+			if (externalStorageSetting != null)
 			{
-                externalAttachmentStorage = tblGlobalSettings2.BoolValue;
-                externalAttachmentLocation = tblGlobalSettings2.StringValue;
+                externalAttachmentStorage = externalStorageSetting.BoolValue;
+                externalAttachmentLocation = externalStorageSetting.StringValue;
             }
             else
             {
-                tblGlobalSettings2 = new tblGlobalSettings();
-                tblGlobalSettings2.Setting = "External_Attachments";
-                tblGlobalSettings2.StringValue = "";
-                tblGlobalSettings2.BoolValue = false;
-				Session.DefaultSession.Save(tblGlobalSettings2);
+                externalStorageSetting = new tblGlobalSettings();
+                externalStorageSetting.Setting = "External_Attachments";
+                externalStorageSetting.StringValue = "";
+                externalStorageSetting.BoolValue = false;
+				Session.DefaultSession.Save(externalStorageSetting);
             }
 			
 		}
@@ -148,66 +148,66 @@ namespace NORNEREN
 			{
 				return;
 			}
-			foreach (string text in ofdAttachment.FileNames)
+			foreach (string filePath in ofdAttachment.FileNames)
 			{
-				bool flag = false;
+				bool keepOriginal = false;
 				try
 				{
 					// The whole file is read into memory even when storage is external. The bytes
 					// are kept only in database mode.
-					FileStream fileStream = new FileStream(text, FileMode.Open, FileAccess.Read);
+					FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
 					BinaryReader binaryReader = new BinaryReader(fileStream);
-					long num = new FileInfo(text).Length;
-					byte[] array = binaryReader.ReadBytes((int)num);
+					long fileLength = new FileInfo(filePath).Length;
+					byte[] fileBytes = binaryReader.ReadBytes((int)fileLength);
 					fileStream.Close();
 					fileStream.Dispose();
 					binaryReader.Close();
-					tblAttachments tblAttachments2 = new tblAttachments();
+					tblAttachments attachment = new tblAttachments();
 					if (!externalAttachmentStorage)
 					{
-						tblAttachments2.Attachment_File = array;
+						attachment.Attachment_File = fileBytes;
 					}
-					string[] array2 = text.Split('\\', '/');
-					tblAttachments2.Attachment_Filename = array2[array2.Length - 1];
-					tblAttachments2.Attachment_Size = Convert.ToInt32(num);
-					tblAttachments2.Date_Added = DateTime.Now;
+					string[] pathParts = filePath.Split('\\', '/');
+					attachment.Attachment_Filename = pathParts[pathParts.Length - 1];
+					attachment.Attachment_Size = Convert.ToInt32(fileLength);
+					attachment.Date_Added = DateTime.Now;
 					// In wildcard mode the reference can carry a trailing "%". With a leading "("
 					// it becomes the closing bracket: "(SO123%" gives "(SO123)". Otherwise it is
 					// dropped: "SO123%" gives "SO123".
 					if (reference.StartsWith("("))
 					{
-						tblAttachments2.Attachment_Reference = reference.Replace("%", ")");
+						attachment.Attachment_Reference = reference.Replace("%", ")");
 					}
 					else
 					{
-						tblAttachments2.Attachment_Reference = reference.Replace("%", "");
+						attachment.Attachment_Reference = reference.Replace("%", "");
 					}
-					tblAttachments2.Attached_By = Convert.ToInt32(frmShell.User_ID);
-					tblAttachments2.Attachment_Description = cmbAttachmentDescription.Text;
+					attachment.Attached_By = Convert.ToInt32(frmShell.User_ID);
+					attachment.Attachment_Description = cmbAttachmentDescription.Text;
 					try
 					{
 						// Quotes in the description are doubled for the SQL literal. Any failure
 						// here is swallowed and the reference stays as built above.
-						object obj = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 Reference_Suffix FROM tblAttachmentDescriptions WHERE Description = '" + cmbAttachmentDescription.Text.Replace("'", "''") + "'");
-						if (obj != null && obj.ToString().Length > 0)
+						object referenceSuffix = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 Reference_Suffix FROM tblAttachmentDescriptions WHERE Description = '" + cmbAttachmentDescription.Text.Replace("'", "''") + "'");
+						if (referenceSuffix != null && referenceSuffix.ToString().Length > 0)
 						{
-							string text2 = tblAttachments2.Attachment_Reference;
+							string suffixedReference = attachment.Attachment_Reference;
 							// The suffix goes inside a closing bracket and is not added twice.
 							// With suffix "-D", "(SO123)" gives "(SO123-D)" and "SO123-D" stays as
 							// it is.
-							if (tblAttachments2.Attachment_Reference.EndsWith(")"))
+							if (attachment.Attachment_Reference.EndsWith(")"))
 							{
-								text2 = tblAttachments2.Attachment_Reference.Remove(tblAttachments2.Attachment_Reference.Length - 1, 1);
+								suffixedReference = attachment.Attachment_Reference.Remove(attachment.Attachment_Reference.Length - 1, 1);
 							}
-							if (!text2.EndsWith(obj.ToString()))
+							if (!suffixedReference.EndsWith(referenceSuffix.ToString()))
 							{
-								text2 += obj.ToString();
+								suffixedReference += referenceSuffix.ToString();
 							}
-							if (tblAttachments2.Attachment_Reference.EndsWith(")"))
+							if (attachment.Attachment_Reference.EndsWith(")"))
 							{
-								text2 += ")";
+								suffixedReference += ")";
 							}
-							tblAttachments2.Attachment_Reference = text2;
+							attachment.Attachment_Reference = suffixedReference;
 						}
 					}
 					catch
@@ -218,46 +218,46 @@ namespace NORNEREN
 					// "Drawing - Rev B (A3)".
 					if (type == "Product")
 					{
-						frmProductAttachmentDefinitions frmProductAttachmentDefinitions2 = new frmProductAttachmentDefinitions();
-						frmProductAttachmentDefinitions2.ShowDialog();
-						if (frmProductAttachmentDefinitions2.oked)
+						frmProductAttachmentDefinitions definitionsDialog = new frmProductAttachmentDefinitions();
+						definitionsDialog.ShowDialog();
+						if (definitionsDialog.oked)
 						{
-							description = frmProductAttachmentDefinitions2.docType;
-							if (frmProductAttachmentDefinitions2.txtAddInfo.Text != "")
+							description = definitionsDialog.docType;
+							if (definitionsDialog.txtAddInfo.Text != "")
 							{
-								description = description + " - " + frmProductAttachmentDefinitions2.txtAddInfo.Text;
+								description = description + " - " + definitionsDialog.txtAddInfo.Text;
 							}
-							if (frmProductAttachmentDefinitions2.docType.Contains("Drawing"))
+							if (definitionsDialog.docType.Contains("Drawing"))
 							{
-								description = description + " (" + frmProductAttachmentDefinitions2.cmbPaperSize.Text + ")";
+								description = description + " (" + definitionsDialog.cmbPaperSize.Text + ")";
 							}
-							tblAttachments2.Attachment_Description = description;
+							attachment.Attachment_Description = description;
 						}
 					}
 					// For route cards the dialog opens on the "other" option, pre-filled with the
 					// combo text.
 					if (type == "RouteCard")
 					{
-						frmProductAttachmentDefinitions frmProductAttachmentDefinitions3 = new frmProductAttachmentDefinitions();
-						frmProductAttachmentDefinitions3.rbO.Checked = true;
-						frmProductAttachmentDefinitions3.rbFairMarkUp.Text = "FAIR (" + ForProductCode + " Marked Up Drawing)";
-						frmProductAttachmentDefinitions3.txtOther.Text = cmbAttachmentDescription.Text;
-						frmProductAttachmentDefinitions3.ShowDialog();
-						if (frmProductAttachmentDefinitions3.oked)
+						frmProductAttachmentDefinitions definitionsDialog = new frmProductAttachmentDefinitions();
+						definitionsDialog.rbO.Checked = true;
+						definitionsDialog.rbFairMarkUp.Text = "FAIR (" + ForProductCode + " Marked Up Drawing)";
+						definitionsDialog.txtOther.Text = cmbAttachmentDescription.Text;
+						definitionsDialog.ShowDialog();
+						if (definitionsDialog.oked)
 						{
-							description = frmProductAttachmentDefinitions3.docType;
-							if (frmProductAttachmentDefinitions3.txtAddInfo.Text != "")
+							description = definitionsDialog.docType;
+							if (definitionsDialog.txtAddInfo.Text != "")
 							{
-								description = description + " - " + frmProductAttachmentDefinitions3.txtAddInfo.Text;
+								description = description + " - " + definitionsDialog.txtAddInfo.Text;
 							}
-							tblAttachments2.Attachment_Description = description;
+							attachment.Attachment_Description = description;
 						}
 					}
-					tblAttachments2.Attachment_Type = type;
+					attachment.Attachment_Type = type;
 					
 					// Saving must come before the copy, because the external file name uses the
 					// Attachment_ID the save assigns.
-					Session.DefaultSession.Save(tblAttachments2);
+					Session.DefaultSession.Save(attachment);
 					if (externalAttachmentStorage)
 					{
 						if (Directory.Exists(externalAttachmentLocation))
@@ -265,20 +265,20 @@ namespace NORNEREN
 							// External name is "(ID) filename" in the store folder. For ID 42 and
 							// "report.pdf" that is "(42) report.pdf". Path.Combine adds no second
 							// backslash when the folder path already ends in one.
-							File.Copy(text, Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename), overwrite: true);
+							File.Copy(filePath, Path.Combine(externalAttachmentLocation, "(" + attachment.Attachment_ID + ") " + attachment.Attachment_Filename), overwrite: true);
 						}
 						else
 						{
 							MessageBox.Show("External file storage is in use, but the given directory path is not available. Attachment cannot be saved!");
-							flag = true;
+							keepOriginal = true;
 						}
 					}
 					// The original is deleted only once it is held by the database row or the
 					// external copy. When the store folder is missing, the row is still saved but
 					// the original is kept.
-					if (!flag)
+					if (!keepOriginal)
 					{
-						File.Delete(text);
+						File.Delete(filePath);
 					}
 					loadAttachmentList();
 				}
@@ -302,45 +302,45 @@ namespace NORNEREN
 			{
 				FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
 				BinaryReader binaryReader = new BinaryReader(fileStream);
-				long num = new FileInfo(file).Length;
-				byte[] array = binaryReader.ReadBytes((int)num);
+				long fileLength = new FileInfo(file).Length;
+				byte[] fileBytes = binaryReader.ReadBytes((int)fileLength);
 				fileStream.Close();
 				fileStream.Dispose();
 				binaryReader.Close();
-				tblAttachments tblAttachments2 = new tblAttachments();
+				tblAttachments attachment = new tblAttachments();
 				if (!externalAttachmentStorage)
 				{
-					tblAttachments2.Attachment_File = array;
+					attachment.Attachment_File = fileBytes;
 				}
-				string[] array2 = file.Split('\\', '/');
-				tblAttachments2.Attachment_Filename = array2[array2.Length - 1];
-				tblAttachments2.Attachment_Size = Convert.ToInt32(num);
-				tblAttachments2.Date_Added = DateTime.Now;
-				tblAttachments2.Attachment_Reference = reference.Replace("%", ")");
-				tblAttachments2.Attached_By = Convert.ToInt32(frmShell.User_ID);
+				string[] pathParts = file.Split('\\', '/');
+				attachment.Attachment_Filename = pathParts[pathParts.Length - 1];
+				attachment.Attachment_Size = Convert.ToInt32(fileLength);
+				attachment.Date_Added = DateTime.Now;
+				attachment.Attachment_Reference = reference.Replace("%", ")");
+				attachment.Attached_By = Convert.ToInt32(frmShell.User_ID);
 				if (type == "Product")
 				{
-					frmProductAttachmentDefinitions frmProductAttachmentDefinitions2 = new frmProductAttachmentDefinitions();
-					frmProductAttachmentDefinitions2.ShowDialog();
-					if (frmProductAttachmentDefinitions2.oked)
+					frmProductAttachmentDefinitions definitionsDialog = new frmProductAttachmentDefinitions();
+					definitionsDialog.ShowDialog();
+					if (definitionsDialog.oked)
 					{
-						description = frmProductAttachmentDefinitions2.docType;
-						if (frmProductAttachmentDefinitions2.txtAddInfo.Text != "")
+						description = definitionsDialog.docType;
+						if (definitionsDialog.txtAddInfo.Text != "")
 						{
-							description = description + " - " + frmProductAttachmentDefinitions2.txtAddInfo.Text;
+							description = description + " - " + definitionsDialog.txtAddInfo.Text;
 						}
 					}
 				}
 				// When the dialog is cancelled or the type is not Product, the description passed
 				// in or last set on this window is used.
-				tblAttachments2.Attachment_Description = description;
-				tblAttachments2.Attachment_Type = type;
-				Session.DefaultSession.Save(tblAttachments2);
+				attachment.Attachment_Description = description;
+				attachment.Attachment_Type = type;
+				Session.DefaultSession.Save(attachment);
 				if (externalAttachmentStorage)
 				{
 					if (Directory.Exists(externalAttachmentLocation))
 					{
-						File.Copy(file, Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename), overwrite: true);
+						File.Copy(file, Path.Combine(externalAttachmentLocation, "(" + attachment.Attachment_ID + ") " + attachment.Attachment_Filename), overwrite: true);
 					}
 					else
 					{
@@ -365,17 +365,17 @@ namespace NORNEREN
 		private void loadAttachmentList()
 		{
 			lvAttachments.Items.Clear();
-			using (XPCollection<tblAttachments> xPCollection = new XPCollection<tblAttachments>())
+			using (XPCollection<tblAttachments> attachments = new XPCollection<tblAttachments>())
 			{
 				if (!wildCardSearch)
 				{
 					if (!ignoreType)
 					{
-						xPCollection.Criteria = CriteriaOperator.Parse("Attachment_Type = ? AND Attachment_Reference = ?", type, reference);
+						attachments.Criteria = CriteriaOperator.Parse("Attachment_Type = ? AND Attachment_Reference = ?", type, reference);
 					}
 					else
 					{
-						xPCollection.Criteria = CriteriaOperator.Parse("Attachment_Reference = ?", reference);
+						attachments.Criteria = CriteriaOperator.Parse("Attachment_Reference = ?", reference);
 					}
 				}
 				else
@@ -388,20 +388,20 @@ namespace NORNEREN
 					}
 					if (!ignoreType)
 					{
-						xPCollection.Criteria = CriteriaOperator.Parse("Attachment_Type = ? AND Attachment_Reference LIKE ?", type, reference);
+						attachments.Criteria = CriteriaOperator.Parse("Attachment_Type = ? AND Attachment_Reference LIKE ?", type, reference);
 					}
 					else
 					{
-						xPCollection.Criteria = CriteriaOperator.Parse("Attachment_Reference LIKE ?", reference);
+						attachments.Criteria = CriteriaOperator.Parse("Attachment_Reference LIKE ?", reference);
 					}
 				}
-				xPCollection.Load();
-				foreach (tblAttachments item in xPCollection)
+				attachments.Load();
+				foreach (tblAttachments item in attachments)
 				{
 					// The file type column is the text after the last dot: "a.b.pdf" shows ".pdf".
-					string[] array = item.Attachment_Filename.Split('.');
+					string[] nameParts = item.Attachment_Filename.Split('.');
 					ListViewItem listViewItem;
-					if (array.Length != 0)
+					if (nameParts.Length != 0)
 					{
 						listViewItem = new ListViewItem(new string[7]
 						{
@@ -409,7 +409,7 @@ namespace NORNEREN
 						item.Date_Added.ToShortDateString(),
 						item.Attachment_Size + "bytes",
 						item.Attachment_Description,
-						"." + array[array.Length - 1],
+						"." + nameParts[nameParts.Length - 1],
 						Common.getFormattedPersonnelName(item.Attached_By, false),
 						item.Attachment_Type
 						});
@@ -444,8 +444,8 @@ namespace NORNEREN
 			}
 			try
 			{
-				tblAttachments tblAttachments2 = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(lvAttachments.SelectedItems[0].Tag));
-				if (tblAttachments2 == null)
+				tblAttachments attachment = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(lvAttachments.SelectedItems[0].Tag));
+				if (attachment == null)
 				{
 					return;
 				}
@@ -460,19 +460,19 @@ namespace NORNEREN
 					// A timestamp prefix keeps each opened copy distinct, so a copy still open in
 					// another program is not overwritten. Slashes and colons are replaced because
 					// they are not allowed in file names.
-					string text = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + DateTime.Now.ToString().Replace("/", "-").Replace(":", "-") + " " + tblAttachments2.Attachment_Filename;
-					FileStream fileStream = File.Open(text, FileMode.Create);
-					fileStream.Write(tblAttachments2.Attachment_File, 0, tblAttachments2.Attachment_File.Length);
+					string tempCopyPath = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + DateTime.Now.ToString().Replace("/", "-").Replace(":", "-") + " " + attachment.Attachment_Filename;
+					FileStream fileStream = File.Open(tempCopyPath, FileMode.Create);
+					fileStream.Write(attachment.Attachment_File, 0, attachment.Attachment_File.Length);
 					fileStream.Close();
-					Process.Start(text);
+					Process.Start(tempCopyPath);
 				}
 				else if (Directory.Exists(externalAttachmentLocation))
 				{
-					string text2 = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + DateTime.Now.ToString().Replace("/", "-").Replace(":", "-") + " " + tblAttachments2.Attachment_Filename;
+					string tempCopyPath = (Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? System.IO.Path.GetTempPath().TrimEnd('/', '\\')) + "\\datahub_temp\\" + DateTime.Now.ToString().Replace("/", "-").Replace(":", "-") + " " + attachment.Attachment_Filename;
 					// The stored file is copied to temp before opening, so edits made in the
 					// viewer do not change the store.
-					File.Copy(Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename), text2, overwrite: true);
-					Process.Start(text2);
+					File.Copy(Path.Combine(externalAttachmentLocation, "(" + attachment.Attachment_ID + ") " + attachment.Attachment_Filename), tempCopyPath, overwrite: true);
+					Process.Start(tempCopyPath);
 				}
 				else
 				{
@@ -509,10 +509,10 @@ namespace NORNEREN
 			}
 			foreach (ListViewItem selectedItem in lvAttachments.SelectedItems)
 			{
-				tblAttachments tblAttachments2 = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(lvAttachments.SelectedItems[0].Tag));
-				if (tblAttachments2 != null)
+				tblAttachments attachment = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(lvAttachments.SelectedItems[0].Tag));
+				if (attachment != null)
 				{
-					tblAttachments2.Delete();
+					attachment.Delete();
 				}
 				lvAttachments.Items.Remove(selectedItem);
 			}
@@ -531,14 +531,14 @@ namespace NORNEREN
 		{
 			foreach (ListViewItem selectedItem in lvAttachments.SelectedItems)
 			{
-				tblAttachments tblAttachments2 = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(selectedItem.Tag));
-				if (tblAttachments2 != null)
+				tblAttachments attachment = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(selectedItem.Tag));
+				if (attachment != null)
 				{
-					frmMultiLineTextPopup frmMultiLineTextPopup2 = new frmMultiLineTextPopup(readOnly: false);
-					frmMultiLineTextPopup2.textBox1.Text = tblAttachments2.Attachment_Description;
-					frmMultiLineTextPopup2.ShowDialog();
-					tblAttachments2.Attachment_Description = frmMultiLineTextPopup2.textBox1.Text;
-					tblAttachments2.Save();
+					frmMultiLineTextPopup popup = new frmMultiLineTextPopup(readOnly: false);
+					popup.textBox1.Text = attachment.Attachment_Description;
+					popup.ShowDialog();
+					attachment.Attachment_Description = popup.textBox1.Text;
+					attachment.Save();
 				}
 			}
 			loadAttachmentList();
@@ -548,14 +548,14 @@ namespace NORNEREN
 		{
 			foreach (ListViewItem selectedItem in lvAttachments.SelectedItems)
 			{
-				tblAttachments tblAttachments2 = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(selectedItem.Tag));
-				if (tblAttachments2 != null)
+				tblAttachments attachment = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(selectedItem.Tag));
+				if (attachment != null)
 				{
-					frmMultiLineTextPopup frmMultiLineTextPopup2 = new frmMultiLineTextPopup(readOnly: false);
-					frmMultiLineTextPopup2.textBox1.Text = tblAttachments2.Attachment_Reference;
-					frmMultiLineTextPopup2.ShowDialog();
-					tblAttachments2.Attachment_Reference = frmMultiLineTextPopup2.textBox1.Text;
-					tblAttachments2.Save();
+					frmMultiLineTextPopup popup = new frmMultiLineTextPopup(readOnly: false);
+					popup.textBox1.Text = attachment.Attachment_Reference;
+					popup.ShowDialog();
+					attachment.Attachment_Reference = popup.textBox1.Text;
+					attachment.Save();
 				}
 			}
 			loadAttachmentList();
@@ -567,27 +567,27 @@ namespace NORNEREN
 		/// </summary>
 		private void reclaToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			frmProductAttachmentDefinitions frmProductAttachmentDefinitions2 = new frmProductAttachmentDefinitions();
-			frmProductAttachmentDefinitions2.ShowDialog();
-			if (frmProductAttachmentDefinitions2.oked)
+			frmProductAttachmentDefinitions definitionsDialog = new frmProductAttachmentDefinitions();
+			definitionsDialog.ShowDialog();
+			if (definitionsDialog.oked)
 			{
-				description = frmProductAttachmentDefinitions2.docType;
-				if (frmProductAttachmentDefinitions2.txtAddInfo.Text != "")
+				description = definitionsDialog.docType;
+				if (definitionsDialog.txtAddInfo.Text != "")
 				{
-					description = description + " - " + frmProductAttachmentDefinitions2.txtAddInfo.Text;
+					description = description + " - " + definitionsDialog.txtAddInfo.Text;
 				}
-				if (frmProductAttachmentDefinitions2.docType.Contains("Drawing"))
+				if (definitionsDialog.docType.Contains("Drawing"))
 				{
-					description = description + " (" + frmProductAttachmentDefinitions2.cmbPaperSize.Text + ")";
+					description = description + " (" + definitionsDialog.cmbPaperSize.Text + ")";
 				}
 			}
 			foreach (ListViewItem selectedItem in lvAttachments.SelectedItems)
 			{
-				tblAttachments tblAttachments2 = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(selectedItem.Tag));
-				if (tblAttachments2 != null)
+				tblAttachments attachment = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(selectedItem.Tag));
+				if (attachment != null)
 				{
-					tblAttachments2.Attachment_Description = description;
-					tblAttachments2.Save();
+					attachment.Attachment_Description = description;
+					attachment.Save();
 				}
 			}
 			loadAttachmentList();
@@ -605,8 +605,8 @@ namespace NORNEREN
 			}
 			try
 			{
-				tblAttachments tblAttachments2 = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(lvAttachments.SelectedItems[0].Tag));
-				if (tblAttachments2 == null)
+				tblAttachments attachment = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(lvAttachments.SelectedItems[0].Tag));
+				if (attachment == null)
 				{
 					return;
 				}
@@ -616,10 +616,10 @@ namespace NORNEREN
 				}
 				else if (Directory.Exists(externalAttachmentLocation))
 				{
-					FileInfo fileInfo = new FileInfo(Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename));
-					tblAttachments2.Attachment_Size = Convert.ToInt32(fileInfo.Length);
-					tblAttachments2.Save();
-					Process.Start(Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename));
+					FileInfo fileInfo = new FileInfo(Path.Combine(externalAttachmentLocation, "(" + attachment.Attachment_ID + ") " + attachment.Attachment_Filename));
+					attachment.Attachment_Size = Convert.ToInt32(fileInfo.Length);
+					attachment.Save();
+					Process.Start(Path.Combine(externalAttachmentLocation, "(" + attachment.Attachment_ID + ") " + attachment.Attachment_Filename));
 				}
 				else
 				{
@@ -637,8 +637,8 @@ namespace NORNEREN
 		/// </summary>
 		private void openWithToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			string text = SelectedAttachmentPath();
-			if (text == null)
+			string filePath = SelectedAttachmentPath();
+			if (filePath == null)
 			{
 				return;
 			}
@@ -649,7 +649,7 @@ namespace NORNEREN
 				Process.Start(new ProcessStartInfo
 				{
 					FileName = "rundll32.exe",
-					Arguments = "shell32.dll,OpenAs_RunDLL " + text,
+					Arguments = "shell32.dll,OpenAs_RunDLL " + filePath,
 					UseShellExecute = false
 				});
 			}
@@ -672,8 +672,8 @@ namespace NORNEREN
 			}
 			try
 			{
-				tblAttachments tblAttachments2 = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(lvAttachments.SelectedItems[0].Tag));
-				if (tblAttachments2 == null)
+				tblAttachments attachment = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(lvAttachments.SelectedItems[0].Tag));
+				if (attachment == null)
 				{
 					return null;
 				}
@@ -687,13 +687,13 @@ namespace NORNEREN
 					MessageBox.Show("External file storage is in use, but the given directory path is not available. Attachment cannot be loaded!");
 					return null;
 				}
-				string text = Path.Combine(externalAttachmentLocation, "(" + tblAttachments2.Attachment_ID + ") " + tblAttachments2.Attachment_Filename);
-				if (!File.Exists(text))
+				string filePath = Path.Combine(externalAttachmentLocation, "(" + attachment.Attachment_ID + ") " + attachment.Attachment_Filename);
+				if (!File.Exists(filePath))
 				{
 					MessageBox.Show("That attachment is recorded here but the file is not in the store.");
 					return null;
 				}
-				return text;
+				return filePath;
 			}
 			catch (Exception ex)
 			{
@@ -733,14 +733,14 @@ namespace NORNEREN
 		{
 			foreach (ListViewItem selectedItem in lvAttachments.SelectedItems)
 			{
-				tblAttachments tblAttachments2 = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(selectedItem.Tag));
-				if (tblAttachments2 != null)
+				tblAttachments attachment = Session.DefaultSession.GetObjectByKey<tblAttachments>(Convert.ToInt32(selectedItem.Tag));
+				if (attachment != null)
 				{
-					frmMultiLineTextPopup frmMultiLineTextPopup2 = new frmMultiLineTextPopup(readOnly: false);
-					frmMultiLineTextPopup2.textBox1.Text = tblAttachments2.Attachment_Type;
-					frmMultiLineTextPopup2.ShowDialog();
-					tblAttachments2.Attachment_Type = frmMultiLineTextPopup2.textBox1.Text;
-					tblAttachments2.Save();
+					frmMultiLineTextPopup popup = new frmMultiLineTextPopup(readOnly: false);
+					popup.textBox1.Text = attachment.Attachment_Type;
+					popup.ShowDialog();
+					attachment.Attachment_Type = popup.textBox1.Text;
+					attachment.Save();
 				}
 			}
 			loadAttachmentList();
