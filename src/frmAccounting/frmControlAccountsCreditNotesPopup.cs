@@ -7,7 +7,6 @@ using NORNEREN.RalvimexCustomForms;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -82,60 +81,60 @@ namespace NORNEREN.frmAccounting
         {
             if (!this.Purchase)
             {
-                tblGlobalSettings objByKey = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Output Control Account", true);
-                string str = "";
-                // If the setting is missing, str stays empty and the VAT sum below adds up every
+                tblGlobalSettings vatAccountSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Output Control Account", true);
+                string vatAccountFilter = "";
+                // If the setting is missing, vatAccountFilter stays empty and the VAT sum below adds up every
                 // posting with the same reference, on any account.
-                if (objByKey != null)
-                    str = "Account_ID = '" + (objByKey.StringValue ?? "").Replace("'", "''") + "' AND ";
-                XPCollection<tblNominalTransactions> xpCollection1 = new XPCollection<tblNominalTransactions>(new Session()
+                if (vatAccountSetting != null)
+                    vatAccountFilter = "Account_ID = '" + (vatAccountSetting.StringValue ?? "").Replace("'", "''") + "' AND ";
+                XPCollection<tblNominalTransactions> postings = new XPCollection<tblNominalTransactions>(new Session()
                 {
                     ConnectionString = XpoDefault.ConnectionString
                 });
                 // Only postings of type SC on E410 or F410 inside the date range become rows. The
                 // dates go in as parameters, so no quoting is needed here, unlike the raw SQL
                 // further down.
-                xpCollection1.Criteria = CriteriaOperator.Parse("Type = 'SC' AND (Account_ID = 'E410' OR Account_ID = 'F410') AND Date >= ? AND Date <= ?", this.fromDate, this.toDate);
-                xpCollection1.Load();
-                foreach (tblNominalTransactions nominalTransactions in (IEnumerable<tblNominalTransactions>)xpCollection1)
+                postings.Criteria = CriteriaOperator.Parse("Type = 'SC' AND (Account_ID = 'E410' OR Account_ID = 'F410') AND Date >= ? AND Date <= ?", this.fromDate, this.toDate);
+                postings.Load();
+                foreach (tblNominalTransactions posting in (IEnumerable<tblNominalTransactions>)postings)
                 {
                     DataRow row = this.dtRecords.NewRow();
-                    row["ID"] = nominalTransactions.ID;
-                    if (nominalTransactions.Company_Contact_Personnel == "Company")
+                    row["ID"] = posting.ID;
+                    if (posting.Company_Contact_Personnel == "Company")
                     {
-                        tblCompanies company = Session.DefaultSession.GetObjectByKey<tblCompanies>(nominalTransactions.Company_Contact_Personnel_ID, true);
+                        tblCompanies company = Session.DefaultSession.GetObjectByKey<tblCompanies>(posting.Company_Contact_Personnel_ID, true);
                         if (company != null)
                             row["Customer"] = company.Company_Name;
                     }
-                    else if (nominalTransactions.Company_Contact_Personnel == "Contact")
-                        row["Customer"] = Common.getFormattedContactName(nominalTransactions.Company_Contact_Personnel_ID, false, null, "");
-                    else if (nominalTransactions.Company_Contact_Personnel == "Personnel")
-                        row["Customer"] = Common.getFormattedPersonnelName(nominalTransactions.Company_Contact_Personnel_ID, false);
-                    row["Entered_On"] = nominalTransactions.Date_Entered.ToShortDateString();
-                    row["Entered_By"] = Common.getFormattedPersonnelName(nominalTransactions.Input_By, false);
-                    row["Reference"] = nominalTransactions.Reference;
-                    row["Date"] = nominalTransactions.Date.ToShortDateString();
-                    row["Value"] = nominalTransactions.Value;
-                    row["Checked"] = nominalTransactions.Checked;
-                    row["PON"] = nominalTransactions.Purchase_Order_ID;
+                    else if (posting.Company_Contact_Personnel == "Contact")
+                        row["Customer"] = Common.getFormattedContactName(posting.Company_Contact_Personnel_ID, false, null, "");
+                    else if (posting.Company_Contact_Personnel == "Personnel")
+                        row["Customer"] = Common.getFormattedPersonnelName(posting.Company_Contact_Personnel_ID, false);
+                    row["Entered_On"] = posting.Date_Entered.ToShortDateString();
+                    row["Entered_By"] = Common.getFormattedPersonnelName(posting.Input_By, false);
+                    row["Reference"] = posting.Reference;
+                    row["Date"] = posting.Date.ToShortDateString();
+                    row["Value"] = posting.Value;
+                    row["Checked"] = posting.Checked;
+                    row["PON"] = posting.Purchase_Order_ID;
                     // CCP and CCP_ID are not shown in the grid, but the Net double-click passes
                     // them to frmRelatedTransactions.
-                    row["CCP"] = nominalTransactions.Company_Contact_Personnel;
-                    row["CCP_ID"] = nominalTransactions.Company_Contact_Personnel_ID;
+                    row["CCP"] = posting.Company_Contact_Personnel;
+                    row["CCP_ID"] = posting.Company_Contact_Personnel_ID;
                     // With no reference, VAT and Net stay DBNull, and calcTotals counts them as 0.
-                    if (nominalTransactions.Reference != null)
+                    if (posting.Reference != null)
                     {
-                        double result = 0.0;
+                        double vatSum = 0.0;
                         // VAT is the sum of the VAT-account postings that share this credit note's
                         // reference. A null or unparsable result counts as 0.
-                        object obj = Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE " + str + "Reference = '" + nominalTransactions.Reference.Replace("'", "''") + "'");
-                        if (obj != null)
-                            double.TryParse(obj.ToString(), out result);
+                        object vatSumValue = Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE " + vatAccountFilter + "Reference = '" + posting.Reference.Replace("'", "''") + "'");
+                        if (vatSumValue != null)
+                            double.TryParse(vatSumValue.ToString(), out vatSum);
                         // Sales credit notes are posted with the opposite sign, so the sum is
                         // negated. For example, Value 120 and a sum of -20 give VAT 20 and Net 120
                         // - 20 = 100.
-                        row["VAT"] = result * -1.0;
-                        row["Net"] = nominalTransactions.Value - result * -1.0;
+                        row["VAT"] = vatSum * -1.0;
+                        row["Net"] = posting.Value - vatSum * -1.0;
                     }
                     this.dtRecords.Rows.Add(row);
                 }
@@ -145,51 +144,51 @@ namespace NORNEREN.frmAccounting
             {
                 // The same grid serves both modes, so only the header text changes to Supplier.
                 this.Customer.HeaderText = "Supplier";
-                tblGlobalSettings objByKey = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Input Control Account", true);
-                string str = "";
-                if (objByKey != null)
-                    str = "Account_ID = '" + (objByKey.StringValue ?? "").Replace("'", "''") + "' AND ";
-                XPCollection<tblNominalTransactions> xpCollection1 = new XPCollection<tblNominalTransactions>(new Session()
+                tblGlobalSettings vatAccountSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Input Control Account", true);
+                string vatAccountFilter = "";
+                if (vatAccountSetting != null)
+                    vatAccountFilter = "Account_ID = '" + (vatAccountSetting.StringValue ?? "").Replace("'", "''") + "' AND ";
+                XPCollection<tblNominalTransactions> postings = new XPCollection<tblNominalTransactions>(new Session()
                 {
                     ConnectionString = XpoDefault.ConnectionString
                 });
-                xpCollection1.Criteria = CriteriaOperator.Parse("Type = 'PC' AND (Account_ID = 'E410' OR Account_ID = 'F410') AND Date >= ? AND Date <= ?", this.fromDate, this.toDate);
-                xpCollection1.Load();
-                foreach (tblNominalTransactions nominalTransactions in (IEnumerable<tblNominalTransactions>)xpCollection1)
+                postings.Criteria = CriteriaOperator.Parse("Type = 'PC' AND (Account_ID = 'E410' OR Account_ID = 'F410') AND Date >= ? AND Date <= ?", this.fromDate, this.toDate);
+                postings.Load();
+                foreach (tblNominalTransactions posting in (IEnumerable<tblNominalTransactions>)postings)
                 {
                     DataRow row = this.dtRecords.NewRow();
-                    row["ID"] = nominalTransactions.ID;
-                    if (nominalTransactions.Company_Contact_Personnel == "Company")
+                    row["ID"] = posting.ID;
+                    if (posting.Company_Contact_Personnel == "Company")
                     {
-                        tblCompanies company = Session.DefaultSession.GetObjectByKey<tblCompanies>(nominalTransactions.Company_Contact_Personnel_ID, true);
+                        tblCompanies company = Session.DefaultSession.GetObjectByKey<tblCompanies>(posting.Company_Contact_Personnel_ID, true);
                         if (company != null)
                             row["Customer"] = company.Company_Name;
                     }
-                    else if (nominalTransactions.Company_Contact_Personnel == "Contact")
-                        row["Customer"] = Common.getFormattedContactName(nominalTransactions.Company_Contact_Personnel_ID, false, null, "");
-                    else if (nominalTransactions.Company_Contact_Personnel == "Personnel")
-                        row["Customer"] = Common.getFormattedPersonnelName(nominalTransactions.Company_Contact_Personnel_ID, false);
-                    row["Entered_On"] = nominalTransactions.Date_Entered.ToShortDateString();
-                    row["Entered_By"] = Common.getFormattedPersonnelName(nominalTransactions.Input_By, false);
-                    row["Reference"] = nominalTransactions.Reference;
-                    row["Date"] = nominalTransactions.Date.ToShortDateString();
+                    else if (posting.Company_Contact_Personnel == "Contact")
+                        row["Customer"] = Common.getFormattedContactName(posting.Company_Contact_Personnel_ID, false, null, "");
+                    else if (posting.Company_Contact_Personnel == "Personnel")
+                        row["Customer"] = Common.getFormattedPersonnelName(posting.Company_Contact_Personnel_ID, false);
+                    row["Entered_On"] = posting.Date_Entered.ToShortDateString();
+                    row["Entered_By"] = Common.getFormattedPersonnelName(posting.Input_By, false);
+                    row["Reference"] = posting.Reference;
+                    row["Date"] = posting.Date.ToShortDateString();
                     // Purchase credit notes are stored with the opposite sign, so Value is flipped
                     // for display.
-                    row["Value"] = nominalTransactions.Value * -1.0;
-                    row["Checked"] = nominalTransactions.Checked;
-                    row["PON"] = nominalTransactions.Purchase_Order_ID;
-                    row["CCP"] = nominalTransactions.Company_Contact_Personnel;
-                    row["CCP_ID"] = nominalTransactions.Company_Contact_Personnel_ID;
-                    if (nominalTransactions.Reference != null)
+                    row["Value"] = posting.Value * -1.0;
+                    row["Checked"] = posting.Checked;
+                    row["PON"] = posting.Purchase_Order_ID;
+                    row["CCP"] = posting.Company_Contact_Personnel;
+                    row["CCP_ID"] = posting.Company_Contact_Personnel_ID;
+                    if (posting.Reference != null)
                     {
-                        double result = 0.0;
-                        object obj = Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE " + str + " Reference = '" + nominalTransactions.Reference.Replace("'", "''") + "'");
-                        if (obj != null)
-                            double.TryParse(obj.ToString(), out result);
+                        double vatSum = 0.0;
+                        object vatSumValue = Session.DefaultSession.ExecuteScalar("SELECT SUM(Value) FROM tblNominalTransactions WHERE " + vatAccountFilter + " Reference = '" + posting.Reference.Replace("'", "''") + "'");
+                        if (vatSumValue != null)
+                            double.TryParse(vatSumValue.ToString(), out vatSum);
                         // Here the VAT sum is used as it is. For example, a stored Value of -120
                         // and a sum of 20 give Gross 120, VAT 20 and Net 120 - 20 = 100.
-                        row["VAT"] = result;
-                        row["Net"] = nominalTransactions.Value * -1.0 - result;
+                        row["VAT"] = vatSum;
+                        row["Net"] = posting.Value * -1.0 - vatSum;
                     }
                     this.dtRecords.Rows.Add(row);
                 }
@@ -204,27 +203,27 @@ namespace NORNEREN.frmAccounting
         /// </summary>
         private void calcTotals()
         {
-            double d1 = 0.0;
-            double d2 = 0.0;
-            double d3 = 0.0;
+            double netTotal = 0.0;
+            double vatTotal = 0.0;
+            double grossTotal = 0.0;
             // The total tick is set only when every row is ticked. An empty list leaves it ticked.
-            bool flag = true;
+            bool allChecked = true;
             foreach (DataGridViewRow row in this.dataGridView1.Rows)
             {
-                double result1 = 0.0;
+                double net = 0.0;
                 if (row.Cells["Net"].Value != null)
-                    double.TryParse(row.Cells["Net"].Value.ToString(), out result1);
-                d1 += result1;
-                double result2 = 0.0;
+                    double.TryParse(row.Cells["Net"].Value.ToString(), out net);
+                netTotal += net;
+                double vat = 0.0;
                 if (row.Cells["VAT"].Value != null)
-                    double.TryParse(row.Cells["VAT"].Value.ToString(), out result2);
-                d2 += result2;
-                double result3 = 0.0;
+                    double.TryParse(row.Cells["VAT"].Value.ToString(), out vat);
+                vatTotal += vat;
+                double gross = 0.0;
                 if (row.Cells["Value"].Value != null)
-                    double.TryParse(row.Cells["Value"].Value.ToString(), out result3);
+                    double.TryParse(row.Cells["Value"].Value.ToString(), out gross);
                 if (!Convert.ToBoolean(row.Cells["Checked"].Value))
-                    flag = false;
-                d3 += result3;
+                    allChecked = false;
+                grossTotal += gross;
                 // Styles each Invoice cell while walking the rows, so totals and link styling
                 // refresh together after each edit.
                 this.getAttachmentsCount(row);
@@ -234,10 +233,10 @@ namespace NORNEREN.frmAccounting
             if (this.dataGridView2.Rows.Count == 0)
                 this.dataGridView2.Rows.Add();
             this.dataGridView2.Rows[0].Cells[0].Value = "Total";
-            this.dataGridView2.Rows[0].Cells["Net_Total"].Value = d1;
-            this.dataGridView2.Rows[0].Cells["VAT_Total"].Value = d2;
-            this.dataGridView2.Rows[0].Cells["Gross_Total"].Value = d3;
-            this.dataGridView2.Rows[0].Cells["Checked_Total"].Value = flag;
+            this.dataGridView2.Rows[0].Cells["Net_Total"].Value = netTotal;
+            this.dataGridView2.Rows[0].Cells["VAT_Total"].Value = vatTotal;
+            this.dataGridView2.Rows[0].Cells["Gross_Total"].Value = grossTotal;
+            this.dataGridView2.Rows[0].Cells["Checked_Total"].Value = allChecked;
         }
 
         /// <summary>
@@ -261,9 +260,9 @@ namespace NORNEREN.frmAccounting
                 {
                     // This attachment key has the same form as the one used in
                     // getAttachmentsCount, so a link-styled cell opens the same attachments.
-                    frmAttachments frmAttachments = new frmAttachments("(PO-" + this.dataGridView1.Rows[e.RowIndex].Cells["PON"].Value.ToString() + "-PC)-" + this.dataGridView1.Rows[e.RowIndex].Cells["Invoice"].Value.ToString(), false, "PurchaseInvoice", "Purchase Invoice Credit Note", false);
-                    int num = (int)frmAttachments.ShowDialog();
-                    frmAttachments.Dispose();
+                    frmAttachments attachmentsForm = new frmAttachments("(PO-" + this.dataGridView1.Rows[e.RowIndex].Cells["PON"].Value.ToString() + "-PC)-" + this.dataGridView1.Rows[e.RowIndex].Cells["Invoice"].Value.ToString(), false, "PurchaseInvoice", "Purchase Invoice Credit Note", false);
+                    attachmentsForm.ShowDialog();
+                    attachmentsForm.Dispose();
                 }
             }
             else if (e.ColumnIndex == this.dataGridView1.Columns["Net"].Index)
@@ -275,22 +274,22 @@ namespace NORNEREN.frmAccounting
                 if (this.Purchase)
                 {
                     additionalFilter = "Type = 'PI'";
-                    tblGlobalSettings objByKey1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Purchase Ledger Control Account");
-                    if (objByKey1 != null)
-                        additionalFilter = additionalFilter + " AND Account_ID <> '" + (objByKey1.StringValue ?? "").Replace("'", "''") + "'";
-                    tblGlobalSettings objByKey2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Input Control Account");
-                    if (objByKey2 != null)
-                        additionalFilter = additionalFilter + " AND Account_ID <> '" + (objByKey2.StringValue ?? "").Replace("'", "''") + "'";
+                    tblGlobalSettings ledgerControlSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Purchase Ledger Control Account");
+                    if (ledgerControlSetting != null)
+                        additionalFilter = additionalFilter + " AND Account_ID <> '" + (ledgerControlSetting.StringValue ?? "").Replace("'", "''") + "'";
+                    tblGlobalSettings vatControlSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Input Control Account");
+                    if (vatControlSetting != null)
+                        additionalFilter = additionalFilter + " AND Account_ID <> '" + (vatControlSetting.StringValue ?? "").Replace("'", "''") + "'";
                 }
                 else
                 {
                     additionalFilter = "Type = 'SI'";
-                    tblGlobalSettings objByKey1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Sales Ledger Control Account", true);
-                    if (objByKey1 != null)
-                        additionalFilter = additionalFilter + " AND Account_ID <> '" + (objByKey1.StringValue ?? "").Replace("'", "''") + "'";
-                    tblGlobalSettings objByKey2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Output Control Account");
-                    if (objByKey2 != null)
-                        additionalFilter = additionalFilter + " AND Account_ID <> '" + (objByKey2.StringValue ?? "").Replace("'", "''") + "'";
+                    tblGlobalSettings ledgerControlSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Sales Ledger Control Account", true);
+                    if (ledgerControlSetting != null)
+                        additionalFilter = additionalFilter + " AND Account_ID <> '" + (ledgerControlSetting.StringValue ?? "").Replace("'", "''") + "'";
+                    tblGlobalSettings vatControlSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("VAT Output Control Account");
+                    if (vatControlSetting != null)
+                        additionalFilter = additionalFilter + " AND Account_ID <> '" + (vatControlSetting.StringValue ?? "").Replace("'", "''") + "'";
                 }
                 // This reads CCP and CCP_ID from the grid's cells.
                 new frmRelatedTransactions(this.dataGridView1.Rows[e.RowIndex].Cells["Invoice"].Value.ToString(), this.dataGridView1.Rows[e.RowIndex].Cells["CCP"].Value.ToString(), Convert.ToInt32(this.dataGridView1.Rows[e.RowIndex].Cells["CCP_ID"].Value.ToString()), additionalFilter, false).ShowDialog();
@@ -309,9 +308,9 @@ namespace NORNEREN.frmAccounting
             textWriter.WriteLine("<HEAD>");
             textWriter.WriteLine("</HEAD>");
             textWriter.WriteLine("<BODY>");
-            tblGlobalSettings objByKey = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Company Name");
-            if (objByKey != null)
-                textWriter.WriteLine("<b>" + objByKey.StringValue + "</br>");
+            tblGlobalSettings companyNameSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Company Name");
+            if (companyNameSetting != null)
+                textWriter.WriteLine("<b>" + companyNameSetting.StringValue + "</br>");
             if (this.Purchase)
                 textWriter.WriteLine("<b>Purchase Invoice's for " + this.fromDate + " to " + this.toDate.Remove(11) + "</br>");
             else
@@ -336,12 +335,12 @@ namespace NORNEREN.frmAccounting
                         {
                             if (cell.OwningColumn == this.dataGridView1.Columns["Net"] || cell.OwningColumn == this.dataGridView1.Columns["Vat"] || (cell.OwningColumn == this.dataGridView1.Columns["Debit"] || cell.OwningColumn == this.dataGridView1.Columns["Value"]))
                             {
-                                double result = 0.0;
+                                double amount = 0.0;
                                 if (cell.Value != null)
-                                    double.TryParse(cell.Value.ToString(), out result);
+                                    double.TryParse(cell.Value.ToString(), out amount);
                                 // Money cells are parsed and written with two decimals. Blank
                                 // values print as 0.00.
-                                textWriter.WriteLine("<td align='right' width='80' style='border:1px solid #000'>" + result.ToString("N2") + "</td>");
+                                textWriter.WriteLine("<td align='right' width='80' style='border:1px solid #000'>" + amount.ToString("N2") + "</td>");
                             }
                             else if (cell.OwningColumn == this.dataGridView1.Columns["Checked"])
                             {
@@ -378,10 +377,10 @@ namespace NORNEREN.frmAccounting
                             // columns is treated as a number.
                             if (cell.OwningColumn != this.dataGridView2.Columns["dataGridViewTextBoxColumn1"] && cell.OwningColumn != this.dataGridView2.Columns["dataGridViewTextBoxColumn2"] && (cell.OwningColumn != this.dataGridView2.Columns["dataGridViewTextBoxColumn3"] && cell.OwningColumn != this.dataGridView2.Columns["eb1"]) && (cell.OwningColumn != this.dataGridView2.Columns["eo1"] && cell.OwningColumn != this.dataGridView2.Columns["Checked_Total"]) && cell.OwningColumn != this.dataGridView2.Columns["dataGridViewCheckBoxColumn1"])
                             {
-                                double result = 0.0;
+                                double amount = 0.0;
                                 if (cell.Value != null)
-                                    double.TryParse(cell.Value.ToString(), out result);
-                                textWriter.WriteLine("<td align='right' style='border:1px solid #000'>" + result.ToString("N2") + "</td>");
+                                    double.TryParse(cell.Value.ToString(), out amount);
+                                textWriter.WriteLine("<td align='right' style='border:1px solid #000'>" + amount.ToString("N2") + "</td>");
                             }
                             else if (cell.OwningColumn == this.dataGridView2.Columns["Checked_Total"])
                             {
@@ -459,7 +458,7 @@ namespace NORNEREN.frmAccounting
         {
             if (!this.dataGridView1.IsCurrentCellInEditMode)
                 return;
-            int num = this.dataGridView1.CommitEdit(DataGridViewDataErrorContexts.Commit) ? 1 : 0;
+            this.dataGridView1.CommitEdit(DataGridViewDataErrorContexts.Commit);
             // The edited cell may not be in the tick column, but CellEndEdit checks that itself
             // and does nothing otherwise.
             this.dataGridView1_CellEndEdit(null, new DataGridViewCellEventArgs(this.dataGridView1.CurrentCell.ColumnIndex, this.dataGridView1.CurrentRow.Index));
