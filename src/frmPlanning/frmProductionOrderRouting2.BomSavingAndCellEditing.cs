@@ -61,20 +61,20 @@ namespace NORNEREN.frmPlanning
                 // Numbers follow a different rule from text: DBNull turns into "" and fails to
                 // parse, and TryParse then sets the out value to 0. An empty or non-numeric cell
                 // therefore saves as 0 and overwrites the stored value.
-                int num = 0;
-                double num2 = 0.0;
-                double.TryParse(row["Req_Product_Qty"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.Req_Product_Qty = num2;
+                int parsedInt = 0;
+                double parsedDouble = 0.0;
+                double.TryParse(row["Req_Product_Qty"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.Req_Product_Qty = parsedDouble;
                 if (row["UOM"] != System.DBNull.Value)
                 {
                     tblProductionOrderRoutingBOM.UOM = row["UOM"].ToString();
                 }
-                num2 = 0.0;
-                double.TryParse(row["UOM_Length"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.UOM_Length = num2;
-                num2 = 0.0;
-                double.TryParse(row["Component_Length"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.Component_Length = num2;
+                parsedDouble = 0.0;
+                double.TryParse(row["UOM_Length"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.UOM_Length = parsedDouble;
+                parsedDouble = 0.0;
+                double.TryParse(row["Component_Length"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.Component_Length = parsedDouble;
                 if (row["Notes"] != System.DBNull.Value)
                 {
                     tblProductionOrderRoutingBOM.Notes = row["Notes"].ToString();
@@ -91,74 +91,74 @@ namespace NORNEREN.frmPlanning
                 {
                     tblProductionOrderRoutingBOM.PE_IN = row["POIN"].ToString();
                 }
-                num = 0;
-                int.TryParse(row["PO_ID"].ToString(), out num);
-                tblProductionOrderRoutingBOM.PE_ID = num;
-                num = 0;
-                int.TryParse(row["Stage"].ToString(), out num);
-                tblProductionOrderRoutingBOM.Routing_Stage = num;
-                num2 = 0.0;
-                double.TryParse(row["Set_Batch_Cost"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.Set_Batch_Cost = num2;
-                num2 = 0.0;
-                double.TryParse(row["Other_Costs"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.Other_Costs = num2;
-                num2 = 0.0;
-                double.TryParse(row["Cost_Price"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.Cost_Price = num2;
-                num2 = 0.0;
-                double.TryParse(row["Carriage_Price"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.Carriage_Price = num2;
-                num2 = 0.0;
-                double.TryParse(row["Percent_Mark_Up"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.Percent_Mark_Up = num2;
-                num2 = 0.0;
-                double.TryParse(row["Days"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.Days = num2;
-                num2 = 0.0;
-                double.TryParse(row["Minimum_Order_Value"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.Minimum_Order_Value = num2;
-                num2 = 0.0;
-                double.TryParse(row["combiRMCost"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.RM_Cost = num2;
-                num2 = 0.0;
-                double.TryParse(row["combiMFROrderQty"].ToString(), out num2);
-                tblProductionOrderRoutingBOM.MFR_Order_Qty = num2;
+                parsedInt = 0;
+                int.TryParse(row["PO_ID"].ToString(), out parsedInt);
+                tblProductionOrderRoutingBOM.PE_ID = parsedInt;
+                parsedInt = 0;
+                int.TryParse(row["Stage"].ToString(), out parsedInt);
+                tblProductionOrderRoutingBOM.Routing_Stage = parsedInt;
+                parsedDouble = 0.0;
+                double.TryParse(row["Set_Batch_Cost"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.Set_Batch_Cost = parsedDouble;
+                parsedDouble = 0.0;
+                double.TryParse(row["Other_Costs"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.Other_Costs = parsedDouble;
+                parsedDouble = 0.0;
+                double.TryParse(row["Cost_Price"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.Cost_Price = parsedDouble;
+                parsedDouble = 0.0;
+                double.TryParse(row["Carriage_Price"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.Carriage_Price = parsedDouble;
+                parsedDouble = 0.0;
+                double.TryParse(row["Percent_Mark_Up"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.Percent_Mark_Up = parsedDouble;
+                parsedDouble = 0.0;
+                double.TryParse(row["Days"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.Days = parsedDouble;
+                parsedDouble = 0.0;
+                double.TryParse(row["Minimum_Order_Value"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.Minimum_Order_Value = parsedDouble;
+                parsedDouble = 0.0;
+                double.TryParse(row["combiRMCost"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.RM_Cost = parsedDouble;
+                parsedDouble = 0.0;
+                double.TryParse(row["combiMFROrderQty"].ToString(), out parsedDouble);
+                tblProductionOrderRoutingBOM.MFR_Order_Qty = parsedDouble;
                 // bool.TryParse accepts only "True" or "False", in any case. DBNull or any other
                 // text saves as false.
-                bool c_of_C = false;
-                bool.TryParse(row["CofC"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.C_of_C = c_of_C;
-                c_of_C = false;
-                bool.TryParse(row["CofCMP"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.C_of_C_MP = c_of_C;
-                c_of_C = false;
-                bool.TryParse(row["Complete"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.Complete = c_of_C;
-                c_of_C = false;
-                bool.TryParse(row["CofA"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.C_of_A = c_of_C;
-                c_of_C = false;
-                bool.TryParse(row["Testing"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.Testing = c_of_C;
-                c_of_C = false;
-                bool.TryParse(row["Rework"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.RW = c_of_C;
-                c_of_C = false;
-                bool.TryParse(row["Remake"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.RM = c_of_C;
-                c_of_C = false;
-                bool.TryParse(row["Run_As_Second_MC"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.Run_As_Second_MC = c_of_C;
-                c_of_C = false;
-                bool.TryParse(row["FOC"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.FOC = c_of_C;
-                c_of_C = false;
-                bool.TryParse(row["Include_In_Start_Date_Calculation"].ToString(), out c_of_C);
-                tblProductionOrderRoutingBOM.Include_In_Start_Date_Calculation = c_of_C;
-                num = 0;
-                int.TryParse(row["Supplier_ID"].ToString(), out num);
-                tblProductionOrderRoutingBOM.Supplier_ID = num;
+                bool parsedFlag = false;
+                bool.TryParse(row["CofC"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.C_of_C = parsedFlag;
+                parsedFlag = false;
+                bool.TryParse(row["CofCMP"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.C_of_C_MP = parsedFlag;
+                parsedFlag = false;
+                bool.TryParse(row["Complete"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.Complete = parsedFlag;
+                parsedFlag = false;
+                bool.TryParse(row["CofA"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.C_of_A = parsedFlag;
+                parsedFlag = false;
+                bool.TryParse(row["Testing"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.Testing = parsedFlag;
+                parsedFlag = false;
+                bool.TryParse(row["Rework"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.RW = parsedFlag;
+                parsedFlag = false;
+                bool.TryParse(row["Remake"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.RM = parsedFlag;
+                parsedFlag = false;
+                bool.TryParse(row["Run_As_Second_MC"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.Run_As_Second_MC = parsedFlag;
+                parsedFlag = false;
+                bool.TryParse(row["FOC"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.FOC = parsedFlag;
+                parsedFlag = false;
+                bool.TryParse(row["Include_In_Start_Date_Calculation"].ToString(), out parsedFlag);
+                tblProductionOrderRoutingBOM.Include_In_Start_Date_Calculation = parsedFlag;
+                parsedInt = 0;
+                int.TryParse(row["Supplier_ID"].ToString(), out parsedInt);
+                tblProductionOrderRoutingBOM.Supplier_ID = parsedInt;
                 if (row["Supplier_Part_No"] != System.DBNull.Value)
                 {
                     tblProductionOrderRoutingBOM.Supplier_Part_No = row["Supplier_Part_No"].ToString();
@@ -200,13 +200,13 @@ namespace NORNEREN.frmPlanning
                 // line and takes the centre's Lead_Time as Days.
                 if (this.gridView1.FocusedColumn == this.combiWorkCentre)
                 {
-                    Database_Objects.tblWorkCentres objectByKey = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblWorkCentres>(this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre).ToString());
-                    bool flag = false;
-                    if (objectByKey != null)
+                    Database_Objects.tblWorkCentres workCentre = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblWorkCentres>(this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre).ToString());
+                    bool isDirect = false;
+                    if (workCentre != null)
                     {
-                        flag = objectByKey.Direct;
+                        isDirect = workCentre.Direct;
                     }
-                    if (flag)
+                    if (isDirect)
                     {
                         this.gridView1.SetFocusedRowCellValue(this.combiRouting, true);
                         if (this.gridView1.GetFocusedRowCellValue(this.combiCurrentType).ToString() == "BOM")
@@ -232,9 +232,9 @@ namespace NORNEREN.frmPlanning
                     else
                     {
                         this.gridView1.SetFocusedRowCellValue(this.combiRouting, false);
-                        if (objectByKey != null)
+                        if (workCentre != null)
                         {
-                            this.gridView1.SetFocusedRowCellValue(this.combiDays, objectByKey.Lead_Time);
+                            this.gridView1.SetFocusedRowCellValue(this.combiDays, workCentre.Lead_Time);
                         }
                         if (this.gridView1.GetFocusedRowCellValue(this.combiCurrentType).ToString() == "Routing")
                         {
@@ -299,31 +299,30 @@ namespace NORNEREN.frmPlanning
                     {
                         try
                         {
-                            System.Data.DataRow focusedDataRow3 = this.gridView1.GetFocusedDataRow();
-                            double num = 0.0;
-                            double.TryParse(focusedDataRow3["UOM_Length"].ToString(), out num);
-                            double num2 = 0.0;
-                            double.TryParse(focusedDataRow3["Component_Length"].ToString(), out num2);
-                            double num3 = 0.0;
-                            double.TryParse(focusedDataRow3["Req_Product_Qty"].ToString(), out num3);
-                            double num4 = 0.0;
-                            double.TryParse(focusedDataRow3["combiRMCost"].ToString(), out num4);
-                            double num5 = 0.0;
-                            double.TryParse(focusedDataRow3["combiMFROrderQty"].ToString(), out num5);
-                            double man_Qty = this.headerDetail.Man_Qty;
+                            System.Data.DataRow focusedRow = this.gridView1.GetFocusedDataRow();
+                            double uomLength = 0.0;
+                            double.TryParse(focusedRow["UOM_Length"].ToString(), out uomLength);
+                            double componentLength = 0.0;
+                            double.TryParse(focusedRow["Component_Length"].ToString(), out componentLength);
+                            double requiredQty = 0.0;
+                            double.TryParse(focusedRow["Req_Product_Qty"].ToString(), out requiredQty);
+                            double rmCost = 0.0;
+                            double.TryParse(focusedRow["combiRMCost"].ToString(), out rmCost);
+                            double mfrOrderQty = 0.0;
+                            double.TryParse(focusedRow["combiMFROrderQty"].ToString(), out mfrOrderQty);
                             // RO_Qty is worked out again from the lengths and the header's Man_Qty
                             // after every edit to a BOM line, whichever column was edited.
-                            focusedDataRow3["RO_Qty"] = NORNEREN.frmStock.CommonStockCode.GetUOML_RO_Qty_By_Length(num, num2, man_Qty);
+                            focusedRow["RO_Qty"] = NORNEREN.frmStock.CommonStockCode.GetUOML_RO_Qty_By_Length(uomLength, componentLength, this.headerDetail.Man_Qty);
                             // Requiring all three values to be above zero prevents a divide by
                             // zero. The line's cost then becomes a cost per unit of length. For
                             // example, an RM cost of 12.50 over a UOM length of 3 gives 4.1666,
                             // which rounds to 4.17, and the required quantity becomes the
                             // component length.
-                            if (num2 > 0.0 && num4 > 0.0 && num > 0.0)
+                            if (componentLength > 0.0 && rmCost > 0.0 && uomLength > 0.0)
                             {
-                                focusedDataRow3["Req_Product_Qty"] = num2;
-                                focusedDataRow3["Cost_Price"] = System.Math.Round(num4 / num, 2, System.MidpointRounding.AwayFromZero);
-                                this.calcCombiTotals(focusedDataRow3);
+                                focusedRow["Req_Product_Qty"] = componentLength;
+                                focusedRow["Cost_Price"] = System.Math.Round(rmCost / uomLength, 2, System.MidpointRounding.AwayFromZero);
+                                this.calcCombiTotals(focusedRow);
                             }
                         }
                         catch
@@ -331,12 +330,12 @@ namespace NORNEREN.frmPlanning
                         }
                         if (this.gridView1.FocusedColumn == this.combiStage)
                         {
-                            int num6 = 0;
-                            int.TryParse(this.gridView1.GetFocusedValue().ToString(), out num6);
+                            int newStage = 0;
+                            int.TryParse(this.gridView1.GetFocusedValue().ToString(), out newStage);
                             int oldStage;
                             if (int.TryParse(System.Convert.ToString(this.oldEditingValue), out oldStage))
                             {
-                                this.workSession.ExecuteNonQuery("UPDATE tblPurchaseOrderRequiredDeliveries SET Routing_Stage=0" + num6.ToString() + " WHERE Routing_Stage=" + oldStage.ToString() + " AND Works_Order_No=" + this.headerID.ToString());
+                                this.workSession.ExecuteNonQuery("UPDATE tblPurchaseOrderRequiredDeliveries SET Routing_Stage=0" + newStage.ToString() + " WHERE Routing_Stage=" + oldStage.ToString() + " AND Works_Order_No=" + this.headerID.ToString());
                             }
                         }
                         if (this.gridView1.FocusedColumn == this.combiRequiredProductCode || this.gridView1.FocusedColumn == this.combiIssueLevel)
@@ -357,11 +356,11 @@ namespace NORNEREN.frmPlanning
                         {
                             if (this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre) != System.DBNull.Value)
                             {
-                                Database_Objects.tblWorkCentres objectByKey2 = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblWorkCentres>(this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre).ToString());
-                                if (objectByKey2 != null)
+                                Database_Objects.tblWorkCentres workCentre = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblWorkCentres>(this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre).ToString());
+                                if (workCentre != null)
                                 {
-                                    this.gridView1.SetFocusedRowCellValue(this.combiDiscount, objectByKey2.Mark_Up);
-                                    this.gridView1.SetFocusedRowCellValue(this.combiNominalID, objectByKey2.Nominal_Sales_ID);
+                                    this.gridView1.SetFocusedRowCellValue(this.combiDiscount, workCentre.Mark_Up);
+                                    this.gridView1.SetFocusedRowCellValue(this.combiNominalID, workCentre.Nominal_Sales_ID);
                                 }
                             }
                             else
@@ -373,8 +372,8 @@ namespace NORNEREN.frmPlanning
                         // is still saved.
                         if (this.gridView1.FocusedColumn == this.combiWorkCentre || this.gridView1.FocusedColumn == this.combiNominalID)
                         {
-                            bool flag2;
-                            string nominalDescription = NORNEREN.CommonCode.Common.getNominalDescription(this.gridView1.GetFocusedRowCellValue(this.combiNominalID).ToString(), out flag2);
+                            bool accountExists;
+                            string nominalDescription = NORNEREN.CommonCode.Common.getNominalDescription(this.gridView1.GetFocusedRowCellValue(this.combiNominalID).ToString(), out accountExists);
                             if (nominalDescription != "")
                             {
                                 this.gridView1.SetFocusedRowCellValue(this.combiNominalDescription, nominalDescription);
@@ -391,8 +390,8 @@ namespace NORNEREN.frmPlanning
                         {
                             if (this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre) != System.DBNull.Value)
                             {
-                                Database_Objects.tblWorkCentres objectByKey3 = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblWorkCentres>(this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre).ToString());
-                                this.gridView1.SetFocusedRowCellValue(this.combiHourlyRate, objectByKey3.Hourly_Rate);
+                                Database_Objects.tblWorkCentres workCentre = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblWorkCentres>(this.gridView1.GetFocusedRowCellValue(this.combiWorkCentre).ToString());
+                                this.gridView1.SetFocusedRowCellValue(this.combiHourlyRate, workCentre.Hourly_Rate);
                                 // A description that is not blank is replaced only if the user
                                 // says yes. A blank one always takes the work centre's standard
                                 // description.
@@ -400,12 +399,12 @@ namespace NORNEREN.frmPlanning
                                 {
                                     if (System.Windows.Forms.MessageBox.Show("Update Description with default description?", "", System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                                     {
-                                        this.gridView1.SetFocusedRowCellValue(this.combiDescription, objectByKey3.Std_Op_Description);
+                                        this.gridView1.SetFocusedRowCellValue(this.combiDescription, workCentre.Std_Op_Description);
                                     }
                                 }
                                 else
                                 {
-                                    this.gridView1.SetFocusedRowCellValue(this.combiDescription, objectByKey3.Std_Op_Description);
+                                    this.gridView1.SetFocusedRowCellValue(this.combiDescription, workCentre.Std_Op_Description);
                                 }
                             }
                             else
@@ -465,10 +464,10 @@ namespace NORNEREN.frmPlanning
             }
             else
             {
-                int num = 0;
-                int.TryParse(this.gridView1.GetRowCellValue(this.gridView1.RowCount - 2, this.combiStage).ToString(), out num);
-                num += 10;
-                this.gridView1.SetRowCellValue(e.RowHandle, this.combiStage, num);
+                int stage = 0;
+                int.TryParse(this.gridView1.GetRowCellValue(this.gridView1.RowCount - 2, this.combiStage).ToString(), out stage);
+                stage += 10;
+                this.gridView1.SetRowCellValue(e.RowHandle, this.combiStage, stage);
             }
             // New lines always start as routing operations, and they are saved straight away as
             // routing records.

@@ -225,7 +225,7 @@ namespace NORNEREN.frmPlanning
 
                 if (gridView1.FocusedColumn == combiDescription || gridView1.FocusedColumn == combiInternalNotes)
                 {
-                    Database_Objects.tblGlobalSettings setting2 = Common.getGlobalSetting("Force To UPPERCASE");
+                    Database_Objects.tblGlobalSettings uppercaseSetting = Common.getGlobalSetting("Force To UPPERCASE");
                     // The old value and caption are captured before the popup so the history
                     // record can show the value before the edit.
                     oldEditingValue = gridView1.GetFocusedRowCellValue(gridView1.FocusedColumn).ToString();
@@ -234,7 +234,7 @@ namespace NORNEREN.frmPlanning
 
                     // The UPPERCASE global setting is passed to the popup. In read-only mode the
                     // text is shown but cannot be changed.
-                    frmMultiLineTextPopup frmText = new frmMultiLineTextPopup(setting2.BoolValue);
+                    frmMultiLineTextPopup frmText = new frmMultiLineTextPopup(uppercaseSetting.BoolValue);
                     frmText.textBox1.Text = gridView1.GetFocusedRowCellValue(gridView1.FocusedColumn).ToString();
                     frmText.textBox1.ReadOnly = readOnlyMode;
                     frmText.ShowDialog();

@@ -38,12 +38,12 @@ namespace NORNEREN.frmPlanning
             {
                 return;
             }
-            frmSearchPersonnel frmSearchPersonnel2 = new frmSearchPersonnel(showInactive: true, multiSelect: false);
-            frmSearchPersonnel2.ShowDialog();
-            if (frmSearchPersonnel2.personnel_ID != "")
+            frmSearchPersonnel raisedByPicker = new frmSearchPersonnel(showInactive: true, multiSelect: false);
+            raisedByPicker.ShowDialog();
+            if (raisedByPicker.personnel_ID != "")
             {
-                gridView2.SetFocusedRowCellValue(Raised_By, Common.getFormattedPersonnelName(Convert.ToInt32(frmSearchPersonnel2.personnel_ID)));
-                gridView2.SetFocusedRowCellValue(Entered_By, Convert.ToInt32(frmSearchPersonnel2.personnel_ID));
+                gridView2.SetFocusedRowCellValue(Raised_By, Common.getFormattedPersonnelName(Convert.ToInt32(raisedByPicker.personnel_ID)));
+                gridView2.SetFocusedRowCellValue(Entered_By, Convert.ToInt32(raisedByPicker.personnel_ID));
             }
         }
 
@@ -66,32 +66,32 @@ namespace NORNEREN.frmPlanning
             Session session = new Session();
             session.ConnectionString = XpoDefault.ConnectionString;
             string reportPath = "\\CrystalReportAssemblyList.rpt";
-            tblSalesOrderHeaders objectByKey = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(headerDetail.SO_ID);
-            string text = "";
-            string text2 = "";
-            string text3 = "";
-            if (objectByKey != null)
+            tblSalesOrderHeaders salesOrder = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(headerDetail.SO_ID);
+            string deliverToName = "";
+            string deliveryContactName = "";
+            string estimatorName = "";
+            if (salesOrder != null)
             {
                 // For a company, the company name and the delivery contact are shown. Otherwise
                 // the delivery party is a contact, and that contact's name fills both fields.
-                if (objectByKey.InvoiceTo_Type == "Company")
+                if (salesOrder.InvoiceTo_Type == "Company")
                 {
-                    text = Common.getCompanyName(objectByKey.DeliverTo_ID);
-                    text2 = Common.getFormattedContactName(objectByKey.DeliverToContact_ID);
+                    deliverToName = Common.getCompanyName(salesOrder.DeliverTo_ID);
+                    deliveryContactName = Common.getFormattedContactName(salesOrder.DeliverToContact_ID);
                 }
                 else
                 {
-                    text2 = (text = Common.getFormattedContactName(objectByKey.DeliverTo_ID));
+                    deliveryContactName = (deliverToName = Common.getFormattedContactName(salesOrder.DeliverTo_ID));
                 }
                 // The estimator is looked up only when the sales order line came from a quote. If
-                // there is no quote, text3 stays empty.
-                tblSalesOrderDetails objectByKey2 = Session.DefaultSession.GetObjectByKey<tblSalesOrderDetails>(headerDetail.SO_Detail_ID, pessimisticLock: true);
-                if (objectByKey2 != null && objectByKey2.Quote_Detail_ID != 0)
+                // there is no quote, estimatorName stays empty.
+                tblSalesOrderDetails salesOrderLine = Session.DefaultSession.GetObjectByKey<tblSalesOrderDetails>(headerDetail.SO_Detail_ID, pessimisticLock: true);
+                if (salesOrderLine != null && salesOrderLine.Quote_Detail_ID != 0)
                 {
-                    tblQuoteDetailsEstimationHeaders objectByKey3 = session.GetObjectByKey<tblQuoteDetailsEstimationHeaders>(objectByKey2.Quote_Detail_ID, pessimisticLock: true);
-                    if (objectByKey3 != null)
+                    tblQuoteDetailsEstimationHeaders estimationHeader = session.GetObjectByKey<tblQuoteDetailsEstimationHeaders>(salesOrderLine.Quote_Detail_ID, pessimisticLock: true);
+                    if (estimationHeader != null)
                     {
-                        text3 = Common.getFormattedPersonnelName(objectByKey3.Estimator);
+                        estimatorName = Common.getFormattedPersonnelName(estimationHeader.Estimator);
                     }
                 }
             }
@@ -104,21 +104,21 @@ namespace NORNEREN.frmPlanning
                 // production orders. Routing lines are never expanded.
                 if (!Convert.ToBoolean(row["Routing"]) && row["Work_Centre"].ToString() == "MFR")
                 {
-                    object obj = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + Convert.ToInt32(row["ID"]));
-                    if (obj != null)
+                    object subOrderID = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + Convert.ToInt32(row["ID"]));
+                    if (subOrderID != null)
                     {
-                        addSubAssemblyLine(guid.ToString(), Convert.ToInt32(obj), 0, Convert.ToInt32(row["Stage"]), headerDetail.PRO_ID, Convert.ToInt32(row["ID"]));
+                        addSubAssemblyLine(guid.ToString(), Convert.ToInt32(subOrderID), 0, Convert.ToInt32(row["Stage"]), headerDetail.PRO_ID, Convert.ToInt32(row["ID"]));
                     }
                 }
                 if (!Convert.ToBoolean(row["Routing"]) && row["Work_Centre"].ToString() == "XS")
                 {
-                    DataTable dataTable = new DataTable();
-                    Common.fillDataTable(dataTable, "SELECT * FROM tblStockTransactions_tblAllocationObjects INNER JOIN tblStockTransactions ON tblStockTransactions_tblAllocationObjects.Transaction_ID = tblStockTransactions.Transaction_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND tblStockTransactions_tblAllocationObjects.Object_ID=" + Convert.ToInt32(row["ID"]));
-                    foreach (DataRow row2 in dataTable.Rows)
+                    DataTable allocations = new DataTable();
+                    Common.fillDataTable(allocations, "SELECT * FROM tblStockTransactions_tblAllocationObjects INNER JOIN tblStockTransactions ON tblStockTransactions_tblAllocationObjects.Transaction_ID = tblStockTransactions.Transaction_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND tblStockTransactions_tblAllocationObjects.Object_ID=" + Convert.ToInt32(row["ID"]));
+                    foreach (DataRow allocation in allocations.Rows)
                     {
-                        if (row2["Sending_Object_Type"].ToString() == "ProductionOrder")
+                        if (allocation["Sending_Object_Type"].ToString() == "ProductionOrder")
                         {
-                            addSubXSLine(guid.ToString(), Convert.ToInt32(row2["Sending_Object_ID"]), 0, Convert.ToInt32(row["Stage"]), Convert.ToDouble(row2["Qty"]), headerDetail.PRO_ID, Convert.ToInt32(row["ID"]));
+                            addSubXSLine(guid.ToString(), Convert.ToInt32(allocation["Sending_Object_ID"]), 0, Convert.ToInt32(row["Stage"]), Convert.ToDouble(allocation["Qty"]), headerDetail.PRO_ID, Convert.ToInt32(row["ID"]));
                         }
                     }
                 }
@@ -126,7 +126,7 @@ namespace NORNEREN.frmPlanning
             // The report filter leaves out the BOM, SCP, SCM and FIM work centres and limits rows
             // to this PRO. The nested sub-order rows come from the print data tagged with the
             // guid.
-            frmReportViewer frmReportViewer = new frmReportViewer(reportPath, "{tblProductionOrderRoutingBOMs.Work_Center_ID} <> 'BOM'  AND {tblProductionOrderRoutingBOMs.Work_Center_ID} <> 'SCP' AND {tblProductionOrderRoutingBOMs.Work_Center_ID} <> 'SCM' AND {tblProductionOrderRoutingBOMs.Work_Center_ID} <> 'FIM' AND {tblProductionOrderHeaders.PRO_ID} = " + headerDetail.PRO_ID, "Assembly List", text, text2, text3, guid.ToString());
+            frmReportViewer frmReportViewer = new frmReportViewer(reportPath, "{tblProductionOrderRoutingBOMs.Work_Center_ID} <> 'BOM'  AND {tblProductionOrderRoutingBOMs.Work_Center_ID} <> 'SCP' AND {tblProductionOrderRoutingBOMs.Work_Center_ID} <> 'SCM' AND {tblProductionOrderRoutingBOMs.Work_Center_ID} <> 'FIM' AND {tblProductionOrderHeaders.PRO_ID} = " + headerDetail.PRO_ID, "Assembly List", deliverToName, deliveryContactName, estimatorName, guid.ToString());
             frmReportViewer.ShowDialog();
             frmReportViewer.Dispose();
         }
@@ -139,58 +139,58 @@ namespace NORNEREN.frmPlanning
         /// </summary>
         private void addSubAssemblyLine(string printID, int pro_ID, int level, int stage, int top_level_pro_ID, int topLevelBOMID)
         {
-            tblProductionOrderHeaders objectByKey = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_ID);
+            tblProductionOrderHeaders productionOrder = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_ID);
             tblRouteCardPrintData tblRouteCardPrintData = new tblRouteCardPrintData();
             tblRouteCardPrintData.Print_ID = printID;
-            tblRouteCardPrintData.PRO_ID = objectByKey.PRO_ID;
-            string text = "";
+            tblRouteCardPrintData.PRO_ID = productionOrder.PRO_ID;
+            string indent = "";
             // The indent grows with depth. Each pass puts two spaces in front and adds an arrow at
             // the end. Level 0 gives "", level 1 gives "  ↳", and level 2 gives "    ↳↳", which is
             // then prefixed to the PRO ID.
             for (int i = 0; i < level; i++)
             {
-                text = text.Insert(0, "  ") + "↳";
+                indent = indent.Insert(0, "  ") + "↳";
             }
             tblRouteCardPrintData.Top_Level_PRO_ID = top_level_pro_ID;
             tblRouteCardPrintData.BOM_ID = topLevelBOMID;
-            tblRouteCardPrintData.Tool_No = text + objectByKey.PRO_ID;
+            tblRouteCardPrintData.Tool_No = indent + productionOrder.PRO_ID;
             tblRouteCardPrintData.Work_Center_ID = "MFR";
-            tblRouteCardPrintData.Req_Product_Code = objectByKey.Product_Code;
-            tblRouteCardPrintData.Issue_Level = objectByKey.Issue_Level;
-            tblRouteCardPrintData.Req_Product_Qty = objectByKey.Man_Qty;
-            tblRouteCardPrintData.Internal_Notes = objectByKey.Notes;
-            tblRouteCardPrintData.External_Notes = objectByKey.External_Notes;
+            tblRouteCardPrintData.Req_Product_Code = productionOrder.Product_Code;
+            tblRouteCardPrintData.Issue_Level = productionOrder.Issue_Level;
+            tblRouteCardPrintData.Req_Product_Qty = productionOrder.Man_Qty;
+            tblRouteCardPrintData.Internal_Notes = productionOrder.Notes;
+            tblRouteCardPrintData.External_Notes = productionOrder.External_Notes;
             tblRouteCardPrintData.Stage = stage;
-            tblRouteCardPrintData.Description = objectByKey.Non_Productive_Description;
+            tblRouteCardPrintData.Description = productionOrder.Non_Productive_Description;
             tblRouteCardPrintData.Save();
-            using XPCollection<tblProductionOrderRoutingBOMs> xPCollection = new XPCollection<tblProductionOrderRoutingBOMs>();
+            using XPCollection<tblProductionOrderRoutingBOMs> mfrAndXsLines = new XPCollection<tblProductionOrderRoutingBOMs>();
             // Only MFR and XS lines can lead to further production orders, so only those lines are
             // walked.
-            xPCollection.CriteriaString = "(Work_Center_ID = 'MFR' OR Work_Center_ID = 'XS') AND PRO_ID=" + pro_ID;
-            xPCollection.Sorting.Add(new SortProperty("Routing_Stage", DevExpress.Xpo.DB.SortingDirection.Ascending));
-            xPCollection.Load();
-            foreach (tblProductionOrderRoutingBOMs item in xPCollection)
+            mfrAndXsLines.CriteriaString = "(Work_Center_ID = 'MFR' OR Work_Center_ID = 'XS') AND PRO_ID=" + pro_ID;
+            mfrAndXsLines.Sorting.Add(new SortProperty("Routing_Stage", DevExpress.Xpo.DB.SortingDirection.Ascending));
+            mfrAndXsLines.Load();
+            foreach (tblProductionOrderRoutingBOMs item in mfrAndXsLines)
             {
                 if (item.Work_Center_ID == "MFR")
                 {
-                    object obj = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + item.BOM_ID);
-                    if (obj != null)
+                    object subOrderID = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + item.BOM_ID);
+                    if (subOrderID != null)
                     {
                         // The stage passed down is the child line's Routing_Stage, not the
                         // top-level stage, so nested rows sort by where they are used in their own
                         // parent.
-                        addSubAssemblyLine(printID, Convert.ToInt32(obj), level + 1, item.Routing_Stage, top_level_pro_ID, topLevelBOMID);
+                        addSubAssemblyLine(printID, Convert.ToInt32(subOrderID), level + 1, item.Routing_Stage, top_level_pro_ID, topLevelBOMID);
                     }
                 }
                 if (!(item.Work_Center_ID == "XS"))
                 {
                     continue;
                 }
-                DataTable dataTable = new DataTable();
+                DataTable allocations = new DataTable();
                 // XS lines are traced through stock allocations. Only transactions whose sending
                 // object is a production order produce a nested row.
-                Common.fillDataTable(dataTable, "SELECT * FROM tblStockTransactions_tblAllocationObjects INNER JOIN tblStockTransactions ON tblStockTransactions_tblAllocationObjects.Transaction_ID = tblStockTransactions.Transaction_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND tblStockTransactions_tblAllocationObjects.Object_ID=" + item.BOM_ID);
-                foreach (DataRow row in dataTable.Rows)
+                Common.fillDataTable(allocations, "SELECT * FROM tblStockTransactions_tblAllocationObjects INNER JOIN tblStockTransactions ON tblStockTransactions_tblAllocationObjects.Transaction_ID = tblStockTransactions.Transaction_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND tblStockTransactions_tblAllocationObjects.Object_ID=" + item.BOM_ID);
+                foreach (DataRow row in allocations.Rows)
                 {
                     if (row["Sending_Object_Type"].ToString() == "ProductionOrder")
                     {
@@ -207,53 +207,53 @@ namespace NORNEREN.frmPlanning
         /// </summary>
         private void addSubXSLine(string printID, int pro_ID, int level, int stage, double aoQty, int top_level_pro_ID, int topLevelBOMID)
         {
-            tblProductionOrderHeaders objectByKey = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_ID);
-            if (objectByKey != null)
+            tblProductionOrderHeaders productionOrder = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(pro_ID);
+            if (productionOrder != null)
             {
                 tblRouteCardPrintData tblRouteCardPrintData = new tblRouteCardPrintData();
                 tblRouteCardPrintData.Print_ID = printID;
-                tblRouteCardPrintData.PRO_ID = objectByKey.PRO_ID;
+                tblRouteCardPrintData.PRO_ID = productionOrder.PRO_ID;
                 int i = 0;
-                string text = "";
+                string indent = "";
                 for (; i < level; i++)
                 {
-                    text = text.Insert(0, "  ") + "↳";
+                    indent = indent.Insert(0, "  ") + "↳";
                 }
                 tblRouteCardPrintData.Top_Level_PRO_ID = top_level_pro_ID;
                 tblRouteCardPrintData.BOM_ID = topLevelBOMID;
-                tblRouteCardPrintData.Tool_No = text + objectByKey.PRO_ID;
+                tblRouteCardPrintData.Tool_No = indent + productionOrder.PRO_ID;
                 tblRouteCardPrintData.Work_Center_ID = "XS";
-                tblRouteCardPrintData.Req_Product_Code = objectByKey.Product_Code;
-                tblRouteCardPrintData.Issue_Level = objectByKey.Issue_Level;
+                tblRouteCardPrintData.Req_Product_Code = productionOrder.Product_Code;
+                tblRouteCardPrintData.Issue_Level = productionOrder.Issue_Level;
                 // The allocated quantity is used because only part of the sending order's output
                 // may be allocated to this line.
                 tblRouteCardPrintData.Req_Product_Qty = aoQty;
-                tblRouteCardPrintData.Internal_Notes = objectByKey.Notes;
-                tblRouteCardPrintData.External_Notes = objectByKey.External_Notes;
+                tblRouteCardPrintData.Internal_Notes = productionOrder.Notes;
+                tblRouteCardPrintData.External_Notes = productionOrder.External_Notes;
                 tblRouteCardPrintData.Stage = stage;
-                tblRouteCardPrintData.Description = objectByKey.Non_Productive_Description;
+                tblRouteCardPrintData.Description = productionOrder.Non_Productive_Description;
                 tblRouteCardPrintData.Save();
-                using XPCollection<tblProductionOrderRoutingBOMs> xPCollection = new XPCollection<tblProductionOrderRoutingBOMs>();
-                xPCollection.CriteriaString = "(Work_Center_ID = 'MFR' OR Work_Center_ID = 'XS') AND PRO_ID=" + pro_ID;
-                xPCollection.Sorting.Add(new SortProperty("Routing_Stage", DevExpress.Xpo.DB.SortingDirection.Ascending));
-                xPCollection.Load();
-                foreach (tblProductionOrderRoutingBOMs item in xPCollection)
+                using XPCollection<tblProductionOrderRoutingBOMs> mfrAndXsLines = new XPCollection<tblProductionOrderRoutingBOMs>();
+                mfrAndXsLines.CriteriaString = "(Work_Center_ID = 'MFR' OR Work_Center_ID = 'XS') AND PRO_ID=" + pro_ID;
+                mfrAndXsLines.Sorting.Add(new SortProperty("Routing_Stage", DevExpress.Xpo.DB.SortingDirection.Ascending));
+                mfrAndXsLines.Load();
+                foreach (tblProductionOrderRoutingBOMs item in mfrAndXsLines)
                 {
                     if (item.Work_Center_ID == "MFR")
                     {
-                        object obj = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + item.BOM_ID);
-                        if (obj != null)
+                        object subOrderID = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + item.BOM_ID);
+                        if (subOrderID != null)
                         {
-                            addSubAssemblyLine(printID, Convert.ToInt32(obj), level + 1, item.Routing_Stage, top_level_pro_ID, topLevelBOMID);
+                            addSubAssemblyLine(printID, Convert.ToInt32(subOrderID), level + 1, item.Routing_Stage, top_level_pro_ID, topLevelBOMID);
                         }
                     }
                     if (!(item.Work_Center_ID == "XS"))
                     {
                         continue;
                     }
-                    DataTable dataTable = new DataTable();
-                    Common.fillDataTable(dataTable, "SELECT * FROM tblStockTransactions_tblAllocationObjects INNER JOIN tblStockTransactions ON tblStockTransactions_tblAllocationObjects.Transaction_ID = tblStockTransactions.Transaction_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND tblStockTransactions_tblAllocationObjects.Object_ID=" + item.BOM_ID);
-                    foreach (DataRow row in dataTable.Rows)
+                    DataTable allocations = new DataTable();
+                    Common.fillDataTable(allocations, "SELECT * FROM tblStockTransactions_tblAllocationObjects INNER JOIN tblStockTransactions ON tblStockTransactions_tblAllocationObjects.Transaction_ID = tblStockTransactions.Transaction_ID WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND tblStockTransactions_tblAllocationObjects.Object_ID=" + item.BOM_ID);
+                    foreach (DataRow row in allocations.Rows)
                     {
                         if (row["Sending_Object_Type"].ToString() == "ProductionOrder")
                         {
@@ -269,28 +269,28 @@ namespace NORNEREN.frmPlanning
             Session session = new Session();
             session.ConnectionString = XpoDefault.ConnectionString;
             string reportPath = "\\CrystalReportBillOfMaterial.rpt";
-            tblSalesOrderHeaders objectByKey = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(headerDetail.SO_ID);
-            string text = "";
-            string text2 = "";
-            string text3 = "";
-            if (objectByKey != null)
+            tblSalesOrderHeaders salesOrder = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(headerDetail.SO_ID);
+            string deliverToName = "";
+            string deliveryContactName = "";
+            string estimatorName = "";
+            if (salesOrder != null)
             {
-                if (objectByKey.InvoiceTo_Type == "Company")
+                if (salesOrder.InvoiceTo_Type == "Company")
                 {
-                    text = Common.getCompanyName(objectByKey.DeliverTo_ID);
-                    text2 = Common.getFormattedContactName(objectByKey.DeliverToContact_ID);
+                    deliverToName = Common.getCompanyName(salesOrder.DeliverTo_ID);
+                    deliveryContactName = Common.getFormattedContactName(salesOrder.DeliverToContact_ID);
                 }
                 else
                 {
-                    text2 = (text = Common.getFormattedContactName(objectByKey.DeliverTo_ID));
+                    deliveryContactName = (deliverToName = Common.getFormattedContactName(salesOrder.DeliverTo_ID));
                 }
-                tblSalesOrderDetails objectByKey2 = Session.DefaultSession.GetObjectByKey<tblSalesOrderDetails>(headerDetail.SO_Detail_ID, pessimisticLock: true);
-                if (objectByKey2 != null && objectByKey2.Quote_Detail_ID != 0)
+                tblSalesOrderDetails salesOrderLine = Session.DefaultSession.GetObjectByKey<tblSalesOrderDetails>(headerDetail.SO_Detail_ID, pessimisticLock: true);
+                if (salesOrderLine != null && salesOrderLine.Quote_Detail_ID != 0)
                 {
-                    tblQuoteDetailsEstimationHeaders objectByKey3 = session.GetObjectByKey<tblQuoteDetailsEstimationHeaders>(objectByKey2.Quote_Detail_ID, pessimisticLock: true);
-                    if (objectByKey3 != null)
+                    tblQuoteDetailsEstimationHeaders estimationHeader = session.GetObjectByKey<tblQuoteDetailsEstimationHeaders>(salesOrderLine.Quote_Detail_ID, pessimisticLock: true);
+                    if (estimationHeader != null)
                     {
-                        text3 = Common.getFormattedPersonnelName(objectByKey3.Estimator);
+                        estimatorName = Common.getFormattedPersonnelName(estimationHeader.Estimator);
                     }
                 }
             }
@@ -306,16 +306,16 @@ namespace NORNEREN.frmPlanning
             {
                 if (!Convert.ToBoolean(row["Routing"]) && row["Work_Centre"].ToString() == "MFR")
                 {
-                    object obj = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + Convert.ToInt32(row["ID"]));
-                    if (obj != null)
+                    object subOrderID = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + Convert.ToInt32(row["ID"]));
+                    if (subOrderID != null)
                     {
-                        addSubBOMLine(guid.ToString(), Convert.ToInt32(obj), 1);
+                        addSubBOMLine(guid.ToString(), Convert.ToInt32(subOrderID), 1);
                     }
                 }
             }
             // The BOM report is filtered only by this run's print ID, unlike the assembly list,
             // which is filtered by PRO.
-            frmReportViewer frmReportViewer = new frmReportViewer(reportPath, "{tblRouteCardPrintData.Print_ID} = '" + guid.ToString() + "'", "BOM List", text, text2, text3);
+            frmReportViewer frmReportViewer = new frmReportViewer(reportPath, "{tblRouteCardPrintData.Print_ID} = '" + guid.ToString() + "'", "BOM List", deliverToName, deliveryContactName, estimatorName);
             frmReportViewer.ShowDialog();
             frmReportViewer.Dispose();
         }
@@ -331,27 +331,27 @@ namespace NORNEREN.frmPlanning
             tblRouteCardPrintData.PRO_ID = pro_ID;
             tblRouteCardPrintData.Tool_No = headerDetail.PRO_ID.ToString();
             int i = 0;
-            string text = "";
+            string indent = "";
             for (; i < level; i++)
             {
-                text += "↳";
+                indent += "↳";
             }
             // This replaces the Tool_No set above. Each row shows its own PRO ID behind the
             // arrows.
-            tblRouteCardPrintData.Tool_No = text + pro_ID;
+            tblRouteCardPrintData.Tool_No = indent + pro_ID;
             tblRouteCardPrintData.Save();
-            using XPCollection<tblProductionOrderRoutingBOMs> xPCollection = new XPCollection<tblProductionOrderRoutingBOMs>();
-            xPCollection.CriteriaString = "Alternative <> 1 AND Work_Center_ID = 'MFR' AND PRO_ID=" + pro_ID;
-            xPCollection.Sorting.Add(new SortProperty("Routing_Stage", DevExpress.Xpo.DB.SortingDirection.Ascending));
-            xPCollection.Load();
-            foreach (tblProductionOrderRoutingBOMs item in xPCollection)
+            using XPCollection<tblProductionOrderRoutingBOMs> mfrLines = new XPCollection<tblProductionOrderRoutingBOMs>();
+            mfrLines.CriteriaString = "Alternative <> 1 AND Work_Center_ID = 'MFR' AND PRO_ID=" + pro_ID;
+            mfrLines.Sorting.Add(new SortProperty("Routing_Stage", DevExpress.Xpo.DB.SortingDirection.Ascending));
+            mfrLines.Load();
+            foreach (tblProductionOrderRoutingBOMs item in mfrLines)
             {
                 if (item.Work_Center_ID == "MFR")
                 {
-                    object obj = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + item.BOM_ID);
-                    if (obj != null)
+                    object subOrderID = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + item.BOM_ID);
+                    if (subOrderID != null)
                     {
-                        addSubBOMLine(printID, Convert.ToInt32(obj), level + 1);
+                        addSubBOMLine(printID, Convert.ToInt32(subOrderID), level + 1);
                     }
                 }
             }
@@ -362,32 +362,32 @@ namespace NORNEREN.frmPlanning
             Session session = new Session();
             session.ConnectionString = XpoDefault.ConnectionString;
             string reportPath = "\\CrystalReportWorkTravelDocument.rpt";
-            tblSalesOrderHeaders objectByKey = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(headerDetail.SO_ID);
-            string text = "";
-            string text2 = "";
-            string text3 = "";
-            if (objectByKey != null)
+            tblSalesOrderHeaders salesOrder = Session.DefaultSession.GetObjectByKey<tblSalesOrderHeaders>(headerDetail.SO_ID);
+            string deliverToName = "";
+            string deliveryContactName = "";
+            string estimatorName = "";
+            if (salesOrder != null)
             {
-                if (objectByKey.InvoiceTo_Type == "Company")
+                if (salesOrder.InvoiceTo_Type == "Company")
                 {
-                    text = Common.getCompanyName(objectByKey.DeliverTo_ID);
-                    text2 = Common.getFormattedContactName(objectByKey.DeliverToContact_ID);
+                    deliverToName = Common.getCompanyName(salesOrder.DeliverTo_ID);
+                    deliveryContactName = Common.getFormattedContactName(salesOrder.DeliverToContact_ID);
                 }
                 else
                 {
-                    text2 = (text = Common.getFormattedContactName(objectByKey.DeliverTo_ID));
+                    deliveryContactName = (deliverToName = Common.getFormattedContactName(salesOrder.DeliverTo_ID));
                 }
-                tblSalesOrderDetails objectByKey2 = Session.DefaultSession.GetObjectByKey<tblSalesOrderDetails>(headerDetail.SO_Detail_ID, pessimisticLock: true);
-                if (objectByKey2 != null && objectByKey2.Quote_Detail_ID != 0)
+                tblSalesOrderDetails salesOrderLine = Session.DefaultSession.GetObjectByKey<tblSalesOrderDetails>(headerDetail.SO_Detail_ID, pessimisticLock: true);
+                if (salesOrderLine != null && salesOrderLine.Quote_Detail_ID != 0)
                 {
-                    tblQuoteDetailsEstimationHeaders objectByKey3 = session.GetObjectByKey<tblQuoteDetailsEstimationHeaders>(objectByKey2.Quote_Detail_ID, pessimisticLock: true);
-                    if (objectByKey3 != null)
+                    tblQuoteDetailsEstimationHeaders estimationHeader = session.GetObjectByKey<tblQuoteDetailsEstimationHeaders>(salesOrderLine.Quote_Detail_ID, pessimisticLock: true);
+                    if (estimationHeader != null)
                     {
-                        text3 = Common.getFormattedPersonnelName(objectByKey3.Estimator);
+                        estimatorName = Common.getFormattedPersonnelName(estimationHeader.Estimator);
                     }
                 }
             }
-            frmReportViewer frmReportViewer = new frmReportViewer(reportPath, "{tblProductionOrderHeaders.PRO_ID} = " + headerDetail.PRO_ID, "Travel Document", text, text2, text3);
+            frmReportViewer frmReportViewer = new frmReportViewer(reportPath, "{tblProductionOrderHeaders.PRO_ID} = " + headerDetail.PRO_ID, "Travel Document", deliverToName, deliveryContactName, estimatorName);
             frmReportViewer.ShowDialog();
             frmReportViewer.Dispose();
         }
@@ -399,17 +399,17 @@ namespace NORNEREN.frmPlanning
                 // The copied-from text has the form "PREFIX-number"; quote references also carry
                 // "/revision" after the number. The number after the dash is the record that gets
                 // opened.
-                string[] array = txtCopiedFrom.Text.Split('-');
-                frmEstimate frmEstimate = new frmEstimate(Convert.ToInt32(array[1]), sub_level: false, Convert.ToInt32(array[1]));
+                string[] copiedFromParts = txtCopiedFrom.Text.Split('-');
+                frmEstimate frmEstimate = new frmEstimate(Convert.ToInt32(copiedFromParts[1]), sub_level: false, Convert.ToInt32(copiedFromParts[1]));
                 frmEstimate.ShowDialog();
                 frmEstimate.Dispose();
             }
             if (txtCopiedFrom.Text.StartsWith("QUO"))
             {
-                string[] array2 = txtCopiedFrom.Text.Split('-')[1].Split('/');
+                string[] quoteNumberParts = txtCopiedFrom.Text.Split('-')[1].Split('/');
                 frmQuotes frmQuotes = new frmQuotes();
                 frmQuotes.MdiParent = MdiParent;
-                frmQuotes.recordToLoad = Convert.ToInt32(array2[0]);
+                frmQuotes.recordToLoad = Convert.ToInt32(quoteNumberParts[0]);
                 frmQuotes.Show();
             }
             if (txtCopiedFrom.Text.StartsWith("PRO"))
@@ -443,29 +443,29 @@ namespace NORNEREN.frmPlanning
             // An empty entry means the dialog was cancelled, and nothing is linked.
             if (!(frmSimpleTextInput.txtText.Text == "") && int.TryParse(frmSimpleTextInput.txtText.Text, out int subProID))
             {
-                tblProductionOrderHeaders objectByKey = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(subProID);
-                if (objectByKey != null)
+                tblProductionOrderHeaders subOrder = Session.DefaultSession.GetObjectByKey<tblProductionOrderHeaders>(subProID);
+                if (subOrder != null)
                 {
                     // The link is stored on the child: the BOM line's ID and this order's PRO ID.
                     // The assembly list, BOM list and cost roll-up all find children through
                     // sub_PRO_Detail_ID.
-                    objectByKey.sub_PRO_Detail_ID = Convert.ToInt32(gridView1.GetFocusedRowCellValue(combiID));
-                    objectByKey.sub_PRO_ID = headerDetail.PRO_ID;
-                    objectByKey.Save();
+                    subOrder.sub_PRO_Detail_ID = Convert.ToInt32(gridView1.GetFocusedRowCellValue(combiID));
+                    subOrder.sub_PRO_ID = headerDetail.PRO_ID;
+                    subOrder.Save();
                     // The grid cell is updated straight away, so the guard above blocks a second
                     // link before the routing is reloaded.
-                    gridView1.SetFocusedRowCellValue(combiPEIN, objectByKey.PRO_ID);
+                    gridView1.SetFocusedRowCellValue(combiPEIN, subOrder.PRO_ID);
                 }
             }
         }
 
         private void button4_Click(object sender, EventArgs e)
         {
-            tblSalesOrderDetails objectByKey = Session.DefaultSession.GetObjectByKey<tblSalesOrderDetails>(headerDetail.SO_Detail_ID);
+            tblSalesOrderDetails salesOrderLine = Session.DefaultSession.GetObjectByKey<tblSalesOrderDetails>(headerDetail.SO_Detail_ID);
             // If there is no sales order line, the manufactured quantity stands in as the order
             // quantity.
-            double aoOrderQty = ((objectByKey != null) ? objectByKey.Qty : headerDetail.Man_Qty);
-            frmRouteCardSummary2 frmRouteCardSummary = new frmRouteCardSummary2(dtCombi, headerDetail.Man_Qty, aoOrderQty, objectByKey, headerDetail.Complete);
+            double aoOrderQty = ((salesOrderLine != null) ? salesOrderLine.Qty : headerDetail.Man_Qty);
+            frmRouteCardSummary2 frmRouteCardSummary = new frmRouteCardSummary2(dtCombi, headerDetail.Man_Qty, aoOrderQty, salesOrderLine, headerDetail.Complete);
             frmRouteCardSummary.StartPosition = FormStartPosition.CenterScreen;
             frmRouteCardSummary.ShowDialog();
         }
@@ -517,13 +517,13 @@ namespace NORNEREN.frmPlanning
         {
             // Deletion asks for confirmation only when shop-floor entries exist against this PRO;
             // otherwise it goes ahead without a prompt.
-            object obj = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblSFDCEntries WHERE PRO_ID=" + headerID);
-            bool flag = true;
-            if (obj != null && Convert.ToInt32(obj) > 0 && MessageBox.Show("There are SFDC entries against this PRO ID, are you sure you want to delete it?", "", MessageBoxButtons.YesNo) == DialogResult.No)
+            object sfdcEntryCount = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblSFDCEntries WHERE PRO_ID=" + headerID);
+            bool canDelete = true;
+            if (sfdcEntryCount != null && Convert.ToInt32(sfdcEntryCount) > 0 && MessageBox.Show("There are SFDC entries against this PRO ID, are you sure you want to delete it?", "", MessageBoxButtons.YesNo) == DialogResult.No)
             {
-                flag = false;
+                canDelete = false;
             }
-            if (flag)
+            if (canDelete)
             {
                 // The header, routing lines and BOM lines are removed together. proDeleted lets
                 // the closing logic know that the record is gone.
@@ -541,12 +541,12 @@ namespace NORNEREN.frmPlanning
             Application.DoEvents();
             if (headerDetail != null)
             {
-                using XPCollection<tblProductionOrderRoutingBOMs> xPCollection = new XPCollection<tblProductionOrderRoutingBOMs>();
-                xPCollection.CriteriaString = "Work_Center_ID = 'MFR' AND PRO_ID=" + headerDetail.PRO_ID;
-                xPCollection.Load();
-                if (xPCollection.Count > 0)
+                using XPCollection<tblProductionOrderRoutingBOMs> mfrLines = new XPCollection<tblProductionOrderRoutingBOMs>();
+                mfrLines.CriteriaString = "Work_Center_ID = 'MFR' AND PRO_ID=" + headerDetail.PRO_ID;
+                mfrLines.Load();
+                if (mfrLines.Count > 0)
                 {
-                    foreach (tblProductionOrderRoutingBOMs item in xPCollection)
+                    foreach (tblProductionOrderRoutingBOMs item in mfrLines)
                     {
                         // Every MFR line is re-priced. The grid is then reloaded only when at
                         // least one such line exists, so that the saved Cost_Price values are
@@ -568,14 +568,14 @@ namespace NORNEREN.frmPlanning
         {
             // A sub-order is found through the sub_PRO_Detail_ID it was linked with, which is the
             // BOM line's ID. Only the first match is used.
-            object obj = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + mfrRecord.BOM_ID);
-            if (obj != null)
+            object subOrderID = Session.DefaultSession.ExecuteScalar("SELECT TOP 1 PRO_ID FROM tblProductionOrderHeaders WHERE sub_PRO_Detail_ID = " + mfrRecord.BOM_ID);
+            if (subOrderID != null)
             {
                 // Each linked sub-order is costed by opening a hidden copy of this form, loading
                 // it and running this same roll-up on it. Costs are therefore rolled up
                 // depth-first, so the deepest sub-assemblies get their prices before their parents
                 // read them.
-                frmProductionOrderRouting2 frmProductionOrderRouting = new frmProductionOrderRouting2((int)obj);
+                frmProductionOrderRouting2 frmProductionOrderRouting = new frmProductionOrderRouting2((int)subOrderID);
                 frmProductionOrderRouting.frmEstimate_Load(null, null);
                 frmProductionOrderRouting.btnCalcSubPrices_Click(null, null);
                 // Cost_Price is stored per unit: the sub-order's combined total divided by its

@@ -37,12 +37,12 @@ namespace NORNEREN.frmPlanning
                     MessageBox.Show("No Lines Selected!");
                     return;
                 }
-                bool flag = false;
+                bool skipLine = false;
                 foreach (DataRow item in dtCombi.Rows)
                 {
                     // The skip flag is reset for each row, so one skipped line does not affect the
                     // next.
-                    flag = false;
+                    skipLine = false;
                     // Routing rows are operations, not bought-in items, so they never raise an
                     // enquiry.
                     if (item["Selected"] != DBNull.Value && Convert.ToBoolean(item["Selected"]) && !Convert.ToBoolean(item["Routing"]))
@@ -50,37 +50,37 @@ namespace NORNEREN.frmPlanning
                         if (item["Supplier_ID"] == null || item["Supplier_ID"].ToString() == "")
                         {
                             MessageBox.Show("No supplier is selected for stage " + item["Stage"].ToString() + "." + Environment.NewLine + "Purchase Enquiry will not be raised for this line!");
-                            flag = true;
+                            skipLine = true;
                         }
-                        int num = 0;
+                        int alternativeLineCount = 0;
                         try
                         {
                             // A stage that has alternative BOM lines is skipped. If the count
-                            // query fails, num stays 0 and the line is processed.
-                            num = (int)DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT Count(*) FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = " + headerDetail.PRO_ID + " AND Routing_Stage = @stage AND Alternative = 1", new string[] { "@stage" }, new object[] { item["Stage"] });
+                            // query fails, alternativeLineCount stays 0 and the line is processed.
+                            alternativeLineCount = (int)DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT Count(*) FROM tblProductionOrderRoutingBOMs WHERE PRO_ID = " + headerDetail.PRO_ID + " AND Routing_Stage = @stage AND Alternative = 1", new string[] { "@stage" }, new object[] { item["Stage"] });
                         }
                         catch
                         {
                         }
-                        if (num > 0)
+                        if (alternativeLineCount > 0)
                         {
-                            flag = true;
+                            skipLine = true;
                         }
-                        if (!flag)
+                        if (!skipLine)
                         {
-                            Session nestedUnitOfWork = new Session();
-                            nestedUnitOfWork.ConnectionString = XpoDefault.ConnectionString;
+                            Session session = new Session();
+                            session.ConnectionString = XpoDefault.ConnectionString;
                             // A Supplier_ID that is empty or not a number gives 0. A new enquiry
                             // then gets no supplier line.
-                            int valueOrDefault = 0;
-                            int.TryParse(item["Supplier_ID"].ToString(), out valueOrDefault);
-                            frmSelectPurchaseEnquiry frmSelectPurchaseEnquiry = new frmSelectPurchaseEnquiry(valueOrDefault, item["Supplier"].ToString());
+                            int supplierID = 0;
+                            int.TryParse(item["Supplier_ID"].ToString(), out supplierID);
+                            frmSelectPurchaseEnquiry frmSelectPurchaseEnquiry = new frmSelectPurchaseEnquiry(supplierID, item["Supplier"].ToString());
                             frmSelectPurchaseEnquiry.ShowDialog();
                             // A selection of 0 means the dialog was cancelled, and -1 means create
                             // a new enquiry. Any other value is an existing PE_ID.
                             if (frmSelectPurchaseEnquiry.selection != 0)
                             {
-                                int num2 = 0;
+                                int enquiryID = 0;
                                 if (frmSelectPurchaseEnquiry.selection == -1)
                                 {
                                     // A new header is saved first so that its PE_ID exists before
@@ -90,27 +90,27 @@ namespace NORNEREN.frmPlanning
                                     tblPurchaseEnquiryHeaders.Our_Contact_No = Convert.ToInt32(frmShell.User_ID);
                                     tblPurchaseEnquiryHeaders.Transport_Method_In = "Supplier";
                                     tblPurchaseEnquiryHeaders.Transport_Method_Out = "N/A";
-                                    tblGlobalSettings tblGlobalSettings = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Header_Notes");
-                                    if (tblGlobalSettings != null)
+                                    tblGlobalSettings headerNotesSetting = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Header_Notes");
+                                    if (headerNotesSetting != null)
                                     {
-                                        tblPurchaseEnquiryHeaders.Header_Notes = tblGlobalSettings.StringValue;
+                                        tblPurchaseEnquiryHeaders.Header_Notes = headerNotesSetting.StringValue;
                                     }
-                                    tblGlobalSettings tblGlobalSettings2 = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Footer_Notes");
-                                    if (tblGlobalSettings2 != null)
+                                    tblGlobalSettings footerNotesSetting = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Footer_Notes");
+                                    if (footerNotesSetting != null)
                                     {
-                                        tblPurchaseEnquiryHeaders.Footer_Notes = tblGlobalSettings2.StringValue;
+                                        tblPurchaseEnquiryHeaders.Footer_Notes = footerNotesSetting.StringValue;
                                     }
                                     tblPurchaseEnquiryHeaders.Save();
-                                    num2 = tblPurchaseEnquiryHeaders.PE_ID;
+                                    enquiryID = tblPurchaseEnquiryHeaders.PE_ID;
                                     // The supplier link is added only when a supplier ID was
                                     // parsed. The main contact comes from the company when the
                                     // company is found.
-                                    if (valueOrDefault != 0)
+                                    if (supplierID != 0)
                                     {
                                         tblPurchaseEnquirySuppliers tblPurchaseEnquirySuppliers = new tblPurchaseEnquirySuppliers();
-                                        tblPurchaseEnquirySuppliers.PE_ID = num2;
-                                        tblPurchaseEnquirySuppliers.Company = valueOrDefault;
-                                        tblCompanies tblCompanies = nestedUnitOfWork.GetObjectByKey<tblCompanies>(valueOrDefault);
+                                        tblPurchaseEnquirySuppliers.PE_ID = enquiryID;
+                                        tblPurchaseEnquirySuppliers.Company = supplierID;
+                                        tblCompanies tblCompanies = session.GetObjectByKey<tblCompanies>(supplierID);
                                         if (tblCompanies != null)
                                         {
                                             tblPurchaseEnquirySuppliers.Contact_No = tblCompanies.Main_Contact;
@@ -120,36 +120,36 @@ namespace NORNEREN.frmPlanning
                                 }
                                 else
                                 {
-                                    num2 = frmSelectPurchaseEnquiry.selection;
+                                    enquiryID = frmSelectPurchaseEnquiry.selection;
                                 }
-                                if (num2 != 0)
+                                if (enquiryID != 0)
                                 {
                                     // The next item number is one more than the highest on the
                                     // enquiry, or 1 for an enquiry with no lines.
-                                    int num3 = 1;
-                                    using (XPCollection<tblPurchaseEnquiryDetails> xPCollection = new XPCollection<tblPurchaseEnquiryDetails>(nestedUnitOfWork))
+                                    int nextItemNo = 1;
+                                    using (XPCollection<tblPurchaseEnquiryDetails> enquiryLines = new XPCollection<tblPurchaseEnquiryDetails>(session))
                                     {
-                                        xPCollection.CriteriaString = "PE_ID = " + num2;
-                                        xPCollection.Sorting.Add(new SortProperty("Item_No", DevExpress.Xpo.DB.SortingDirection.Descending));
-                                        xPCollection.Load();
-                                        if (xPCollection.Count > 0)
+                                        enquiryLines.CriteriaString = "PE_ID = " + enquiryID;
+                                        enquiryLines.Sorting.Add(new SortProperty("Item_No", DevExpress.Xpo.DB.SortingDirection.Descending));
+                                        enquiryLines.Load();
+                                        if (enquiryLines.Count > 0)
                                         {
-                                            num3 = xPCollection[0].Item_No + 1;
+                                            nextItemNo = enquiryLines[0].Item_No + 1;
                                         }
                                     }
                                     tblPurchaseEnquiryDetails tblPurchaseEnquiryDetails = new tblPurchaseEnquiryDetails();
-                                    tblPurchaseEnquiryDetails.PE_ID = num2;
-                                    tblPurchaseEnquiryDetails.Item_No = num3;
+                                    tblPurchaseEnquiryDetails.PE_ID = enquiryID;
+                                    tblPurchaseEnquiryDetails.Item_No = nextItemNo;
                                     if (item["Description"] != null)
                                     {
                                         tblPurchaseEnquiryDetails.Description = item["Description"].ToString();
 
                                     }
-                                    tblWorkCentres objectByKey = nestedUnitOfWork.GetObjectByKey<tblWorkCentres>(item["Work_Centre"].ToString());
+                                    tblWorkCentres workCentre = session.GetObjectByKey<tblWorkCentres>(item["Work_Centre"].ToString());
                                     // Work centres flagged to include the product code add the
                                     // order's description and part number to the line text. The
                                     // issue level is added when one is given.
-                                    if (objectByKey != null && objectByKey.Include_Product_Code_On_Orders)
+                                    if (workCentre != null && workCentre.Include_Product_Code_On_Orders)
                                     {
                                         if (txtIssueLevel.Text != "")
                                         {
@@ -176,38 +176,38 @@ namespace NORNEREN.frmPlanning
                                     {
                                         tblPurchaseEnquiryDetails.External_Notes = item["External_Notes"]?.ToString();
                                     }
-                                    bool result = false;
-                                    bool result2 = false;
-                                    bool result3 = false;
+                                    bool cofcRequired = false;
+                                    bool cofaRequired = false;
+                                    bool testingRequired = false;
                                     // If a tick field is DBNull or holds text that is not a
                                     // boolean, it parses as false.
-                                    bool.TryParse(item["CofC"].ToString(), out result);
-                                    bool.TryParse(item["CofA"].ToString(), out result2);
-                                    bool.TryParse(item["Testing"].ToString(), out result3);
-                                    tblPurchaseEnquiryDetails.C_of_C_Required = result;
-                                    tblPurchaseEnquiryDetails.C_of_A_Required = result2;
-                                    tblPurchaseEnquiryDetails.Testing_Required = result3;
+                                    bool.TryParse(item["CofC"].ToString(), out cofcRequired);
+                                    bool.TryParse(item["CofA"].ToString(), out cofaRequired);
+                                    bool.TryParse(item["Testing"].ToString(), out testingRequired);
+                                    tblPurchaseEnquiryDetails.C_of_C_Required = cofcRequired;
+                                    tblPurchaseEnquiryDetails.C_of_A_Required = cofaRequired;
+                                    tblPurchaseEnquiryDetails.Testing_Required = testingRequired;
                                     tblPurchaseEnquiryDetails.Save();
                                     tblPurchaseEnquiryBatchEnquiries tblPurchaseEnquiryBatchEnquiries = new tblPurchaseEnquiryBatchEnquiries();
                                     tblPurchaseEnquiryBatchEnquiries.PE_Detail_ID = tblPurchaseEnquiryDetails.Detail_ID;
-                                    double result4 = 0.0;
-                                    double.TryParse(item["Req_Product_Qty"].ToString(), out result4);
-                                    double result5 = 0.0;
-                                    double.TryParse(txtManQty.Text, out result5);
+                                    double lineQty = 0.0;
+                                    double.TryParse(item["Req_Product_Qty"].ToString(), out lineQty);
+                                    double manQty = 0.0;
+                                    double.TryParse(txtManQty.Text, out manQty);
                                     // Batch quantity is the per-unit quantity times the order
                                     // quantity. For example, 2.5 per unit × 40 ordered gives 100.
-                                    tblPurchaseEnquiryBatchEnquiries.Batch_Qty = result4 * result5;
+                                    tblPurchaseEnquiryBatchEnquiries.Batch_Qty = lineQty * manQty;
                                     // Items measured by length use the line's own order quantity
                                     // instead of the multiplied amount.
                                     if (item[UOM_Length.FieldName] != DBNull.Value && Convert.ToDouble(item[UOM_Length.FieldName]) > 0.0)
                                     {
-                                        double.TryParse(item["combiMFROrderQty"].ToString(), out result4);
-                                        tblPurchaseEnquiryBatchEnquiries.Batch_Qty = result4;
+                                        double.TryParse(item["combiMFROrderQty"].ToString(), out lineQty);
+                                        tblPurchaseEnquiryBatchEnquiries.Batch_Qty = lineQty;
                                     }
                                     tblPurchaseEnquiryBatchEnquiries.Save();
                                 }
                             }
-                            nestedUnitOfWork.Dispose();
+                            session.Dispose();
                         }
                         // A line is unticked after it is handled, including lines that were
                         // skipped or cancelled, so running the command again does not repeat them.
@@ -229,10 +229,10 @@ namespace NORNEREN.frmPlanning
                 string productKey = txtPartNo.Text + "+" + txtIssueLevel.Text;
                 string[] productKeyParamNames = new string[] { "@productKey" };
                 object[] productKeyParamValues = new object[] { productKey };
-                object obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @productKey", productKeyParamNames, productKeyParamValues);
+                object productCount = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @productKey", productKeyParamNames, productKeyParamValues);
                 // If no product exists with this key, the user is offered a dialog to create it
                 // before copying.
-                if (obj == null || (int)obj == 0)
+                if (productCount == null || (int)productCount == 0)
                 {
                     new frmNewProductFromLineItem
                     {
@@ -240,8 +240,8 @@ namespace NORNEREN.frmPlanning
                         issueLevel = txtIssueLevel.Text,
                         Description = txtDescription.Text
                     }.ShowDialog();
-                    obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @productKey", productKeyParamNames, productKeyParamValues);
-                    if (obj == null || (int)obj == 0)
+                    productCount = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @productKey", productKeyParamNames, productKeyParamValues);
+                    if (productCount == null || (int)productCount == 0)
                     {
                         return;
                     }
@@ -256,13 +256,13 @@ namespace NORNEREN.frmPlanning
                 {
                     DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProducts SET Master_Routing = 1 WHERE Product_Key = @productKey", productKeyParamNames, productKeyParamValues);
                 }
-                Session nestedUnitOfWork = new Session();
-                nestedUnitOfWork.ConnectionString = XpoDefault.ConnectionString;
-                using (XPCollection<tblProductionOrderRoutingBOMs> xPCollection = new XPCollection<tblProductionOrderRoutingBOMs>(nestedUnitOfWork))
+                Session session = new Session();
+                session.ConnectionString = XpoDefault.ConnectionString;
+                using (XPCollection<tblProductionOrderRoutingBOMs> orderBoms = new XPCollection<tblProductionOrderRoutingBOMs>(session))
                 {
-                    xPCollection.CriteriaString = "PRO_ID = " + headerID;
-                    xPCollection.Load();
-                    foreach (tblProductionOrderRoutingBOMs item in xPCollection)
+                    orderBoms.CriteriaString = "PRO_ID = " + headerID;
+                    orderBoms.Load();
+                    foreach (tblProductionOrderRoutingBOMs item in orderBoms)
                     {
                         tblProductsBOMs tblProductsBOMs = new tblProductsBOMs();
                         tblProductsBOMs.Product_ID = txtPartNo.Text + "+" + txtIssueLevel.Text;
@@ -300,34 +300,34 @@ namespace NORNEREN.frmPlanning
                         tblProductsBOMs.Save();
                     }
                 }
-                using (XPCollection<tblProductionOrderRoutingRoutings> xPCollection2 = new XPCollection<tblProductionOrderRoutingRoutings>(nestedUnitOfWork))
+                using (XPCollection<tblProductionOrderRoutingRoutings> orderRoutings = new XPCollection<tblProductionOrderRoutingRoutings>(session))
                 {
-                    xPCollection2.CriteriaString = "PRO_ID = " + headerID;
-                    xPCollection2.Load();
-                    foreach (tblProductionOrderRoutingRoutings item2 in xPCollection2)
+                    orderRoutings.CriteriaString = "PRO_ID = " + headerID;
+                    orderRoutings.Load();
+                    foreach (tblProductionOrderRoutingRoutings orderRouting in orderRoutings)
                     {
                         tblProductRoutings tblProductRoutings = new tblProductRoutings();
                         tblProductRoutings.Product_ID = txtPartNo.Text + "+" + txtIssueLevel.Text;
                         // This is overwritten below by the source stage's own Use_Routing value.
                         tblProductRoutings.Use_Routing = true;
-                        tblProductRoutings.Stage = item2.Stage;
-                        tblProductRoutings.Description = item2.Description;
-                        tblProductRoutings.Notes = item2.Notes;
-                        tblProductRoutings.Bundle_Time = item2.Bundle_Time;
-                        tblProductRoutings.Prog_Minutes = item2.Prog_Minutes;
-                        tblProductRoutings.Set_Minutes = item2.Set_Minutes;
-                        tblProductRoutings.Run_Minutes = item2.Run_Minutes;
-                        tblProductRoutings.Work_Center_ID = item2.Work_Center_ID;
-                        tblProductRoutings.Hourly_Rate = item2.Hourly_Rate;
-                        tblProductRoutings.Piece_Work = item2.Piece_Work;
-                        tblProductRoutings.Use_Routing = item2.Use_Routing;
-                        tblProductRoutings.Tool_No = item2.Tool_No;
-                        tblProductRoutings.Prog_No = item2.Prog_No;
-                        tblProductRoutings.Alternative = item2.Alternative;
-                        tblProductRoutings.Eco_Qty_Low = item2.Eco_Qty_Low;
-                        tblProductRoutings.Eco_Qty_High = item2.Eco_Qty_High;
-                        tblProductRoutings.Run_As_Second_MC = item2.Run_As_Second_MC;
-                        tblProductRoutings.Requires_Inspection = item2.Requires_Inspection;
+                        tblProductRoutings.Stage = orderRouting.Stage;
+                        tblProductRoutings.Description = orderRouting.Description;
+                        tblProductRoutings.Notes = orderRouting.Notes;
+                        tblProductRoutings.Bundle_Time = orderRouting.Bundle_Time;
+                        tblProductRoutings.Prog_Minutes = orderRouting.Prog_Minutes;
+                        tblProductRoutings.Set_Minutes = orderRouting.Set_Minutes;
+                        tblProductRoutings.Run_Minutes = orderRouting.Run_Minutes;
+                        tblProductRoutings.Work_Center_ID = orderRouting.Work_Center_ID;
+                        tblProductRoutings.Hourly_Rate = orderRouting.Hourly_Rate;
+                        tblProductRoutings.Piece_Work = orderRouting.Piece_Work;
+                        tblProductRoutings.Use_Routing = orderRouting.Use_Routing;
+                        tblProductRoutings.Tool_No = orderRouting.Tool_No;
+                        tblProductRoutings.Prog_No = orderRouting.Prog_No;
+                        tblProductRoutings.Alternative = orderRouting.Alternative;
+                        tblProductRoutings.Eco_Qty_Low = orderRouting.Eco_Qty_Low;
+                        tblProductRoutings.Eco_Qty_High = orderRouting.Eco_Qty_High;
+                        tblProductRoutings.Run_As_Second_MC = orderRouting.Run_As_Second_MC;
+                        tblProductRoutings.Requires_Inspection = orderRouting.Requires_Inspection;
                         tblProductRoutings.Save();
                     }
                 }
@@ -353,8 +353,8 @@ namespace NORNEREN.frmPlanning
         {
             // Year 1, January 1 means no date was found. If it is still that after the lookups
             // below, nothing is planned.
-            DateTime dateTime = new DateTime(1, 1, 1);
-            bool flag = false;
+            DateTime planDate = new DateTime(1, 1, 1);
+            bool planForwards = false;
             // A linked sales order line takes its due date from the earliest required delivery.
             // The override flag makes SB_Due_Date win instead.
             if (headerDetail.SO_Detail_ID != 0 && !headerDetail.Override_DueDate_Lookup)
@@ -368,154 +368,154 @@ namespace NORNEREN.frmPlanning
                     sqlstring = "SELECT Production_Delivery_Date FROM tblSalesOrderRequiredDeliveries WHERE SOD_ID = " + headerDetail.SO_Detail_ID + " ORDER BY Date_Required ASC LIMIT 1";
 
 
-                object obj = null;
+                object earliestDeliveryDate = null;
                 // If the lookup fails or returns no row, the date stays at the sentinel and
                 // planning is skipped.
                 try
                 {
-                    obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar(sqlstring);
+                    earliestDeliveryDate = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar(sqlstring);
                 }
                 catch (Exception)
                 {
                 }
-                if (obj != null)
+                if (earliestDeliveryDate != null)
                 {
-                    dateTime = Convert.ToDateTime(obj).Date;
+                    planDate = Convert.ToDateTime(earliestDeliveryDate).Date;
                 }
             }
             else if (headerDetail.Override_DueDate_Lookup)
             {
-                dateTime = headerDetail.SB_Due_Date;
+                planDate = headerDetail.SB_Due_Date;
             }
             else if (headerDetail.Stock_Build)
             {
-                // A stock build with no due date plans forwards from its start date, so flag marks
-                // forward mode.
+                // A stock build with no due date plans forwards from its start date, so planForwards
+                // marks forward mode.
                 if (headerDetail.SB_Due_Date.Date != new DateTime(1, 1, 1))
                 {
-                    dateTime = headerDetail.SB_Due_Date.Date;
+                    planDate = headerDetail.SB_Due_Date.Date;
                 }
                 else
                 {
-                    dateTime = headerDetail.Start_Date.Date;
-                    flag = true;
+                    planDate = headerDetail.Start_Date.Date;
+                    planForwards = true;
                 }
             }
 
             // Only plan when a due date or start date was actually found.
-            if (dateTime.Date != new DateTime(1, 1, 1))
+            if (planDate.Date != new DateTime(1, 1, 1))
             {
-                DataTable dataTable = new DataTable();
+                DataTable workCentres = new DataTable();
                 // Work centres are loaded once so each stage can take its standard start time of
                 // day.
-                Common.fillDataTable(dataTable, "SELECT * FROM tblWorkCentres");
+                Common.fillDataTable(workCentres, "SELECT * FROM tblWorkCentres");
                 // Rows are ordered by stage. The backward pass walks this array from the last
                 // stage to the first, and the forward pass walks it from first to last.
-                DataRow[] array = dtCombi.Select("", "Stage ASC");
+                DataRow[] stagesInOrder = dtCombi.Select("", "Stage ASC");
                 // Backward mode: each stage must finish by the time the next stage starts, so
                 // working back from the due date gives the earliest stage's start last.
-                if (!flag)
+                if (!planForwards)
                 {
-                    for (int num = dtCombi.Rows.Count - 1; num >= 0; num--)
+                    for (int i = dtCombi.Rows.Count - 1; i >= 0; i--)
                     {
-                        DataRow dataRow = array[num];
-                        DataRow[] array2 = dataTable.Select("WC_Code='" + dataRow["Work_Centre"].ToString() + "'");
-                        double result = 0.0;
-                        double result2 = 0.0;
+                        DataRow stageRow = stagesInOrder[i];
+                        DataRow[] workCentreRows = workCentres.Select("WC_Code='" + stageRow["Work_Centre"].ToString() + "'");
+                        double totalHours = 0.0;
+                        double stageDays = 0.0;
                         // In backward mode, a stage that is not flagged for the calculation gets
                         // zero days. It then shares its date with the following stage.
-                        if (dataRow["Include_In_Start_Date_Calculation"] != null && Convert.ToBoolean(dataRow["Include_In_Start_Date_Calculation"]))
+                        if (stageRow["Include_In_Start_Date_Calculation"] != null && Convert.ToBoolean(stageRow["Include_In_Start_Date_Calculation"]))
                         {
-                            if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                            if (stageRow["combiCurrentType"] != DBNull.Value && stageRow["combiCurrentType"].ToString() == "Routing")
                             {
                                 // Routing stages are given in hours and converted to days at 8.5
                                 // hours per day. For example, 20 hours gives 20 / 8.5 ≈ 2.35,
                                 // which rounds up to 3 days. BOM stages give Days directly.
-                                if (double.TryParse(dataRow["Total_Hours"].ToString(), out result))
+                                if (double.TryParse(stageRow["Total_Hours"].ToString(), out totalHours))
                                 {
-                                    result2 = result / 8.5;
+                                    stageDays = totalHours / 8.5;
                                 }
                             }
                             else
                             {
-                                double.TryParse(dataRow["Days"].ToString(), out result2);
+                                double.TryParse(stageRow["Days"].ToString(), out stageDays);
                             }
                         }
-                        DateTime checkDate = dateTime;
+                        DateTime checkDate = planDate;
                         // Step back by the whole number of days first. For example, a due date of
                         // Wednesday with 2 days gives Monday.
-                        dateTime = dateTime.AddDays(Math.Ceiling(result2) * -1.0).Date;
+                        planDate = planDate.AddDays(Math.Ceiling(stageDays) * -1.0).Date;
                         // Every day between the old date and the new date is checked, and each
                         // weekend or shutdown day found pushes the start back one more day. The
                         // lower bound moves as this happens, so the extra days are also checked.
                         // For example, a due date of Tuesday with 2 days gives Sunday. Tuesday and
                         // Monday pass, then Sunday and Saturday each push the date back, giving
                         // Friday.
-                        for (; checkDate >= dateTime; checkDate = checkDate.AddDays(-1.0))
+                        for (; checkDate >= planDate; checkDate = checkDate.AddDays(-1.0))
                         {
-                            object obj2 = null;
+                            object shutdownDayCount = null;
                             try
                             {
                                 // The date is matched as yyyyMMdd text, which the server reads
                                 // the same under any date format.
-                                obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(checkDate) + "'");
+                                shutdownDayCount = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(checkDate) + "'");
                             }
                             catch
                             {
                             }
 
-                            if (obj2 != null && (int)obj2 > 0)
+                            if (shutdownDayCount != null && (int)shutdownDayCount > 0)
                             {
-                                dateTime = dateTime.AddDays(-1.0);
+                                planDate = planDate.AddDays(-1.0);
                             }
                             else if (checkDate.DayOfWeek.ToString() == "Sunday" || checkDate.DayOfWeek.ToString() == "Saturday")
                             {
-                                dateTime = dateTime.AddDays(-1.0);
+                                planDate = planDate.AddDays(-1.0);
                             }
                         }
 
                         // If the work centre is not found, the start time stays as the date's own
                         // time of midnight. A failed TryParse also gives midnight.
-                        DateTime result3 = dateTime;
-                        if (array2.Length != 0 && array2[0]["Standard_Start_Time"] != DBNull.Value)
+                        DateTime standardStartTime = planDate;
+                        if (workCentreRows.Length != 0 && workCentreRows[0]["Standard_Start_Time"] != DBNull.Value)
                         {
-                            DateTime.TryParse(array2[0]["Standard_Start_Time"].ToString(), out result3);
+                            DateTime.TryParse(workCentreRows[0]["Standard_Start_Time"].ToString(), out standardStartTime);
                         }
 
                         // The stage date keeps the planned day and takes only the hour and minute
                         // from the work centre's standard start time.
-                        DateTime datetimeToUse = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, result3.Hour, result3.Minute, 0);
-                        dataRow["Start_Date"] = datetimeToUse;
-                        dataRow["System_Calc_Start_Date"] = datetimeToUse;
+                        DateTime datetimeToUse = new DateTime(planDate.Year, planDate.Month, planDate.Day, standardStartTime.Hour, standardStartTime.Minute, 0);
+                        stageRow["Start_Date"] = datetimeToUse;
+                        stageRow["System_Calc_Start_Date"] = datetimeToUse;
 
                         try
                         {
                             // Rows of type Routing live in tblProductionOrderRoutingRoutings and
                             // all other rows in tblProductionOrderRoutingBoms. ID is the key of
                             // whichever table applies.
-                            if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                            if (stageRow["combiCurrentType"] != DBNull.Value && stageRow["combiCurrentType"].ToString() == "Routing")
                             {
                                 // Both the last calculated date and the system calculated date are
                                 // set here. Any failure is ignored, so the grid can show a date
                                 // that was not stored.
-                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE Routing_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
+                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE Routing_ID = " + stageRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                             }
                             else
                             {
-                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE BOM_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
+                                DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE BOM_ID = " + stageRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                             }
                         }
                         catch (Exception)
                         {
                         }
                     }
-                    // After the backward pass, dateTime is the first stage's start, which becomes
+                    // After the backward pass, planDate is the first stage's start, which becomes
                     // the order's start date.
-                    headerDetail.Start_Date = dateTime.Date;
+                    headerDetail.Start_Date = planDate.Date;
                     try
                     {
                         headerDetail.Save();
-                        txtStartDate.Value = dateTime;
+                        txtStartDate.Value = planDate;
                     }
                     catch
                     {
@@ -527,72 +527,72 @@ namespace NORNEREN.frmPlanning
                 // the date moves on by the stage length.
                 for (int i = 0; i < dtCombi.Rows.Count; i++)
                 {
-                    DataRow dataRow2 = array[i];
-                    DataRow[] array3 = dataTable.Select("WC_Code='" + dataRow2["Work_Centre"].ToString() + "'");
-                    double result4 = 0.0;
-                    double result5 = 0.0;
+                    DataRow stageRow = stagesInOrder[i];
+                    DataRow[] workCentreRows = workCentres.Select("WC_Code='" + stageRow["Work_Centre"].ToString() + "'");
+                    double totalHours = 0.0;
+                    double stageDays = 0.0;
                     // This result is discarded, so in forward mode every stage is counted whatever
                     // the flag says.
-                    if (dataRow2["Include_In_Start_Date_Calculation"] != null)
+                    if (stageRow["Include_In_Start_Date_Calculation"] != null)
                     {
-                        Convert.ToBoolean(dataRow2["Include_In_Start_Date_Calculation"]);
+                        Convert.ToBoolean(stageRow["Include_In_Start_Date_Calculation"]);
                     }
-                    if (dataRow2["combiCurrentType"] != DBNull.Value && dataRow2["combiCurrentType"].ToString() == "Routing")
+                    if (stageRow["combiCurrentType"] != DBNull.Value && stageRow["combiCurrentType"].ToString() == "Routing")
                     {
-                        if (double.TryParse(dataRow2["Total_Hours"].ToString(), out result4))
+                        if (double.TryParse(stageRow["Total_Hours"].ToString(), out totalHours))
                         {
-                            result5 = result4 / 8.5;
+                            stageDays = totalHours / 8.5;
                         }
                     }
                     else
                     {
-                        double.TryParse(dataRow2["Days"].ToString(), out result5);
+                        double.TryParse(stageRow["Days"].ToString(), out stageDays);
                     }
-                    bool flag2 = false;
+                    bool onWorkingDay = false;
                     // Move forward until the date is neither a shutdown day nor a weekend. The
                     // stage start always lands on a working day.
-                    while (!flag2)
+                    while (!onWorkingDay)
                     {
-                        object obj3 = null;
+                        object shutdownDayCount = null;
                         try
                         {
-                            obj3 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(dateTime) + "'");
+                            shutdownDayCount = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(planDate) + "'");
                         }
                         catch
                         {
                         }
-                        if (obj3 != null && (int)obj3 > 0)
+                        if (shutdownDayCount != null && (int)shutdownDayCount > 0)
                         {
-                            dateTime = dateTime.AddDays(1.0);
+                            planDate = planDate.AddDays(1.0);
                         }
-                        else if (dateTime.DayOfWeek.ToString() == "Sunday" || dateTime.DayOfWeek.ToString() == "Saturday")
+                        else if (planDate.DayOfWeek.ToString() == "Sunday" || planDate.DayOfWeek.ToString() == "Saturday")
                         {
-                            dateTime = dateTime.AddDays(1.0);
+                            planDate = planDate.AddDays(1.0);
                         }
                         else
                         {
-                            flag2 = true;
+                            onWorkingDay = true;
                         }
                     }
-                    DateTime result6 = dateTime;
-                    if (array3.Length != 0 && array3[0]["Standard_Start_Time"] != DBNull.Value)
+                    DateTime standardStartTime = planDate;
+                    if (workCentreRows.Length != 0 && workCentreRows[0]["Standard_Start_Time"] != DBNull.Value)
                     {
-                        DateTime.TryParse(array3[0]["Standard_Start_Time"].ToString(), out result6);
+                        DateTime.TryParse(workCentreRows[0]["Standard_Start_Time"].ToString(), out standardStartTime);
                     }
 
-                    DateTime dateTime2 = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, result6.Hour, result6.Minute, 0);
-                    dataRow2["Start_Date"] = dateTime2;
-                    dataRow2["System_Calc_Start_Date"] = dateTime2;
+                    DateTime datetimeToUse = new DateTime(planDate.Year, planDate.Month, planDate.Day, standardStartTime.Hour, standardStartTime.Minute, 0);
+                    stageRow["Start_Date"] = datetimeToUse;
+                    stageRow["System_Calc_Start_Date"] = datetimeToUse;
 
                     try
                     {
-                        if (dataRow2["combiCurrentType"] != DBNull.Value && dataRow2["combiCurrentType"].ToString() == "Routing")
+                        if (stageRow["combiCurrentType"] != DBNull.Value && stageRow["combiCurrentType"].ToString() == "Routing")
                         {
-                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date  = @sysCalc WHERE Routing_ID = " + dataRow2["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { dateTime2, dateTime2 });
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date  = @sysCalc WHERE Routing_ID = " + stageRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                         }
                         else
                         {
-                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date  = @sysCalc WHERE BOM_ID = " + dataRow2["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { dateTime2, dateTime2 });
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date  = @sysCalc WHERE BOM_ID = " + stageRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                         }
                     }
                     catch (Exception)
@@ -600,7 +600,7 @@ namespace NORNEREN.frmPlanning
                     }
                     // Days that the stage itself spans are not checked for weekends. Only the next
                     // stage's start is moved off a non-working day.
-                    dateTime = dateTime.AddDays(Math.Ceiling(result5)).Date;
+                    planDate = planDate.AddDays(Math.Ceiling(stageDays)).Date;
                 }
             }
         }
@@ -611,44 +611,44 @@ namespace NORNEREN.frmPlanning
         /// </summary>
         private void calculateStageStartDatesForward(DateTime startDate)
         {
-            DataTable dataTable = new DataTable();
-            Common.fillDataTable(dataTable, "SELECT * FROM tblWorkCentres");
-            DataRow[] array = dtCombi.Select("", "Stage ASC");
-            foreach (DataRow dataRow in array)
+            DataTable workCentres = new DataTable();
+            Common.fillDataTable(workCentres, "SELECT * FROM tblWorkCentres");
+            DataRow[] stagesInOrder = dtCombi.Select("", "Stage ASC");
+            foreach (DataRow stageRow in stagesInOrder)
             {
-                DataRow[] array2 = dataTable.Select("WC_Code='" + dataRow["Work_Centre"].ToString() + "'");
-                double result = 0.0;
-                double result2 = 0.0;
+                DataRow[] workCentreRows = workCentres.Select("WC_Code='" + stageRow["Work_Centre"].ToString() + "'");
+                double totalHours = 0.0;
+                double stageDays = 0.0;
                 // This result is discarded, so every stage adds its length whatever the flag says.
-                if (dataRow["Include_In_Start_Date_Calculation"] != null)
+                if (stageRow["Include_In_Start_Date_Calculation"] != null)
                 {
-                    Convert.ToBoolean(dataRow["Include_In_Start_Date_Calculation"]);
+                    Convert.ToBoolean(stageRow["Include_In_Start_Date_Calculation"]);
                 }
-                if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                if (stageRow["combiCurrentType"] != DBNull.Value && stageRow["combiCurrentType"].ToString() == "Routing")
                 {
-                    if (double.TryParse(dataRow["Total_Hours"].ToString(), out result))
+                    if (double.TryParse(stageRow["Total_Hours"].ToString(), out totalHours))
                     {
-                        result2 = result / 8.5;
+                        stageDays = totalHours / 8.5;
                     }
                 }
                 else
                 {
-                    double.TryParse(dataRow["Days"].ToString(), out result2);
+                    double.TryParse(stageRow["Days"].ToString(), out stageDays);
                 }
-                bool flag = false;
+                bool onWorkingDay = false;
                 // Skip forward past shutdown days and weekends so the stage starts on a working
                 // day.
-                while (!flag)
+                while (!onWorkingDay)
                 {
-                    object obj = null;
+                    object shutdownDayCount = null;
                     try
                     {
-                        obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(startDate) + "'");
+                        shutdownDayCount = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(startDate) + "'");
                     }
                     catch
                     {
                     }
-                    if (obj != null && (int)obj > 0)
+                    if (shutdownDayCount != null && (int)shutdownDayCount > 0)
                     {
                         startDate = startDate.AddDays(1.0);
                     }
@@ -658,29 +658,29 @@ namespace NORNEREN.frmPlanning
                     }
                     else
                     {
-                        flag = true;
+                        onWorkingDay = true;
                     }
                 }
-                DateTime result3 = startDate;
-                if (array2.Length != 0 && array2[0]["Standard_Start_Time"] != DBNull.Value)
+                DateTime standardStartTime = startDate;
+                if (workCentreRows.Length != 0 && workCentreRows[0]["Standard_Start_Time"] != DBNull.Value)
                 {
-                    DateTime.TryParse(array2[0]["Standard_Start_Time"].ToString(), out result3);
+                    DateTime.TryParse(workCentreRows[0]["Standard_Start_Time"].ToString(), out standardStartTime);
                 }
                 // Midnight is used when the work centre has no standard start time or cannot be
                 // found.
-                DateTime datetimeToUse = new DateTime(startDate.Year, startDate.Month, startDate.Day, result3.Hour, result3.Minute, 0);
-                dataRow["Start_Date"] = datetimeToUse;
-                dataRow["System_Calc_Start_Date"] = datetimeToUse;
+                DateTime datetimeToUse = new DateTime(startDate.Year, startDate.Month, startDate.Day, standardStartTime.Hour, standardStartTime.Minute, 0);
+                stageRow["Start_Date"] = datetimeToUse;
+                stageRow["System_Calc_Start_Date"] = datetimeToUse;
                 
                 try
                 {
-                    if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                    if (stageRow["combiCurrentType"] != DBNull.Value && stageRow["combiCurrentType"].ToString() == "Routing")
                     {
-                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE Routing_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
+                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE Routing_ID = " + stageRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                     }
                     else
                     {
-                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE BOM_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
+                        DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc, System_Calc_Start_Date = @sysCalc WHERE BOM_ID = " + stageRow["ID"].ToString(), new string[] { "@lastCalc", "@sysCalc" }, new object[] { datetimeToUse, datetimeToUse });
                     }
                 }
                 catch
@@ -688,7 +688,7 @@ namespace NORNEREN.frmPlanning
                 }
                 // For example, with 17 hours: 17 / 8.5 = 2 days. Monday then leads to Wednesday
                 // for the next stage, before that date is checked for non-working days.
-                startDate = startDate.AddDays(Math.Ceiling(result2)).Date;
+                startDate = startDate.AddDays(Math.Ceiling(stageDays)).Date;
             }
             gridControl1.RefreshDataSource();
         }
@@ -700,137 +700,137 @@ namespace NORNEREN.frmPlanning
         /// </summary>
         public void getStartDatesFromStageNumberOnwards(int stageRoutingID)
         {
-            DateTime dateTime = new DateTime(1, 1, 1);
-            DataTable dataTable = new DataTable();
-            Common.fillDataTable(dataTable, "SELECT * FROM tblWorkCentres");
-            DataRow[] array = dtCombi.Select("", "Stage ASC");
+            DateTime planDate = new DateTime(1, 1, 1);
+            DataTable workCentres = new DataTable();
+            Common.fillDataTable(workCentres, "SELECT * FROM tblWorkCentres");
+            DataRow[] stagesInOrder = dtCombi.Select("", "Stage ASC");
             for (int i = 0; i < dtCombi.Rows.Count; i++)
             {
-                DataRow dataRow = array[i];
+                DataRow stageRow = stagesInOrder[i];
                 // The matching stage keeps its own date. It is only used as the base for the
                 // stages that follow.
-                if (Convert.ToInt32(dataRow["ID"]) == stageRoutingID)
+                if (Convert.ToInt32(stageRow["ID"]) == stageRoutingID)
                 {
                     // The chosen stage's date is first moved to a working day, then advanced by
                     // its length, in the same way as the forward plan.
-                    dateTime = Convert.ToDateTime(dataRow["Start_Date"]);
-                    dataTable.Select("WC_Code='" + dataRow["Work_Centre"].ToString() + "'");
-                    double result = 0.0;
-                    double result2 = 0.0;
-                    if (dataRow["Include_In_Start_Date_Calculation"] != null)
+                    planDate = Convert.ToDateTime(stageRow["Start_Date"]);
+                    workCentres.Select("WC_Code='" + stageRow["Work_Centre"].ToString() + "'");
+                    double totalHours = 0.0;
+                    double stageDays = 0.0;
+                    if (stageRow["Include_In_Start_Date_Calculation"] != null)
                     {
-                        Convert.ToBoolean(dataRow["Include_In_Start_Date_Calculation"]);
+                        Convert.ToBoolean(stageRow["Include_In_Start_Date_Calculation"]);
                     }
-                    if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                    if (stageRow["combiCurrentType"] != DBNull.Value && stageRow["combiCurrentType"].ToString() == "Routing")
                     {
-                        if (double.TryParse(dataRow["Total_Hours"].ToString(), out result))
+                        if (double.TryParse(stageRow["Total_Hours"].ToString(), out totalHours))
                         {
-                            result2 = result / 8.5;
+                            stageDays = totalHours / 8.5;
                         }
                     }
                     else
                     {
-                        double.TryParse(dataRow["Days"].ToString(), out result2);
+                        double.TryParse(stageRow["Days"].ToString(), out stageDays);
                     }
-                    bool flag = false;
-                    while (!flag)
+                    bool onWorkingDay = false;
+                    while (!onWorkingDay)
                     {
-                        object obj = null;
+                        object shutdownDayCount = null;
                         try
                         {
-                            obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(dateTime) + "'");
+                            shutdownDayCount = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(planDate) + "'");
                         }
                         catch
                         {
                         }
-                        if (obj != null && (int)obj > 0)
+                        if (shutdownDayCount != null && (int)shutdownDayCount > 0)
                         {
-                            dateTime = dateTime.AddDays(1.0);
+                            planDate = planDate.AddDays(1.0);
                         }
-                        else if (dateTime.DayOfWeek.ToString() == "Sunday" || dateTime.DayOfWeek.ToString() == "Saturday")
+                        else if (planDate.DayOfWeek.ToString() == "Sunday" || planDate.DayOfWeek.ToString() == "Saturday")
                         {
-                            dateTime = dateTime.AddDays(1.0);
+                            planDate = planDate.AddDays(1.0);
                         }
                         else
                         {
-                            flag = true;
+                            onWorkingDay = true;
                         }
                     }
-                    dateTime = dateTime.AddDays(Math.Ceiling(result2)).Date;
+                    planDate = planDate.AddDays(Math.Ceiling(stageDays)).Date;
                     // The matching stage itself is not rewritten.
                     continue;
                 }
                 // Rows before the matching stage still hold the sentinel date here, so they are
                 // skipped.
-                if (dateTime > new DateTime(1, 1, 1))
+                if (planDate > new DateTime(1, 1, 1))
                 {
-                    DataRow[] array2 = dataTable.Select("WC_Code='" + dataRow["Work_Centre"].ToString() + "'");
-                    double result3 = 0.0;
-                    double result4 = 0.0;
-                    if (dataRow["Include_In_Start_Date_Calculation"] != null)
+                    DataRow[] workCentreRows = workCentres.Select("WC_Code='" + stageRow["Work_Centre"].ToString() + "'");
+                    double totalHours = 0.0;
+                    double stageDays = 0.0;
+                    if (stageRow["Include_In_Start_Date_Calculation"] != null)
                     {
-                        Convert.ToBoolean(dataRow["Include_In_Start_Date_Calculation"]);
+                        Convert.ToBoolean(stageRow["Include_In_Start_Date_Calculation"]);
                     }
-                    if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                    if (stageRow["combiCurrentType"] != DBNull.Value && stageRow["combiCurrentType"].ToString() == "Routing")
                     {
-                        if (double.TryParse(dataRow["Total_Hours"].ToString(), out result3))
+                        if (double.TryParse(stageRow["Total_Hours"].ToString(), out totalHours))
                         {
-                            result4 = result3 / 8.5;
+                            stageDays = totalHours / 8.5;
                         }
                     }
                     else
                     {
-                        double.TryParse(dataRow["Days"].ToString(), out result4);
+                        double.TryParse(stageRow["Days"].ToString(), out stageDays);
                     }
-                    bool flag2 = false;
-                    while (!flag2)
+                    bool onWorkingDay = false;
+                    while (!onWorkingDay)
                     {
-                        object obj2 = null;
+                        object shutdownDayCount = null;
                         try
                         {
-                            obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(dateTime) + "'");
+                            shutdownDayCount = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblBankHolidayAndShutdownDays WHERE Date = '" + NORNEREN.Common_Code.SqlDate.For(planDate) + "'");
                         }
                         catch
                         {
                         }
-                        if (obj2 != null && (int)obj2 > 0)
+                        if (shutdownDayCount != null && (int)shutdownDayCount > 0)
                         {
-                            dateTime = dateTime.AddDays(1.0);
+                            planDate = planDate.AddDays(1.0);
                         }
-                        else if (dateTime.DayOfWeek.ToString() == "Sunday" || dateTime.DayOfWeek.ToString() == "Saturday")
+                        else if (planDate.DayOfWeek.ToString() == "Sunday" || planDate.DayOfWeek.ToString() == "Saturday")
                         {
-                            dateTime = dateTime.AddDays(1.0);
+                            planDate = planDate.AddDays(1.0);
                         }
                         else
                         {
-                            flag2 = true;
+                            onWorkingDay = true;
                         }
                     }
-                    DateTime result5 = dateTime;
-                    if (array2.Length != 0 && array2[0]["Standard_Start_Time"] != DBNull.Value)
+                    DateTime standardStartTime = planDate;
+                    if (workCentreRows.Length != 0 && workCentreRows[0]["Standard_Start_Time"] != DBNull.Value)
                     {
-                        DateTime.TryParse(array2[0]["Standard_Start_Time"].ToString(), out result5);
+                        DateTime.TryParse(workCentreRows[0]["Standard_Start_Time"].ToString(), out standardStartTime);
                     }
-                    DateTime value = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, result5.Hour, result5.Minute, 0);
-                    dataRow["Start_Date"] = value;
+                    DateTime datetimeToUse = new DateTime(planDate.Year, planDate.Month, planDate.Day, standardStartTime.Hour, standardStartTime.Minute, 0);
+                    stageRow["Start_Date"] = datetimeToUse;
                     
                     try
                     {
-                        if (dataRow["combiCurrentType"] != DBNull.Value && dataRow["combiCurrentType"].ToString() == "Routing")
+                        if (stageRow["combiCurrentType"] != DBNull.Value && stageRow["combiCurrentType"].ToString() == "Routing")
                         {
                             // Only Last_Calc_Start_Date is written here. System_Calc_Start_Date
                             // keeps the value from the full plan.
-                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc WHERE Routing_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc" }, new object[] { value });
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingRoutings SET Last_Calc_Start_Date = @lastCalc WHERE Routing_ID = " + stageRow["ID"].ToString(), new string[] { "@lastCalc" }, new object[] { datetimeToUse });
                         }
                         else
                         {
-                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc WHERE BOM_ID = " + dataRow["ID"].ToString(), new string[] { "@lastCalc" }, new object[] { value });
+                            DevExpress.Xpo.Session.DefaultSession.ExecuteNonQuery("UPDATE tblProductionOrderRoutingBoms SET Last_Calc_Start_Date = @lastCalc WHERE BOM_ID = " + stageRow["ID"].ToString(), new string[] { "@lastCalc" }, new object[] { datetimeToUse });
                         }
                     }
                     catch (Exception)
                     {
                     }
-                    dateTime = dateTime.AddDays(Math.Ceiling(result4)).Date;
+                    planDate = planDate.AddDays(Math.Ceiling(stageDays)).Date;
                 }
             }
            

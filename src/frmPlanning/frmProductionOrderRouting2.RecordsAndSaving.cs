@@ -242,28 +242,28 @@ namespace NORNEREN.frmPlanning
                         r["Supplier_ID"] = bom.Supplier_ID;
                     }
 
-                    DataTable dt2 = new DataTable();
-                    Common.fillDataTable(dt2, "SELECT MAX(tblPurchaseOrderDetails.PO_ID), MAX(tblPurchaseOrderDetails.Item_No), tblPurchaseOrderDetails.Detail_ID, MAX(tblPurchaseOrderDetails.Product_ID) FROM tblPurchaseOrderDetails INNER JOIN tblPurchaseOrderRequiredDeliveries ON tblPurchaseOrderDetails.Detail_ID = tblPurchaseOrderRequiredDeliveries.POD_ID WHERE Works_Order_No = " + bom.PRO_ID + " AND Routing_Stage = " + bom.Routing_Stage + " GROUP BY tblPurchaseOrderDetails.Detail_ID");
-                    if (dt2.Rows.Count > 0)
+                    DataTable stagePurchaseOrderLines = new DataTable();
+                    Common.fillDataTable(stagePurchaseOrderLines, "SELECT MAX(tblPurchaseOrderDetails.PO_ID), MAX(tblPurchaseOrderDetails.Item_No), tblPurchaseOrderDetails.Detail_ID, MAX(tblPurchaseOrderDetails.Product_ID) FROM tblPurchaseOrderDetails INNER JOIN tblPurchaseOrderRequiredDeliveries ON tblPurchaseOrderDetails.Detail_ID = tblPurchaseOrderRequiredDeliveries.POD_ID WHERE Works_Order_No = " + bom.PRO_ID + " AND Routing_Stage = " + bom.Routing_Stage + " GROUP BY tblPurchaseOrderDetails.Detail_ID");
+                    if (stagePurchaseOrderLines.Rows.Count > 0)
                     {
                         // With several purchase order lines for the stage, only the first is shown
                         // with ">>" appended, and PO_ID -1 marks the row as having several.
-                        if (dt2.Rows.Count == 1)
+                        if (stagePurchaseOrderLines.Rows.Count == 1)
                         {
-                            r["POIN"] = dt2.Rows[0][0].ToString() + "/" + dt2.Rows[0][1].ToString();
-                            r["PO_ID"] = dt2.Rows[0][0];
-                            r["POD_ID"] = dt2.Rows[0][2];
+                            r["POIN"] = stagePurchaseOrderLines.Rows[0][0].ToString() + "/" + stagePurchaseOrderLines.Rows[0][1].ToString();
+                            r["PO_ID"] = stagePurchaseOrderLines.Rows[0][0];
+                            r["POD_ID"] = stagePurchaseOrderLines.Rows[0][2];
                         }
                         else
                         {
-                            r["POIN"] = dt2.Rows[0][0].ToString() + "/" + dt2.Rows[0][1].ToString() + ">>";
+                            r["POIN"] = stagePurchaseOrderLines.Rows[0][0].ToString() + "/" + stagePurchaseOrderLines.Rows[0][1].ToString() + ">>";
                             r["PO_ID"] = -1;
                         }
                         if (bom.Work_Center_ID == "BOM")
                         {
                             // MPO marks a BOM line whose purchase order is for a different product
                             // than the line requires.
-                            if (dt2.Rows[0][3].ToString().Trim() != (bom.Req_Product_Code ?? "").ToString().Trim())
+                            if (stagePurchaseOrderLines.Rows[0][3].ToString().Trim() != (bom.Req_Product_Code ?? "").ToString().Trim())
                             {
                                 r["MPO"] = true;
                             }
@@ -277,7 +277,7 @@ namespace NORNEREN.frmPlanning
                             r["MPO"] = false;
                         }
                     }
-                    dt2.Dispose();
+                    stagePurchaseOrderLines.Dispose();
 
                     if (bom.Work_Center_ID == "MFR")
                     {

@@ -21,8 +21,8 @@ namespace NORNEREN.frmPlanning
                 //Make sure lines on route have start dates before running report
                 if (this.headerDetail.Start_Date > new DateTime(1900, 1, 1))
                 {
-                    Session session1 = new Session();
-                    session1.ConnectionString = XpoDefault.ConnectionString;
+                    Session session = new Session();
+                    session.ConnectionString = XpoDefault.ConnectionString;
 
                     string reportPath = @"\CrystalReportRouteCard.rpt";
 
@@ -60,7 +60,7 @@ namespace NORNEREN.frmPlanning
                             // there is no estimator to look up.
                             if (sod.Quote_Detail_ID != 0)
                             {
-                                tblQuoteDetailsEstimationHeaders qh = (tblQuoteDetailsEstimationHeaders)session1.GetObjectByKey(typeof(tblQuoteDetailsEstimationHeaders), sod.Quote_Detail_ID, true);
+                                tblQuoteDetailsEstimationHeaders qh = (tblQuoteDetailsEstimationHeaders)session.GetObjectByKey(typeof(tblQuoteDetailsEstimationHeaders), sod.Quote_Detail_ID, true);
                                 if (qh != null)
                                 {
                                     estimatorName = NORNEREN.CommonCode.Common.getFormattedPersonnelName(qh.Estimator, false);

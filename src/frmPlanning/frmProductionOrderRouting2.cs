@@ -396,11 +396,11 @@ namespace NORNEREN.frmPlanning
 
             // Counts personnel rows for the current user that have Quality = 1. The cast expects
             // the count to come back as an int.
-            object obj = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPersonnel WHERE Quality = 1 AND Personnel_ID=" + frmShell.User_ID);
+            object qualityCount = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPersonnel WHERE Quality = 1 AND Personnel_ID=" + frmShell.User_ID);
 
             // Only a positive count sets canCheckasComplete. A null result or a count of zero
             // leaves it false.
-            if ((obj != null) && (((int)obj) > 0))
+            if ((qualityCount != null) && (((int)qualityCount) > 0))
             {
                 canCheckasComplete = true;
             }
