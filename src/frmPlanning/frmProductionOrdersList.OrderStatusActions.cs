@@ -287,17 +287,17 @@ namespace NORNEREN.frmPlanning
                         // Deleting an order that has shop floor entries needs a second
                         // confirmation. The flag below starts true, so orders without entries are
                         // deleted without asking.
-                        object obj = Session.DefaultSession.ExecuteScalar( "SELECT COUNT(*) FROM tblSFDCEntries WHERE PRO_ID="+ dr["PRO_ID"]);
-                        bool sfdcsExist = true;
-                        if (obj != null&&Convert.ToInt32(obj)>0)
+                        object sfdcEntryCount = Session.DefaultSession.ExecuteScalar( "SELECT COUNT(*) FROM tblSFDCEntries WHERE PRO_ID="+ dr["PRO_ID"]);
+                        bool canDelete = true;
+                        if (sfdcEntryCount != null&&Convert.ToInt32(sfdcEntryCount)>0)
                         {
                             if (MessageBox.Show("There are SFDC entries against PRO ID " + dr["PRO_ID"] + ", are you sure you want to delete it?", "", MessageBoxButtons.YesNo) == DialogResult.No)
                             {
-                                sfdcsExist = false;
+                                canDelete = false;
                             }
 
                         }
-                        if (sfdcsExist)
+                        if (canDelete)
                             Session.DefaultSession.ExecuteNonQuery("DELETE FROM tblProductionOrderHeaders WHERE PRO_ID =" + dr["PRO_ID"] + "; DELETE FROM tblProductionOrderRoutingRoutings WHERE PRO_ID=" + dr["PRO_ID"] + ";DELETE FROM tblProductionOrderRoutingBOMs WHERE PRO_ID=" + dr["PRO_ID"] + ";");
                     }
                 }
@@ -361,11 +361,11 @@ namespace NORNEREN.frmPlanning
                             //incase the PRO came off SO, we need to mark the SO In Progrees if not already
                             if (PRO_OBJ.sub_PRO_ID == 0 && PRO_OBJ.SO_Detail_ID != 0)
                             {
-                                object obj = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblSalesOrderRequiredDeliveries WHERE ISNULL(Stock_Fully_Allocated,0) = 0 AND SOD_ID = " + PRO_OBJ.SO_Detail_ID);
+                                object unallocatedDeliveryCount = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblSalesOrderRequiredDeliveries WHERE ISNULL(Stock_Fully_Allocated,0) = 0 AND SOD_ID = " + PRO_OBJ.SO_Detail_ID);
                                 // The line goes back to In Production only when no required
                                 // delivery for it is still not fully allocated, that is, when the
                                 // count is zero.
-                                if (obj != null && ((int)obj) == 0)
+                                if (unallocatedDeliveryCount != null && ((int)unallocatedDeliveryCount) == 0)
                                     Session.DefaultSession.ExecuteNonQuery("UPDATE tblSalesOrderDetails SET Status = 'In Production' WHERE Detail_ID = " + PRO_OBJ.SO_Detail_ID);
                             }
 
