@@ -12,7 +12,7 @@ namespace NORNEREN
         {
             if (MessageBox.Show("Add new products in this PO to the Products Database?", "?", MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
-                int a = 0;
+                int productsAdded = 0;
                 foreach (DataRow item in dtLineItems.Rows)
                 {
                     if (item["Selected"] != DBNull.Value && (string)item["Selected"].ToString() == "True")
@@ -29,14 +29,14 @@ namespace NORNEREN
                             decimal.TryParse(item["Unit_Price"].ToString(), out decPrice);
                             prod.Last_Cost_Price = decPrice;
                             prod.Save();
-                            a++;
-                            int num = purchaseOrderHeader.Company_No;
+                            productsAdded++;
+                            int companyNo = purchaseOrderHeader.Company_No;
                         }
                         else
                             MessageBox.Show(item["Product_Code"].ToString() + " Iss." + item["Issue_Level"].ToString() + " is already in the database!");
                     }
                 }
-                MessageBox.Show(a.ToString() + " Products Added!");
+                MessageBox.Show(productsAdded.ToString() + " Products Added!");
             }
         }
 
@@ -163,12 +163,12 @@ namespace NORNEREN
 
         private void button2_Click_1(object sender, EventArgs e)
         {
-            bool flag = true;
+            bool noValidSelection = true;
             foreach (DataRow item in (InternalDataCollectionBase)dtLineItems.Rows)
             {
                 if ((string)item["Selected"].ToString().ToUpper() == "TRUE")
                 {
-                    flag = false;
+                    noValidSelection = false;
                     break;
                 }
             }
@@ -179,29 +179,29 @@ namespace NORNEREN
                     if (row["Sel_Qty"] == DBNull.Value || (double)row["Sel_Qty"] == 0.0)
                     {
                         MessageBox.Show("Please set a Sel Qty!");
-                        flag = true;
+                        noValidSelection = true;
                         break;
                     }
                 }
             }
-            if (!flag)
+            if (!noValidSelection)
             {
-                object obj = (object)null;
+                object sncId = (object)null;
                 try
                 {
-                    obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT TOP 1 SNC_ID FROM tblSupplierNonConformanceHeaders WHERE SNC_Authorised <> 1 AND PO_ID = " + currentPurchaseOrderHeader.PO_ID.ToString());
+                    sncId = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT TOP 1 SNC_ID FROM tblSupplierNonConformanceHeaders WHERE SNC_Authorised <> 1 AND PO_ID = " + currentPurchaseOrderHeader.PO_ID.ToString());
                 }
                 catch
                 {
                 }
-                if (obj == null)
+                if (sncId == null)
                 {
                     Database_Objects.tblSupplierNonConformanceHeaders conformanceHeaders = new Database_Objects.tblSupplierNonConformanceHeaders();
                     conformanceHeaders.PO_ID = currentPurchaseOrderHeader.PO_ID;
                     conformanceHeaders.Date_Raised = DateTime.Now;
                     conformanceHeaders.Our_Contact_ID = Convert.ToInt32(frmShell.User_ID);
                     conformanceHeaders.Save();
-                    obj = (object)conformanceHeaders.SNC_ID;
+                    sncId = (object)conformanceHeaders.SNC_ID;
                 }
                 else if (MessageBox.Show("There is an existing SNC for this Purchase Order, would you like to add to this SNC? Select No so create a new SNC.", "", MessageBoxButtons.YesNo) == DialogResult.No)
                 {
@@ -209,14 +209,14 @@ namespace NORNEREN
                     conformanceHeaders.PO_ID = currentPurchaseOrderHeader.PO_ID;
                     conformanceHeaders.Date_Raised = DateTime.Now;
                     conformanceHeaders.Save();
-                    obj = (object)conformanceHeaders.SNC_ID;
+                    sncId = (object)conformanceHeaders.SNC_ID;
                 }
                 foreach (DataRow row in dtLineItems.Rows)
                 {
                     if (row["Selected"].ToString() == "True")
                     {
                         Database_Objects.tblSupplierNonConformanceDetails conformanceDetails = new Database_Objects.tblSupplierNonConformanceDetails();
-                        conformanceDetails.SNC_ID = (int)obj;
+                        conformanceDetails.SNC_ID = (int)sncId;
                         conformanceDetails.PO_IN = (int)row["Item_No"];
                         conformanceDetails.POD_ID = (int)row["Detail_ID"];
                         conformanceDetails.Qty_Received = (double)row["Received_Qty"];
@@ -243,7 +243,7 @@ namespace NORNEREN
                                 Database_Objects.tblPurchaseOrderDeliveryNoteDetails deliveryNoteDetails = new Database_Objects.tblPurchaseOrderDeliveryNoteDetails();
                                 deliveryNoteDetails.POD_ID = Convert.ToInt32(row["Detail_ID"].ToString());
                                 deliveryNoteDetails.Qty_Received = requiredDeliveries.Qty;
-                                deliveryNoteDetails.Delivery_Note_No = "SNC-" + obj.ToString();
+                                deliveryNoteDetails.Delivery_Note_No = "SNC-" + sncId.ToString();
                                 deliveryNoteDetails.Date_Received = DateTime.Now;
                                 deliveryNoteDetails.C_of_C_No = "";
                                 deliveryNoteDetails.C_Of_A_No = "";
@@ -270,7 +270,7 @@ namespace NORNEREN
                         }
                     }
                 }
-                NORNEREN.frmPurchasing.frmSupplierNonConformances supplierNonConformances = new NORNEREN.frmPurchasing.frmSupplierNonConformances((int)obj);
+                NORNEREN.frmPurchasing.frmSupplierNonConformances supplierNonConformances = new NORNEREN.frmPurchasing.frmSupplierNonConformances((int)sncId);
                 supplierNonConformances.MdiParent = MdiParent;
                 supplierNonConformances.Show();
                 loadRecord(currentPurchaseOrderHeader.PO_ID.ToString());
@@ -287,19 +287,19 @@ namespace NORNEREN
                 {
                     if ((string)item["Selected"].ToString() == "True")
                     {
-                        Database_Objects.tblFixedAssets tblFixedAssets = new Database_Objects.tblFixedAssets();
-                        tblFixedAssets.Description = (string)item["Description"].ToString();
-                        tblFixedAssets.Date_Aquired = dtpDateReqd.Value;
-                        tblFixedAssets.Date_Commissioned = dtpDateReqd.Value;
-                        tblFixedAssets.Fixed_Asset = true;
-                        int num = 0;
-                        object obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT TOP 1 No FROM tblFixedAssets WHERE Fixed_Asset = 1 ORDER BY No DESC");
-                        if (obj != null)
-                            num = Convert.ToInt32(obj);
-                        tblFixedAssets.No = num + 1;
-                        tblFixedAssets.Save();
-                        item["Related_Asset_ID"] = (object)tblFixedAssets.Asset_ID;
-                        item["Related_Asset_No"] = (object)tblFixedAssets.No;
+                        Database_Objects.tblFixedAssets fixedAsset = new Database_Objects.tblFixedAssets();
+                        fixedAsset.Description = (string)item["Description"].ToString();
+                        fixedAsset.Date_Aquired = dtpDateReqd.Value;
+                        fixedAsset.Date_Commissioned = dtpDateReqd.Value;
+                        fixedAsset.Fixed_Asset = true;
+                        int lastAssetNo = 0;
+                        object lastAssetNoValue = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT TOP 1 No FROM tblFixedAssets WHERE Fixed_Asset = 1 ORDER BY No DESC");
+                        if (lastAssetNoValue != null)
+                            lastAssetNo = Convert.ToInt32(lastAssetNoValue);
+                        fixedAsset.No = lastAssetNo + 1;
+                        fixedAsset.Save();
+                        item["Related_Asset_ID"] = (object)fixedAsset.Asset_ID;
+                        item["Related_Asset_No"] = (object)fixedAsset.No;
                         saveLineItem(item);
                     }
                 }
@@ -310,11 +310,11 @@ namespace NORNEREN
         {
             if (gridView1.FocusedRowHandle >= 0)
             {
-                Database_Objects.tblProducts objectByKey = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblProducts>(gridView1.GetFocusedRowCellValue(Product_Code).ToString() + "+" + gridView1.GetFocusedRowCellValue(Issue_Level).ToString());
-                if (objectByKey != null)
+                Database_Objects.tblProducts product = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblProducts>(gridView1.GetFocusedRowCellValue(Product_Code).ToString() + "+" + gridView1.GetFocusedRowCellValue(Issue_Level).ToString());
+                if (product != null)
                 {
                     NORNEREN.RalvimexCustomForms.frmProducts frmProducts = new NORNEREN.RalvimexCustomForms.frmProducts("");
-                    frmProducts.recordToLoad = objectByKey.Product_Key;
+                    frmProducts.recordToLoad = product.Product_Key;
                     frmProducts.tabControl1.SelectedTab = frmProducts.tabControl1.TabPages["tpPurchaseHistory"];
                     frmProducts.MdiParent = MdiParent;
                     frmProducts.Show();
@@ -335,19 +335,19 @@ namespace NORNEREN
             row["Order_Qty"] = (object)0;
             DataView defaultView = dtLineItems.DefaultView;
             defaultView.Sort = "Item_No ASC";
-            DataTable table = defaultView.ToTable();
+            DataTable sortedLines = defaultView.ToTable();
             dtLineItems.Rows.Add(row);
             saveLineItem(row);
-            bool flag = false;
-            int num = Convert.ToInt32(focusedDataRow["Item_No"]);
-            foreach (DataRow row1 in table.Rows)
+            bool renumbering = false;
+            int itemNo = Convert.ToInt32(focusedDataRow["Item_No"]);
+            foreach (DataRow sortedLine in sortedLines.Rows)
             {
-                if (row1["Item_No"].ToString() == focusedDataRow["Item_No"].ToString() | flag)
+                if (sortedLine["Item_No"].ToString() == focusedDataRow["Item_No"].ToString() | renumbering)
                 {
-                    flag = true;
-                    ++num;
-                    row1["Item_No"] = (object)num;
-                    saveLineItem(row1);
+                    renumbering = true;
+                    ++itemNo;
+                    sortedLine["Item_No"] = (object)itemNo;
+                    saveLineItem(sortedLine);
                 }
             }
             loadRecord(currentPurchaseOrderHeader.PO_ID.ToString());
@@ -536,8 +536,8 @@ namespace NORNEREN
             btnEmailAttachments.Image = NORNEREN.Properties.Resources.email_edit_icon_alt;
             try
             {
-                object obj = purchaseSession.ExecuteScalar("SELECT COUNT(*) FROM tblEmails_Objects WHERE Object_Type = 'PurchaseOrder' AND Object_ID = " + currentPurchaseOrderHeader.PO_ID.ToString());
-                if (obj == null || (int)obj <= 0)
+                object emailLinkCount = purchaseSession.ExecuteScalar("SELECT COUNT(*) FROM tblEmails_Objects WHERE Object_Type = 'PurchaseOrder' AND Object_ID = " + currentPurchaseOrderHeader.PO_ID.ToString());
+                if (emailLinkCount == null || (int)emailLinkCount <= 0)
                     return;
                 btnEmailAttachments.Image = NORNEREN.Properties.Resources.email_edit_icon;
             }
@@ -551,11 +551,11 @@ namespace NORNEREN
             if (MessageBox.Show("Are you sure you want to unlink the Asset for the current line?", "", MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
             DataRow focusedDataRow = gridView1.GetFocusedDataRow();
-            int num = Convert.ToInt32(gridView1.GetFocusedRowCellValue(Related_Asset_ID));
+            int assetId = Convert.ToInt32(gridView1.GetFocusedRowCellValue(Related_Asset_ID));
             focusedDataRow["Related_Asset_ID"] = (object)0;
             saveLineItem(focusedDataRow);
             gridView1.SetFocusedRowCellValue(Related_Asset_No, (object)null);
-            reCalculateCostPrices(num, 0.0);
+            reCalculateCostPrices(assetId, 0.0);
         }
 
         private void addSupplierProductCodeAsProductToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -571,11 +571,11 @@ namespace NORNEREN
                     prod.Issue_Level = "";
                     prod.Full_Description = focusedDataRow["Description"].ToString();
                     prod.Purchase_Nominal_Code = focusedDataRow["Nominal_ID"].ToString();
-                    decimal decimalPlaces = new decimal();
-                    decimal.TryParse(focusedDataRow["Unit_Price"].ToString(), out decimalPlaces);
-                    prod.Last_Cost_Price = decimalPlaces;
+                    decimal unitPrice = new decimal();
+                    decimal.TryParse(focusedDataRow["Unit_Price"].ToString(), out unitPrice);
+                    prod.Last_Cost_Price = unitPrice;
                     prod.Save();
-                    int num = purchaseOrderHeader.Company_No;
+                    int companyNo = purchaseOrderHeader.Company_No;
                 }
                 else
                     MessageBox.Show(focusedDataRow["Supplier_Part_No"].ToString() + " is already in the database!");
@@ -595,11 +595,11 @@ namespace NORNEREN
                     prod.Issue_Level = focusedDataRow["Issue_Level"].ToString();
                     prod.Full_Description = focusedDataRow["Description"].ToString();
                     prod.Purchase_Nominal_Code = focusedDataRow["Nominal_ID"].ToString();
-                    decimal decimalPlaces = new decimal();
-                    decimal.TryParse(focusedDataRow["Unit_Price"].ToString(), out decimalPlaces);
-                    prod.Last_Cost_Price = decimalPlaces;
+                    decimal unitPrice = new decimal();
+                    decimal.TryParse(focusedDataRow["Unit_Price"].ToString(), out unitPrice);
+                    prod.Last_Cost_Price = unitPrice;
                     prod.Save();
-                    int num = purchaseOrderHeader.Company_No;
+                    int companyNo = purchaseOrderHeader.Company_No;
                 }
                 else
                     MessageBox.Show(focusedDataRow["Product_Code"].ToString() + " Iss." + focusedDataRow["Issue_Level"].ToString() + " is already in the database!");

@@ -419,7 +419,7 @@ namespace NORNEREN
             {
                 if (e.KeyCode == Keys.Insert)
                 {
-                    bool value1 = gridView1.IsEditing;
+                    bool wasEditing = gridView1.IsEditing;
                     gridView1.PostEditor();
                     gridView1.AddNewRow();
                 }
@@ -428,7 +428,7 @@ namespace NORNEREN
                 // typing lines.
                 if (e.KeyCode == Keys.Down)
                 {
-                    bool value2 = gridView1.IsEditing;
+                    bool wasEditing = gridView1.IsEditing;
                     if (gridView1.IsLastVisibleRow == true)
                     {
                         gridView1.PostEditor();
