@@ -198,16 +198,16 @@ namespace NORNEREN.frmReporting
 
                         if (invoice["SI_ID"].ToString() != "")
                         {
-                            object obj = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT SUM(Net_Price) FROM tblSalesInvoiceDetails WHERE SI_ID = " + invoice["SI_ID"].ToString() + " AND Line_No = " + invoice["SI_Line_No"].ToString());
-                            if (obj != null)
+                            object lineNetPrice = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT SUM(Net_Price) FROM tblSalesInvoiceDetails WHERE SI_ID = " + invoice["SI_ID"].ToString() + " AND Line_No = " + invoice["SI_Line_No"].ToString());
+                            if (lineNetPrice != null)
                             {
                                 if (invoice["Credit_Note"].ToString() != "True")
                                 {
-                                    sivalue += Convert.ToDouble(obj);
+                                    sivalue += Convert.ToDouble(lineNetPrice);
                                 }
                                 else
                                 {
-                                    sivalue -= Convert.ToDouble(obj);
+                                    sivalue -= Convert.ToDouble(lineNetPrice);
                                 }
                             }
                         }
@@ -708,10 +708,10 @@ namespace NORNEREN.frmReporting
 
                     if (sttr["SI_ID"].ToString() != "")
                     {
-                        object obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT (Net_Price / Qty) FROM tblSalesInvoiceDetails WHERE SI_ID = " + sttr["SI_ID"].ToString() + " AND Line_No = " + sttr["SI_Line_No"].ToString());
-                        if (obj2 != null)
+                        object unitNetPrice = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT (Net_Price / Qty) FROM tblSalesInvoiceDetails WHERE SI_ID = " + sttr["SI_ID"].ToString() + " AND Line_No = " + sttr["SI_Line_No"].ToString());
+                        if (unitNetPrice != null)
                         {
-                            sivalue += Convert.ToDouble(obj2) * Convert.ToDouble(sttr["Calc_Qty"]);
+                            sivalue += Convert.ToDouble(unitNetPrice) * Convert.ToDouble(sttr["Calc_Qty"]);
                         }
                     }
                     dr["SI_Value"] = sivalue;
@@ -779,10 +779,10 @@ namespace NORNEREN.frmReporting
 
                     if (sttr["SI_ID"].ToString() != "")
                     {
-                        object obj2 = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT (Net_Price / Qty) FROM tblSalesInvoiceDetails WHERE SI_ID = " + sttr["SI_ID"].ToString() + " AND Line_No = " + sttr["SI_Line_No"].ToString());
-                        if (obj2 != null)
+                        object unitNetPrice = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT (Net_Price / Qty) FROM tblSalesInvoiceDetails WHERE SI_ID = " + sttr["SI_ID"].ToString() + " AND Line_No = " + sttr["SI_Line_No"].ToString());
+                        if (unitNetPrice != null)
                         {
-                            sivalue += Convert.ToDouble(obj2) * Convert.ToDouble(sttr["Calc_Qty"]);
+                            sivalue += Convert.ToDouble(unitNetPrice) * Convert.ToDouble(sttr["Calc_Qty"]);
                         }
                     }
 
