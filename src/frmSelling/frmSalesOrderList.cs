@@ -386,17 +386,16 @@ namespace NORNEREN.frmSelling
             if (row["VAT_Code"] != DBNull.Value) { int.TryParse(row["VAT_Code"].ToString(), out VATcode); }
             double subtotal = Math.Round(UnitPrice * OrderQty, 4, MidpointRounding.AwayFromZero);
             double discountTotal_notrounded = (UnitPrice - BasePrice) * OrderQty;
-            double discountTotal2 = subtotal;
             row["Discount_Value"] = Math.Round(discountTotal_notrounded, 2, MidpointRounding.AwayFromZero).ToString();
 
 
-            row["Line_Total"] = Math.Round(discountTotal2, 4, MidpointRounding.AwayFromZero).ToString();
+            row["Line_Total"] = Math.Round(subtotal, 4, MidpointRounding.AwayFromZero).ToString();
 
-            double VATtotal = purchasingCode.calculateVAT(VATcode, Math.Round(discountTotal2, 4, MidpointRounding.AwayFromZero));
+            double VATtotal = purchasingCode.calculateVAT(VATcode, Math.Round(subtotal, 4, MidpointRounding.AwayFromZero));
 
             row["VAT_Total"] = Math.Round(VATtotal, 4, MidpointRounding.AwayFromZero);
 
-            row["Gross_Total"] = Math.Round(discountTotal2 + VATtotal, 4, MidpointRounding.AwayFromZero);
+            row["Gross_Total"] = Math.Round(subtotal + VATtotal, 4, MidpointRounding.AwayFromZero);
 
         }
 
@@ -614,10 +613,10 @@ namespace NORNEREN.frmSelling
                 popup.ShowDialog();
                 if (popup.personnel_ID != "" && popup.personnel_ID != null)
                 {
-                    tblPersonnel obj = Session.DefaultSession.GetObjectByKey<tblPersonnel>(Convert.ToInt32(popup.personnel_ID));
+                    tblPersonnel estimator = Session.DefaultSession.GetObjectByKey<tblPersonnel>(Convert.ToInt32(popup.personnel_ID));
                     {
-                        txtEstimator.Text = obj.Title + " " + obj.Forenames + " " + obj.Surname;
-                        txtEstimator.Tag = obj.Personnel_ID;
+                        txtEstimator.Text = estimator.Title + " " + estimator.Forenames + " " + estimator.Surname;
+                        txtEstimator.Tag = estimator.Personnel_ID;
                     }
                 }
                 popup.Dispose();
