@@ -450,9 +450,9 @@ namespace NORNEREN.RalvimexCustomForms
             frmSimpleTextInput frmSimpleTextInput = new frmSimpleTextInput();
             frmSimpleTextInput.Text = "Enter Item ID (DB)";
             frmSimpleTextInput.ShowDialog();
-            int Qid1 = 0;
-            int.TryParse(frmSimpleTextInput.txtText.Text, out Qid1);
-            if (Qid1 != 0)
+            int quoteItemId = 0;
+            int.TryParse(frmSimpleTextInput.txtText.Text, out quoteItemId);
+            if (quoteItemId != 0)
             {
                 DataRow dr = gridView1.GetFocusedDataRow();
                 loadRecord(currentSalesOrderHeader.SO_ID.ToString());

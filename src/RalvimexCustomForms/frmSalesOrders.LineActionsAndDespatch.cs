@@ -143,9 +143,9 @@ namespace NORNEREN.RalvimexCustomForms
             int rowHandle = gridView1.FocusedRowHandle;
             // Product keys are made as code + "+" + issue level. Only products with such a row in
             // the database open the history tab.
-            var obj = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblProducts>(gridView1.GetFocusedRowCellValue(itemsProductCode).ToString() + "+" + gridView1.GetFocusedRowCellValue(itemsIssueLevel));
+            var product = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<tblProducts>(gridView1.GetFocusedRowCellValue(itemsProductCode).ToString() + "+" + gridView1.GetFocusedRowCellValue(itemsIssueLevel));
 
-            if (obj != null)
+            if (product != null)
             {
                 frmProducts frm = new frmProducts("");
                 frm.recordToLoad = gridView1.GetFocusedRowCellValue(itemsProductCode).ToString() + "+" + gridView1.GetFocusedRowCellValue(itemsIssueLevel);
