@@ -255,9 +255,9 @@ namespace NORNEREN.RalvimexCustomForms
 
                 // Any link from these transactions to required deliveries means rebuilding will
                 // drop allocations, so the user must confirm before anything is changed.
-                object result2 = productsSession.ExecuteScalar("SELECT Count(*) FROM tblStockTransactions_tblRequiredDeliveries WHERE Transaction_ID in (" + stockTransactionIDS + ")");
+                object allocationLinkCount = productsSession.ExecuteScalar("SELECT Count(*) FROM tblStockTransactions_tblRequiredDeliveries WHERE Transaction_ID in (" + stockTransactionIDS + ")");
                 bool proceed = true;
-                if (result2 != null && (int)result2 > 0)
+                if (allocationLinkCount != null && (int)allocationLinkCount > 0)
                 {
                     if (MessageBox.Show("There are stock allocations beside these stock transactions. If you proceed, these links will be lost. Are you sure you want to continue?","",MessageBoxButtons.YesNo) == DialogResult.No)
                         proceed = false;

@@ -22,10 +22,10 @@ namespace NORNEREN.RalvimexCustomForms
             // prompt and opens its own selection dialog.
             if (MessageBox.Show("Raise Purchase Enquiries for selected items?", "?", MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
-            bool flag;
+            bool skipRow;
             foreach (DataRow row in dtCombi.Rows)
             {
-                flag = false;
+                skipRow = false;
                 // Only ticked, non-routing rows raise enquiries. A DBNull tick counts as unticked,
                 // and a DBNull in Routing counts as a material row.
                 if (row["combiSelected"] != DBNull.Value && Convert.ToBoolean(row["combiSelected"]) && (row["Routing"] == DBNull.Value || !Convert.ToBoolean(row["Routing"])))
@@ -33,19 +33,19 @@ namespace NORNEREN.RalvimexCustomForms
                     // A missing supplier only asks for confirmation. Answering No skips just this
                     // row, and the loop carries on with the remaining rows.
                     if ((row["Supplier_ID"] == null || row["Supplier_ID"].ToString() == "") && MessageBox.Show("No supplier is selected for stage " + row["Stage"].ToString() + ".\r\nDo you want to continue raising a Purchase Enquiry for this line?", "?", MessageBoxButtons.YesNo) == DialogResult.No)
-                        flag = true;
-                    if (!flag)
+                        skipRow = true;
+                    if (!skipRow)
                     {
                         // Each raised row opens its own Session, which is used for the details and
                         // company lookups. The headers, by contrast, are saved through their
                         // default constructor's session.
                         Session session = new Session();
                         session.ConnectionString = XpoDefault.ConnectionString;
-                        int result1 = 0;
-                        // A blank or non-numeric Supplier_ID leaves result1 at 0, which means "no
+                        int supplierId = 0;
+                        // A blank or non-numeric Supplier_ID leaves supplierId at 0, which means "no
                         // supplier" from here on.
-                        int.TryParse(row["Supplier_ID"].ToString(), out result1);
-                        NORNEREN.frmQuoting.frmSelectPurchaseEnquiry frmSelectPurchaseEnquiry = new NORNEREN.frmQuoting.frmSelectPurchaseEnquiry(result1, row["Supplier"].ToString());
+                        int.TryParse(row["Supplier_ID"].ToString(), out supplierId);
+                        NORNEREN.frmQuoting.frmSelectPurchaseEnquiry frmSelectPurchaseEnquiry = new NORNEREN.frmQuoting.frmSelectPurchaseEnquiry(supplierId, row["Supplier"].ToString());
                         frmSelectPurchaseEnquiry.ShowDialog();
                         if (frmSelectPurchaseEnquiry.selection != 0)
                         {
@@ -55,30 +55,30 @@ namespace NORNEREN.RalvimexCustomForms
                             // the ID of an existing enquiry.
                             if (frmSelectPurchaseEnquiry.selection == -1)
                             {
-                                tblPurchaseEnquiryHeaders baseObject = new tblPurchaseEnquiryHeaders();
-                                baseObject.PE_Date = DateTime.Now.Date;
-                                baseObject.Our_Contact_No = Convert.ToInt32(frmShell.User_ID);
+                                tblPurchaseEnquiryHeaders enquiryHeader = new tblPurchaseEnquiryHeaders();
+                                enquiryHeader.PE_Date = DateTime.Now.Date;
+                                enquiryHeader.Our_Contact_No = Convert.ToInt32(frmShell.User_ID);
                                 //Header notes
-                                tblGlobalSettings settings1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Header_Notes");
-                                if (settings1 != null)
-                                    baseObject.Header_Notes = settings1.StringValue;
+                                tblGlobalSettings headerNotesSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Header_Notes");
+                                if (headerNotesSetting != null)
+                                    enquiryHeader.Header_Notes = headerNotesSetting.StringValue;
                                 //Footer Notes
-                                tblGlobalSettings settings2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Footer_Notes");
-                                if (settings2 != null)
-                                    baseObject.Footer_Notes = settings2.StringValue;
-                                baseObject.Save();
-                                peId = baseObject.PE_ID;
+                                tblGlobalSettings footerNotesSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Footer_Notes");
+                                if (footerNotesSetting != null)
+                                    enquiryHeader.Footer_Notes = footerNotesSetting.StringValue;
+                                enquiryHeader.Save();
+                                peId = enquiryHeader.PE_ID;
                                 // The supplier link row is only added when the line's Supplier_ID
                                 // parsed to a non-zero number. Its contact defaults to the
                                 // company's main contact when the company exists.
-                                if (result1 != 0)
+                                if (supplierId != 0)
                                 {
                                     tblPurchaseEnquirySuppliers purchaseEnquirySuppliers = new tblPurchaseEnquirySuppliers();
                                     purchaseEnquirySuppliers.PE_ID = peId;
-                                    purchaseEnquirySuppliers.Company = result1;
-                                    tblCompanies objectByKey1 = session.GetObjectByKey<tblCompanies>(result1);
-                                    if (objectByKey1 != null)
-                                        purchaseEnquirySuppliers.Contact_No = objectByKey1.Main_Contact;
+                                    purchaseEnquirySuppliers.Company = supplierId;
+                                    tblCompanies supplierCompany = session.GetObjectByKey<tblCompanies>(supplierId);
+                                    if (supplierCompany != null)
+                                        purchaseEnquirySuppliers.Contact_No = supplierCompany.Main_Contact;
                                     purchaseEnquirySuppliers.Save();
                                 }
                             }
@@ -86,27 +86,27 @@ namespace NORNEREN.RalvimexCustomForms
                                 peId = frmSelectPurchaseEnquiry.selection;
                             if (peId == 0)
                             {
-                                tblPurchaseEnquiryHeaders baseObject = new tblPurchaseEnquiryHeaders();
-                                baseObject.PE_Date = DateTime.Now.Date;
-                                baseObject.Our_Contact_No = Convert.ToInt32(frmShell.User_ID);
+                                tblPurchaseEnquiryHeaders enquiryHeader = new tblPurchaseEnquiryHeaders();
+                                enquiryHeader.PE_Date = DateTime.Now.Date;
+                                enquiryHeader.Our_Contact_No = Convert.ToInt32(frmShell.User_ID);
                                 //Header notes
-                                tblGlobalSettings settings1 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Header_Notes");
-                                if (settings1 != null)
-                                    baseObject.Header_Notes = settings1.StringValue;
+                                tblGlobalSettings headerNotesSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Header_Notes");
+                                if (headerNotesSetting != null)
+                                    enquiryHeader.Header_Notes = headerNotesSetting.StringValue;
                                 //Footer Notes
-                                tblGlobalSettings settings2 = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Footer_Notes");
-                                if (settings2 != null)
-                                    baseObject.Footer_Notes = settings2.StringValue;
-                                baseObject.Save();
-                                peId = baseObject.PE_ID;
-                                if (result1 != 0)
+                                tblGlobalSettings footerNotesSetting = Session.DefaultSession.GetObjectByKey<tblGlobalSettings>("Default_PE_Footer_Notes");
+                                if (footerNotesSetting != null)
+                                    enquiryHeader.Footer_Notes = footerNotesSetting.StringValue;
+                                enquiryHeader.Save();
+                                peId = enquiryHeader.PE_ID;
+                                if (supplierId != 0)
                                 {
                                     tblPurchaseEnquirySuppliers purchaseEnquirySuppliers = new tblPurchaseEnquirySuppliers();
                                     purchaseEnquirySuppliers.PE_ID = peId;
-                                    purchaseEnquirySuppliers.Company = result1;
-                                    tblCompanies objectByKey1 = session.GetObjectByKey<tblCompanies>(result1);
-                                    if (objectByKey1 != null)
-                                        purchaseEnquirySuppliers.Contact_No = objectByKey1.Main_Contact;
+                                    purchaseEnquirySuppliers.Company = supplierId;
+                                    tblCompanies supplierCompany = session.GetObjectByKey<tblCompanies>(supplierId);
+                                    if (supplierCompany != null)
+                                        purchaseEnquirySuppliers.Contact_No = supplierCompany.Main_Contact;
                                     purchaseEnquirySuppliers.Save();
                                 }
                             }
@@ -115,18 +115,18 @@ namespace NORNEREN.RalvimexCustomForms
                                 // The next item number is the highest existing Item_No on this
                                 // header plus 1, or 1 for an empty header. Two users adding to the
                                 // same enquiry at once could read the same maximum.
-                                int maxValue = 1;
+                                int nextItemNo = 1;
                                 using (XPCollection<tblPurchaseEnquiryDetails> collection = new XPCollection<tblPurchaseEnquiryDetails>(session))
                                 {
                                     collection.CriteriaString = "PE_ID = " + peId.ToString();
                                     collection.Sorting.Add(new SortProperty("Item_No", DevExpress.Xpo.DB.SortingDirection.Descending));
                                     collection.Load();
                                     if (collection.Count > 0)
-                                        maxValue = collection[0].Item_No + 1;
+                                        nextItemNo = collection[0].Item_No + 1;
                                 }
                                 tblPurchaseEnquiryDetails purchaseEnquiryDetails = new tblPurchaseEnquiryDetails();
                                 purchaseEnquiryDetails.PE_ID = peId;
-                                purchaseEnquiryDetails.Item_No = maxValue;
+                                purchaseEnquiryDetails.Item_No = nextItemNo;
                                 if (row["Description"] != null)
                                     purchaseEnquiryDetails.Description = row["Description"].ToString();
                                 if (row["Req_Product_Code"] != null)
@@ -137,33 +137,33 @@ namespace NORNEREN.RalvimexCustomForms
                                     purchaseEnquiryDetails.Internal_Notes = row["Notes"].ToString();
                                 if (row["External_Notes"] != null)
                                     purchaseEnquiryDetails.External_Notes = row["External_Notes"].ToString();
-                                int result2 = 0;
-                                int.TryParse(row["ID"].ToString(), out result2);
+                                int lineRowId = 0;
+                                int.TryParse(row["ID"].ToString(), out lineRowId);
                                 // Lines raised from this grid are never tied to an estimation BOM
                                 // line, so the ID is fixed at 0.
                                 purchaseEnquiryDetails.Estimation_BOM_ID = 0;
-                                bool result3 = false;
-                                bool result4 = false;
-                                bool result5 = false;
+                                bool cofCRequired = false;
+                                bool cofARequired = false;
+                                bool testingRequired = false;
                                 // The flags are parsed from text. Anything other than "True" or
                                 // "False" (ignoring case), including DBNull, leaves them false.
-                                bool.TryParse(row["CofC"].ToString(), out result3);
-                                bool.TryParse(row["CofA"].ToString(), out result4);
-                                bool.TryParse(row["Testing"].ToString(), out result5);
-                                purchaseEnquiryDetails.C_of_C_Required = result3;
-                                purchaseEnquiryDetails.C_of_A_Required = result4;
-                                purchaseEnquiryDetails.Testing_Required = result5;
+                                bool.TryParse(row["CofC"].ToString(), out cofCRequired);
+                                bool.TryParse(row["CofA"].ToString(), out cofARequired);
+                                bool.TryParse(row["Testing"].ToString(), out testingRequired);
+                                purchaseEnquiryDetails.C_of_C_Required = cofCRequired;
+                                purchaseEnquiryDetails.C_of_A_Required = cofARequired;
+                                purchaseEnquiryDetails.Testing_Required = testingRequired;
                                 purchaseEnquiryDetails.Save();
                                 tblPurchaseEnquiryBatchEnquiries enquiryBatchEnquiries = new tblPurchaseEnquiryBatchEnquiries();
                                 enquiryBatchEnquiries.PE_Detail_ID = purchaseEnquiryDetails.Detail_ID;
-                                double result6 = 0.0;
-                                double.TryParse(row["Req_Product_Qty"].ToString(), out result6);
-                                double result7 = 0.0;
-                                double.TryParse(this.txtQty.Text, out result7);
+                                double qtyPerUnit = 0.0;
+                                double.TryParse(row["Req_Product_Qty"].ToString(), out qtyPerUnit);
+                                double buildQty = 0.0;
+                                double.TryParse(this.txtQty.Text, out buildQty);
                                 // The enquiry quantity is the per-unit requirement times the build
                                 // quantity typed in txtQty. For example, 2.5 per unit × 40 gives
                                 // 100. Text that does not parse counts as 0.
-                                enquiryBatchEnquiries.Batch_Qty = result6 * result7;
+                                enquiryBatchEnquiries.Batch_Qty = qtyPerUnit * buildQty;
                                 enquiryBatchEnquiries.Save();
                                 // PEIN is written as "header/item". For example, PE 57, item 3
                                 // gives "57/3". The row is then saved through saveLineItem, which
@@ -292,10 +292,10 @@ namespace NORNEREN.RalvimexCustomForms
             // "True" and red otherwise, including when the value is null.
             if (e.Column == combiRequiredProductCode)
             {
-                object gridRowCellValue = gridView1.GetRowCellValue(e.RowHandle, this.combiPDB);
+                object pdbValue = gridView1.GetRowCellValue(e.RowHandle, this.combiPDB);
                 e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
 
-                if (gridRowCellValue != null && gridRowCellValue.ToString() == "True")
+                if (pdbValue != null && pdbValue.ToString() == "True")
                 {
                     e.Appearance.ForeColor = Color.Blue;
                 }
@@ -552,12 +552,12 @@ namespace NORNEREN.RalvimexCustomForms
             // is overwritten with the formatted contact name once binding completes.
             foreach (DataGridViewRow row in this.dgvProductionOrderHistory.Rows)
             {
-                DataRow dataBoundItem = row.DataBoundItem as DataRow;
-                if (dataBoundItem != null)
+                DataRow orderRow = row.DataBoundItem as DataRow;
+                if (orderRow != null)
                 {
-                    if (dataBoundItem["InvoiceTo_Type"].ToString() == "Contact")
+                    if (orderRow["InvoiceTo_Type"].ToString() == "Contact")
                     {
-                        row.Cells["pCustomer_Name"].Value = Common.getFormattedContactName(Convert.ToInt32(dataBoundItem["InvoiceTo_ID"]), false, null, "");
+                        row.Cells["pCustomer_Name"].Value = Common.getFormattedContactName(Convert.ToInt32(orderRow["InvoiceTo_ID"]), false, null, "");
                     }
                 }
             }

@@ -358,8 +358,7 @@ namespace NORNEREN.RalvimexCustomForms
             // The stream is left open because an image made by Image.FromStream needs its stream
             // for the life of the image.
             MemoryStream ms = new MemoryStream(byteArrayIn);
-            Image returnImage = Image.FromStream(ms);
-            return returnImage;
+            return Image.FromStream(ms);
         }
         public void moveNext()
         {
