@@ -20,19 +20,19 @@ namespace NORNEREN.RalvimexCustomForms
                 // "ABC+2".
                 string productKeySql = (txtSubLevelProductCode.Text + "+" + txtSubLevelIssueLevel.Text).Replace("'", "''");
                 //find product
-                object obj = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = '" + productKeySql + "'");
+                object productCount = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = '" + productKeySql + "'");
                 // When the product does not exist yet, the new-product dialog is shown first so
                 // the following UPDATEs have a row to act on; if that dialog is cancelled and no
                 // product was created, nothing is written.
-                if (obj == null || (int)obj == 0)
+                if (productCount == null || (int)productCount == 0)
                 {
                     frmStock.frmNewProductFromLineItem frmstock = new frmStock.frmNewProductFromLineItem();
                     frmstock.productCode = txtSubLevelProductCode.Text;
                     frmstock.issueLevel = txtSubLevelIssueLevel.Text;
                     frmstock.Description = txtSubLevelDescription.Text;
                     frmstock.ShowDialog();
-                    obj = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @p0", new[] { "@p0" }, new object[] { txtSubLevelProductCode.Text + "+" + txtSubLevelIssueLevel.Text });
-                    if (obj == null || (int)obj == 0)
+                    productCount = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblProducts WHERE Product_Key = @p0", new[] { "@p0" }, new object[] { txtSubLevelProductCode.Text + "+" + txtSubLevelIssueLevel.Text });
+                    if (productCount == null || (int)productCount == 0)
                         return;
                 }
                 // Existing routing and BOM rows are deleted before the quote rows are copied in,
