@@ -204,10 +204,10 @@ namespace NORNEREN.RalvimexCustomForms
                 // A null sales order cell throws on ToString before the empty check is reached.
                 if (gridView1.GetFocusedRowCellValue(itemsSO_ID).ToString() != "")
                 {
-                    frmSalesOrders frmSalesOrder1 = new frmSalesOrders();
-                    frmSalesOrder1.recordToLoad = Convert.ToInt32(gridView1.GetFocusedRowCellValue(itemsSO_ID).ToString());
-                    frmSalesOrder1.MdiParent = this.MdiParent;
-                    frmSalesOrder1.Show();
+                    frmSalesOrders salesOrderForm = new frmSalesOrders();
+                    salesOrderForm.recordToLoad = Convert.ToInt32(gridView1.GetFocusedRowCellValue(itemsSO_ID).ToString());
+                    salesOrderForm.MdiParent = this.MdiParent;
+                    salesOrderForm.Show();
                 }
 
             }
