@@ -374,13 +374,9 @@ namespace NORNEREN.RalvimexCustomForms
                                 if (stockTransID != 0)
                                 {
                                     XPCollection<Database_Objects.tblSalesOrderRequiredDeliveries> rdRecs = new XPCollection<Database_Objects.tblSalesOrderRequiredDeliveries>();
-                                    // rdRecs2 refers to the same collection as rdRecs, so loading
-                                    // one loads the other. The finally block disposes the shared
-                                    // instance.
-                                    XPCollection<Database_Objects.tblSalesOrderRequiredDeliveries> rdRecs2 = rdRecs;
-                                    rdRecs2.CriteriaString = "SOD_ID = " + soiDetail.Detail_ID.ToString();
+                                    rdRecs.CriteriaString = "SOD_ID = " + soiDetail.Detail_ID.ToString();
                                     try {
-                                        rdRecs2.Load();
+                                        rdRecs.Load();
                                         foreach (Database_Objects.tblSalesOrderRequiredDeliveries rdRec in rdRecs) {
                                             Database_Objects.tblStockTransactions_tblAllocationObjects saob = new Database_Objects.tblStockTransactions_tblAllocationObjects();
                                             saob.Transaction_ID = stockTransID;
@@ -395,7 +391,7 @@ namespace NORNEREN.RalvimexCustomForms
                                             Session.DefaultSession.ExecuteNonQuery("UPDATE tblStockTransactions SET Qty_Used = Qty_Used +"+rdRec.Qty.ToString()+" WHERE Transaction_ID = "+stockTransID.ToString());
                                         }
                                     } finally {
-                                        rdRecs2.Dispose();
+                                        rdRecs.Dispose();
                                     }
                                 }
                             }
@@ -465,10 +461,9 @@ namespace NORNEREN.RalvimexCustomForms
                                         if (stockTransID2 != 0)
                                         {
                                             XPCollection<Database_Objects.tblSalesOrderRequiredDeliveries> rdRecs2 = new XPCollection<Database_Objects.tblSalesOrderRequiredDeliveries>();
-                                            XPCollection<Database_Objects.tblSalesOrderRequiredDeliveries> rdRecs3 = rdRecs2;
-                                            rdRecs3.CriteriaString = "SOD_ID = " + soiDetail2.Detail_ID.ToString();
+                                            rdRecs2.CriteriaString = "SOD_ID = " + soiDetail2.Detail_ID.ToString();
                                             try {
-                                                rdRecs3.Load();
+                                                rdRecs2.Load();
                                                 foreach (Database_Objects.tblSalesOrderRequiredDeliveries rdRec2 in rdRecs2) {
                                                     Database_Objects.tblStockTransactions_tblAllocationObjects saob = new Database_Objects.tblStockTransactions_tblAllocationObjects();
                                                     saob.Transaction_ID = stockTransID2;
@@ -479,7 +474,7 @@ namespace NORNEREN.RalvimexCustomForms
                                                     Session.DefaultSession.ExecuteNonQuery("UPDATE tblStockTransactions SET Qty_Used = Qty_Used +"+rdRec2.Qty.ToString()+" WHERE Transaction_ID = "+stockTransID2.ToString());
                                                 }
                                             } finally {
-                                                rdRecs3.Dispose();
+                                                rdRecs2.Dispose();
                                             }
                                         }
                                     }
