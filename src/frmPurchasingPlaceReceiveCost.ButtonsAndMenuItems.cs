@@ -15,7 +15,7 @@ namespace NORNEREN
                 int productsAdded = 0;
                 foreach (DataRow item in dtLineItems.Rows)
                 {
-                    if (item["Selected"] != DBNull.Value && (string)item["Selected"].ToString() == "True")
+                    if (item["Selected"] != DBNull.Value && item["Selected"].ToString() == "True")
                     {
                         if (DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblProducts>(item["Product_Code"].ToString() + "+" + item["Issue_Level"].ToString()) == null && item["Product_Code"].ToString() != "")
                         {
@@ -166,7 +166,7 @@ namespace NORNEREN
             bool noValidSelection = true;
             foreach (DataRow item in (InternalDataCollectionBase)dtLineItems.Rows)
             {
-                if ((string)item["Selected"].ToString().ToUpper() == "TRUE")
+                if (item["Selected"].ToString().ToUpper() == "TRUE")
                 {
                     noValidSelection = false;
                     break;
@@ -186,7 +186,7 @@ namespace NORNEREN
             }
             if (!noValidSelection)
             {
-                object sncId = (object)null;
+                object sncId = null;
                 try
                 {
                     sncId = DevExpress.Xpo.Session.DefaultSession.ExecuteScalar("SELECT TOP 1 SNC_ID FROM tblSupplierNonConformanceHeaders WHERE SNC_Authorised <> 1 AND PO_ID = " + currentPurchaseOrderHeader.PO_ID.ToString());
@@ -201,7 +201,7 @@ namespace NORNEREN
                     conformanceHeaders.Date_Raised = DateTime.Now;
                     conformanceHeaders.Our_Contact_ID = Convert.ToInt32(frmShell.User_ID);
                     conformanceHeaders.Save();
-                    sncId = (object)conformanceHeaders.SNC_ID;
+                    sncId = conformanceHeaders.SNC_ID;
                 }
                 else if (MessageBox.Show("There is an existing SNC for this Purchase Order, would you like to add to this SNC? Select No so create a new SNC.", "", MessageBoxButtons.YesNo) == DialogResult.No)
                 {
@@ -209,7 +209,7 @@ namespace NORNEREN
                     conformanceHeaders.PO_ID = currentPurchaseOrderHeader.PO_ID;
                     conformanceHeaders.Date_Raised = DateTime.Now;
                     conformanceHeaders.Save();
-                    sncId = (object)conformanceHeaders.SNC_ID;
+                    sncId = conformanceHeaders.SNC_ID;
                 }
                 foreach (DataRow row in dtLineItems.Rows)
                 {
@@ -285,10 +285,10 @@ namespace NORNEREN
             {
                 foreach (DataRow item in dtLineItems.Rows)
                 {
-                    if ((string)item["Selected"].ToString() == "True")
+                    if (item["Selected"].ToString() == "True")
                     {
                         Database_Objects.tblFixedAssets fixedAsset = new Database_Objects.tblFixedAssets();
-                        fixedAsset.Description = (string)item["Description"].ToString();
+                        fixedAsset.Description = item["Description"].ToString();
                         fixedAsset.Date_Aquired = dtpDateReqd.Value;
                         fixedAsset.Date_Commissioned = dtpDateReqd.Value;
                         fixedAsset.Fixed_Asset = true;
@@ -298,8 +298,8 @@ namespace NORNEREN
                             lastAssetNo = Convert.ToInt32(lastAssetNoValue);
                         fixedAsset.No = lastAssetNo + 1;
                         fixedAsset.Save();
-                        item["Related_Asset_ID"] = (object)fixedAsset.Asset_ID;
-                        item["Related_Asset_No"] = (object)fixedAsset.No;
+                        item["Related_Asset_ID"] = fixedAsset.Asset_ID;
+                        item["Related_Asset_No"] = fixedAsset.No;
                         saveLineItem(item);
                     }
                 }
@@ -330,9 +330,9 @@ namespace NORNEREN
             DataRow focusedDataRow = gridView1.GetFocusedDataRow();
             DataRow row = dtLineItems.NewRow();
             row["Item_No"] = focusedDataRow["Item_No"];
-            row["VAT_Code"] = (object)defaultVATCode;
-            row["Nominal_ID"] = (object)defaultNominalCode;
-            row["Order_Qty"] = (object)0;
+            row["VAT_Code"] = defaultVATCode;
+            row["Nominal_ID"] = defaultNominalCode;
+            row["Order_Qty"] = 0;
             DataView defaultView = dtLineItems.DefaultView;
             defaultView.Sort = "Item_No ASC";
             DataTable sortedLines = defaultView.ToTable();
@@ -346,7 +346,7 @@ namespace NORNEREN
                 {
                     renumbering = true;
                     ++itemNo;
-                    sortedLine["Item_No"] = (object)itemNo;
+                    sortedLine["Item_No"] = itemNo;
                     saveLineItem(sortedLine);
                 }
             }
@@ -370,18 +370,18 @@ namespace NORNEREN
             frmAddExtraLines.ShowDialog();
             foreach (DataRow row in (InternalDataCollectionBase)frmAddExtraLines.lines.Rows)
             {
-                if ((string)row["Selected"].ToString().ToLower() == "true")
+                if (row["Selected"].ToString().ToLower() == "true")
                 {
                     gridView1.AddNewRow();
-                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Description, (object)row["Description"].ToString());
-                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Nominal_ID, (object)row["Nominal_ID"].ToString());
-                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Nominal_Description, (object)row["Nominal_Description"].ToString());
-                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Order_Qty, (object)1);
-                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Discount_Percent, (object)0);
-                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, UOM, (object)row["UOM"].ToString());
+                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Description, row["Description"].ToString());
+                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Nominal_ID, row["Nominal_ID"].ToString());
+                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Nominal_Description, row["Nominal_Description"].ToString());
+                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Order_Qty, 1);
+                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Discount_Percent, 0);
+                    gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, UOM, row["UOM"].ToString());
                     gridView1.SetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Non_Goods_Received, row["NGR"]);
                     saveLineItem(gridView1.GetDataRow(DevExpress.XtraGrid.GridControl.NewItemRowHandle));
-                    if ((string)row["NGR"].ToString().ToUpper() == "TRUE")
+                    if (row["NGR"].ToString().ToUpper() == "TRUE")
                     {
                         Database_Objects.tblPurchaseOrderRequiredDeliveries requiredDeliveries = new Database_Objects.tblPurchaseOrderRequiredDeliveries();
                         requiredDeliveries.POD_ID = Convert.ToInt32(gridView1.GetRowCellValue(DevExpress.XtraGrid.GridControl.NewItemRowHandle, Detail_ID));
@@ -552,9 +552,9 @@ namespace NORNEREN
                 return;
             DataRow focusedDataRow = gridView1.GetFocusedDataRow();
             int assetId = Convert.ToInt32(gridView1.GetFocusedRowCellValue(Related_Asset_ID));
-            focusedDataRow["Related_Asset_ID"] = (object)0;
+            focusedDataRow["Related_Asset_ID"] = 0;
             saveLineItem(focusedDataRow);
-            gridView1.SetFocusedRowCellValue(Related_Asset_No, (object)null);
+            gridView1.SetFocusedRowCellValue(Related_Asset_No, null);
             reCalculateCostPrices(assetId, 0.0);
         }
 

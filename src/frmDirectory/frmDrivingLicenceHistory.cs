@@ -72,7 +72,7 @@ namespace NORNEREN.frmDirectory
                 int.TryParse(row.Cells["Detail_ID"].Value.ToString(), out record_ID);
             }
             tblPersonnelDrivingLicenceHistory record =
-                        (tblPersonnelDrivingLicenceHistory)Session.DefaultSession.GetObjectByKey<tblPersonnelDrivingLicenceHistory>(record_ID);
+                        Session.DefaultSession.GetObjectByKey<tblPersonnelDrivingLicenceHistory>(record_ID);
             if (record == null)
             {
                 record = new tblPersonnelDrivingLicenceHistory();
