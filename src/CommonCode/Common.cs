@@ -222,23 +222,23 @@ namespace NORNEREN.CommonCode
             try
             {
 
-                tblContacts obj;
+                tblContacts contact;
                 if(Contact is not null)
                 {
-                    obj = Contact;
+                    contact = Contact;
                 }
                 else
                 {
-                    obj = Session.DefaultSession.GetObjectByKey<tblContacts>(contactID, true);
+                    contact = Session.DefaultSession.GetObjectByKey<tblContacts>(contactID, true);
                 }
 
-                if (obj != null)
+                if (contact != null)
                 {
                     string initials = "";
                     string forename = "";
-                    if (obj.Fornames.Length > 0)
+                    if (contact.Fornames.Length > 0)
                     {
-                        string[] bits = obj.Fornames.Split(' ');
+                        string[] bits = contact.Fornames.Split(' ');
                         forename = bits[0];
                         int i = 0;
                         // The initials built here skip the first forename, because the
@@ -263,21 +263,21 @@ namespace NORNEREN.CommonCode
                         switch (overriddenOutputStyle)
                         {
                             case "":
-                                    return obj.Title + " " + obj.Initials + obj.Surname + " (" + forename + ")";
+                                    return contact.Title + " " + contact.Initials + contact.Surname + " (" + forename + ")";
                                 
                             case "Forename":
                                 return forename;
                                 case "Mr.Forename.I.Surname":
-                                return obj.Title + " " + forename + "." + initials + obj.Surname;
+                                return contact.Title + " " + forename + "." + initials + contact.Surname;
                                 
                             case "Mr.Surname":
-                                return obj.Title + " " + obj.Surname;
+                                return contact.Title + " " + contact.Surname;
                                 
                             case "Mr. Forename Surname":
-                                return obj.Title + " " + forename + " " + obj.Surname;
+                                return contact.Title + " " + forename + " " + contact.Surname;
                                 
                             case "Mr.F.I.Surname (Forename)":
-                                return obj.Title + " " + obj.Initials + obj.Surname + " (" + forename + ")";
+                                return contact.Title + " " + contact.Initials + contact.Surname + " (" + forename + ")";
                                
                             default:
                                 return "";
@@ -289,22 +289,22 @@ namespace NORNEREN.CommonCode
                         switch (setting.StringValue)
                         {
                             case "":
-                                    return obj.Title + " " + obj.Initials + obj.Surname + " (" + forename + ")";
+                                    return contact.Title + " " + contact.Initials + contact.Surname + " (" + forename + ")";
                                 
                             case "Forename":
                                 return forename;
                                
                             case "Mr.Forename.I.Surname":
-                                return obj.Title + " " + forename + "." + initials + obj.Surname;
+                                return contact.Title + " " + forename + "." + initials + contact.Surname;
                               
                             case "Mr.Surname":
-                                return obj.Title + " " + obj.Surname;
+                                return contact.Title + " " + contact.Surname;
                               
                             case "Mr. Forename Surname":
-                                return obj.Title + " " + forename + " " + obj.Surname;
+                                return contact.Title + " " + forename + " " + contact.Surname;
                                
                             case "Mr.F.I.Surname (Forename)":
-                                return obj.Title + " " + obj.Initials + obj.Surname + " (" + forename + ")";
+                                return contact.Title + " " + contact.Initials + contact.Surname + " (" + forename + ")";
                                
                             default:
                                 return "";
@@ -313,7 +313,7 @@ namespace NORNEREN.CommonCode
                     }
                     else
                     {
-                        return obj.Title + " " + obj.Initials + obj.Surname + " (" + forename + ")";
+                        return contact.Title + " " + contact.Initials + contact.Surname + " (" + forename + ")";
                     }
                 }
                 else
@@ -503,13 +503,13 @@ namespace NORNEREN.CommonCode
                 using (Contacts)
                 {
                     Contacts.Load();
-                    foreach (tblContacts obj in Contacts)
+                    foreach (tblContacts contact in Contacts)
                     {
                         string forename = "";
                         string initials = "";
-                        if (obj.Fornames.Length > 0)
+                        if (contact.Fornames.Length > 0)
                         {
-                            string[] bits = obj.Fornames.Split(' ');
+                            string[] bits = contact.Fornames.Split(' ');
                             forename = bits[0];
                             int i = 0;
                             foreach (string bit in bits)
@@ -530,19 +530,19 @@ namespace NORNEREN.CommonCode
                             switch (setting.StringValue)
                             {
                                 case "":
-                                    output = output + "; " + obj.Title + " " + obj.Initials + obj.Surname + " (" + forename + ")";
+                                    output = output + "; " + contact.Title + " " + contact.Initials + contact.Surname + " (" + forename + ")";
                                     break;
                                 case "Mr.Forename.I.Surname":
-                                    output = output + "; " + obj.Title + " " + forename + "." + initials + obj.Surname;
+                                    output = output + "; " + contact.Title + " " + forename + "." + initials + contact.Surname;
                                     break;
                                 case "Mr.Surname":
-                                    output = output + "; " + obj.Title + " " + obj.Surname;
+                                    output = output + "; " + contact.Title + " " + contact.Surname;
                                     break;
                                 case "Mr. Forename Surname":
-                                    output = output + "; " + obj.Title + " " + forename + " " + obj.Surname;
+                                    output = output + "; " + contact.Title + " " + forename + " " + contact.Surname;
                                     break;
                                 case "Mr.F.I.Surname (Forename)":
-                                    output = output + "; " + obj.Title + " " + obj.Initials + obj.Surname + " (" + forename + ")";
+                                    output = output + "; " + contact.Title + " " + contact.Initials + contact.Surname + " (" + forename + ")";
                                     break;
                                 default:
                                     break;
