@@ -496,8 +496,7 @@ namespace NORNEREN
         public Image byteArrayToImage(byte[] byteArrayIn)
         {
             MemoryStream ms = new MemoryStream(byteArrayIn);
-            Image returnImage = System.Drawing.Image.FromStream(ms);
-            return returnImage;
+            return System.Drawing.Image.FromStream(ms);
         }
 
         private void btnDeletePhoto_Click(object sender, EventArgs e)

@@ -576,8 +576,7 @@ namespace NORNEREN.CommonCode
             // The stream is left open because Image.FromStream needs it for as long as the image
             // exists.
             System.IO.MemoryStream ms = new System.IO.MemoryStream(byteArrayIn);
-            System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms);
-            return returnImage;
+            return System.Drawing.Image.FromStream(ms);
         }
 
         public static void pasteImageToPictureBox(System.Windows.Forms.PictureBox pb)
