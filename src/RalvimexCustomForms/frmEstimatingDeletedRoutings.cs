@@ -199,31 +199,31 @@ namespace NORNEREN.RalvimexCustomForms
         /// </summary>
         private void saveRoutingLineItemBack(DataRow row)
         {
-            Database_Objects.tblQuoteEstimationRoutings_Backup obj = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblQuoteEstimationRoutings_Backup>(row["Routing_ID"], true);
+            Database_Objects.tblQuoteEstimationRoutings_Backup backupRouting = DevExpress.Xpo.Session.DefaultSession.GetObjectByKey<Database_Objects.tblQuoteEstimationRoutings_Backup>(row["Routing_ID"], true);
 
-            if (obj != null)
+            if (backupRouting != null)
             {
                 Database_Objects.tblQuoteEstimationRoutings rt = new tblQuoteEstimationRoutings();
 
                 // The restored step is tied to the quote line this form was opened for, not read
                 // from the backup.
                 rt.Quote_Detail_ID = quoteDetailID;
-                rt.Alternative = obj.Alternative;
-                rt.Sub_Level = obj.Sub_Level;
-                rt.Stage = obj.Stage;
-                rt.Description = obj.Description;
-                rt.Notes = obj.Notes;
-                rt.Prog_No = obj.Prog_No;
-                rt.Tool_No = obj.Tool_No;
-                rt.Use_Routing = obj.Use_Routing;
-                rt.Prog_Minutes = obj.Prog_Minutes;
-                rt.Set_Minutes = obj.Set_Minutes;
-                rt.Run_Minutes = obj.Run_Minutes;
-                rt.Work_Center_ID = obj.Work_Center_ID;
-                rt.Hourly_Rate = obj.Hourly_Rate;
-                rt.Eco_Qty_Low = obj.Eco_Qty_Low;
-                rt.Eco_Qty_High = obj.Eco_Qty_High;
-                rt.Piece_Work = obj.Piece_Work;
+                rt.Alternative = backupRouting.Alternative;
+                rt.Sub_Level = backupRouting.Sub_Level;
+                rt.Stage = backupRouting.Stage;
+                rt.Description = backupRouting.Description;
+                rt.Notes = backupRouting.Notes;
+                rt.Prog_No = backupRouting.Prog_No;
+                rt.Tool_No = backupRouting.Tool_No;
+                rt.Use_Routing = backupRouting.Use_Routing;
+                rt.Prog_Minutes = backupRouting.Prog_Minutes;
+                rt.Set_Minutes = backupRouting.Set_Minutes;
+                rt.Run_Minutes = backupRouting.Run_Minutes;
+                rt.Work_Center_ID = backupRouting.Work_Center_ID;
+                rt.Hourly_Rate = backupRouting.Hourly_Rate;
+                rt.Eco_Qty_Low = backupRouting.Eco_Qty_Low;
+                rt.Eco_Qty_High = backupRouting.Eco_Qty_High;
+                rt.Piece_Work = backupRouting.Piece_Work;
                 DevExpress.Xpo.Session.DefaultSession.Save(rt);
             }
         }
