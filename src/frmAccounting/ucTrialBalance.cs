@@ -644,11 +644,11 @@ namespace NORNEREN.frmAccounting
                         {
                             // An existing detail row is matched on file ID and nominal code; only
                             // the first match is used.
-                            object obj = newSession.ExecuteScalar("SELECT TOP 1 Detail_ID FROM tblYearEndFileDetails WHERE YEF_ID = " + f.selectedYEFID.ToString()
+                            object detailId = newSession.ExecuteScalar("SELECT TOP 1 Detail_ID FROM tblYearEndFileDetails WHERE YEF_ID = " + f.selectedYEFID.ToString()
                                 + " AND Nominal_Code = '" + dr["Nominal_ID"].ToString().Replace("'", "''") + "'");
-                            if (obj != null)
+                            if (detailId != null)
                             {
-                                Database_Objects.tblYearEndFileDetails yearEndDetail = newSession.GetObjectByKey<Database_Objects.tblYearEndFileDetails>((int)obj);
+                                Database_Objects.tblYearEndFileDetails yearEndDetail = newSession.GetObjectByKey<Database_Objects.tblYearEndFileDetails>((int)detailId);
                                 // If either rounded balance has changed, the check fields are
                                 // cleared and Updated is set. An unchanged row has Updated reset
                                 // to false, so Updated reflects only this run.
