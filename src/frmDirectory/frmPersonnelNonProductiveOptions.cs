@@ -50,14 +50,14 @@ namespace NORNEREN.frmDirectory
                 {
                     // A count above zero is enough to mark the row, so duplicate link rows still
                     // show as a single tick.
-                    object obj = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPersonnelNoneProductiveOptions WHERE Personnel_ID = " + personnel_id.ToString() + " AND PRO_ID = " + Convert.ToInt32(rwNonProductives["PRO_ID"]).ToString());
-                    if (obj != null && (int)obj > 0)
+                    object linkCount = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPersonnelNoneProductiveOptions WHERE Personnel_ID = " + personnel_id.ToString() + " AND PRO_ID = " + Convert.ToInt32(rwNonProductives["PRO_ID"]).ToString());
+                    if (linkCount != null && (int)linkCount > 0)
                     {
                         rwNonProductives["Show"] = true;
                     }
 
-                    object obj_more = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPersonnelNoneProductiveOptions WHERE Non_Productive_Input_Requires_More_Info = 1 AND Personnel_ID = " + personnel_id.ToString() + " AND PRO_ID = " + Convert.ToInt32(rwNonProductives["PRO_ID"]).ToString());
-                    if (obj_more != null && (int)obj_more > 0)
+                    object moreInfoLinkCount = Session.DefaultSession.ExecuteScalar("SELECT COUNT(*) FROM tblPersonnelNoneProductiveOptions WHERE Non_Productive_Input_Requires_More_Info = 1 AND Personnel_ID = " + personnel_id.ToString() + " AND PRO_ID = " + Convert.ToInt32(rwNonProductives["PRO_ID"]).ToString());
+                    if (moreInfoLinkCount != null && (int)moreInfoLinkCount > 0)
                     {
                         rwNonProductives["Non_Productive_Input_Requires_More_Info"] = true;
                     }
