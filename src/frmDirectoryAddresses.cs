@@ -49,13 +49,13 @@ namespace NORNEREN
         {
             try
             {
-                DevExpress.Xpo.XPCollection<Database_Objects.tblAddresses> obj = new DevExpress.Xpo.XPCollection<Database_Objects.tblAddresses>();
+                DevExpress.Xpo.XPCollection<Database_Objects.tblAddresses> addresses = new DevExpress.Xpo.XPCollection<Database_Objects.tblAddresses>();
                 // The owner filter is always ANDed in front of the user's search text; single
                 // quotes in ccp are doubled so a value like O'Neil stays one SQL string literal
                 // instead of ending it early.
-                obj.CriteriaString = easySQLSearchStringBuilder1.getString("CCP = '" + (ccp ?? "").Replace("'", "''") + "' AND CCPID = " + ccpID.ToString(), true);
-                obj.Load();
-                dgView.DataSource = obj;
+                addresses.CriteriaString = easySQLSearchStringBuilder1.getString("CCP = '" + (ccp ?? "").Replace("'", "''") + "' AND CCPID = " + ccpID.ToString(), true);
+                addresses.Load();
+                dgView.DataSource = addresses;
                 dgView.Update();
             }
             catch (Exception err)
