@@ -195,14 +195,14 @@ namespace NORNEREN.frmReporting
                     row["Cost_Price"] = row["Cost_Price"] == DBNull.Value ? 0 : row["Cost_Price"];
                     if (row["Work_Center_ID"].ToString() == "XS")
                     {
-                        object obj = XpoDefault.Session.ExecuteScalar( "SELECT COUNT(*) FROM tblStockTransactions_tblAllocationObjects "+
+                        object allocationCount = XpoDefault.Session.ExecuteScalar( "SELECT COUNT(*) FROM tblStockTransactions_tblAllocationObjects "+
                         "INNER JOIN tblStockTransactions ON tblStockTransactions.Transaction_ID = tblStockTransactions_tblAllocationObjects.Transaction_ID "+ 
                             "WHERE tblStockTransactions_tblAllocationObjects.Object_Table_Name = 'tblProductionOrderRoutingBOMs' AND tblStockTransactions_tblAllocationObjects.Object_ID = " + row["BOM_ID"]);
                         decimal conversion = 0;
                         // A stock allocation against this BOM line means the subcontract batch has
                         // been costed once through stock. Its cost is then taken off the unit and
                         // sales figures rather than added to XS.
-                        if(obj != null && (int) obj > 0)
+                        if(allocationCount != null && (int) allocationCount > 0)
                         {
                             conversion = 1;
                             // The conversion is 1 here, so cost price times required quantity is
