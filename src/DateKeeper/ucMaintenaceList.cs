@@ -26,7 +26,7 @@ namespace NORNEREN.DateKeeper
         /// </summary>
         private void loadRecords()
         {
-            DataTable dataTable = new DataTable();
+            DataTable events = new DataTable();
             // Zero means no asset restriction; any other value adds an equality test on
             // Related_Asset_ID to both query variants below.
             string assetFilter = (this.FixedAssetID == 0) ? "" : (" AND tblDateKeeperEvents.Related_Asset_ID = " + this.FixedAssetID.ToString());
@@ -40,7 +40,7 @@ namespace NORNEREN.DateKeeper
                 int.TryParse(frmShell.User_ID, out userId);
                 // An event counts as the user's own when they are its owner or appear at least
                 // once in its recipient list.
-                Common.fillDataTable(dataTable, string.Concat(new string[]
+                Common.fillDataTable(events, string.Concat(new string[]
                 {
                     "SELECT  tblDateKeeperEvents.*, '' as Action_By, (SELECT Logon_ID FROM tblPersonnel WHERE Personnel_ID = tblDateKeeperEvents.Owner_ID) as Owner, DATEDIFF(hour, Start_Time,End_Time) as Durration FROM tblDateKeeperEvents ",
                     " WHERE Event_Type = 'Maintenance'",
@@ -62,7 +62,7 @@ namespace NORNEREN.DateKeeper
                 // The upper bound is the day after dtpTo with an exclusive comparison, so events
                 // on the last chosen day are included whatever their time of day; e.g. a range
                 // ending on 5 March gives Date < 6 March.
-                Common.fillDataTable(dataTable, string.Concat(new string[]
+                Common.fillDataTable(events, string.Concat(new string[]
                 {
                     "SELECT  tblDateKeeperEvents.*, '' as Action_By, (SELECT Logon_ID FROM tblPersonnel WHERE Personnel_ID = tblDateKeeperEvents.Owner_ID) as Owner, DATEDIFF(hour, Start_Time,End_Time) as Durration FROM tblDateKeeperEvents ",
                     " WHERE Event_Type = 'Maintenance'",
@@ -75,22 +75,22 @@ namespace NORNEREN.DateKeeper
                     " ORDER BY tblDateKeeperEvents.No DESC"
                 }));
             }
-            foreach (DataRow dataRow in dataTable.Rows)
+            foreach (DataRow eventRow in events.Rows)
             {
-                DataTable dataTable2 = new DataTable();
+                DataTable recipients = new DataTable();
                 // One extra query runs per listed event, so load time grows with the number of
                 // rows returned.
-                Common.fillDataTable(dataTable2, "SELECT * FROM tblDateKeeperEvents_Recipients WHERE Event = " + dataRow["Event_ID"].ToString());
-                foreach (DataRow dataRow2 in dataTable2.Rows)
+                Common.fillDataTable(recipients, "SELECT * FROM tblDateKeeperEvents_Recipients WHERE Event = " + eventRow["Event_ID"].ToString());
+                foreach (DataRow recipientRow in recipients.Rows)
                 {
                     // Recipient names are appended with a trailing "; " separator, e.g. two
                     // recipients give "A; B; ". An event with no recipients keeps the empty
                     // Action_By from the query.
-                    dataRow["Action_By"] = dataRow["Action_By"].ToString() + Common.getFormattedPersonnelName((int)dataRow2["Recipient"], false) + "; ";
+                    eventRow["Action_By"] = eventRow["Action_By"].ToString() + Common.getFormattedPersonnelName((int)recipientRow["Recipient"], false) + "; ";
                 }
             }
-            this.gridControl1.DataSource = dataTable;
-            this.lblRecordCount.Text = dataTable.Rows.Count.ToString();
+            this.gridControl1.DataSource = events;
+            this.lblRecordCount.Text = events.Rows.Count.ToString();
         }
 
         private void addNewToolStripMenuItem_Click(object sender, EventArgs e)
