@@ -44,14 +44,14 @@ namespace NORNEREN
             dkSession.ConnectionString = DevExpress.Xpo.XpoDefault.ConnectionString;
             
             
-            // A wBar value of 1 is the vertical bar (SB_VERT). These list views have Scrollable
+            // The wBar passed is SB_VERT, the vertical bar. These list views have Scrollable
             // set to false in the designer, so the bar is forced on here.
             try
             {
-                ShowScrollBar(lvCompanies.Handle, 1, true);
-                ShowScrollBar(lvAttendees.Handle, 1, true);
-                ShowScrollBar(lvRecipients.Handle, 1, true);
-                ShowScrollBar(lvAttachments.Handle, 1, true);
+                ShowScrollBar(lvCompanies.Handle, (int)SB_VERT, true);
+                ShowScrollBar(lvAttendees.Handle, (int)SB_VERT, true);
+                ShowScrollBar(lvRecipients.Handle, (int)SB_VERT, true);
+                ShowScrollBar(lvAttachments.Handle, (int)SB_VERT, true);
             }
             catch (EntryPointNotFoundException)
             {
