@@ -112,9 +112,9 @@ namespace NORNEREN.frmCosting {
                 + " payroll week " + weekNumber + ".";
 
             // Only a warning. A number outside 1 to 53 can still be saved.
-            if (weekNumber < 1 || weekNumber > 53) {
+            if (weekNumber < 1 || weekNumber > PayrollWeeks.LastWeekOfPayrollYear) {
                 lblWeekOneMeans.Text += " A payroll year does not run past week "
-                    + 53 + ", so this date looks wrong.";
+                    + PayrollWeeks.LastWeekOfPayrollYear + ", so this date looks wrong.";
             }
 
             if (!cbFortnightSet.Checked) {
