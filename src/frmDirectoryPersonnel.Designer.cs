@@ -580,7 +580,7 @@ public partial class frmDirectoryPersonnel : System.Windows.Forms.Form
         // 
         // txtLogonName
         // 
-        this.txtLogonName.Location = new System.Drawing.Point(625, BasisCaptionLeft);
+        this.txtLogonName.Location = new System.Drawing.Point(625, 11);
         this.txtLogonName.Name = "txtLogonName";
         this.txtLogonName.Size = new System.Drawing.Size(191, 20);
         this.txtLogonName.TabIndex = 27;
@@ -857,7 +857,7 @@ public partial class frmDirectoryPersonnel : System.Windows.Forms.Form
         this.gridColumn68.FieldName = "Group_ID";
         this.gridColumn68.Name = "gridColumn68";
         this.gridColumn68.OptionsColumn.FixedWidth = true;
-        this.gridColumn68.Width = DocumentDescriptionLength;
+        this.gridColumn68.Width = 100;
         // 
         // gridColumn69
         // 
@@ -990,7 +990,7 @@ public partial class frmDirectoryPersonnel : System.Windows.Forms.Form
         // 
         this.label29.AutoSize = true;
         this.label29.ForeColor = System.Drawing.Color.Black;
-        this.label29.Location = new System.Drawing.Point(BasisCaptionLeft, 80);
+        this.label29.Location = new System.Drawing.Point(11, 80);
         this.label29.Name = "label29";
         this.label29.Size = new System.Drawing.Size(64, 13);
         this.label29.TabIndex = 41;
@@ -1004,7 +1004,7 @@ public partial class frmDirectoryPersonnel : System.Windows.Forms.Form
             "Provisional",
             "Full Car",
             "HGV",
-            OtherPermissionArea});
+            "Other"});
         this.cmbLicenceType.Location = new System.Drawing.Point(91, 49);
         this.cmbLicenceType.Name = "cmbLicenceType";
         this.cmbLicenceType.Size = new System.Drawing.Size(303, 21);
@@ -1015,7 +1015,7 @@ public partial class frmDirectoryPersonnel : System.Windows.Forms.Form
         // 
         this.label28.AutoSize = true;
         this.label28.ForeColor = System.Drawing.Color.Black;
-        this.label28.Location = new System.Drawing.Point(BasisCaptionLeft, 52);
+        this.label28.Location = new System.Drawing.Point(11, 52);
         this.label28.Name = "label28";
         this.label28.Size = new System.Drawing.Size(72, 13);
         this.label28.TabIndex = 38;
@@ -1033,7 +1033,7 @@ public partial class frmDirectoryPersonnel : System.Windows.Forms.Form
         // 
         this.label27.AutoSize = true;
         this.label27.ForeColor = System.Drawing.Color.Black;
-        this.label27.Location = new System.Drawing.Point(BasisCaptionLeft, BasisFirstRowTop);
+        this.label27.Location = new System.Drawing.Point(11, 24);
         this.label27.Name = "label27";
         this.label27.Size = new System.Drawing.Size(55, 13);
         this.label27.TabIndex = 36;

@@ -192,7 +192,7 @@ namespace NORNEREN
             this.gbSignatureDetails.Controls.Add(this.pbFullSignature);
             this.gbSignatureDetails.Controls.Add(this.label25);
             this.gbSignatureDetails.ForeColor = System.Drawing.Color.FromArgb(0, 0, 192);
-            this.gbSignatureDetails.Location = new System.Drawing.Point(BasisCaptionLeft, 474);
+            this.gbSignatureDetails.Location = new System.Drawing.Point(11, 474);
             this.gbSignatureDetails.Name = "gbSignatureDetails";
             this.gbSignatureDetails.Size = new System.Drawing.Size(474, 135);
             this.gbSignatureDetails.TabIndex = 2;
@@ -477,7 +477,7 @@ namespace NORNEREN
             this.label18.Location = new System.Drawing.Point(19, 232);
             this.label18.Name = "label18";
             this.label18.Size = new System.Drawing.Size(95, 13);
-            this.label18.TabIndex = BasisFirstRowTop;
+            this.label18.TabIndex = 24;
             this.label18.Text = "Telephone (Home)";
             // 
             // txtPostcode
@@ -486,7 +486,7 @@ namespace NORNEREN
             this.txtPostcode.Location = new System.Drawing.Point(87, 168);
             this.txtPostcode.Name = "txtPostcode";
             this.txtPostcode.Size = new System.Drawing.Size(105, 20);
-            this.txtPostcode.TabIndex = BasisRowHeight;
+            this.txtPostcode.TabIndex = 29;
             this.txtPostcode.TextChanged += new System.EventHandler(this.setChangesMadeAsTrue);
             // 
             // label17
@@ -532,7 +532,7 @@ namespace NORNEREN
             this.label15.Location = new System.Drawing.Point(19, 111);
             this.label15.Name = "label15";
             this.label15.Size = new System.Drawing.Size(62, 13);
-            this.label15.TabIndex = AreaTabGap;
+            this.label15.TabIndex = 18;
             this.label15.Text = "Town / City";
             // 
             // txtAddress3
@@ -573,10 +573,10 @@ namespace NORNEREN
             // 
             // txtAddress1
             // 
-            this.txtAddress1.Location = new System.Drawing.Point(87, AreaTabGap);
+            this.txtAddress1.Location = new System.Drawing.Point(87, 18);
             this.txtAddress1.Name = "txtAddress1";
             this.txtAddress1.Size = new System.Drawing.Size(290, 20);
-            this.txtAddress1.TabIndex = BasisFirstRowTop;
+            this.txtAddress1.TabIndex = 24;
             this.txtAddress1.TextChanged += new System.EventHandler(this.setChangesMadeAsTrue);
             // 
             // label12
@@ -627,7 +627,7 @@ namespace NORNEREN
             this.gbGeneralDetails.Controls.Add(this.txtPersonnelNo);
             this.gbGeneralDetails.Controls.Add(this.lblPersonnelNo);
             this.gbGeneralDetails.ForeColor = System.Drawing.Color.FromArgb(0, 0, 192);
-            this.gbGeneralDetails.Location = new System.Drawing.Point(BasisCaptionLeft, 6);
+            this.gbGeneralDetails.Location = new System.Drawing.Point(11, 6);
             this.gbGeneralDetails.Name = "gbGeneralDetails";
             this.gbGeneralDetails.Size = new System.Drawing.Size(306, 462);
             this.gbGeneralDetails.TabIndex = 0;
@@ -700,7 +700,7 @@ namespace NORNEREN
             this.txtStartingDateP.Mask = "00/00/0000";
             this.txtStartingDateP.Name = "txtStartingDateP";
             this.txtStartingDateP.Size = new System.Drawing.Size(71, 20);
-            this.txtStartingDateP.TabIndex = AreaTabGap;
+            this.txtStartingDateP.TabIndex = 18;
             this.txtStartingDateP.ValidatingType = typeof(System.DateTime);
             this.txtStartingDateP.TextChanged += new System.EventHandler(this.setChangesMadeAsTrue);
             // 
@@ -718,7 +718,7 @@ namespace NORNEREN
             // 
             this.cbExportToOutlook.AutoSize = true;
             this.cbExportToOutlook.ForeColor = System.Drawing.Color.Black;
-            this.cbExportToOutlook.Location = new System.Drawing.Point(BasisCaptionLeft, 381);
+            this.cbExportToOutlook.Location = new System.Drawing.Point(11, 381);
             this.cbExportToOutlook.Name = "cbExportToOutlook";
             this.cbExportToOutlook.Size = new System.Drawing.Size(153, 17);
             this.cbExportToOutlook.TabIndex = 23;
@@ -730,7 +730,7 @@ namespace NORNEREN
             // 
             this.cbPotentialEmployee.AutoSize = true;
             this.cbPotentialEmployee.ForeColor = System.Drawing.Color.Black;
-            this.cbPotentialEmployee.Location = new System.Drawing.Point(BasisCaptionLeft, 351);
+            this.cbPotentialEmployee.Location = new System.Drawing.Point(11, 351);
             this.cbPotentialEmployee.Name = "cbPotentialEmployee";
             this.cbPotentialEmployee.Size = new System.Drawing.Size(116, 17);
             this.cbPotentialEmployee.TabIndex = 22;
@@ -742,13 +742,13 @@ namespace NORNEREN
             // 
             this.cbLeaver.AutoSize = true;
             this.cbLeaver.ForeColor = System.Drawing.Color.Black;
-            this.cbLeaver.Location = new System.Drawing.Point(BasisCaptionLeft, 291);
+            this.cbLeaver.Location = new System.Drawing.Point(11, 291);
             this.cbLeaver.Name = "cbLeaver";
             this.cbLeaver.Size = new System.Drawing.Size(59, 17);
             this.cbLeaver.TabIndex = 20;
             this.cbLeaver.Text = "Leaver";
             this.cbNonPersonnel.AutoSize = true;
-            this.cbNonPersonnel.Location = new System.Drawing.Point(BasisCaptionLeft, 321);
+            this.cbNonPersonnel.Location = new System.Drawing.Point(11, 321);
             this.cbNonPersonnel.Name = "cbNonPersonnel";
             this.cbNonPersonnel.Size = new System.Drawing.Size(88, 17);
             this.cbNonPersonnel.TabIndex = 205;
@@ -764,7 +764,7 @@ namespace NORNEREN
             this.label11.Location = new System.Drawing.Point(8, 262);
             this.label11.Name = "label11";
             this.label11.Size = new System.Drawing.Size(85, 13);
-            this.label11.TabIndex = BasisFirstRowTop;
+            this.label11.TabIndex = 24;
             this.label11.Text = "Starting Date (T)";
             // 
             // label10
@@ -821,7 +821,7 @@ namespace NORNEREN
             this.label8.Location = new System.Drawing.Point(214, 171);
             this.label8.Name = "label8";
             this.label8.Size = new System.Drawing.Size(26, 13);
-            this.label8.TabIndex = AreaTabGap;
+            this.label8.TabIndex = 18;
             this.label8.Text = "Age";
             // 
             // label7
@@ -880,7 +880,7 @@ namespace NORNEREN
             this.txtSalutation.Location = new System.Drawing.Point(75, 108);
             this.txtSalutation.Name = "txtSalutation";
             this.txtSalutation.Size = new System.Drawing.Size(213, 20);
-            this.txtSalutation.TabIndex = BasisCaptionLeft;
+            this.txtSalutation.TabIndex = 11;
             this.txtSalutation.TextChanged += new System.EventHandler(this.setChangesMadeAsTrue);
             // 
             // label4
@@ -957,7 +957,7 @@ namespace NORNEREN
             // 
             // txtClockNo
             // 
-            this.txtClockNo.Location = new System.Drawing.Point(195, AreaTabGap);
+            this.txtClockNo.Location = new System.Drawing.Point(195, 18);
             this.txtClockNo.Name = "txtClockNo";
             this.txtClockNo.Size = new System.Drawing.Size(36, 20);
             this.txtClockNo.TabIndex = 3;
@@ -975,7 +975,7 @@ namespace NORNEREN
             // 
             // txtPersonnelNo
             // 
-            this.txtPersonnelNo.Location = new System.Drawing.Point(75, AreaTabGap);
+            this.txtPersonnelNo.Location = new System.Drawing.Point(75, 18);
             this.txtPersonnelNo.Name = "txtPersonnelNo";
             this.txtPersonnelNo.ReadOnly = true;
             this.txtPersonnelNo.Size = new System.Drawing.Size(71, 20);
@@ -1041,7 +1041,7 @@ namespace NORNEREN
             // txtBankName
             // 
             this.txtBankName.ForeColor = System.Drawing.Color.Black;
-            this.txtBankName.Location = new System.Drawing.Point(466, BasisFirstRowTop);
+            this.txtBankName.Location = new System.Drawing.Point(466, 24);
             this.txtBankName.Name = "txtBankName";
             this.txtBankName.Size = new System.Drawing.Size(290, 20);
             this.txtBankName.TabIndex = 5;
@@ -1098,7 +1098,7 @@ namespace NORNEREN
             // txtBankAccountName
             // 
             this.txtBankAccountName.ForeColor = System.Drawing.Color.Black;
-            this.txtBankAccountName.Location = new System.Drawing.Point(115, BasisFirstRowTop);
+            this.txtBankAccountName.Location = new System.Drawing.Point(115, 24);
             this.txtBankAccountName.Name = "txtBankAccountName";
             this.txtBankAccountName.Size = new System.Drawing.Size(257, 20);
             this.txtBankAccountName.TabIndex = 2;
@@ -1150,7 +1150,7 @@ namespace NORNEREN
             this.label36.Location = new System.Drawing.Point(398, 268);
             this.label36.Name = "label36";
             this.label36.Size = new System.Drawing.Size(58, 13);
-            this.label36.TabIndex = BasisFirstRowTop;
+            this.label36.TabIndex = 24;
             this.label36.Text = "Telephone";
             // 
             // txtBankPostcode
@@ -1159,7 +1159,7 @@ namespace NORNEREN
             this.txtBankPostcode.Location = new System.Drawing.Point(466, 204);
             this.txtBankPostcode.Name = "txtBankPostcode";
             this.txtBankPostcode.Size = new System.Drawing.Size(105, 20);
-            this.txtBankPostcode.TabIndex = BasisCaptionLeft;
+            this.txtBankPostcode.TabIndex = 11;
             this.txtBankPostcode.TextChanged += new System.EventHandler(this.setChangesMadeAsTrue);
             // 
             // label37
@@ -1207,7 +1207,7 @@ namespace NORNEREN
             this.label39.Location = new System.Drawing.Point(398, 147);
             this.label39.Name = "label39";
             this.label39.Size = new System.Drawing.Size(62, 13);
-            this.label39.TabIndex = AreaTabGap;
+            this.label39.TabIndex = 18;
             this.label39.Text = "Town / City";
             // 
             // txtBankAddress3
@@ -1300,7 +1300,7 @@ namespace NORNEREN
             this.btnAddHolidayRow.Location = new System.Drawing.Point(9, 20);
             this.btnAddHolidayRow.Name = "btnAddHolidayRow";
             this.btnAddHolidayRow.Size = new System.Drawing.Size(30, 28);
-            this.btnAddHolidayRow.TabIndex = BasisCaptionLeft;
+            this.btnAddHolidayRow.TabIndex = 11;
             this.toolTip1.SetToolTip(this.btnAddHolidayRow, "Add Holiday Row");
             this.btnAddHolidayRow.UseVisualStyleBackColor = true;
             this.btnAddHolidayRow.Click += new System.EventHandler(this.btnAddHolidayRow_Click);

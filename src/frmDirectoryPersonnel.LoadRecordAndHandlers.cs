@@ -14,7 +14,7 @@ namespace NORNEREN
 {
     public partial class frmDirectoryPersonnel : Form
     {
-        // Layout values the designer parts and the runtime-built groups share.
+        // Layout values the runtime-built groups share.
         private const int BasisCaptionLeft = 11;
         private const int BasisFirstRowTop = 24;
         private const int BasisRowHeight = 29;

@@ -223,7 +223,7 @@ namespace NORNEREN
 			this.gbPayrollDetails.Controls.Add(this.label53);
 			this.gbPayrollDetails.Controls.Add(this.label54);
 			this.gbPayrollDetails.ForeColor = System.Drawing.Color.FromArgb(0,0,192);
-			this.gbPayrollDetails.Location = new System.Drawing.Point(BasisCaptionLeft, 12);
+			this.gbPayrollDetails.Location = new System.Drawing.Point(11, 12);
 			this.gbPayrollDetails.Name = "gbPayrollDetails";
 			this.gbPayrollDetails.Size = new System.Drawing.Size(247, 599);
 			this.gbPayrollDetails.TabIndex = 2;
@@ -253,7 +253,7 @@ namespace NORNEREN
 			this.cmbPayrollFrequency.Size = new System.Drawing.Size(129, 20);
 			this.cmbPayrollFrequency.TabIndex = 31;
 			this.cmbPayrollFrequency.TabStop = false;
-			this.txtNINo.Location = new System.Drawing.Point(41, AreaTabGap);
+			this.txtNINo.Location = new System.Drawing.Point(41, 18);
 			this.txtNINo.Mask = "AA 00 00 00 A";
 			this.txtNINo.Name = "txtNINo";
 			this.txtNINo.Size = new System.Drawing.Size(93, 20);
@@ -319,7 +319,7 @@ namespace NORNEREN
 			this.label48.Location = new System.Drawing.Point(7, 275);
 			this.label48.Name = "label48";
 			this.label48.Size = new System.Drawing.Size(62, 13);
-			this.label48.TabIndex = BasisFirstRowTop;
+			this.label48.TabIndex = 24;
 			this.label48.Text = "Payroll Freq";
 			this.txtHourlyCostRate.ForeColor = System.Drawing.Color.Black;
 			this.txtHourlyCostRate.Location = new System.Drawing.Point(144, 211);
@@ -365,7 +365,7 @@ namespace NORNEREN
 			this.label51.Location = new System.Drawing.Point(7, 154);
 			this.label51.Name = "label51";
 			this.label51.Size = new System.Drawing.Size(124, 13);
-			this.label51.TabIndex = AreaTabGap;
+			this.label51.TabIndex = 18;
 			this.label51.Text = "Current Annual Salary (£)";
 			this.txtContractedHoursOfWork.ForeColor = System.Drawing.Color.Black;
 			this.txtContractedHoursOfWork.Location = new System.Drawing.Point(144, 121);
@@ -407,18 +407,18 @@ namespace NORNEREN
 			this.tpOther.Padding = new System.Windows.Forms.Padding(3);
 			this.tpOther.Size = new System.Drawing.Size(1200, 617);
 			this.tpOther.TabIndex = 3;
-			this.tpOther.Text = OtherPermissionArea;
+			this.tpOther.Text = "Other";
 			this.tpOther.UseVisualStyleBackColor = true;
 			this.groupBox3.Controls.Add(this.txtEmailURL);
 			this.groupBox3.ForeColor = System.Drawing.Color.FromArgb(0,0,192);
-			this.groupBox3.Location = new System.Drawing.Point(BasisCaptionLeft, 252);
+			this.groupBox3.Location = new System.Drawing.Point(11, 252);
 			this.groupBox3.Name = "groupBox3";
 			this.groupBox3.Size = new System.Drawing.Size(341, 46);
 			this.groupBox3.TabIndex = 7;
 			this.groupBox3.TabStop = false;
 			this.groupBox3.Text = "Email URL (Webmail)";
 			this.txtEmailURL.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
-			this.txtEmailURL.Location = new System.Drawing.Point(15, AreaTabGap);
+			this.txtEmailURL.Location = new System.Drawing.Point(15, 18);
 			this.txtEmailURL.Name = "txtEmailURL";
 			this.txtEmailURL.Size = new System.Drawing.Size(309, 20);
 			this.txtEmailURL.TabIndex = 2;
@@ -432,7 +432,7 @@ namespace NORNEREN
 			this.gbEmailSignature.Text = "Email Signature";
 			this.gbPersonnelNotes.Controls.Add(this.txtNotes);
 			this.gbPersonnelNotes.ForeColor = System.Drawing.Color.FromArgb(0,0,192);
-			this.gbPersonnelNotes.Location = new System.Drawing.Point(BasisCaptionLeft, 15);
+			this.gbPersonnelNotes.Location = new System.Drawing.Point(11, 15);
 			this.gbPersonnelNotes.Name = "gbPersonnelNotes";
 			this.gbPersonnelNotes.Size = new System.Drawing.Size(341, 231);
 			this.gbPersonnelNotes.TabIndex = 5;
@@ -458,7 +458,7 @@ namespace NORNEREN
 			this.gbSFDCTAOptions.Controls.Add(this.cbTA);
 			this.gbSFDCTAOptions.Controls.Add(this.cbSFDC);
 			this.gbSFDCTAOptions.ForeColor = System.Drawing.Color.FromArgb(0,0,192);
-			this.gbSFDCTAOptions.Location = new System.Drawing.Point(BasisCaptionLeft, 438);
+			this.gbSFDCTAOptions.Location = new System.Drawing.Point(11, 438);
 			this.gbSFDCTAOptions.Name = "gbSFDCTAOptions";
 			this.gbSFDCTAOptions.Size = new System.Drawing.Size(341, 173);
 			this.gbSFDCTAOptions.TabIndex = 4;
@@ -468,14 +468,14 @@ namespace NORNEREN
 			this.btnClearTeamLeader.Image = global::NORNEREN.Properties.Resources.cross;
 			this.btnClearTeamLeader.Location = new System.Drawing.Point(306, 97);
 			this.btnClearTeamLeader.Name = "btnClearTeamLeader";
-			this.btnClearTeamLeader.Size = new System.Drawing.Size(BasisRowHeight, 23);
+			this.btnClearTeamLeader.Size = new System.Drawing.Size(29, 23);
 			this.btnClearTeamLeader.TabIndex = 1912;
 			this.btnClearTeamLeader.UseVisualStyleBackColor = true;
 			this.btnClearTeamLeader.Click += new System.EventHandler(this.btnClearTeamLeader_Click);
 			this.btnLookupTeamLeader.ForeColor = System.Drawing.Color.Black;
 			this.btnLookupTeamLeader.Location = new System.Drawing.Point(277, 97);
 			this.btnLookupTeamLeader.Name = "btnLookupTeamLeader";
-			this.btnLookupTeamLeader.Size = new System.Drawing.Size(BasisRowHeight, 23);
+			this.btnLookupTeamLeader.Size = new System.Drawing.Size(29, 23);
 			this.btnLookupTeamLeader.TabIndex = 1911;
 			this.btnLookupTeamLeader.Text = "...";
 			this.btnLookupTeamLeader.UseVisualStyleBackColor = true;
@@ -533,7 +533,7 @@ namespace NORNEREN
 			this.cbManualTimesheet.Location = new System.Drawing.Point(115, 21);
 			this.cbManualTimesheet.Name = "cbManualTimesheet";
 			this.cbManualTimesheet.Size = new System.Drawing.Size(113, 17);
-			this.cbManualTimesheet.TabIndex = BasisRowHeight;
+			this.cbManualTimesheet.TabIndex = 29;
 			this.cbManualTimesheet.Text = "Manual Timesheet";
 			this.cbManualTimesheet.UseVisualStyleBackColor = true;
 			this.cbManualTimesheet.CheckedChanged += new System.EventHandler(this.setChangesMadeAsTrue);
@@ -562,7 +562,7 @@ namespace NORNEREN
 			this.gbNextOfKinDetails.Controls.Add(this.label57);
 			this.gbNextOfKinDetails.Controls.Add(this.label58);
 			this.gbNextOfKinDetails.ForeColor = System.Drawing.Color.FromArgb(0,0,192);
-			this.gbNextOfKinDetails.Location = new System.Drawing.Point(BasisCaptionLeft, 303);
+			this.gbNextOfKinDetails.Location = new System.Drawing.Point(11, 303);
 			this.gbNextOfKinDetails.Name = "gbNextOfKinDetails";
 			this.gbNextOfKinDetails.Size = new System.Drawing.Size(341, 129);
 			this.gbNextOfKinDetails.TabIndex = 3;
@@ -585,10 +585,10 @@ namespace NORNEREN
 			this.label56.Location = new System.Drawing.Point(19, 92);
 			this.label56.Name = "label56";
 			this.label56.Size = new System.Drawing.Size(58, 13);
-			this.label56.TabIndex = AreaTabGap;
+			this.label56.TabIndex = 18;
 			this.label56.Text = "Telephone";
 			this.txtNOKName.ForeColor = System.Drawing.Color.Black;
-			this.txtNOKName.Location = new System.Drawing.Point(92, BasisRowHeight);
+			this.txtNOKName.Location = new System.Drawing.Point(92, 29);
 			this.txtNOKName.Name = "txtNOKName";
 			this.txtNOKName.Size = new System.Drawing.Size(232, 20);
 			this.txtNOKName.TabIndex = 3;
@@ -619,7 +619,7 @@ namespace NORNEREN
 			this.btnAddTraining.Image = global::NORNEREN.Properties.Resources.plus;
 			this.btnAddTraining.Location = new System.Drawing.Point(6, 6);
 			this.btnAddTraining.Name = "btnAddTraining";
-			this.btnAddTraining.Size = new System.Drawing.Size(36, BasisRowHeight);
+			this.btnAddTraining.Size = new System.Drawing.Size(36, 29);
 			this.btnAddTraining.TabIndex = 3;
 			this.toolTip1.SetToolTip(this.btnAddTraining, "Add Record");
 			this.btnAddTraining.UseVisualStyleBackColor = true;
@@ -689,7 +689,7 @@ namespace NORNEREN
 			this.tpClockingPatterns.Text = "Clocking Patterns";
 			this.tpClockingPatterns.UseVisualStyleBackColor = true;
 			this.btnClearClockingPattern.Image = global::NORNEREN.Properties.Resources.cross;
-			this.btnClearClockingPattern.Location = new System.Drawing.Point(701, AreaTabGap);
+			this.btnClearClockingPattern.Location = new System.Drawing.Point(701, 18);
 			this.btnClearClockingPattern.Name = "btnClearClockingPattern";
 			this.btnClearClockingPattern.Size = new System.Drawing.Size(71, 23);
 			this.btnClearClockingPattern.TabIndex = 103;
@@ -712,10 +712,10 @@ namespace NORNEREN
 			this.txtAECM.Location = new System.Drawing.Point(369, 58);
 			this.txtAECM.Name = "txtAECM";
 			this.txtAECM.Size = new System.Drawing.Size(46, 20);
-			this.txtAECM.TabIndex = DocumentDescriptionLength;
+			this.txtAECM.TabIndex = 100;
 			this.txtAECM.TextChanged += new System.EventHandler(this.setChangesMadeAsTrue);
 			this.label74.AutoSize = true;
-			this.label74.Location = new System.Drawing.Point(15, BasisFirstRowTop);
+			this.label74.Location = new System.Drawing.Point(15, 24);
 			this.label74.Name = "label74";
 			this.label74.Size = new System.Drawing.Size(383, 39);
 			this.label74.TabIndex = 99;
@@ -733,7 +733,7 @@ namespace NORNEREN
 			this.txtRoundingInterval.Location = new System.Drawing.Point(363, 43);
 			this.txtRoundingInterval.Name = "txtRoundingInterval";
 			this.txtRoundingInterval.Size = new System.Drawing.Size(46, 20);
-			this.txtRoundingInterval.TabIndex = DocumentDescriptionLength;
+			this.txtRoundingInterval.TabIndex = 100;
 			this.txtRoundingInterval.TextChanged += new System.EventHandler(this.setChangesMadeAsTrue);
 			this.label73.AutoSize = true;
 			this.label73.Location = new System.Drawing.Point(15, 16);
@@ -804,7 +804,7 @@ namespace NORNEREN
 			this.textBox20.Name = "textBox20";
 			this.textBox20.ReadOnly = true;
 			this.textBox20.Size = new System.Drawing.Size(46, 20);
-			this.textBox20.TabIndex = DocumentDescriptionLength;
+			this.textBox20.TabIndex = 100;
 			this.textBox20.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.textBox21.Location = new System.Drawing.Point(190, 194);
 			this.textBox21.Name = "textBox21";
@@ -838,7 +838,7 @@ namespace NORNEREN
 			this.textBox18.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.lblClockingPatternsInfo.BackColor = System.Drawing.SystemColors.Window;
 			this.lblClockingPatternsInfo.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.lblClockingPatternsInfo.Location = new System.Drawing.Point(AreaTabGap, 255);
+			this.lblClockingPatternsInfo.Location = new System.Drawing.Point(18, 255);
 			this.lblClockingPatternsInfo.Multiline = true;
 			this.lblClockingPatternsInfo.Name = "lblClockingPatternsInfo";
 			this.lblClockingPatternsInfo.ReadOnly = true;
@@ -995,7 +995,7 @@ namespace NORNEREN
 			this.label26.Size = new System.Drawing.Size(43, 13);
 			this.label26.TabIndex = 70;
 			this.label26.Text = "Sunday";
-			this.btnViewCorrectClockings.Location = new System.Drawing.Point(775, AreaTabGap);
+			this.btnViewCorrectClockings.Location = new System.Drawing.Point(775, 18);
 			this.btnViewCorrectClockings.Name = "btnViewCorrectClockings";
 			this.btnViewCorrectClockings.Size = new System.Drawing.Size(141, 23);
 			this.btnViewCorrectClockings.TabIndex = 69;
@@ -1079,7 +1079,7 @@ namespace NORNEREN
 			this.Hrs.ReadOnly = true;
 			this.Hrs.Width = 60;
 			this.label69.AutoSize = true;
-			this.label69.Location = new System.Drawing.Point(BasisRowHeight, 23);
+			this.label69.Location = new System.Drawing.Point(29, 23);
 			this.label69.Name = "label69";
 			this.label69.Size = new System.Drawing.Size(122, 13);
 			this.label69.TabIndex = 67;
@@ -1090,7 +1090,7 @@ namespace NORNEREN
 			this.txtClockingPatternsInfo.Size = new System.Drawing.Size(302, 20);
 			this.txtClockingPatternsInfo.TabIndex = 66;
 			this.txtClockingPatternsInfo.Text = "0 - No Clocking Patterns Exist";
-			this.btnSelectCreateNewCP.Location = new System.Drawing.Point(472, AreaTabGap);
+			this.btnSelectCreateNewCP.Location = new System.Drawing.Point(472, 18);
 			this.btnSelectCreateNewCP.Name = "btnSelectCreateNewCP";
 			this.btnSelectCreateNewCP.Size = new System.Drawing.Size(226, 23);
 			this.btnSelectCreateNewCP.TabIndex = 65;

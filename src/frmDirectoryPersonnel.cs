@@ -372,7 +372,7 @@ namespace NORNEREN
             // Starts from the left margin and adds each caption, a 6 pixel gap and the field
             // width, plus 22 pixels between pairs. With a 60 wide caption and a 100 wide field for
             // all four, 4 × 166 + 3 × 22 = 730 is added to the margin.
-            int needed = BasisFirstRowTop;
+            int needed = 24;
             for (int i = 0; i < fields.Length; i++)
             {
                 Control host = HostOf(fields[i]);
