@@ -376,10 +376,10 @@ namespace NORNEREN.Common_Code
         private sealed class Limits
         {
             /// <summary>
-            /// Matches NoLimit.
+            /// A person with no clocking pattern row keeps these.
             /// </summary>
-            public double Ot1 = 100000.0;
-            public double Ot2 = 100000.0;
+            public double Ot1 = NoLimit;
+            public double Ot2 = NoLimit;
         }
 
         private static Dictionary<int, PayTerms[]> PayTermsByWeek(DateTime start, int weeks)
