@@ -465,12 +465,12 @@ namespace NORNEREN.Components
                 // is where its contrast is lowest.
                 theme.HeadingInk = Ink(hue, saturation, 0.863f, 0.46f,
                     Lightest(theme.HeadUpper, theme.HeadBottom, theme.SelectedTop, theme.SelectedBottom),
-                    4.5, true);
+                    ReadableInk, true);
                 theme.BodyInk = Ink(hue, saturation, 0.912f, 0.97f,
                     Lightest(theme.Page, theme.RowAlt, theme.FieldTop, theme.FaceUpper),
-                    4.5, true);
-                theme.LabelInk = Ink(hue, saturation, 0.757f, 0.93f, headBound, 4.5, true);
-                theme.QuietInk = Ink(hue, saturation, 0.655f, 0.76f, headBound, 3.0, true);
+                    ReadableInk, true);
+                theme.LabelInk = Ink(hue, saturation, 0.757f, 0.93f, headBound, ReadableInk, true);
+                theme.QuietInk = Ink(hue, saturation, 0.655f, 0.76f, headBound, QuietInk, true);
 
                 theme.Rule = ramp[3];
                 theme.AccentDeep = ramp[3];
@@ -515,12 +515,12 @@ namespace NORNEREN.Components
 
                 theme.HeadingInk = Ink(hue, saturation, 0.275f, 1.08f,
                     Darkest(theme.HeadUpper, theme.HeadBottom, theme.SelectedTop, theme.SelectedBottom),
-                    4.5, false);
+                    ReadableInk, false);
                 // Body text stays the same near-black in every light theme and is not
                 // contrast-checked.
                 theme.BodyInk = Color.FromArgb(26, 26, 26);
-                theme.LabelInk = Ink(hue, saturation, 0.404f, 0.78f, headBoundLight, 4.5, false);
-                theme.QuietInk = Ink(hue, saturation, 0.49f, 0.64f, headBoundLight, 3.0, false);
+                theme.LabelInk = Ink(hue, saturation, 0.404f, 0.78f, headBoundLight, ReadableInk, false);
+                theme.QuietInk = Ink(hue, saturation, 0.49f, 0.64f, headBoundLight, QuietInk, false);
 
                 theme.Rule = ramp[2];
                 theme.AccentDeep = ramp[0];
