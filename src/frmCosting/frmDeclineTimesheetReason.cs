@@ -48,7 +48,7 @@ namespace NORNEREN.frmCosting
 				Size = new Size(496, 90),
 				Multiline = true,
 				ScrollBars = ScrollBars.Vertical,
-				MaxLength = 1000
+				MaxLength = TimesheetDecline.ReasonMaxLength
 			};
 
 			lblCount = new Label
@@ -107,7 +107,7 @@ namespace NORNEREN.frmCosting
 			int typed = TimesheetDecline.Tidy(txtReason.Text).Length;
 			lblCount.Text = typed == 0
 				? ""
-				: typed + " of " + 1000 + " characters";
+				: typed + " of " + TimesheetDecline.ReasonMaxLength + " characters";
 		}
 	}
 }
