@@ -271,7 +271,7 @@ namespace NORNEREN.frmReporting
             if (e.RowIndex < 0 || !grid.Columns.Contains("Paid Weeks")) return;
             object value = grid.Rows[e.RowIndex].Cells["Paid Weeks"].Value;
             if (value == null || value == DBNull.Value) return;
-            if (Convert.ToInt32(value) < 52) e.CellStyle.ForeColor = Color.FromArgb(163, 45, 45);
+            if (Convert.ToInt32(value) < TimesheetAverage.RollingWeeks) e.CellStyle.ForeColor = Color.FromArgb(163, 45, 45);
         }
 
         protected override void Dispose(bool disposing)
