@@ -34,7 +34,7 @@ namespace NORNEREN.frmPlanning
         /// Replaced from LoadingCapacity.DaysPerWeek on every load. It is used to split weekly
         /// capacity into day capacity and into the hours left in a part week.
         /// </summary>
-        double daysPerWeek = 5;
+        double daysPerWeek = LoadingCapacity.DefaultDaysPerWeek;
 
         public uc20WeekLoading()
         {
