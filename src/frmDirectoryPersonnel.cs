@@ -78,7 +78,7 @@ namespace NORNEREN
         public frmDirectoryPersonnel()
         {
             InitializeComponent();
-            Common_Code.YearChooser.Fill(cmbAbsenceYear, null, 20, 1);
+            Common_Code.YearChooser.Fill(cmbAbsenceYear, null, Common_Code.YearChooser.DefaultYearsBack, Common_Code.YearChooser.DefaultYearsForward);
             LetTheWindowFitTheContent();
             ModernTheme.Apply(this);
             ReusableInput.WrapAll(tcPersonnel);
