@@ -22,23 +22,23 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
             if (array.Length > 0)
             {
                 string nominalCodeString = "";
-                foreach (char @char in array)
+                foreach (char character in array)
                 {
                     if (buildingKey == false)
                     {
-                        if (@char.ToString() == "@")
+                        if (character.ToString() == "@")
                         {
                             buildingKey = true;
                             nominalCodeString = "";
                         }
                         else
                         {
-                            returnString = returnString + @char.ToString();
+                            returnString = returnString + character.ToString();
                         }
                     }
                     else
                     {
-                        if (@char.ToString() == "@")
+                        if (character.ToString() == "@")
                         {
                             buildingKey = false;
                             using (DevExpress.Xpo.XPCollection<tblNominalAccounts> allNominalAccounts = new DevExpress.Xpo.XPCollection<tblNominalAccounts>(dbSession))
@@ -74,7 +74,7 @@ namespace NORNEREN.frmAccounting.fmFinacialPlanning
                         }
                         else
                         {
-                            nominalCodeString = nominalCodeString + @char.ToString();
+                            nominalCodeString = nominalCodeString + character.ToString();
                         }
                     }
                 }
