@@ -82,8 +82,8 @@ namespace NORNEREN.frmAccounting
             newSession = new Session();
             newSession.ConnectionString = DevExpress.Xpo.XpoDefault.ConnectionString;
 
-            var tblnominalaccounts1 = new DevExpress.Xpo.XPCollection<Database_Objects.tblNominalAccounts>(newSession);
-            tblnominalaccounts1.Load();
+            var nominalAccounts = new DevExpress.Xpo.XPCollection<Database_Objects.tblNominalAccounts>(newSession);
+            nominalAccounts.Load();
 
             // Rows are cleared on each reload; the columns were added once in the constructor.
             dtNominalAccounts.Rows.Clear();
@@ -94,14 +94,14 @@ namespace NORNEREN.frmAccounting
 
             int recordCount = 0;
 
-            foreach (Database_Objects.tblNominalAccounts tn in tblnominalaccounts1)
+            foreach (Database_Objects.tblNominalAccounts tn in nominalAccounts)
             {
                 recordCount++;
 
                 // DoEvents is called on every record so the progress text updates. It also lets
                 // other UI events run mid-load, so any reload requested before the end is
                 // ignored to prevent a nested reload.
-                lblLoading.Text = $"Loading Record {recordCount}/{tblnominalaccounts1.Count}, Please Wait...";
+                lblLoading.Text = $"Loading Record {recordCount}/{nominalAccounts.Count}, Please Wait...";
                 Application.DoEvents();
 
                 DataRow dr = dtNominalAccounts.NewRow();
