@@ -26,15 +26,15 @@ namespace NORNEREN.Common_Code {
         public static string Sanitised(string name) {
             if (string.IsNullOrWhiteSpace(name)) return string.Empty;
 
-            var name2 = name;
+            var cleaned = name;
             foreach (var bad in Path.GetInvalidFileNameChars())
-                name2 = name2.Replace(bad, ' ');
+                cleaned = cleaned.Replace(bad, ' ');
 
             // Each pass halves the runs of spaces, so the loop goes on until no double space is
             // left.
-            while (name2.IndexOf("  ", StringComparison.Ordinal) >= 0)
-                name2 = name2.Replace("  ", " ");
-            return name2.Trim();
+            while (cleaned.IndexOf("  ", StringComparison.Ordinal) >= 0)
+                cleaned = cleaned.Replace("  ", " ");
+            return cleaned.Trim();
         }
     }
 }
