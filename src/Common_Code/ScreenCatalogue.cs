@@ -63,11 +63,11 @@ namespace NORNEREN.Common_Code {
             var level = Roots;
             if (path != null) {
                 foreach (var step in path) {
-                    Node step2 = null;
+                    Node matched = null;
                     // When several entries match the name, the last one is taken.
-                    foreach (var node in level) if (string.Equals(node.Name, step, StringComparison.OrdinalIgnoreCase)) step2 = node;
-                    if (step2 == null) return new List<string>();
-                    level = step2.Children;
+                    foreach (var node in level) if (string.Equals(node.Name, step, StringComparison.OrdinalIgnoreCase)) matched = node;
+                    if (matched == null) return new List<string>();
+                    level = matched.Children;
                 }
             }
             var names = new List<string>();
